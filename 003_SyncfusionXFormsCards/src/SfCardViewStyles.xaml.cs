@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Syncfusion.XForms.Cards
+{
+    [XamlFilePath("Themes\\SfCardViewStyles.xaml")]
+    public partial class SfCardViewStyles : ResourceDictionary
+    {
+        /// <summary>
+        /// This builds the dictionary that GetThemeDictionary returns for the card's theme.
+        /// </summary>
+        public SfCardViewStyles()
+        {
+            InitializeComponent();
+        }
+    }
+}

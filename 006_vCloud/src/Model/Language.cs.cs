@@ -1,0 +1,9 @@
+namespace vCloud.Model
+{
+    public class Language
+    {
+        public string DisplayName { get; set; }
+
+        public string ShortName { get; set; }
+    }
+}

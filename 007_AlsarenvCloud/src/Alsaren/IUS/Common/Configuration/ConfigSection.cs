@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using Alsaren.IUS.Common.Utilities;
+
+namespace Alsaren.IUS.Common.Configuration
+{
+    public class ConfigSection
+    {
+        public string Name { get; }
+        public List<KeyValuePair<string, string>> Items { get; }
+        public ConfigSection(string name)
+        {
+            Items = new List<KeyValuePair<string, string>>();
+            Name = name;
+        }
+
+        public void AddItem(string name, string value)
+        {
+            var index = Items.FindIndex(pair => pair.Key == name);
+            if (index >= 0)
+            {
+                Items.RemoveAt(index);
+            }
+
+            value = TokenHelper.DeleteComment(value).Trim(' ');
+            Items.Add(new KeyValuePair<string, string>(name, value));
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

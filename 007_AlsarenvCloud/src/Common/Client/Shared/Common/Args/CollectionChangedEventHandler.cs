@@ -1,0 +1,7 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Common.Args
+{
+    /// <summary>
+    /// Typed handler for collection change notifications.
+    /// </summary>
+    public delegate void CollectionChangedEventHandler<T>(object sender, CollectionChangedArgs<T> e);
+}

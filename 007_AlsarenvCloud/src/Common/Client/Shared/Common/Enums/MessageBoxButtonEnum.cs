@@ -1,0 +1,12 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Common.Enums
+{
+    /// <summary>
+    /// Selects which button set a message box shows.
+    /// </summary>
+    public enum MessageBoxButtonEnum
+    {
+        Ok,
+        YesNo,
+        OkCancel
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+{
+    /// <summary>
+    /// Raises member changes for a slidable grid.
+    /// </summary>
+    public interface ISlidableGridViewModel
+    {
+        event EventHandler<GroupMemberChangedArgs<GroupMemberViewModel>> GroupMemberViewModelChanged;
+
+        event EventHandler<GroupMemberChangedArgs<GroupMemberButtonViewModel>> GroupMemberButtonViewModelChanged;
+
+        /// <summary>
+        /// 初始化数据的方法
+        /// </summary>
+        void InitDatas();
+    }
+}

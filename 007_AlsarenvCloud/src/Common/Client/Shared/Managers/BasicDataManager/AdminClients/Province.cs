@@ -1,0 +1,15 @@
+using System;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminClients
+{
+    /// <summary>
+    /// Plain data holder for a province record of an organization.
+    /// </summary>
+    public class Province : IProvince
+    {
+        public string Id { get; set; }
+        public DateTime CreateTime { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+}

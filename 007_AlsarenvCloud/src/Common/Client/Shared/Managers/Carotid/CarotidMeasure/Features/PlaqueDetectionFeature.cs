@@ -1,0 +1,14 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+{
+    /// <summary>
+    /// 专门用于检测斑块的
+    /// </summary>
+    public class PlaqueDetectionFeature: AutoMeasureFeature
+    {
+        /// <inheritdoc />
+        public PlaqueDetectionFeature():base("Plaque Detection")
+        {
+            
+        }
+    }
+}

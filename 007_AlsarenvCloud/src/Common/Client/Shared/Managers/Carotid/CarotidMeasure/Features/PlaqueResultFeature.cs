@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+{
+    public class PlaqueResultFeature : AutoMeasureResultFeature
+    {
+        /// <summary>
+        /// Plaque outline points plus its label, kept in the shared Annotation property.
+        /// </summary>
+        public PlaqueResultFeature(IEnumerable<MeasureCarotidPoint> points, string annotation) : base(points)
+        {
+            Annotation = annotation;
+        }
+    }
+}

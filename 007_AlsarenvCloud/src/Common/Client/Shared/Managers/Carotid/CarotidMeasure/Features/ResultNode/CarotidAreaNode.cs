@@ -1,0 +1,13 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features.ResultNode
+{
+    /// <summary>
+    /// Result node shown under the name "Area".
+    /// </summary>
+    public class CarotidAreaNode : CarotidBaseNode
+    {
+        /// <inheritdoc />
+        public CarotidAreaNode(CarotidMeasureFeature measureFeature) : base("Area", measureFeature)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure
+{
+    public enum ItemType
+    {
+        Click,
+
+        Selected
+    }
+}

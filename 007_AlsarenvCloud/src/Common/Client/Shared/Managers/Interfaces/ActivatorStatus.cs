@@ -1,0 +1,13 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+{
+    /// <summary>
+    /// Lifecycle status of an activated resource; the video view sets Loading, Success or Fail.
+    /// </summary>
+    public enum ActivatorStatus
+    {
+        Loading,
+        Success,
+        Fail,
+        Closed
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+{
+    /// <summary>
+    /// Carries the raw bytes of a command.
+    /// </summary>
+    public class CommandEventArgs : EventArgs
+    {
+        public byte[] Value { get; }
+
+        public CommandEventArgs(byte[] value)
+        {
+            Value = value;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Attribute
+{
+    /// <summary>
+    /// Marks a property as the key for custom handling that reads this attribute.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    class CustomPrimaryKeyAttribute : System.Attribute
+    {
+        public CustomPrimaryKeyAttribute()
+        {
+        }
+    }
+}

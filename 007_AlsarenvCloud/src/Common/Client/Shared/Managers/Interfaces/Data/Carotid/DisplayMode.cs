@@ -1,0 +1,12 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Carotid
+{
+    /// <summary>
+    /// 3D view modes.
+    /// </summary>
+    public enum DisplayMode
+    {
+        Free3D,
+
+        Measure
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+{
+    /// <summary>
+    /// Obstetric details, on top of the gynaecological fields it inherits.
+    /// </summary>
+    [DataContract]
+    public class PatientOBInfo : PatientGYNInfo
+    {
+        [DataMember] public int? FetusNumber { get; set; }
+
+        [DataMember] public DateTime? BBT { get; set; } = DateTime.Parse("1900-1-1");
+
+        [DataMember] public DateTime? EstimateDueDate { get; set; } = DateTime.Parse("1900-1-1");
+
+        [DataMember] public int? GestationalAge { get; set; }
+
+        [DataMember] public int? GestationalAgeOrigin { get; set; }
+
+        /// <summary>
+        /// Hides the base Clone. It copies the OB fields and LMP; AB, Ectopic, Gravida and Para are
+        /// left at their defaults.
+        /// </summary>
+        public PatientOBInfo Clone()
+        {
+            return new PatientOBInfo
+            {
+                FetusNumber = this.FetusNumber,
+                BBT = this.BBT,
+                EstimateDueDate = this.EstimateDueDate,
+                GestationalAge = this.GestationalAge,
+                GestationalAgeOrigin = this.GestationalAgeOrigin,
+                LMP = this.LMP
+            };
+        }
+    }
+}

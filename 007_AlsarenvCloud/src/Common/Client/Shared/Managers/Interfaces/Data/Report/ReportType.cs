@@ -1,0 +1,11 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report
+{
+    /// <summary>
+    /// Where a report comes from.
+    /// </summary>
+    public enum ReportType
+    {
+        LocalReport = 0,
+        RemoteReport = 1
+    }
+}

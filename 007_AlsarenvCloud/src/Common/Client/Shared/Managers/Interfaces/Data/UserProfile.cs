@@ -1,0 +1,54 @@
+using System;
+using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Term;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+{
+    /// <summary>
+    /// A saved login. Equality uses UserName and Password only, so profiles with different Ids but
+    /// the same credentials are equal.
+    /// </summary>
+    public class UserProfile : IEquatable<UserProfile>, IClientModel
+    {
+        public string UserName { get; }
+
+        public string Password { get; }
+
+        public string Id { get; }
+
+        public UserProfile(string userName, string password, string id)
+        {
+            UserName = userName;
+            Password = password;
+            Id = id;
+        }
+
+        public bool Equals(UserProfile other)
+        {
+            if (other == null) return false;
+            if (ReferenceEquals(this, other)) return true;
+            return string.Equals(UserName, other.UserName) && string.Equals(Password, other.Password);
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj == null) return false;
+            if (ReferenceEquals(this, obj)) return true;
+            if (obj.GetType() != GetType()) return false;
+            return Equals((UserProfile)obj);
+        }
+
+        /// <summary>
+        /// Static Equals lets these operators accept null on either side.
+        /// </summary>
+        public static bool operator ==(UserProfile left, UserProfile right)
+        {
+            return Equals(left, right);
+        }
+
+        public static bool operator !=(UserProfile left, UserProfile right)
+        {
+            return !Equals(left, right);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page
+{
+    /// <summary>
+    /// Toggles the offline hint on a page.
+    /// </summary>
+    internal interface IOfflineHintPage
+    {
+        bool ShowOfflineHint { get; set; }
+    }
+}

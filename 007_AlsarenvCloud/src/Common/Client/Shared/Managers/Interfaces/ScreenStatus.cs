@@ -1,0 +1,11 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+{
+    /// <summary>
+    /// Screen orientation.
+    /// </summary>
+    public enum ScreenStatus
+    {
+        Landscape,
+        Portrait
+    }
+}

@@ -1,0 +1,13 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+{
+    /// <summary>
+    /// Parts of a report title area.
+    /// </summary>
+    public enum ReportTitleType
+    {
+        Title,
+        SubTitle,
+        OtherWords,
+        Logo
+    }
+}

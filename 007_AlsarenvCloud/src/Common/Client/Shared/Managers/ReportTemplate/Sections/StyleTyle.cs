@@ -1,0 +1,22 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+{
+    /// <summary>
+    /// Style properties a template section can set.
+    /// </summary>
+    public enum StyleTyle
+    {
+        FontFamily,
+
+        FontSize,
+
+        FontStyle,
+
+        FontWeight,
+
+        FontColor,
+
+        Horization,
+
+        Vertical
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
+{
+    /// <summary>
+    /// Page host for server settings; the settings view model is built on a background task, so
+    /// ServerSetting stays null until that task finishes.
+    /// </summary>
+    public class ServerSettingPageViewModel : BasePageViewModel, IServerSettingPageViewModel
+    {
+        private bool _needRestart;
+        private ISystemManager _systemManager;
+        private ServerSettingViewModel _serverSetting;
+        public ServerSettingViewModel ServerSetting
+        {
+            get => _serverSetting;
+            set
+            {
+                _serverSetting = value;
+                OnPropertyChanged(() => ServerSetting);
+            }
+        }
+
+        public ServerSettingPageViewModel(bool needRestart = false)
+        {
+            _needRestart = needRestart;
+            _systemManager = AppManager.Instance.GetManager<ISystemManager>();
+            LoadServerSetting();
+            
+        }
+        
+        private void LoadServerSetting()
+        {
+            // Runs off the UI thread because the login-server check and the client reset may
+            // block.
+            Task.Run(() =>
+            {
+                IsBusy = true;
+                bool isReplace = _systemManager.IsReplaceLoginServer();
+                if (isReplace)
+                {
+                    IvCloudClientManager clientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
+                    // Resets the client only when the login server is being replaced.
+                    clientManager.ResetClientLeafWithLock();
+                }
+
+                ServerSetting = new ServerSettingViewModel(_needRestart);
+                ServerSetting.ServerChanged += OnServerChanged;
+                IsBusy = false;
+            });
+        }
+
+        private void OnServerChanged(object sender, EventArgs e)
+        {
+            OnClosedRequest();
+        }
+
+        protected override void DoDispose()
+        {
+            // Throws if the page is disposed before the background load has assigned
+            // ServerSetting.
+            ServerSetting.ServerChanged -= OnServerChanged;
+            base.DoDispose();
+        }
+    }
+}

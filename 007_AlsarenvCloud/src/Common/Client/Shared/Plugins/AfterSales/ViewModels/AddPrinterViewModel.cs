@@ -1,0 +1,31 @@
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+{
+    public class AddPrinterViewModel : ViewModel
+    {
+        private bool _isNormalSearchType;
+
+        public bool IsNormalSearchType
+        {
+            get => _isNormalSearchType;
+            set
+            {
+                if (_isNormalSearchType == value)
+                {
+                    return;
+                }
+                _isNormalSearchType = value;
+                OnPropertyChanged(() => IsNormalSearchType);
+            }
+        }
+        public AddPrinterViewModel()
+        {
+            Description = "AddPrinter";
+            // Set through the field to avoid raising a change notification during construction;
+            // normal search is the default mode.
+            _isNormalSearchType = true;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Alsaren.IUS.Common.Client;
+
+using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewModels;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.Plugins
+{
+    /// <summary>
+    /// 用户管理 插点
+    /// </summary>
+    public class UserManagementPlugin : ClientPlugin
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public UserManagementPlugin() : base(PluginType.UserManagement)
+        {
+            // The user plugin is marked Reserved and builds its view model as soon as it is
+            // constructed.
+            Reserved = true;
+            ViewModel = new UserManagementViewModel();
+        }
+    }
+}

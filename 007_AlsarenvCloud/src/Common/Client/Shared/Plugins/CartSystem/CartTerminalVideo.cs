@@ -1,0 +1,48 @@
+using System;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Push.Configuration;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
+{
+    /// <summary>
+    /// Chat video for a cart terminal; Stop only notifies listeners, and the cart player view model
+    /// then stops the device stream.
+    /// </summary>
+    internal class CartTerminalVideo : ChatVideo, IUsLivePlayer, ICartStopPlayer
+    {
+        public event EventHandler<VideoFrameData> TerminalFrameDataReceived;
+
+        /// <summary>
+        /// These events hide the base ones, so handlers attached through a ChatVideo reference
+        /// never see events raised on this class.
+        /// </summary>
+        public new event EventHandler<VideoFrameData> CameraFrameDataReceived;
+
+        public event EventHandler PlayerStopped;
+
+        public new event EventHandler<LiveStatusData> TerminalVideoStatusChanged;
+        public new event EventHandler<LiveStatusData> CameraVideoStatusChanged;
+
+        public CartTerminalVideo(string roomId, string subscriberId,
+            TerminalInfo terminalInfo) : base(roomId, subscriberId, terminalInfo.Description)
+        {
+            Terminal = terminalInfo;
+        }
+
+        public bool IsLive { get; set; }
+        public TerminalInfo Terminal { get; }
+        public FeatureSource FeatureSource { get; }
+
+        /// <summary>
+        /// The base Stop is not called; stopping the device live is left to PlayerStopped
+        /// subscribers.
+        /// </summary>
+        public override void Stop()
+        {
+            PlayerStopped?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

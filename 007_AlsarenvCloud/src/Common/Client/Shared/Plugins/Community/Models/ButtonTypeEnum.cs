@@ -1,0 +1,8 @@
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Models
+{
+    public enum ButtonTypeEnum
+    {
+        Add,
+        Delete
+    }
+}

@@ -1,0 +1,334 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.Client.Interfaces;
+using Alsaren.IUS.Common.Client.Types;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Common.Client.Shared.Common;
+using Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis;
+using Alsaren.IUS.Common.Client.Enums;
+using System.Collections.ObjectModel;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.Interfaces;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels;
+using Syncfusion.ListView.XForms;
+using Alsaren.IUS.Protocol.Enums;
+using Alsaren.IUS.Protocol.Messages.Data;
+using Alsaren.IUS.Protocol.Messages.Responses.Files;
+using Alsaren.IUS.Common.Err;
+using Alsaren.IUS.Common.Clusters;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Enums;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Filter;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Filter;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels.UsLive;
+using Alsaren.vCloud.Common.Client.Shared.Common.Errors;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Stream;
+using Alsaren.IUS.Common.Args;
+using Alsaren.IUS.Common.Client.Common.Commands;
+using Alsaren.IUS.Common.Client.Managers.Interfaces;
+using Alsaren.IUS.Common.Client.Common.Extensions;
+using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.RtcChat;
+using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ProtocolManagers;
+using Alsaren.IUS.Common.Extensions;
+using Alsaren.vCloud.Common.Client.Shared.Managers.RtcChat;
+using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS.EventArg.UsLive;
+using Alsaren.IUS.Protocol.Messages.Requests.RemoteDiagnosis;
+using Alsaren.IUS.Protocol.Messages.Responses.RemoteDiagnosis;
+using Alsaren.IUS.Protocol.Messages.Androids.Requests.RemoteDiagnosis;
+using static Alsaren.vCloud.Common.Client.Shared.Common.Extensions.ObservableCollectionExtension;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+{
+    /// <summary>
+    /// Chat table view model for an appointment consultation. It ties the consultation state on the
+    /// remote diagnosis manager to this chat room's video call, and it must be disposed so the
+    /// manager and event subscriptions it holds are released.
+    /// </summary>
+    internal class ChatTableAppointmentPageViewModel : ChatTablePageViewModel, IChatTableAppointmentViewModel
+    {
+        private readonly IUIManager _uiManager;
+        private readonly IRtcChatLiveManager _rtcChatLiveManager;
+        private readonly string _consultationId;
+        private readonly IRemoteDiagnosisManager _remoteDiagnosisManager;
+        private readonly IMessageManager _messageManager;
+
+        private LocalChatTable _localChatTable;
+        private bool _needShowConfirmMessage;
+
+        private bool _isExpert;
+        private string _terminalId;
+        public bool IsExpert
+        {
+            get => _isExpert;
+            set
+            {
+                if (_isExpert != value)
+                {
+                    _isExpert = value;
+                    OnPropertyChanged(() => IsExpert);
+                }
+            }
+        }
+        public ChatTableAppointmentPageViewModel(LocalChatTable chatTable,string consultationId, string terminalId, bool isExpert, bool sendTextAlwaysShow = false) : base(chatTable, true, sendTextAlwaysShow)
+        {
+            // Starts true so that leaving during a live call asks the user first. A finished
+            // consultation sets it to false so the room can close without prompting.
+            _needShowConfirmMessage = true;
+            _isExpert = isExpert;
+            _uiManager = AppManager.Instance.GetManager<IUIManager>();
+            _remoteDiagnosisManager = AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
+            _messageManager = AppManager.Instance.GetManager<IMessageManager>();
+
+            _consultationId = consultationId;
+            ConsultationListViewModel = new ConsultationListViewModel(consultationId);
+            ConsultationListViewModel.SelectedConsultationRecordChanged += OnSelectedConsultationRecordChanged;
+            _localChatTable = chatTable;
+
+            _rtcChatLiveManager = AppManager.Instance.GetManager<IRtcChatLiveManager>();
+            _terminalId = terminalId;
+
+            ChatMoreFeatureViewModel.RealTimeVideoSuccess += OnRealTimeVideoSuccess;
+
+            _messageManager.MessageCountCenter.UnreadMessageCountChanged += OnUnreadMessageCountChanged;
+            _rtcChatLiveManager.ChatVideoCollectionChanged += OnChatVideoCollectionChanged;
+            _remoteDiagnosisManager.ConsultationFinished += OnConsultationFinished;
+            // Marks the manager as being in a consultation. DoDispose sets this back to false, so
+            // every instance must be disposed.
+            _remoteDiagnosisManager.IsConsultating = true;
+            _remoteDiagnosisManager.IsExpert = isExpert;
+            // On the non-expert side the remote diagnosis page's click command runs on the main
+            // dispatcher, because commands bound to UI must run on the UI thread.
+            if (isExpert == false)
+            {
+                var manager = AppManager.Instance.GetManager<IPlatformManager>();
+                if (_uiManager.GetPageViewModel<IRemoteDiagnosisPageViewModel>() is RemoteDiagnosisPageViewModel remoteDiagnosisPageViewModel)
+                {
+                    manager.MainDispatcher.Invoke(() =>
+                    {
+                        remoteDiagnosisPageViewModel.ClickCommand.Execute(null);
+                    });
+                }
+            }
+            // Runs after all subscriptions are in place, so video collection changes caused by the
+            // live request reach this instance.
+            RequestTerminalLive(chatTable.Id, terminalId);
+        }
+
+        public ConsultationListViewModel ConsultationListViewModel { get; set; }
+
+        /// <summary>
+        /// Fire-and-forget. Exceptions are logged inside the task, so nothing escapes the async
+        /// void.
+        /// </summary>
+        private async void RequestTerminalLive(string tableId, string terminalId)
+        {
+            await Task.Run(() =>
+             {
+                 //避免重复發送请求
+                 try
+                 {
+                     // Skips the request when this terminal is already the one living, so
+                     // reopening the same table does not start a second live session.
+                     if (_rtcChatLiveManager.GetLivingTerminalId() != terminalId)
+                     {
+                         _rtcChatLiveManager.RequestTerminalLive(tableId, terminalId);
+                     }
+                 }
+                 catch (Exception e)
+                 {
+                     Logger.WriteLineInfo(string.Format(@"RequestTerminalLive Exception：{0}", e));
+                 }
+
+             });
+        }
+
+        /// <summary>
+        /// Switching consultation records clears the terminal member's interactive board, so marks
+        /// from one record do not carry over to the next.
+        /// </summary>
+        private void OnSelectedConsultationRecordChanged(object sender, AppointmentExamRecodViewModel e)
+        {
+            var terminalChat = ChatTablePageViewModel.RTCChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == _terminalId);
+            if (terminalChat != null)
+            {
+                terminalChat.ClearInteractiveBoard();
+            }
+        }
+
+        /// <summary>
+        /// Returns false only when the user declines the confirm box. Every other path disposes
+        /// this instance and returns true, including the path where an exception was logged.
+        /// </summary>
+        public async Task<bool> CloseAsync()
+        {
+            try
+            {
+                // Only local or remote videos count as an active call. A terminal feed alone never
+                // triggers the prompt.
+                if (_needShowConfirmMessage && _rtcChatLiveManager.ChatVideos.Any(c => c is LocalVideo || c is RemoteVideo))
+                {
+                    var result = MessageBoxResult.No;
+                    result = _uiManager.ShowMessageBox(@"Warning","ChangeChatTableConfirmMsg",MessageBoxButtonEnum.YesNo);
+
+                    if (result == MessageBoxResult.Yes)
+                    {
+                        // Only the expert moves the selected record to WaitForReportUpload. The
+                        // other participant leaves without changing the record state.
+                        if (_isExpert)
+                        {
+                            await _remoteDiagnosisManager.UpdateSelectedConsultationRecordStateAsync(ConsultationState.WaitForReportUpload);
+                        }
+                        // Switches tabs before Dispose, while RTCChatRoomViewModel is still
+                        // usable.
+                        await ChatTablePageViewModel.RTCChatRoomViewModel.SwitchToOtherTabs();
+                        Dispose();
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    if (_isExpert)
+                    {
+                        await _remoteDiagnosisManager.UpdateSelectedConsultationRecordStateAsync(ConsultationState.WaitForReportUpload);
+                    }
+                }
+            }
+            catch(Exception ee)
+            {
+                Logger.WriteLineError(string.Format(@"AppointChatTable OnCloseRequest error {0}", ee));
+            }
+
+            Dispose();
+            return true;
+        }
+
+        /// <summary>
+        /// Unsubscribes from every event the constructor attached, so the shared managers do not
+        /// keep this instance alive or call into it after close.
+        /// </summary>
+        protected override void DoDispose()
+        {
+            _remoteDiagnosisManager.IsConsultating = false;
+            _remoteDiagnosisManager.ConsultationFinished -= OnConsultationFinished;
+            _rtcChatLiveManager.ChatVideoCollectionChanged -= OnChatVideoCollectionChanged;
+            ChatMoreFeatureViewModel.RealTimeVideoSuccess -= OnRealTimeVideoSuccess;
+
+            _messageManager.MessageCountCenter.UnreadMessageCountChanged -= OnUnreadMessageCountChanged;
+
+            DisposeResource();
+        }
+
+        private async void OnRealTimeVideoSuccess(object sender, EventArgs e)
+        {
+            try
+            {
+                // Only the expert marks the consultation Started, so the state is written once per
+                // call and not by each participant.
+                if (_isExpert)
+                {
+                    await _remoteDiagnosisManager.UpdateConsultationStateAsync(this._consultationId, ConsultationState.Started);
+                }
+            }
+            catch(Exception ee)
+            {
+                Logger.WriteLineError(string.Format(@"AppointChatTable Realtimevideosuccess event error {0}", ee));
+            }
+        }
+        /// <summary>
+        /// While this table is open, incoming messages for it are marked read straight away. The
+        /// global counter is only decreased by the number actually changed, so zero means no call.
+        /// </summary>
+        private void OnUnreadMessageCountChanged(object sender, UnreadMessageCountChangedArgs e)
+        {
+            var unreadCount = _messageManager.UpdateMessageToReadStatus(_localChatTable.Id);
+            if (unreadCount != 0)
+            {
+                MessageCountCenter.Instance.Decrease(_localChatTable.Id, unreadCount);
+            }
+        }
+        private async void OnChatVideoCollectionChanged(object sender, CollectionChangedArgs<ChatVideo> e)
+        {
+            try
+            {
+                // Removals take precedence: if an event carries both removed and added items, only
+                // the removals are handled.
+                if (e.RemovedItems != null && e.RemovedItems.Count() > 0)
+                {
+                    ChatVideo terminalVideo = e.RemovedItems.FirstOrDefault(c => c is TerminalVideo);
+                    if (terminalVideo != null)
+                    {
+                        ChatTablePageViewModel.RTCChatRoomViewModel.ShowLeftScreen = false;
+                    }
+
+                    // With no videos left the call has ended, so the page closes.
+                    if (_rtcChatLiveManager.ChatVideos.Count == 0)
+                    {
+                        OnClosedRequest();
+                    }
+                    else if (_rtcChatLiveManager.ChatVideos.Count == 1
+                   && _rtcChatLiveManager.ChatVideos.All(c => c is TerminalVideo || c is RtmpTerminalVideo))
+                    {
+                        await _rtcChatLiveManager.CloseTerminalChatVideo();
+                        Logger.WriteLineInfo(@"Close terminalchatvideo when consultation end");
+                        OnClosedRequest();
+                    }
+                }
+                else if (e.AddedItems != null && e.AddedItems.Count() > 0)
+                {
+                    // A newly added terminal video becomes the selected live item and opens the
+                    // left screen, matched to the member by subscriber id.
+                    ChatVideo terminalVideo = e.AddedItems.FirstOrDefault(c => c is TerminalVideo);
+                    if (terminalVideo != null)
+                    {
+                        var terminalChat = ChatTablePageViewModel.RTCChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == terminalVideo.ChatSubscriberId);
+                        if (terminalChat != null)
+                        {
+                            ChatTablePageViewModel.RTCChatRoomViewModel.SelectedLvie = terminalChat;
+                            ChatTablePageViewModel.RTCChatRoomViewModel.ShowLeftScreen = true;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError(string.Format(@"On Chat Video Collection Changed {0}", ex));
+            }
+        }
+        private async void OnConsultationFinished(object sender, EventArgs e)
+        {
+            try
+            {
+                // Cleared first, so a CloseAsync racing with this handler does not prompt to leave
+                // a call that is already over.
+                _needShowConfirmMessage = false;
+
+                // Only exits when a person-to-person video is still active. ExitChat and the close
+                // request run off the calling thread.
+                if (_rtcChatLiveManager.ChatVideos.Any(r => r is LocalVideo || r is RemoteVideo))
+                {
+                    await Task.Run(() =>
+                   {
+                       _rtcChatLiveManager.ExitChat(@"OnConsultationFinished");
+                       this.OnClosedRequest();
+                   });
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError(string.Format(@"OnConsultationFinished exit chat error {0}", ex));
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections;
+using Alsaren.vCloud.Protocol.Infrastructures;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
+{
+    /// <summary>
+    /// Gender patient-info field; the section base gets the label "Gender" and the type is fixed to
+    /// Gender.
+    /// </summary>
+    public class GenderPatientInfoViewModel : PatientInfoViewModel<GenderType>
+    {
+        public GenderPatientInfoViewModel ()
+            : base("Gender")
+        {
+            PatientInfoType = PatientInfoType.Gender;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Interfaces
+{
+    /// <summary>
+    /// A course page exposes the ID of the course it shows.
+    /// </summary>
+    public interface IAbstractCoursePageViewModel: IPageViewModel
+    { 
+           string CourseId { get; }
+    }
+}

@@ -1,0 +1,12 @@
+using Alsaren.vCloud.Common.Vid2.Images;
+
+namespace Alsaren.vCloud.Common.Vid2
+{
+    /// <summary>
+    /// Holder of raw encoded image bytes.
+    /// </summary>
+    internal interface IImageDataContainer
+    {
+        byte[] ImageData { get; set; }
+    }
+}

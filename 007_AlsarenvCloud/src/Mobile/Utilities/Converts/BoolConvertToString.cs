@@ -1,0 +1,29 @@
+#region
+
+using System;
+using System.Globalization;
+
+using Alsaren.IUS.Common.Utilities;
+
+using Xamarin.Forms;
+
+#endregion
+
+namespace Alsaren.vCloud.Mobile.Utilities.Converts
+{
+    internal class BoolConvertToString : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // True shows the translated "AddNewTerminal" text, false shows "CreateTerminal"; a
+            // value that is not a bool throws.
+            var text = (bool)value ? TranslateHelper.Translate("AddNewTerminal") : TranslateHelper.Translate("CreateTerminal");
+            return text;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

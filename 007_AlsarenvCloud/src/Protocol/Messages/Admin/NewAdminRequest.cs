@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Alsaren.IUS.Common.Transfer;
+
+namespace Alsaren.vCloud.Protocol.Messages.Admin
+{
+    /// <summary>
+    /// Request to create an admin with login details, contact data and features.
+    /// </summary>
+    [MessageClass(AdminTagId.NewAdmin)]
+    internal class NewAdminRequest : ClientRequestMessage
+    {
+        [MessageMember(AdminTagId.Name)]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The password is carried as a plain string member of the message.
+        /// </summary>
+        [MessageMember(AdminTagId.Password)]
+        public string Password { get; set; }
+
+        /// <summary>
+        /// This member is private, yet it is still tagged for conversion.
+        /// </summary>
+        [MessageMember(AdminTagId.FirstName)]
+        private string FirstName { get; set; }
+
+        /// <summary>
+        /// FullName is bound to the LastName tag.
+        /// </summary>
+        [MessageMember(AdminTagId.LastName)]
+        public string FullName { get; set; }
+
+        [MessageMember(AdminTagId.Phone)]
+        public string Phone { get; set; }
+
+        [MessageMember(AdminTagId.Email)]
+        public string Email { get; set; }
+
+        /// <summary>
+        /// Feature ids sit in a FeatureIds container, and each element is tagged Id.
+        /// </summary>
+        [MessageListMember(AdminTagId.FeatureIds, AdminTagId.Id)]
+        public IReadOnlyList<string> FeatureIds { get; set; }
+
+        /// <summary>
+        /// Convert
+        /// </summary>
+        /// <param name="message"></param>
+        /// <returns></returns>
+        public static NewAdminRequest Convert(Message message)
+        {
+            return ConvertToMessage<NewAdminRequest>(message);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using Alsaren.IUS.Common.Transfer;
+namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
+{
+	/// <summary>
+	/// Base for the address kinds; Id and Name come from the AddressId and AddressName tags shared
+	/// by all of them.
+	/// </summary>
+	[MessageClass(AddressBookTagId.AddressBaseMessage)]
+	class AddressBaseMessagee : DictionaryMessage
+	{
+		[MessageMember(AddressBookTagId.AddressId)]
+		public string Id { get; set; }
+
+		[MessageMember(AddressBookTagId.AddressName)]
+		public string Name { get; set; }
+
+		public static AddressBaseMessagee Convert(Message message)
+		{
+			// Each branch hands off to the concrete subtype's converter, so the result is the
+			// subtype rather than a bare AddressBaseMessagee.
+			if (message.Tag.Id == 120004)
+			{
+				return UserAddressMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120106)
+			{
+				return UserAddressWithFullNameMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120005)
+			{
+				return GroupAddressMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120068)
+			{
+				return GroupCreatorMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120110)
+			{
+				return GroupCreatorWithFullNameMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120070)
+			{
+				return GroupMasterMessage.Convert(message);
+			}
+			else if (message.Tag.Id == 120111)
+			{
+				return GroupMasterWithFullNameMessage.Convert(message);
+			}
+
+			// Any other tag id yields null, so callers must expect null for address kinds not
+			// listed here.
+			return null;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
+{
+    /// <summary>
+    /// RTMP is 0 and is the default protocol.
+    /// </summary>
+    public enum LiveProtocolModel
+    {
+        RTMP,
+
+        RTC
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Protocol.Infrastructures;
+
+namespace Alsaren.vCloud.Protocol.Messages.Client.Live
+{
+    /// <summary>
+    /// 是否打开指定终端的直播
+    /// </summary>
+    [MessageClass(LiveVideoTagId.OpenTerminalLiveWithHttpUrlRequest)]
+    public class OpenTerminalLiveWithHttpUrlRequest : ClientRequestMessage
+    {
+        /// <summary>
+        /// 用户主键
+        /// </summary>
+        [MessageMember(LiveVideoTagId.UserId)]
+        public string UserId
+        {
+            // Asks for the live view together with an HTTP stream address, returned in
+            // OpenTerminalLiveWithHttpUrlResult.HttpUrl.
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 终端主键
+        /// </summary>
+        [MessageMember(LiveVideoTagId.TerminalId)]
+        public string TerminalId
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 登录来源
+        /// </summary>
+        [MessageMember(LiveVideoTagId.LoginSource)]
+        public LoginSource Source
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 功能来源
+        /// </summary>
+        [MessageMember(LiveVideoTagId.FeatureSource)]
+        public FeatureSource FeatureSource
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// Shares the MessageId tag with the other open requests.
+        /// </summary>
+        [MessageMember(LiveVideoTagId.MessageId)]
+        public string MessageId { get; set; }
+        /// <summary>
+        /// 转换构造函数
+        /// </summary>
+        public static OpenTerminalLiveWithHttpUrlRequest Convert(Message message)
+        {
+            // Converts a received generic Message into this request.
+            return DictionaryMessage.ConvertToMessage<OpenTerminalLiveWithHttpUrlRequest>(message);
+        }
+    }
+}

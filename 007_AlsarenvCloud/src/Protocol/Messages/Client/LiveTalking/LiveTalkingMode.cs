@@ -1,0 +1,18 @@
+namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
+{
+    /// <summary>
+    /// Speech is 0 and is the default mode.
+    /// </summary>
+    public enum LiveTalkingMode
+    {
+        /// <summary>
+        /// 语音
+        /// </summary>
+        Speech,
+
+        /// <summary>
+        /// 视频
+        /// </summary>
+        Video
+    }
+}

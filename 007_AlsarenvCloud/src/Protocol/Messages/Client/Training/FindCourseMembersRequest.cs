@@ -1,0 +1,21 @@
+using System;
+using Alsaren.IUS.Common.Transfer;
+
+namespace Alsaren.vCloud.Protocol.Messages.Client.Training
+{
+	/// <summary>
+	/// Not paged: asks for all members of the course.
+	/// </summary>
+	[MessageClass(TrainingTagId.FindCourseMembersRequest)]
+	class FindCourseMembersRequest :DictionaryMessage
+	{
+		[MessageMember(TrainingTagId.CourseId)]
+		public string CourseId { set; get; }
+
+
+		public static FindCourseMembersRequest Convert(Message message)
+		{
+			return ConvertToMessage<FindCourseMembersRequest>(message);
+		}
+	}
+}

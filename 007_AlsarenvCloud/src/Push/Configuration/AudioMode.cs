@@ -1,0 +1,28 @@
+namespace Alsaren.vCloud.Push.Configuration
+{
+    /// <summary>
+    /// None is 0, so a default configuration pushes no audio.
+    /// </summary>
+    public enum AudioMode
+    {
+        /// <summary>
+        /// 无声音
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// 扬声器
+        /// </summary>
+        Speker,
+
+        /// <summary>
+        /// 麦克风
+        /// </summary>
+        Mic,
+
+        /// <summary>
+        /// 混合模式
+        /// </summary>
+        Mix
+    }
+}

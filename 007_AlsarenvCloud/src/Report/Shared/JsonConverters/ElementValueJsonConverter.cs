@@ -1,0 +1,110 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Alsaren.vCloud.Report.Shared.Models;
+using ValueType = Alsaren.vCloud.Report.Shared.Models.ValueType;
+using Alsaren.vCloud.Report.Shared.Dto;
+
+namespace Alsaren.vCloud.Report.Shared.JsonConverters
+{
+    /// <summary>
+    /// Picks the concrete value class from the ValueType field. Reading only, since CanWrite is
+    /// false.
+    /// </summary>
+    public class ElementValueJsonConverter : JsonConverter
+    {
+        public override bool CanWrite => false;
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+        }
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue,
+            JsonSerializer serializer)
+        {
+            var jsonElement = JToken.ReadFrom(reader);
+            var json = jsonElement.ToString();
+            // A missing ValueType throws; an unparseable one yields null. Enum.TryParse also
+            // accepts numeric strings.
+            if (Enum.TryParse(jsonElement?["ValueType"].ToString(), out ValueType valueType))
+            {
+                switch (valueType)
+                {
+                    case ValueType.String:
+                        return JsonConvert.DeserializeObject<TextElementValue>(json);
+                    case ValueType.Integer:
+                        return JsonConvert.DeserializeObject<IntegerElementValue>(json);
+                    case ValueType.Float:
+                        return JsonConvert.DeserializeObject<FloatElementValue>(json);
+                    case ValueType.Datetime:
+                        return JsonConvert.DeserializeObject<DateTimeElementValue>(json);
+                    case ValueType.BufferImage:
+                        return JsonConvert.DeserializeObject<BufferImageValue>(json);
+                    case ValueType.FileImage:
+                        return JsonConvert.DeserializeObject<FileImageValue>(json);
+                    // List types keep their items in "Value" and wrap them in a list value object.
+                    // The plain types are deserialized whole.
+                    case ValueType.StringList:
+
+                        var converter = new JsonSerializerSettings
+                        {
+                            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                            Converters = new System.Collections.Generic.List<JsonConverter>
+                            {
+                                new Newtonsoft.Json.Converters.StringEnumConverter(),
+                                new ElementValueJsonConverter()
+                            }
+                        };
+
+                        var elements =
+                            JsonConvert.DeserializeObject<System.Collections.Generic.List<TextElementValue>>(
+                                jsonElement?["Value"].ToString(), converter);
+                        return new StringListElementValue(elements);
+                    case ValueType.ImageList:
+                        var converter2 = new JsonSerializerSettings
+                        {
+                            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                            Converters = new System.Collections.Generic.List<JsonConverter>
+                            {
+                                new Newtonsoft.Json.Converters.StringEnumConverter(),
+                                new ElementValueJsonConverter()
+                            }
+                        };
+
+                        // Image items are read as IImageElementValue through this same converter,
+                        // so each item must carry its own ValueType.
+                        var elements2 =
+                            JsonConvert.DeserializeObject<System.Collections.Generic.IEnumerable<IImageElementValue>>(
+                                jsonElement?["Value"].ToString(), converter2);
+                        return new ImageListElementValue(elements2);
+
+                    case ValueType.CommentString:
+                        return JsonConvert.DeserializeObject<CommentTextElementValue>(json);
+
+                    case ValueType.CommentStringList:
+                        var converter3 = new JsonSerializerSettings
+                        {
+                            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                            Converters = new System.Collections.Generic.List<JsonConverter>
+                            {
+                                new Newtonsoft.Json.Converters.StringEnumConverter(),
+                                new ElementValueJsonConverter()
+                            }
+                        };
+                        var comments = JsonConvert.DeserializeObject<
+                                System.Collections.Generic.List<CommentTextElementValue>>
+                            (jsonElement?["Value"].ToString(), converter3);
+                        return new ReportCommentsElementValue(comments);
+                }
+            }
+
+            // Types not handled above, including valid enum members with no case, return null.
+            return null;
+        }
+
+        public override bool CanConvert(Type objectType)
+        {
+            return typeof(IElementValue).IsAssignableFrom(objectType);
+        }
+    }
+}

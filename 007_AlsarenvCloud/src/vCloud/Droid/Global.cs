@@ -1,0 +1,7 @@
+namespace vCloud.Droid
+{
+    public class Global
+    {
+        public static string Token;
+    }
+}

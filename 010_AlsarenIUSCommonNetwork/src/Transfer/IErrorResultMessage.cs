@@ -1,0 +1,11 @@
+namespace Alsaren.IUS.Common.Network.Transfer
+{
+    public interface IErrorResultMessage
+    {
+        void EncryptDescElement();
+        /// <summary>
+        /// version defaults to 0 when not given.
+        /// </summary>
+        Message Clone(int version = 0);
+    }
+}

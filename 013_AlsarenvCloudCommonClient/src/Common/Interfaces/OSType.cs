@@ -1,0 +1,13 @@
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
+{
+    /// <summary>
+    /// Platform kinds reported by IPlatformManager.OSType.
+    /// </summary>
+    public enum OSType
+    {
+        Android,
+        PC,
+        IOS,
+        Mac,
+    }
+}

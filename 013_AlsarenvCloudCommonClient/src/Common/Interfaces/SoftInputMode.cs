@@ -1,0 +1,12 @@
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
+{
+    /// <summary>
+    /// Chooses how the layout reacts when the on-screen keyboard appears: pan, resize, or nothing.
+    /// </summary>
+    public enum SoftInputMode
+    {
+        Pan,
+        Resize,
+        Nothing,
+    }
+}

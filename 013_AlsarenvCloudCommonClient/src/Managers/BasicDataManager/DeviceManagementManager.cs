@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models;
+using static Alsaren.vCloud.Common.Client.Common.Interfaces.LocalizationKey;
+using TerminalModel = Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models.TerminalModel;
+
+namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
+{
+    /// <summary>
+    /// Device accounts on top of the shared paging base; every server call goes through
+    /// AdminClient's terminal, user and organization managers, which exist only after a successful
+    /// admin login.
+    /// </summary>
+    public class DeviceManagementManager : BasicDataManagerBase<TerminalModel>, IDeviceManagementManager
+    {
+        public async Task<CreateTerminalResult> Create(NewTerminalModel entity)
+        {
+            return await Task.Run(() => AdminClient.TerminalManager.CreateTerminal(
+                entity.Name,
+                entity.Password,
+                entity.Description,
+                entity.SerialNumber,
+                entity.Model,
+                entity.OrganizationId,
+                true,
+                entity.AssignedToUser));
+        }
+
+        public bool Delete(string id)
+        {
+            try
+            {
+                // The relation cleanup is started without awaiting, so it runs in parallel with
+                // the removal below and any exception it throws is not seen by the catch block
+                // here.
+                Task.Run(() => DeleteUserRelationToDeletedTerminal(id));
+                // The result reflects only the server's removal of the terminal, not whether the
+                // user relations were cleaned up.
+                return AdminClient.TerminalManager.RemoveTerminal(new[] { id });
+            }
+            catch (Exception e)
+            {
+                var ui = AppManager.Instance.GetManager<IUIManager>();
+                // The hint depends on the client mode; a mode other than Enterprise or Remote
+                // shows no hint but still logs and returns false.
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
+                {
+                    ui.ShowHintMessage("FailedToDeleteDevicePleaseRelogin");
+                }
+
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
+                {
+                    ui.ShowHintMessage("FailedToDeleteDeviceFromServer");
+                }
+
+                Logger.WriteLineError($"Delete device exception: {e}");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds every user's device list without the deleted terminal, then removes that
+        /// terminal's organization.
+        /// </summary>
+        private void DeleteUserRelationToDeletedTerminal(string id)
+        {
+            var terminals = AdminClient.TerminalManager.FindAllTerminals();
+            // Only the first page of up to 150 users is read, so users past that page keep their
+            // relation to the deleted terminal.
+            var users = AdminClient.UserManager.FindUsers(0, 150, string.Empty, true);
+
+            foreach (var user in users.Entities)
+            {
+                var organization = new List<string>();
+                var devices = new List<string>();
+                var userInfoWithExtend = AdminClient.UserManager.FindUserInfoWithExtend(user.Id);
+                devices.AddRange(userInfoWithExtend.TerminalIds);
+                // Remove drops only the first occurrence of the id; a list holding it twice keeps
+                // one copy.
+                devices.Remove(id);
+                foreach (var device in devices)
+                {
+                    // Organization ids are collected in the same order as the devices, one per
+                    // device; a device missing from the terminal list makes FirstOrDefault return
+                    // null and this line throws.
+                    organization.Add(terminals.FirstOrDefault(c => c.Id == device).Organization.Id);
+                }
+                // Called for every user in the page, even when the user never held the deleted
+                // terminal.
+                AdminClient.UserManager.AssignUserTerminals(user.Id, organization, devices);
+            }
+
+            // The terminal list was fetched before the removal, so the deleted terminal's
+            // organization can still be found here; if it is absent the array passed on holds
+            // null.
+            var removeOrganization = terminals.FirstOrDefault(x => x.Id == id)?.Organization?.Id;
+            AdminClient.OrganizationManager.RemoveOrganizations(new[] { removeOrganization });
+        }
+
+        public bool ResetPassword(string id, string newPassword)
+        {
+            return AdminClient.TerminalManager.SetTerminalPassword(id, newPassword);
+        }
+
+        public async Task<TerminalStatus> Update(NewTerminalModel terminalViewModel)
+        {
+            try
+            {
+                // The organization is read from the server rather than from the view model, so the
+                // update keeps the terminal in its current organization.
+                var orId = AdminClient.TerminalManager.FindTerminal(terminalViewModel.Id).Organization.Id;
+                return await Task.Run(() =>
+                 {
+                     var result = AdminClient.TerminalManager.ModifyTerminal(terminalViewModel.Id,
+                                                terminalViewModel.Description,
+                                                terminalViewModel.Name,
+                                                terminalViewModel.SerialNumber,
+                                                terminalViewModel.Model,
+                                                orId,
+                                                terminalViewModel.SupportLive);
+                     // The locally cached terminal is patched only after the server reports OK, so
+                     // the cache never runs ahead of the server.
+                     if (result == TerminalStatus.OK)
+                     {
+                         var terminals = AppManager.Instance.GetManager<IAccountManager>().Terminals;
+                         var terminalInfo = terminals.FirstOrDefault(x => x.Id == terminalViewModel.Id);
+                         if (terminalInfo != null)
+                         {
+                             terminalInfo.Description = terminalViewModel.Description;
+                             terminalInfo.OrganizationDecription = terminalViewModel.OrganizationDescription;
+                             // Raised on the worker thread of Task.Run, not on the caller's
+                             // thread.
+                             TerminalInfoUpdated?.Invoke(this, terminalInfo);
+                         }
+                     }
+
+                     return result;
+                 });
+            }
+            catch (Exception)
+            {
+                var ui = AppManager.Instance.GetManager<IUIManager>();
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
+                {
+                    ui.ShowHintMessage("FailedToUpdatedDevicePleaseRelogin");
+                }
+
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
+                {
+                    ui.ShowHintMessage("FailedToUpdateDeviceFromServer");
+                }
+
+                return TerminalStatus.Unknown;
+            }
+        }
+
+        public event EventHandler<TerminalInfo> TerminalInfoUpdated;
+
+        protected override IPagedEntities<IEntity> GetPagedEntities(int pageIndex, int pageSize, string queryString)
+        {
+            try
+            {
+                var pageEntities = AdminClient.TerminalManager.FindTerminals(pageIndex, pageSize, queryString);
+                return new PagedEntities<IEntity>(pageEntities.TotalCount, pageEntities.Entities);
+            }
+            catch (Exception)
+            {
+                var ui = AppManager.Instance.GetManager<IUIManager>();
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
+                {
+                    if (AppManager.Instance.GetManager<IPlatformManager>().IsCarotidOem)
+                    {
+                        ui.ShowHintMessage("DataOperateRefreshHint");
+                    }
+                    else
+                    {
+                        ui.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
+                    }
+                }
+
+                if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
+                {
+                    ui.ShowHintMessage("FailedToLoadDevicesFromServer");
+                }
+
+                // Callers of the paging base get null instead of an empty page on failure.
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Alsaren.vCloud.Common.Client.Managers.Community
+{
+    /// <summary>
+    /// Which side started the chat.
+    /// </summary>
+    public  enum ChatRole
+    {
+        Initiator,
+        Recipient
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
+{
+    /// <summary>
+    /// Result of creating a group; Id and RemovedUserIds are set only by their own constructors.
+    /// </summary>
+    public class CreateGroupOutcome
+    {
+        public CreateGroupOutcome(CreateGroupStatus createGroupStatus, string id)
+        {
+            CreateGroupStatus = createGroupStatus;
+            Id = id;
+        }
+
+        public CreateGroupOutcome(CreateGroupStatus createGroupStatus, IEnumerable<string> removedUserIds)
+        {
+            CreateGroupStatus = createGroupStatus;
+            RemovedUserIds = removedUserIds;
+        }
+
+        public CreateGroupOutcome(CreateGroupStatus createGroupStatus)
+        {
+            CreateGroupStatus = createGroupStatus;
+        }
+
+        public string Id { get; }
+
+        public CreateGroupStatus CreateGroupStatus { get; }
+
+        public IEnumerable<string> RemovedUserIds { get; }
+    }
+}

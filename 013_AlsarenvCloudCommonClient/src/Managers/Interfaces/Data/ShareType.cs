@@ -1,0 +1,14 @@
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
+{
+    /// <summary>
+    /// 分享类型
+    /// </summary>
+    public enum ShareType
+    {
+        /// <summary>
+        /// Kinds of content that can be shared.
+        /// </summary>
+        Live,
+        ExamRecord
+    }
+}

@@ -1,0 +1,17 @@
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
+{
+    /// <summary>
+    /// 屏幕方向
+    /// </summary>
+    public enum ScreenStatus
+    {
+        /// <summary>
+        /// 横屏
+        /// </summary>
+        Landscape,
+        /// <summary>
+        /// 竖屏
+        /// </summary>
+        Portrait
+    }
+}

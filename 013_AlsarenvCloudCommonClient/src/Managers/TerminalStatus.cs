@@ -1,0 +1,18 @@
+namespace Alsaren.vCloud.Common.Client.Managers
+{
+    /// <summary>
+    /// Online state of a terminal as shown in menus.
+    /// </summary>
+    public enum TerminalStatus
+    {
+        /// <summary>
+        /// 启动
+        /// </summary>
+        OnLine,
+
+        /// <summary>
+        /// 失联
+        /// </summary>
+        OffLine
+    }
+}

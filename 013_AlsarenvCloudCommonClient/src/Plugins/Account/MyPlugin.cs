@@ -1,0 +1,32 @@
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Account
+{
+    /// <summary>
+    /// account plugin class
+    /// </summary>
+    internal sealed class MyPlugin : ClientPlugin
+    {
+        public MyPlugin() : base(PluginType.My)
+        {
+            Reserved = true;
+            ViewModel = new MyPageViewModel { Description = Type.ToString() };
+        }
+
+        /// <summary>
+        /// Clears the shown names so no account details linger on the page.
+        /// </summary>
+        public void Reset()
+        {
+            var ViewModelTemp = ViewModel as MyPageViewModel;
+            // Only a MyPageViewModel carries AvatarInfo; any other view model is left untouched.
+            if (ViewModelTemp != null) // myplugin page
+            {
+                ViewModelTemp.AvatarInfo.Name =  string.Empty;
+                ViewModelTemp.AvatarInfo.NickName = string.Empty;
+                ViewModelTemp.AvatarInfo.FullName =  string.Empty;
+            }
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using Alsaren.IUS.Common.Client.ViewModels;
+using System;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
+{
+    /// <summary>
+    /// Shows one ultrasound machine's live feed inside a chat; at most one terminal is tracked at a
+    /// time through the current terminal id.
+    /// </summary>
+    public class ChatTeminalLiveViewModel : ViewModel
+    {
+        private readonly ILiveUSManager _liveUsManager;
+
+        public event EventHandler LiveOpenChangedEvent;
+
+        private string _currentTerminalId;
+        
+        private bool _isSelected;
+        
+        private UsDualChannelPlayerViewModel _usDualChannelPlayer;
+        public UsDualChannelPlayerViewModel UsDualChannelPlayer
+        {
+            get => _usDualChannelPlayer;
+            // The outgoing player is taken off live before the swap and the incoming one put on
+            // live after it, so two players are never both marked live by this setter.
+            set
+            {
+                if (_usDualChannelPlayer != value)
+                {
+                    if (UsDualChannelPlayer != null)
+                    {
+                        UsDualChannelPlayer.IsLive = false;
+                    }
+                    _usDualChannelPlayer = value;
+                    OnPropertyChanged(() => UsDualChannelPlayer);
+                    if (UsDualChannelPlayer != null)
+                    {
+                        UsDualChannelPlayer.IsLive = true;
+                    }
+                }
+            }
+        }
+        public ICommand CloseVideoCommand { get; private set; }
+
+        public bool IsSelected
+        {
+            get => _isSelected;
+            set
+            {
+                if (_isSelected != value)
+                {
+                    _isSelected = value;
+                    OnPropertyChanged(() => IsSelected);
+                }
+            }
+        }
+
+        public ChatTeminalLiveViewModel()
+        {
+            _liveUsManager = AppManager.Instance.GetManager<ILiveUSManager>();
+
+            CloseVideoCommand = new RelayCommand(CloseTerminalVideo);
+
+            IsVisible = false;
+        }
+        /// <summary>
+        /// Raised on every visibility change, both open and close, so listeners must read IsVisible
+        /// themselves.
+        /// </summary>
+        protected override void OnIsVisible()
+        {
+            LiveOpenChangedEvent?.Invoke(this, EventArgs.Empty);
+        }
+        /// <summary>
+        /// The view hides at once, before the quit finishes on a worker thread; the id is cleared
+        /// even when it was already empty.
+        /// </summary>
+        private async void CloseTerminalVideo()
+        {
+            IsVisible = false;
+
+            if (!string.IsNullOrEmpty(_currentTerminalId))
+            {
+                await Task.Run(() =>
+                {
+                    _liveUsManager.UltrasonicMachineLive.QuitLive(_currentTerminalId, FeatureSource.Chat);
+                });
+            }
+            _currentTerminalId = string.Empty;
+        }
+
+        /// <summary>
+        /// Asking for the terminal already playing does nothing, so repeated taps do not restart
+        /// the feed.
+        /// </summary>
+        public async Task PlayLive(ILiveMessageViewModel viewModel, string messageId)
+        {
+            if (_currentTerminalId == viewModel.TerminalId)
+            {
+                return;
+            }
+            IsVisible = true;
+
+            // The previous feed is quit before the new one is requested, and the id may still be
+            // empty here on the first play.
+            await Task.Run(() => 
+            {
+                _liveUsManager.UltrasonicMachineLive.QuitLive(_currentTerminalId, FeatureSource.Chat);
+            });
+            _currentTerminalId = viewModel.TerminalId;
+
+            var livePlayer = await Task.Run(() =>
+            {
+                return _liveUsManager.UltrasonicMachineLive.RequestLive(
+                    new TerminalInfo { Id = _currentTerminalId },
+                    FeatureSource.Chat,
+                    messageId,
+                    "",
+                    false, false);
+            });
+
+            // If no player comes back, the view stays visible and the old player is left in place.
+            if(livePlayer != null)
+            {
+                UsDualChannelPlayer = new UsDualChannelPlayerViewModel(livePlayer,null,false);
+            }
+        }
+
+        /// <summary>
+        /// Errors are logged rather than thrown so that disposal never fails partway.
+        /// </summary>
+        protected override void DoDispose()
+        {
+            try
+            {
+                base.DoDispose();
+
+                _liveUsManager.UltrasonicMachineLive.QuitLive(_currentTerminalId, FeatureSource.Chat);
+
+                IsVisible = false;
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"live view model : {ex}");
+            }
+        }
+    }
+}

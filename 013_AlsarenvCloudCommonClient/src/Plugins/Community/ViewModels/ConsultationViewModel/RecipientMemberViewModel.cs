@@ -1,0 +1,103 @@
+using System;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Active;
+using Alsaren.vCloud.Protocol.Messages.Event;
+using Alsaren.vCloud.Protocol.Messages.Live;
+using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Plugins.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
+using Alsaren.IUS.Common.ServiceModel;
+using Alsaren.IUS.Common.Service;
+using Alsaren.IUS.Common.ServiceModel.Community;
+using Alsaren.vCloud.Common.Client.Common.Security;
+using Alsaren.vCloud.Protocol.Message;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Services;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Services.Contracts.Patient;
+using Alsaren.vCloud.Common.Host.Utilities.Service;
+using Alsaren.vCloud.Common.Client.Infrastructure;
+using Alsaren.vCloud.Common.Client.Common.Enums;
+using Alsaren.vCloud.Protocol.Infrastructures.Community.MultiTalking;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Services;
+using CommonType = Alsaren.vCloud.Protocol.Infrastructures.CommonType;
+using Alsaren.vCloud.Common.Storage.Vid.Interfaces;
+using Alsaren.IUS.Common.Log;
+using static Alsaren.vCloud.Common.Client.Managers.Interfaces.DeviceCollectionManager;
+using Alsaren.IUS.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.LiveDataProvider;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel
+{
+    /// <summary>
+    /// 共享终端，接收方成员界面
+    /// </summary>
+    public class RecipientMemberViewModel : ChatTalkingMemberViewModel
+    {
+        /// <summary>
+        /// Primary video frames reach the view through the base OnVideoFrameReceived. The method is
+        /// virtual so subclasses can route them elsewhere.
+        /// </summary>
+        protected virtual void OnRecipientVideoFrameArrived(object sender, VideoFrameData e)
+        {
+            OnVideoFrameReceived(sender, e);
+        }
+
+        public RecipientMemberViewModel(string listenerId)
+        {
+            CurrentRoleType = MeetingRoleType.Recipient;
+            // Init is virtual and called from the constructor, so an override in a further
+            // subclass runs before that subclass's constructor body.
+            Init(listenerId);
+        }
+
+        public override void Init(string listenerId)
+        {
+            //1、对接收方角色来说，解码器的初始化，在他加入会议的时候，就应该初始化
+
+            LiveTalkingMode = LiveTalkingMode.ImageTalking;
+
+            base.Init(listenerId);
+
+            UpdataMuteVideoStatus();
+        }
+
+        /// <summary>
+        /// This is async void, so exceptions from showing the page are not seen by the command
+        /// caller. The current terminal is passed so added members join the same device.
+        /// </summary>
+        protected override async void OnAddMember(object obj)
+        {
+            Logger.WriteLineInfo("RecipientMemberViewModel OnAddMemberCommend button");
+            MeetingInitiatorPageViewModel addMemberVM = new MeetingInitiatorPageViewModel(_currentChatTable, LiveTalkingMode.ImageTalking,
+                FeatureSource.ChatPage, null, "", MeetingLiveManager.ConsultationInfo.TerminalInfo);
+
+            await _uiManager.ShowPageAsync<IMeetingInitiatorPageViewModel>(addMemberVM);
+        }
+
+        protected override void OnCurrentChatTableChanging()
+        {
+            if (CurrentChatTable != null)
+            {
+                // This detaches from the old table's video before the change, and
+                // OnCurrentChatTableChanged attaches after it. A null table never holds a
+                // subscription, so at most one is active.
+                MeetingLiveManager.MeetingLiveVideoProvider.PrimaryVideoFrameArrived -= OnRecipientVideoFrameArrived;
+            }
+            base.OnCurrentChatTableChanging();
+        }
+
+        protected override void OnCurrentChatTableChanged()
+        {
+            if (CurrentChatTable != null)
+            {
+                MeetingLiveManager.MeetingLiveVideoProvider.PrimaryVideoFrameArrived += OnRecipientVideoFrameArrived;
+            }
+            base.OnCurrentChatTableChanged();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
+{
+	/// <summary>
+	/// Training text message shown under the given user name instead of the default "Myself".
+	/// </summary>
+	public class MyTrainingTextMessageViewModel : MyMessageBaseViewModel, ITextMessageViewModel
+	{
+		private string _text;
+		public string Text
+		{
+			get
+			{
+				return this._text;
+			}
+			protected set
+			{
+				// The change is raised only when the text actually differs.
+				if (this._text != value)
+				{
+					this._text = value;
+					this.OnPropertyChanged("Text");
+				}
+			}
+		}
+
+		public MyTrainingTextMessageViewModel(LocalMessage message, string userName)
+			: base(message.TableId, message.Id, message.UpdateTime, message.SenderId, message.Status, message.TransferId, userName)
+		{
+			string content;
+			if (TextMessageParameter.TryParseContent(message.Content, out content))
+			{
+				Text = content;
+			}
+		}
+
+		protected override IMessageContentParameter GetMessageParameter(string messageId, string chatTableId)
+		{
+			return new TextMessageParameter(messageId, chatTableId, Text);
+		}
+
+	}
+}

@@ -1,0 +1,20 @@
+using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Protocol.Libraries.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
+{
+    /// <summary>
+    /// Holds no state beyond one field and does nothing at construction.
+    /// </summary>
+    class NewAddVideoViewModel
+    {
+        private IvCloudClientManager _vCloudClientManager;
+
+        public NewAddVideoViewModel()
+        {
+        }
+    }
+}

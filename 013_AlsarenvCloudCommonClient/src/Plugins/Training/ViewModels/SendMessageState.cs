@@ -1,0 +1,12 @@
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
+{
+    /// <summary>
+    /// Send state; the frequent values mark text or emoticon sending being throttled.
+    /// </summary>
+    public enum SendMessageState
+    {
+        Sending,
+        TextFrequent,
+        EmoticonFrequent
+    }
+}

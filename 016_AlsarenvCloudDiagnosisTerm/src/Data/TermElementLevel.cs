@@ -1,0 +1,11 @@
+namespace Alsaren.vCloud.DiagnosisTerm.Data
+{
+    /// <summary>
+    /// System entries skip duplicate checks on add; User entries are merged by name.
+    /// </summary>
+    public enum TermElementLevel
+    {
+        System = 0,
+        User = 1
+    }
+}

@@ -1,0 +1,13 @@
+namespace Alsaren.vCloud.DiagnosisTerm.Data
+{
+    /// <summary>
+    /// Set in constructors to mark which level of the hierarchy a term belongs to.
+    /// </summary>
+    public enum TermType
+    {
+        Category,
+        Application,
+        Item,
+        UndefinedSummary
+    }
+}

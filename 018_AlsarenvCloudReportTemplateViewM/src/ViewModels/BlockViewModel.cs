@@ -1,0 +1,16 @@
+using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
+
+namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
+{
+    /// <summary>
+    /// Base for block-level element view models. It adds no behaviour, but marks them as
+    /// IBlockViewModel.
+    /// </summary>
+    public abstract class BlockViewModel<T> : ElementViewModel<T>, IBlockViewModel where T : class, IElement
+    {
+        protected BlockViewModel(T element) : base(element)
+        {
+        }
+    }
+}
