@@ -39,6 +39,7 @@ namespace Alsaren.vCloud.Common.Client.Managers
     {
         public static bool AgreedPrivacyPolicy;
         public static bool IsHtykService;
+        public static bool IsVelrilorService;
         private readonly Dictionary<Type, IClientManager> _managers = new Dictionary<Type, IClientManager>();
         private static bool _initialized;
         private static AppManager _instance;

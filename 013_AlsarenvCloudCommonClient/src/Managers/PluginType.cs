@@ -32,5 +32,16 @@ namespace Alsaren.vCloud.Common.Client.Managers
         AgentExamination,
         ShareBestCase,
         ApplicationFeedback,
+        Unknown,
+        MobileCommunity,
+        RemedicalHistory,
+        QrCodePage,
+        MyAlsaren,
+        TRAINING,
+        Photo,
+        Report,
+        FullReport,
+        BasicLive,
+        WorkOrder,
     }
 }

@@ -521,7 +521,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// </summary>
         public void ShowPrivacyAgreePage()
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -550,7 +550,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// </summary>
         public void ShowLoginPage()
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -576,7 +576,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 
         public void LoadData(AccountProfile lastLoginProfile, Action contiueAction)
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -662,7 +662,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
             var loginManager = AppManager.Instance.GetManager<ILoginManager>();
             // The saved profile must be non-null here, because its name and password are read
             // without a check.
-            loginManager.AccountLogin(LoginType.UserNameAndPassword, lastLoginProfile.AccountName,
+            loginManager.AccountLogin((int)LoginType.UserNameAndPassword, lastLoginProfile.AccountName,
                 lastLoginProfile.AccountPassord, _platformManager.LoginSource, true);
             Task.Run(() =>
             {
@@ -697,7 +697,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// <param name="contiueAction"></param>
         public void LoadDataAfterManualLogin(Action contiueAction)
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Args
+namespace Alsaren.vCloud.Common.Client.Common.Args
 {
     /// <summary>
     /// Typed handler for collection change notifications.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Commands
+namespace Alsaren.vCloud.Common.Client.Common.Commands
 {
     /// <summary>
     /// ICommand that runs delegates. With no canExecute it can always execute. CanExecuteChanged is

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Controls
+namespace Alsaren.vCloud.Common.Client.Common.Controls
 {
     /// <summary>
     /// A read-only, indexable view of a list.

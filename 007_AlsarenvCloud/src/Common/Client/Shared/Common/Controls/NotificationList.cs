@@ -2,10 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Common.Args;
+using Alsaren.vCloud.Common.Client.Common.Args;
 
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Controls
+namespace Alsaren.vCloud.Common.Client.Common.Controls
 {
 
     /// <summary>

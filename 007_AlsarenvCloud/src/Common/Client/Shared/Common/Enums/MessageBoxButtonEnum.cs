@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Enums
+namespace Alsaren.vCloud.Common.Client.Common.Enums
 {
     /// <summary>
     /// Selects which button set a message box shows.

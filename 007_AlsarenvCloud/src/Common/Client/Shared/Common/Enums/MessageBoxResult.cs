@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Enums
+namespace Alsaren.vCloud.Common.Client.Common.Enums
 {
     /// <summary>
     /// The explicit numbers are part of the contract, so keep them when adding members.

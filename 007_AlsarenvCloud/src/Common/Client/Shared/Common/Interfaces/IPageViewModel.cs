@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
     /// <summary>
     /// A page raises ClosedRequest to ask its host to close it.

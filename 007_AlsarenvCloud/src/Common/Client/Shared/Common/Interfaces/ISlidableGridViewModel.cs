@@ -1,7 +1,7 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
     /// <summary>
     /// Raises member changes for a slidable grid.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
     /// <summary>
     /// View models are disposable and carry their visible and enabled state.

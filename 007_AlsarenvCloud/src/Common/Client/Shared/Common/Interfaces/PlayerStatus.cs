@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
     /// <summary>
     /// The numeric codes group events by hundreds, and ExternalError is the only negative one.

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
+namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
    public class VideoFrameData
    {

@@ -1,8 +1,8 @@
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     /// <summary>
     /// Clears cached reports, exam images, display data, downloaded exam data and downloaded files.

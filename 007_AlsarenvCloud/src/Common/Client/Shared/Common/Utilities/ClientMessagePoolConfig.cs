@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Transfer;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     /// <summary>
     /// Message pool settings; CustomMessageCountDictionary is never null after construction.

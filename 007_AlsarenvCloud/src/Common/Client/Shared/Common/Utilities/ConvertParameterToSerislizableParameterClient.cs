@@ -4,12 +4,12 @@ using Alsaren.IUS.Common.Setting.Shared.ConfigModel;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Parameter;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using System.Linq;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     /// <summary>
     /// Adds converters for the two enum-style storage parameters to the base type's lookup;

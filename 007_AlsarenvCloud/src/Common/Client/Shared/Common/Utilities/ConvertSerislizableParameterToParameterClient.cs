@@ -5,9 +5,9 @@ using Alsaren.IUS.Common.Setting.Shared.ConfigHelper;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Parameter;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     /// <summary>
     /// Replaces any base handler for List&lt;SerializableParameter&gt; values so the storage

@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     internal class EncryptHelper
     {

@@ -1,8 +1,8 @@
 using System;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     /// <summary>
     /// Process-wide event hub: whatever raises an API execution reaches every subscriber of

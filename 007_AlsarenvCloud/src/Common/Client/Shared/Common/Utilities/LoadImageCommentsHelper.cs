@@ -5,7 +5,7 @@ using System.Linq;
 using Alsaren.IUS.Common.Configuration;
 using Alsaren.IUS.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     internal class LoadImageCommentsHelper
     {

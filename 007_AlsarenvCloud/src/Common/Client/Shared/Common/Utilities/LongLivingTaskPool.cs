@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     public class LongLivingTaskPool
     {

@@ -1,8 +1,8 @@
 using System.IO;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     public class QrCodeGenerator
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using Alsaren.IUS.Common.Setting.Shared.ConfigHelper;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     public class SerializableParameterStruct
     {

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
+namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     class Validator
     {

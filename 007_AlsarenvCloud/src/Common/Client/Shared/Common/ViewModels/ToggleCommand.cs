@@ -1,7 +1,7 @@
 using System;
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {
     /// <summary>
     /// 可中立命令

@@ -3,11 +3,11 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Messages.RegisterAccount;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Account
+namespace Alsaren.vCloud.Common.Client.Managers.Account
 {
     public class RegisterAccountManager: ClientManager, IRegisterAccountManager
     {

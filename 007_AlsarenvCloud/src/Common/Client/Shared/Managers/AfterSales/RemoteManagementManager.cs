@@ -1,11 +1,11 @@
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales.Enum;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales.RemoteControl;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.RemoteControl;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.AfterSales;
 using System;
@@ -19,7 +19,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using TaskStatus = Alsaren.vCloud.Protocol.Infrastructures.TaskStatus;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.AfterSales
 {
     internal class RemoteManagementManager : ClientManager, IRemoteManagementManager
     {

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminClients;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
+namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
 {
     /// <summary>
     /// T needs a public constructor taking one entity; it is created by reflection for each paged

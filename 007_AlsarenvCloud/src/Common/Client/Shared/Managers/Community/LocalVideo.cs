@@ -1,6 +1,6 @@
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     /// <summary>
     /// Tile for the user's own camera, fed by local frames rather than remote ones.

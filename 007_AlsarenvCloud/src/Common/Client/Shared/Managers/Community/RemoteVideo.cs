@@ -1,6 +1,6 @@
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     /// <summary>
     /// Tile for one remote member; frames for every user arrive on one shared event and are

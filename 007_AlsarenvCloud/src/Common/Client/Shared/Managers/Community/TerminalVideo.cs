@@ -1,12 +1,12 @@
 using System;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     /// <summary>
     /// Device tile whose single incoming picture may hold both the screen and the camera, split

@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     public class UnreadMessageCountChangedArgs : EventArgs
     {

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
     /// Lifecycle status of an activated resource; the video view sets Loading, Success or Fail.

@@ -1,11 +1,11 @@
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Training;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Managers.Training;
 using System;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
     /// Runs the current live talking session and its camera streams on this device.

@@ -1,11 +1,11 @@
 using System;
 using Alsaren.IUS.Common.Network.Packets.Payloads;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
-using Alsaren.vCloud.Common.Client.Shared.ViewModels.Training;
+using Alsaren.vCloud.Common.Client.ViewModels.Training;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
+namespace Alsaren.vCloud.Common.Client.Managers.Training
 {
     /// <summary>
     /// Shared state for a live stream: live flag, URL and enabled flag, each raising its event only

@@ -8,14 +8,14 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales.Enum;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.AfterSales;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
+namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
     internal class AfterSales : IAfterSales
     {

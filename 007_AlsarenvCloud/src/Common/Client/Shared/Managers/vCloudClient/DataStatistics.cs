@@ -1,8 +1,8 @@
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.Models;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Statistics.Models;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Transfer;
@@ -14,7 +14,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 //统计类
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
+namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
     public class DataStatistics : IDataStatistics
     {

@@ -1,9 +1,9 @@
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS
+namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS
 
 {
-    using global::Alsaren.vCloud.Common.Client.Shared.Managers;
+    using global::Alsaren.vCloud.Common.Client.Managers;
 
     /// <summary>
     /// Plugin registering the live terminals page, whose description is the plugin type name.

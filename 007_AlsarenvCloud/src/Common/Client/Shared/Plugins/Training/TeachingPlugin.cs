@@ -1,7 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training
+namespace Alsaren.vCloud.Common.Client.Plugins.Training
 {
     class TeachingPlugin : ClientPlugin
     {

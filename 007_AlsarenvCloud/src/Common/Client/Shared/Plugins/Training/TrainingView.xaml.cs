@@ -1,8 +1,8 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training
+namespace Alsaren.vCloud.Common.Client.Plugins.Training
 {
     class TrainingPlugin : ClientPlugin
     {

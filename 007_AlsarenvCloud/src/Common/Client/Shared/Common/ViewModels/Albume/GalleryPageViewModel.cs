@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.Albume
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels.Albume
 {
 	/// <summary>
 	/// Album picker; selected paths are handed out once through ImagesPicked when OK is pressed.

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.Albume
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels.Albume
 {
     /// <summary>
     /// Pages through a fixed list of full-size images; Next and Previous are hidden at the list

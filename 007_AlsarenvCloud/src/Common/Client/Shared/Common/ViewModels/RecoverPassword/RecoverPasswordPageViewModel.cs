@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Account;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Account;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.RecoverPassword
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RecoverPassword
 {
     /// <summary>
     /// Modal page hosting the recovery tabs; the selected tab index also sets the manager's

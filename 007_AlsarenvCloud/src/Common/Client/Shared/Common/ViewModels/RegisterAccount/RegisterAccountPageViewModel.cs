@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Account;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Account;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.RegisterAccount
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount
 {
     /// <summary>
     /// Hosts the sign-up tabs: phone and e-mail when the app language is "Chinese", otherwise

@@ -1,7 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
 {
   /// <summary>
   /// Click, move, click: the first MouseDown adds the line, moves drag CurrentPoint, and the second

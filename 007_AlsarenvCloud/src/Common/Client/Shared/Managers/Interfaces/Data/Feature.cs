@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
     /// Features compare by Name only. Two features with different Ids and the same name are equal.

@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
     /// One user's membership in one chat table. Each new instance gets a generated Id in its

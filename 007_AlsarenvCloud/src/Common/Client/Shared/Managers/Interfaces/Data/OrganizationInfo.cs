@@ -1,7 +1,7 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Attribute;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
     /// An organization row. Equality covers Description, ProvinceName, CityName, OrganizationName

@@ -1,8 +1,8 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Term;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
     /// A saved login. Equality uses UserName and Password only, so profiles with different Ids but

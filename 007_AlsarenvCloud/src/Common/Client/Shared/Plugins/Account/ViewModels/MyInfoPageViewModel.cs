@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
     /// Edit-profile page model: loads the current account detail once at construction, lets the

@@ -2,17 +2,17 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels.AssignTerminal;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     public class MyPageViewModel : BasePageViewModel
     {

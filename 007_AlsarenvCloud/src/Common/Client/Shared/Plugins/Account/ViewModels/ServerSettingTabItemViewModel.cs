@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
     /// Tab version of the server settings; unlike the page, it builds its settings synchronously

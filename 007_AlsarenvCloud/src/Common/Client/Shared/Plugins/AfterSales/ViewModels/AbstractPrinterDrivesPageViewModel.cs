@@ -4,13 +4,13 @@ using System.Linq;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     /// <summary>
     /// Base for printer driver lists; PrinterDrives is kept in step with the shared driver manager

@@ -1,7 +1,7 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     public class AddPrinterViewModel : ViewModel
     {

@@ -1,13 +1,13 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales.Enum;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     /// <summary>
     /// Modal dialog model that collects one version name for the kind given at construction and

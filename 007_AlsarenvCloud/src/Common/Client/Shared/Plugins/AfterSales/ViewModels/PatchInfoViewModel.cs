@@ -1,9 +1,9 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     /// <summary>
     /// Display data for one patch. Most setters also write the shown value back into Patch.

@@ -6,15 +6,15 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
 using Xamarin.Forms;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     /// <summary>
     /// Page model for the patch list. Loads every patch on construction, and a search, refresh or

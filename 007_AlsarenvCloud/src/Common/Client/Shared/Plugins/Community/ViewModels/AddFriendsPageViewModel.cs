@@ -10,26 +10,26 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Local.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Views;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Friends.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Group.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Setting.Interfaces;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Local.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Views;
+using Alsaren.vCloud.Common.Client.Plugins.Friends.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Group.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Setting.Interfaces;
 using Alsaren.vCloud.Common.ClientEntities.Data;
 using Alsaren.vCloud.Protocol.Attributes.Trans;
 using Alsaren.IUS.Common.Client.Views;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Utilities;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     internal class AddFriendsPageViewModel : BasePageViewModel, IAddFriendsPageViewModel
     {
@@ -150,12 +150,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
             SearchViewModel.PropertyChanged += OnPropertyChanged;
 
             ShowMobileContactCommand = new ButtonCommand(OnShowMobileContact, string.Empty);
-            AddFriendCommand = new ButtonCommand(OnApplyAsync, nameof(vCloud.Common.Client.Shared.Language.Translators.ApplyFriend), CanAddCommandExecuted);
-            AddGroupCommand = new ButtonCommand(OnApplyAsync, nameof(vCloud.Common.Client.Shared.Language.Translators.ApplyGroup), CanAddCommandExecuted);
+            AddFriendCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyFriend), CanAddCommandExecuted);
+            AddGroupCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyGroup), CanAddCommandExecuted);
             ClearVerifyMessageCommand = new RelayCommand(() => SendVerifyMessage = null);
-            SendMessageCommand = new ButtonCommand(OnSendMessage, nameof(vCloud.Common.Client.Shared.Language.Translators.SendMessage));
+            SendMessageCommand = new ButtonCommand(OnSendMessage, nameof(Language.Translators.SendMessage));
            // Uses the SendMessage label, the same as SendMessageCommand.
-           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, nameof(vCloud.Common.Client.Shared.Language.Translators.SendMessage));
+           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, nameof(Language.Translators.SendMessage));
             var accountManager = AppManager.Instance.GetManager<IAccountManager>();
             string accountName = accountManager.CurrentAccountDetail.DisplayName;
 

@@ -11,20 +11,20 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.RTMP;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Training;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.RTMP;
+using Alsaren.vCloud.Common.Client.Managers.Training;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// View model for a voice or video call in one chat table. It only shows itself while the
@@ -578,6 +578,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
         }
     }
 
+#if false // second copy: part 013's ChatLiveViewModel is built
     /// <summary>
     /// Camera feed that also carries the avatar bytes to show when no video is displayed.
     /// </summary>
@@ -589,4 +590,5 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
         {
         }   
     }
+#endif
 }

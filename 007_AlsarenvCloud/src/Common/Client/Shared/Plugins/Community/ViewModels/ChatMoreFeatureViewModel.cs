@@ -5,21 +5,21 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.Albume;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels.Albume;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// Extra-actions panel of one chat. Each button hides the panel and then either opens a picker

@@ -2,24 +2,24 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Models;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.DataCenter;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Constants;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.UiManager;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.DataCenter;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Constants;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.UiManager;
 using Alsaren.IUS.Common.Log;
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.UI.Tools;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Plugins.UI.Tools;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// Keeps GroupMembers, the UI-bound list of member tiles plus optional add/remove buttons, in

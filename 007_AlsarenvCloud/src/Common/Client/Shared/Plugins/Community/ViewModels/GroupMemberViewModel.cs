@@ -1,10 +1,10 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.UiManager;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.UI.Tools;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.UiManager;
+using Alsaren.vCloud.Common.Client.Plugins.UI.Tools;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// Tile for a real group member. Tapping it opens that member's profile.

@@ -2,7 +2,7 @@ using System;
 using System.Linq.Expressions;
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     public class InteractiveBoardViewModel : ViewModel
     {

@@ -4,16 +4,16 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
 {
     public partial class LivePageViewModel : TerminalsBaseViewModel, ITerminalVideoPageViewModel
     {

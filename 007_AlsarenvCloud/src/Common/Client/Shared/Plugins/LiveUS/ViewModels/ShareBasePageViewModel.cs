@@ -8,20 +8,20 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Page;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Page;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Common.Client.Shared.Common;
+using Alsaren.vCloud.Common.Client.Common;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
 {
     /// <summary>
     /// Base for pickers that share to contacts and groups. Addresses holds the filtered list on

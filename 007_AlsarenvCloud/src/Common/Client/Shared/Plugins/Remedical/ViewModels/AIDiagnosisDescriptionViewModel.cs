@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// Item with a numbered AI diagnosis description for a list.

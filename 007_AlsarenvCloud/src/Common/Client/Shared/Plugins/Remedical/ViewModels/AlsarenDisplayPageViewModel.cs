@@ -1,19 +1,20 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using System.Collections.Generic;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
+#if false // second copy: part 013's AlsarenDisplayPageViewModel is built
     /// <summary>
     /// View model for the image viewer. It covers image quality choice, grading of the current
     /// channel's exam and the AI findings box.
@@ -162,6 +163,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
             VAidDiagnosis?.UpdateDescription(dicDescription, lengthPerPixe);
         }
     }
+#endif
 
     /// <summary>
     /// Groups one set of exam images. Items with a carotid type go into named child groups, matched

@@ -1,10 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// A selectable group of exam data; clearing the group selection also clears every item in it.

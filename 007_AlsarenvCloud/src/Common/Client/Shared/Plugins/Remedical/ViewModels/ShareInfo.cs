@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.Enums;
+using Alsaren.vCloud.Common.Client.Common.Enums;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// 发送message前弹出的对话框上的信息

@@ -3,17 +3,17 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Enums;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Enums;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// Share dialog state for one exam report, image or video. Phones get buttons for installed

@@ -5,12 +5,12 @@ using System.Linq;
 using Alsaren.IUS.Base.Client.Managers.Core;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// Builds the display text for each AI-detected lesion, one entry per key in the detection

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
 {
     public class TerminalInfoViewModel
     {

@@ -7,13 +7,13 @@ using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.RemoteConsultation;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.DiagnosisTerm.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Report.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
+using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
+using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
 using Alsaren.vCloud.PluginSDK.Shared.Managers;
 using Alsaren.vCloud.Report.Shared.Common;
 using Alsaren.vCloud.Report.Shared.Interfaces;
@@ -21,7 +21,7 @@ using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {
     internal class ConsultationReportEditorPageViewModel : BasePageViewModel, IConsultationReportEditorPageViewModel
     {

@@ -9,24 +9,24 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.DiagnosisTerm.Args;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.DiagnosisTerm.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.DiagnosisTerm.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.DiagnosisTerm.Args;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
+using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
+using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {
     public class NewReportEditorPageViewModel : ModalPageViewModel, INewReportEditorPageViewModel
     {

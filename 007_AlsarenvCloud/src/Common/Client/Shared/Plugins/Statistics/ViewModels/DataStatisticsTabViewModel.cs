@@ -4,13 +4,13 @@ using System.Linq;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {
     /// <summary>
     /// Home statistics tabs that follow the account's enabled features. Tabs are added and removed

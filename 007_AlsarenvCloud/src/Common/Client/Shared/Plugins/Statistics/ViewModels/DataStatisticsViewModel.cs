@@ -1,12 +1,12 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {
 	/// <summary>
 	/// Menu entry for statistics. It creates the tab view model lazily and refreshes its home page

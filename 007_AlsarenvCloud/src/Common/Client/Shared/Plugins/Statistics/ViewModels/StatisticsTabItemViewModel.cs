@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {
 	using Models;
 	using Common.ViewModels;
@@ -6,7 +6,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
     using Managers;
     using ViewModels;
 	using Alsaren.IUS.Common.Client.ViewModels;
-	using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+	using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 	using System.Collections.Generic;
 
 	/// <summary>

@@ -1,10 +1,10 @@
 using System;
 using System.Reflection;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {
     public class AboutViewModel : SettingOptionGroupViewModel
     {

@@ -1,13 +1,13 @@
 using System;
 using System.Linq;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {
     /// <summary>
     /// Cart-printer flavour of the printer setup wizard: it swaps the base flow's test-page and

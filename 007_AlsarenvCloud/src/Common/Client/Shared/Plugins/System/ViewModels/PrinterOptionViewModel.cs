@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.History.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.History.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {
     /// <summary>
     /// Setting entry that only opens the printer page; it holds no value of its own, so the save

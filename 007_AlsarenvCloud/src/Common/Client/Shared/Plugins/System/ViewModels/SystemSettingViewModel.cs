@@ -1,15 +1,15 @@
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Parameter;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Training;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
+using Alsaren.vCloud.Common.Client.Managers.Training;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Interfaces;
@@ -20,7 +20,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]

@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Interfaces
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces
 {
     /// <summary>
     /// A course page exposes the ID of the course it shows.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
     /// Base for role screens that hold a list of tabs, where exactly one tab is loaded at a time.

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     public class ImageAnswerViewModel : IUS.Common.Client.ViewModels.ViewModel
 	{

@@ -1,8 +1,8 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     public class ImageQuestionViewModel : ViewModel
     {

@@ -2,12 +2,12 @@ using System;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
     /// Thumbnail of one terminal image; the preview follows the image data's PreviewImageChanged

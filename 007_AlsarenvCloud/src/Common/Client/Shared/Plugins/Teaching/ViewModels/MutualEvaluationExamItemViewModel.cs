@@ -1,7 +1,7 @@
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
     /// One exam item in a peer evaluation, with the qualified state stored as its integer enum

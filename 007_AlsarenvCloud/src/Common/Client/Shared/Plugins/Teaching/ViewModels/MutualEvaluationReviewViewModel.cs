@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Views;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.Views;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     public class MutualEvaluationReviewViewModel : ModalPageViewModel, Interfaces.IMutualEvaluationReviewViewModel
     {
@@ -65,6 +65,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         }
     }
 
+#if false // second copy: part 013's MutualEvaluationReviewSubject and MutualEvaluationReviewItem is built
     public class MutualEvaluationReviewSubject : ViewModel
     {
         public string Id { get; set; }
@@ -138,4 +139,5 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             StudentQualifiedState = (int)studentQualifiedState;
         }
     }
+#endif
 }

@@ -1,12 +1,12 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using System;
 using System.Collections.Generic;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     public class StudentExamCalendarItemViewModel : ViewModel
     {

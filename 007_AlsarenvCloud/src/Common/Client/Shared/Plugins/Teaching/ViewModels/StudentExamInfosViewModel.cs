@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using System.Collections.ObjectModel;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.IUS.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
     /// 考试详情
@@ -110,6 +110,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         }
     }
 
+#if false // second copy: part 013's ScoreDetailViewModel is built
     /// <summary>
     /// 分数项
     /// </summary>
@@ -119,6 +120,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         {
         }
     }
+#endif
 
     /// <summary>
     /// Student tab with two lists: upcoming exams (the calendar) when IsSubmitted is false, and

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
-using MessageBoxButtonEnum = Alsaren.vCloud.Common.Client.Shared.Common.Enums.MessageBoxButtonEnum;
-using MessageBoxResult = Alsaren.vCloud.Common.Client.Shared.Common.Enums.MessageBoxResult;
+using MessageBoxButtonEnum = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxButtonEnum;
+using MessageBoxResult = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxResult;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     class UsCoursePageViewModel : AbstractCourseDetailPageViewModel, IUsCoursePageViewModel
     {

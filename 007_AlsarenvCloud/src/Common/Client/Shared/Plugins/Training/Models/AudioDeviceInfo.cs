@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Models
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.Models
 {
     /// <summary>
     /// A selectable audio device, identified by its id and shown by its name.

@@ -1,7 +1,7 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Models
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.Models
 {
     /// <summary>
     /// A video category as returned by the server, identified by Id.

@@ -1,9 +1,9 @@
 using System;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Newtonsoft.Json;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Models
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.Models
 {
     /// <summary>
     /// Filter for paged video lists: keyword plus a start offset, with a fixed page size.

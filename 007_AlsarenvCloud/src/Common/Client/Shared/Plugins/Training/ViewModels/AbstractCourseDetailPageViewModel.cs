@@ -4,14 +4,14 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using System.IO;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// The shared base for the course create and edit pages. It holds the editable course fields

@@ -6,11 +6,11 @@ using System.Threading;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Models;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Tab of past (history) videos. Keeps its category list and course list in step with the

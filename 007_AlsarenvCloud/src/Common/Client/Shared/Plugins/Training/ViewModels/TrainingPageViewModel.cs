@@ -1,19 +1,19 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities.AsyncExecutor;
 using System.Threading.Tasks;
 using System.Linq;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Training menu page with tabs for subscribed, unsubscribed, past video and own courses. It

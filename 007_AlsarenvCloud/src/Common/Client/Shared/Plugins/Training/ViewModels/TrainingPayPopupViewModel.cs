@@ -4,19 +4,19 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Resources;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Resources;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Xamarin.Forms;
 using Alsaren.IUS.Common.Client.Controls;
 using Alsaren.IUS.Common.Client.Resources;
 using Alsaren.IUS.Common.Client.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Payment popup for one order. It closes itself when the matching payment-success event

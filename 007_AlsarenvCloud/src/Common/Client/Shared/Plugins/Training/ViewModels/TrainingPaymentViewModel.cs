@@ -2,18 +2,18 @@ using System;
 using System.Linq;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Enums;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.OrderForm;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Enums;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.OrderForm;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures.Hubs.Client;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Payment dialog for one course order: in RMB it offers Alipay or WeChat Pay, in any other

@@ -3,11 +3,11 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Modal page that shows a video's title, description and poster, with a single button that

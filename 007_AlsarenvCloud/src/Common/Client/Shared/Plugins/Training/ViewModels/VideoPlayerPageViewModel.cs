@@ -1,15 +1,15 @@
 using System;
 using Alsaren.IUS.Common.Client.ViewModels;
 using System.Threading;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Video player page. While it is open, a browse record for the video is created every 20

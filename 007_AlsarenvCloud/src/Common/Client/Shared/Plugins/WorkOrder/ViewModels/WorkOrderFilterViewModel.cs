@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 {
     public class WorkOrderFilterViewModel : AssignedTerminalsFilterViewModel
     {

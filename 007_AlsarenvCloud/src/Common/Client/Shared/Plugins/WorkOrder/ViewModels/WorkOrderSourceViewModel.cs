@@ -2,7 +2,7 @@ using System;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 {
     /// <summary>
     /// A single selectable work-order source for the filter list. It starts selected and raises

@@ -1,15 +1,16 @@
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client;
+using Alsaren.vCloud.Common.Client.Managers;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 {
+#if false // second copy: part 013's WorkOrderViewModel is built
     class WorkOrderViewModel : ModalPageViewModel
     {
         private readonly IWorkOrderManager _workOrderManager;
@@ -342,6 +343,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
             }
         }
     }
+#endif
 
     public class MedicalHistoriesViewModel : ViewModel
     {

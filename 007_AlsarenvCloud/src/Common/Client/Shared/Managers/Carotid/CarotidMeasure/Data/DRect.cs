@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data
 {
     /// <summary>
     /// Plain value type; the setters allow any width or height, including negative, so Right can be

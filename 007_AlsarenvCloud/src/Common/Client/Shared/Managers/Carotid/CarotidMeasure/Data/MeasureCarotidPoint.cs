@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data
 {
     /// <summary>
     /// Immutable point; moving a measure point means replacing the instance in InnerPoints.

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data
 {
     /// <summary>
     /// Carries one pointer action and the point where it happened, both fixed at construction.

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features
 {
     /// <summary>
     /// Polygon area from the drawn points, scaled from region to image pixels, then to squared

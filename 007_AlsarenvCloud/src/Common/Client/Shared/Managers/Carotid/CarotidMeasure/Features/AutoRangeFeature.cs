@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features
 {
     /// <summary>
     /// Holds exactly two points: index 0 is the start, index 1 the end.

@@ -1,8 +1,8 @@
 using System.Collections.ObjectModel;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features
 {
     /// <summary>
     /// 注释的Feature,其实每一个能承载自身的对象，如测量线等都可以称作Feature,这样一来，给用户添加标注提供了便利。

@@ -1,7 +1,7 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features
 {
     /// <summary>
     /// 准星Feature，用于在病人标记测量的时候，定位所需的帮助点位。事实上，可以使用MeasureCarotidPoint,这里是为了关系，而进行的一层包装。

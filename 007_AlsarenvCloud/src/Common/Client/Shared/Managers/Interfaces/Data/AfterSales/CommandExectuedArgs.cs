@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Names an executed command together with its argument string.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Remembers a terminal id with the time it was disconnected.

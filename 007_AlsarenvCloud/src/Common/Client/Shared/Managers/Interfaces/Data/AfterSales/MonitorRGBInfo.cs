@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Red, green and blue channel values of a monitor, stored as plain ints.

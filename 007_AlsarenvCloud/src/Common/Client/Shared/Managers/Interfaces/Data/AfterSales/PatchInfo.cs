@@ -1,5 +1,5 @@
 using System;
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Patch valid between MinVersion and MaxVersion; both are held as strings.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Printer driver metadata with its file token, local path and size.

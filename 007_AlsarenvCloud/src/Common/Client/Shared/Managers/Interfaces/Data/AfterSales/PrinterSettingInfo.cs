@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Result text of one executed action, tagged with its ActionType.

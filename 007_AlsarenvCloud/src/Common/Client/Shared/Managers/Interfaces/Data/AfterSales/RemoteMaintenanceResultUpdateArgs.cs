@@ -1,5 +1,5 @@
 using System;
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSales
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
     /// Result text of a remote maintenance action on a terminal, tagged with the action type;

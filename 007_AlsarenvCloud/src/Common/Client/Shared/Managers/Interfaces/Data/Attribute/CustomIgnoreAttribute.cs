@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Attribute
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute
 {
     /// <summary>
     /// Marks a property to be skipped by custom handling that reads this attribute.

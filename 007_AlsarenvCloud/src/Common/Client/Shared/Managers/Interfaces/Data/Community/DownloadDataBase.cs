@@ -1,6 +1,6 @@
 using Alsaren.IUS.Common.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Downloaded bytes for a chat table. Id holds the token passed in, not a message id.

@@ -1,7 +1,7 @@
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// State of one live-talk call in a chat table, in either Speech or Multimedia mode.

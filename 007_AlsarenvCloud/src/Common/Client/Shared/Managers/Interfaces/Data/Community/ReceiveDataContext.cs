@@ -1,6 +1,6 @@
 using Alsaren.IUS.Common.Utilities.Executors;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Context of one incoming download. Id is the message id, kept apart from TransferId and

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Account id and name taken from a scanned account QR code.

@@ -1,7 +1,7 @@
 using System;
 using Alsaren.IUS.Common.Utilities;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Identity with value equality: two instances are equal when their strings match, whatever

@@ -1,6 +1,6 @@
 using Alsaren.IUS.Common.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Recorded audio for a chat table. The original path is fixed; the absolute and relative paths

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
 {
     using Alsaren.IUS.Common.IO;
     using Alsaren.vCloud.Protocol.Infrastructures;

@@ -5,7 +5,7 @@ using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Report.Shared.Models;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
 {
     /// <summary>
     /// Only members marked DataMember are written by the data contract serializer.

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
 {
     /// <summary>
     /// Where a report comes from.

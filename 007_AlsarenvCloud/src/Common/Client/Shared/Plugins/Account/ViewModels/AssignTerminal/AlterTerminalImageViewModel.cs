@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AssignTerminal;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels.AssignTerminal
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
 {
     /// <summary>
     /// Modal listing the fixed recommended posters; submitting asks the account manager to preview

@@ -4,16 +4,16 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Protocol.Clients;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels.AssignTerminal
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
 {
     /// <summary>
     /// One row in the linked-terminal list, with commands to open its details or remove the link.

@@ -4,19 +4,19 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AssignTerminal;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 using Alsaren.vCloud.Protocol.Account;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xamarin.Forms;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels.AssignTerminal
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
 {
     /// <summary>
     /// Page view model for the user's terminal list: keeps the full list from the account manager

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community.RTCLiveTalking
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community.RTCLiveTalking
 {
     public class RTCLiveTalkingChatMessage : TextMessage
     {
