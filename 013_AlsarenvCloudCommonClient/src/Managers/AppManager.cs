@@ -307,6 +307,8 @@ namespace Alsaren.vCloud.Common.Client.Managers
             RegisterManager<IFrontPageManager>(new FrontPageManager());
 
             RegisterManager<ICreateNewCaseManager>(new CreateNewCaseManager());
+            RegisterManager<ICreateNewExamManager>(new CreateNewExamManager());
+            RegisterManager<ISmallClassTrainingManager>(new SmallClassTrainingManager());
 
             platformManager.RegisterPluginCreators();
 
