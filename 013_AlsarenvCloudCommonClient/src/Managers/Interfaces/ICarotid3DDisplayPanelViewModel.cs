@@ -1,0 +1,9 @@
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
+{
+    /// <summary>
+    /// Contract of a view model.
+    /// </summary>
+    public interface ICarotid3DDisplayPanelViewModel
+    {
+    }
+}

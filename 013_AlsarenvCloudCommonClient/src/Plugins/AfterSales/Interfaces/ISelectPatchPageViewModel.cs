@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model SelectPatchPageViewModel.
+    /// </summary>
+    public interface ISelectPatchPageViewModel : IPageViewModel
+    {
+    }
+}

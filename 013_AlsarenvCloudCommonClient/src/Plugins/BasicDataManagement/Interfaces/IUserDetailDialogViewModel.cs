@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model UserDetailDialogViewModel.
+    /// </summary>
+    public interface IUserDetailDialogViewModel : IPageViewModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model LectureContestEntryDetailViewModel.
+    /// </summary>
+    public interface ILectureContestDetailViewModel : IPageViewModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model MultiLivePageViewModel.
+    /// </summary>
+    public interface ITerminalVideoPageViewModel : IPageViewModel
+    {
+    }
+}

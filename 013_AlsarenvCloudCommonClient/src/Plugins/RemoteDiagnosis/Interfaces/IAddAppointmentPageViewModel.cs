@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model AddAppointmentPageViewModel.
+    /// </summary>
+    public interface IAddAppointmentPageViewModel : IPageViewModel
+    {
+    }
+}

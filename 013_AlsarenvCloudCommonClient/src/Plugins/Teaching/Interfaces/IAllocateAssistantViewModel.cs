@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Client.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces
+{
+    /// <summary>
+    /// Contract of the view model AllocateAssistantViewModel.
+    /// </summary>
+    public interface IAllocateAssistantViewModel : IPageViewModel
+    {
+    }
+}
