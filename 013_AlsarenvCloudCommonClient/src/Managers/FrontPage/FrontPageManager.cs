@@ -11,7 +11,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.LectureContest;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Protocol.Infrastructures;

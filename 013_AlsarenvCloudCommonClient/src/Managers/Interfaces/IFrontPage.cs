@@ -55,7 +55,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// 请求专家视频
         /// </summary>
-        Task<IList<Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage.ExamVideoInfo>> LoadAgentVideosAsync(string agentUserId, int pageIndex, int pageSize, string keyword);
+        Task<IList<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.ExamVideoInfo>> LoadAgentVideosAsync(string agentUserId, int pageIndex, int pageSize, string keyword);
 
         /// <summary>
         /// 获取讲课比赛列表；

@@ -124,7 +124,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <param name="pageSize"></param>
         /// <param name="keyword"></param>
         /// <returns></returns>
-        Task<IList<Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage.ExamVideoInfo>> LoadAgentExamVideosAsync(string agentUserId, int pageIndex, int pageSize, string keyword);
+        Task<IList<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.ExamVideoInfo>> LoadAgentExamVideosAsync(string agentUserId, int pageIndex, int pageSize, string keyword);
         /// <summary>
         /// 刷新讲课比赛列表；
         /// </summary>

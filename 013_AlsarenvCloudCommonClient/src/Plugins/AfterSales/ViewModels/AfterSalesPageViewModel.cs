@@ -1,11 +1,11 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
     using System;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.IO;
-    using System.Linq;
-    using System.Threading.Tasks;
+    using global::System.Collections.Generic;
+    using global::System.ComponentModel;
+    using global::System.IO;
+    using global::System.Linq;
+    using global::System.Threading.Tasks;
     using Alsaren.IUS.Common.Client.Interfaces;
     using Alsaren.IUS.Common.Client.ViewModels;
     using Alsaren.IUS.Common.Log;

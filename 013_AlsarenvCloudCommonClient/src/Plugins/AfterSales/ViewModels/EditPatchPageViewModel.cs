@@ -265,7 +265,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// Item changes reach this handler only through the subscriptions made in
         /// InitVersionCollection.
         /// </summary>
-        private void OsVersionChecked(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OsVersionChecked(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsChecked")
             {
@@ -282,7 +282,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             OsVersion = string.Join(JoinString, ids);
         }
 
-        private void AppVersionChecked(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void AppVersionChecked(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsChecked")
             {

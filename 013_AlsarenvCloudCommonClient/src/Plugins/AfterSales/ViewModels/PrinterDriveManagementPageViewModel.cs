@@ -117,7 +117,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
         }
 
-        private void OnUploadPrinterDriveSucess(object sender, System.EventArgs e)
+        private void OnUploadPrinterDriveSucess(object sender, global::System.EventArgs e)
         {
             // Reloads with the current search text, so a new upload appears within the active
             // filter.

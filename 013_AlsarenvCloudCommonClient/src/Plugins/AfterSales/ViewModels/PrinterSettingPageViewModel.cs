@@ -92,7 +92,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// The cancel only goes out while the task is Inprogress and no cancel is already pending.
         /// A disconnected server or terminal shows a hint and sends nothing.
         /// </summary>
-        public async System.Threading.Tasks.Task CancelCurrentTask()
+        public async global::System.Threading.Tasks.Task CancelCurrentTask()
         {
             // _isCancelling is checked first, so no hint appears when a cancel is already pending.
             if (!_isCancelling && CheckServerStatus() && CheckTerminalStatus())
@@ -444,7 +444,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             await InstallPrinterDrive(e);
         }
 
-        private async System.Threading.Tasks.Task InstallPrinterDrive(PrinterDrive printerDrive)
+        private async global::System.Threading.Tasks.Task InstallPrinterDrive(PrinterDrive printerDrive)
         {
             if (!CanExecute())
             {
@@ -536,7 +536,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// another action is running repoints the same task object. Errors are logged rather than
         /// rethrown, because callers are async void and an escaping exception would be unobserved.
         /// </summary>
-        private async System.Threading.Tasks.Task ExecuteCommand(RemoteControlSettingType actionType, IEnumerable<AdditionParameterMessage> parameters)
+        private async global::System.Threading.Tasks.Task ExecuteCommand(RemoteControlSettingType actionType, IEnumerable<AdditionParameterMessage> parameters)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 
         public event EventHandler SelectedApplicationChanged;
 
-        public System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel> Applications { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel> Applications { get; }
 
         public bool IsSelected
         {

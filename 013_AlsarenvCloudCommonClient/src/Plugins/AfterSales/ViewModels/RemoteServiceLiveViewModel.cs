@@ -300,7 +300,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             RefreshCommand.Execute(null);
         }
 
-        private void OnSelectedModeActionPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnSelectedModeActionPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             ParametersUpdating = SelectedMode.ApiInfoViewModel.ActionViewModel.IsProcessing;
         }
@@ -1099,11 +1099,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
         }
 
-        public System.Collections.ObjectModel.ObservableCollection<ApiInfoViewModel> Modes { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ApiInfoViewModel> Modes { get; }
 
-        public System.Collections.ObjectModel.ObservableCollection<ModeViewModel> AvailableModes { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ModeViewModel> AvailableModes { get; }
 
-        public System.Collections.ObjectModel.ObservableCollection<ProbeViewModel> Probes { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ProbeViewModel> Probes { get; }
 
         public MobileUsLiveAreaViewModel LiveArea { get; set; }
         public Command FreezeCommand { get; }

@@ -495,7 +495,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// A new connect is refused while a task is working or a cancel is in progress. The
         /// previous task's handler is detached first so its events no longer reach this view model.
         /// </summary>
-        private async System.Threading.Tasks.Task Connect()
+        private async global::System.Threading.Tasks.Task Connect()
         {
             if (Working || _canceling)
             {
@@ -518,7 +518,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// A disconnect is refused, with a hint, while cancelling or working. The disconnect task
         /// gets no StateChanged handler, so the UI is reset here once Excute completes.
         /// </summary>
-        private async System.Threading.Tasks.Task Disconnect()
+        private async global::System.Threading.Tasks.Task Disconnect()
         {
             if (_canceling)
             {
@@ -646,7 +646,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// The connect button has two roles. While a connect is pending, a second press only
         /// detaches and forgets the task. It does not send a cancel to the terminal.
         /// </summary>
-        private async System.Threading.Tasks.Task ChangeConnectCommandState()
+        private async global::System.Threading.Tasks.Task ChangeConnectCommandState()
         {
             if (ConnectMsg == ConnectingMessage)
             {

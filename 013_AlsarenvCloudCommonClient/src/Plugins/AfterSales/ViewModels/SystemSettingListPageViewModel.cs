@@ -14,7 +14,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         public ListPageSettingInfo ListPageSettingInfo { get; }
         public ObservableCollection<SystemSettingGroupViewModel> Groups { get; }
 
-        public event System.EventHandler SelectedGroupChanged; 
+        public event global::System.EventHandler SelectedGroupChanged; 
         public SystemSettingGroupViewModel SelectedGroup
         {
             get { return _selectedGroup; }

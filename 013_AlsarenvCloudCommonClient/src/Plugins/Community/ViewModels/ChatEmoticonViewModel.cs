@@ -18,7 +18,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// <summary>
         /// Settable so the owner can attach the insert action after the object is created.
         /// </summary>
-        public System.Windows.Input.ICommand TouchCommand { get; set; }
+        public global::System.Windows.Input.ICommand TouchCommand { get; set; }
 
 
         public ChatEmoticonViewModel(string code, string tip, byte[] imageBytes)

@@ -133,7 +133,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             OnPropertyChanged(() => Contacts);
         }
 
-        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Clearing the search text restores the full list straight away without waiting for a
             // search to be submitted.

@@ -205,7 +205,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
 
 
-        private void OnGroupMembersCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        private void OnGroupMembersCollectionChanged(object sender, global::System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             this.OnPropertyChanged(() => this.GroupSummary);
         }

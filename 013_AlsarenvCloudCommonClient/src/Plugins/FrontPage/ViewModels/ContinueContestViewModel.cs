@@ -7,7 +7,7 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 {
@@ -256,7 +256,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 		/// previous contents. Runs synchronously on the main dispatcher, so the caller blocks until
 		/// the lists are rebuilt.
 		/// </summary>
-		public void UpdateRankInfoes(System.Collections.Generic.IList<RankInfoViewModel> infos)
+		public void UpdateRankInfoes(global::System.Collections.Generic.IList<RankInfoViewModel> infos)
 		{
 			this._platformManager.MainDispatcher.Invoke(() =>
 			{

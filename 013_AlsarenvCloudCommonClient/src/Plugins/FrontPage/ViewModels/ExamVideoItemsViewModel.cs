@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 {

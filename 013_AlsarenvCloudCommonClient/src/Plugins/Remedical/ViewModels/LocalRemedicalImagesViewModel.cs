@@ -1,10 +1,10 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     using System;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.Linq;
-    using System.Windows.Input;
+    using global::System.Collections.Generic;
+    using global::System.Collections.ObjectModel;
+    using global::System.Linq;
+    using global::System.Windows.Input;
     using IUS.Common.Args;
     using IUS.Common.Client.Enums;
     using IUS.Common.Client.ViewModels;

@@ -24,7 +24,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         /// <summary>
         /// Raised only after the server accepts the change, and carries the chosen assistant.
         /// </summary>
-        public System.EventHandler<TeachingUserInfo> SubmitComplaint;
+        public global::System.EventHandler<TeachingUserInfo> SubmitComplaint;
 
         public ObservableCollection<TeachingUserInfo> Assistants { get; set; }
 

@@ -1,9 +1,9 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     using System;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.Linq.Expressions;
+    using global::System.Collections.Generic;
+    using global::System.Collections.ObjectModel;
+    using global::System.Linq.Expressions;
     using IUS.Common.Client.Enums;
     using IUS.Common.Client.Interfaces;
     using IUS.Common.Client.ViewModels;

@@ -1,8 +1,8 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     using System;
-    using System.Collections.ObjectModel;
-    using System.Linq;
+    using global::System.Collections.ObjectModel;
+    using global::System.Linq;
     using Common.ViewModels;
     using IUS.Common.Client.Enums;
     using IUS.Common.Log;

@@ -24,7 +24,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
         public event EventHandler<TeachingTerminalImageData> ImageDataSelected;
 
-        public System.Collections.ObjectModel.ObservableCollection<ImageThumbnailViewModel> ImageList { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ImageThumbnailViewModel> ImageList { get; }
         public ButtonCommand RefreshCommand { get; set; }
         public ButtonCommand ShowMoreCommand { get; set; }
 

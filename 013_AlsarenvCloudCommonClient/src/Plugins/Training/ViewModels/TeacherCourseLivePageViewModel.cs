@@ -3,8 +3,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
     #region Namespace Directive
 
     using System;
-    using System.Threading.Tasks;
-    using System.Collections.ObjectModel;
+    using global::System.Threading.Tasks;
+    using global::System.Collections.ObjectModel;
     using Alsaren.IUS.Common.Client.Managers;
     using Alsaren.IUS.Common.Client.ViewModels;
     using Alsaren.IUS.Common.Log;
@@ -16,12 +16,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
     using Alsaren.vCloud.Protocol.Infrastructures.Training;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
     using Alsaren.IUS.Common.Client.Enums;
-    using System.Linq;
+    using global::System.Linq;
     using Alsaren.IUS.Common.Client.ViewModels;
     using Alsaren.IUS.Common.Client.Enums;
     using System;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-    using System.Collections.ObjectModel;
+    using global::System.Collections.ObjectModel;
     #endregion
 
     public class TeacherCourseLivePageViewModel : AbstractCourseTeacherPageViewModel, ITeacherCourseLivePageViewModel

@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         public string IdentityCardId => _workOrder.IdentityCardId; 
 
         /// 看診時間
-        public System.DateTime AppointmentTime => _workOrder.AppointmentTime; 
+        public global::System.DateTime AppointmentTime => _workOrder.AppointmentTime; 
 
         /// 號碼
         public int Number => _workOrder.Number; 

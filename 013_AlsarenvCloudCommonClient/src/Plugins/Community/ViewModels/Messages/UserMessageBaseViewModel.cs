@@ -5,7 +5,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
     using Managers;
     using Managers.Interfaces;
     using System;
-    using System.Windows.Input;
+    using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
 
     /// <summary>

@@ -118,7 +118,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Carotid3D
 
         private void On3DModelsUpdated(
             object sender,
-            System.Collections.Generic.IEnumerable<Carotid3DTokensInfo> e)
+            global::System.Collections.Generic.IEnumerable<Carotid3DTokensInfo> e)
         {
             // The event may carry tokens for many exams; only the one matching this exam's Id is
             // applied.

@@ -1,7 +1,7 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     using System;
-    using System.Windows.Input;
+    using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
 
     /// <summary>

@@ -39,7 +39,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         }
 
         
-        public System.Windows.Input.ICommand DoubleClickImageCommand { get; }
+        public global::System.Windows.Input.ICommand DoubleClickImageCommand { get; }
 
         /// <summary>
         /// Only toggles IsBusy on and straight back off; nothing else runs between the two.

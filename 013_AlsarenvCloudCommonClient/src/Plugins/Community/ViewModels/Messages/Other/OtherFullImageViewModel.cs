@@ -5,7 +5,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers;
     using Managers.Interfaces;
     using Managers.Interfaces.Data.Community;
-    using System.IO;
+    using global::System.IO;
 
     /// <summary>
     /// Full-size picture opened from a preview. It reads a cached file or queues a download and

@@ -6,7 +6,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers.Interfaces.Data;
     using Managers.Interfaces.Data.Community;
     using System;
-    using System.IO;
+    using global::System.IO;
     using Common.Utilities;
 
     /// <summary>

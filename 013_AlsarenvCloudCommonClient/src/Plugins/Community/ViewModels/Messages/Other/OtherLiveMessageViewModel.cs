@@ -7,7 +7,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers.Interfaces.Data;
     using Protocol.Infrastructures;
     using System;
-    using System.Threading.Tasks;
+    using global::System.Threading.Tasks;
 
     /// <summary>
     /// Invitation to watch a device stream. The content is "terminalId:displayName", or only an id.

@@ -88,7 +88,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
             await UiManager.ShowPageAsync<IGalleryPageViewModel>(vm);
         }
 
-        private async void OnImagePicked(object sender, System.Collections.Generic.IEnumerable<string> e)
+        private async void OnImagePicked(object sender, global::System.Collections.Generic.IEnumerable<string> e)
         {
             var files = e?.ToList();
             // Only the first picked file is used; a null or empty selection opens no preview.

@@ -407,7 +407,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             _uiManager.ShowPageAsync<IContactsListPageViewModel>();
         }
 
-        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == nameof(SearchViewModel.SearchBarText))
             {

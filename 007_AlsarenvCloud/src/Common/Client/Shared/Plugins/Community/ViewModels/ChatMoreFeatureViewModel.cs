@@ -433,7 +433,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             await _uiManager.ShowPageAsync<IGalleryPageViewModel>(galleryPageViewModel);
         }
 
-        private void OnImagePicked(object sender, System.Collections.Generic.IEnumerable<string> imagePaths)
+        private void OnImagePicked(object sender, global::System.Collections.Generic.IEnumerable<string> imagePaths)
         {
             // Sending happens off the caller's thread. The paths are copied to an array once so
             // they are read only once, and the images are sent one by one in picked order.

@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 			if (!string.IsNullOrWhiteSpace(Summary)) FormatDateTime(info.LastUpdateTime);
 		}
 
-		private void OnContactInfoUpdated(object sender, System.Collections.Generic.IEnumerable<IChangedContactInfo> e)
+		private void OnContactInfoUpdated(object sender, global::System.Collections.Generic.IEnumerable<IChangedContactInfo> e)
 		{
 			// A group's name and avatar are not tied to a single contact, so contact changes are
 			// ignored here.

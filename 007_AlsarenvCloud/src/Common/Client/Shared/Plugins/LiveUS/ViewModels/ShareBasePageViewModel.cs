@@ -146,7 +146,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
 
         #endregion
         #region Methods
-        private void OnSearchTextPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnSearchTextPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "SearchBarText")
             {
@@ -213,7 +213,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
         /// Keeps CheckedAddresses in step with each row's Checked flag. The Any/FirstOrDefault
         /// checks keep one entry per Id even when events repeat.
         /// </summary>
-        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "Checked")
             {

@@ -174,8 +174,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         private bool _isSelected;
         private int _selectedCarotidGroupIndex;
 
-        public System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel> ExamDatas { get; }
-        public System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel> ChildGroups { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel> ExamDatas { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel> ChildGroups { get; }
 
         public ExamDataChildGroupViewModel LeftCarotidGroup => ChildGroups.FirstOrDefault(x => string.Compare(x.Description, CarotidScanType.CarotidLeft.ToString(), StringComparison.OrdinalIgnoreCase) == 0);
         public ExamDataChildGroupViewModel RightCarotidGroup => ChildGroups.FirstOrDefault(x => string.Compare(x.Description, CarotidScanType.CarotidRight.ToString(), StringComparison.OrdinalIgnoreCase) == 0);
@@ -217,7 +217,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
         }
 
-        public System.Windows.Input.ICommand SelectExamDataGroupCommand { get; }
+        public global::System.Windows.Input.ICommand SelectExamDataGroupCommand { get; }
 
         public ExamDataGroupViewModel()
         {

@@ -399,7 +399,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             }
         }
 
-        private async System.Threading.Tasks.Task<bool> ConfirmWithMessageBox(string message)
+        private async global::System.Threading.Tasks.Task<bool> ConfirmWithMessageBox(string message)
         {
             string title = TranslateHelper.Translate("Warning");
             var result = await _uiManager.ShowMessageBoxAsync(title, message, MessageBoxButtonEnum.YesNo);

@@ -7,7 +7,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
     using ViewModels;
 	using Alsaren.IUS.Common.Client.ViewModels;
 	using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 
 	/// <summary>
 	/// Base for statistics tabs: owns the chart-kind flags, the date filter and the chart data, and

@@ -354,7 +354,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         public ButtonCommand SubmitCommand { get; }
         public ButtonCommand CancelCommand { get; }
 
-        public System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel> MedicalHistories { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel> MedicalHistories { get; }
 
         private Managers.Interfaces.Data.WorkOrder _workOrder;
         private MedicalHistoryViewModel _selectedMedicalHistory;
@@ -507,7 +507,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         private Managers.Interfaces.Data.MedicalHistory _medicalHistory;
 
         public string Id => _medicalHistory.Id;
-        public System.DateTime CreateTime => _medicalHistory.CreateTime;
+        public global::System.DateTime CreateTime => _medicalHistory.CreateTime;
 
         public string Content
         {
@@ -532,7 +532,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
     {
         private readonly Managers.Interfaces.Data.ExamPackage _examPackage;
 
-        public event System.EventHandler<Managers.Interfaces.Data.ExamPackage> IsSelectedChanged;
+        public event global::System.EventHandler<Managers.Interfaces.Data.ExamPackage> IsSelectedChanged;
 
         public string Id => _examPackage.Id;
         public string ItemsDescription { get; }

@@ -332,7 +332,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
 
         public ButtonCommand SearchCommand { get; }
 
-        public System.Windows.Input.ICommand CheckedCommand { get; }
+        public global::System.Windows.Input.ICommand CheckedCommand { get; }
 
         public ObservableCollection<OrganizationInfo> OrganizationList { get; private set; }
 
