@@ -5,7 +5,6 @@ using System.Linq;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Helpers;
-using Alsaren.vCloud.Common.Client.Managers.Data.Parameter;
 using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.IUS.Common.Utilities;

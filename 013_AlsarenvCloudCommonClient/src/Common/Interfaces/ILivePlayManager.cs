@@ -2,7 +2,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Push.Configuration;
 using System;
-using Alsaren.vCloud.Common.Client.Managers.VideoManager.Data;
 
 namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {

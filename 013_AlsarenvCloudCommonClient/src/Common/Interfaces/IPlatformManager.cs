@@ -5,8 +5,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.VideoManage.ViewModels;
-using Alsaren.vCloud.Common.Client.PluginViewModels;
 using Alsaren.vCloud.Common.Vid2;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;

@@ -37,8 +37,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Guide.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.System.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Admin;

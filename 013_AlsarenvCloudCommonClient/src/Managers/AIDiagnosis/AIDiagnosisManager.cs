@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Core;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AIDiagnosis;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Threading.Tasks;

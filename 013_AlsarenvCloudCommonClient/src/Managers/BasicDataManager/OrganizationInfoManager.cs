@@ -2,7 +2,6 @@ using System.Linq;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
 {

@@ -2,8 +2,6 @@ using DisplayPlugin;
 using System.Collections.Generic;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Proxies.WebApiClient.Models;
-using Alsaren.vCloud.Common.Client.Proxies.WebApiClient.WebApiMessages;
 using Alsaren.vCloud.Common.Vid2;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Protocol.Infrastructures;

@@ -1,6 +1,5 @@
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Utilities;
 using Alsaren.vCloud.Push.Configuration;
 using System;
 

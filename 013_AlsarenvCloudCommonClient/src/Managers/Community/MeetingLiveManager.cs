@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting;
-using Alsaren.vCloud.Common.Client.Library.Local;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;

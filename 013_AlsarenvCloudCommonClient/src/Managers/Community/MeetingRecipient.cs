@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Managers.Community.MeetingRecipientClasses;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
@@ -13,7 +12,6 @@ using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.IUS.Common.Network.Http;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Enums;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
 {

@@ -15,7 +15,6 @@ using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Exceptions;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Protocol.Infrastructures;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.DataStatistics;
 using Alsaren.vCloud.Common.Client.Plugins.Statistics.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Client;

@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Collections.Generic;
 using System.Threading.Tasks;

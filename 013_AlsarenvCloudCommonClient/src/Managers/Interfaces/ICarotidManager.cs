@@ -4,7 +4,6 @@ using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid.DownloadArgs;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.DownloadArgs;
 using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Common.Extensions;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces

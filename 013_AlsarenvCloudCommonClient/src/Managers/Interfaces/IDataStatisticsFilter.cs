@@ -1,7 +1,5 @@
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Statistics.Strings;
-using Alsaren.vCloud.Common.Client.Common.Filters;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.Enums;
 

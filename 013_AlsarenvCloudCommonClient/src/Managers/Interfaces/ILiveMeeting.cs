@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
-using Alsaren.vCloud.Common.Client.Managers.Query.Data;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Live;

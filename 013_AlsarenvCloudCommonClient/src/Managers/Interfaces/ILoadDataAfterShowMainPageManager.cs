@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Common.Client.Managers.Attributes;
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Attributes;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Local;
 

@@ -9,7 +9,6 @@ using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.IUS.Common.Network.Oss2.OssTrain;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.KeplerOss;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Common.Client.Managers.Attributes;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces

@@ -2,7 +2,6 @@ using System;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Managers.Message.Client;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

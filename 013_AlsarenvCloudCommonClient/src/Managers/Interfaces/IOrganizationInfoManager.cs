@@ -2,7 +2,6 @@ using System;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -4,7 +4,6 @@ using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
-using Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosisManager;
 using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces

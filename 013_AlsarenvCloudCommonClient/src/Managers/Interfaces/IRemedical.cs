@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
-using Alsaren.vCloud.Common.Client.Managers.Remedical.RealDateContorlStatus;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Report.Models;

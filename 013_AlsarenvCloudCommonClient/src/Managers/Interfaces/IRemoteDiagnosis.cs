@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.vUltrasonicsEditor.Editor.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.CarotidExam;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using Alsaren.vCloud.Common.Client.Config.Hospital.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Common.Storage;

@@ -5,7 +5,6 @@ using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Community;
-using Alsaren.vCloud.Common.Client.Managers.Community.ReconstructData;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 

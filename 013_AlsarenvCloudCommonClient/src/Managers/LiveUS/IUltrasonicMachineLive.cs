@@ -1,6 +1,5 @@
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Managers.VisibleLight;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
 

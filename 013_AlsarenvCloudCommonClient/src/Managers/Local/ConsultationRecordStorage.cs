@@ -9,7 +9,6 @@ using System.Reflection;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Helpers;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Records;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;

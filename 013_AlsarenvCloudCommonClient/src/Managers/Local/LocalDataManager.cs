@@ -8,7 +8,6 @@ using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Storage;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;

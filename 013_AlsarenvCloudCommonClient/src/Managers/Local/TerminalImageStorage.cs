@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Common.Utilities.TerminalSetting;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 #endregion
 

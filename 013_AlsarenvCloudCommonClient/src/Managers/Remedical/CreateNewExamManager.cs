@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Common.Client.LocalStorage;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 

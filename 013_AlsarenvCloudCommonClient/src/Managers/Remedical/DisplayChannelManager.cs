@@ -11,7 +11,6 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Managers.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display;
 

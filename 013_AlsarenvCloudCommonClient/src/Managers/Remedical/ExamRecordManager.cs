@@ -8,7 +8,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Main.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
@@ -18,7 +17,6 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas;
-using vCloud.Windows.Displayers.AlsarenDisplayer.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Remedical;
 

@@ -16,7 +16,6 @@ using Alsaren.IUS.Common.Interfaces;
 using System.Linq;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Vid2.Visuals;
-using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Common;
 using SkiaSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

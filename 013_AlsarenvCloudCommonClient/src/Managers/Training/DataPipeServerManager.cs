@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.Concurrent;
-using Alsaren.vCloud.Common.Client.Managers.Tcp;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

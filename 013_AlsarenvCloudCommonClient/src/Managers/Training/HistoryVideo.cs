@@ -5,7 +5,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities.Executors;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Managers.Utilities;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
 using System;
 using System.Collections.Generic;

@@ -4,11 +4,9 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.LiveUS;
 using Alsaren.vCloud.Common.Client.Managers.Community;
-using Alsaren.vCloud.Common.Client.Managers.Community.Data;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Utils;
 using System.Dynamic;
 
 

@@ -7,7 +7,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Transfer;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis;
 

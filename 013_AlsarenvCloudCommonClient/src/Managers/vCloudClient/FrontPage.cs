@@ -20,7 +20,6 @@ using Alsaren.vCloud.Protocol.Messages.Client.FrontPage;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
-using vCloud.Server.ServerProtocol.Database.ExamPapers;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {

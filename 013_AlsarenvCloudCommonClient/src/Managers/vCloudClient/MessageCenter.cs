@@ -7,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community.RTCLiveTalking;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Exceptions;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;

@@ -25,7 +25,6 @@ using Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports;
 using static Alsaren.vCloud.Protocol.Messages.Client.CCR;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Common.Storage.Download;
-using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Exams;
 using Alsaren.IUS.Common.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient

@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Plugins.CoursesReplay.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.CoursesReplay
 {

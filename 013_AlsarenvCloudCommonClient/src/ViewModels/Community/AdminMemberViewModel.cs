@@ -1,11 +1,7 @@
 using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Common.Decoders;
-using Alsaren.vCloud.Common.Client.Common.Extensions;
-using Alsaren.vCloud.Common.Client.Common.RemoteLive;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Capture;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Infrastructures;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Managers.HospitalManaging;
 using Alsaren.vCloud.Protocol.Messages.Admin;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Transfer;

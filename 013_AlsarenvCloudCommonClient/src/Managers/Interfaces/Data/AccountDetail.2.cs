@@ -4,8 +4,6 @@ using System.IO;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Common;
-using Alsaren.vCloud.Common.Client.Managers.Tools;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Message.Client.SearchOrganization;
 

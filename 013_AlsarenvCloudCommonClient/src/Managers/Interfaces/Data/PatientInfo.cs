@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.SystemParameters;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data

@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Helpers;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.SystemParameters;
 using Alsaren.vCloud.Common.Client.Common;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data

@@ -1,6 +1,5 @@
 using DisplayPlugin.Managers.Interfaces;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Models.MediaModels.Displays;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
 {

@@ -1,7 +1,6 @@
 using Alsaren.IUS.Common.Client.Managers;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Common.Setting;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -5,12 +5,10 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Helpers.AlsarenExtensions;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using System.IO;
 using Alsaren.IUS.Common.Constants;
-using Alsaren.vCloud.Common.Client.Managers.Helpers;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels

@@ -2,12 +2,7 @@ using System.Linq;
 using System.Net;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Protocols;
-using Alsaren.vCloud.Common.Client.Common.Exceptions;
-using Alsaren.vCloud.Common.Client.Managers.Implementation.AfterSales;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
-using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Views;
-using Alsaren.vCloud.Common.Client.Resources;
-using Alsaren.vCloud.Common.Client.Workers;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {

@@ -2,7 +2,6 @@ using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Common.Plugin.Interface;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task;

@@ -12,17 +12,11 @@ using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Enums;
-using Alsaren.vCloud.Common.Client.Plugins.Community.MessageHandlers;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Models.LiveTalking;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Views;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Views.Modal;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using SizeF = System.Drawing.SizeF;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.MeetingInteractive;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

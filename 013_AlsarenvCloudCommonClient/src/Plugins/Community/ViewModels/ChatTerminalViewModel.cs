@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 using Alsaren.vCloud.Common.Client.Managers;
 using System.Linq;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.AutoUpdate;
 using Alsaren.IUS.Common.Log;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

@@ -10,18 +10,11 @@ using Alsaren.IUS.Common.Client.Services.UI;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common;
-using Alsaren.vCloud.Common.Client.Common.Appointments.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Common.Reports.BatchExport;
-using Alsaren.vCloud.Common.Client.Common.Reports.BatchExport.Interfaces;
-using Alsaren.vCloud.Common.Client.Converter;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Plugins.Chat;
-using Alsaren.vCloud.Common.Client.Plugins.Chat.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Dal.Protocol.Data.Chat;
 using Alsaren.vCloud.Protocol.Data;
 using Alsaren.vCloud.Protocol.Service;
 

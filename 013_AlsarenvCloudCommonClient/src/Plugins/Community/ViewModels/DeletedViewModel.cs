@@ -5,8 +5,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Plugins.Chat.ViewModels;
-using Alsaren.vCloud.Common.Client.Resources;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

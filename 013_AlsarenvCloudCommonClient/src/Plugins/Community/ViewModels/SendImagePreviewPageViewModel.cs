@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Model;
-using Alsaren.vCloud.Common.Client.Common.Storages;
 using Alsaren.vCloud.Common.Client.Managers.Community.Interfaces;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common;

@@ -1,9 +1,7 @@
 using Alsaren.IUS.Common.Client.Images.Drawable;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Common.Gestures;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Community.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;

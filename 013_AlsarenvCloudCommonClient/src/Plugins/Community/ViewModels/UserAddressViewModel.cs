@@ -5,7 +5,6 @@ using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Remedical.Client.Responses;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 

@@ -3,9 +3,7 @@ using Alsaren.IUS.Common;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Community.Draw;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
-using Alsaren.vCloud.Common.Client.Common.Gestures;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

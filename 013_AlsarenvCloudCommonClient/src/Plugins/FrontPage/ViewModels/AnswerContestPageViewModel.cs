@@ -12,9 +12,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
-using Alsaren.vCloud.Common.Client.Types;
-using Alsaren.vCloud.Common.Error;
-using Alsaren.vCloud.Common.Error.Send;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels

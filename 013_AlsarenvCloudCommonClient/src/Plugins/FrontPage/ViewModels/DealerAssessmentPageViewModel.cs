@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 

@@ -1,5 +1,4 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 {

@@ -12,7 +12,6 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.LiveUS;
-using Alsaren.vCloud.Common.Client.Plugins.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Common.Vid2;

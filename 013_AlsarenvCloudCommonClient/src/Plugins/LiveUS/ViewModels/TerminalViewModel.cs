@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using System.Windows.Input;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Common.CloudServices;
 using System.Linq.Expressions;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels

@@ -5,7 +5,6 @@ using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting;
-using Alsaren.vCloud.Common.Client.Common.CloudServices;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
@@ -16,11 +15,9 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Client.Managers.LiveUS;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
-using Alsaren.vCloud.Common.Client.Setting;
 using Alsaren.vCloud.Common.Storage.Protocol;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
-using Alsaren.vCloudClient.Common.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
 {

@@ -27,7 +27,6 @@ using Alsaren.IUS.Common.Setting;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
-    using Alsaren.vCloud.Common.Client.CustomExceptions;
     using Alsaren.vCloud.DiagnosisTerm.Models.Infrastructures.HopeFetalDiagnosis;
 
     public class ExamDataViewModel : ViewModel

@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Push;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.IUS.Common.Log;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Common.ViewModels.Base;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;

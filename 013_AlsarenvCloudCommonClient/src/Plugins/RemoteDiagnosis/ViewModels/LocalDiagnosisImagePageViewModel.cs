@@ -10,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.SDK;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
 {

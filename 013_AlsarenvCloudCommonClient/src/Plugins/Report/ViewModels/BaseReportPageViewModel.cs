@@ -6,7 +6,6 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.User.ViewModels;
 using Alsaren.vCloud.Report.Interfaces;
 using Alsaren.vCloud.Report.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;

@@ -4,19 +4,13 @@ using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Statistics.Models;
-using Alsaren.vCloud.Common.Client.Resources.Regions;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Statistics.Managers;
-using Alsaren.vCloud.Common.Client.Common.Stores;
 using Alsaren.vCloud.Protocol.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.ReportTemplate.ViewModel;
 using Alsaren.IUS.Common.Data;
-using Alsaren.vCloud.Common.Client.Languages;
-using Alsaren.vCloud.Common.Client.Common.Services;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Storage;
-using Alsaren.vCloud.Common.Client.Common.Managers;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {

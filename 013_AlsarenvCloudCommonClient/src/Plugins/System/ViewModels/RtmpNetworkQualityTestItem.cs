@@ -5,7 +5,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Helpers.Extensions;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Helpers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.System.Interfaces;
 

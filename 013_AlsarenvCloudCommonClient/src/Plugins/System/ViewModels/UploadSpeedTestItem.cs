@@ -8,7 +8,6 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Helpers.Extensions;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Helpers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.System.Interfaces;
 

@@ -5,23 +5,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Common.Views;
 using Alsaren.vCloud.Common.Client.Helpers.Extensions;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.ApiData;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Teaching.Views;
-using Alsaren.vCloud.Common.Client.Plugins.Inspection.Manager;
-using Alsaren.vCloud.Common.Client.El.IO;
 using Alsaren.IUS.Common.Log;
 using DryIoc;
-using Alsaren.vCloud.Common.Client.Manager.Teaching;
 using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Recording.ViewModels;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Permissions;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Push;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -5,9 +5,7 @@ using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Overlay.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Teaching.Views.VideoViews;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -1,7 +1,6 @@
 using System.Threading.Tasks; using System.Linq;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Common;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Client.ViewModels;

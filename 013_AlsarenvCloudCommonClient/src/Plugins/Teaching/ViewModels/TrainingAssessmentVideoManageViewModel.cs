@@ -8,16 +8,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Models;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Teaching.Models;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Ultrasound.ViewModels;
-using Alsaren.vCloud.Common.Client.RemoteCalls.Accounts.Infrastructures;
-using Alsaren.vCloud.Common.Client.RemoteCalls.Remedicals.Commands;
-using Alsaren.vCloud.Common.Client.RemoteCalls.Remedicals.Infrastructures;
-using Alsaren.vCloud.Common.Client.RemoteCalls.Remedicals.Packs;
-using Alsaren.vCloud.Common.Client.RemoteCalls.UltrasoundCases.Packs;
-using Alsaren.vCloud.Common.Client.RemoteCalls.TrainingSchools.Packs;
-using Alsaren.vCloud.Common.Client.RemoteCalls.TrainingSchools.Commands;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

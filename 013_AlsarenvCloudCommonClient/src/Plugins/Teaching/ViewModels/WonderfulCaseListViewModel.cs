@@ -10,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Teaching.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using static Alsaren.vCloud.Common.Client.Plugins.Teaching.Models.WonderfulCaseDetailModel;
 

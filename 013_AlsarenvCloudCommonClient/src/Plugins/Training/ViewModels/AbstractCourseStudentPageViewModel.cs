@@ -10,11 +10,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.IUS.Common.Client.Extensions;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Setting;
-using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.Messages;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Task.ViewModels.Messages;
 
 using System.Threading.Tasks;
 
@@ -25,7 +22,6 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures.SystemMessages;
 using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
-using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.Messages.Live;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

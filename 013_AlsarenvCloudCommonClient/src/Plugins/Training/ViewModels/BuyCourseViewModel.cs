@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Training;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

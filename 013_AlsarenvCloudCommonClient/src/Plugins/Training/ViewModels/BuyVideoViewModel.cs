@@ -11,8 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.OrderForm;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Platform;
-using Alsaren.vCloud.Common.Client.Platform.Controls;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Alsaren.IUS.Common.Log;
 

@@ -9,14 +9,11 @@ using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Controls.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Plugins.Communication.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Training.Pages;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels

@@ -6,7 +6,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training.FilterSortSearch;
 using Alsaren.vCloud.Common.Client.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.Training;

@@ -3,19 +3,15 @@ using System.Linq.Expressions;
 using Device = Xamarin.Forms.Device;
 #else
 using SkiaSharp;
-using Alsaren.vCloud.Common.Client.Converters;
 #endif
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training.ExtensiveIrv;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.ControlOptions;
 using Alsaren.IUS.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels

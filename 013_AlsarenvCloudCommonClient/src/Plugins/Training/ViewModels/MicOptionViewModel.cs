@@ -6,7 +6,6 @@ using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training.ExtensiveIrv;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 
 using System.Collections.Generic;
@@ -15,8 +14,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.IUS.Common.EventArguments;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Data;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Common;
 using Alsaren.IUS.Common.Extensions;
 using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Log;

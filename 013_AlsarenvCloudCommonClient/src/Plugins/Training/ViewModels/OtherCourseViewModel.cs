@@ -5,10 +5,7 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training.Enums;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training.EventArgs;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.CourseLive;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 

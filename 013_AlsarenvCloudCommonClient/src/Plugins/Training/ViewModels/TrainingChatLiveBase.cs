@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Training;
-using Alsaren.vCloud.Common.Client.Managers.Training.Teacher;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Client.ViewModels;
 

@@ -1,5 +1,4 @@
 using System;
-using Alsaren.vCloud.Common.Client.Managers.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AssignTerminal;
 

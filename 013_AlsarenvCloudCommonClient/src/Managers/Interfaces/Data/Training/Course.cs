@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Common;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
 {

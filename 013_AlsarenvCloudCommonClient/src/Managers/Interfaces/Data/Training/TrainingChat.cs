@@ -1,7 +1,6 @@
 using System.Drawing;
 using Newtonsoft.Json;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Common.Client.Managers.Chat;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Managers.Community.Media;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;

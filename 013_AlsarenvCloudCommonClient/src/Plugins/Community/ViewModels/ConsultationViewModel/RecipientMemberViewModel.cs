@@ -8,20 +8,13 @@ using Alsaren.vCloud.Protocol.Messages.Active;
 using Alsaren.vCloud.Protocol.Messages.Event;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Push.Configuration;
-using Alsaren.vCloud.Common.Client.Plugins.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.IUS.Common.ServiceModel;
 using Alsaren.IUS.Common.Service;
 using Alsaren.IUS.Common.ServiceModel.Community;
-using Alsaren.vCloud.Common.Client.Common.Security;
 using Alsaren.vCloud.Protocol.Message;
-using Alsaren.vCloud.Common.Client.Plugins.Remedical.Services;
-using Alsaren.vCloud.Common.Client.Plugins.Remedical.Services.Contracts.Patient;
-using Alsaren.vCloud.Common.Host.Utilities.Service;
-using Alsaren.vCloud.Common.Client.Infrastructure;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Protocol.Infrastructures.Community.MultiTalking;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Services;
 using CommonType = Alsaren.vCloud.Protocol.Infrastructures.CommonType;
 using Alsaren.vCloud.Common.Storage.Vid.Interfaces;
 using Alsaren.IUS.Common.Log;
@@ -29,7 +22,6 @@ using static Alsaren.vCloud.Common.Client.Managers.Interfaces.DeviceCollectionMa
 using Alsaren.IUS.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.LiveDataProvider;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel
 {

@@ -3,7 +3,6 @@ using Alsaren.IUS.Common.Network.Packets.Payloads;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
-using Alsaren.vCloud.Common.Client.ViewModels.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

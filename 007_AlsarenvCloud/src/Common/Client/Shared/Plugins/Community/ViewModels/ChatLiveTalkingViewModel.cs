@@ -16,7 +16,6 @@ using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Managers.RTMP;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;

@@ -1,8 +1,5 @@
-using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.UiManager;
-using Alsaren.vCloud.Common.Client.Plugins.UI.Tools;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

@@ -7,17 +7,11 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.DataCenter;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Constants;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.UiManager;
 using Alsaren.IUS.Common.Log;
 using System;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Common.Client.Plugins.UI.Tools;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Common.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

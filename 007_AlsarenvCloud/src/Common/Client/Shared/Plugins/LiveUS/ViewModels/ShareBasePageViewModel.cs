@@ -12,7 +12,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Page;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;

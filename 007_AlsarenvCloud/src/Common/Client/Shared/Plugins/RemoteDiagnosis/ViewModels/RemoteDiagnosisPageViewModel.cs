@@ -14,8 +14,6 @@ using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Account;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteChat;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 

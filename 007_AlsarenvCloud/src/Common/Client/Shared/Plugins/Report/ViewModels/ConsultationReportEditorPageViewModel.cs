@@ -14,7 +14,6 @@ using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
 using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.PluginSDK.Shared.Managers;
 using Alsaren.vCloud.Report.Shared.Common;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;

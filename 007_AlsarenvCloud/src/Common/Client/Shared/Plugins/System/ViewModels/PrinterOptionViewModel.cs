@@ -4,7 +4,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.History.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {

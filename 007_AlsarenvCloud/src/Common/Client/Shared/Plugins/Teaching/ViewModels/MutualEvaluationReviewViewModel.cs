@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Common.Client.Plugins.Teaching.Views;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

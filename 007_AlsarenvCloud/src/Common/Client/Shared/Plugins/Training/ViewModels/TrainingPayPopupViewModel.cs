@@ -5,7 +5,6 @@ using Rg.Plugins.Popup.Services;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Common.Resources;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
