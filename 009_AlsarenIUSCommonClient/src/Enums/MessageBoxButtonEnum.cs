@@ -8,6 +8,9 @@ namespace Alsaren.IUS.Common.Client.Enums
         Ok = 0,
         YesNo = 1,
         OkCancel = 2,
-        YesNoMinimized = 3
+        YesNoMinimized = 3,
+        OK = Ok,
+        OKCancel = OkCancel,
+        OK_CANCEL = OkCancel
     }
 }

@@ -9,6 +9,10 @@ namespace Alsaren.IUS.Common.Client.Enums
         Cancel = 2,
         Yes = 6,
         No = 7,
-        Minimized = 8
+        Minimized = 8,
+        None = 0,
+        OK = Ok,
+        YES = Yes,
+        YesButton = Yes
     }
 }

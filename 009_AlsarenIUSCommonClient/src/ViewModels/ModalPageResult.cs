@@ -9,6 +9,9 @@ namespace Alsaren.IUS.Common.Client.ViewModels
         Close = 1,
         Login = 2,
         Submit = 3,
-        UnSave = 4
+        UnSave = 4,
+        Success = 5,
+        Finished = 6,
+        Custom = 7
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Channels;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.IUS.Common.Network.Leaf
 {

@@ -134,6 +134,30 @@ namespace Alsaren.IUS.Common.Transfer
         }
 
         /// <summary>
+        /// Adds the account a request is sent for (DES-encrypted) to a dictionary message that has none yet.
+        /// </summary>
+        public void SetAccountBaseId(string accountBaseId)
+        {
+            if (this.Element is DictionaryElement element && !element.Value.ContainsKey(SystemTags.AccountBaseId))
+            {
+                element.AddMessage(SystemTags.AccountBaseId, new StringElement(DesBuilder.Encrypt(accountBaseId)));
+            }
+        }
+
+        /// <summary>
+        /// The stored (encrypted) account id, or an empty string when the message carries none.
+        /// </summary>
+        public string GetAccountId()
+        {
+            if (this.Element is DictionaryElement element && element.Value.TryGetValue(SystemTags.AccountBaseId, out var message)
+                && message.Element is StringElement stringElement)
+            {
+                return stringElement.Value;
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
         /// 从指定的buffer解析数据，返回消息。
         /// </summary>
         /// <param name="buffer">表示用于解析消息的buffer。</param>

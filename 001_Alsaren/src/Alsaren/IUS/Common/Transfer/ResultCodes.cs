@@ -9,4 +9,12 @@ namespace Alsaren.IUS.Common.Transfer
         public const int Ok = 0;
 
     }
+
+    /// <summary>
+    /// Result codes that Leaf sends by itself (the default reply when no handler answered).
+    /// </summary>
+    static class ErrorCode
+    {
+        public const int Success = ResultCodes.Ok;
+    }
 }

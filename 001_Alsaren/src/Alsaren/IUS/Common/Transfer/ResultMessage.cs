@@ -9,6 +9,11 @@ namespace Alsaren.IUS.Common.Transfer
 	{
 		#region 属性
 		/// <summary>
+		/// No result: what Convert gives for a message that is not a result message.
+		/// </summary>
+		public static readonly ResultMessage None = null;
+
+		/// <summary>
 		/// 获取或设置结果ID。
 		/// </summary>
 		public int ResultCode { get; }

@@ -34,6 +34,7 @@ namespace Alsaren.IUS.Common.Transfer
                 MessageTag.RegisterTag(SystemTags.EchoToken);
                 MessageTag.RegisterTag(SystemTags.Echo);
                 MessageTag.RegisterTag(SystemTags.EchoResult);
+                MessageTag.RegisterTag(SystemTags.AccountBaseId);
 
                 _registerd = true;
             }

@@ -23,6 +23,8 @@ namespace Alsaren.IUS.Common.Transfer
         SequenceData,
         EchoToken,
         Echo,
-        EchoResult
+        EchoResult,
+        // Skips the value MinValue + 12 (the protocol Version tag of the newer network generation).
+        AccountBaseId = SystemTagDummy + 13
     }
 }

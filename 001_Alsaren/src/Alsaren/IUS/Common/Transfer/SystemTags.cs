@@ -71,6 +71,11 @@ namespace Alsaren.IUS.Common.Transfer
         /// 获取EchoResult消息的标签信息。
         /// </summary>
         internal static MessageTag EchoResult { get; private set; }
+
+        /// <summary>
+        /// The account a request is sent for, DES-encrypted.
+        /// </summary>
+        internal static MessageTag AccountBaseId { get; private set; }
         #endregion //End of 属性
 
         #region 功能方法
@@ -100,6 +105,7 @@ namespace Alsaren.IUS.Common.Transfer
                 EchoToken = new SystemTag(SystemTagId.EchoToken, TransferType.String);
                 Echo = new SystemTag(SystemTagId.Echo, TransferType.Dictionary);
                 EchoResult = new SystemTag(SystemTagId.EchoResult, TransferType.Dictionary);
+                AccountBaseId = new SystemTag(SystemTagId.AccountBaseId, TransferType.String);
 
                 // This flag is set last, so if creating the tags throws, a later call runs the
                 // whole block again.

@@ -131,6 +131,23 @@ namespace Alsaren.IUS.Common.Utilities
         }
 
         /// <summary>
+        /// Deletes every directory below root that holds no file (after its own empty subdirectories are gone);
+        /// root itself stays.
+        /// </summary>
+        public static void DeleteEmptyDirectoryWithGivenRoot(string root)
+        {
+            if (!Directory.Exists(root)) return;
+            foreach (var directory in Directory.GetDirectories(root))
+            {
+                DeleteEmptyDirectoryWithGivenRoot(directory);
+                if (!Directory.EnumerateFileSystemEntries(directory).Any())
+                {
+                    Directory.Delete(directory);
+                }
+            }
+        }
+
+        /// <summary>
         /// 获取指定后缀文件
         /// </summary>
         /// <param name="folderPath"></param>

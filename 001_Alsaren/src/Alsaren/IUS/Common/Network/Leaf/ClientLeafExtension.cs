@@ -22,6 +22,17 @@ namespace Alsaren.IUS.Common.Network.Leaf
             _getAccountDataMessage = getAccountData;
         }
 
+        /// <summary>
+        /// The newer hook: it gets each DictionaryMessage before it is sent and returns the message to send.
+        /// Static like the one above.
+        /// </summary>
+        private static Func<Message, Message> _setAccountDataMessage;
+
+        public static void RegisterSetAccountDataMessageFunc(this ClientLeaf clientLeaf, Func<Message, Message> setAccountData)
+        {
+            _setAccountDataMessage = setAccountData;
+        }
+
         public static Message Send(this ClientLeaf clientLeaf, Message message, int timeout = 10000)
         {
             // Never set, so the WaitOne below is simply a one-second pause between attempts.
@@ -43,6 +54,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
 
                 TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                if (_setAccountDataMessage != null)
+                {
+                    message = _setAccountDataMessage(message);
+                }
             }
 
             while (true)
@@ -89,6 +104,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
 
                 TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                if (_setAccountDataMessage != null)
+                {
+                    message = _setAccountDataMessage(message);
+                }
             }
 
             // This variant makes a single attempt with no retry loop.
@@ -110,6 +129,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
 
                 TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                if (_setAccountDataMessage != null)
+                {
+                    message = _setAccountDataMessage(message);
+                }
             }
 
             while (true)
@@ -152,6 +175,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
 
                 TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                if (_setAccountDataMessage != null)
+                {
+                    message = _setAccountDataMessage(message);
+                }
             }
 
             // Nothing is awaited here; the task completes once this call returns.

@@ -9,6 +9,19 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         Single,
         Dual,
-        None
+        None,
+
+        // Names the callers use for the same three behaviours (the value is what goes on the wire).
+        // Input: the server side of a Single leaf (one input channel).
+        Input = Single,
+        Blocking = Single,
+        Independent = Single,
+        New = Single,
+        Normal = Single,
+        OneTime = Single,
+        Passive = Single,
+        Token = Single,
+        SelfKeeping = Dual,
+        Sequence = None
     }
 }

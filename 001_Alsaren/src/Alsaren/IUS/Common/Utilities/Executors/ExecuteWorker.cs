@@ -170,6 +170,11 @@ namespace Alsaren.IUS.Common.Utilities.Executors
 
         public int WorkerCount => GetWorkerCount();
 
+        /// <summary>
+        /// True while a job chain is running.
+        /// </summary>
+        public bool GetExecutingStatus() => _executingStatus.Executing;
+
         protected readonly object WorkersLocker = new object();
 
         private readonly ExecutingStatus _executingStatus = new ExecutingStatus();

@@ -18,7 +18,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
         private readonly ITcpCreator _tcpCreator;
         private IChannelFactory _outputChannelFactory;
 
-        public ClientLeaf(LeafIdContext idContext, LeafMode mode, ITcpCreator tcpCreator)
+        /// <summary>
+        /// Each message the server sends in (echo requests excepted). Hides Leaf.MessageArrived, whose
+        /// MessageArrivedEventArgs can also reply; a handler here leaves the default reply to the leaf.
+        /// </summary>
+        public new event EventHandler<Message> MessageArrived;
+
+        /// <param name="mark">Names the leaf in log lines.</param>
+        public ClientLeaf(LeafIdContext idContext, LeafMode mode, ITcpCreator tcpCreator, string mark = null)
             : base(idContext, mode)
         {
             _tcpCreator = tcpCreator;
@@ -70,7 +77,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError($"Create clientLeaf ex:{ex}");
+                    Logger.WriteLineError($"{mark}Create clientLeaf ex:{ex}");
                 }
                 // Online is only true when every channel the mode needs was created; None mode
                 // always ends offline.
@@ -89,7 +96,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             // which keeps Online false from then on.
             if (!timeout.WaitOne(TimeSpan.FromSeconds(5)))
             {
-                Logger.WriteLineWarn($"ClientLeaf {mode} timeout");
+                Logger.WriteLineWarn($"{mark}ClientLeaf {mode} timeout");
                 _creationTimeout = true;
             }
 #pragma warning restore 4014
@@ -187,6 +194,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             }
             else
             {
+                MessageArrived?.Invoke(this, e.Message);
                 base.OnMessageArrived(e);
             }
         }

@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
 
 namespace Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters
 {

@@ -1,0 +1,74 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.IO;
+using Alsaren.IUS.Common.Log;
+using Alsaren.IUS.Common.Network.Tcp;
+
+namespace Alsaren.IUS.Common.Network.Channels
+{
+    /// <summary>
+    /// Receiving end of a channel: the receive loop reads header + buffer, raises BufferReceived (whose handlers
+    /// answer through Reply on the same thread) and reads the next one, until the connection ends.
+    /// </summary>
+    public sealed class InputChannel : Channel
+    {
+        private readonly object _replyLocker = new object();
+
+        public event EventHandler<BufferEventArgs> BufferReceived;
+
+        public InputChannel(int channelId, ITcp tcp) : base(channelId, tcp)
+        {
+        }
+
+        public void StartReceive()
+        {
+            new Thread(() => Receive(() => { ReadHeader(0); return Task.FromResult(ReadBuffer(0)); }).Wait())
+                { IsBackground = true, Name = ToString() }.Start();
+        }
+
+        public Task StartReceiveAsync()
+        {
+            Task.Run(() => Receive(async () =>
+            {
+                await ReadHeaderAsync(0).ConfigureAwait(false);
+                return await ReadBufferAsync(0).ConfigureAwait(false);
+            }));
+            return Task.CompletedTask;
+        }
+
+        private async Task Receive(Func<Task<IBuffer>> read)
+        {
+            try
+            {
+                while (!IsClosed)
+                {
+                    var buffer = await read().ConfigureAwait(false);
+                    BufferReceived?.Invoke(this, new BufferEventArgs(buffer));
+                }
+            }
+            catch (Exception ex)
+            {
+                if (!IsClosed) Logger.WriteLineInfo($"{this} receive ended: {NetworkException.Convert(ex).GetType().Name}");
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        public void Reply(IBuffer buffer)
+        {
+            lock (_replyLocker)
+            {
+                WriteHeader(0);
+                WriteBuffer(buffer, 0);
+            }
+        }
+
+        public override string ToString()
+        {
+            return string.Format("({0})InputChannel-{1}", Id, base.ToString());
+        }
+    }
+}
