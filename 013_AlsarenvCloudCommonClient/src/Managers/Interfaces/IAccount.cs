@@ -6,6 +6,8 @@ using Alsaren.vCloud.Protocol.Messages.Client.Account;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Feature = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Feature;
+using TerminalInfo = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.TerminalInfo;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

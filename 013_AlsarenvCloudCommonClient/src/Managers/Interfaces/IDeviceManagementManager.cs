@@ -4,6 +4,7 @@ using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using TerminalInfo = Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.TerminalInfo;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -6,6 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models;
+using TerminalStatus = Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.TerminalStatus;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
 {
