@@ -13,7 +13,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.IUS.Common.Network;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using System.Collections.Concurrent;
 
 namespace Alsaren.vCloud.Common.Client.Managers

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using System.Windows.Input;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Client.Enums;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;

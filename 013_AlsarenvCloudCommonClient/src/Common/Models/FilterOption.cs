@@ -1,6 +1,7 @@
 #region using
 
 using System;
+using Alsaren.IUS.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 

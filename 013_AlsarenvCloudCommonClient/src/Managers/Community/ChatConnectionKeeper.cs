@@ -8,7 +8,7 @@ using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
 {

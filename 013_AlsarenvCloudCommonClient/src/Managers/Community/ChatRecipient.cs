@@ -1,7 +1,6 @@
 using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network;
-using Alsaren.IUS.Common.Utility;
 using Alsaren.vCloud.Common.Client.Common;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Timers;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network;
-using Alsaren.IUS.Common.Storage;
-using Alsaren.IUS.Common.Utility;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;

@@ -10,7 +10,6 @@ using Logger = Alsaren.IUS.Common.Log.Logger;
 using Alsaren.vCloud.Protocol.Extensions;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Live;
-using Alsaren.IUS.Common.Network.Http;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community

@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
-using Alsaren.IUS.Common.Setting.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
-using Alsaren.IUS.Common.Network.Oss2.OssTrain;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
-using Alsaren.IUS.Common.Network.Nion;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;

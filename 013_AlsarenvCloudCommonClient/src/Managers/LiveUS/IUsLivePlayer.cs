@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Utilities.Serializer;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;

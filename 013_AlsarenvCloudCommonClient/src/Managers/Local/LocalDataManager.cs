@@ -6,7 +6,6 @@ using System.IO;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Storage;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;

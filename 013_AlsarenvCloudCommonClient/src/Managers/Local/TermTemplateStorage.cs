@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Alsaren.IUS.Common.Storage;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 using Alsaren.vCloud.Common.Client.Managers.Local;

@@ -6,10 +6,9 @@ using System.Threading.Tasks;
 
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.AssignTerminal;
-using Alsaren.IUS.Common.Network.Framing;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Messages.Admin;

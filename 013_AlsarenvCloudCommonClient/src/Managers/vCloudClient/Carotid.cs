@@ -4,7 +4,7 @@ using System.Text;
 
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Messages.Client.Carotid;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;

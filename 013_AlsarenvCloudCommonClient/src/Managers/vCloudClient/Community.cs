@@ -3,7 +3,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
     using Common.Enums;
     using IUS.Common.Log;
     using IUS.Common.Network.Leaf;
-    using IUS.Common.Network.Transfer;
+    using IUS.Common.Transfer;
     using IUS.Common.Utilities;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;

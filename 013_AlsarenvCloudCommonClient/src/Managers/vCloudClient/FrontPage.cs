@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

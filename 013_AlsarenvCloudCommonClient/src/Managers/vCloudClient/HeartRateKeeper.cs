@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.Exceptions;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.Login;
 

@@ -10,7 +10,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 
 using System.Threading.Tasks;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Client.Helpers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.IO;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.vCloud.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;

@@ -24,7 +24,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient

@@ -32,7 +32,7 @@ using Alsaren.vCloud.Protocol.Messages.Registry;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Utilities;
 using Alsaren.vCloud.Protocol.Messages.Common;
 using Alsaren.IUS.Common;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.Enums;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;

@@ -2,7 +2,7 @@ using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Initializers;
 using Alsaren.vCloud.Protocol.Messages;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Trees;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
 {

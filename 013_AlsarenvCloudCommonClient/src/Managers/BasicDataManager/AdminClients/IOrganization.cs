@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Trees;
 using System.Collections.Generic;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients

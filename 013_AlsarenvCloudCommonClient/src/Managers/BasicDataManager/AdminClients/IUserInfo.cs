@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Trees;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.Collections.Generic;
 

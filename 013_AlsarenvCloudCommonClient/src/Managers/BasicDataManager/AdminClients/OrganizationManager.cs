@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Messages.Admin;
-using Alsaren.IUS.Common.ExceptionHandling;
 
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients

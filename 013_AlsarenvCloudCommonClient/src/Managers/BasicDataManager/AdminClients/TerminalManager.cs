@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.vCloud.Protocol.Messages.Admin;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
-using Alsaren.IUS.Common.ExceptionHandling;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
 {

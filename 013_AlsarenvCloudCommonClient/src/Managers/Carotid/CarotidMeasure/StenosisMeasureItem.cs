@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Alsaren.IUS.Common.Logger;
 using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
 using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features;
 using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features.ResultNode;

@@ -1,3 +1,4 @@
+using Alsaren.IUS.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.Managers;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Utilities;

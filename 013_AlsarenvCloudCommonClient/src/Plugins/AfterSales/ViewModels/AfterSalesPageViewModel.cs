@@ -1,6 +1,6 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {
-    using System;
+    using global::System;
     using global::System.Collections.Generic;
     using global::System.ComponentModel;
     using global::System.IO;

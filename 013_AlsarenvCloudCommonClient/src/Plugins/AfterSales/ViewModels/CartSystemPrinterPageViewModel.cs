@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
@@ -8,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using System.IO;
-using Alsaren.IUS.Common.Constants;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels

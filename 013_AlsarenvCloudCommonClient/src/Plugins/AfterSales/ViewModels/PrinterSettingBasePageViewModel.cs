@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Net;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.Protocols;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels

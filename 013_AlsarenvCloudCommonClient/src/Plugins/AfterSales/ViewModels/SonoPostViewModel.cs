@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;

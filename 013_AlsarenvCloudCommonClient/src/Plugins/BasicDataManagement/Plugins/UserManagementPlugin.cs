@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.Inject.Plugins;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels;
 

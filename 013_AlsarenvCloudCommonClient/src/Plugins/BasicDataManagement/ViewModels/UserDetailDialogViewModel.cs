@@ -1,6 +1,5 @@
 using System;
 
-using Alsaren.IUS.Common.Client.Inject.ViewModels;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting;

@@ -6,7 +6,6 @@ using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Configuration;
-using Alsaren.IUS.Common.Database.Migration;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Setting;

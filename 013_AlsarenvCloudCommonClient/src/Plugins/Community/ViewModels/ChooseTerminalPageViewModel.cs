@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Args;
-using Alsaren.IUS.Common.Client.Converters;
-using Alsaren.IUS.Common.Client.Services.UI;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common;

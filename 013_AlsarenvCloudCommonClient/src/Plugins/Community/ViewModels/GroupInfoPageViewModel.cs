@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.JSon;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;

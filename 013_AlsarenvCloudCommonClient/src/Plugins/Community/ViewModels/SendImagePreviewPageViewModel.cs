@@ -5,7 +5,6 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using System.Collections.Generic;
 using System.IO;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.IUS.Common.Model;
 using Alsaren.vCloud.Common.Client.Managers.Community.Interfaces;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.Images.Drawable;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common;
-using Alsaren.IUS.Common.Client.Images;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Alsaren.IUS.Common.Client.Enums;
-using Alsaren.IUS.Common.Client.Plugins.DiagnosisTerm;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;

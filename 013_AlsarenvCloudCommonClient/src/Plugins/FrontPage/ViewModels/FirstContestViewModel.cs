@@ -3,7 +3,6 @@ using System;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.IUS.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using System.ComponentModel;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Network.Managers;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Client.CommonServices;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
-using Alsaren.IUS.Common.Client.CommonServices;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Args;
-using Alsaren.IUS.Common.Client.Args;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;

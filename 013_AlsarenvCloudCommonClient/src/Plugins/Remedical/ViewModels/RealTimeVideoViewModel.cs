@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using System.Linq.Expressions;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.IUS.Common.Client.Utilities;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Models;
 using System.IO;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.Extensions;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;

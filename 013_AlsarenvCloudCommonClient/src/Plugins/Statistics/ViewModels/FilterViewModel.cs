@@ -8,7 +8,6 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.vCloud.Protocol.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.ReportTemplate.ViewModel;
-using Alsaren.IUS.Common.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Storage;
 

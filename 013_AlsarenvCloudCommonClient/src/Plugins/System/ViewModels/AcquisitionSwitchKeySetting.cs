@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.Setting.ViewModels;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using System.Collections.Generic;
 using System.Linq;

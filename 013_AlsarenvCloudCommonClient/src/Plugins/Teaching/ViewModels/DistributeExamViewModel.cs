@@ -1,6 +1,6 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
-    using System;
+    using global::System;
     using global::System.Collections.Generic;
     using global::System.Collections.ObjectModel;
     using global::System.Linq.Expressions;

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.IUS.Common.Client.Extensions;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
@@ -16,7 +15,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using System.Threading.Tasks;
 
 
-using Alsaren.IUS.Common.Dispatcher;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures.SystemMessages;

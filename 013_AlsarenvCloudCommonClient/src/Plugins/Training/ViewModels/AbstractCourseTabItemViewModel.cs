@@ -10,7 +10,6 @@ using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using System.Collections.ObjectModel;
 using Alsaren.IUS.Common.Client.Enums;
 
-using Alsaren.IUS.Common.Dispatcher;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using Alsaren.IUS.Common.Log;

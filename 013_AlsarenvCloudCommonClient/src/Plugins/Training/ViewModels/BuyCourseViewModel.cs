@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.Client.ViewModels.Media;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.ViewModels.Media.AVCodec;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.IUS.Common.Log;

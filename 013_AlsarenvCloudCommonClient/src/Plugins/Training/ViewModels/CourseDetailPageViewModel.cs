@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using Alsaren.IUS.Common.Client.Resources;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;

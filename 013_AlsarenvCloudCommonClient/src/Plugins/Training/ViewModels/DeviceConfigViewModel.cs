@@ -12,7 +12,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
-using Alsaren.IUS.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

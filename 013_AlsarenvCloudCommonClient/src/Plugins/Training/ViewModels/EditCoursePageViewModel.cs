@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.IUS.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

@@ -1,10 +1,8 @@
 using System.Windows.Input;
-using Alsaren.IUS.Common.Client.Services;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.IUS.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Alsaren.IUS.Common.Client.Extensions;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

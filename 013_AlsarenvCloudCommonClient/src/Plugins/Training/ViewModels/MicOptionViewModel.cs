@@ -12,9 +12,7 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.IUS.Common.EventArguments;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.IUS.Common.Extensions;
 using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Log;
 

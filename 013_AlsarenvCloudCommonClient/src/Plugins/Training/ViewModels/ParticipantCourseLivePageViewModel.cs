@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Alsaren.IUS.Common.Client.Attributes;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;

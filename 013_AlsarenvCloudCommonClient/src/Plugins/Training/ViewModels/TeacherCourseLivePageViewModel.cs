@@ -2,10 +2,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     #region Namespace Directive
 
-    using System;
+    using global::System;
     using global::System.Threading.Tasks;
     using global::System.Collections.ObjectModel;
-    using Alsaren.IUS.Common.Client.Managers;
     using Alsaren.IUS.Common.Client.ViewModels;
     using Alsaren.IUS.Common.Log;
     using Alsaren.IUS.Common.Utilities;
@@ -19,7 +18,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
     using global::System.Linq;
     using Alsaren.IUS.Common.Client.ViewModels;
     using Alsaren.IUS.Common.Client.Enums;
-    using System;
+    using global::System;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces;
     using global::System.Collections.ObjectModel;
     #endregion

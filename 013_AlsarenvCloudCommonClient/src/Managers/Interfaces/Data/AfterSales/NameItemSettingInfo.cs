@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Alsaren.IUS.Common.License;
 using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Utilities;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.IUS.Common.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Teaching;

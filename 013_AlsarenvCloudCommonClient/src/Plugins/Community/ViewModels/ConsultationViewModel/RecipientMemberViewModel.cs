@@ -9,9 +9,6 @@ using Alsaren.vCloud.Protocol.Messages.Event;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
-using Alsaren.IUS.Common.ServiceModel;
-using Alsaren.IUS.Common.Service;
-using Alsaren.IUS.Common.ServiceModel.Community;
 using Alsaren.vCloud.Protocol.Message;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Protocol.Infrastructures.Community.MultiTalking;
@@ -19,7 +16,6 @@ using CommonType = Alsaren.vCloud.Protocol.Infrastructures.CommonType;
 using Alsaren.vCloud.Common.Storage.Vid.Interfaces;
 using Alsaren.IUS.Common.Log;
 using static Alsaren.vCloud.Common.Client.Managers.Interfaces.DeviceCollectionManager;
-using Alsaren.IUS.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 

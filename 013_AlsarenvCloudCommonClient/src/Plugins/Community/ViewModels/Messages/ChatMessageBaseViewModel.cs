@@ -1,6 +1,6 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// Base for every chat message row: carries the chat table, message id and time. Setters only

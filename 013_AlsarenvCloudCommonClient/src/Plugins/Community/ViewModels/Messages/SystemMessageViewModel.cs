@@ -2,7 +2,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
 {
-    using System;
+    using global::System;
 
     public class SystemMessageViewModel : ChatMessageBaseViewModel
     {

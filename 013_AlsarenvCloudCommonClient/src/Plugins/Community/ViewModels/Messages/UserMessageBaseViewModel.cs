@@ -4,7 +4,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
 {
     using Managers;
     using Managers.Interfaces;
-    using System;
+    using global::System;
     using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
 

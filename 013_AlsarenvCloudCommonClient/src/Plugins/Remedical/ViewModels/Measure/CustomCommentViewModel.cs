@@ -1,6 +1,6 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
-    using System;
+    using global::System;
     using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
 

@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Network.Packets.Payloads;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Push.Configuration;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.RemoteControl.WebAPI.RemoteModels.Messages;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.RemoteControl
 {

@@ -5,7 +5,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers.Interfaces;
     using Managers.Interfaces.Data;
     using Managers.Interfaces.Data.Community;
-    using System;
+    using global::System;
     using global::System.IO;
     using Utilities;
 

@@ -6,7 +6,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers.Interfaces;
     using Managers.Interfaces.Data;
     using Protocol.Infrastructures;
-    using System;
+    using global::System;
     using global::System.Threading.Tasks;
 
     /// <summary>

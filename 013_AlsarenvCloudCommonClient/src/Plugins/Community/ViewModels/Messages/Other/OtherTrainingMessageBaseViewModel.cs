@@ -3,7 +3,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
     using Managers;
     using Managers.Interfaces;
     using Protocol.Infrastructures;
-    using System;
+    using global::System;
     using IUS.Common.Log;
     using IUS.Common.Client.ViewModels;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.Enums;
-using Alsaren.IUS.Common.Client.Factories;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
@@ -20,7 +19,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Protocol.Attributes.Trans;
-using Alsaren.IUS.Common.Client.Views;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
 using Alsaren.IUS.Common.Client.Enums;
-using Alsaren.IUS.Common.Client.Extensions;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.IUS.Common.Client.Types;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Commands;
@@ -20,19 +19,7 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Syncfusion.ListView.XForms;
-using Alsaren.IUS.Protocol.Enums;
-using Alsaren.IUS.Protocol.Messages.Data;
-using Alsaren.IUS.Protocol.Messages.Responses.Files;
-using Alsaren.IUS.Common.Err;
-using Alsaren.IUS.Common.Clusters;
 using Alsaren.IUS.Common.Args;
-using Alsaren.IUS.Common.Client.Common.Commands;
-using Alsaren.IUS.Common.Client.Managers.Interfaces;
-using Alsaren.IUS.Common.Client.Common.Extensions;
-using Alsaren.IUS.Common.Extensions;
-using Alsaren.IUS.Protocol.Messages.Requests.RemoteDiagnosis;
-using Alsaren.IUS.Protocol.Messages.Responses.RemoteDiagnosis;
-using Alsaren.IUS.Protocol.Messages.Androids.Requests.RemoteDiagnosis;
 using static Alsaren.vCloud.Common.Client.Common.Extensions.ObservableCollectionExtension;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

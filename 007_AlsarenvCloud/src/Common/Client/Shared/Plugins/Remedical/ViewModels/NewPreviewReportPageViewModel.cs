@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Client.Controls;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

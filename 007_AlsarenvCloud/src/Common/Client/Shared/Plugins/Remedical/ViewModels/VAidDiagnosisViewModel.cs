@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Alsaren.IUS.Base.Client.Managers.Core;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Concurrent;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

@@ -9,7 +9,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Utilities.AsyncExecutor;
 using System.Threading.Tasks;
 using System.Linq;
 

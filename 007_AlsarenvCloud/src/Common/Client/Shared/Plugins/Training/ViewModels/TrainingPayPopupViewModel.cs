@@ -11,9 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Xamarin.Forms;
-using Alsaren.IUS.Common.Client.Controls;
-using Alsaren.IUS.Common.Client.Resources;
-using Alsaren.IUS.Common.Client.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
