@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using vCloud.Pages;
 using vCloud.Utils.Dependencies;
 using Xamarin.Forms;
-using vCloud.LocalizationResources;
 using vCloud.Utils.Results;
 using System.Net.Http;
 using vCloud.Utils.Model;

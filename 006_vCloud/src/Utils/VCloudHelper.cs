@@ -8,19 +8,15 @@ using vCloud.Pages;
 using Newtonsoft.Json;
 using Plugin.DeviceOrientation;
 using Plugin.DeviceOrientation.Abstractions;
-using vCloud.Utils.Components;
 using vCloud.Resources;
 using System.Net;
 using vCloud.Controls;
 using vCloud.Utils.Dependencies;
 using vCloud.Utils.Results;
 using vCloud.Utils.Interfaces;
-using vCloud.Service;
 using Xamarin.Forms.Xaml;
 using vCloud.Views;
 using vCloud.Helpers;
-using vCloud.Utils.Requests;
-using vCloud.Products;
 
 namespace vCloud.Utils
 {

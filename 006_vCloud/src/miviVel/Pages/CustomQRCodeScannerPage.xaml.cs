@@ -3,21 +3,20 @@ using ZXing.Mobile;
 using ZXing.Net.Mobile.Forms;
 using ZXing.Common;
 using Xamarin.Forms;
-using miviVel.Utils;
+using vCloud.Utils;
 using System;
-using miviVel.Utils.Results;
+using vCloud.Utils.Results;
 using System.Threading.Tasks;
 using Plugin.DeviceOrientation;
 using Plugin.DeviceOrientation.Abstractions;
-using miviVel.Resources;
-using miviVel.Pages.Includes.PopUpPages;
+using vCloud.Resources;
 using System.Runtime.CompilerServices;
 using Plugin.Multilingual;
 using System.ComponentModel;
-using miviVel.Utils.Dependencies;
-using miviVel.Utils.Interfaces;
+using vCloud.Utils.Dependencies;
+using vCloud.Utils.Interfaces;
 
-namespace miviVel.Pages
+namespace vCloud.Pages
 {
     public partial class CustomQRCodeScannerPage : Controls.CustomTabbedPage, INotifyPropertyChanged
     {
@@ -207,7 +206,7 @@ namespace miviVel.Pages
                     Device.BeginInvokeOnMainThread(() =>
                 {
                     // The main web view is made visible again as this page goes away.
-                    miviVel.Utils.MiviVelHelper.Instance.MainWebView.IsVisible = true;
+                    vCloud.Utils.VCloudHelper.Instance.MainWebView.IsVisible = true;
                 });
 
                 if (Xamarin.Forms.Device.RuntimePlatform == "Android")
@@ -228,7 +227,7 @@ namespace miviVel.Pages
                     DependencyService.Get<ICameraUtil>().TryReleaseCamera();
                 }
 
-                MiviVelHelper.Instance.ScannerPage = null;
+                VCloudHelper.Instance.ScannerPage = null;
 
                 base.OnDisappearing();
 
@@ -263,8 +262,8 @@ namespace miviVel.Pages
                     {
                         // Clearing first means the same code scanned twice still reaches QRCode as
                         // a change from a different value.
-                        miviVel.Utils.MiviVelHelper.Instance.MainWebView.QRCode = string.Empty;
-                        miviVel.Utils.MiviVelHelper.Instance.MainWebView.QRCode = QRCodeData.Instance.Id;
+                        vCloud.Utils.VCloudHelper.Instance.MainWebView.QRCode = string.Empty;
+                        vCloud.Utils.VCloudHelper.Instance.MainWebView.QRCode = QRCodeData.Instance.Id;
                     }
                 });
             }
@@ -311,8 +310,8 @@ namespace miviVel.Pages
 
             // Cleared first for the same reason as a scanned code, so re-entering the previous
             // code still counts as a new value.
-            miviVel.Utils.MiviVelHelper.Instance.MainWebView.QRCode = string.Empty;
-                miviVel.Utils.MiviVelHelper.Instance.MainWebView.QRCode = qrCodeEntry.Text;
+            vCloud.Utils.VCloudHelper.Instance.MainWebView.QRCode = string.Empty;
+                vCloud.Utils.VCloudHelper.Instance.MainWebView.QRCode = qrCodeEntry.Text;
 
                 Device.BeginInvokeOnMainThread(() =>
                 {

@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using miviVel.Resources;
+using vCloud.Resources;
 using Plugin.DeviceOrientation;
-using miviVel.Utils;
-using miviVel.Utils.Dependencies;
-using miviVel.Utils.Interfaces;
+using vCloud.Utils;
+using vCloud.Utils.Dependencies;
+using vCloud.Utils.Interfaces;
 using Xamarin.Forms;
 using ZXing;
 using ZXing.Mobile;
 using Plugin.Multilingual;
 using System.ComponentModel;
 using Plugin.DeviceOrientation.Abstractions;
-using miviVel.Pages;
+using vCloud.Pages;
 
-namespace miviVel.Pages
+namespace vCloud.Pages
 {
     public partial class QRLoginScannerPage : ContentPage, INotifyPropertyChanged
     {
@@ -184,7 +184,7 @@ namespace miviVel.Pages
             Device.BeginInvokeOnMainThread(() =>
             {
                 // Shows the main web view again when the scanner closes.
-                MiviVelHelper.Instance.MainWebView.IsVisible = true;
+                VCloudHelper.Instance.MainWebView.IsVisible = true;
             });
             if (Device.RuntimePlatform == Device.Android)
             {
@@ -201,7 +201,7 @@ namespace miviVel.Pages
             }
 
             // Clears the helper's reference so this page is no longer reachable through it.
-            MiviVelHelper.Instance.ScannerPage = null;
+            VCloudHelper.Instance.ScannerPage = null;
 
             base.OnDisappearing();
             // On Android the progress HUD stays up for about one second after the page goes.
@@ -221,12 +221,12 @@ namespace miviVel.Pages
                     {
                         bool? isvalidqrtext;
                         string keytext;
-                        if (MiviVelPackageInfo.PackageName == MiviVelPackageInfo.MIVIVEL)
+                        if (VCloudPackageInfo.PackageName == VCloudPackageInfo.VCLOUD)
                         {
                             isvalidqrtext = result?.Text.Contains("vcloudlogincode=");
                             keytext = "vcloudlogincode=";
                         }
-                        else if (MiviVelPackageInfo.PackageName == MiviVelPackageInfo.IXLANIX)
+                        else if (VCloudPackageInfo.PackageName == VCloudPackageInfo.IXLANIX)
                         {
                             isvalidqrtext = result?.Text.Contains("dogalogincode=");
                             keytext = "dogalogincode=";

@@ -1,0 +1,7 @@
+namespace vCloud.ViewModel
+{
+    public class NotificationModel
+    {
+        public bool IsSeen { get; set; }
+    }
+}
