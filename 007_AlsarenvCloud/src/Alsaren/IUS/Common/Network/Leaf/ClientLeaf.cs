@@ -339,7 +339,8 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public Message Send(TransferToken token, Message message, int timeout = 10000)
         {
-            if (IsClosed)
+            // No factory: the channels the mode needs could not be opened (e.g. Dual without its input channel).
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -378,7 +379,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public void Send(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -424,7 +425,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
 
         public async Task<Message> SendAsync(TransferToken token, Message message, int timeout = 10000)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -458,7 +459,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public async Task SendAsync(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
