@@ -3,6 +3,7 @@
 using System;
 using System.Threading;
 using Alsaren.IUS.Common.Network.Leaf;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Stubs.Server
 {
@@ -22,7 +23,9 @@ namespace Alsaren.vCloud.Stubs.Server
         protected override void OnMessageArrived(MessageArrivedEventArgs e)
         {
             _constructed.Wait();
-            _dispatch(e, this);
+            // Echo requests are the leaf's own (ServerLeaf answers them).
+            if (e.Message.Tag.Id != (int)SystemTagId.Echo)
+                _dispatch(e, this);
             base.OnMessageArrived(e);
         }
     }

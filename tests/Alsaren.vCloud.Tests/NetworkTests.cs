@@ -44,6 +44,18 @@ namespace Alsaren.vCloud.Tests
             Assert.True(pushed.Task.Wait(5000));
             Assert.Equal("news", pushed.Task.Result);
             Assert.NotNull(ResultMessage.Convert(clientReply));
+            Assert.True(client.Echo());
+            client.Close();
+        }
+
+        [Fact]
+        public void SingleLeafGetsHandlerReply()
+        {
+            using var server = new StandInServer();
+            server.Handlers.Register(Ping, (request, leaf) => Make(leaf.Mode + ":" + TextOf(request)));
+            server.Start(0);
+            var client = new ClientLeaf(new LeafIdContext(), LeafMode.Normal, new TcpCreator($"127.0.0.1:{server.Port}"));
+            Assert.Equal("Single:hi", TextOf(client.Send(Make("hi"))));
             client.Close();
         }
 
