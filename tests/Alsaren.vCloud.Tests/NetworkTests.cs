@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
@@ -28,7 +30,7 @@ namespace Alsaren.vCloud.Tests
         private static string TextOf(Message message) => new DictionaryMessage(message).GetElement<StringElement>(Text).Value;
 
         [Fact]
-        public void DualLeafGetsHandlerReplyAndServerPush()
+        public async Task DualLeafGetsHandlerReplyAndServerPush()
         {
             using var server = new StandInServer();
             server.Handlers.Register(Ping, (request, leaf) => Make("pong:" + TextOf(request)));
@@ -39,10 +41,12 @@ namespace Alsaren.vCloud.Tests
             client.MessageArrived += (sender, message) => pushed.TrySetResult(TextOf(message));
 
             Assert.Equal("pong:hi", TextOf(client.Send(Make("hi"))));
+            // Concurrent sends each take a pooled output channel (new connections join the server's leaf).
+            var replies = await Task.WhenAll(Enumerable.Range(0, 6).Select(i => client.SendAsync(Make("p" + i))));
+            Assert.Equal(Enumerable.Range(0, 6).Select(i => "pong:p" + i), replies.Select(TextOf));
 
             var clientReply = server.Push(server.GetLeaf(client.Id), Make("news"));
-            Assert.True(pushed.Task.Wait(5000));
-            Assert.Equal("news", pushed.Task.Result);
+            Assert.Equal("news", await pushed.Task.WaitAsync(TimeSpan.FromSeconds(5)));
             Assert.NotNull(ResultMessage.Convert(clientReply));
             Assert.True(client.Echo());
             client.Close();
