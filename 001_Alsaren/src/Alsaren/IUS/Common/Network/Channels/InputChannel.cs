@@ -49,7 +49,11 @@ namespace Alsaren.IUS.Common.Network.Channels
             }
             catch (Exception ex)
             {
-                if (!IsClosed) Logger.WriteLineInfo($"{this} receive ended: {NetworkException.Convert(ex).GetType().Name}");
+                // A lost connection ends the loop quietly; anything else (e.g. a failing message handler) is logged.
+                if (NetworkException.Convert(ex) is NetworkException || ex is ObjectDisposedException)
+                    Logger.WriteLineInfo($"{this} receive ended");
+                else if (!IsClosed)
+                    Logger.WriteLineError($"{this} receive failed: {ex}");
             }
             finally
             {
