@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
-using ElementTag = Alsaren.vCloud.Report.Interfaces.ElementTag;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
+using ElementTag = Alsaren.vCloud.Report.Shared.Interfaces.ElementTag;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces
 {

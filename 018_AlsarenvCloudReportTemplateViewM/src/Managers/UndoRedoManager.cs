@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
@@ -151,7 +151,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
             {
                 foreach (var element in redoItem.OriginalValue)
                 {
-                    element.Element.Delete();
+                    ((IElement)element.Element).Delete();
                 }
             }
 
@@ -160,7 +160,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
             {
                 foreach (var element in redoItem.NewValue)
                 {
-                    element.Element.UnDelete(redoItem.IsHeaderEdit, element.Index);
+                    ((IElement)element.Element).UnDelete(redoItem.IsHeaderEdit, element.Index);
                 }
             }
 
@@ -173,12 +173,12 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
                     // Only the first NewValue entry is applied for a property change. The
                     // reference is tried as an element first, then as the template document, and
                     // nothing happens if it is neither.
-                    module.UpdateElementProperty(redoItem.NewValue[0].Element);
+                    module.UpdateElementProperty((IElement)redoItem.NewValue[0].Element);
                 }
                 else
                 {
                     var templateDocumnet = redoItem.RefrenceElement as IReportTemplateDocument;
-                    templateDocumnet?.UpdateElementProperty(redoItem.NewValue[0].Element);
+                    templateDocumnet?.UpdateElementProperty((IReportTemplateDocument)redoItem.NewValue[0].Element);
                 }
             }
         }
@@ -195,7 +195,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
             {
                 foreach (var element in undoItem.NewValue)
                 {
-                    element.Element.Delete();
+                    ((IElement)element.Element).Delete();
                 }
             }
 
@@ -206,7 +206,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
                 // saved index within the header or body, depending on IsHeaderEdit.
                 foreach (var element in undoItem.OriginalValue)
                 {
-                    element.Element.UnDelete(undoItem.IsHeaderEdit, element.Index);
+                    ((IElement)element.Element).UnDelete(undoItem.IsHeaderEdit, element.Index);
                 }
             }
 
@@ -216,12 +216,12 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Managers
                 var module = undoItem.RefrenceElement as IElement;
                 if (module != null)
                 {
-                    module.UpdateElementProperty(undoItem.OriginalValue[0].Element);
+                    module.UpdateElementProperty((IElement)undoItem.OriginalValue[0].Element);
                 }
                 else
                 {
                     var templateDocumnet = undoItem.RefrenceElement as IReportTemplateDocument;
-                    templateDocumnet?.UpdateElementProperty(undoItem.OriginalValue[0].Element);
+                    templateDocumnet?.UpdateElementProperty((IReportTemplateDocument)undoItem.OriginalValue[0].Element);
                 }
             }
         }

@@ -1,4 +1,4 @@
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Managers;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 {
-    public class ElementViewModel<T> : ViewModel, IElementViewModel where T : class, IElement
+    public class ElementViewModel<T> : Alsaren.IUS.Common.Client.ViewModels.ViewModel, IElementViewModel where T : class, IElement
     {
 
         #region Fields

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Args;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 {

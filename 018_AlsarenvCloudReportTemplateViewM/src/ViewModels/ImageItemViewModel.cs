@@ -5,7 +5,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
     /// <summary>
     /// Display state for one image in an image list; it is not tied to undo.
     /// </summary>
-    public  class ImageItemViewModel : ViewModel
+    public  class ImageItemViewModel : Alsaren.IUS.Common.Client.ViewModels.ViewModel
     {
         private byte[] _imageBytes;
         private int _index;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels

@@ -7,7 +7,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
     /// One choice in a selector list. Setting a property to its current value raises nothing, so
     /// repeated selection is harmless.
     /// </summary>
-    public class ItemViewModel : ViewModel
+    public class ItemViewModel : Alsaren.IUS.Common.Client.ViewModels.ViewModel
     {
         private string _name;
         private bool _isSelected;

@@ -1,10 +1,10 @@
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 {
-    public class ReportTemplateViewModel : ViewModel
+    public class ReportTemplateViewModel : Alsaren.IUS.Common.Client.ViewModels.ViewModel
     {
         /// <summary>
         /// Computed on each read, so it follows a reassigned document. Name and IsCustom are set

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels

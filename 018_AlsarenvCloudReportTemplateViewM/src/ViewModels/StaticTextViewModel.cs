@@ -1,5 +1,5 @@
 using System;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels

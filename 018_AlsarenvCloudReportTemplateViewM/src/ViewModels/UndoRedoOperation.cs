@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 
 namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Vid;
 
 namespace Alsaren.vCloud.Common.Vid2
 {

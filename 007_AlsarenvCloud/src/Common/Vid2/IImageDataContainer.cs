@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Common.Vid2.Images;
 
 namespace Alsaren.vCloud.Common.Vid2
 {

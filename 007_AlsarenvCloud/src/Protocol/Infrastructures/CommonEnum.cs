@@ -730,7 +730,15 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         ThirdVidMovie,
 
-        Image
+        Image,
+
+        Temperature,
+
+        Ppg,
+
+        TemperatureThirdPartyVid,
+
+        PpgThirdPartyVid
     }
 
     public enum VideoImportance

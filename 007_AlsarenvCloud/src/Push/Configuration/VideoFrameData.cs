@@ -49,6 +49,11 @@ namespace Alsaren.vCloud.Push.Configuration
 
         public object ImageData { get; set; }
 
+        /// <summary>
+        /// 识别器 Key
+        /// </summary>
+        public string Key { get; set; }
+
         public VideoFrameData(int width, int height, byte[] data,Action<object> dispose=null)
         {
             Width = width;

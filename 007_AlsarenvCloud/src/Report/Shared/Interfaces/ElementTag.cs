@@ -383,6 +383,11 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         public static ElementTag PatientPresentation = new ElementTag("CD340A8E-16FA-4321-B69D-C140F9F24AD5", "PatientPresentation", true, ElementTagType.General);
 
         /// <summary>
+        /// 远程会诊病人描述（从用户信息模块中添加）
+        /// </summary>
+        public static ElementTag DescriptionOfRemoteConsultationPatients = new ElementTag("D3C0A6E1-52B4-4F7A-9E21-7A4C2B9F1E63", "DescriptionOfRemoteConsultationPatients", true, ElementTagType.General);
+
+        /// <summary>
         /// 检查部位（单选）
         /// </summary>
         public static ElementTag PatientInspectionSiteSingle = new ElementTag("CD340A5E-16FA-4321-B79D-C14012F24AD5", "PatientInspectionSiteSingle", true, ElementTagType.General);

@@ -11,6 +11,10 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         [EnumMember()]
         General,
         [EnumMember()]
-        DiagnosticEntry
+        DiagnosticEntry,
+        [EnumMember()]
+        TermAttribute,
+        [EnumMember()]
+        Report
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
-using Alsaren.vCloud.Report.Shared.Dto;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 

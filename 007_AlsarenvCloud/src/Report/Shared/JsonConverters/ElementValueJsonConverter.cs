@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Alsaren.vCloud.Report.Shared.Models;
 using ValueType = Alsaren.vCloud.Report.Shared.Models.ValueType;
-using Alsaren.vCloud.Report.Shared.Dto;
 
 namespace Alsaren.vCloud.Report.Shared.JsonConverters
 {

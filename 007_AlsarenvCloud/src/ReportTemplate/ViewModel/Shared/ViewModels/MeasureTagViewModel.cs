@@ -4,12 +4,12 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 
-namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
+namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 {
     /// <summary>
     /// Selectable tree node over a MeasureTag, used for choosing measurement tags.
     /// </summary>
-    public class MeasureTagViewModel : ViewModel
+    public class MeasureTagViewModel : Alsaren.IUS.Common.Client.ViewModels.ViewModel
     {
         private bool _isSelected;
         private bool _isChecked;
