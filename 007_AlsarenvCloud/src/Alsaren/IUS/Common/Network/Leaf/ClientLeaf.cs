@@ -18,7 +18,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
         private readonly ITcpCreator _tcpCreator;
         private IChannelFactory _outputChannelFactory;
 
-        public ClientLeaf(LeafIdContext idContext, LeafMode mode, ITcpCreator tcpCreator)
+        /// <summary>
+        /// Each message the server sends in (echo requests excepted). Hides Leaf.MessageArrived, whose
+        /// MessageArrivedEventArgs can also reply; a handler here leaves the default reply to the leaf.
+        /// </summary>
+        public new event EventHandler<Message> MessageArrived;
+
+        /// <param name="mark">Names the leaf in log lines.</param>
+        public ClientLeaf(LeafIdContext idContext, LeafMode mode, ITcpCreator tcpCreator, string mark = null)
             : base(idContext, mode)
         {
             _tcpCreator = tcpCreator;
@@ -70,7 +77,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError($"Create clientLeaf ex:{ex}");
+                    Logger.WriteLineError($"{mark}Create clientLeaf ex:{ex}");
                 }
                 // Online is only true when every channel the mode needs was created; None mode
                 // always ends offline.
@@ -89,7 +96,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             // which keeps Online false from then on.
             if (!timeout.WaitOne(TimeSpan.FromSeconds(5)))
             {
-                Logger.WriteLineWarn($"ClientLeaf {mode} timeout");
+                Logger.WriteLineWarn($"{mark}ClientLeaf {mode} timeout");
                 _creationTimeout = true;
             }
 #pragma warning restore 4014
@@ -187,6 +194,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             }
             else
             {
+                MessageArrived?.Invoke(this, e.Message);
                 base.OnMessageArrived(e);
             }
         }
@@ -331,7 +339,8 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public Message Send(TransferToken token, Message message, int timeout = 10000)
         {
-            if (IsClosed)
+            // No factory: the channels the mode needs could not be opened (e.g. Dual without its input channel).
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -370,7 +379,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public void Send(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -416,7 +425,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
 
         public async Task<Message> SendAsync(TransferToken token, Message message, int timeout = 10000)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -450,7 +459,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public async Task SendAsync(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
