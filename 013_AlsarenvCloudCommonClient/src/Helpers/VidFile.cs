@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using Alsaren.vCloud.Common.Vid2;
-using Alsaren.vCloud.Common.Vid2.Codec;
 using Alsaren.vCloud.Common.Vid2.Visuals;
 using Alsaren.IUS.Common.Log;
 using SkiaSharp;

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Vid2;
-using Alsaren.vCloud.Common.Vid2Codec;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Protocol.Infrastructures;
 

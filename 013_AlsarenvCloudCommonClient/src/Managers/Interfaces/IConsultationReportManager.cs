@@ -5,8 +5,7 @@ using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Managers.Report;
-using Alsaren.vCloud.Report.Models;
-using Alsaren.vCloud.Report.ModelsViewModel;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -7,7 +7,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

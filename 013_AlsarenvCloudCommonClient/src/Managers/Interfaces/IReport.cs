@@ -6,7 +6,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

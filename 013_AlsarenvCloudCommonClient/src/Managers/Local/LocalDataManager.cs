@@ -22,7 +22,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Global;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Local
 {

@@ -8,8 +8,8 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Local
 {

@@ -5,8 +5,8 @@ using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Local
 {

@@ -11,8 +11,8 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using static Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report

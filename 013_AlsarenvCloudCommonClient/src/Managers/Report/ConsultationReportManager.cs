@@ -15,9 +15,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
-using Alsaren.vCloud.ReportTemplate.ViewModels;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

@@ -9,7 +9,7 @@ using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display;
 using Alsaren.vCloud.Common.Vid2;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.IUS.Common.Interfaces;

@@ -9,8 +9,8 @@ using Alsaren.IUS.Common.Utilities.Executors;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Report;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using CollectionChangedArgs = Alsaren.IUS.Common.Args.CollectionChangedArgs<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report.UploadInfo>;
 
 

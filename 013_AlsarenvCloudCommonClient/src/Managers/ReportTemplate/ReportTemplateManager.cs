@@ -1,7 +1,7 @@
 using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;

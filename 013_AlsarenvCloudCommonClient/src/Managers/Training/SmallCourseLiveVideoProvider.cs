@@ -1,5 +1,4 @@
 using System;
-using Alsaren.vCloud.Model;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.LiveUS;

@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Model;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

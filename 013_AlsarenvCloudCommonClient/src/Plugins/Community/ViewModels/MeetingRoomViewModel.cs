@@ -19,12 +19,11 @@ using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
-using Alsaren.vCloud.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.DecorateRequestParameter;
 using Alsaren.vCloud.Protocol.Messages.Live;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

@@ -14,7 +14,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.DiagnosisTerm;
 using Alsaren.vCloud.DiagnosisTerm.Args;

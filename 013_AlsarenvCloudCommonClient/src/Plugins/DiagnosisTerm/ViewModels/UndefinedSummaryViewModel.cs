@@ -1,7 +1,6 @@
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Utilities;
 using Alsaren.vCloud.DiagnosisTerm.Data;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels

@@ -20,13 +20,12 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Setting;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
-    using Alsaren.vCloud.DiagnosisTerm.Models.Infrastructures.HopeFetalDiagnosis;
 
     public class ExamDataViewModel : ViewModel
     {

@@ -16,10 +16,8 @@ using Alsaren.vCloud.Protocol.Messages.Client.Report;
 using Alsaren.vCloud.Protocol.Messages.Client.Vid;
 using Alsaren.vCloud.Protocol.Messages.Server;
 using Alsaren.vCloud.Protocol.Messages.Server.Reports;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Managers.Interfaces;
-using Alsaren.vCloud.Report.Models;
-using Alsaren.vCloud.Report.Plugin.ViewModels;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {

@@ -2,7 +2,6 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
-using Alsaren.vCloud.ReportTemplate.ViewModel.ReportTemplates;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {

@@ -24,7 +24,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Protocol.Messages.Client;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels

@@ -8,9 +8,8 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Models;
-using Alsaren.vCloud.Report.Extensions;
-using Alsaren.vCloud.Report.Models;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 using System.Collections.ObjectModel;
 using Alsaren.vCloud.Report;
 

@@ -3,7 +3,7 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -11,7 +11,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels

@@ -9,7 +9,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels
 {

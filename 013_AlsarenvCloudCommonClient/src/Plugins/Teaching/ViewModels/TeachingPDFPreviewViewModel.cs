@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
-using Alsaren.vCloud.Vid2.Models;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Storage.Download;
 

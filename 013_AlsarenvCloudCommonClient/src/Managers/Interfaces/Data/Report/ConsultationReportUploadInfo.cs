@@ -1,5 +1,5 @@
 using Alsaren.IUS.Common.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
 {

@@ -7,7 +7,7 @@ using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 {

@@ -13,7 +13,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 {

@@ -1,5 +1,5 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 {

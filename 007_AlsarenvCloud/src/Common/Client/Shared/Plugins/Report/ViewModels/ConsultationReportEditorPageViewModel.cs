@@ -14,11 +14,10 @@ using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
 using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.Report.Shared.Common;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
-using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.Interfaces;
-using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels;
+using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
+using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {
