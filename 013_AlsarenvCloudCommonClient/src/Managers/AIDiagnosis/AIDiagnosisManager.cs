@@ -6,6 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.AIDiagnosis
 {

@@ -15,6 +15,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.IUS.Common;
 
 namespace Alsaren.vCloud.Common.Client.Managers.FrontPage
 {

@@ -6,6 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 { 

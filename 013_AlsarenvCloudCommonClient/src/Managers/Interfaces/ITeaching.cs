@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

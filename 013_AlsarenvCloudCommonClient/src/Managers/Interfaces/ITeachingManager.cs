@@ -7,6 +7,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -22,6 +22,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 {
 	internal class ExamDataManager : ClientManager, IExamDataManager, ICacheManager

@@ -4,6 +4,7 @@ using System.Linq;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

@@ -17,6 +17,7 @@ using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.IUS.Common.Client;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

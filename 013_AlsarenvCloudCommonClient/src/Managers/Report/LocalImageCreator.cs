@@ -19,6 +19,7 @@ using Alsaren.vCloud.Common.Vid2.Visuals;
 using SkiaSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report

@@ -28,6 +28,8 @@ using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.IUS.Common.Utilities.Executors;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.IUS.Common.Client;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

@@ -17,6 +17,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Teaching
 {

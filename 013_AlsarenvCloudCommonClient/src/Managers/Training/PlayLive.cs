@@ -3,6 +3,7 @@ using System;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Managers.Community;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

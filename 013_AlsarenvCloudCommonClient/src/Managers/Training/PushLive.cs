@@ -3,6 +3,7 @@ using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Managers.Community;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

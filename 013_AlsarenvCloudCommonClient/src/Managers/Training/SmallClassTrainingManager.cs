@@ -15,6 +15,7 @@ using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using RefreshStatus = Alsaren.vCloud.Common.Client.Managers.Community.RefreshStatus;
 using Alsaren.vCloud.Common.Client.Helpers;
+using Alsaren.vCloud.Protocol.Messages.Client.Live;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

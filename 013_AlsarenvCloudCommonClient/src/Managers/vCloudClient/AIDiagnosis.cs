@@ -9,6 +9,7 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {

@@ -14,6 +14,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {

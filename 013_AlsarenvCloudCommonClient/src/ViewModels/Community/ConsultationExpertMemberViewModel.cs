@@ -7,6 +7,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.ViewModels.Community
 {

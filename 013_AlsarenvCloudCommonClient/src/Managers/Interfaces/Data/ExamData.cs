@@ -5,6 +5,7 @@ using Alsaren.IUS.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data {
     /// <summary>

@@ -5,6 +5,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 {

@@ -10,6 +10,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.IUS.Common.Client.Enums;
+using Alsaren.vCloud.Common.Client.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>

@@ -8,6 +8,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

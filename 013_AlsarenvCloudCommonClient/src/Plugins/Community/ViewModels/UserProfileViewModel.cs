@@ -4,6 +4,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

@@ -2,6 +2,7 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
 {

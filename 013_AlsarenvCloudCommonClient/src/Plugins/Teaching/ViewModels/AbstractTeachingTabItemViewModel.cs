@@ -14,6 +14,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
 using System.Collections.ObjectModel;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -8,6 +8,7 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.Collections.Generic;
 using Alsaren.vCloud.Protocol.Libraries.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

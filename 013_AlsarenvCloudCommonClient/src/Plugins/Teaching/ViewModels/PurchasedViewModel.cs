@@ -5,6 +5,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Protocol.Libraries.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

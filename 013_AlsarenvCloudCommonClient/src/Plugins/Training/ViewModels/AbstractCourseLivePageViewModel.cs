@@ -16,6 +16,7 @@ using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Plugins.System;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

@@ -4,6 +4,7 @@ using DisplayPlugin.Managers.Interfaces.Data;
 using Newtonsoft.Json;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace DisplayPlugin.Managers.Interfaces.Data
 {

@@ -9,6 +9,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Logger = Alsaren.IUS.Common.Log.Logger;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal

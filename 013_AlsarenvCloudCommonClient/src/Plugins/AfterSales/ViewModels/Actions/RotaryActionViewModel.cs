@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels.Actions
 {

@@ -1,4 +1,5 @@
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.IUS.Common.Client.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces
 {

@@ -8,6 +8,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System;
 using System.Windows.Input;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

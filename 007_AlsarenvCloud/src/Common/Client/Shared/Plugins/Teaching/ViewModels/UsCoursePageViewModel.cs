@@ -6,6 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using MessageBoxButtonEnum = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxButtonEnum;
 using MessageBoxResult = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxResult;
 

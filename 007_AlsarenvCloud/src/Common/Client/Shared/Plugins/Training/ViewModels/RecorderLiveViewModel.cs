@@ -11,6 +11,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Managers.Community;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
