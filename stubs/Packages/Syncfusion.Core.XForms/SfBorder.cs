@@ -1,5 +1,6 @@
 // Stands in for Syncfusion.Core.XForms: SfBorder (a ContentView with border and shadow settings), the theme types
-// part 003 uses (IParentThemeElement, ThemeElement) and the imported namespace Syncfusion.XForms.Effects.
+// part 003 uses (IParentThemeElement, ThemeElement, Core.CancelEventArgs) and the imported namespace
+// Syncfusion.XForms.Effects.
 using System.Collections.Generic;
 using Stubs.Packages;
 using Xamarin.Forms;
@@ -63,5 +64,13 @@ namespace Syncfusion.XForms.Effects
 {
     public static class EffectsNamespace
     {
+    }
+}
+
+namespace Syncfusion.XForms.Core
+{
+    public class CancelEventArgs : System.EventArgs
+    {
+        public bool Cancel { get; set; }
     }
 }
