@@ -1,0 +1,86 @@
+// Stands in for the Android head's MainActivity (vCloud/Android/MainActivity.cs): its start sequence with the
+// program's own classes — folders under this machine's data folder, the log engine, AppManager.Start, App with its
+// colours, MainPage and its cached tab pages, the Mobile PlatformManager with this machine's helpers,
+// AppManager.Initialize, then WaitIntialized before the app is loaded.
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common;
+using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Common.Enums;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
+using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Mobile.Utilities;
+
+namespace Stubs.Host.Mobile
+{
+    public static class MobileStart
+    {
+        public static PlatformManager PlatformManager { get; private set; }
+
+        /// <summary>
+        /// Runs the sequence; uiInvoke runs an action on the UI loop and waits for it. Returns the App to load.
+        /// </summary>
+        public static App Run(string dataFolder, Action<Action> uiInvoke, Action shutdown)
+        {
+            dataFolder = Path.GetFullPath(dataFolder);
+            AppManager.FenritorFolder = Path.Combine(dataFolder, AppManager.FenritorFolderName);
+            AppManager.DirectoryDcimFolder = Path.Combine(dataFolder, "DCIM");
+            Directory.CreateDirectory(AppManager.FenritorFolder);
+            Directory.CreateDirectory(AppManager.DirectoryDcimFolder);
+            CommonParameters.DataFolder = AppManager.FenritorFolder;
+
+            Logger.RegisterEngine(new MobileLogEngine(true));
+            AppManager.Instance.Start(true, true);
+
+            App app = null;
+            uiInvoke(() =>
+            {
+                app = new App();
+                // MainActivity.LoadResourceColor picks the alternate colours only when section 8 of Setting.conf
+                // names a time found in UserCommonSetting.conf; the plain Setting.conf has no such section.
+                app.SetColorResource();
+                var mainPage = new MainPage();
+                app.MainPage = mainPage;
+                mainPage.CachePages();
+            });
+
+            Task.Run(() =>
+            {
+                try
+                {
+                    // This machine grants every permission.
+                    var permissionsHelper = new PermissionsHelper
+                    {
+                        RequestPermissionsRecordAudio = () => Task.FromResult(true),
+                        RequestPermissionsCamera = () => Task.FromResult(true),
+                        RequestPermissionsReadContacts = () => Task.FromResult(true),
+                        RequestPermissionsReadPhoto = () => Task.FromResult(true),
+                        HasPermission = permission => true,
+                    };
+                    PlatformManager = new PlatformManager(shutdown, dataFolder, new DbHelper(), new ImageHelper(),
+                        () => new HintMessageIndicator(), new ContactsHelper(), new KeyboardHelper(), new PushHelper(),
+                        new MediaHelper(), new AudioPlayHelper(), new CameraHelper(), new LivePlayManager(),
+                        new AudioPlayer(), OSType.Android, new QrCodeImageCreator(), () => { }, uiInvoke,
+                        () => Path.Combine(dataFolder, "Fonts"), 1f,
+                        () => AppManager.Instance.GetManager<ILoginManager>().LogOffAsync(true, true, true),
+                        keepWake => { }, statusBarVisible => { }, permissionsHelper, shareInfo => { }, appName => false);
+                    AppManager.Instance.Initialize(PlatformManager);
+                    PlatformManager.AppRootFolderPath = dataFolder;
+                    App.ScreenWidth = 1080;
+                    App.ScreenHeight = 1920;
+                    App.Density = 1;
+                }
+                catch (Exception e)
+                {
+                    Logger.WriteLineInfo($"Task to intialize app manager {e}");
+                }
+            });
+
+            AppManager.Instance.WaitIntialized();
+            return app;
+        }
+    }
+}
