@@ -13,6 +13,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 using Alsaren.vCloud.Mobile;
 using Alsaren.vCloud.Mobile.Utilities;
+using Xamarin.Forms;
 
 namespace Stubs.Host.Mobile
 {
@@ -34,6 +35,9 @@ namespace Stubs.Host.Mobile
 
             Logger.RegisterEngine(new MobileLogEngine(true));
             AppManager.Instance.Start(true, true);
+
+            DependencyService.Register<IHandlerService, HandlerService>();
+            DependencyService.Register<IImageSizeHelper, ImageSizeHelper>();
 
             App app = null;
             uiInvoke(() =>
