@@ -8,14 +8,10 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo;
 using Alsaren.vCloud.Common.Storage.Upload;
-using Alsaren.vCloud.Common.Storage.Upload.Cos.V5;
-using Alsaren.vCloud.Common.Storage.Upload.Cos.V5.Model;
-using Alsaren.vCloud.Common.Storage.ResourceProcess;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.IO;
-using Alsaren.vCloud.Common.Storage.Download.Cos.V5;
 
 namespace Alsaren.vCloud.Common.Storage
 {

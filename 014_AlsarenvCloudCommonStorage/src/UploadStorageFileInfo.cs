@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Storage;
 
 namespace Alsaren.vCloud.Common.Storage
 {

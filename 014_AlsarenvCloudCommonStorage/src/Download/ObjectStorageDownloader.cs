@@ -7,7 +7,6 @@ using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
-using Alsaren.vCloud.Protocol.Service;
 
 namespace Alsaren.vCloud.Common.Storage.Download
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Alsaren.IUS.Common.Crypto;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Infrastructures;

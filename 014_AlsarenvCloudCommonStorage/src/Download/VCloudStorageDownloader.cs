@@ -4,12 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Alsaren.IUS.Common.Exception;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Storage.Download;
@@ -670,6 +669,20 @@ namespace Alsaren.vCloud.Common.Storage.Download
             }
         }
 
+
+        /// <summary>
+        /// Batch download: each entry's RequestUrl carries its file token; the files are fetched
+        /// one after another into their FilePath (tempFolder is not used).
+        /// </summary>
+        public bool DownloadFiles(string tempFolder, List<ObjectFileInfo> fileList, Action<double> progressCallback)
+        {
+            for (var i = 0; i < fileList.Count; i++)
+            {
+                GetFile(new FileTokenInfo(fileList[i].RequestUrl), fileList[i].FilePath);
+                progressCallback?.Invoke(100 * (i + 1) / fileList.Count);
+            }
+            return true;
+        }
 
         /// <summary>
         /// Fetches several files with one request over a caller-supplied connection, which must not

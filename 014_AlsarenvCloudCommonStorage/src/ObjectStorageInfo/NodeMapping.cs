@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Protocol.Storage;
 
 namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
 {

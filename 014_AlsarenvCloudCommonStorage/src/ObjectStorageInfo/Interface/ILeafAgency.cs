@@ -1,5 +1,5 @@
 using System;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Interface
 {

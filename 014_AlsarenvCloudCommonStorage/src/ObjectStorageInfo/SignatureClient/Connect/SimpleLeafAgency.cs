@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Interface;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Solid;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Interface;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Solid;
-using Alsaren.vCloud.Protocol.Exceptions.Client;
 using Alsaren.vCloud.Protocol.Infrastructures.Storage;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
 
