@@ -50,7 +50,12 @@ namespace Syncfusion.ListView.XForms
 
         public SfListView()
         {
-            DataSource.Refreshed += (s, e) => Build();
+            // Source collections may change off the UI thread; the rows are rebuilt on it.
+            DataSource.Refreshed += (s, e) =>
+            {
+                if (Device.IsInvokeRequired) Device.BeginInvokeOnMainThread(Build);
+                else Build();
+            };
             _scrollView = new ScrollView { Content = VisualContainer };
             Content = _scrollView;
             LayoutManager = new LinearLayout();

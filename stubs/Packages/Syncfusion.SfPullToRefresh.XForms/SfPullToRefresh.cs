@@ -8,6 +8,7 @@ using Xamarin.Forms;
 
 namespace Syncfusion.SfPullToRefresh.XForms
 {
+    [ContentProperty(nameof(PullableContent))]
     public class SfPullToRefresh : ContentView
     {
         private readonly ActivityIndicator _progress = new ActivityIndicator { IsVisible = false };
