@@ -44,6 +44,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {

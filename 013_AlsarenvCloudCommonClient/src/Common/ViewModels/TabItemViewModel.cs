@@ -26,6 +26,11 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
             }
         }
 
+        protected TabItemViewModel(string description = "")
+        {
+            Description = description;
+        }
+
         protected virtual void OnActiveChanged()
         {
         }
