@@ -9,6 +9,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         /// Cover image size, either full or small.
         /// </summary>
         Original,
-        Small
+        Small,
+        Landspape
     }
 }
