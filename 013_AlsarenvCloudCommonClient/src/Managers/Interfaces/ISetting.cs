@@ -1,0 +1,11 @@
+using Alsaren.IUS.Common.Interfaces;
+
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
+{
+    /// <summary>
+    /// A settings file read or written by the setting helpers (Setting.conf, UserCommonSetting.conf).
+    /// </summary>
+    public interface ISetting : IStorage
+    {
+    }
+}
