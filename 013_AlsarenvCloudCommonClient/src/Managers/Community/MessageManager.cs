@@ -17,6 +17,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Common.Client.Managers.Community;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
 {

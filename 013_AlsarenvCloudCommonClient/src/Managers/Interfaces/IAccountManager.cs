@@ -7,6 +7,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Feature = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Feature;
 using TerminalInfo = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.TerminalInfo;
 

@@ -6,6 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.AssignTermianl;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

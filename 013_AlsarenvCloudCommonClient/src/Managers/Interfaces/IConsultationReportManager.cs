@@ -6,6 +6,7 @@ using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -9,6 +9,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -7,6 +7,7 @@ using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

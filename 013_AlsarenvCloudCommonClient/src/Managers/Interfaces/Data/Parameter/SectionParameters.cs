@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter
 {
