@@ -13,10 +13,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         public string FileToken { get; }
         public AddTerminalResultInfo(AssignResult status, string terminalId, string organizationId, string fileToken)
         {
-        Status = status;
-        TerminalId = terminalId;
-        OrganizationId = organizationId;
-        FileToken = fileToken;
+            Status = status;
+            TerminalId = terminalId;
+            OrganizationId = organizationId;
+            FileToken = fileToken;
         }
     }
 }

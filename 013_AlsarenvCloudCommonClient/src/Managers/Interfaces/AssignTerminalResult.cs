@@ -11,8 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         public bool CanEditInfo { get; }
         public AssignTerminalResult(AssignResult result, bool canEditInfo)
         {
-        Result = result;
-        CanEditInfo = canEditInfo;
+            Result = result;
+            CanEditInfo = canEditInfo;
         }
     }
 }

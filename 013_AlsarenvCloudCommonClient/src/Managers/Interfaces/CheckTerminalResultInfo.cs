@@ -12,9 +12,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         public OrganizationInfo Organization { get; }
         public CheckTerminalResultInfo(CheckResult status, TerminalInfo terminal = null, OrganizationInfo organization = null)
         {
-        Status = status;
-        Terminal = terminal;
-        Organization = organization;
+            Status = status;
+            Terminal = terminal;
+            Organization = organization;
         }
     }
 }

@@ -13,9 +13,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         public OrganizationInfo OrganizationInfo { get; }
         public AssignTerminalChangedArgs(bool isAdd, TerminalInfo terminalInfo, OrganizationInfo organizationInfo)
         {
-        IsAdd = isAdd;
-        TerminalInfo = terminalInfo;
-        OrganizationInfo = organizationInfo;
+            IsAdd = isAdd;
+            TerminalInfo = terminalInfo;
+            OrganizationInfo = organizationInfo;
         }
     }
 }

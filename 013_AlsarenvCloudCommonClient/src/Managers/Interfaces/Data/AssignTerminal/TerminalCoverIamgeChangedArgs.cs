@@ -13,13 +13,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         public string TerminalId { get; }
         public TerminalCoverIamgeChangedArgs(string recommendedPosterName, string terminalId)
         {
-        RecommendedPosterName = recommendedPosterName;
-        TerminalId = terminalId;
+            RecommendedPosterName = recommendedPosterName;
+            TerminalId = terminalId;
         }
         public TerminalCoverIamgeChangedArgs(IList<TerminalCoverImageItem> items, string terminalId)
         {
-        Items = items;
-        TerminalId = terminalId;
+            Items = items;
+            TerminalId = terminalId;
         }
     }
 }

@@ -9,8 +9,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         public byte[] ImageData { get; }
         public TerminalCoverImageItem(CoverIamgeType iamgeType, byte[] imageData)
         {
-        IamgeType = iamgeType;
-        ImageData = imageData;
+            IamgeType = iamgeType;
+            ImageData = imageData;
         }
     }
 }

@@ -14,15 +14,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         public string Description { get; }
         public TerminalInfoChangedArgs(string recommendedPosterName, string terminalId, string description)
         {
-        RecommendedPosterName = recommendedPosterName;
-        TerminalId = terminalId;
-        Description = description;
+            RecommendedPosterName = recommendedPosterName;
+            TerminalId = terminalId;
+            Description = description;
         }
         public TerminalInfoChangedArgs(IList<TerminalCoverImageItem> items, string terminalId, string description)
         {
-        Items = items;
-        TerminalId = terminalId;
-        Description = description;
+            Items = items;
+            TerminalId = terminalId;
+            Description = description;
         }
     }
 }

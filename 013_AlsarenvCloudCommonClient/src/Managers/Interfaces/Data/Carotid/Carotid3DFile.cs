@@ -12,16 +12,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid
         public string FilePath { get; set; }
         public Carotid3DFile(string tokenId, string examDataId)
         {
-        Id = GetSearchKey(tokenId, examDataId);
+            Id = GetSearchKey(tokenId, examDataId);
         }
         public Carotid3DFile(string filePath)
         {
-        FilePath = filePath;
-        Id = Path.GetFileName(filePath);
+            FilePath = filePath;
+            Id = Path.GetFileName(filePath);
         }
         public static string GetSearchKey(string tokenId, string examDataId)
         {
-        return Path.Combine(examDataId, tokenId);
+            return Path.Combine(examDataId, tokenId);
         }
     }
 }

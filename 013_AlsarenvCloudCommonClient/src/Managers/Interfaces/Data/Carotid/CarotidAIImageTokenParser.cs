@@ -10,11 +10,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid
     {
         public static List<CarotidAIImage> Deparse(string packedTokens)
         {
-        if (string.IsNullOrWhiteSpace(packedTokens))
-        {
-        return new List<CarotidAIImage>();
-        }
-        return JsonConvert.DeserializeObject<List<CarotidAIImage>>(packedTokens) ?? new List<CarotidAIImage>();
+            if (string.IsNullOrWhiteSpace(packedTokens))
+            {
+                return new List<CarotidAIImage>();
+            }
+            return JsonConvert.DeserializeObject<List<CarotidAIImage>>(packedTokens) ?? new List<CarotidAIImage>();
         }
     }
 }

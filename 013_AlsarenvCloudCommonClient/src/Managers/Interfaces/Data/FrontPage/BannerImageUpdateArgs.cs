@@ -11,8 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public byte[] ImageData { get; }
         public BannerImageUpdateArgs(string id, byte[] imageData)
         {
-        Id = id;
-        ImageData = imageData;
+            Id = id;
+            ImageData = imageData;
         }
     }
 }

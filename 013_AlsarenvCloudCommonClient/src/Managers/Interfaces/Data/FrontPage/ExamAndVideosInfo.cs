@@ -9,8 +9,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public ExamVideoInfo ExamVideoInfo { get; }
         public ExamAndVideosInfo(ExamInfo examInfo, ExamVideoInfo examVideoInfo)
         {
-        ExamInfo = examInfo;
-        ExamVideoInfo = examVideoInfo;
+            ExamInfo = examInfo;
+            ExamVideoInfo = examVideoInfo;
         }
     }
 }

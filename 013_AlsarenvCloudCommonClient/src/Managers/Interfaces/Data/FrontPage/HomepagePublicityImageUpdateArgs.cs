@@ -10,7 +10,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public byte[] ImageData { get; }
         public HomepagePublicityImageUpdateArgs(byte[] imageData)
         {
-        ImageData = imageData;
+            ImageData = imageData;
         }
     }
 }

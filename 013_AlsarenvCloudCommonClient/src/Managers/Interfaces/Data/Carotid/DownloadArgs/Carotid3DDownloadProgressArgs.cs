@@ -11,8 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid.Download
         public double Progress { get; }
         public Carotid3DDownloadProgressArgs(string examDataId, double progress)
         {
-        ExamDataId = examDataId;
-        Progress = progress;
+            ExamDataId = examDataId;
+            Progress = progress;
         }
     }
 }

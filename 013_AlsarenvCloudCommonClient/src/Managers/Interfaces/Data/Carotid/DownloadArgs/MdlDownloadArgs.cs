@@ -10,7 +10,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid.Download
         public string FilePath { get; }
         public MdlDownloadArgs(string examDataId, string filePath) : base(examDataId)
         {
-        FilePath = filePath;
+            FilePath = filePath;
         }
     }
 }

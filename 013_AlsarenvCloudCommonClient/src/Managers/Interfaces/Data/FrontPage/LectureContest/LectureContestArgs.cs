@@ -15,11 +15,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.Lectur
         public List<string> Professionals { get; }
         public LectureContestArgs(string name, DateTime startTime, DateTime endTime, string result, List<string> professionals)
         {
-        Name = name;
-        StartTime = startTime;
-        EndTime = endTime;
-        Result = result;
-        Professionals = professionals;
+            Name = name;
+            StartTime = startTime;
+            EndTime = endTime;
+            Result = result;
+            Professionals = professionals;
         }
     }
 }

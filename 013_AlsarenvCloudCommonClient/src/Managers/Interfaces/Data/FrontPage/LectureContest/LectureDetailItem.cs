@@ -9,8 +9,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.Lectur
         public object Value { get; }
         public LectureDetailItem(LectureDetailItemType type, object value)
         {
-        Type = type;
-        Value = value;
+            Type = type;
+            Value = value;
         }
     }
 }

@@ -11,8 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.Lectur
         public LectureDetailItem Item { get; }
         public LectureDetailUpdateArgs(string id, LectureDetailItem item)
         {
-        Id = id;
-        Item = item;
+            Id = id;
+            Item = item;
         }
     }
 }
