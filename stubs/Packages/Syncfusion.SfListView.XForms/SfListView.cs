@@ -247,7 +247,9 @@ namespace Syncfusion.ListView.XForms
             foreach (var item in DataSource.DisplayItems)
             {
                 var isGroup = item is GroupResult;
-                var row = new ListViewItem(this, item) { HeightRequest = Size(isGroup ? GroupHeaderSize : ItemSize) };
+                var row = new ListViewItem(this, item);
+                if (horizontal) row.WidthRequest = Size(ItemSize);
+                else row.HeightRequest = Size(isGroup ? GroupHeaderSize : ItemSize);
                 row.Fill();
                 Place(row, isGroup);
             }
