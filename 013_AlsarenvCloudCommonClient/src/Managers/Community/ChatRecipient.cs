@@ -1,15 +1,10 @@
 using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network;
-using Alsaren.IUS.Common.Utility;
 using Alsaren.vCloud.Common.Client.Common;
-using Alsaren.vCloud.Common.Client.Common.Helpers;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Proxies;
-using Alsaren.vCloud.Common.Client.Proxies.WebApiClient.Models;
-using Alsaren.vCloud.Common.Client.Proxies.WebApiClient.WebApiMessages;
 using Alsaren.vCloud.Common.Vid2;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Protocol.Infrastructures;

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using Alsaren.vCloud.Common.Client.Config.Hospital.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

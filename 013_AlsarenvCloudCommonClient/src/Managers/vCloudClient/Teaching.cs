@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Log;
 
 using Alsaren.vCloud.Protocol.Messages.Client;
@@ -14,6 +14,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Alsaren.IUS.Common.Client.Managers;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.User.ViewModels;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 using AtlasElement = Alsaren.vCloud.Report.Models.AtlasElement;
 using Paragraph = Alsaren.vCloud.Report.Models.Paragraph;

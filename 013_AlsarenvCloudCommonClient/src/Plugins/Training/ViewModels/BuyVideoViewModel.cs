@@ -1,7 +1,5 @@
 using System;
-using Alsaren.IUS.Common.Client.Plugins.Forms.ViewModels;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.Client.ViewModels.Media;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
@@ -11,8 +9,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.OrderForm;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Platform;
-using Alsaren.vCloud.Common.Client.Platform.Controls;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Alsaren.IUS.Common.Log;
 

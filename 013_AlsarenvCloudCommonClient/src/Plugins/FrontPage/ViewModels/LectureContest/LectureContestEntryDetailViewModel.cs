@@ -8,17 +8,12 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Stores;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Managers.Data.FrontPage.Entry;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.LectureContest;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
-using Alsaren.vCloud.Common.Client.Services.Interfaces;
-using Alsaren.vCloud.Common.Client.Stores.Defines;
-using Alsaren.vCloud.Common.Vid2Manager;
 using Alsaren.vCloud.Protocol.Entitys.Accounts.Args;
 using Alsaren.vCloud.Protocol.Infrastructures;
 

@@ -5,21 +5,21 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.Albume;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page;
-using Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels.Albume;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// Extra-actions panel of one chat. Each button hides the panel and then either opens a picker
@@ -433,7 +433,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
             await _uiManager.ShowPageAsync<IGalleryPageViewModel>(galleryPageViewModel);
         }
 
-        private void OnImagePicked(object sender, System.Collections.Generic.IEnumerable<string> imagePaths)
+        private void OnImagePicked(object sender, global::System.Collections.Generic.IEnumerable<string> imagePaths)
         {
             // Sending happens off the caller's thread. The paths are copied to an array once so
             // they are read only once, and the images are sent one by one in picked order.
