@@ -1,6 +1,6 @@
 // Stands in for ZXing.Net.Mobile and ZXing.Net.Mobile.Forms (ZXingScannerView, MobileBarcodeScanningOptions,
-// CameraResolution). This machine has no camera: the view decodes the images it is handed (ScanImage) with ZXing.Net,
-// as set by Options, and raises OnScanResult for a code found while IsScanning and IsAnalyzing.
+
+
 using System.Collections.Generic;
 using SkiaSharp;
 using Stubs.Packages;
@@ -25,30 +25,35 @@ namespace ZXing.Net.Mobile.Forms
         public MobileBarcodeScanningOptions Options { get; set; } = new MobileBarcodeScanningOptions();
 
         /// <summary>
-        /// A camera frame: decodes the encoded image (PNG, JPEG…) and returns the code found, or null. The image's size
-        /// is the one resolution offered to Options.CameraResolutionSelector.
+        /// A camera frame as an encoded image (PNG, JPEG…): decoded with SkiaSharp, then scanned as
+        /// ScanImage(pixels, width, height) does.
         /// </summary>
         public Result ScanImage(byte[] encodedImage)
         {
-            if (!IsScanning || !IsAnalyzing)
-                return null;
             using (var decoded = SKBitmap.Decode(encodedImage))
             using (var bitmap = decoded?.Copy(SKColorType.Bgra8888))
-            {
-                if (bitmap == null)
-                    return null;
-                Options.CameraResolutionSelector?.Invoke(new List<CameraResolution> { new CameraResolution { Width = bitmap.Width, Height = bitmap.Height } });
-                var reader = new BarcodeReaderGeneric { AutoRotate = Options.AutoRotate ?? false };
-                reader.Options.TryHarder = Options.TryHarder ?? false;
-                reader.Options.TryInverted = Options.TryInverted ?? false;
-                if (Options.PossibleFormats?.Count > 0)
-                    reader.Options.PossibleFormats = Options.PossibleFormats;
-                var source = new RGBLuminanceSource(bitmap.Bytes, bitmap.Width, bitmap.Height, RGBLuminanceSource.BitmapFormat.BGRA32);
-                var result = reader.Decode(source);
-                if (result != null)
-                    OnScanResult?.Invoke(result);
-                return result;
-            }
+                return bitmap == null ? null : ScanImage(bitmap.Bytes, bitmap.Width, bitmap.Height);
+        }
+
+        /// <summary>
+        /// A camera frame as BGRA32 pixels: while IsScanning and IsAnalyzing, looks for a code with ZXing.Net as set by
+        /// Options (the frame's size is the one resolution offered to Options.CameraResolutionSelector), raises
+        /// OnScanResult for a code found and returns it, or null.
+        /// </summary>
+        public Result ScanImage(byte[] bgra32Pixels, int width, int height)
+        {
+            if (!IsScanning || !IsAnalyzing)
+                return null;
+            Options.CameraResolutionSelector?.Invoke(new List<CameraResolution> { new CameraResolution { Width = width, Height = height } });
+            var reader = new BarcodeReaderGeneric { AutoRotate = Options.AutoRotate ?? false };
+            reader.Options.TryHarder = Options.TryHarder ?? false;
+            reader.Options.TryInverted = Options.TryInverted ?? false;
+            if (Options.PossibleFormats?.Count > 0)
+                reader.Options.PossibleFormats = Options.PossibleFormats;
+            var result = reader.Decode(new RGBLuminanceSource(bgra32Pixels, width, height, RGBLuminanceSource.BitmapFormat.BGRA32));
+            if (result != null)
+                OnScanResult?.Invoke(result);
+            return result;
         }
     }
 }
