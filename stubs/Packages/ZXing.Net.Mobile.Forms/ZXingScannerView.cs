@@ -1,6 +1,7 @@
 // Stands in for ZXing.Net.Mobile and ZXing.Net.Mobile.Forms (ZXingScannerView, MobileBarcodeScanningOptions,
-
-
+// CameraResolution). This machine has no camera: the view decodes the frames it is handed (ScanImage, an encoded
+// image or BGRA32 pixels) with ZXing.Net as set by Options, and raises OnScanResult for a code found while IsScanning
+// and IsAnalyzing.
 using System.Collections.Generic;
 using SkiaSharp;
 using Stubs.Packages;
