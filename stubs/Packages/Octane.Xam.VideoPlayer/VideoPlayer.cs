@@ -82,7 +82,7 @@ namespace Octane.Xamarin.Forms.VideoPlayer.Constants
 {
     public enum PlayerState { Idle, Prepared, Playing, Paused }
 
-    public enum FillMode { ResizeAspect, ResizeAspectFill, Resize }
+    public enum FillMode { ResizeAspect }
 }
 
 namespace Octane.Xamarin.Forms.VideoPlayer.Events

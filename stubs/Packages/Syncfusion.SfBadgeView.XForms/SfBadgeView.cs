@@ -87,7 +87,7 @@ namespace Syncfusion.XForms.BadgeView
         public Thickness TextPadding { get => (Thickness)GetValue(TextPaddingProperty); set => SetValue(TextPaddingProperty, value); }
     }
 
-    public enum BadgeType { Primary, None }
+    public enum BadgeType { None }
 
     public enum BadgeAlignment { Start, Center, End }
 

@@ -104,7 +104,7 @@ namespace Syncfusion.ListView.XForms
         public void TapItem(object itemData)
         {
             ItemTapped?.Invoke(this, new ItemTappedEventArgs(itemData));
-            if (SelectionMode == SelectionMode.None || SelectionGesture != SelectionGesture.Tap)
+            if (SelectionMode == SelectionMode.None)
                 return;
             var selected = SelectedItems.Contains(itemData);
             var added = new List<object>();
@@ -171,7 +171,7 @@ namespace Syncfusion.ListView.XForms
             var formsPosition = (Xamarin.Forms.ScrollToPosition)(int)position;
             _ = _scrollView.ScrollToAsync(rows[rowIndex], formsPosition, !disableAnimation);
             SetHeaderVisibility(rowIndex == 0 && position != ScrollToPosition.End);
-            if (rowIndex == rows.Count - 1 && LoadMoreOption == LoadMoreOption.AutoOnScroll)
+            if (rowIndex == rows.Count - 1 && LoadMoreOption != LoadMoreOption.None)
                 LoadMore();
         }
 
@@ -437,11 +437,11 @@ namespace Syncfusion.ListView.XForms
 
     public enum SelectionMode { None, Single, SingleDeselect, Multiple }
 
-    public enum SelectionGesture { Tap, DoubleTap, Hold }
+    public enum SelectionGesture { Tap }
 
     public enum AutoFitMode { None, Height, DynamicHeight }
 
-    public enum LoadMoreOption { None, Manual, Auto, AutoOnScroll }
+    public enum LoadMoreOption { None, AutoOnScroll }
 
     public enum LoadMorePosition { Top, Bottom }
 

@@ -199,11 +199,11 @@ namespace Syncfusion.XForms.TabView
         public string Name { get; }
     }
 
-    public enum TabDisplayMode { Default, Text, Image, ImageWithText, NoHeader }
+    public enum TabDisplayMode { Default, ImageWithText }
 
     public enum TabHeaderPosition { Top, Bottom }
 
-    public enum SelectionIndicatorPosition { Bottom, Top, Fill }
+    public enum SelectionIndicatorPosition { Bottom, Top }
 }
 
 // Imported by the code, which uses nothing from it.
