@@ -3,8 +3,6 @@ using vCloud.Utils.Dependencies;
 using vCloud.Utils;
 using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
-using Java.Util;
-using Android.Provider;
 
 namespace vCloud.Droid.Dependencies
 {
