@@ -65,7 +65,6 @@ using Alsaren.vCloud.Network.Client;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Report.Interfaces;
 using Alsaren.IUS.Common;
-using Thread = Java.Lang.Thread;
 
 namespace Alsaren.vCloud.Mobile
 {
