@@ -1,8 +1,8 @@
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Utilities;
 using Alsaren.vCloud.Push.Configuration;
 using System;
+using Alsaren.vCloud.Common.Client.Managers.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
@@ -12,15 +12,14 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.LectureContest;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.FrontPage;
-using Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
-using vCloud.Server.ServerProtocol.Database.ExamPapers;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {

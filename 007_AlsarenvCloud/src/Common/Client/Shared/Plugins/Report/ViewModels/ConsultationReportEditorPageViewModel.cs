@@ -7,21 +7,19 @@ using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.RemoteConsultation;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.DiagnosisTerm.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Report.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels;
-using Alsaren.vCloud.PluginSDK.Shared.Managers;
-using Alsaren.vCloud.Report.Shared.Common;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
+using Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
+using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
-using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.Interfaces;
-using Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels;
+using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
+using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {
     internal class ConsultationReportEditorPageViewModel : BasePageViewModel, IConsultationReportEditorPageViewModel
     {
@@ -399,7 +397,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
             }
         }
 
-        private async System.Threading.Tasks.Task<bool> ConfirmWithMessageBox(string message)
+        private async global::System.Threading.Tasks.Task<bool> ConfirmWithMessageBox(string message)
         {
             string title = TranslateHelper.Translate("Warning");
             var result = await _uiManager.ShowMessageBoxAsync(title, message, MessageBoxButtonEnum.YesNo);

@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.Network.Leaf;
+using Alsaren.IUS.Common.Network.Tcp;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Stubs.Server;
+using Xunit;
+
+namespace Alsaren.vCloud.Tests
+{
+    public class NetworkTests
+    {
+        private static readonly MessageTag Ping = new MessageTag(0x7FFF0001, "TestPing", TransferType.Dictionary);
+        private static readonly MessageTag Text = new MessageTag(0x7FFF0002, "TestText", TransferType.String);
+
+        static NetworkTests()
+        {
+            MessageTag.RegisterTag(Ping);
+            MessageTag.RegisterTag(Text);
+        }
+
+        private static Message Make(string text)
+        {
+            var message = new DictionaryMessage(Ping);
+            message.AddMessage(Text, new StringElement(text));
+            return message;
+        }
+
+        private static string TextOf(Message message) => new DictionaryMessage(message).GetElement<StringElement>(Text).Value;
+
+        [Fact]
+        public async Task DualLeafGetsHandlerReplyAndServerPush()
+        {
+            using var server = new StandInServer();
+            server.Handlers.Register(Ping, (request, leaf) => Make("pong:" + TextOf(request)));
+            server.Start(0);
+            var client = new ClientLeaf(new LeafIdContext(), LeafMode.Dual, new TcpCreator("127.0.0.1", server.Port));
+            Assert.True(client.Online);
+            var pushed = new TaskCompletionSource<string>();
+            client.MessageArrived += (sender, message) => pushed.TrySetResult(TextOf(message));
+
+            Assert.Equal("pong:hi", TextOf(client.Send(Make("hi"))));
+            // Concurrent sends each take a pooled output channel (new connections join the server's leaf).
+            var replies = await Task.WhenAll(Enumerable.Range(0, 6).Select(i => client.SendAsync(Make("p" + i))));
+            Assert.Equal(Enumerable.Range(0, 6).Select(i => "pong:p" + i), replies.Select(TextOf));
+
+            var clientReply = server.Push(server.GetLeaf(client.Id), Make("news"));
+            Assert.Equal("news", await pushed.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+            Assert.NotNull(ResultMessage.Convert(clientReply));
+            Assert.True(client.Echo());
+            client.Close();
+        }
+
+        [Fact]
+        public void SingleLeafGetsHandlerReply()
+        {
+            using var server = new StandInServer();
+            server.Handlers.Register(Ping, (request, leaf) => Make(leaf.Mode + ":" + TextOf(request)));
+            server.Start(0);
+            var client = new ClientLeaf(new LeafIdContext(), LeafMode.Normal, new TcpCreator($"127.0.0.1:{server.Port}"));
+            Assert.Equal("Single:hi", TextOf(client.Send(Make("hi"))));
+            client.Close();
+        }
+
+        [Fact]
+        public void LeafToClosedPortIsOfflineAndCannotSend()
+        {
+            var client = new ClientLeaf(new LeafIdContext(), LeafMode.Dual, new TcpCreator("127.0.0.1:1"));
+            Assert.False(client.Online);
+            Assert.Throws<Alsaren.IUS.Common.Network.NotConnectedException>(() => client.Send(client.ApplyToken(), Make("hi")));
+        }
+    }
+}
