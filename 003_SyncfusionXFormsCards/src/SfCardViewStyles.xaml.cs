@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Syncfusion.XForms.Cards
 {
-    [XamlFilePath("Themes\\SfCardViewStyles.xaml")]
     public partial class SfCardViewStyles : ResourceDictionary
     {
         /// <summary>

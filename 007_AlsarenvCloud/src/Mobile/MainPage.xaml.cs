@@ -428,7 +428,7 @@ namespace Alsaren.vCloud.Mobile
             return true;
         }
 
-        private void OnSelectedChanged(object sender, SelectionChangedEventArgs e)
+        private void OnSelectedChanged(object sender, Syncfusion.XForms.TabView.SelectionChangedEventArgs e)
         {
             // The tab is matched by title, so with duplicate titles the first match wins. A
             // non-TabItemView match is ignored.

@@ -12,10 +12,8 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 #line default
 #line 3 "D:\\vCloud_Trunk\\Client\\Mobile\\Alsaren.vCloud.Mobile\\View\\Pages\\LoginAndRegister\\LoginPage.xaml"
-using Alsaren.vCloud.Mobile.Config;
 #line default
 #line 4 "D:\\vCloud_Trunk\\Client\\Mobile\\Alsaren.vCloud.Mobile\\View\\Pages\\LoginAndRegister\\LoginPage.xaml"
-using Alsaren.vCloud.Mobile.Language;
 #line default
 #line 5 "D:\\vCloud_Trunk\\Client\\Mobile\\Alsaren.vCloud.Mobile\\View\\Pages\\LoginAndRegister\\LoginPage.xaml"
 using Alsaren.vCloud.Mobile.Utilities;

@@ -1,5 +1,4 @@
 using Rg.Plugins.Popup.Pages;
-using Alsaren.vCloud.Mobile.Resx;
 using Alsaren.IUS.Common.Utilities;
 using Xamarin.Forms.Xaml;
 

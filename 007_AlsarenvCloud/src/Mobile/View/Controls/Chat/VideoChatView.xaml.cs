@@ -1,5 +1,4 @@
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels;
-using Alsaren.vCloud.Mobile.Language;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

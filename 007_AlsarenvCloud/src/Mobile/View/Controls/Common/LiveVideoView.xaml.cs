@@ -1,8 +1,8 @@
 using System;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels;
 using Alsaren.vCloud.Mobile.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

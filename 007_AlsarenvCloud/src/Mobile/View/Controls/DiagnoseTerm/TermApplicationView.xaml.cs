@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.DiagnoseTerm
             InitializeComponent();
         }
 
-        private void OnItemTapped(object sender, ItemTappedEventArgs e)
+        private void OnItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             SfListView listView = (sender as SfListView);
             if (listView != null)

@@ -1,6 +1,4 @@
 using Alsaren.vCloud.Common.Client.Definition;
-using Alsaren.vCloud.Mobile.Core;
-using Alsaren.vCloud.Mobile.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,4 @@
 using System;
-using Alsaren.vCloud.Mobile.ViewModels;
-using Alsaren.vCloud.Mobile.ViewModels.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

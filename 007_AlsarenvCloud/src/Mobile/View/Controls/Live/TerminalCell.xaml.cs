@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Alsaren.vCloud.Mobile.Utilities.Converts;
-using Alsaren.vCloud.Mobile.Utilities.Constants;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Live
 {

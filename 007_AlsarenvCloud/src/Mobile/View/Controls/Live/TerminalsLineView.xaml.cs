@@ -1,6 +1,6 @@
 namespace Alsaren.vCloud.Mobile.View.Controls.Live
 {
-    using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels;
+    using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 

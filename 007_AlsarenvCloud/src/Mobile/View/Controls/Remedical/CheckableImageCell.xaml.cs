@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Mobile.Model.ViewModel.Remedical;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -12,6 +12,7 @@ using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Mobile.Utilities;
 using Xamarin.Forms;
+using ImageButton = Alsaren.vCloud.Mobile.View.Controls.Common.ImageButton;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Training
 {

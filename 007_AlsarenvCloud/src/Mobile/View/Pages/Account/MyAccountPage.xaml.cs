@@ -7,12 +7,10 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
-using Alsaren.vCloud.Mobile.View.Controls.Common.ListView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using vCloud.Common.Mobile.Model;
 using Alsaren.vCloud.Common.Client.Managers.Models.EventArguments;
-using Alsaren.vCloud.Mobile.View.Controls.Common.StateView;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Account
 {

@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Mobile.Resources;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Pages;
 using Xamarin.Forms;

@@ -1,7 +1,5 @@
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Mobile.ViewModels.Account;
-using Alsaren.vCloud.Mobile.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Mobile.Utilities.Image;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
  

@@ -2,8 +2,6 @@ using System.Runtime.CompilerServices;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Alsaren.vCloud.Mobile.ViewModel;
-using Alsaren.vCloud.Mobile.ViewModel.Base;
-using Alsaren.vCloud.Mobile.ViewModel.CRM;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Mobile.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Mobile.View.Pages.Community;
 using Alsaren.IUS.Common.Log;
 using IGroupInfoPageViewModel = Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces.IGroupInfoPageViewModel;
 

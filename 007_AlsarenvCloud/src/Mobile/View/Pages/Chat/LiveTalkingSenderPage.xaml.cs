@@ -1,5 +1,4 @@
 namespace Alsaren.vCloud.Mobile.View.Pages.Chat {
-    using Alsaren.vCloud.Mobile.Model.Forwarders;
     using Alsaren.vCloud.Mobile.View.Controls.Common;
     using Alsaren.vCloud.Mobile.Utilities.Converts;
     using Alsaren.vCloud.Mobile.Utilities;

@@ -2,7 +2,6 @@ using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Alsaren.vCloud.Mobile.View.Pages;
 using Alsaren.vCloud.Mobile.ViewModel;
-using Alsaren.vCloud.Mobile.ViewModel.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

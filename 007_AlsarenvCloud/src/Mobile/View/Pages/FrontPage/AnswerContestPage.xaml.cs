@@ -1,5 +1,4 @@
 using System;
-using Alsaren.vCloud.Mobile.ViewModel.ViewModelServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

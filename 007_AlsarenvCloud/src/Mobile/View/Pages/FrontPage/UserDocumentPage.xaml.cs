@@ -1,5 +1,3 @@
-using Alsaren.vCloud.Mobile.Store;
-using Alsaren.vCloud.Mobile.Service;
 
 
 using Xamarin.Forms;

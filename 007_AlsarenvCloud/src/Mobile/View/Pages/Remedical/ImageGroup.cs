@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Report;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
 {

@@ -11,8 +11,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
-using Alsaren.vCloud.Mobile.View.Controls.Video;
-using Alsaren.vCloud.Mobile.ViewModel.MainPage;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;

@@ -2,9 +2,6 @@
 namespace Alsaren.vCloud.Mobile.View.Pages.Account.AssignTerminal {
 	
 	
-	[global::Xamarin.Forms.Xaml.XamlFilePathAttribute("D:\\vCloud_Trunk\\Client\\Mobile\\Alsaren.vCloud.Mobile\\View\\Pages\\Account\\AssignTerm" +
-		"inal\\AddNewTerminalPage.xaml")]
-	[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	public partial class AddNewTerminalPage : global::Alsaren.vCloud.Mobile.View.Pages.PrimaryContentPage {
 		
 		private readonly Alsaren.vCloud.Common.Client.Common.Interfaces.IPlatformManager _platformManager;

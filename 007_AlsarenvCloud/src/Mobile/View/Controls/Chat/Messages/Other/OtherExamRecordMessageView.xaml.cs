@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Alsaren.vCloud.Mobile.StaticResources;
 using Alsaren.vCloud.Mobile.Utilities;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Chat.Messages.Other

@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Common.Client.Common.Utilities;
-using Alsaren.vCloud.Mobile.View.Controls.Chat.Messages.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
