@@ -21,7 +21,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Protocol.Initializers;
-using Alsaren.vCloud.Protocol.Messages.Chat;
 using Alsaren.vCloud.Protocol.Messages.ServerRegistry;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 

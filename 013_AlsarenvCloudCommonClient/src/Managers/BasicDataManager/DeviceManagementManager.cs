@@ -9,7 +9,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models;
 using TerminalInfo = Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.TerminalInfo;
-using static Alsaren.vCloud.Common.Client.Common.Interfaces.LocalizationKey;
 using TerminalModel = Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models.TerminalModel;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using static Alsaren.vCloud.Common.Client.Common.Interfaces.LocalizationKey;
 using UserModel = Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models.UserModel;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager

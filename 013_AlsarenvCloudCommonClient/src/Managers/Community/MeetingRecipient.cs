@@ -7,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Logger = Alsaren.IUS.Common.Log.Logger;
-using Alsaren.vCloud.Protocol.Extensions;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;

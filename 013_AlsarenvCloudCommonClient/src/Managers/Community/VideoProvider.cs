@@ -2,7 +2,6 @@ using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Models;
 using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community

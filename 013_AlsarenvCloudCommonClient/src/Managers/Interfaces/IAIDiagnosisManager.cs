@@ -1,5 +1,4 @@
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Protocol.Common.Config;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Collections.Generic;

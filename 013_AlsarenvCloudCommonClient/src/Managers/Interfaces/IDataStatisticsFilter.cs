@@ -1,7 +1,6 @@
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Enums;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// 提交讲课比赛评分情况；
         /// </summary>
-        Task<bool> CommitLectureContestSocreAsync(string entryId, IEnumerable<Data.FrontPage.LectureContest.ScoreItem> scores);
+        Task<bool> CommitLectureContestSocreAsync(string entryId, IEnumerable<Data.Teaching.ScoreItem> scores);
 
         /// <summary>
         /// 获取讲课比赛详情；

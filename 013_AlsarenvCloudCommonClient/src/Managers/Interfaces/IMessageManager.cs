@@ -5,7 +5,6 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
-using ShareMessageContext = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.ShareMessageContext;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.Threading.Tasks;
 

@@ -10,6 +10,7 @@ using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Models;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 using Alsaren.vCloud.Protocol.Messages.Live;
 

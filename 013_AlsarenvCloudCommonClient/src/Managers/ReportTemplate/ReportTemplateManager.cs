@@ -31,24 +31,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
         /// Order is the load order: the account's default template first, then the rest as stored;
         /// views and the fallback default rely on it.
         /// </summary>
-        private readonly NotificationList<Report.Models.ReportTemplateDocument> _reportTemplates;
+        private readonly NotificationList<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument> _reportTemplates;
         private readonly EnumStringParameter _reportTemplateParameter;
-        private Report.Models.ReportTemplateDocument _defaultReportTemplate;
+        private Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument _defaultReportTemplate;
         private IClientConfigurationManager _clientConfigureManager;
 
-        public event EventHandler<CollectionChangedArgs<Report.Models.ReportTemplateDocument>> ReportTemplateCollectionChanged;
+        public event EventHandler<CollectionChangedArgs<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument>> ReportTemplateCollectionChanged;
 
-        public event EventHandler<Report.Models.ReportTemplateDocument> CurrentTemplateChanged;
+        public event EventHandler<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument> CurrentTemplateChanged;
 
         /// <summary>
         /// A new list on every read, so callers can't change the managed collection; in the
         /// all-in-one version the template whose name equals the translated "Pet" is hidden.
         /// </summary>
-        public IReadOnlyList<Report.Models.ReportTemplateDocument> ReportTemplates
+        public IReadOnlyList<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument> ReportTemplates
         {
             get
             {
-                var reportTemplates = new List<Report.Models.ReportTemplateDocument>();
+                var reportTemplates = new List<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument>();
 
                 string petValue = "Pet".Translate();
 
@@ -66,7 +66,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
             }
         }
 
-        public Report.Models.ReportTemplateDocument DefaultReportTemplate
+        public Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument DefaultReportTemplate
         {
             get
             {
@@ -89,7 +89,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
         {
             _localDataManager = AppManager.Instance.GetManager<ILocalDataManager>();
             _systemManager = AppManager.Instance.GetManager<ISystemManager>();
-            _reportTemplates = new NotificationList<Report.Models.ReportTemplateDocument>(OnReportTemplatesCollectionChanged);
+            _reportTemplates = new NotificationList<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument>(OnReportTemplatesCollectionChanged);
 
             _accountManager = AppManager.Instance.GetManager<IAccountManager>();
 
@@ -153,7 +153,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
         /// 删除报告模板
         /// </summary>
         /// <param name="reportTemplateDocument"></param>
-        public void DeleteReportTemplate(Report.Models.ReportTemplateDocument reportTemplateDocument)
+        public void DeleteReportTemplate(Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument reportTemplateDocument)
         {
             // Match is by id, so a different instance with the same id is still removed; the store
             // delete gets the passed instance.
@@ -170,7 +170,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
         /// 保存报告模板
         /// </summary>
         /// <param name="reportTemplateDocument"></param>
-        public void SaveReportTemplate(Report.Models.ReportTemplateDocument reportTemplateDocument)
+        public void SaveReportTemplate(Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument reportTemplateDocument)
         {
             // The new time lets a later refresh see the stored copy as changed.
             reportTemplateDocument.UpdateTime = DateTime.Now;
@@ -212,7 +212,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
         /// </summary>
         public void Refresh()
         {
-            var reportTemplateList = _localDataManager.GetAll<Report.Models.ReportTemplateDocument>().ToList();
+            var reportTemplateList = _localDataManager.GetAll<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument>().ToList();
 
             // Lazy query over the loaded list; it is evaluated again for each template checked
             // below.
@@ -264,7 +264,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
                 if (_reportTemplates.Any())
                     return;
 
-                var loadTemplates = _localDataManager.GetAll<Report.Models.ReportTemplateDocument>().ToList();
+                var loadTemplates = _localDataManager.GetAll<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument>().ToList();
 
                 var defaultTemplateId = _accountManager.CurrentAccountDetail?.DefaultTemplateId;
 
@@ -317,7 +317,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
             }
         }
 
-        private void OnReportTemplatesCollectionChanged(object sender, CollectionChangedArgs<Report.Models.ReportTemplateDocument> e)
+        private void OnReportTemplatesCollectionChanged(object sender, CollectionChangedArgs<Alsaren.vCloud.Report.Shared.Models.ReportTemplateDocument> e)
         {
             ReportTemplateCollectionChanged?.Invoke(this, e);
         }

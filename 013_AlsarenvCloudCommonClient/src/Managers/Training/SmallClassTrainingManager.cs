@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using RefreshStatus = Alsaren.vCloud.Common.Client.Managers.Community.RefreshStatus;
 using Alsaren.vCloud.Common.Client.Helpers;

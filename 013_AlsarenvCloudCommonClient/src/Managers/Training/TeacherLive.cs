@@ -10,7 +10,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
-using TrainingManager = Alsaren.vCloud.Common.Client.Managers.TrainingManager;
+using TrainingManager = Alsaren.vCloud.Common.Client.Managers.Training.TrainingManager;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

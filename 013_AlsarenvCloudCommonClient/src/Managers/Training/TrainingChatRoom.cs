@@ -10,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.IUS.Common.Args;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Protocol.Messages.Live;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

@@ -23,7 +23,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
     using Alsaren.vCloud.Common.Storage.Download;
     using Alsaren.vCloud.Protocol.Infrastructures;
     using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
-    using Alsaren.vCloud.Protocol.Infrastructures.Training;
     using Alsaren.vCloud.Protocol.Messages.Client.Training;
 
     #endregion

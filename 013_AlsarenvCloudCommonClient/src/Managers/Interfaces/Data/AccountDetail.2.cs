@@ -5,7 +5,6 @@ using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Message.Client.SearchOrganization;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Alsaren.vCloud.Common.Client.Common.Models;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
-using Alsaren.vCloud.Protocol.Account.Terminal.Model;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {

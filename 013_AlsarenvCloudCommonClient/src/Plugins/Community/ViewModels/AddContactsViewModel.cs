@@ -7,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
-using Alsaren.vCloud.Protocol.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.IUS.Common.Log;
 using System.Timers;

@@ -4,7 +4,6 @@ using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Protocol.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
 using System.Collections.ObjectModel;

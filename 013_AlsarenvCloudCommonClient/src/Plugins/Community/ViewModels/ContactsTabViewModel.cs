@@ -13,8 +13,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Protocol.Data;
-using Alsaren.vCloud.Protocol.Service;
 using Alsaren.vCloud.Common.Client.ViewModels.Community;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

@@ -21,7 +21,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
-using Alsaren.vCloud.Protocol.Messages.DecorateRequestParameter;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Report.Shared.Models;
 

@@ -8,8 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
-using Alsaren.vCloud.Protocol.Applications;
-using Alsaren.vCloud.Protocol.Downloads;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;

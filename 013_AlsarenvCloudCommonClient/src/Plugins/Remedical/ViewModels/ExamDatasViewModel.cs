@@ -11,10 +11,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Carotid3D;
 using Alsaren.vCloud.Protocol;
-using Alsaren.vCloud.Protocol.Enums;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-using XCalculationHelper = Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.XCalculation.XCalculationHelper;
 #pragma warning disable 1591
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels

@@ -7,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
-using DeviceTypeEnum = Alsaren.vCloud.Protocol.Protocols.DeviceTypeEnum;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
 {

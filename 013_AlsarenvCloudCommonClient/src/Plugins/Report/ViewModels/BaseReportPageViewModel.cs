@@ -8,9 +8,9 @@ using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
-using AtlasElement = Alsaren.vCloud.Report.Models.AtlasElement;
-using Paragraph = Alsaren.vCloud.Report.Models.Paragraph;
-using RTTable = Alsaren.vCloud.Report.Models.RTTable;
+using AtlasElement = Alsaren.vCloud.Report.Shared.Models.AtlasElement;
+using Paragraph = Alsaren.vCloud.Report.Shared.Models.Paragraph;
+using RTTable = Alsaren.vCloud.Report.Shared.Models.RTTable;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels

@@ -7,7 +7,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Models;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Statistics.Models;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.vCloud.Protocol.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.ReportTemplate.ViewModel;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

@@ -7,7 +7,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
     using IUS.Common.Client.Enums;
     using IUS.Common.Client.Interfaces;
     using IUS.Common.Client.ViewModels;
-    using IUS.Common.Client.ViewModels.Items;
     using IUS.Common.Log;
     using IUS.Common.Utilities;
     using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;

@@ -4,7 +4,6 @@ using System.Linq; using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

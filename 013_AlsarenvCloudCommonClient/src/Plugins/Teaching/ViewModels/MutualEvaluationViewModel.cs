@@ -9,7 +9,6 @@ using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

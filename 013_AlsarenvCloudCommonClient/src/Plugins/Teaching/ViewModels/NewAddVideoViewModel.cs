@@ -2,7 +2,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -7,7 +7,6 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using System.Collections.Generic;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 

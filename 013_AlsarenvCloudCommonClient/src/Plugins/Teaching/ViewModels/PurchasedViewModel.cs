@@ -4,7 +4,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 
 

@@ -6,7 +6,6 @@ using Alsaren.vCloud.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 using Alsaren.IUS.Common.Log;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels

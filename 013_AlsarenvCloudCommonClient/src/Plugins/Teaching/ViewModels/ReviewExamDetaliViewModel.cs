@@ -3,7 +3,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

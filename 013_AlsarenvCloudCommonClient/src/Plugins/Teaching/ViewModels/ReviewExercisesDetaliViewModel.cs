@@ -2,7 +2,6 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using System.Linq;
-using Alsaren.vCloud.Protocol.Libraries.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using static Alsaren.vCloud.Common.Client.Plugins.Teaching.Models.WonderfulCaseDetailModel;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

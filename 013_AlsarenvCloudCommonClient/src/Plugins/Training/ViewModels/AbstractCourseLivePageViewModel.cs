@@ -8,8 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Protocol.Messages.Infrastructures.CollectionInformationMessages;
-using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting;

@@ -17,7 +17,6 @@ using System.Threading.Tasks;
 
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Protocol.Infrastructures.SystemMessages;
 using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 

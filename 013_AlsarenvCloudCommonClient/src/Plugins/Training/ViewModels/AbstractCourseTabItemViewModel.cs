@@ -4,14 +4,12 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Protocol.Data.PublicArticle;
 
 
 using System.Collections.ObjectModel;
 using Alsaren.IUS.Common.Client.Enums;
 
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
-using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using Alsaren.IUS.Common.Log;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Managers.Training;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.IUS.Common.Log;
 using System.Threading;
 using System.Threading.Tasks;

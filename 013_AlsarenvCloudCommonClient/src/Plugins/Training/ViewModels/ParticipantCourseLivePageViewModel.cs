@@ -13,7 +13,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels

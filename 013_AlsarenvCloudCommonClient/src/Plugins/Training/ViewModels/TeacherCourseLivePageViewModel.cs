@@ -12,7 +12,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
     using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces;
     using Alsaren.vCloud.Protocol.Infrastructures;
-    using Alsaren.vCloud.Protocol.Infrastructures.Training;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
     using Alsaren.IUS.Common.Client.Enums;
     using global::System.Linq;

@@ -11,7 +11,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels {

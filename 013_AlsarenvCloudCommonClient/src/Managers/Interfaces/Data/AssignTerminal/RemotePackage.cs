@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.AssignTerminal;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
 {

@@ -1,7 +1,5 @@
 using System.Linq;
 using Alsaren.IUS.Common.Client;
-using Alsaren.vCloud.Protocol.Infrastructures.AssignTerminal;
-using Alsaren.vCloud.Protocol.Infrastructures.Common;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
 {

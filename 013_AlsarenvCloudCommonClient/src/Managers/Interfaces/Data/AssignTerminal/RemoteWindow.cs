@@ -1,6 +1,5 @@
 using System;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.AssignTerminal;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
-using Alsaren.vCloud.Protocol.Messages.Client.Report;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter
 {

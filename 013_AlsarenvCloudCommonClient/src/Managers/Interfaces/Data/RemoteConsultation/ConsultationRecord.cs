@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Messages.Client.Auth;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation

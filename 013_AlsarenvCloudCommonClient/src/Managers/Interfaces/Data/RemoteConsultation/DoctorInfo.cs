@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
-using Alsaren.vCloud.Protocol.Messages.Client.Auth;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation
 {

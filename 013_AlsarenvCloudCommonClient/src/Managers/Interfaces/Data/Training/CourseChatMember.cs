@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Training;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
 {

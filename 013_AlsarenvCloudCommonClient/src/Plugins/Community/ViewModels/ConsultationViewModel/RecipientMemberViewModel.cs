@@ -4,18 +4,12 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Messages.Active;
-using Alsaren.vCloud.Protocol.Messages.Event;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
-using Alsaren.vCloud.Protocol.Message;
 using Alsaren.vCloud.Common.Client.Common.Enums;
-using Alsaren.vCloud.Protocol.Infrastructures.Community.MultiTalking;
-using CommonType = Alsaren.vCloud.Protocol.Infrastructures.CommonType;
 using Alsaren.vCloud.Common.Storage.Vid.Interfaces;
 using Alsaren.IUS.Common.Log;
-using static Alsaren.vCloud.Common.Client.Managers.Interfaces.DeviceCollectionManager;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 

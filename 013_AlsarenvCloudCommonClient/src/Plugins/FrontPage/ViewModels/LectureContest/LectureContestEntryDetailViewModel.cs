@@ -14,7 +14,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.LectureContest;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
-using Alsaren.vCloud.Protocol.Entitys.Accounts.Args;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureContest

@@ -24,7 +24,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         private readonly IRemoteDiagnosisManager _remoteDiagnosisManager;
         private readonly IPlatformManager _platformManager;
 
-        private Alsaren.vCloud.Report.Models.IElementValue _elementValue;
+        private Alsaren.vCloud.Report.Shared.Models.IElementValue _elementValue;
 
         /// <summary>
         ///     影像Collection
@@ -57,7 +57,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         /// <summary>
         /// 设置元素值
         /// </summary>
-        public void SetReportElementValue(Alsaren.vCloud.Report.Models.IElementValue elementValue)
+        public void SetReportElementValue(Alsaren.vCloud.Report.Shared.Models.IElementValue elementValue)
         {
             _elementValue = elementValue;
             foreach (var image in Images)
@@ -230,7 +230,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
     /// </summary>
     public class ConsultationImageViewModel : ViewModel
     {
-        private Alsaren.vCloud.Report.Models.IElementValue _elementValue;
+        private Alsaren.vCloud.Report.Shared.Models.IElementValue _elementValue;
         private bool _isSelected;
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
             Submitter = consultationRecordImage.UserName;
         }
 
-        public void SetImageElementValue(Alsaren.vCloud.Report.Models.IElementValue imageElementValue)
+        public void SetImageElementValue(Alsaren.vCloud.Report.Shared.Models.IElementValue imageElementValue)
         {
             _elementValue = imageElementValue;
             if (_elementValue is FileImageValue fileImageValue)
@@ -454,7 +454,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         /// 根据elementValue 设置选中状态
         /// </summary>
         /// <param name="elementValue"></param>
-        public void UpdateSelectedStates(Alsaren.vCloud.Report.Models.IElementValue elementValue)
+        public void UpdateSelectedStates(Alsaren.vCloud.Report.Shared.Models.IElementValue elementValue)
         {
             ImagesTabItemViewModel.SetReportElementValue(elementValue);
         }

@@ -5,7 +5,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
-using Alsaren.vCloud.Protocol.Messages.Client.Communication;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
 {

@@ -18,7 +18,6 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Protocol.Attributes.Trans;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels

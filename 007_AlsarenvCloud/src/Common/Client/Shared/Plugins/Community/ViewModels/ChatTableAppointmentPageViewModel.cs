@@ -20,7 +20,6 @@ using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Syncfusion.ListView.XForms;
 using Alsaren.IUS.Common.Args;
-using static Alsaren.vCloud.Common.Client.Common.Extensions.ObservableCollectionExtension;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {

@@ -7,8 +7,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
-using MessageBoxButtonEnum = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxButtonEnum;
-using MessageBoxResult = Alsaren.vCloud.Common.Client.Common.Enums.MessageBoxResult;
+using MessageBoxButtonEnum = Alsaren.IUS.Common.Client.Enums.MessageBoxButtonEnum;
+using MessageBoxResult = Alsaren.IUS.Common.Client.Enums.MessageBoxResult;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {

@@ -10,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.OrderForm;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
-using Alsaren.vCloud.Protocol.Infrastructures.Hubs.Client;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels

@@ -10,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
-using Alsaren.vCloud.Protocol.Clients;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal

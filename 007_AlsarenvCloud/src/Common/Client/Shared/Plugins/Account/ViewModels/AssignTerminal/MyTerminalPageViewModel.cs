@@ -12,7 +12,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
-using Alsaren.vCloud.Protocol.Account;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xamarin.Forms;
 
