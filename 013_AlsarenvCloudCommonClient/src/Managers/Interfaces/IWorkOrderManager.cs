@@ -6,6 +6,9 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
+    // Inside the namespace block: the namespace Managers.WorkOrder would hide the type otherwise.
+    using WorkOrder = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder;
+
     /// <summary>
     /// Internal paged list of appointment work orders, driven by WorkOrderFilter.
     /// </summary>

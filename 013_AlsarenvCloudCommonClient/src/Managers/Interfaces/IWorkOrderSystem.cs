@@ -8,6 +8,9 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
+    // Inside the namespace block: the namespace Managers.WorkOrder would hide the type otherwise.
+    using WorkOrder = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder;
+
     /// <summary>
     /// 预约单系统
     /// </summary>

@@ -170,6 +170,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
 
         public abstract IEnumerable<T> GetAll<T>() where T : class, IStorage;
 
+        /// <summary>
+        /// Deletes every stored item of the type; storages that keep files per type override it.
+        /// </summary>
+        internal virtual void DeleteAll<T>() where T : class, IStorage
+        {
+        }
+
         public virtual T Get<T>(T item) where T : class, IStorage
         {
             return item;

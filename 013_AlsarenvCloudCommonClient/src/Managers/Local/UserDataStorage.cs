@@ -48,6 +48,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
 
         #region Store & Get & Delete Methods
 
+        // User data is read by exam record through GetMany; single-key and whole-type reads are not kept.
+        public override T Get<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IEnumerable<T> GetAll<T>()
+        {
+            throw new NotSupportedException();
+        }
+
 
         public override IEnumerable<T> GetMany<T>(Expression<Func<T, bool>> func)
         {

@@ -11,6 +11,9 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
 namespace Alsaren.vCloud.Common.Client.Managers.WorkOrder
 {
+    // Inside the namespace block: the namespace Managers.WorkOrder would hide the type otherwise.
+    using WorkOrder = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder;
+
     /// <summary>
     /// 工作单管理
     /// </summary>

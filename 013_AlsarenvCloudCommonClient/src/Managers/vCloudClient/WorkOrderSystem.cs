@@ -13,6 +13,9 @@ using Alsaren.vCloud.Protocol.Messages.Client.WorkOrder;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
+    // Inside the namespace block: the namespace Managers.WorkOrder would hide the type otherwise.
+    using WorkOrder = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder;
+
     /// <summary>
     /// Client-side work order operations; each call sends one request through the client leaf with
     /// a 10 second timeout and throws InvalidOperationException when the expected reply does not

@@ -4,6 +4,9 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
+    // Inside the namespace block: the namespace Managers.WorkOrder would hide the type otherwise.
+    using WorkOrder = Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder;
+
     /// <summary>
     /// Holds one page of work orders together with the server's last update time, already converted
     /// to local time.

@@ -1,3 +1,4 @@
+using Alsaren.IUS.Common.Interfaces;
 using System;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
@@ -8,7 +9,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
     /// A saved login. Equality uses UserName and Password only, so profiles with different Ids but
     /// the same credentials are equal.
     /// </summary>
-    public class UserProfile : IEquatable<UserProfile>, IClientModel
+    public class UserProfile : IEquatable<UserProfile>, IClientModel, ILocalDbStorage
     {
         public string UserName { get; }
 
