@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Common.Commands;
 

@@ -5,6 +5,7 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {
