@@ -249,6 +249,14 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             _stream?.Dispose();
         }
 
+		/// <summary>
+		/// The frame at the current play position.
+		/// </summary>
+		public byte[] GetCurrentData()
+		{
+			return GetImageData(_currentIndex);
+		}
+
 		public byte[] GetImageData()
 		{
 			return null;

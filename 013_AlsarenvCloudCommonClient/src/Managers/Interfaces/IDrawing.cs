@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 

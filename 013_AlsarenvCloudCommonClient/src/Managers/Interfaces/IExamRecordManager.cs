@@ -72,7 +72,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// Returns the records along with the label list that goes with them.
         /// </summary>
-        Task<(IEnumerable<ExamRecord>, IReadOnlyList<string>)> GetExamRecordsWithLabelsAsync(IExamRecordWithLabelsFilter filter);
+        Task<(IEnumerable<ExamRecord> PageExamRecords, IReadOnlyList<string> SearchedIds)> GetExamRecordsWithLabelsAsync(IExamRecordWithLabelsFilter filter);
 
         bool PositiveFilterVisibility { get; set; }
 

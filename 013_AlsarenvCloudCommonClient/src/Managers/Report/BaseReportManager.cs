@@ -13,7 +13,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
-using static Alsaren.vCloud.Common.Client.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

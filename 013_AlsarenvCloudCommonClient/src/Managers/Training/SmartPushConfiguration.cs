@@ -3,6 +3,7 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
 using System.Linq;
+using PushMode = Alsaren.vCloud.Common.Client.Common.Interfaces.PushMode;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

@@ -18,6 +18,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore;
+using VideoMessage = Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore.VideoMessage;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
 

@@ -447,7 +447,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// <summary>
         /// 获取终端是否在线
         /// </summary>
-        public Data.TerminalInfo GetTerminalLiveInfo(string terminalId)
+        public Interfaces.Data.TerminalInfo GetTerminalLiveInfo(string terminalId)
 		{
 			if (!string.IsNullOrEmpty(terminalId))
 			{
@@ -477,7 +477,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 								{
 									throw new TerminalNotOnlineException();
 								}
-                                return new Data.TerminalInfo()
+                                return new Interfaces.Data.TerminalInfo()
                                 {
                                     TerminalLiveEnabled = liveResult.TerminalLiveEnabled,
                                     CameraLiveEnabled = liveResult.CameraLiveEnabled,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DisplayPlugin.Common.Managers.Interfaces;
 using DisplayPlugin.Managers.Interfaces;
 using DisplayPlugin.Managers.Interfaces.Data;
-using Alsaren.vCloud.Protocol.Infrastructures.Apple;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Interfaces;
 

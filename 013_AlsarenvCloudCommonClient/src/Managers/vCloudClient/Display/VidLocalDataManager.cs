@@ -29,6 +29,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
 
         public bool IsHtykServer { get; set; } = false;
 
+        public bool IsVelrilorServer => AppManager.IsVelrilorService;
+
         /// <inheritdoc />
         public void Store<T>(T model) where T : class, IVidStorage
         {

@@ -5,7 +5,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel;
-using static Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.ConsultationViewModel;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
