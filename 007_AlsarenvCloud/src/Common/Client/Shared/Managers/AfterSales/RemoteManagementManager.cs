@@ -463,6 +463,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.AfterSales
             return await _vCloudClientManager.AfterSales.RunScriptAsync(terminalId, version, parameterMessages, remoteMaintenanceType);
         }
 
+        public Task<RmTerminalStatus> RestartAsync(string terminalId)
+        {
+            return _vCloudClientManager.AfterSales.RestartAsync(terminalId);
+        }
+
+        public Task<CheckPatchResult> CheckPatchAsync(string id, string fileToken)
+        {
+            return _vCloudClientManager.AfterSales.CheckPatchAsync(id, fileToken);
+        }
+
         public void RaiseTerminalDisconnect(string terminalId,DisconnectType type)
         {
             // Uses the same path as disconnects reported by the client, so subscribers cannot tell

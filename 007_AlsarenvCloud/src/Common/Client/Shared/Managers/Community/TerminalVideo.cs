@@ -27,7 +27,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         public event EventHandler<LiveStatusData> TerminalVideoStatusChanged;
         public event EventHandler<LiveStatusData> CameraVideoStatusChanged;
 
-        public event EventHandler<RefreshStatus> RefreshCaseHappened;
+        public event EventHandler<RefreshStatus> RefreshCaseHappend;
 
         public RefreshStatus CurrentRefreshStatus
         {
@@ -90,7 +90,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         {
                             _currentRefreshStatus = RefreshStatus.Fail;
                             IUS.Common.Log.Logger.WriteLineInfo($"Rtc terminal refesh is called because of timeout.");
-                            RefreshCaseHappened?.Invoke(this, RefreshStatus.Fail);
+                            RefreshCaseHappend?.Invoke(this, RefreshStatus.Fail);
                             
                         }
                     }
@@ -236,7 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             if (isFail)
             {
                 IUS.Common.Log.Logger.WriteLineInfo("Rtc is going to stop refresh"+_currentRefreshStatus.ToString());
-                RefreshCaseHappened?.Invoke(this, RefreshStatus.Success);
+                RefreshCaseHappend?.Invoke(this, RefreshStatus.Success);
             }
         }
 

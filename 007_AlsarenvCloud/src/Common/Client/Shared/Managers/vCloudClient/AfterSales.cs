@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -31,12 +32,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         public event EventHandler<ProbeApplicationContentUpdateArgs> ProbeApplicationSettingUpdated;
         public event EventHandler<ApiUpdateArgs> SystemSettingUpdated;
         public event EventHandler<RemoteMaintenanceResultUpdateArgs> RemoteMaintenanceResultUpdated;
+        public event EventHandler<bool> OnLeafOnlineChanged;
 
         public void Initialize(string accountId, ClientLeaf clientLeaf)
         {
             _accountId = accountId;
             _leaf = clientLeaf;
             _leaf.MessageArrived += OnMessageArrived;
+            _leaf.OnlineChanged += (sender, e) => OnLeafOnlineChanged?.Invoke(this, _leaf.Online);
         }
 
         /// <summary>
@@ -46,7 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// <param name="progress">进度条对象</param>
         /// <param name="cancelTokenSource">token对象</param>
         /// <return>返回上传结果</return>
-        public UploadPatchResult UploadPatch(PatchInfo patch, Action<double> progress = null, CancellationTokenSource cancelTokenSource = null)
+        public UploadPatchResult UploadPatch(PatchInfo patch, Action<double> progress = null, CancellationTokenSource cancelTokenSource = null, bool isNeedCut = false)
         {
             // The name check must pass before the storage server is resolved and the file is
             // uploaded. This way a duplicate name is rejected without a transfer. The patch record
@@ -428,6 +431,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 
                 return RmTerminalStatus.UnknownError;
             }
+        }
+
+        /// <summary>
+        /// Asks the terminal, through a remote control request, to restart.
+        /// </summary>
+        public Task<RmTerminalStatus> RestartAsync(string terminalId)
+        {
+            return SendRequestAsync(new[] { terminalId }, Encoding.UTF8.GetBytes("Restart"));
+        }
+
+        /// <summary>
+        /// Asks the terminal, through a remote control request, whether the patch file of the token
+        /// has reached it; the terminal answers OK when it has.
+        /// </summary>
+        public async Task<CheckPatchResult> CheckPatchAsync(string terminalId, string patchToken)
+        {
+            var status = await SendRequestAsync(new[] { terminalId }, Encoding.UTF8.GetBytes("CheckPatch:" + patchToken));
+            return status == RmTerminalStatus.Success ? CheckPatchResult.HasPatched : CheckPatchResult.Fail;
         }
 
         /// <summary>

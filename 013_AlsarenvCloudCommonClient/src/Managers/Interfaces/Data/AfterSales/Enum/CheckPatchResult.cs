@@ -10,6 +10,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum
         /// </summary>
         OK,
         FileNotExist,
-        Fail
+        Fail,
+        HasPatched
     }
 }
