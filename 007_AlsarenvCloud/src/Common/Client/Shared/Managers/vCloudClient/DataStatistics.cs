@@ -439,6 +439,55 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         }
 
         /// <summary>
+        /// The statistics the server works out from its records (report rows, remote diagnosis) come
+        /// through the common statistics API: the request names the project and the kind, and the
+        /// server answers with the data as JSON. Errors give an empty answer, as GetServerData does.
+        /// </summary>
+        private async Task<T> GetCommonApiDataAsync<T>(IDataStatisticsFilter filter, string project, string type) where T : new()
+        {
+            try
+            {
+                using (var request = MessagePool.GetMessage<StatisticsCommonApiRequest>())
+                {
+                    request.StartTime = filter.StartTime;
+                    request.EndTime = filter.EndTime;
+                    request.StatisticsProject = project;
+                    request.StatisticsType = type;
+                    var result = StatisticsCommonApiResult.Convert(await _clientLeaf.SendAsync(request, 10000));
+                    if (!string.IsNullOrEmpty(result?.Result))
+                    {
+                        return JsonConvert.DeserializeObject<T>(result.Result);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"Get statistics {type} error:{e}");
+            }
+
+            return new T();
+        }
+
+        public async Task<IEnumerable<ReportRowModel>> GetServerReportsData(IDataStatisticsFilter dataStatisticsFilter, StatisticsProject statisticsProject)
+        {
+            return await GetCommonApiDataAsync<List<ReportRowModel>>(dataStatisticsFilter, statisticsProject.ToString(), "Reports");
+        }
+
+        /// <summary>
+        /// The project names the lower hospitals and the doctors to count, as JSON.
+        /// </summary>
+        public async Task<IEnumerable<DataStatisticsChartModel>> GetServerDataOfRemoteDiagnosis(IDataStatisticsFilter dataStatisticsFilter, List<string> lowerHospitalIds, List<string> doctorIds)
+        {
+            var project = JsonConvert.SerializeObject(new { HospitalIds = lowerHospitalIds, DoctorIds = doctorIds });
+            return await GetCommonApiDataAsync<List<DataStatisticsChartModel>>(dataStatisticsFilter, project, "RemoteDiagnosis");
+        }
+
+        public async Task<DataStatisticsChartModel> GetServerDataOfRemoteDiagnosisQC(IDataStatisticsFilter dataStatisticsFilter, int top)
+        {
+            return await GetCommonApiDataAsync<DataStatisticsChartModel>(dataStatisticsFilter, top.ToString(CultureInfo.InvariantCulture), "RemoteDiagnosisQC");
+        }
+
+        /// <summary>
         ///     public Initialize API
         /// </summary>
         /// <param name="accountId"></param>
