@@ -1,0 +1,102 @@
+// stubs/Server — stand-in for the vCloud server: what the app loads for the logged-in account after login and on
+// its main tabs (account details with the licensed features that make the tabs, groups, contacts, system and
+// failed messages, storage and display servers), answered from StartData for the session's account.
+using System.Collections.Generic;
+using System.Linq;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Infrastructures.Storage;
+using Alsaren.vCloud.Protocol.Messages.Admin;
+using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.Account;
+using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
+using Alsaren.vCloud.Protocol.Messages.Client.Chat;
+using Alsaren.vCloud.Protocol.Messages.Client.Remedical;
+
+namespace Alsaren.vCloud.Stubs.Server.Handlers
+{
+    public static class AccountHandlers
+    {
+        public static void Register(StandInServer server, StartData data, string storageUrl)
+        {
+            var handlers = server.Handlers;
+            handlers.Register<GetAccountDetailInfoRequest8>((request, leaf) =>
+            {
+                var account = data.FindById(request.AccountId) ?? LoginHandlers.AccountOf(data, request);
+                return account == null ? (Message)CCR.AccountUnauthenticated : AccountDetail(data, account);
+            });
+            // The account's user groups (the app looks for a "Marketing Kits" group): none in the data file.
+            handlers.Register<FindGroupsByUserRequest>((request, leaf) => new FindAllUserGroupsResult
+            {
+                UserGroupInfoes = new List<UserGroupInfoMessage>(),
+            });
+            handlers.Register<GetAllUserAddressRequest>((request, leaf) =>
+            {
+                var account = LoginHandlers.AccountOf(data, request);
+                if (account == null) return CCR.SessionUnauthenticated;
+                return new GetAddressesResult
+                {
+                    Addresses = account.Friends.Select(data.FindById).Where(f => f != null)
+                        .Select(f => (AddressBaseMessagee)new UserAddressWithFullNameMessage
+                        {
+                            Id = f.Id, Name = f.Name, NickName = f.NickName, FullName = f.FullName,
+                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region,
+                        }).ToList(),
+                };
+            });
+            handlers.Register<GetSystemMessagesRequest>((request, leaf) => new GetSystemMessagesResult
+            {
+                SystemMessages = new List<SystemMessage>(),
+            });
+            handlers.Register<LoadFailedMessagesRequest>((request, leaf) => new LoadFailedMessagesResult
+            {
+                FailedMessages = new List<FailedMessage>(),
+            });
+            handlers.Register<GetRemedicalStorageInfoRequest>((request, leaf) => new GetServiceStorageInfoResult
+            {
+                StorageServerUrl = storageUrl, StorageType = StorageType.UFile, Config = string.Empty,
+            });
+            handlers.Register<GetDisplayServerInfoRequest>((request, leaf) => new GetDisplayServerInfoResult
+            {
+                DisplayServerUrl = storageUrl, StorageType = StorageType.UFile,
+            });
+        }
+
+        private static Message AccountDetail(StartData data, AccountData account)
+        {
+            var organizations = data.Organizations.Where(o => account.OrganizationIds.Contains(o.Id)).ToList();
+            return new GetAccountDetailInfoSuccess8
+            {
+                Name = account.Name,
+                NickName = account.NickName,
+                FullName = account.FullName,
+                Phone = account.Phone,
+                Email = account.Email,
+                Region = account.Region,
+                Hospital = account.Hospital,
+                Department = account.Department,
+                Avatar = string.Empty,
+                ElectronSignUrl = string.Empty,
+                AssignedTerminals = data.Terminals.Where(t => account.TerminalIds.Contains(t.Id)).Select(t =>
+                {
+                    var organization = data.Organizations.FirstOrDefault(o => o.Id == t.OrganizationId);
+                    return new TerminalInfoMessage
+                    {
+                        Id = t.Id, TerminalName = t.Name, Description = t.Description, TerminalModel = t.Model,
+                        OrganizationId = t.OrganizationId, OrganizationName = organization?.Name,
+                        OrganizationDescription = organization?.Description, UniquedId = t.UniqueId,
+                        FileToken = string.Empty, CreatorUserId = account.Id,
+                    };
+                }).ToList(),
+                AssignedOrganizations = organizations.Select(o => new OrganizationMessage
+                {
+                    OrganizationId = o.Id, Name = o.Name, Description = o.Description,
+                }).ToList(),
+                AssignedFeatures = account.Features.Select(f => new ApplicationMessage
+                {
+                    ApplicationId = f, ApplicationName = f,
+                }).ToList(),
+            };
+        }
+    }
+}

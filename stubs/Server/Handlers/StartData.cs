@@ -1,0 +1,69 @@
+// stubs/Server — stand-in for the vCloud server: the accounts and their data that the start and the login flow
+// serve, read from a small JSON file (Handlers/start-data.json by default), and the sessions of logged-in clients.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace Alsaren.vCloud.Stubs.Server.Handlers
+{
+    public class StartData
+    {
+        public List<OrganizationData> Organizations { get; set; } = new List<OrganizationData>();
+        public List<TerminalData> Terminals { get; set; } = new List<TerminalData>();
+        public List<AccountData> Accounts { get; set; } = new List<AccountData>();
+
+        /// <summary>Session id → account id of the clients logged in now.</summary>
+        [JsonIgnore]
+        public ConcurrentDictionary<string, string> Sessions { get; } = new ConcurrentDictionary<string, string>();
+
+        public static StartData Load(string file)
+        {
+            return JsonConvert.DeserializeObject<StartData>(File.ReadAllText(file));
+        }
+
+        public AccountData FindByName(string name) =>
+            Accounts.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public AccountData FindById(string id) => Accounts.FirstOrDefault(a => a.Id == id);
+    }
+
+    public class OrganizationData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+
+    public class TerminalData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string Model { get; set; }
+        public string OrganizationId { get; set; }
+        public string UniqueId { get; set; }
+    }
+
+    public class AccountData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Password { get; set; }
+        public string NickName { get; set; }
+        public string FullName { get; set; }
+        public string Phone { get; set; }
+        public string Email { get; set; }
+        public string Region { get; set; }
+        public string Hospital { get; set; }
+        public string Department { get; set; }
+        public List<string> OrganizationIds { get; set; } = new List<string>();
+        public List<string> TerminalIds { get; set; } = new List<string>();
+        /// <summary>Feature names the account is licensed for; the app makes its main tabs from them.</summary>
+        public List<string> Features { get; set; } = new List<string>();
+        /// <summary>Account ids of the account's contacts.</summary>
+        public List<string> Friends { get; set; } = new List<string>();
+    }
+}
