@@ -394,5 +394,30 @@ namespace Alsaren.vCloud.Protocol
         /// 获取用户组信息返回
         /// </summary>
         GetUserGroupsInfoResult = 110077,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        FindScreenshotOrganizationRequest,
+        FindScreenshotOrganizationResult,
+        Organizations,
+        GetAccountDetailInfoRequest8,
+        GetAccountDetailInfoSuccess8,
+        ElectronSignUrl,
+        ReportTemplates,
+        DefaultTemplateId,
+        ReportTemplateInfoMessage,
+        Id,
+        ReportTemplateName,
+        ReportTemplateUrl,
+        ScreenshotOrganizationMessage,
+        OrganizationId,
+        Description,
+        ShiftMessage,
+        Day,
+        NeedToWork,
+        SortExpertMessage,
+        HospitalId,
+        Sort,
+        UserName,
+        ShowName,
     }
 }

@@ -346,6 +346,23 @@ namespace Alsaren.vCloud.Protocol
         FindUserClassDetailsResult = 400167,
         //状态
         States = 400168,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        FindAnswerSheetsByAccountIdRequest4,
+        ClassIds,
+        FindDistributionRecordsRequest3,
+        FindShareBestCasesByIdsRequest,
+        Ids,
+        FindShareBestCasesResult,
+        ShareBestCases,
+        FindStudentExamCalendarRequest3,
+        FindStudentExamInfoRequest4,
+        FindUserClassDetailsRequest2,
+        FindUserClassDetailsResult2,
+        TeachingUserInfos,
+        ShareBestCaseMessage,
+        Title,
+        FullName,
     }
 
 

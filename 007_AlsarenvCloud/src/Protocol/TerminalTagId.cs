@@ -90,5 +90,16 @@ namespace Alsaren.vCloud.Protocol
 
         //是否使用AI诊断
         UseAIDiagnosis = 210034,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        AddRecordDataRequest1,
+        AddRecordRequest3,
+        AccountId,
+        PrelDiagnosis,
+        Mobile,
+        ExamDoctor,
+        TerminalRecordSource,
+        Age,
+        ToExperts,
     }
 }

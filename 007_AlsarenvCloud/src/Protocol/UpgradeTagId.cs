@@ -72,6 +72,20 @@ namespace Alsaren.vCloud.Protocol
         // 块大小
         BlockSize = 190032,
         // 起始位置。
-        StartPos = 190033
+        StartPos = 190033,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        GetUpgradeInfoRequest,
+        Platform,
+        Type,
+        CurrentVersion,
+        GetUpgradeInfoResult,
+        NewVersion,
+        Description,
+        UpgadeType,
+        IsIncrementalUpdate,
+        FileListUrl,
+        StorageType,
+        UpgradeConfig,
     }
 }

@@ -67,7 +67,8 @@ namespace Alsaren.vCloud.Protocol.Initializers
                 typeof(OrderFormTagId),
                 typeof(StatisticsTagId),
                 typeof(RtcChatLiveTagId),
-                typeof(RemoteDiagnosisTagsId)
+                typeof(RemoteDiagnosisTagsId),
+                typeof(FrontPageTagId)
             };
     }
 }

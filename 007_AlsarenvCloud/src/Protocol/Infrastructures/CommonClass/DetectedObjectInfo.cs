@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical;
+using Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis;
 
 namespace Alsaren.vCloud.Protocol.Infrastructures.CommonClass
 {

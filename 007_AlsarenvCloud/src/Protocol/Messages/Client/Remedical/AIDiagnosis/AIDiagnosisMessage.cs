@@ -45,6 +45,23 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis
         [MessageMember(RemedicalTagId.AbnormalLevelType)]
         public EnumAbnormalLevelType AbnormalLevelType { get; set; }
         #endregion
+
+        // The older copy of this message (Messages/Client/Remedical/DetectedObjectInfoMessage.cs, same class
+        // tag) carried the label, box, outline and descriptions that DetectedObjectInfo reads; they live here now.
+        [MessageMember(RemedicalTagId.Label)]
+        public int Label { get; set; }
+
+        [MessageMember(RemedicalTagId.Confidence)]
+        public float Confidence { get; set; }
+
+        [MessageMember(RemedicalTagId.Rectangle)]
+        public RectangleInfoMessage BoundingBox { get; set; }
+
+        [MessageListMember(RemedicalTagId.Points, RemedicalTagId.Point)]
+        public List<PointInfoMessage> Contour { get; set; }
+
+        [MessageListMember(RemedicalTagId.AIDescriptions, RemedicalTagId.AIDescription)]
+        public List<DescriptionInfoMessage> Descriptions { get; set; }
         /// <summary>
         /// 转换
         /// </summary>

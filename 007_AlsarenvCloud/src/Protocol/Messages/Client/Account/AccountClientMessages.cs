@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Protocol.Infrastructures;
+
+// Messages of the newer client protocol that the client layer sends and reads; members are those
+// its callers use.
+namespace Alsaren.vCloud.Protocol.Messages.Client.Account
+{
+    /// <summary>
+    /// Request: find screenshot organization.
+    /// </summary>
+    [MessageClass(AccountTagId.FindScreenshotOrganizationRequest)]
+    public class FindScreenshotOrganizationRequest : ClientRequestMessage
+    {
+        [MessageMember(AccountTagId.UserId)]
+        public string UserId { get; set; }
+
+        public static FindScreenshotOrganizationRequest Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindScreenshotOrganizationRequest>(message);
+        }
+    }
+
+    /// <summary>
+    /// Reply: find screenshot organization.
+    /// </summary>
+    [MessageClass(AccountTagId.FindScreenshotOrganizationResult)]
+    public class FindScreenshotOrganizationResult : DictionaryMessage
+    {
+        [MessageListMember(AccountTagId.Organizations, AccountTagId.ScreenshotOrganizationMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ScreenshotOrganizationMessage> Organizations { get; set; }
+
+        public static FindScreenshotOrganizationResult Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindScreenshotOrganizationResult>(message);
+        }
+    }
+
+    /// <summary>
+    /// get account detail info request8.
+    /// </summary>
+    [MessageClass(AccountTagId.GetAccountDetailInfoRequest8)]
+    public class GetAccountDetailInfoRequest8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoRequest5
+    {
+        public static new GetAccountDetailInfoRequest8 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<GetAccountDetailInfoRequest8>(message);
+        }
+    }
+
+    /// <summary>
+    /// get account detail info success8.
+    /// </summary>
+    [MessageClass(AccountTagId.GetAccountDetailInfoSuccess8)]
+    public class GetAccountDetailInfoSuccess8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoSuccess5
+    {
+        [MessageMember(AccountTagId.ElectronSignUrl)]
+        public string ElectronSignUrl { get; set; }
+
+        [MessageListMember(AccountTagId.ReportTemplates, AccountTagId.ReportTemplateInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ReportTemplateInfoMessage> ReportTemplates { get; set; }
+
+        [MessageMember(AccountTagId.DefaultTemplateId)]
+        public string DefaultTemplateId { get; set; }
+
+        public static new GetAccountDetailInfoSuccess8 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<GetAccountDetailInfoSuccess8>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: report template info.
+    /// </summary>
+    [MessageClass(AccountTagId.ReportTemplateInfoMessage)]
+    public class ReportTemplateInfoMessage : DictionaryMessage
+    {
+        [MessageMember(AccountTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(AccountTagId.ReportTemplateName)]
+        public string ReportTemplateName { get; set; }
+
+        [MessageMember(AccountTagId.ReportTemplateUrl)]
+        public string ReportTemplateUrl { get; set; }
+
+        public static ReportTemplateInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ReportTemplateInfoMessage>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: screenshot organization.
+    /// </summary>
+    [MessageClass(AccountTagId.ScreenshotOrganizationMessage)]
+    public class ScreenshotOrganizationMessage : DictionaryMessage
+    {
+        [MessageMember(AccountTagId.OrganizationId)]
+        public string OrganizationId { get; set; }
+
+        [MessageMember(AccountTagId.Description)]
+        public string Description { get; set; }
+
+        [MessageMember(AccountTagId.Name)]
+        public string Name { get; set; }
+
+        public static ScreenshotOrganizationMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ScreenshotOrganizationMessage>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: shift.
+    /// </summary>
+    [MessageClass(AccountTagId.ShiftMessage)]
+    public class ShiftMessage : DictionaryMessage
+    {
+        [MessageMember(AccountTagId.Day)]
+        public int Day { get; set; }
+
+        [MessageMember(AccountTagId.NeedToWork)]
+        public bool NeedToWork { get; set; }
+
+        public static ShiftMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ShiftMessage>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: sort expert.
+    /// </summary>
+    [MessageClass(AccountTagId.SortExpertMessage)]
+    public class SortExpertMessage : DictionaryMessage
+    {
+        [MessageMember(AccountTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(AccountTagId.HospitalId)]
+        public string HospitalId { get; set; }
+
+        [MessageMember(AccountTagId.Sort)]
+        public int Sort { get; set; }
+
+        [MessageMember(AccountTagId.UserName)]
+        public string UserName { get; set; }
+
+        [MessageMember(AccountTagId.ShowName)]
+        public string ShowName { get; set; }
+
+        public static SortExpertMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<SortExpertMessage>(message);
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Protocol.Infrastructures;
+
+// Messages of the newer client protocol that the client layer sends and reads; members are those
+// its callers use.
+namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
+{
+    /// <summary>
+    /// find answer sheets by account id request4.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindAnswerSheetsByAccountIdRequest4)]
+    public class FindAnswerSheetsByAccountIdRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindAnswerSheetsByAccountIdRequest2
+    {
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        public List<string> ClassIds { get; set; }
+
+        public static new FindAnswerSheetsByAccountIdRequest4 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindAnswerSheetsByAccountIdRequest4>(message);
+        }
+    }
+
+    /// <summary>
+    /// find distribution records request3.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindDistributionRecordsRequest3)]
+    public class FindDistributionRecordsRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindDistributionRecordsRequest2
+    {
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        public List<string> ClassIds { get; set; }
+
+        public static new FindDistributionRecordsRequest3 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindDistributionRecordsRequest3>(message);
+        }
+    }
+
+    /// <summary>
+    /// Request: find share best cases by ids.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindShareBestCasesByIdsRequest)]
+    public class FindShareBestCasesByIdsRequest : ClientRequestMessage
+    {
+        [MessageMember(TeachingTagId.Ids)]
+        public string[] Ids { get; set; }
+
+        public static FindShareBestCasesByIdsRequest Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindShareBestCasesByIdsRequest>(message);
+        }
+    }
+
+    /// <summary>
+    /// Reply: find share best cases.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindShareBestCasesResult)]
+    public class FindShareBestCasesResult : DictionaryMessage
+    {
+        [MessageListMember(TeachingTagId.ShareBestCases, TeachingTagId.ShareBestCaseMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ShareBestCaseMessage> ShareBestCases { get; set; }
+
+        public static FindShareBestCasesResult Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindShareBestCasesResult>(message);
+        }
+    }
+
+    /// <summary>
+    /// find student exam calendar request3.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindStudentExamCalendarRequest3)]
+    public class FindStudentExamCalendarRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindStudentExamCalendarRequest2
+    {
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        public List<string> ClassIds { get; set; }
+
+        public static new FindStudentExamCalendarRequest3 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindStudentExamCalendarRequest3>(message);
+        }
+    }
+
+    /// <summary>
+    /// find student exam info request4.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindStudentExamInfoRequest4)]
+    public class FindStudentExamInfoRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindStudentExamInfoRequest2
+    {
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        public List<string> ClassIds { get; set; }
+
+        public static new FindStudentExamInfoRequest4 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindStudentExamInfoRequest4>(message);
+        }
+    }
+
+    /// <summary>
+    /// find user class details request2.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindUserClassDetailsRequest2)]
+    public class FindUserClassDetailsRequest2 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindUserClassDetailsRequest
+    {
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        public List<string> ClassIds { get; set; }
+
+        public static new FindUserClassDetailsRequest2 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindUserClassDetailsRequest2>(message);
+        }
+    }
+
+    /// <summary>
+    /// find user class details result2.
+    /// </summary>
+    [MessageClass(TeachingTagId.FindUserClassDetailsResult2)]
+    public class FindUserClassDetailsResult2 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindUserClassDetailsResult
+    {
+        [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> TeachingUserInfos { get; set; }
+
+        public static new FindUserClassDetailsResult2 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<FindUserClassDetailsResult2>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: share best case.
+    /// </summary>
+    [MessageClass(TeachingTagId.ShareBestCaseMessage)]
+    public class ShareBestCaseMessage : DictionaryMessage
+    {
+        [MessageMember(TeachingTagId.Title)]
+        public string Title { get; set; }
+
+        public static ShareBestCaseMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ShareBestCaseMessage>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: teaching user info.
+    /// </summary>
+    [MessageClass(TeachingTagId.TeachingUserInfoMessage)]
+    public class TeachingUserInfoMessage : DictionaryMessage
+    {
+        [MessageMember(TeachingTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(TeachingTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(TeachingTagId.NickName)]
+        public string NickName { get; set; }
+
+        [MessageMember(TeachingTagId.FullName)]
+        public string FullName { get; set; }
+
+        [MessageMember(TeachingTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
+        public static TeachingUserInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<TeachingUserInfoMessage>(message);
+        }
+    }
+}
