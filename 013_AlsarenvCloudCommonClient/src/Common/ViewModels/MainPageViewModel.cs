@@ -37,8 +37,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Guide.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.System.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Agent.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Admin;
@@ -46,6 +44,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {
@@ -521,7 +520,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// </summary>
         public void ShowPrivacyAgreePage()
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -550,7 +549,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// </summary>
         public void ShowLoginPage()
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -576,7 +575,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 
         public void LoadData(AccountProfile lastLoginProfile, Action contiueAction)
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }
@@ -662,7 +661,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
             var loginManager = AppManager.Instance.GetManager<ILoginManager>();
             // The saved profile must be non-null here, because its name and password are read
             // without a check.
-            loginManager.AccountLogin(LoginType.UserNameAndPassword, lastLoginProfile.AccountName,
+            loginManager.AccountLogin((int)LoginType.UserNameAndPassword, lastLoginProfile.AccountName,
                 lastLoginProfile.AccountPassord, _platformManager.LoginSource, true);
             Task.Run(() =>
             {
@@ -697,7 +696,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         /// <param name="contiueAction"></param>
         public void LoadDataAfterManualLogin(Action contiueAction)
         {
-            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.IOS)
+            if (_platformManager.OSType != OSType.PC && _platformManager.OSType != OSType.Android && _platformManager.OSType != OSType.IOS)
             {
                 return;
             }

@@ -4,11 +4,10 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.vUltrasonicsEditor.Editor.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.CarotidExam;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

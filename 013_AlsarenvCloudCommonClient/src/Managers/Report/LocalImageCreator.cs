@@ -9,17 +9,17 @@ using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display;
 using Alsaren.vCloud.Common.Vid2;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.IUS.Common.Interfaces;
 using System.Linq;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Vid2.Visuals;
-using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Common;
 using SkiaSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report

@@ -11,6 +11,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
@@ -133,7 +134,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             OnPropertyChanged(() => Contacts);
         }
 
-        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void OnPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Clearing the search text restores the full list straight away without waiting for a
             // search to be submitted.

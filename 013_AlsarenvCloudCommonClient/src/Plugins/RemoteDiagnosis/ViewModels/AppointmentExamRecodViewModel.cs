@@ -15,7 +15,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Views;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -23,10 +22,9 @@ using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using static Alsaren.vCloud.Common.Client.Managers.AppManager;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Remedical.Views;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Protocol.Messages.Client;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels

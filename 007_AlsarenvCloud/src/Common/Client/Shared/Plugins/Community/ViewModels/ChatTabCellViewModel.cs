@@ -3,16 +3,16 @@ using System.Linq;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Utilities;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
 	public class ChatTabCellViewModel : DeletedViewModel
 	{
@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
 			if (!string.IsNullOrWhiteSpace(Summary)) FormatDateTime(info.LastUpdateTime);
 		}
 
-		private void OnContactInfoUpdated(object sender, System.Collections.Generic.IEnumerable<IChangedContactInfo> e)
+		private void OnContactInfoUpdated(object sender, global::System.Collections.Generic.IEnumerable<IChangedContactInfo> e)
 		{
 			// A group's name and avatar are not tied to a single contact, so contact changes are
 			// ignored here.

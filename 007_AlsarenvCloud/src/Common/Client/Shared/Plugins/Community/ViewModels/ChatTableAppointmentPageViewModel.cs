@@ -2,50 +2,27 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.IUS.Common.Client.Types;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis;
 using Alsaren.IUS.Common.Client.Enums;
 using System.Collections.ObjectModel;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Syncfusion.ListView.XForms;
-using Alsaren.IUS.Protocol.Enums;
-using Alsaren.IUS.Protocol.Messages.Data;
-using Alsaren.IUS.Protocol.Messages.Responses.Files;
-using Alsaren.IUS.Common.Err;
-using Alsaren.IUS.Common.Clusters;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Enums;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Filter;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Filter;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels.UsLive;
-using Alsaren.vCloud.Common.Client.Shared.Common.Errors;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community.Stream;
 using Alsaren.IUS.Common.Args;
-using Alsaren.IUS.Common.Client.Common.Commands;
-using Alsaren.IUS.Common.Client.Managers.Interfaces;
-using Alsaren.IUS.Common.Client.Common.Extensions;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.RtcChat;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ProtocolManagers;
-using Alsaren.IUS.Common.Extensions;
-using Alsaren.vCloud.Common.Client.Shared.Managers.RtcChat;
-using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS.EventArg.UsLive;
-using Alsaren.IUS.Protocol.Messages.Requests.RemoteDiagnosis;
-using Alsaren.IUS.Protocol.Messages.Responses.RemoteDiagnosis;
-using Alsaren.IUS.Protocol.Messages.Androids.Requests.RemoteDiagnosis;
-using static Alsaren.vCloud.Common.Client.Shared.Common.Extensions.ObservableCollectionExtension;
+using static Alsaren.vCloud.Common.Client.Common.Extensions.ObservableCollectionExtension;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
     /// Chat table view model for an appointment consultation. It ties the consultation state on the
