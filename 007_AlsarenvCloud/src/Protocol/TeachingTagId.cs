@@ -362,7 +362,6 @@ namespace Alsaren.vCloud.Protocol
         TeachingUserInfos,
         ShareBestCaseMessage,
         Title,
-        FullName,
     }
 
 

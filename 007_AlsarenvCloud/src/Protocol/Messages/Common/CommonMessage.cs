@@ -1,8 +1,5 @@
 using System;
-using StringHelper = Alsaren.IUS.Common.Helper.StringHelper;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.IUS.Common.Helper;
-using Alsaren.vCloud.Protocol.Sync;
 
 namespace Alsaren.vCloud.Protocol.Messages.Common
 {

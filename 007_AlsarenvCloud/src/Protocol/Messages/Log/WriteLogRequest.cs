@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Exceptions;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Transfer;
 

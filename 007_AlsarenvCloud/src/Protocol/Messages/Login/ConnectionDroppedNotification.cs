@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Exceptions;
 using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Protocol.Messages.Login

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Protocol.Login2;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Protocol.Messages.Login

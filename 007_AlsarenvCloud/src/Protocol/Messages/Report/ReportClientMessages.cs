@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers request2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersRequest2)]
-    public class GetReportServersRequest2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersRequest
+    internal class GetReportServersRequest2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersRequest
     {
         public static new GetReportServersRequest2 Convert(Message message)
         {
@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers result2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersResult2)]
-    public class GetReportServersResult2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersResult
+    internal class GetReportServersResult2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersResult
     {
         [MessageMember(ReportTagId.StorageType)]
         public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
@@ -89,7 +89,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// report patient info message1.
     /// </summary>
     [MessageClass(ReportTagId.ReportPatientInfoMessage1)]
-    public class ReportPatientInfoMessage1 : Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage
+    internal class ReportPatientInfoMessage1 : Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage
     {
         [MessageMember(ReportTagId.Age)]
         public string Age { get; set; }

@@ -1,4 +1,3 @@
-using Alsaren.IUS.Common.Exceptions;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Transfer;
 

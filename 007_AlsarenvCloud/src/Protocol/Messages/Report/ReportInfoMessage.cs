@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Alsaren.IUS.Common.Exceptions;
 using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Protocol.Messages.Report

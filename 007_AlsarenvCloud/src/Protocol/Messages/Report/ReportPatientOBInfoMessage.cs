@@ -1,5 +1,4 @@
 using System;
-using Alsaren.IUS.Common.Exceptions;
 using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Protocol.Messages.Report

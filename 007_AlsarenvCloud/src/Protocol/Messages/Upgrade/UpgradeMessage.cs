@@ -1,7 +1,5 @@
 using System;
-using StringHelper = Alsaren.IUS.Common.Helper.StringHelper;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.IUS.Common.Helper;
 using Alsaren.IUS.Common.IO;
 
 namespace Alsaren.vCloud.Protocol.Messages.Upgrade

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.IUS.Common.Transfer.MessageGroup;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Protocol.Messages.Admin.Remedical

@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     /// get account detail info request8.
     /// </summary>
     [MessageClass(AccountTagId.GetAccountDetailInfoRequest8)]
-    public class GetAccountDetailInfoRequest8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoRequest5
+    internal class GetAccountDetailInfoRequest8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoRequest5
     {
         public static new GetAccountDetailInfoRequest8 Convert(Message message)
         {
@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     /// get account detail info success8.
     /// </summary>
     [MessageClass(AccountTagId.GetAccountDetailInfoSuccess8)]
-    public class GetAccountDetailInfoSuccess8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoSuccess5
+    internal class GetAccountDetailInfoSuccess8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoSuccess5
     {
         [MessageMember(AccountTagId.ElectronSignUrl)]
         public string ElectronSignUrl { get; set; }

@@ -1,5 +1,4 @@
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.IUS.Core.Transfer.Base;
 
 namespace Alsaren.vCloud.Protocol.Messages.Client.Account
 {

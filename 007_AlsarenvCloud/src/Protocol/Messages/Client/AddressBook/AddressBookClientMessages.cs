@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// get storage server request2.
     /// </summary>
     [MessageClass(AdminTagId.GetStorageServerRequest2)]
-    public class GetStorageServerRequest2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerRequest
+    internal class GetStorageServerRequest2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerRequest
     {
         public static new GetStorageServerRequest2 Convert(Message message)
         {
@@ -23,7 +23,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// get storage server result2.
     /// </summary>
     [MessageClass(AdminTagId.GetStorageServerResult2)]
-    public class GetStorageServerResult2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerResult
+    internal class GetStorageServerResult2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerResult
     {
         [MessageMember(AdminTagId.StorageType)]
         public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Protocol.Infrastructures.Util;
 
 namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
 {

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Protocol.Messages.Client.Live

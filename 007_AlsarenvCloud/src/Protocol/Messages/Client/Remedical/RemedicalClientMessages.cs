@@ -218,7 +218,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     /// Reply: find direct experts.
     /// </summary>
     [MessageClass(RemedicalTagId.FindDirectExpertsResult)]
-    public class FindDirectExpertsResult : DictionaryMessage
+    internal class FindDirectExpertsResult : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.Addresses, AddressBookTagId.UserAddressWithFullNameMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.AddressBook.UserAddressWithFullNameMessage> Addresses { get; set; }
@@ -479,7 +479,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     /// Item: image data7.
     /// </summary>
     [MessageClass(RemedicalTagId.ImageData7Message)]
-    public class ImageData7Message : DictionaryMessage
+    internal class ImageData7Message : DictionaryMessage
     {
         [MessageMember(RemedicalTagId.Id)]
         public string Id { get; set; }
@@ -572,7 +572,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     /// Item: position image location.
     /// </summary>
     [MessageClass(RemedicalTagId.PositionImageLocationMessage)]
-    public class PositionImageLocationMessage : DictionaryMessage
+    internal class PositionImageLocationMessage : DictionaryMessage
     {
         [MessageMember(RemedicalTagId.Group)]
         public Alsaren.vCloud.Protocol.Messages.Client.AddressBook.GroupAddressMessage Group { get; set; }

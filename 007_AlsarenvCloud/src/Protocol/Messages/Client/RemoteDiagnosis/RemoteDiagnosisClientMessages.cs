@@ -131,10 +131,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// appointment message6.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.AppointmentMessage6)]
-    public class AppointmentMessage6 : DictionaryMessage
+    internal class AppointmentMessage6 : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.DoctorInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Storage.DoctorMessage DoctorInfo { get; set; }
+        public Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.DoctorMessage DoctorInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ExpertInfo)]
         public Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ExpertInfoMessage ExpertInfo { get; set; }
@@ -410,7 +410,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// create appointment request1.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.CreateAppointmentRequest1)]
-    public class CreateAppointmentRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Storage.CreateAppointmentRequest
+    public class CreateAppointmentRequest1 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.CreateAppointmentRequest
     {
         [MessageMember(RemoteDiagnosisTagsId.Name)]
         public string Name { get; set; }
@@ -779,7 +779,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// find new appointments result6.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.FindNewAppointmentsResult6)]
-    public class FindNewAppointmentsResult6 : DictionaryMessage
+    internal class FindNewAppointmentsResult6 : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.AppointmentsMessages, RemoteDiagnosisTagsId.AppointmentMessage6)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.AppointmentMessage6> AppointmentsMessages { get; set; }
@@ -1094,7 +1094,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
-        public List<RecipientInfo> RecipientIds { get; set; }
+        public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
         public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
@@ -1607,7 +1607,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public LoginSource Source { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
-        public List<RecipientInfo> RecipientIds { get; set; }
+        public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.TerminalIds, RemoteDiagnosisTagsId.TerminalId)]
         public List<string> TerminalIds { get; set; }

@@ -45,7 +45,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     public class GetObjectStorageTokenInfoListRequest : ClientRequestMessage
     {
         [MessageListMember(StorageTagId.RequestList, StorageTagId.GetObjectStorageTokenInfoRequest)]
-        public List<GetObjectStorageTokenInfoRequest> RequestList { get; set; }
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Storage.GetObjectStorageTokenInfoRequest> RequestList { get; set; }
 
         [MessageMember(StorageTagId.StorageNode)]
         public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }

@@ -3,16 +3,12 @@ using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.IO;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using Alsaren.vCloud.Protocol.Infrastructures.Remote;
-using Alsaren.vCloud.Protocol.Infrastructures.Icd;
 using System.Collections.Generic;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
 using Alsaren.vCloud.Protocol.Messages.Client.AfterSales;
 using Alsaren.vCloud.Protocol.Messages.Client.Share;
-using Alsaren.vCloud.Protocol.Messages.Client.Platform;
 using Alsaren.vCloud.Protocol.Messages.Client.Account;
 using Alsaren.vCloud.Protocol.Messages.Client.Teaching;
-using vCloudKit;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages;
 namespace Alsaren.vCloud.Protocol.Messages.Client.Storage

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.IUS.Common.Transfer.Compression;
-using Alsaren.vCloud.Protocol.Messages.Client.UserAuthorization;
 
 namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
 {

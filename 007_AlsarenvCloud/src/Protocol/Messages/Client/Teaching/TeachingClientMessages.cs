@@ -141,31 +141,4 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
             return DictionaryMessage.ConvertToMessage<ShareBestCaseMessage>(message);
         }
     }
-
-    /// <summary>
-    /// Item: teaching user info.
-    /// </summary>
-    [MessageClass(TeachingTagId.TeachingUserInfoMessage)]
-    public class TeachingUserInfoMessage : DictionaryMessage
-    {
-        [MessageMember(TeachingTagId.Id)]
-        public string Id { get; set; }
-
-        [MessageMember(TeachingTagId.Name)]
-        public string Name { get; set; }
-
-        [MessageMember(TeachingTagId.NickName)]
-        public string NickName { get; set; }
-
-        [MessageMember(TeachingTagId.FullName)]
-        public string FullName { get; set; }
-
-        [MessageMember(TeachingTagId.CreateTime)]
-        public DateTime CreateTime { get; set; }
-
-        public static TeachingUserInfoMessage Convert(Message message)
-        {
-            return DictionaryMessage.ConvertToMessage<TeachingUserInfoMessage>(message);
-        }
-    }
 }

@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyCourseRequest1)]
-    public class ApplyCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyCourseRequest
+    internal class ApplyCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyCourseRequest
     {
         public static new ApplyCourseRequest1 Convert(Message message)
         {
@@ -23,7 +23,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply passed course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyPassedCourseRequest1)]
-    public class ApplyPassedCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyPassedCourseRequest
+    internal class ApplyPassedCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyPassedCourseRequest
     {
         public static new ApplyPassedCourseRequest1 Convert(Message message)
         {
@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// course message3.
     /// </summary>
     [MessageClass(TrainingTagId.CourseMessage3)]
-    public class CourseMessage3 : Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2
+    internal class CourseMessage3 : Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2
     {
         [MessageMember(TrainingTagId.CredentialCode)]
         public string CredentialCode { get; set; }
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id request1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdRequest1)]
-    public class FindCourseByIdRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdRequest
+    internal class FindCourseByIdRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdRequest
     {
         public static new FindCourseByIdRequest1 Convert(Message message)
         {
@@ -77,7 +77,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id result1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdResult1)]
-    public class FindCourseByIdResult1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdResult
+    internal class FindCourseByIdResult1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdResult
     {
         public static new FindCourseByIdResult1 Convert(Message message)
         {
@@ -89,7 +89,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find courses by filter request3.
     /// </summary>
     [MessageClass(TrainingTagId.FindCoursesByFilterRequest3)]
-    public class FindCoursesByFilterRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCoursesByFilterRequest2
+    internal class FindCoursesByFilterRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCoursesByFilterRequest2
     {
         public static new FindCoursesByFilterRequest3 Convert(Message message)
         {
@@ -101,7 +101,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// get courses success3.
     /// </summary>
     [MessageClass(TrainingTagId.GetCoursesSuccess3)]
-    public class GetCoursesSuccess3 : Alsaren.vCloud.Protocol.Messages.Client.Training.GetCoursesSuccess2
+    internal class GetCoursesSuccess3 : Alsaren.vCloud.Protocol.Messages.Client.Training.GetCoursesSuccess2
     {
         public static new GetCoursesSuccess3 Convert(Message message)
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Common;
-using Alsaren.vCloud.Protocol.Messages.Server.WorkOrder;
 
 namespace Alsaren.vCloud.Protocol.Messages.Client.WorkOrder
 {

@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// Request: add diagnosis reports.
     /// </summary>
     [MessageClass(ReportTagId.AddDiagnosisReportsRequest)]
-    public class AddDiagnosisReportsRequest : ClientRequestMessage
+    internal class AddDiagnosisReportsRequest : ClientRequestMessage
     {
         [MessageMember(ReportTagId.UserId)]
         public string UserId { get; set; }
@@ -68,7 +68,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// get consultation reports request4.
     /// </summary>
     [MessageClass(ReportTagId.GetConsultationReportsRequest4)]
-    public class GetConsultationReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.GetConsultationReportsRequest
+    internal class GetConsultationReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.GetConsultationReportsRequest
     {
         public static new GetConsultationReportsRequest4 Convert(Message message)
         {
@@ -143,7 +143,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new get reports request4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsRequest4)]
-    public class NewGetReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsRequest
+    internal class NewGetReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsRequest
     {
         public static new NewGetReportsRequest4 Convert(Message message)
         {
@@ -155,7 +155,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new get reports success4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsSuccess4)]
-    public class NewGetReportsSuccess4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsSuccess
+    internal class NewGetReportsSuccess4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsSuccess
     {
         public static new NewGetReportsSuccess4 Convert(Message message)
         {
@@ -167,7 +167,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new report info message3.
     /// </summary>
     [MessageClass(ReportTagId.NewReportInfoMessage3)]
-    public class NewReportInfoMessage3 : DictionaryMessage
+    internal class NewReportInfoMessage3 : DictionaryMessage
     {
         [MessageListMember(ReportTagId.PreviewImages, ReportTagId.ReportImageInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Report.ReportImageInfoMessage> PreviewImages { get; set; }
@@ -215,7 +215,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// Item: report measrue element value.
     /// </summary>
     [MessageClass(ReportTagId.ReportMeasrueElementValueMessage)]
-    public class ReportMeasrueElementValueMessage : DictionaryMessage
+    internal class ReportMeasrueElementValueMessage : DictionaryMessage
     {
         [MessageMember(ReportTagId.MeasureTag)]
         public Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportMeasureTagMessage MeasureTag { get; set; }
@@ -233,7 +233,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// Item: report measure element.
     /// </summary>
     [MessageClass(ReportTagId.ReportMeasureElementMessage)]
-    public class ReportMeasureElementMessage : DictionaryMessage
+    internal class ReportMeasureElementMessage : DictionaryMessage
     {
         [MessageMember(ReportTagId.ElementTag)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportElementTagMessage ElementTag { get; set; }

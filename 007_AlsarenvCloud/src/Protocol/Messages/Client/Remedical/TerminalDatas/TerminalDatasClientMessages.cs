@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas request11.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasRequest11)]
-    public class GetPatientRecordDatasRequest11 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasRequest4
+    internal class GetPatientRecordDatasRequest11 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasRequest4
     {
         [MessageMember(RemedicalTagId.OnlyQualitied)]
         public bool OnlyQualitied { get; set; }
@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas success9.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasSuccess9)]
-    public class GetPatientRecordDatasSuccess9 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasSuccess4
+    internal class GetPatientRecordDatasSuccess9 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasSuccess4
     {
         public static new GetPatientRecordDatasSuccess9 Convert(Message message)
         {

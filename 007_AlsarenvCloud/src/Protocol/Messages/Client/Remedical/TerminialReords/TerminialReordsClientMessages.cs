@@ -266,7 +266,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
     /// Request: get records8.
     /// </summary>
     [MessageClass(RemedicalTagId.GetRecords8Request)]
-    public class GetRecords8Request : ClientRequestMessage
+    internal class GetRecords8Request : ClientRequestMessage
     {
         [MessageMember(RemedicalTagId.UserId)]
         public string UserId { get; set; }

@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas
     /// add record data request1.
     /// </summary>
     [MessageClass(TerminalTagId.AddRecordDataRequest1)]
-    public class AddRecordDataRequest1 : Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas.AddRecordDataRequest
+    internal class AddRecordDataRequest1 : Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas.AddRecordDataRequest
     {
         public static new AddRecordDataRequest1 Convert(Message message)
         {
