@@ -12,7 +12,9 @@ using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
-    /// <summary>The vCloud app (part 006) as the host starts it, against the stand-in portal, played on the text screen.</summary>
+    /// <summary>The vCloud app (part 006) as the host starts it, against the stand-in portal, played on the text screen.
+    /// Xamarin.Forms keeps its platform and application in statics: tests that use them share the "Forms" collection.</summary>
+    [Collection("Forms")]
     public class VCloudAppTests : IDisposable
     {
         readonly PortalServer portal = PortalServer.Start(Path.Combine(AppContext.BaseDirectory, "Portal", "portal.json"), 0);

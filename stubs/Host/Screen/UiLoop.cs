@@ -14,13 +14,6 @@ namespace Stubs.Host
         int threadId;
         bool stopped;
 
-        public static UiLoop Current { get; private set; }
-
-        public UiLoop()
-        {
-            Current = this;
-        }
-
         public bool IsUiThread => Environment.CurrentManagedThreadId == threadId;
 
         /// <summary>How long the loop has had nothing to do.</summary>
