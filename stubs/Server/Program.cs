@@ -8,6 +8,7 @@ using Alsaren.vCloud.Stubs.Server.Handlers;
 var port = args.Length > 0 ? int.Parse(args[0]) : 9000;
 using var server = new StandInServer();
 server.Start(port);
+using var portal = Alsaren.vCloud.Stubs.Server.Portal.PortalServer.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "Portal", "portal.json"));
 Console.WriteLine($"vCloud stand-in server listening on 127.0.0.1:{server.Port}");
 var data = StartData.Load(args.Length > 1 ? args[1] : System.IO.Path.Combine(AppContext.BaseDirectory, "Handlers", "start-data.json"));
 LoginHandlers.Register(server, data, $"http://127.0.0.1:{server.Port + 1}/");

@@ -38,7 +38,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.WorkOrder;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Mobile.Interface.ViewModel;
-using Alsaren.vCloud.Mobile.Plugins.Account;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Pages;
 using Alsaren.vCloud.Mobile.View.Pages.Account;
@@ -50,9 +49,7 @@ using Alsaren.vCloud.Mobile.View.Pages.DiagnoseTerm;
 using Alsaren.vCloud.Mobile.View.Pages.FrontPage;
 using Alsaren.vCloud.Mobile.View.Pages.Guide;
 using Alsaren.vCloud.Mobile.View.Pages.Live;
-using Alsaren.vCloud.Mobile.View.Pages.Login;
 using Alsaren.vCloud.Mobile.View.Pages.RecoverPassword;
-using Alsaren.vCloud.Mobile.View.Pages.Register;
 using Alsaren.vCloud.Mobile.View.Pages.Remedical;
 using Alsaren.vCloud.Mobile.View.Pages.Training;
 using Alsaren.vCloud.Mobile.View.Pages.Training.Video;
@@ -65,7 +62,6 @@ using Alsaren.vCloud.Network.Client;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Report.Interfaces;
 using Alsaren.IUS.Common;
-using Thread = Java.Lang.Thread;
 
 namespace Alsaren.vCloud.Mobile
 {

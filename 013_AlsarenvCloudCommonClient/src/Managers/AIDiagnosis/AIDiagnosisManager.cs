@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Core;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AIDiagnosis;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Term;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.AIDiagnosis
 {

@@ -5,14 +5,14 @@ using System.Text;
 using System.Threading.Tasks;
 using System.IO;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
-using Alsaren.IUS.Common.Network.Transfer;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.vCloud.Report.Interfaces;
+using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol;
 using Alsaren.vCloud.Protocol.Messages.Report;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Common.Storage;
 using Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels;
 using Alsaren.IUS.Common.IO;
@@ -25,7 +25,6 @@ using Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports;
 using static Alsaren.vCloud.Protocol.Messages.Client.CCR;
 using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Common.Storage.Download;
-using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Exams;
 using Alsaren.IUS.Common.Utilities;
 
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Managers.HospitalManaging;
 using Alsaren.vCloud.Protocol.Messages.Admin;
 using Alsaren.IUS.Common.Network.Leaf;
-using Alsaren.IUS.Common.Network.Transfer;
-using Alsaren.IUS.Common.ExceptionHandling;
+using Alsaren.IUS.Common.Transfer;
 
 namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
 {

@@ -4,8 +4,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
 {
     using Managers;
     using Managers.Interfaces;
-    using System;
-    using System.Windows.Input;
+    using global::System;
+    using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
 
     /// <summary>

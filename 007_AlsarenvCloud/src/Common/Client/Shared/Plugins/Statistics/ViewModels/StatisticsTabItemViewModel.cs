@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {
 	using Models;
 	using Common.ViewModels;
@@ -6,8 +6,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
     using Managers;
     using ViewModels;
 	using Alsaren.IUS.Common.Client.ViewModels;
-	using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-	using System.Collections.Generic;
+	using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+	using global::System.Collections.Generic;
 
 	/// <summary>
 	/// Base for statistics tabs: owns the chart-kind flags, the date filter and the chart data, and

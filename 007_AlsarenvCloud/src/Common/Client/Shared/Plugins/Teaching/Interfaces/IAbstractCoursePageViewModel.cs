@@ -1,6 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.IUS.Common.Client.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.Interfaces
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces
 {
     /// <summary>
     /// A course page exposes the ID of the course it shows.
