@@ -11,6 +11,8 @@ using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.Account;
 using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
+using Alsaren.vCloud.Protocol.Messages.Client.Live;
+using Alsaren.vCloud.Protocol.Messages.Common;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical;
 
 namespace Alsaren.vCloud.Stubs.Server.Handlers
@@ -84,15 +86,15 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     {
                         Id = t.Id, TerminalName = t.Name, Description = t.Description, TerminalModel = t.Model,
                         OrganizationId = t.OrganizationId, OrganizationName = organization?.Name,
-                        OrganizationDescription = organization?.Description, UniquedId = t.UniqueId,
-                        FileToken = string.Empty, CreatorUserId = account.Id,
+                        OrganizationDescription = organization?.Description, SerialNumber = t.UniqueId,
+                        FileToken = string.Empty, CreatorUserId = account.Id, SupportLive = true,
                     };
                 }).ToList(),
-                AssignedOrganizations = organizations.Select(o => new OrganizationMessage
+                AssignedOrganizations = organizations.Select(o => new OrganBaseInfoMessage
                 {
                     OrganizationId = o.Id, Name = o.Name, Description = o.Description,
                 }).ToList(),
-                AssignedFeatures = account.Features.Select(f => new ApplicationMessage
+                AssignedFeatures = account.Features.Select(f => new Protocol.Messages.Client.Account.ApplicationInfoMessage
                 {
                     ApplicationId = f, ApplicationName = f,
                 }).ToList(),

@@ -28,7 +28,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<CheckIpIsCustomServerRequest>((request, leaf) => new CheckIpIsCustomServerResult
             {
                 IsCustomServer = false,
-                ServerInfo = new ServerInfoMessage { Name = "FenritorServer", ServerAddress = address },
+                ServerInfo = new CheckIpIsCustomServerResultServerInfoMessage { Name = "FenritorServer", ServerAddress = address },
             });
             handlers.Register<GetSpecifiedUrlByAccountInfoRequest>((request, leaf) => new GetSpecifiedUrlByAccountInfoResult
             {
@@ -46,7 +46,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<GetHomePageDomainRequest>((request, leaf) => new GetHomePageDomainResult { Domain = storageUrl });
             handlers.Register<FindRegisterConfigsRequest>((request, leaf) => new FindRegisterConfigsResult
             {
-                RegisterConfigs = new RegisterConfigMessage[0],
+                RegisterConfigs = new System.Collections.Generic.List<RegisterConfigMessage>(),
             });
             handlers.Register<HeartRateRequest>((request, leaf) =>
                 data.Sessions.ContainsKey(request.AccountSessionId ?? string.Empty) ? CCR.OK : (Message)CCR.SessionUnauthenticated);
@@ -59,9 +59,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             var account = data.FindByName(name);
             var status = account == null ? LoginStatus.WrongAccount
                 : account.Password != password ? LoginStatus.WrongPassword
-                : LoginStatus.LoginSuccess;
-            var sessionId = status == LoginStatus.LoginSuccess ? Guid.NewGuid().ToString("N") : string.Empty;
-            if (status == LoginStatus.LoginSuccess)
+                : LoginStatus.Success;
+            var sessionId = status == LoginStatus.Success ? Guid.NewGuid().ToString("N") : string.Empty;
+            if (status == LoginStatus.Success)
             {
                 data.Sessions[sessionId] = account.Id;
             }
@@ -70,7 +70,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             return new LoginResult2
             {
                 Status = status,
-                AccountId = status == LoginStatus.LoginSuccess ? account.Id : string.Empty,
+                AccountId = status == LoginStatus.Success ? account.Id : string.Empty,
                 AccountSessionId = sessionId,
             };
         }
