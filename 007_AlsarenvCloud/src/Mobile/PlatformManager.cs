@@ -7,12 +7,10 @@ using Alsaren.vCloud.Common.Client.Common;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Models;
-using Alsaren.vCloud.Common.Client.Common.Services;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.vCloud.Common.Client.Managers.Training;
-using Alsaren.vCloud.Common.Client.Managers.Training.Services;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Account;
@@ -53,16 +51,14 @@ using Alsaren.vCloud.Mobile.View.Pages.RecoverPassword;
 using Alsaren.vCloud.Mobile.View.Pages.Remedical;
 using Alsaren.vCloud.Mobile.View.Pages.Training;
 using Alsaren.vCloud.Mobile.View.Pages.Training.Video;
-using Alsaren.vCloud.Common.Client.Common.Interfaces.Live;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching;
 using Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels;
-using Alsaren.vCloud.Network.Client;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
-using Alsaren.vCloud.Report.Interfaces;
 using Alsaren.IUS.Common;
 
+using Alsaren.vCloud.Report.Shared.Interfaces;
 namespace Alsaren.vCloud.Mobile
 {
     public class PlatformManager : Common.Client.Common.Interfaces.IPlatformManager

@@ -7,8 +7,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Mobile.Interface;
-using Alsaren.vCloud.Protocol.Constants;
-using Alsaren.vCloud.Protocol.Enums;
 
 using Xamarin.Forms;
 

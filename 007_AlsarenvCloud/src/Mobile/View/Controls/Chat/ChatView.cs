@@ -6,7 +6,6 @@ using Syncfusion.ListView.XForms;
 using Syncfusion.ListView.XForms.Control.Helpers;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.PlatformUtility.Invocation;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;

@@ -3,20 +3,12 @@ using System.Collections.Generic;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Alsaren.vCloud.Common.Client.Enum;
-using Alsaren.vCloud.Common.Client.Strings;
 using System.Resources;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Service.Commands;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Validator;
-using Alsaren.vCloud.Common.Helper;
 using Alsaren.vCloud.Mobile.Utilities;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Commands.Communication;
 using Alsaren.vCloud.Common.Client.Managers;
 using Rg.Plugins.Popup.Services;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Commands.NewFriend;
-using Alsaren.vCloud.Common.Client.Plugins.Chat.Commands.Group;
 using Syncfusion.DataSource;
 using Syncfusion.DataSource.Extensions;
 

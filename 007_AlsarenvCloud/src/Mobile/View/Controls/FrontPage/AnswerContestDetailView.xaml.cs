@@ -1,4 +1,3 @@
-using Alsaren.vCloud.Common.Client.Definition;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

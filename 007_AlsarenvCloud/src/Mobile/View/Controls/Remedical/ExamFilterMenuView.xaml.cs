@@ -1,7 +1,6 @@
 using System;
 using Rg.Plugins.Popup.Services;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.ResxCode;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xamarin.Forms;

@@ -1,13 +1,9 @@
 using System;
 using Syncfusion.ListView.XForms;
-using Alsaren.IUS.Common.Client.Impl;
-using Alsaren.IUS.Common.Controls;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Remedical.FeaturePages;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;

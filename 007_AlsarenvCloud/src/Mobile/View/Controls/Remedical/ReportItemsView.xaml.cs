@@ -1,6 +1,5 @@
 using Syncfusion.ListView.XForms;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Job.Entities;
 using Alsaren.vCloud.Mobile.View.Pages.Remedical;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

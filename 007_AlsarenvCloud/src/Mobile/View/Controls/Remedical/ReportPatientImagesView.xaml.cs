@@ -1,9 +1,9 @@
 using System.IO;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Report.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
+using Alsaren.vCloud.Report.Shared.Models;
 namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,16 +1,12 @@
-using Alsaren.ECG.Common.Client.Common.Managers.Interfaces.Data;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Common.ViewModels.Account;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using vCloud.Common.Mobile.Model;
-using Alsaren.vCloud.Common.Client.Managers.Models.EventArguments;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Account
 {

@@ -5,7 +5,6 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Live {
     using Alsaren.vCloud.Common.Client.Managers.Interfaces;
     using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
     using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
-    using Alsaren.vCloud.Common.Client.Utilities;
     using Alsaren.vCloud.Mobile.Utilities;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;

@@ -1,7 +1,5 @@
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,6 +7,8 @@ using System.Linq;
 using Alsaren.IUS.Common.Utilities;
 using Xamarin.Forms.Xaml;
 
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

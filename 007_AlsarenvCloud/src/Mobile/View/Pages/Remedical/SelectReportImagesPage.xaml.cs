@@ -8,7 +8,6 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section;
 using Xamarin.Forms;

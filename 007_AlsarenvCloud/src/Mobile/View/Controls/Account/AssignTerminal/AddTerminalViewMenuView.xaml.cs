@@ -4,7 +4,6 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.ViewModels.Account.AssignTerminal;
 using Alsaren.vCloud.Mobile.Interface.ViewModel;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Alsaren.vCloud.Mobile.ViewModel;

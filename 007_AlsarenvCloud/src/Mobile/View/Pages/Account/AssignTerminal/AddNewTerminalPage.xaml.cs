@@ -1,5 +1,4 @@
 using Alsaren.vCloud.Common.Client;
-using Alsaren.vCloud.Common.Client.Resources;
 using Alsaren.vCloud.Mobile.View.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

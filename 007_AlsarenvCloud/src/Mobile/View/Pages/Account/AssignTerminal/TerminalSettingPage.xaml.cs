@@ -1,9 +1,3 @@
-using Alsaren.vCloud.Apple.ViewModel;
-using Alsaren.vCloud.Common.Constant;
-using Alsaren.vCloud.Common.Entity;
-using Alsaren.vCloud.Common.Enumeration;
-using Alsaren.vCloud.Common.I18N;
-using Alsaren.vCloud.Protocol.Function;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
