@@ -66,7 +66,7 @@ namespace Syncfusion.XForms.Cards
         /// Carries one card's animation settings; each Allow flag turns on one kind of motion, so
         /// false leaves that property of the card as it is during the animation.
         /// </summary>
-        internal AnimationArgs(SfCardView cardView, bool allowTranslation, bool allowScaling, bool allowFading, bool hideOnDismiss = false)
+        internal AnimationArgs(SfCardView cardView, bool allowTranslation, bool allowScaling, bool allowFading = false, bool hideOnDismiss = false)
         {
             // The card is stored as given, with no null check, so a null card reaches whatever
             // code runs the animation.
@@ -76,8 +76,8 @@ namespace Syncfusion.XForms.Cards
             this.AllowTranslation = allowTranslation;
             this.AllowScaling = allowScaling;
             this.AllowFading = allowFading;
-            // HideOnDismiss defaults to false, so callers that omit it keep the card visible once
-            // its animation ends; only a dismissal that passes true hides it.
+            // AllowFading and HideOnDismiss default to false: callers that omit them leave the
+            // card's opacity alone and keep it visible once its animation ends.
             this.HideOnDismiss = hideOnDismiss;
         }
 
