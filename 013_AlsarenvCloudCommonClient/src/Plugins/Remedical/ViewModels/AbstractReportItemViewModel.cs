@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using ClientReportType = Alsaren.vCloud.Common.Client.Managers.vCloudClient.ReportType;
+using EnumOrgansMirror = Alsaren.vCloud.Protocol.Infrastructures.EnumOrgans;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {

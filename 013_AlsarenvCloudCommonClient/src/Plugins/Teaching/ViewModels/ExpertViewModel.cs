@@ -9,7 +9,6 @@ using Alsaren.vCloud.Common.Client.Helpers.Extensions;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.IUS.Common.Log;
-using DryIoc;
 using Alsaren.IUS.Common.Network;
 using Alsaren.IUS.Common.Client.Enums;
 using Alsaren.IUS.Common.Utilities;

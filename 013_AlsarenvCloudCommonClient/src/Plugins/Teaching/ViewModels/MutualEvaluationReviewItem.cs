@@ -1,4 +1,4 @@
-using Alsaren.vCloud.Protocol.Infrastructures; using Alsaren.vCloud.Protocol.Libraries.Interfaces;
+using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 { 

@@ -8,7 +8,6 @@ using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Enums;
-using Alsaren.vCloud.Common.Storage.Vid.Interfaces;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

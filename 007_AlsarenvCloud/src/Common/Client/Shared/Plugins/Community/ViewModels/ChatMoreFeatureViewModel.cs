@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
     /// Extra-actions panel of one chat. Each button hides the panel and then either opens a picker
     /// page whose result is sent to this chat, or starts a one-to-one call.
     /// </summary>
-    internal class ChatMoreFeatureViewModel : ViewModel
+    public class ChatMoreFeatureViewModel : ViewModel
     {
 
         private readonly LocalChatTable _localChatTable;

@@ -51,5 +51,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         public virtual void InitData()
         {
         }
+
+        /// <summary>
+        /// Reloads the role's data; roles with a refresh command override it.
+        /// </summary>
+        public virtual void OnRefresh(object obj)
+        {
+        }
+
+        /// <summary>
+        /// Shows or hides the refresh command of the role's page.
+        /// </summary>
+        protected virtual void ControlRefreshCommad(bool canShow)
+        {
+        }
     }
 }
