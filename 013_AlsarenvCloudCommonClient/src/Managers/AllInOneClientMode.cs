@@ -8,6 +8,7 @@ namespace Alsaren.vCloud.Common.Client.Managers
     public enum AllInOneClientMode
     {
         Local,
-        Remote
+        Remote,
+        Enterprise,
     }
 }

@@ -7,5 +7,7 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
     {
         Video,
         Audio,
+        RealTimeAudio,
+        VedioAudio,
     }
 }

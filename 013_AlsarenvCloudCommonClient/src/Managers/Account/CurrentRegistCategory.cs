@@ -10,5 +10,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
         /// </summary>
         Mobile,
         Email,
+        Phone,
     }
 }

@@ -7,6 +7,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
     {
         GeneralExit,
         ExitInRecient,
-        RemoteUserExitFromTrtc
+        RemoteUserExitFromTrtc,
+        RemoteUserExitFromRtmp,
     }
 }

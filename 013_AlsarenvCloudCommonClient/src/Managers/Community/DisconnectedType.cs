@@ -50,6 +50,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         /// The local client itself went offline.
         /// </summary>
         SelfClientOffline,
+        ResponseTimeout,
     }
 
 }

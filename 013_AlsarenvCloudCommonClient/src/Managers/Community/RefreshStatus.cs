@@ -13,6 +13,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         ClearRefresh,
         ImageTimeoutDuringLiving,
         TerminalRoomClosed,
-        WaitingToLoad
+        WaitingToLoad,
+        RetryDye,
     }
 }

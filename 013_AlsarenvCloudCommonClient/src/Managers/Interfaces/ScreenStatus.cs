@@ -12,6 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// 竖屏
         /// </summary>
-        Portrait
+        Portrait,
+        LandscapeLeft,
     }
 }

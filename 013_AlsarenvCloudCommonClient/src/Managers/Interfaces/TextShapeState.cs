@@ -10,6 +10,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         Create,
         Start,
-        Finished
+        Finished,
+        InputText,
     }
 }

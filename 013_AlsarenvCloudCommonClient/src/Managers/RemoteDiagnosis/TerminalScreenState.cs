@@ -13,5 +13,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
         /// 全屏
         /// </summary>
         FullScreen,
+        Normalized,
+        Single,
     }
 }

@@ -17,6 +17,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
         Hospital,
         Department,
         SmallSignature,
-        DefaultTemplateId
+        DefaultTemplateId,
+        Avatar,
     }
 }

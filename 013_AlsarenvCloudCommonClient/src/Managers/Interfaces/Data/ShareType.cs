@@ -9,6 +9,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
         /// Kinds of content that can be shared.
         /// </summary>
         Live,
-        ExamRecord
+        ExamRecord,
+        Consultation,
+        ExamImage,
+        WonderfulCase,
     }
 }

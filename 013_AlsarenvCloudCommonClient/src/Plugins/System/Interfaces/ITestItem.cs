@@ -36,6 +36,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.Interfaces
         /// <summary>
         /// 欠佳
         /// </summary>
-        Low
+        Low,
+        Hight,
     }
 }

@@ -23,6 +23,7 @@ namespace DisplayPlugin.Managers.Interfaces.Data
         /// 最後一幀轉回第0幀，再暫停0.5秒之後
         /// 再開始轉，這是第二次Cycle
         /// </summary>
-        SequentialCycle 
+        SequentialCycle,
+        AutoContinue, 
     }
 }

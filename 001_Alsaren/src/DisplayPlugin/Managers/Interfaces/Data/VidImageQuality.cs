@@ -13,6 +13,8 @@ namespace DisplayPlugin.Managers.Interfaces.Data
         /// <summary>
         /// 低畫質為512*512
         /// </summary>
-        Low
+        Low,
+        NoiseReduction,
+        Smooth,
     }
 }

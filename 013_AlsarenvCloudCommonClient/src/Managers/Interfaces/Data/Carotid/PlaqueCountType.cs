@@ -17,6 +17,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid
         /// <summary>
         /// 数量不为1
         /// </summary>
-        MultiPlaque
+        MultiPlaque,
+        None,
     }
 }

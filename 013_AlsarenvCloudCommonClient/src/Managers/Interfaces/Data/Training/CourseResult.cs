@@ -108,5 +108,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
         /// 报名时间到了,暂不支持预约课程,请创建立即上课的课程
         /// </summary>
         NoSupportApplyCourseMeeting,
+        OK,
+        Successful,
     }
 }

@@ -23,6 +23,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
         InstallPrinterDrive,
         DeletePrinter,
         GetMonitorRGB,
-        UpdateMonitorRGB
+        UpdateMonitorRGB,
+        GetProbeApplicationSetting,
     }
 }
