@@ -353,17 +353,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     }
 
     /// <summary>
-    /// Outcome of submitting an exam. Sent as its integer value.
-    /// </summary>
-    public enum ExamSubmitResultStatus
-    {
-        ExceedMaxNum,
-        Failed,
-        Network,
-        Success,
-    }
-
-    /// <summary>
     /// Labels a course video carries. Sent as its integer value.
     /// </summary>
     public enum VideoLabels
@@ -371,6 +360,65 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         允许绑定课件,
         公开课,
         禁止截图,
+    }
+
+    /// <summary>
+    /// What a banner opens, or what happened to a remote host. Sent as its integer value. No caller names a value.
+    /// </summary>
+    public enum OperationType
+    {
+    }
+
+    /// <summary>
+    /// Role of a member in a course. Sent as its integer value.
+    /// </summary>
+    public enum CourseRole
+    {
+        None,
+        Assistant,
+        Audience,
+        Guest,
+        LdapUser,
+        Lecturer,
+        LocalUser,
+        Participant,
+        Provider,
+        Student,
+        Teacher,
+        YisiUser,
+    }
+
+    /// <summary>
+    /// Order of a standardized video list. Sent as its integer value.
+    /// </summary>
+    public enum StandardizedVideoSortType
+    {
+        Hottest,
+        InstructorStandardized,
+        StudyTime,
+        UploadTime,
+    }
+
+    /// <summary>
+    /// Kind of terminal file a shared best case carries. Sent as its integer value. No caller names a value.
+    /// </summary>
+    public enum TerminalFileType
+    {
+    }
+
+    /// <summary>
+    /// Who may see a shared best case. Sent as its integer value. No caller names a value.
+    /// </summary>
+    public enum BestCasePermissions
+    {
+    }
+
+    /// <summary>
+    /// Edition of a remote-maintenance (Sonopost) terminal. Sent as its integer value.
+    /// </summary>
+    public enum SonopostVersonEnum
+    {
+        Commercialization,
     }
 
     /// <summary>

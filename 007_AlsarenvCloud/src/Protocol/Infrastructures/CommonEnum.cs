@@ -63,7 +63,51 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         UltrasoundMachine,
         Agent,
         VideoManager,
-        UltrasoundTeaching
+        UltrasoundTeaching,
+        // Values the newer client code names.
+        AdmissionAccess,
+        Alsaren,
+        Android,
+        Ark,
+        AuditorFollow,
+        BDATWAAS,
+        Browser,
+        Carotid,
+        Classroom,
+        Client,
+        ClientMode,
+        CloudReupload,
+        CommonMachine,
+        Computer,
+        Desktop,
+        FirstAidDevice,
+        HIS,
+        Hyperlink,
+        Imaging,
+        Ipad,
+        LocalStudy,
+        Management,
+        ManagerSite,
+        Mobile,
+        MobilePC,
+        Native,
+        PC,
+        Pad,
+        Pc,
+        PcSystem,
+        Phone,
+        Remedical,
+        RemoteClient,
+        Server,
+        StandAlone,
+        Standalone,
+        TerminalOnline,
+        Training,
+        UltraSonic,
+        UnknownDevice,
+        Usound,
+        Web,
+        Windows,
     }
 
     /// <summary>
@@ -95,6 +139,15 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         LoginTimeout,
         
         WrongRoleType,
+        // Values the newer client code names.
+        CannotVisitorLogin,
+        Disconnected,
+        LoginSuccess = Success,
+        None,
+        OK,
+        PasswordChanged,
+        ServerError,
+        Timeout,
     }
 
     /// <summary>
@@ -107,7 +160,10 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Terminal,
         User,
         AfterSalesUser,
-        UltrasoundTeaching
+        UltrasoundTeaching,
+        // Values the newer client code names.
+        Account,
+        UserNameAndPassword,
     }
 
     /// <summary>
@@ -121,7 +177,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         WrongAccount,
 
-        WrongPassword
+        WrongPassword,
+        // Values the newer client code names.
+        None,
     }
 
     /// <summary>
@@ -141,7 +199,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         FailPushMessage,
 
-        DeviceIsInSetting
+        DeviceIsInSetting,
+        // Values the newer client code names.
+        Ok,
     }
 
     public enum PosterImageFormat
@@ -187,7 +247,14 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         Qualified,
 
-        UnQualified
+        UnQualified,
+        // Values the newer client code names.
+        AllQualifiedWithQC,
+        NonQualified,
+        PartQualifiedWithQC,
+        Pending,
+        Unknown,
+        Unqualified,
     }
 
     public enum RecordFilterType
@@ -215,7 +282,13 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 全部
         /// </summary>
-        All
+        All,
+        // Values the newer client code names.
+        Checked,
+        Favorite,
+        Todo,
+        Unknown,
+        WorkList,
     }
 
     /// <summary>
@@ -296,7 +369,12 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 数据校准
         /// </summary>
-        UpdateMonitorRGB
+        UpdateMonitorRGB,
+        // Values the newer client code names.
+        ExecuteApis,
+        GetScreenShot,
+        PrintSetting,
+        ProbeApplication,
     }
 
     public enum ReportPosterState
@@ -328,6 +406,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 回退报告存储机制 
         /// </summary>
         ReportUrl,
+        // Values the newer client code names.
+        ReportStorage,
+        ReportWebSite,
     }
 
     /// <summary>
@@ -338,6 +419,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Student = 0,
         Assistant = 1,
         Teacher = 2,
+        // Values the newer client code names.
+        Expert,
+        OutpatientSpecialist,
     }
 
     /// <summary>
@@ -450,7 +534,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     public enum SpeakingState
     {
         Normal,
-        NoSpeaking
+        NoSpeaking,
+        // Values the newer client code names.
+        Allow,
+        CanSpeak,
+        NoSpeak,
     }
 
     /// <summary>
@@ -537,7 +625,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 自定义
         /// </summary>
-        Customize
+        Customize,
+        // Values the newer client code names.
+        Custom,
+        DateType1Month,
+        DateType7Days,
     }
     /// <summary>
     /// 统计项目
@@ -579,7 +671,18 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 各检查类型得检查量统计
         /// </summary>
-        CHECKCATEGORYS
+        CHECKCATEGORYS,
+        // Values the newer client code names.
+        ConsultationEvaluation,
+        DeviceCaseUploadRank,
+        DeviceModelRank,
+        DeviceReportUploadRank,
+        ExpertScreenshotRank,
+        ExportReportData,
+        MachineModel,
+        NatureReportUploadProportion,
+        ReportConsultationEvaluation,
+        TerminalData,
     }
 
     /// <summary>
@@ -656,7 +759,17 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 数据校准
         /// </summary>
-        UpdateMonitorRGB
+        UpdateMonitorRGB,
+        // Values the newer client code names.
+        ApplicationScript,
+        DownLoadSystemSetting,
+        ExecuteApi,
+        GetScreenShot,
+        SetPrinterConfig,
+        SystemSetting,
+        TryAllOption,
+        Upgrade,
+        UploadLog,
     }
 
     public enum TeacherState
@@ -665,7 +778,15 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         OnLine,
 
-        OffLine
+        OffLine,
+        // Values the newer client code names.
+        Deserted,
+        None,
+        NotOnLine,
+        Offline,
+        Online,
+        Presenting,
+        Started,
     }
 
     public enum TerminalAfterSalesState
@@ -683,21 +804,32 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         CourseRecorder,
 
-        VideoAdmin
+        VideoAdmin,
+        // Values the newer client code names.
+        Master,
+        Recorder,
+        Teacher,
     }
 
     public enum TrainingType
     {
         Course,
 
-        Video
+        Video,
+        // Values the newer client code names.
+        Courseware,
+        Direct,
+        OnLine,
     }
 
     public enum UserPermissions
     {
         High,
 
-        Low
+        Low,
+        // Values the newer client code names.
+        Imaging,
+        View,
     }
 
     /// <summary>
@@ -738,7 +870,19 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         TemperatureThirdPartyVid,
 
-        PpgThirdPartyVid
+        PpgThirdPartyVid,
+        // Values the newer client code names.
+        Active,
+        ActivityVideo,
+        Calc,
+        Cine,
+        DigitalImage,
+        Passive,
+        Picture,
+        Raw,
+        RawImage,
+        Video,
+        VideoId,
     }
 
     public enum VideoImportance
@@ -772,7 +916,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     {
         User,
 
-        Terminal
+        Terminal,
+        // Values the newer client code names.
+        WorkList,
     }
 
     /// <summary>

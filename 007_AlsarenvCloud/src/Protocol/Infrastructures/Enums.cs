@@ -17,7 +17,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Terminal,
         User,
         AfterSalesUser,
-        UltrasonicTeaching
+        UltrasonicTeaching,
+        // Values the newer client code names.
+        终端,
     }
 
     /// <summary>
@@ -64,7 +66,21 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 作废
         /// </summary>
-        Invalid = 3
+        Invalid = 3,
+        // Values the newer client code names.
+        Agree,
+        AlreadyHaveTheClass,
+        Applied,
+        Approved,
+        Exist,
+        Expecting,
+        InApproval,
+        None,
+        NotApproved,
+        NotExist,
+        NotPass,
+        Pass,
+        Rejected,
     }
 
     /// <summary>
@@ -115,7 +131,20 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 超过最大注册终端数量
         /// </summary>
-        ExccedMaxRegisterTerminalCount
+        ExccedMaxRegisterTerminalCount,
+        // Values the newer client code names.
+        CoverSubmittedFailed,
+        ExccedMaxRegisterTerminalNumber,
+        ExistIntermianlList,
+        FAIL,
+        Failed,
+        InternalError,
+        NoPermission,
+        NotExistError,
+        NotTerminal,
+        OK,
+        RequestTimeout,
+        TerminalPasswordError,
     }
 
     /// <summary>
@@ -169,6 +198,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// </summary>
         CarotidLeft = 0,
         CarotidRight,
+        // Values the newer client code names.
+        CCALeft3D,
+        CCARight3D,
+        Left_Carotid,
+        Right_Carotid,
     }
 
     /// <summary>
@@ -194,7 +228,13 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 终端 点播时的图片
         /// </summary>
-        TerminalTestChannel = 3
+        TerminalTestChannel = 3,
+        // Values the newer client code names.
+        Camera,
+        Channel1,
+        Live,
+        PullAndPush,
+        Terminal,
     }
 
     /// <summary>
@@ -245,6 +285,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         PC = 1,
         IOS = 2,
         Mac = 3,
+        // Values the newer client code names.
+        MacPC,
+        WindowsPC,
     }
 
     /// <summary>
@@ -264,7 +307,22 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 报告编辑
         /// </summary>
-        ReportEditor
+        ReportEditor,
+        // Values the newer client code names.
+        Admin,
+        BackgroundAdmin,
+        BlindReview,
+        Central,
+        ConsultationChairman,
+        ConsultationMonitor,
+        ConsultationPreSender,
+        Editor,
+        Expert,
+        None,
+        Primary,
+        Sub,
+        TerminalUser,
+        UnionDoctor,
     }
 
     /// <summary>
@@ -317,6 +375,25 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 会诊过期
         /// </summary>
         Expired = 8,
+        // Values the newer client code names.
+        Appointmented,
+        Awaiting,
+        Canceled,
+        Confirmed,
+        Done,
+        Finished,
+        InDiagnosis,
+        Modified,
+        Qualified,
+        QueuingToStart,
+        Reportting,
+        Sent,
+        UnAppointMented,
+        Unchecked,
+        Unqualified,
+        WaitingForConsultation,
+        WaitingForQC,
+        WithDraw,
     }
 
     /// <summary>
@@ -360,6 +437,18 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 收费课程。
         /// </summary>
         Fee = 2,
+        // Values the newer client code names.
+        Auditorium,
+        FeeBased,
+        Finished,
+        Invisible,
+        Invitation,
+        LicenseOverflow,
+        Meeting,
+        Private,
+        PublicForever,
+        PublicPasswd,
+        PublicPayment,
     }
 
     /// <summary>
@@ -395,7 +484,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 录播课程。
         /// </summary>
-        Recorder = 5
+        Recorder = 5,
+        // Values the newer client code names.
+        All,
+        Course,
+        Owned,
     }
 
     /// <summary>
@@ -447,7 +540,46 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 未批准。
         /// </summary>
-        NoApproval = 8
+        NoApproval = 8,
+        // Values the newer client code names.
+        Annoucement,
+        Apply,
+        Canceled,
+        Cancelled,
+        CheckedIn,
+        Course,
+        Deadline,
+        Deserted,
+        Doing,
+        End,
+        Ended,
+        Expired,
+        Finish,
+        Finished,
+        Going,
+        InClass,
+        InSession,
+        Info,
+        Initial,
+        Interrupted,
+        New,
+        NotPassed,
+        NotStart,
+        OnGoing,
+        Passed,
+        Pause,
+        Paused,
+        PreStarted,
+        Prepare,
+        Ready,
+        ReadyForMinutes,
+        Rehearsal,
+        Scheduled,
+        Start,
+        Stoping,
+        Study,
+        Suspended,
+        Unstarted,
     }
 
     /// <summary>
@@ -794,8 +926,96 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 更新显示器色彩值
         /// </summary>
-        UpdateMonitorRGB = 64
-
+        UpdateMonitorRGB = 64,
+        // Values the newer client code names.
+        ApiCanceled,
+        ApplyLicenseInvalidSystemDateResult,
+        ApplyLicenseSuccessSystemDateResult,
+        BeginToUpdateProbeAndApplication,
+        CancelPushPatch,
+        CannotContactRemoteMachine,
+        CompleteDownloadFilePath,
+        CompleteGetSetting,
+        ConfigLowVersion,
+        ConnectFail,
+        ConnectFailConnected,
+        ConnectionDisconnected,
+        DownloadFileCancelSuccess,
+        DownloadSystemSettingFail,
+        DownloadSystemSettingSuccess,
+        DownloadingLog,
+        DownloadingPrinterDriver,
+        EditSuccess,
+        ErrorGetVTerminalLog,
+        ExecuteApiCommandFailed,
+        ExecuteDownloadFilePath,
+        ExecuteErrorSystemSetting,
+        ExecuteProbeApplicationError,
+        ExecuteSystemSettingAccept,
+        ExecuteSystemSettingError,
+        ExecutingCancel,
+        ExecutingGetFile,
+        ExecutingPatching,
+        ExitProbe,
+        Finished,
+        GetApiFailed,
+        GetInstalledPrinters,
+        GetMonitorRBG,
+        GetProbeApplicationSetting,
+        GetScreenShotError,
+        GetScreenShotSuccess,
+        HeartbeatTimeoutDisconnect,
+        InstallPrinter,
+        InstallPrinterDriver,
+        MergePatch,
+        NetworkError,
+        NoMatchingTaskDetailType,
+        NoNeedUpdateProbe,
+        Normal,
+        NotGetSetting,
+        NotSupportPullCommand,
+        NotSupportPullFile,
+        NotifyThirdPartyDiconnect,
+        Null,
+        NullUpdateProbeAndApplication,
+        PatchFail,
+        PatchSuccess,
+        PatchVersionTooLow,
+        PingFalure,
+        PingSucceed,
+        PreparePatch,
+        PushPatch,
+        PushPatchDowloadAsset,
+        PushPatchUploadingFile,
+        ReadingFile,
+        RequestLog,
+        Restarted,
+        SONOPOSTAbnormalDisconnect,
+        SONOPOSTConnectedError,
+        SearchPrinter,
+        SendFileExceptionDisconnect,
+        SendPatch,
+        ServerError,
+        StartPatch,
+        Started,
+        TaskCanceling,
+        TaskReconnectError,
+        TerminalChildProcessNotReady,
+        TerminalDisconnected,
+        TerminalOffline,
+        TerminalVersionNotMatch,
+        Timeout,
+        TryAllOptionFailed,
+        UpdateAndExitResult,
+        UpdateMonitorRBG,
+        UpdateProbeAndApplicationCanceled,
+        UpdateProbeAndApplicationFailed,
+        UploadFailed,
+        UploadingPrinterDriver,
+        UserBusy,
+        WaitingSetNetwork,
+        WaitingTransfer,
+        WorkNormaly,
     }
 
 
@@ -819,7 +1039,14 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 不正常的解除连接。
         /// </summary>
-        Abnormal
+        Abnormal,
+        // Values the newer client code names.
+        HeartbeatTimeout,
+        NetworkInterruption,
+        OtherDeviceConnected,
+        SendFileException,
+        TerminalOffline,
+        UserThirdPartyConnectNotify,
     }
 
     /// <summary>
@@ -850,7 +1077,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 良恶性
         /// </summary>
-        BenignAndMalignant = 4
+        BenignAndMalignant = 4,
+        // Values the newer client code names.
+        Default,
+        Found,
+        None,
     }
 
     /// <summary>
@@ -1018,6 +1249,12 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 病灶大小
         /// </summary>
         LesionSize = 6,
+        // Values the newer client code names.
+        AbnormalCalcification,
+        Boundary,
+        ContentType,
+        Diagnosis,
+        Echo,
     }
 
     /// <summary>
@@ -1049,7 +1286,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 胆囊（GB）。
         /// </summary>
         Cholecyst,
-
+        // Values the newer client code names.
+        Carotids,
+        Thyroid,
     }
 
 
@@ -1078,8 +1317,13 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 已取消。
         /// </summary>
-        HasCancelled
-
+        HasCancelled,
+        // Values the newer client code names.
+        Deleted,
+        Ended,
+        FullySubmitted,
+        Over,
+        Unstart,
     }
 
     /// <summary>
@@ -1140,7 +1384,41 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 远程诊断
         /// </summary>
-        RemoteDiagnosis = 10
+        RemoteDiagnosis = 10,
+        // Values the newer client code names.
+        CameraOnEndoscope,
+        CarotidAnalysis,
+        CarotidComparison,
+        Chat,
+        ChatPage,
+        Cloud,
+        DartaCaseTrainning,
+        EndoScope,
+        ExitVisit,
+        Insight,
+        LivePreviewByDevice,
+        LiveSourceType,
+        LiveTalking,
+        Meeting,
+        MultiLive,
+        MultidisciplinaryDiscussion,
+        None,
+        Operating,
+        Peri,
+        Remote,
+        Robotics,
+        RtcChat,
+        ScriptEngineRemote,
+        SelfBuiltCaseCarouselMode,
+        StandardCaseCarouselMode,
+        TerminalLive,
+        TerminalPreviewLive,
+        UltrasonicMachineSetup,
+        Unkown,
+        WorkoutTrend,
+        Xr,
+        无效,
+        理论培训Webrtc,
     }
 
     /// <summary>
@@ -1177,7 +1455,10 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 女性。
         /// </summary>
-        Female = 2
+        Female = 2,
+        // Values the newer client code names.
+        None,
+        Uknown,
     }
 
     /// <summary>
@@ -1233,6 +1514,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// <summary>
         /// 低。
         /// </summary>
-        Low
+        Low,
+        // Values the newer client code names.
+        Preferred,
+        Speed,
     }
 }

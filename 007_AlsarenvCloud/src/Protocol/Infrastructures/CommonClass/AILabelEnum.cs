@@ -14,5 +14,16 @@ namespace Alsaren.vCloud.Protocol.Infrastructures.CommonClass
         BIRads4B,
         BIRads4C,
         BIRads5,
+        // Values the newer client code names.
+        BIRADS1,
+        BIRADS2,
+        BIRADS3,
+        BIRADS4A,
+        BIRADS4B,
+        BIRADS4C,
+        BIRADS5,
+        Lipoma,
+        None,
+        背景层,
     }
 }

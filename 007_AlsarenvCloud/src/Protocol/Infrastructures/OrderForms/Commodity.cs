@@ -13,7 +13,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures.OrderForms
         /// <summary>
         /// 视频
         /// </summary>
-        Video
+        Video,
+        // Values the newer client code names.
+        NormalApply,
     }
 
     /// <summary>
@@ -24,7 +26,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures.OrderForms
         /// <summary>
         /// 课时
         /// </summary>
-        Lesson
+        Lesson,
+        // Values the newer client code names.
+        Number,
     }
 
     /// <summary>
@@ -40,7 +44,9 @@ namespace Alsaren.vCloud.Protocol.Infrastructures.OrderForms
         /// <summary>
         /// 美金
         /// </summary>
-        USD
+        USD,
+        // Values the newer client code names.
+        CNY,
     }
 
     /// <summary>

@@ -14,5 +14,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Admin
         UserGroup = 6,
         DataPush = 7,
         PrinterDrive = 8,
+        // Values the newer client code names.
+        SerialNumber,
+        UserName,
     }
 }

@@ -104,5 +104,19 @@ namespace Alsaren.vCloud.Protocol.Messages.RegisterAccount
         /// 展示默认的密码
         /// </summary>
         ChangePasswordToDefaultOne,
+        // Values the newer client code names.
+        CommunicationFailed,
+        ConfirmPasswordIsInvalid,
+        EmailAddressIsRequired,
+        EmailAddressIsValid,
+        Fail,
+        Failed,
+        IncorrectEmailFormat,
+        IncorrectPhoneNumber,
+        PasswordIsRequired,
+        PhoneNumberIsRequired,
+        ServerError,
+        Success,
+        VerifyCodeIsRequired,
     }
 }

@@ -85,5 +85,15 @@ namespace Alsaren.vCloud.Protocol.Messages.RegisterAccount
         RegistFail,
 
         RegistSuccessful,
+        // Values the newer client code names.
+        CheckOk,
+        CommunicationFailed,
+        PasswordFormatError,
+        PasswordInvalid,
+        PasswordNotSame,
+        RegisterSuccess,
+        SendOk,
+        UserNameInvalid,
+        UserNameTooLong,
     }
 }

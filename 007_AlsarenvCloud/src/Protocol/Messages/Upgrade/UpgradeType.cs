@@ -9,6 +9,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Upgrade
 
         Agent,
 
-        Station
+        Station,
+        // Values the newer client code names.
+        Complete,
     }
 }

@@ -8,5 +8,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         Accept,
 
         Reject,
+        // Values the newer client code names.
+        Agree,
     }
 }

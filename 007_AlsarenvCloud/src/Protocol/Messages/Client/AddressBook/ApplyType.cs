@@ -8,5 +8,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         Friend,
 
         JoinGroup,
+        // Values the newer client code names.
+        BeFriend,
+        JoinInGroup,
+        UserAddress,
     }
 }

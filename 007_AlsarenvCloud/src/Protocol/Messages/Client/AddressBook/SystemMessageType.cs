@@ -14,5 +14,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         CreateGroup,
 
         DismissGroup,
+        // Values the newer client code names.
+        FriendApply,
+        GroupApply,
     }
 }

@@ -7,6 +7,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
     {
         RTMP,
 
-        RTC
+        RTC,
+        // Values the newer client code names.
+        Plugin,
     }
 }

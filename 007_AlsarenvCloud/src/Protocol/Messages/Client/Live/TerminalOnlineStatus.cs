@@ -7,6 +7,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
     {
         Online,
 
-        Offline
+        Offline,
+        // Values the newer client code names.
+        Invalid,
+        Live,
     }
 }

@@ -13,6 +13,28 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         /// <summary>
         /// 视频
         /// </summary>
-        Video
+        Video,
+        // Values the newer client code names.
+        AddMember,
+        Audio,
+        BasicMode,
+        ByAudioVideo,
+        Double,
+        Empty,
+        Fetcher,
+        Hand,
+        ImageTalking,
+        Live,
+        Member,
+        Multimedia,
+        None,
+        Picture,
+        RTMP,
+        Reverse,
+        Undefined,
+        Voice,
+        VoiceAndVideo,
+        VoiceOnly,
+        WebCam,
     }
 }

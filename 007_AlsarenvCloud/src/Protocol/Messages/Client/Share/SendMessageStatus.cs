@@ -9,6 +9,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Share
 
         Success,
 
-        TooOften
+        TooOften,
+        // Values the newer client code names.
+        Frequent,
     }
 }

@@ -7,6 +7,14 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     {
         VideoInputDevice,
 
-        TerminalLive
+        TerminalLive,
+        // Values the newer client code names.
+        Adapter,
+        Camera,
+        CameraDevice,
+        Capture,
+        Device,
+        Terminal,
+        TerminalRecordingDevice,
     }
 }

@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CredentialCode { get; set; }
 
         [MessageMember(TrainingTagId.MyCourseRole)]
-        public string MyCourseRole { get; set; }
+        public CourseRole MyCourseRole { get; set; }
 
         [MessageMember(TrainingTagId.CourseNotice)]
         public string CourseNotice { get; set; }

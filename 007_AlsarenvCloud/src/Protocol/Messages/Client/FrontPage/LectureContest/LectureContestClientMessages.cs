@@ -98,7 +98,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string ImageToken { get; set; }
 
         [MessageMember(FrontPageTagId.OperationType)]
-        public string OperationType { get; set; }
+        public OperationType OperationType { get; set; }
 
         [MessageMember(FrontPageTagId.BindingId)]
         public string BindingId { get; set; }
@@ -1004,7 +1004,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class NewCreateExamScoreClientResult : DictionaryMessage
     {
         [MessageMember(FrontPageTagId.ExamSubmitResultStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ExamSubmitResultStatus ExamSubmitResultStatus { get; set; }
+        public Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.ExamSubmitResultStatus ExamSubmitResultStatus { get; set; }
 
         public static NewCreateExamScoreClientResult Convert(Message message)
         {

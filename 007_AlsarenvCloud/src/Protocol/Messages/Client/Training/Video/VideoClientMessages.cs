@@ -50,10 +50,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string VideoToken { get; set; }
 
         [MessageMember(VideoTagId.FileType)]
-        public string FileType { get; set; }
+        public TerminalFileType FileType { get; set; }
 
         [MessageMember(VideoTagId.Permissions)]
-        public VideoPermissions Permissions { get; set; }
+        public BestCasePermissions Permissions { get; set; }
 
         public static AddShareBestCaseRequest1 Convert(Message message)
         {
@@ -146,7 +146,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string UserId { get; set; }
 
         [MessageMember(VideoTagId.SortType)]
-        public string SortType { get; set; }
+        public StandardizedVideoSortType SortType { get; set; }
 
         [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassId)]
         public List<string> ClassIds { get; set; }
