@@ -595,5 +595,11 @@ namespace Alsaren.vCloud.Protocol
         /// 教学角色类型
         /// </summary>
         TrainingRoleType = 120117,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        GetStorageServerResult2,
+        ServerUrl,
+        StorageType,
+        Config,
     }
 }

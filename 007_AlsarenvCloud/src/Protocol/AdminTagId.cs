@@ -470,8 +470,5 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         GetStorageServerRequest2,
-        GetStorageServerResult2,
-        StorageType,
-        Config,
     }
 }

@@ -430,10 +430,13 @@ namespace Alsaren.vCloud.Protocol
         AssistantIds,
         GuestId,
         GuestIds,
+        ChannelDatas,
         FindCourseByIdRequest1,
         FindCourseByIdResult1,
+        Course,
         FindCoursesByFilterRequest3,
         GetCoursesSuccess3,
         TrainingMeetingShareViewResult,
+        LiveTerminals,
     }
 }

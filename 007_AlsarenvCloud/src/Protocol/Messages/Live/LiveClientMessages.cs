@@ -292,6 +292,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     [MessageClass(LiveVideoTagId.MuteVideoUserChangeNotification)]
     public class MuteVideoUserChangeNotification : DictionaryMessage
     {
+        [MessageMember(LiveVideoTagId.RoomId)]
+        public string RoomId { get; set; }
+
+        [MessageListMember(LiveVideoTagId.MuteVideoUsers, LiveVideoTagId.MuteVideoUser)]
+        public List<string> MuteVideoUsers { get; set; }
+
         public static MuteVideoUserChangeNotification Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<MuteVideoUserChangeNotification>(message);
@@ -335,6 +341,30 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     }
 
     /// <summary>
+    /// Item: share info.
+    /// </summary>
+    [MessageClass(LiveVideoTagId.ShareInfoMessage)]
+    public class ShareInfoMessage : DictionaryMessage
+    {
+        [MessageMember(LiveVideoTagId.CurrentShareState)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareStates CurrentShareState { get; set; }
+
+        [MessageMember(LiveVideoTagId.CurrentMemberId)]
+        public string CurrentMemberId { get; set; }
+
+        [MessageMember(LiveVideoTagId.CurrentShareType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType CurrentShareType { get; set; }
+
+        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+
+        public static ShareInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ShareInfoMessage>(message);
+        }
+    }
+
+    /// <summary>
     /// Notification: terminal room closed.
     /// </summary>
     [MessageClass(LiveVideoTagId.TerminalRoomClosedNotification)]
@@ -367,6 +397,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     [MessageClass(LiveVideoTagId.TrainingMeetingChangedNotification)]
     public class TrainingMeetingChangedNotification : DictionaryMessage
     {
+        [MessageMember(LiveVideoTagId.RoomId)]
+        public string RoomId { get; set; }
+
+        [MessageListMember(LiveVideoTagId.Members, LiveVideoTagId.TrainingMeetingMemberInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Live.TrainingMeetingMemberInfoMessage> Members { get; set; }
+
         public static TrainingMeetingChangedNotification Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<TrainingMeetingChangedNotification>(message);
@@ -382,6 +418,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.State)]
         public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
 
+        [MessageMember(LiveVideoTagId.IntegerRoomId)]
+        public int IntegerRoomId { get; set; }
+
+        [MessageListMember(LiveVideoTagId.Members, LiveVideoTagId.TrainingMeetingMemberInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Live.TrainingMeetingMemberInfoMessage> Members { get; set; }
+
+        [MessageMember(LiveVideoTagId.AppId)]
+        public int AppId { get; set; }
+
+        [MessageMember(LiveVideoTagId.ShareInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Live.ShareInfoMessage ShareInfo { get; set; }
+
         public static TrainingMeetingLiveResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<TrainingMeetingLiveResult>(message);
@@ -394,6 +442,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     [MessageClass(LiveVideoTagId.TrainingMeetingMemberInfoMessage)]
     public class TrainingMeetingMemberInfoMessage : DictionaryMessage
     {
+        [MessageMember(LiveVideoTagId.OperationType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
+
         [MessageMember(LiveVideoTagId.Id)]
         public string Id { get; set; }
 
@@ -424,6 +475,27 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     [MessageClass(LiveVideoTagId.TrainingMeetingShareViewNotification)]
     public class TrainingMeetingShareViewNotification : DictionaryMessage
     {
+        [MessageMember(LiveVideoTagId.RoomId)]
+        public string RoomId { get; set; }
+
+        [MessageMember(LiveVideoTagId.ShareStates)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareStates ShareStates { get; set; }
+
+        [MessageMember(LiveVideoTagId.MemberId)]
+        public string MemberId { get; set; }
+
+        [MessageMember(LiveVideoTagId.MemberName)]
+        public string MemberName { get; set; }
+
+        [MessageMember(LiveVideoTagId.ShareType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType ShareType { get; set; }
+
+        [MessageMember(LiveVideoTagId.RoleType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+
+        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+
         public static TrainingMeetingShareViewNotification Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<TrainingMeetingShareViewNotification>(message);

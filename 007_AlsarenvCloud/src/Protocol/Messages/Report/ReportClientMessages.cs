@@ -44,15 +44,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers result2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersResult2)]
-    internal class GetReportServersResult2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersResult
+    internal class GetReportServersResult2 : DictionaryMessage
     {
         [MessageMember(ReportTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public string StorageType { get; set; }
 
         [MessageMember(ReportTagId.StorageConfig)]
         public string StorageConfig { get; set; }
 
-        public static new GetReportServersResult2 Convert(Message message)
+        [MessageListMember(ReportTagId.EntityMessages, ReportTagId.ServerInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.ServerInfoMessage> EntityMessages { get; set; }
+
+        public static GetReportServersResult2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetReportServersResult2>(message);
         }
@@ -62,8 +65,20 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// new report info message4.
     /// </summary>
     [MessageClass(ReportTagId.NewReportInfoMessage4)]
-    public class NewReportInfoMessage4 : Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage
+    public class NewReportInfoMessage4 : DictionaryMessage
     {
+        [MessageMember(ReportTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(ReportTagId.Template)]
+        public string Template { get; set; }
+
+        [MessageListMember(ReportTagId.ReportElementValues, ReportTagId.ReportElement)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.ReportElementMessage> ReportElementValues { get; set; }
+
+        [MessageListMember(ReportTagId.PreviewImages, ReportTagId.ReportImageInfo)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.ReportImageInfoMessage> PreviewImages { get; set; }
+
         [MessageMember(ReportTagId.ReportMeasureElementValues)]
         public string ReportMeasureElementValues { get; set; }
 
@@ -79,7 +94,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         [MessageMember(ReportTagId.QualityType)]
         public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
 
-        public static new NewReportInfoMessage4 Convert(Message message)
+        public static NewReportInfoMessage4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<NewReportInfoMessage4>(message);
         }
@@ -89,15 +104,48 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// report patient info message1.
     /// </summary>
     [MessageClass(ReportTagId.ReportPatientInfoMessage1)]
-    internal class ReportPatientInfoMessage1 : Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage
+    internal class ReportPatientInfoMessage1 : DictionaryMessage
     {
+        [MessageMember(ReportTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(ReportTagId.PatientId)]
+        public string PatientId { get; set; }
+
+        [MessageMember(ReportTagId.FirstName)]
+        public string FirstName { get; set; }
+
+        [MessageMember(ReportTagId.Birthday)]
+        public DateTime? Birthday { get; set; }
+
+        [MessageMember(ReportTagId.IsMale)]
+        public bool? IsMale { get; set; }
+
+        [MessageMember(ReportTagId.Height)]
+        public float? Height { get; set; }
+
+        [MessageMember(ReportTagId.Weight)]
+        public float? Weight { get; set; }
+
         [MessageMember(ReportTagId.Age)]
         public string Age { get; set; }
+
+        [MessageMember(ReportTagId.LastName)]
+        public string LastName { get; set; }
 
         [MessageMember(ReportTagId.AnimalDetail)]
         public Alsaren.vCloud.Protocol.Messages.Report.AnimalDetailMessage AnimalDetail { get; set; }
 
-        public static new ReportPatientInfoMessage1 Convert(Message message)
+        [MessageMember(ReportTagId.PatientUrInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientURInfoMessage PatientUrInfo { get; set; }
+
+        [MessageMember(ReportTagId.PatientGynInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientGYNInfoMessage PatientGynInfo { get; set; }
+
+        [MessageMember(ReportTagId.PatientObInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientOBInfoMessage PatientObInfo { get; set; }
+
+        public static ReportPatientInfoMessage1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ReportPatientInfoMessage1>(message);
         }

@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Upgrade
         public Alsaren.vCloud.Protocol.Messages.Upgrade.UpgradePlatform Platform { get; set; }
 
         [MessageMember(UpgradeTagId.Type)]
-        public UpgradeType Type { get; set; }
+        public Alsaren.vCloud.Protocol.Messages.Upgrade.UpgradeType Type { get; set; }
 
         [MessageMember(UpgradeTagId.CurrentVersion)]
         public string CurrentVersion { get; set; }

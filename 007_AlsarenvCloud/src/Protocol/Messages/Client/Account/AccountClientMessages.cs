@@ -8,6 +8,66 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Protocol.Messages.Client.Account
 {
     /// <summary>
+    /// Item: assigned terminal info.
+    /// </summary>
+    [MessageClass(AccountTagId.AssignedTerminalInfoMessage)]
+    public class AssignedTerminalInfoMessage : DictionaryMessage
+    {
+        [MessageMember(AccountTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(AccountTagId.Description)]
+        public string Description { get; set; }
+
+        [MessageMember(AccountTagId.TerminalIsOnline)]
+        public bool TerminalIsOnline { get; set; }
+
+        [MessageMember(AccountTagId.TerminalName)]
+        public string TerminalName { get; set; }
+
+        [MessageMember(AccountTagId.TerminalModel)]
+        public string TerminalModel { get; set; }
+
+        [MessageMember(AccountTagId.OrganizationId)]
+        public string OrganizationId { get; set; }
+
+        [MessageMember(AccountTagId.OrganizationDescription)]
+        public string OrganizationDescription { get; set; }
+
+        [MessageMember(AccountTagId.FileToken)]
+        public string FileToken { get; set; }
+
+        [MessageMember(AccountTagId.OrganizationName)]
+        public string OrganizationName { get; set; }
+
+        [MessageMember(AccountTagId.CreatorUserId)]
+        public string CreatorUserId { get; set; }
+
+        [MessageMember(AccountTagId.SupportLive)]
+        public bool SupportLive { get; set; }
+
+        [MessageMember(AccountTagId.IsRecommendedPoster)]
+        public bool IsRecommendedPoster { get; set; }
+
+        [MessageMember(AccountTagId.CameraLiveEnabled)]
+        public bool CameraLiveEnabled { get; set; }
+
+        [MessageMember(AccountTagId.TerminalLiveEnabled)]
+        public bool TerminalLiveEnabled { get; set; }
+
+        [MessageMember(AccountTagId.UniquedId)]
+        public string UniquedId { get; set; }
+
+        [MessageMember(AccountTagId.IsVirtualDevice)]
+        public bool IsVirtualDevice { get; set; }
+
+        public static AssignedTerminalInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<AssignedTerminalInfoMessage>(message);
+        }
+    }
+
+    /// <summary>
     /// Request: find screenshot organization.
     /// </summary>
     [MessageClass(AccountTagId.FindScreenshotOrganizationRequest)]
@@ -53,18 +113,78 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     /// get account detail info success8.
     /// </summary>
     [MessageClass(AccountTagId.GetAccountDetailInfoSuccess8)]
-    internal class GetAccountDetailInfoSuccess8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoSuccess5
+    internal class GetAccountDetailInfoSuccess8 : DictionaryMessage
     {
+        [MessageMember(AccountTagId.HospitalMessage)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Account.HospitalMessage HospitalMessage { get; set; }
+
         [MessageMember(AccountTagId.ElectronSignUrl)]
         public string ElectronSignUrl { get; set; }
 
         [MessageListMember(AccountTagId.ReportTemplates, AccountTagId.ReportTemplateInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ReportTemplateInfoMessage> ReportTemplates { get; set; }
 
+        [MessageMember(AccountTagId.NickName)]
+        public string NickName { get; set; }
+
+        [MessageMember(AccountTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(AccountTagId.FullName)]
+        public string FullName { get; set; }
+
+        [MessageMember(AccountTagId.Avatar)]
+        public string Avatar { get; set; }
+
+        [MessageMember(AccountTagId.SmallAvatar)]
+        public byte[] SmallAvatar { get; set; }
+
+        [MessageMember(AccountTagId.Region)]
+        public string Region { get; set; }
+
+        [MessageMember(AccountTagId.Phone)]
+        public string Phone { get; set; }
+
+        [MessageMember(AccountTagId.Email)]
+        public string Email { get; set; }
+
+        [MessageMember(AccountTagId.UserType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.UserTypes UserType { get; set; }
+
+        [MessageMember(AccountTagId.GenderType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.GenderType GenderType { get; set; }
+
+        [MessageMember(AccountTagId.Hospital)]
+        public string Hospital { get; set; }
+
+        [MessageMember(AccountTagId.Department)]
+        public string Department { get; set; }
+
+        [MessageMember(AccountTagId.UserPermission)]
+        public Alsaren.vCloud.Protocol.Infrastructures.UserPermissions UserPermission { get; set; }
+
+        [MessageMember(AccountTagId.RoleType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.RoleType RoleType { get; set; }
+
+        [MessageMember(AccountTagId.ConsultationRoleType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.ConsultationRoleType ConsultationRoleType { get; set; }
+
+        [MessageMember(AccountTagId.TrainingRoleType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TrainingRoleType TrainingRoleType { get; set; }
+
+        [MessageListMember(AccountTagId.AssignedTerminals, AccountTagId.AssignedTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.AssignedTerminalInfoMessage> AssignedTerminals { get; set; }
+
+        [MessageListMember(AccountTagId.AssignedOrganizations, CommonTagId.OrganizationInfo)]
+        public List<Alsaren.vCloud.Protocol.Messages.Common.OrganBaseInfoMessage> AssignedOrganizations { get; set; }
+
+        [MessageListMember(AccountTagId.AssignedFeatures, AdminTagId.Application)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ApplicationInfoMessage> AssignedFeatures { get; set; }
+
         [MessageMember(AccountTagId.DefaultTemplateId)]
         public string DefaultTemplateId { get; set; }
 
-        public static new GetAccountDetailInfoSuccess8 Convert(Message message)
+        public static GetAccountDetailInfoSuccess8 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetAccountDetailInfoSuccess8>(message);
         }

@@ -22,16 +22,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// <summary>
     /// get storage server result2.
     /// </summary>
-    [MessageClass(AdminTagId.GetStorageServerResult2)]
-    internal class GetStorageServerResult2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerResult
+    [MessageClass(AddressBookTagId.GetStorageServerResult2)]
+    public class GetStorageServerResult2 : DictionaryMessage
     {
-        [MessageMember(AdminTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        [MessageMember(AddressBookTagId.ServerUrl)]
+        public string ServerUrl { get; set; }
 
-        [MessageMember(AdminTagId.Config)]
+        [MessageMember(AddressBookTagId.StorageType)]
+        public string StorageType { get; set; }
+
+        [MessageMember(AddressBookTagId.Config)]
         public string Config { get; set; }
 
-        public static new GetStorageServerResult2 Convert(Message message)
+        public static GetStorageServerResult2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetStorageServerResult2>(message);
         }

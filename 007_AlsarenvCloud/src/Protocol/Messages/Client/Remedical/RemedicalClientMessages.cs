@@ -503,7 +503,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         public double QualityControlScore { get; set; }
 
         [MessageMember(RemedicalTagId.ImageLocaltionMessage)]
-        public string ImageLocaltionMessage { get; set; }
+        public DictionaryMessage ImageLocaltionMessage { get; set; }
 
         [MessageMember(RemedicalTagId.Carotid3DInfo)]
         public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfoMessage Carotid3DInfo { get; set; }

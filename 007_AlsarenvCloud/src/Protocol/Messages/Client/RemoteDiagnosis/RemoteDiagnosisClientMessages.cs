@@ -412,51 +412,6 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.CreateAppointmentRequest1)]
     public class CreateAppointmentRequest1 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.CreateAppointmentRequest
     {
-        [MessageMember(RemoteDiagnosisTagsId.Name)]
-        public string Name { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.Gender)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.Age)]
-        public string Age { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.Id)]
-        public string Id { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.ContactInfo)]
-        public string ContactInfo { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.History)]
-        public string History { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.PrimaryDiagnosis)]
-        public string PrimaryDiagnosis { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.HospitalId)]
-        public string HospitalId { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.ExpertId)]
-        public string ExpertId { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.AppointDate)]
-        public DateTime AppointDate { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.InspectionItems)]
-        public string InspectionItems { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
-        public string TerminalId { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.DeviceModel)]
-        public string DeviceModel { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.Birthday)]
-        public DateTime Birthday { get; set; }
-
-        [MessageMember(RemoteDiagnosisTagsId.CreatorId)]
-        public string CreatorId { get; set; }
-
         [MessageMember(RemoteDiagnosisTagsId.ScanDoctor)]
         public string ScanDoctor { get; set; }
 
@@ -1529,10 +1484,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public FeatureSource FeatureSource { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public LoginSource Source { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
         public string TerminalId { get; set; }
@@ -1601,10 +1556,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public FeatureSource FeatureSource { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public LoginSource Source { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }

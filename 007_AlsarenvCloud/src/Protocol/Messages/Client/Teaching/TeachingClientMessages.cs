@@ -116,12 +116,27 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find user class details result2.
     /// </summary>
     [MessageClass(TeachingTagId.FindUserClassDetailsResult2)]
-    public class FindUserClassDetailsResult2 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindUserClassDetailsResult
+    public class FindUserClassDetailsResult2 : DictionaryMessage
     {
+        [MessageMember(TeachingTagId.SelectedClassId)]
+        public string SelectedClassId { get; set; }
+
+        [MessageMember(TeachingTagId.Classes)]
+        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ClassMessage> Classes { get; set; }
+
+        [MessageMember(TeachingTagId.AppliedStudents)]
+        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
+
+        [MessageMember(TeachingTagId.SelectedClassAssistants)]
+        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
+
+        [MessageMember(TeachingTagId.SelectedClassStudents)]
+        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
+
         [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> TeachingUserInfos { get; set; }
 
-        public static new FindUserClassDetailsResult2 Convert(Message message)
+        public static FindUserClassDetailsResult2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindUserClassDetailsResult2>(message);
         }

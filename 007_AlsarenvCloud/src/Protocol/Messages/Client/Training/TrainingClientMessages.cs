@@ -35,13 +35,76 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// course message3.
     /// </summary>
     [MessageClass(TrainingTagId.CourseMessage3)]
-    internal class CourseMessage3 : Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2
+    internal class CourseMessage3 : DictionaryMessage
     {
+        [MessageMember(TrainingTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(TrainingTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(TrainingTagId.Information)]
+        public string Information { get; set; }
+
+        [MessageMember(TrainingTagId.Price)]
+        public float Price { get; set; }
+
+        [MessageMember(TrainingTagId.State)]
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseState State { get; set; }
+
+        [MessageMember(TrainingTagId.StarTime)]
+        public DateTime StarTime { get; set; }
+
+        [MessageMember(TrainingTagId.Duration)]
+        public int Duration { get; set; }
+
+        [MessageMember(TrainingTagId.Deadline)]
+        public DateTime Deadline { get; set; }
+
+        [MessageMember(TrainingTagId.ApplyState)]
+        public Alsaren.vCloud.Protocol.Infrastructures.ApplyState ApplyState { get; set; }
+
+        [MessageMember(TrainingTagId.LiveDataSourceType)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.LiveDataSourceType LiveDataSourceType { get; set; }
+
+        [MessageMember(TrainingTagId.TerminalId)]
+        public string TerminalId { get; set; }
+
+        [MessageMember(TrainingTagId.TeacherMessage)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.TeacherMessage TeacherMessage { get; set; }
+
+        [MessageMember(TrainingTagId.ConversationId)]
+        public string ConversationId { get; set; }
+
+        [MessageMember(TrainingTagId.Poster)]
+        public string Poster { get; set; }
+
+        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentId)]
+        public List<string> StudentIds { get; set; }
+
+        [MessageMember(TrainingTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
+        [MessageMember(TrainingTagId.CourseAvailability)]
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseAvailability CourseAvailability { get; set; }
+
+        [MessageMember(TrainingTagId.TeacherState)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TeacherState TeacherState { get; set; }
+
+        [MessageMember(TrainingTagId.StartInAdvance)]
+        public bool StartInAdvance { get; set; }
+
+        [MessageMember(TrainingTagId.CurrencyType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.OrderForms.CurrencyType CurrencyType { get; set; }
+
+        [MessageMember(TrainingTagId.IsPaid)]
+        public bool IsPaid { get; set; }
+
         [MessageMember(TrainingTagId.CredentialCode)]
         public string CredentialCode { get; set; }
 
         [MessageMember(TrainingTagId.MyCourseRole)]
-        public CourseRole MyCourseRole { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseRole MyCourseRole { get; set; }
 
         [MessageMember(TrainingTagId.CourseNotice)]
         public string CourseNotice { get; set; }
@@ -55,7 +118,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberId)]
         public IEnumerable<string> MeetingMemberIds { get; set; }
 
-        public static new CourseMessage3 Convert(Message message)
+        [MessageListMember(TrainingTagId.ChannelDatas, TrainingTagId.ChannelMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.ChannelMessage> ChannelDatas { get; set; }
+
+        public static CourseMessage3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<CourseMessage3>(message);
         }
@@ -77,9 +143,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id result1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdResult1)]
-    internal class FindCourseByIdResult1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdResult
+    internal class FindCourseByIdResult1 : DictionaryMessage
     {
-        public static new FindCourseByIdResult1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2 Course { get; set; }
+
+        public static FindCourseByIdResult1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCourseByIdResult1>(message);
         }
@@ -101,9 +170,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// get courses success3.
     /// </summary>
     [MessageClass(TrainingTagId.GetCoursesSuccess3)]
-    internal class GetCoursesSuccess3 : Alsaren.vCloud.Protocol.Messages.Client.Training.GetCoursesSuccess2
+    internal class GetCoursesSuccess3 : DictionaryMessage
     {
-        public static new GetCoursesSuccess3 Convert(Message message)
+        [MessageListMember(TrainingTagId.Courses, TrainingTagId.CourseMessage2)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2> Courses { get; set; }
+
+        public static GetCoursesSuccess3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetCoursesSuccess3>(message);
         }
@@ -115,6 +187,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.TrainingMeetingShareViewResult)]
     public class TrainingMeetingShareViewResult : DictionaryMessage
     {
+        [MessageMember(TrainingTagId.State)]
+        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+
+        [MessageListMember(TrainingTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+
         public static TrainingMeetingShareViewResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<TrainingMeetingShareViewResult>(message);

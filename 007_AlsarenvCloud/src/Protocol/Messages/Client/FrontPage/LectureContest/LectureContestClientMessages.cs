@@ -23,7 +23,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime CreateTime { get; set; }
 
         [MessageMember(FrontPageTagId.LearningMinutes)]
-        public string LearningMinutes { get; set; }
+        public int LearningMinutes { get; set; }
 
         [MessageMember(FrontPageTagId.Duration)]
         public int Duration { get; set; }
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime EndTime { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         [MessageMember(FrontPageTagId.HasPassScore)]
         public bool HasPassScore { get; set; }
@@ -167,10 +167,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Subject { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         [MessageMember(FrontPageTagId.SubjectType)]
-        public string SubjectType { get; set; }
+        public int SubjectType { get; set; }
 
         [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
         public List<string> Images { get; set; }
@@ -260,13 +260,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Name { get; set; }
 
         [MessageMember(FrontPageTagId.Ranking)]
-        public string Ranking { get; set; }
+        public int Ranking { get; set; }
 
         [MessageMember(FrontPageTagId.HospitalName)]
         public string HospitalName { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         public static ExamRankInfoMessage Convert(Message message)
         {
@@ -512,7 +512,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime EndTime { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.LimitCount)]
         public int LimitCount { get; set; }
@@ -527,7 +527,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public bool HasPassScore { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         public static FindExamPaperByIdResult2ExamPaperMessage Convert(Message message)
         {
@@ -566,13 +566,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Id { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.ExamTotalCount)]
         public int ExamTotalCount { get; set; }
 
         [MessageMember(FrontPageTagId.ExamTotalScore)]
-        public string ExamTotalScore { get; set; }
+        public double ExamTotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.CorrectCount)]
         public int CorrectCount { get; set; }
@@ -581,10 +581,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int SubmitCount { get; set; }
 
         [MessageMember(FrontPageTagId.Ranking)]
-        public string Ranking { get; set; }
+        public int Ranking { get; set; }
 
         [MessageMember(FrontPageTagId.ExamState)]
-        public string ExamState { get; set; }
+        public int ExamState { get; set; }
 
         [MessageListMember(FrontPageTagId.RankInfoes, FrontPageTagId.ExamRankInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamRankInfoMessage> RankInfoes { get; set; }
@@ -617,7 +617,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int LimitCount { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.TotalCount)]
         public int TotalCount { get; set; }
@@ -626,7 +626,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Content { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         [MessageMember(FrontPageTagId.HasPassScore)]
         public bool HasPassScore { get; set; }
@@ -677,7 +677,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindLectureContestEntryInfoResult : DictionaryMessage
     {
         [MessageMember(FrontPageTagId.Scored)]
-        public string Scored { get; set; }
+        public bool Scored { get; set; }
 
         [MessageMember(FrontPageTagId.Entry)]
         public Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.EntryMessage Entry { get; set; }
@@ -1073,10 +1073,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Subject { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         [MessageMember(FrontPageTagId.SubjectType)]
-        public string SubjectType { get; set; }
+        public int SubjectType { get; set; }
 
         [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
         public List<string> Images { get; set; }

@@ -155,9 +155,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new get reports success4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsSuccess4)]
-    internal class NewGetReportsSuccess4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsSuccess
+    public class NewGetReportsSuccess4 : DictionaryMessage
     {
-        public static new NewGetReportsSuccess4 Convert(Message message)
+        [MessageListMember(ReportTagId.Reports, ReportTagId.NewReportInfo)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage> Reports { get; set; }
+
+        public static NewGetReportsSuccess4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<NewGetReportsSuccess4>(message);
         }
@@ -254,7 +257,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     public class ReportMeasureTagMessage : DictionaryMessage
     {
         [MessageMember(ReportTagId.AvailableMethods)]
-        public string AvailableMethods { get; set; }
+        public string[] AvailableMethods { get; set; }
 
         [MessageMember(ReportTagId.BaseType)]
         public string BaseType { get; set; }

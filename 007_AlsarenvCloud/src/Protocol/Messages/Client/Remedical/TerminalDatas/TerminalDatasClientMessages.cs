@@ -26,9 +26,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas success9.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasSuccess9)]
-    internal class GetPatientRecordDatasSuccess9 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasSuccess4
+    internal class GetPatientRecordDatasSuccess9 : DictionaryMessage
     {
-        public static new GetPatientRecordDatasSuccess9 Convert(Message message)
+        [MessageListMember(RemedicalTagId.Datas, RemedicalTagId.ImageData7Message)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageData7Message> Datas { get; set; }
+
+        [MessageListMember(RemedicalTagId.Carotid3DDatas, RemedicalTagId.Carotid3DInfo1)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfo1Message> Carotid3DDatas { get; set; }
+
+        public static GetPatientRecordDatasSuccess9 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetPatientRecordDatasSuccess9>(message);
         }

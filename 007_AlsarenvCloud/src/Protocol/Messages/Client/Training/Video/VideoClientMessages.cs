@@ -50,10 +50,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string VideoToken { get; set; }
 
         [MessageMember(VideoTagId.FileType)]
-        public TerminalFileType FileType { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.TerminalFileType FileType { get; set; }
 
         [MessageMember(VideoTagId.Permissions)]
-        public BestCasePermissions Permissions { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.BestCasePermissions Permissions { get; set; }
 
         public static AddShareBestCaseRequest1 Convert(Message message)
         {
@@ -146,7 +146,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string UserId { get; set; }
 
         [MessageMember(VideoTagId.SortType)]
-        public StandardizedVideoSortType SortType { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.StandardizedVideoSortType SortType { get; set; }
 
         [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassId)]
         public List<string> ClassIds { get; set; }
