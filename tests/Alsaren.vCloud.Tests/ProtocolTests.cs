@@ -14,7 +14,8 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public void MessageWithListMemberIsWrittenAndReadBack()
         {
-            ClientTagsInitializer.Initialize();
+            // ClientTagsInitializer.Initialize swallows a failing registration; this call lets it surface.
+            TransferMessageHelper.RegisterTagsByMessageType(RegisteredEnums(), typeof(ClientTagsInitializer).Assembly.GetTypes().Where(t => typeof(Message).IsAssignableFrom(t)));
             var sent = new GetObjectStorageTokenInfoListResult
             {
                 ResultList = new List<ObjectStorageTokenInfoMessage>
@@ -45,6 +46,56 @@ namespace Alsaren.vCloud.Tests
                 .GroupBy(x => x.id).Where(g => g.Select(x => x.name.Split('.')[0]).Distinct().Count() > 1)
                 .Select(g => string.Join(", ", g.Select(x => x.name)));
             Assert.Empty(clashes);
+        }
+
+        [Fact]
+        public void EachTagIdCarriesOneWireType()
+        {
+            // A reader accepts a field only with the type its tag was registered with first, so a tag shared by
+            // members of different wire types silently drops the later ones.
+            var registered = RegisteredEnums();
+            var seen = new Dictionary<int, (string Kind, string Where)>();
+            var clashes = new List<string>();
+            foreach (var type in typeof(ClientTagsInitializer).Assembly.GetTypes().Where(t => typeof(Message).IsAssignableFrom(t)))
+            {
+                var cls = type.GetCustomAttributes(typeof(CustomMessageAttribute), true).Cast<CustomMessageAttribute>().FirstOrDefault();
+                if (cls == null || !registered.Contains(cls.TagEnum.GetType())) continue;
+                foreach (var p in type.GetProperties())
+                    foreach (CustomMessageAttribute a in p.GetCustomAttributes(typeof(CustomMessageAttribute), true))
+                    {
+                        Check(a.TagId, Kind(p.PropertyType), type.Name + "." + p.Name);
+                        // Message items may share a member's tag (WorkOrderMessage says so); scalar items may not.
+                        if (a is MessageListMemberAttribute l && p.PropertyType.IsGenericType && Kind(p.PropertyType.GetGenericArguments()[0]) != "Dictionary")
+                            Check(l.SubTagId, Kind(p.PropertyType.GetGenericArguments()[0]), type.Name + "." + p.Name + "[]");
+                    }
+            }
+            Assert.Empty(clashes);
+
+            void Check(int id, string kind, string where)
+            {
+                if (kind == null) return;
+                if (seen.TryGetValue(id, out var first) && first.Kind != kind) clashes.Add($"{id}: {first.Where} ({first.Kind}) vs {where} ({kind})");
+                else if (!seen.ContainsKey(id)) seen[id] = (kind, where);
+            }
+        }
+
+        private static System.Type[] RegisteredEnums() =>
+            (System.Type[])typeof(ClientTagsInitializer).GetField("_registerTypes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+
+        private static string Kind(System.Type t)
+        {
+            t = System.Nullable.GetUnderlyingType(t) ?? t;
+            if (t == typeof(string)) return "String";
+            if (t == typeof(int) || t == typeof(short) || t.IsEnum) return "Integer";
+            if (t == typeof(long)) return "Long";
+            if (t == typeof(double)) return "Double";
+            if (t == typeof(float)) return "Float";
+            if (t == typeof(bool)) return "Bool";
+            if (t == typeof(System.DateTime)) return "DateTime";
+            if (t == typeof(byte[]) || t == typeof(IBuffer)) return "Binary";
+            if (t.BaseType == typeof(DictionaryMessage)) return "Dictionary";
+            if (typeof(System.Collections.IEnumerable).IsAssignableFrom(t)) return "List";
+            return null;
         }
     }
 }

@@ -417,6 +417,7 @@ namespace Alsaren.vCloud.Protocol
         FindScreenshotOrganizationResult,
         Organizations,
         GetAccountDetailInfoRequest8,
+        GetAccountDetailInfoRequest8AccountId,
         GetAccountDetailInfoSuccess8,
         ElectronSignUrl,
         ReportTemplates,

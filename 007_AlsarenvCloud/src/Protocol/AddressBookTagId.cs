@@ -597,6 +597,7 @@ namespace Alsaren.vCloud.Protocol
         TrainingRoleType = 120117,
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        GetStorageServerRequest2,
         GetStorageServerResult2,
         ServerUrl,
         StorageType,

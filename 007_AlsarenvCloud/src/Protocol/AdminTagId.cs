@@ -467,8 +467,5 @@ namespace Alsaren.vCloud.Protocol
         VideoCategories,
         VistorName,
         WithdrawFeatureFromAllUsersRequest,
-
-        // Tags of the newer client messages (the client layer's requests, replies and notifications).
-        GetStorageServerRequest2,
     }
 }

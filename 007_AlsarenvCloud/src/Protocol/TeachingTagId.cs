@@ -349,6 +349,9 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         FindAnswerSheetsByAccountIdRequest4,
+        IsMarkingEndsItem,
+        IsMarkingEnds,
+        ClassIdsItem,
         ClassIds,
         FindDistributionRecordsRequest3,
         FindShareBestCasesByIdsRequest,

@@ -363,6 +363,21 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     }
 
     /// <summary>
+    /// Where a terminal record was made. Sent as its integer value.
+    /// </summary>
+    public enum TerminalRecordSource
+    {
+        SonoSite,
+    }
+
+    /// <summary>
+    /// Kind of an upgrade package. Sent as its integer value. No caller names a value.
+    /// </summary>
+    public enum UpgradeTypeEnum
+    {
+    }
+
+    /// <summary>
     /// What a banner opens, or what happened to a remote host. Sent as its integer value. No caller names a value.
     /// </summary>
     public enum OperationType

@@ -59,6 +59,45 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
     }
 
     /// <summary>
+    /// enter terminal multi live requset.
+    /// </summary>
+    [MessageClass(LiveVideoTagId.EnterTerminalMultiLiveRequset)]
+    public class EnterTerminalMultiLiveRequset : ClientRequestMessage
+    {
+        [MessageMember(LiveVideoTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(LiveVideoTagId.TerminalId)]
+        public string TerminalId { get; set; }
+
+        [MessageMember(LiveVideoTagId.Source)]
+        public LoginSource Source { get; set; }
+
+        [MessageMember(LiveVideoTagId.FeatureSource)]
+        public FeatureSource FeatureSource { get; set; }
+
+        [MessageMember(LiveVideoTagId.MessageId)]
+        public string MessageId { get; set; }
+
+        [MessageMember(LiveVideoTagId.ChatTableId)]
+        public string ChatTableId { get; set; }
+
+        [MessageMember(LiveVideoTagId.UserName)]
+        public string UserName { get; set; }
+
+        [MessageMember(LiveVideoTagId.IsTeacher)]
+        public bool IsTeacher { get; set; }
+
+        [MessageMember(LiveVideoTagId.IsManuallyFromRetry)]
+        public bool IsManuallyFromRetry { get; set; }
+
+        public static EnterTerminalMultiLiveRequset Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<EnterTerminalMultiLiveRequset>(message);
+        }
+    }
+
+    /// <summary>
     /// Reply: enter terminal multi live.
     /// </summary>
     [MessageClass(LiveVideoTagId.EnterTerminalMultiLiveResult)]

@@ -58,7 +58,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.RoomId)]
         public string RoomId { get; set; }
 
-        [MessageListMember(LiveVideoTagId.UserIds, LiveVideoTagId.UserId)]
+        [MessageListMember(LiveVideoTagId.UserIds, LiveVideoTagId.UserIdsItem)]
         public List<string> UserIds { get; set; }
 
         public static ChatPendingMemberTimeoutNotification Convert(Message message)
@@ -161,19 +161,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public List<Alsaren.vCloud.Protocol.Messages.Live.LiveChannelInfoMessage> Channels { get; set; }
 
         [MessageMember(LiveVideoTagId.OperationType)]
-        public string OperationType { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
 
         [MessageMember(LiveVideoTagId.IsMergeChannel)]
         public bool IsMergeChannel { get; set; }
 
         [MessageMember(LiveVideoTagId.LiveProtocol)]
-        public string LiveProtocol { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveVideoTagId.IntegerRoomId)]
-        public string IntegerRoomId { get; set; }
+        public int IntegerRoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalIntegerRoomId)]
-        public string TerminalIntegerRoomId { get; set; }
+        public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.State)]
         public int State { get; set; }
@@ -295,7 +295,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.RoomId)]
         public string RoomId { get; set; }
 
-        [MessageListMember(LiveVideoTagId.MuteVideoUsers, LiveVideoTagId.MuteVideoUser)]
+        [MessageListMember(LiveVideoTagId.MuteVideoUsers, LiveVideoTagId.MuteVideoUsersItem)]
         public List<string> MuteVideoUsers { get; set; }
 
         public static MuteVideoUserChangeNotification Convert(Message message)
@@ -355,8 +355,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.CurrentShareType)]
         public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType CurrentShareType { get; set; }
 
-        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }
 
         public static ShareInfoMessage Convert(Message message)
         {
@@ -493,8 +493,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.RoleType)]
         public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
 
-        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+        [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }
 
         public static TrainingMeetingShareViewNotification Convert(Message message)
         {

@@ -164,12 +164,33 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     /// login request4.
     /// </summary>
     [MessageClass(LoginTagId.LoginRequest4)]
-    public class LoginRequest4 : Alsaren.vCloud.Protocol.Messages.Login.LoginRequest2
+    public class LoginRequest4 : ClientRequestMessage
     {
+        [MessageMember(LoginTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(LoginTagId.Password)]
+        public string Password { get; set; }
+
+        [MessageMember(LoginTagId.Source)]
+        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+
+        [MessageMember(LoginTagId.ClientId)]
+        public string ClientId { get; set; }
+
         [MessageMember(LoginTagId.VerifyCode)]
         public string VerifyCode { get; set; }
 
-        public static new LoginRequest4 Convert(Message message)
+        [MessageMember(LoginTagId.ClientVersion)]
+        public string ClientVersion { get; set; }
+
+        [MessageMember(LoginTagId.Force)]
+        public bool Force { get; set; }
+
+        [MessageMember(LoginTagId.Type)]
+        public Alsaren.vCloud.Protocol.Infrastructures.LoginType Type { get; set; }
+
+        public static LoginRequest4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<LoginRequest4>(message);
         }
@@ -183,6 +204,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     {
         [MessageMember(LoginTagId.Code)]
         public string Code { get; set; }
+
+        [MessageMember(LoginTagId.Value)]
+        public string Value { get; set; }
 
         public static RegisterConfigMessage Convert(Message message)
         {

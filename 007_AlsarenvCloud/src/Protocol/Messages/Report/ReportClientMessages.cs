@@ -32,9 +32,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers request2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersRequest2)]
-    internal class GetReportServersRequest2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersRequest
+    public class GetReportServersRequest2 : ClientRequestMessage
     {
-        public static new GetReportServersRequest2 Convert(Message message)
+        [MessageListMember(ReportTagId.ServerTypes, ReportTagId.ServerTypesItem)]
+        public List<Alsaren.vCloud.Protocol.Infrastructures.ReportServerType> ServerTypes { get; set; }
+
+        public static GetReportServersRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetReportServersRequest2>(message);
         }
@@ -47,7 +50,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     internal class GetReportServersResult2 : DictionaryMessage
     {
         [MessageMember(ReportTagId.StorageType)]
-        public string StorageType { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
 
         [MessageMember(ReportTagId.StorageConfig)]
         public string StorageConfig { get; set; }
@@ -65,36 +68,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// new report info message4.
     /// </summary>
     [MessageClass(ReportTagId.NewReportInfoMessage4)]
-    public class NewReportInfoMessage4 : DictionaryMessage
+    internal class NewReportInfoMessage4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewReportInfoMessage3
     {
-        [MessageMember(ReportTagId.Id)]
-        public string Id { get; set; }
-
-        [MessageMember(ReportTagId.Template)]
-        public string Template { get; set; }
-
-        [MessageListMember(ReportTagId.ReportElementValues, ReportTagId.ReportElement)]
-        public List<Alsaren.vCloud.Protocol.Messages.Report.ReportElementMessage> ReportElementValues { get; set; }
-
-        [MessageListMember(ReportTagId.PreviewImages, ReportTagId.ReportImageInfo)]
-        public List<Alsaren.vCloud.Protocol.Messages.Report.ReportImageInfoMessage> PreviewImages { get; set; }
-
-        [MessageMember(ReportTagId.ReportMeasureElementValues)]
-        public string ReportMeasureElementValues { get; set; }
-
-        [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
-        public List<string> TagCodeList { get; set; }
-
-        [MessageMember(ReportTagId.Organ)]
-        public EnumOrgans Organ { get; set; }
-
         [MessageMember(ReportTagId.QualifiedState)]
         public Alsaren.vCloud.Protocol.Infrastructures.QualifiedState QualifiedState { get; set; }
 
         [MessageMember(ReportTagId.QualityType)]
         public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
 
-        public static NewReportInfoMessage4 Convert(Message message)
+        public static new NewReportInfoMessage4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<NewReportInfoMessage4>(message);
         }
@@ -116,18 +98,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         public string FirstName { get; set; }
 
         [MessageMember(ReportTagId.Birthday)]
-        public DateTime? Birthday { get; set; }
+        public DateTime Birthday { get; set; }
 
         [MessageMember(ReportTagId.IsMale)]
-        public bool? IsMale { get; set; }
+        public bool IsMale { get; set; }
 
         [MessageMember(ReportTagId.Height)]
-        public float? Height { get; set; }
+        public float Height { get; set; }
 
         [MessageMember(ReportTagId.Weight)]
-        public float? Weight { get; set; }
+        public float Weight { get; set; }
 
-        [MessageMember(ReportTagId.Age)]
+        [MessageMember(ReportTagId.ReportPatientInfoMessage1Age)]
         public string Age { get; set; }
 
         [MessageMember(ReportTagId.LastName)]

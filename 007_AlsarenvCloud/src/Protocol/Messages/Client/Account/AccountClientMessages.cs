@@ -101,9 +101,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     /// get account detail info request8.
     /// </summary>
     [MessageClass(AccountTagId.GetAccountDetailInfoRequest8)]
-    internal class GetAccountDetailInfoRequest8 : Alsaren.vCloud.Protocol.Messages.Client.Account.GetAccountDetailInfoRequest5
+    public class GetAccountDetailInfoRequest8 : ClientRequestMessage
     {
-        public static new GetAccountDetailInfoRequest8 Convert(Message message)
+        [MessageMember(AccountTagId.GetAccountDetailInfoRequest8AccountId)]
+        public string AccountId { get; set; }
+
+        public static GetAccountDetailInfoRequest8 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetAccountDetailInfoRequest8>(message);
         }

@@ -10,10 +10,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// <summary>
     /// get storage server request2.
     /// </summary>
-    [MessageClass(AdminTagId.GetStorageServerRequest2)]
-    internal class GetStorageServerRequest2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerRequest
+    [MessageClass(AddressBookTagId.GetStorageServerRequest2)]
+    public class GetStorageServerRequest2 : ClientRequestMessage
     {
-        public static new GetStorageServerRequest2 Convert(Message message)
+        public static GetStorageServerRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetStorageServerRequest2>(message);
         }
@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         public string ServerUrl { get; set; }
 
         [MessageMember(AddressBookTagId.StorageType)]
-        public string StorageType { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
 
         [MessageMember(AddressBookTagId.Config)]
         public string Config { get; set; }

@@ -11,12 +11,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
     /// find terminals request5.
     /// </summary>
     [MessageClass(LiveVideoTagId.FindTerminalsRequest5)]
-    public class FindTerminalsRequest5 : Alsaren.vCloud.Protocol.Messages.Client.Live.FindTerminalsRequest3
+    public class FindTerminalsRequest5 : ClientRequestMessage
     {
+        [MessageMember(LiveVideoTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(LiveVideoTagId.FindString)]
+        public string FindString { get; set; }
+
         [MessageMember(LiveVideoTagId.HasVirtual)]
         public bool HasVirtual { get; set; }
 
-        public static new FindTerminalsRequest5 Convert(Message message)
+        public static FindTerminalsRequest5 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindTerminalsRequest5>(message);
         }

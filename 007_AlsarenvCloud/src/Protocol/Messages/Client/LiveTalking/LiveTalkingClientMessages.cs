@@ -311,7 +311,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientPullUrl { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalIntegerRoomId)]
-        public string TerminalIntegerRoomId { get; set; }
+        public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
@@ -740,7 +740,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalIntegerRoomId)]
-        public string TerminalIntegerRoomId { get; set; }
+        public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.State)]
         public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
@@ -928,7 +928,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         [MessageMember(LiveTalkingTagId.GuestTrainingPushUrl)]
         public string GuestTrainingPushUrl { get; set; }
 
-        [MessageListMember(LiveTalkingTagId.OnlineMembers, LiveTalkingTagId.OnlineMember)]
+        [MessageListMember(LiveTalkingTagId.OnlineMembers, LiveTalkingTagId.OnlineMembersItem)]
         public IReadOnlyList<string> OnlineMembers { get; set; }
 
         public static TrainningLiveChatResult Convert(Message message)

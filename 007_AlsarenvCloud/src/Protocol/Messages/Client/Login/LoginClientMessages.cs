@@ -11,12 +11,30 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Login
     /// client login request3.
     /// </summary>
     [MessageClass(LoginTagId.ClientLoginRequest3)]
-    public class ClientLoginRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Login.ClientLoginRequest2
+    public class ClientLoginRequest3 : ClientRequestMessage
     {
+        [MessageMember(LoginTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(LoginTagId.Password)]
+        public string Password { get; set; }
+
+        [MessageMember(LoginTagId.Source)]
+        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+
+        [MessageMember(LoginTagId.ClientId)]
+        public string ClientId { get; set; }
+
+        [MessageMember(LoginTagId.ClientVersion)]
+        public string ClientVersion { get; set; }
+
+        [MessageMember(LoginTagId.Force)]
+        public bool Force { get; set; }
+
         [MessageMember(LoginTagId.FreeLoginToken)]
         public string FreeLoginToken { get; set; }
 
-        public static new ClientLoginRequest3 Convert(Message message)
+        public static ClientLoginRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ClientLoginRequest3>(message);
         }

@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.AddQualityControlRequest2)]
     public class AddQualityControlRequest2 : ClientRequestMessage
     {
-        [MessageMember(RemedicalTagId.TerminalDataId)]
+        [MessageMember(RemedicalTagId.AddQualityControlRequest2TerminalDataId)]
         public string TerminalDataId { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]
@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.DeleteQualityControlRequest)]
     public class DeleteQualityControlRequest : ClientRequestMessage
     {
-        [MessageMember(RemedicalTagId.TerminalDataId)]
+        [MessageMember(RemedicalTagId.DeleteQualityControlRequestTerminalDataId)]
         public string TerminalDataId { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]
@@ -304,7 +304,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.GetQualityControlByDataIdRequest2)]
     public class GetQualityControlByDataIdRequest2 : ClientRequestMessage
     {
-        [MessageMember(RemedicalTagId.TerminalDataId)]
+        [MessageMember(RemedicalTagId.GetQualityControlByDataIdRequest2TerminalDataId)]
         public string TerminalDataId { get; set; }
 
         public static GetQualityControlByDataIdRequest2 Convert(Message message)
@@ -481,6 +481,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.ImageData7Message)]
     internal class ImageData7Message : DictionaryMessage
     {
+        [MessageMember(RemedicalTagId.PatientInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage1 PatientInfo { get; set; }
+
+        [MessageMember(RemedicalTagId.QualityControlScore)]
+        public double QualityControlScore { get; set; }
+
         [MessageMember(RemedicalTagId.Id)]
         public string Id { get; set; }
 
@@ -498,9 +504,6 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
 
         [MessageMember(RemedicalTagId.QualityControlCount)]
         public int QualityControlCount { get; set; }
-
-        [MessageMember(RemedicalTagId.QualityControlScore)]
-        public double QualityControlScore { get; set; }
 
         [MessageMember(RemedicalTagId.ImageLocaltionMessage)]
         public DictionaryMessage ImageLocaltionMessage { get; set; }
@@ -541,7 +544,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.PackingReportRequest)]
     public class PackingReportRequest : ClientRequestMessage
     {
-        [MessageListMember(RemedicalTagId.TerminalRecordIds, RemedicalTagId.TerminalRecordId)]
+        [MessageListMember(RemedicalTagId.TerminalRecordIds, RemedicalTagId.TerminalRecordIdsItem)]
         public List<string> TerminalRecordIds { get; set; }
 
         [MessageMember(RemedicalTagId.UserId)]
@@ -592,7 +595,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.UpdateQualityControlRequest2)]
     public class UpdateQualityControlRequest2 : ClientRequestMessage
     {
-        [MessageMember(RemedicalTagId.TerminalDataId)]
+        [MessageMember(RemedicalTagId.UpdateQualityControlRequest2TerminalDataId)]
         public string TerminalDataId { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]

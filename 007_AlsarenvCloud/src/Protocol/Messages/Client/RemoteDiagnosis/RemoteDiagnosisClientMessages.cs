@@ -187,7 +187,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.QualityType)]
         public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
 
-        [MessageListMember(RemoteDiagnosisTagsId.ImageTokens, RemoteDiagnosisTagsId.ImageToken)]
+        [MessageListMember(RemoteDiagnosisTagsId.ImageTokens, RemoteDiagnosisTagsId.ImageTokensItem)]
         public List<string> ImageTokens { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.VideoInfos, RemoteDiagnosisTagsId.VideoTokenInfoMessage)]
@@ -410,12 +410,57 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// create appointment request1.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.CreateAppointmentRequest1)]
-    public class CreateAppointmentRequest1 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.CreateAppointmentRequest
+    public class CreateAppointmentRequest1 : ClientRequestMessage
     {
+        [MessageMember(RemoteDiagnosisTagsId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Gender)]
+        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Age)]
+        public string Age { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ContactInfo)]
+        public string ContactInfo { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.History)]
+        public string History { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.PrimaryDiagnosis)]
+        public string PrimaryDiagnosis { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.HospitalId)]
+        public string HospitalId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ExpertId)]
+        public string ExpertId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.AppointDate)]
+        public DateTime AppointDate { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.InspectionItems)]
+        public string InspectionItems { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
+        public string TerminalId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.DeviceModel)]
+        public string DeviceModel { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Birthday)]
+        public DateTime Birthday { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.CreatorId)]
+        public string CreatorId { get; set; }
+
         [MessageMember(RemoteDiagnosisTagsId.ScanDoctor)]
         public string ScanDoctor { get; set; }
 
-        public static new CreateAppointmentRequest1 Convert(Message message)
+        public static CreateAppointmentRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<CreateAppointmentRequest1>(message);
         }
@@ -445,7 +490,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.DeleteConsultationEvaluateClientRequest)]
     public class DeleteConsultationEvaluateClientRequest : ClientRequestMessage
     {
-        [MessageListMember(RemoteDiagnosisTagsId.Ids, RemoteDiagnosisTagsId.Id)]
+        [MessageListMember(RemoteDiagnosisTagsId.Ids, RemoteDiagnosisTagsId.IdsItem)]
         public List<string> Ids { get; set; }
 
         public static DeleteConsultationEvaluateClientRequest Convert(Message message)
@@ -475,7 +520,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.DeleteFollowUpVisitInfoClientRequest)]
     public class DeleteFollowUpVisitInfoClientRequest : ClientRequestMessage
     {
-        [MessageListMember(RemoteDiagnosisTagsId.Ids, RemoteDiagnosisTagsId.Id)]
+        [MessageListMember(RemoteDiagnosisTagsId.Ids, RemoteDiagnosisTagsId.IdsItem)]
         public List<string> Ids { get; set; }
 
         public static DeleteFollowUpVisitInfoClientRequest Convert(Message message)
@@ -544,7 +589,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.RoomId)]
         public string RoomId { get; set; }
 
-        [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, RemoteDiagnosisTagsId.RecipientId)]
+        [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, RemoteDiagnosisTagsId.RecipientIdsItem)]
         public List<string> RecipientIds { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LoginSource)]
@@ -823,7 +868,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.GetConsultationEvaluateByIdsClientRequest)]
     public class GetConsultationEvaluateByIdsClientRequest : ClientRequestMessage
     {
-        [MessageListMember(RemoteDiagnosisTagsId.ConsultationRecordIds, RemoteDiagnosisTagsId.ConsultationRecordId)]
+        [MessageListMember(RemoteDiagnosisTagsId.ConsultationRecordIds, RemoteDiagnosisTagsId.ConsultationRecordIdsItem)]
         public List<string> ConsultationRecordIds { get; set; }
 
         public static GetConsultationEvaluateByIdsClientRequest Convert(Message message)
@@ -911,9 +956,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// get hospitals request2.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.GetHospitalsRequest2)]
-    public class GetHospitalsRequest2 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.GetHospitalsRequest
+    public class GetHospitalsRequest2 : ClientRequestMessage
     {
-        public static new GetHospitalsRequest2 Convert(Message message)
+        [MessageMember(RemoteDiagnosisTagsId.UserId)]
+        public string UserId { get; set; }
+
+        public static GetHospitalsRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetHospitalsRequest2>(message);
         }
@@ -1280,12 +1328,27 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// send consultation image request2.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.SendConsultationImageRequest2)]
-    public class SendConsultationImageRequest2 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.SendConsultationImageRequest
+    public class SendConsultationImageRequest2 : ClientRequestMessage
     {
+        [MessageMember(RemoteDiagnosisTagsId.ConsultationRecordId)]
+        public string ConsultationRecordId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageId)]
+        public string ImageId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageType)]
+        public string ImageType { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageData)]
+        public byte[] ImageData { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ReportEditorId)]
+        public string ReportEditorId { get; set; }
+
         [MessageMember(RemoteDiagnosisTagsId.ImageUploader)]
         public string ImageUploader { get; set; }
 
-        public static new SendConsultationImageRequest2 Convert(Message message)
+        public static SendConsultationImageRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<SendConsultationImageRequest2>(message);
         }
@@ -1564,7 +1627,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }
 
-        [MessageListMember(RemoteDiagnosisTagsId.TerminalIds, RemoteDiagnosisTagsId.TerminalId)]
+        [MessageListMember(RemoteDiagnosisTagsId.TerminalIds, RemoteDiagnosisTagsId.TerminalIdsItem)]
         public List<string> TerminalIds { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ConsulationRecordId)]
@@ -1583,12 +1646,57 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     /// update appointment request1.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.UpdateAppointmentRequest1)]
-    public class UpdateAppointmentRequest1 : Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.UpdateAppointmentRequest
+    public class UpdateAppointmentRequest1 : ClientRequestMessage
     {
+        [MessageMember(RemoteDiagnosisTagsId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Gender)]
+        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Age)]
+        public string Age { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.Birthday)]
+        public DateTime Birthday { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.PatientId)]
+        public string PatientId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ContactInfo)]
+        public string ContactInfo { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.History)]
+        public string History { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.PrimaryDiagnosis)]
+        public string PrimaryDiagnosis { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.HospitalId)]
+        public string HospitalId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ExpertId)]
+        public string ExpertId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.AppointDate)]
+        public DateTime AppointDate { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.InspectionItems)]
+        public string InspectionItems { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.DeviceModel)]
+        public string DeviceModel { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
+        public string TerminalId { get; set; }
+
         [MessageMember(RemoteDiagnosisTagsId.ScanDoctor)]
         public string ScanDoctor { get; set; }
 
-        public static new UpdateAppointmentRequest1 Convert(Message message)
+        public static UpdateAppointmentRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<UpdateAppointmentRequest1>(message);
         }
@@ -1663,8 +1771,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.UpdateShiftsRequest)]
     public class UpdateShiftsRequest : ClientRequestMessage
     {
-        [MessageMember(RemoteDiagnosisTagsId.Shifts)]
-        public string Shifts { get; set; }
+        [MessageListMember(RemoteDiagnosisTagsId.Shifts, AccountTagId.ShiftMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ShiftMessage> Shifts { get; set; }
 
         public static UpdateShiftsRequest Convert(Message message)
         {

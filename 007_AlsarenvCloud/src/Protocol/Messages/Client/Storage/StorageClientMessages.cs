@@ -44,6 +44,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageTokenInfoListRequest)]
     public class GetObjectStorageTokenInfoListRequest : ClientRequestMessage
     {
+        [MessageListMember(StorageTagId.RequestList, StorageTagId.GetObjectStorageTokenInfoRequest)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Storage.GetObjectStorageTokenInfoRequest> RequestList { get; set; }
+
+        [MessageMember(StorageTagId.StorageNode)]
+        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+
         public static GetObjectStorageTokenInfoListRequest Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageTokenInfoListRequest>(message);
@@ -56,6 +62,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageTokenInfoListResult)]
     public class GetObjectStorageTokenInfoListResult : DictionaryMessage
     {
+        [MessageListMember(StorageTagId.ResultList, StorageTagId.ObjectStorageTokenInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Storage.ObjectStorageTokenInfoMessage> ResultList { get; set; }
+
         public static GetObjectStorageTokenInfoListResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageTokenInfoListResult>(message);
@@ -68,6 +77,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageTokenInfoRequest)]
     public class GetObjectStorageTokenInfoRequest : ClientRequestMessage
     {
+        [MessageMember(StorageTagId.FilePath)]
+        public string FilePath { get; set; }
+
+        [MessageMember(StorageTagId.FileName)]
+        public string FileName { get; set; }
+
+        [MessageMember(StorageTagId.Method)]
+        public string Method { get; set; }
+
+        [MessageMember(StorageTagId.StorageNode)]
+        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+
         public static GetObjectStorageTokenInfoRequest Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageTokenInfoRequest>(message);
@@ -80,6 +101,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageTokenInfoResult)]
     public class GetObjectStorageTokenInfoResult : DictionaryMessage
     {
+        [MessageMember(StorageTagId.FileUrl)]
+        public string FileUrl { get; set; }
+
+        [MessageMember(StorageTagId.Authorization)]
+        public string Authorization { get; set; }
+
         public static GetObjectStorageTokenInfoResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageTokenInfoResult>(message);
@@ -92,6 +119,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageUrlRequest)]
     public class GetObjectStorageUrlRequest : ClientRequestMessage
     {
+        [MessageMember(StorageTagId.FileName)]
+        public string FileName { get; set; }
+
+        [MessageMember(StorageTagId.StorageNode)]
+        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+
         public static GetObjectStorageUrlRequest Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageUrlRequest>(message);
@@ -104,9 +137,39 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     [MessageClass(StorageTagId.GetObjectStorageUrlResult)]
     public class GetObjectStorageUrlResult : DictionaryMessage
     {
+        [MessageMember(StorageTagId.FileUrl)]
+        public string FileUrl { get; set; }
+
+        [MessageMember(StorageTagId.FileName)]
+        public string FileName { get; set; }
+
         public static GetObjectStorageUrlResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetObjectStorageUrlResult>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: object storage token info.
+    /// </summary>
+    [MessageClass(StorageTagId.ObjectStorageTokenInfoMessage)]
+    public class ObjectStorageTokenInfoMessage : DictionaryMessage
+    {
+        [MessageMember(StorageTagId.Authorization)]
+        public string Authorization { get; set; }
+
+        [MessageMember(StorageTagId.FileName)]
+        public string FileName { get; set; }
+
+        [MessageMember(StorageTagId.FilePath)]
+        public string FilePath { get; set; }
+
+        [MessageMember(StorageTagId.FileUrl)]
+        public string FileUrl { get; set; }
+
+        public static ObjectStorageTokenInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ObjectStorageTokenInfoMessage>(message);
         }
     }
 }

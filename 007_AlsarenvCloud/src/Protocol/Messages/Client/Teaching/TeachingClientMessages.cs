@@ -11,12 +11,27 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find answer sheets by account id request4.
     /// </summary>
     [MessageClass(TeachingTagId.FindAnswerSheetsByAccountIdRequest4)]
-    public class FindAnswerSheetsByAccountIdRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindAnswerSheetsByAccountIdRequest2
+    public class FindAnswerSheetsByAccountIdRequest4 : ClientRequestMessage
     {
-        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        [MessageMember(TeachingTagId.TeacherId)]
+        public string TeacherId { get; set; }
+
+        [MessageListMember(TeachingTagId.IsMarkingEnds, TeachingTagId.IsMarkingEndsItem)]
+        public List<bool> IsMarkingEnds { get; set; }
+
+        [MessageMember(TeachingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TeachingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
-        public static new FindAnswerSheetsByAccountIdRequest4 Convert(Message message)
+        [MessageMember(TeachingTagId.Keyword)]
+        public string Keyword { get; set; }
+
+        public static FindAnswerSheetsByAccountIdRequest4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindAnswerSheetsByAccountIdRequest4>(message);
         }
@@ -26,12 +41,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find distribution records request3.
     /// </summary>
     [MessageClass(TeachingTagId.FindDistributionRecordsRequest3)]
-    public class FindDistributionRecordsRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindDistributionRecordsRequest2
+    public class FindDistributionRecordsRequest3 : ClientRequestMessage
     {
-        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        [MessageMember(TeachingTagId.TeacherId)]
+        public string TeacherId { get; set; }
+
+        [MessageMember(TeachingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TeachingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageMember(TeachingTagId.Keyword)]
+        public string Keyword { get; set; }
+
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
-        public static new FindDistributionRecordsRequest3 Convert(Message message)
+        public static FindDistributionRecordsRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindDistributionRecordsRequest3>(message);
         }
@@ -71,12 +98,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find student exam calendar request3.
     /// </summary>
     [MessageClass(TeachingTagId.FindStudentExamCalendarRequest3)]
-    public class FindStudentExamCalendarRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindStudentExamCalendarRequest2
+    public class FindStudentExamCalendarRequest3 : ClientRequestMessage
     {
-        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        [MessageMember(TeachingTagId.StudentId)]
+        public string StudentId { get; set; }
+
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
-        public static new FindStudentExamCalendarRequest3 Convert(Message message)
+        [MessageMember(TeachingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TeachingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageMember(TeachingTagId.Keyword)]
+        public string Keyword { get; set; }
+
+        public static FindStudentExamCalendarRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindStudentExamCalendarRequest3>(message);
         }
@@ -86,12 +125,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find student exam info request4.
     /// </summary>
     [MessageClass(TeachingTagId.FindStudentExamInfoRequest4)]
-    public class FindStudentExamInfoRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindStudentExamInfoRequest2
+    public class FindStudentExamInfoRequest4 : ClientRequestMessage
     {
-        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        [MessageMember(TeachingTagId.StudentId)]
+        public string StudentId { get; set; }
+
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
-        public static new FindStudentExamInfoRequest4 Convert(Message message)
+        [MessageMember(TeachingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TeachingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageMember(TeachingTagId.Keyword)]
+        public string Keyword { get; set; }
+
+        public static FindStudentExamInfoRequest4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindStudentExamInfoRequest4>(message);
         }
@@ -101,12 +152,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     /// find user class details request2.
     /// </summary>
     [MessageClass(TeachingTagId.FindUserClassDetailsRequest2)]
-    public class FindUserClassDetailsRequest2 : Alsaren.vCloud.Protocol.Messages.Client.Teaching.FindUserClassDetailsRequest
+    public class FindUserClassDetailsRequest2 : ClientRequestMessage
     {
-        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassId)]
+        [MessageMember(TeachingTagId.TeacherId)]
+        public string TeacherId { get; set; }
+
+        [MessageListMember(TeachingTagId.ClassIds, TeachingTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
-        public static new FindUserClassDetailsRequest2 Convert(Message message)
+        [MessageMember(TeachingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        public static FindUserClassDetailsRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindUserClassDetailsRequest2>(message);
         }
@@ -121,17 +178,17 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         [MessageMember(TeachingTagId.SelectedClassId)]
         public string SelectedClassId { get; set; }
 
-        [MessageMember(TeachingTagId.Classes)]
-        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ClassMessage> Classes { get; set; }
+        [MessageListMember(TeachingTagId.Classes, TeachingTagId.ClassMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ClassMessage> Classes { get; set; }
 
-        [MessageMember(TeachingTagId.AppliedStudents)]
-        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
+        [MessageListMember(TeachingTagId.AppliedStudents, TeachingTagId.TeachingStudentInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
 
-        [MessageMember(TeachingTagId.SelectedClassAssistants)]
-        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
+        [MessageListMember(TeachingTagId.SelectedClassAssistants, TeachingTagId.TeachingUserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
 
-        [MessageMember(TeachingTagId.SelectedClassStudents)]
-        public System.Collections.Generic.List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
+        [MessageListMember(TeachingTagId.SelectedClassStudents, TeachingTagId.TeachingStudentInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
 
         [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> TeachingUserInfos { get; set; }

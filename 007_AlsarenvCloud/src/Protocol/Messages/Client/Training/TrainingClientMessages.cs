@@ -11,9 +11,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyCourseRequest1)]
-    internal class ApplyCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyCourseRequest
+    internal class ApplyCourseRequest1 : ClientRequestMessage
     {
-        public static new ApplyCourseRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+
+        public static ApplyCourseRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ApplyCourseRequest1>(message);
         }
@@ -23,9 +26,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply passed course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyPassedCourseRequest1)]
-    internal class ApplyPassedCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyPassedCourseRequest
+    internal class ApplyPassedCourseRequest1 : ClientRequestMessage
     {
-        public static new ApplyPassedCourseRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+
+        public static ApplyPassedCourseRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ApplyPassedCourseRequest1>(message);
         }
@@ -79,7 +85,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageMember(TrainingTagId.Poster)]
         public string Poster { get; set; }
 
-        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentId)]
+        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentIdsItem)]
         public List<string> StudentIds { get; set; }
 
         [MessageMember(TrainingTagId.CreateTime)]
@@ -109,13 +115,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageMember(TrainingTagId.CourseNotice)]
         public string CourseNotice { get; set; }
 
-        [MessageListMember(TrainingTagId.AssistantIds, TrainingTagId.AssistantId)]
+        [MessageListMember(TrainingTagId.AssistantIds, TrainingTagId.AssistantIdsItem)]
         public IEnumerable<string> AssistantIds { get; set; }
 
-        [MessageListMember(TrainingTagId.GuestIds, TrainingTagId.GuestId)]
+        [MessageListMember(TrainingTagId.GuestIds, TrainingTagId.GuestIdsItem)]
         public IEnumerable<string> GuestIds { get; set; }
 
-        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberId)]
+        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberIdsItem)]
         public IEnumerable<string> MeetingMemberIds { get; set; }
 
         [MessageListMember(TrainingTagId.ChannelDatas, TrainingTagId.ChannelMessage)]
@@ -131,9 +137,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id request1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdRequest1)]
-    internal class FindCourseByIdRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdRequest
+    public class FindCourseByIdRequest1 : ClientRequestMessage
     {
-        public static new FindCourseByIdRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(TrainingTagId.CourseId)]
+        public string CourseId { get; set; }
+
+        public static FindCourseByIdRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCourseByIdRequest1>(message);
         }
@@ -146,7 +158,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     internal class FindCourseByIdResult1 : DictionaryMessage
     {
         [MessageMember(TrainingTagId.Course)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2 Course { get; set; }
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
 
         public static FindCourseByIdResult1 Convert(Message message)
         {
@@ -158,9 +170,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find courses by filter request3.
     /// </summary>
     [MessageClass(TrainingTagId.FindCoursesByFilterRequest3)]
-    internal class FindCoursesByFilterRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCoursesByFilterRequest2
+    public class FindCoursesByFilterRequest3 : ClientRequestMessage
     {
-        public static new FindCoursesByFilterRequest3 Convert(Message message)
+        [MessageMember(TrainingTagId.MemberId)]
+        public string MemberId { get; set; }
+
+        [MessageMember(TrainingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TrainingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageMember(TrainingTagId.KeyWord)]
+        public string KeyWord { get; set; }
+
+        [MessageListMember(TrainingTagId.CourseFilters, TrainingTagId.CourseFiltersItem)]
+        public List<Alsaren.vCloud.Protocol.Infrastructures.CourseFilter> CourseFilters { get; set; }
+
+        public static FindCoursesByFilterRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCoursesByFilterRequest3>(message);
         }
@@ -190,8 +217,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageMember(TrainingTagId.State)]
         public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
 
-        [MessageListMember(TrainingTagId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
+        [MessageListMember(TrainingTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }
 
         public static TrainingMeetingShareViewResult Convert(Message message)
         {

@@ -514,7 +514,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         [MessageMember(TrainingTagId.CourseId)]
         public string CourseId { get; set; }
 
-        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberId)]
+        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberIdsItem)]
         public List<string> MeetingMemberIds { get; set; }
 
         public static OperateCoursetMeetingMembersRequest Convert(Message message)

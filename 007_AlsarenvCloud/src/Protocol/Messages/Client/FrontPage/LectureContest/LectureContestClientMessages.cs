@@ -172,7 +172,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.SubjectType)]
         public int SubjectType { get; set; }
 
-        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
+        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.ImagesItem)]
         public List<string> Images { get; set; }
 
         [MessageListMember(FrontPageTagId.Videoes, FrontPageTagId.VideoMessage)]
@@ -430,7 +430,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassId)]
+        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         [MessageMember(FrontPageTagId.PageIndex)]
@@ -793,7 +793,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassId)]
+        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         [MessageMember(FrontPageTagId.PageIndex)]
@@ -946,7 +946,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Id)]
         public string Id { get; set; }
 
-        [MessageMember(FrontPageTagId.Score)]
+        [MessageMember(FrontPageTagId.LectureContestEntryScoreItemMessageScore)]
         public int Score { get; set; }
 
         public static LectureContestEntryScoreItemMessage Convert(Message message)
@@ -967,7 +967,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Content)]
         public string Content { get; set; }
 
-        [MessageListMember(FrontPageTagId.Scores, FrontPageTagId.Score)]
+        [MessageListMember(FrontPageTagId.Scores, FrontPageTagId.ScoresItem)]
         public List<int> Scores { get; set; }
 
         public static LectureContestScoringInfoMessage Convert(Message message)
@@ -1025,7 +1025,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamClassInfoMessage> Classes { get; set; }
 
         [MessageMember(FrontPageTagId.CurrentScore)]
-        public string CurrentScore { get; set; }
+        public double CurrentScore { get; set; }
 
         [MessageMember(FrontPageTagId.StudentName)]
         public string StudentName { get; set; }
@@ -1078,7 +1078,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.SubjectType)]
         public int SubjectType { get; set; }
 
-        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
+        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.ImagesItem)]
         public List<string> Images { get; set; }
 
         [MessageListMember(FrontPageTagId.Videoes, FrontPageTagId.VideoMessage)]

@@ -46,10 +46,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis
     [MessageClass(RemedicalTagId.ReportAIIndexResultMessage)]
     public class ReportAIIndexResultMessage : DictionaryMessage
     {
-        [MessageMember(RemedicalTagId.TerminalDataId)]
+        [MessageMember(RemedicalTagId.ReportAIIndexResultMessageTerminalDataId)]
         public string TerminalDataId { get; set; }
 
-        [MessageListMember(RemedicalTagId.AIIndexes, RemedicalTagId.AIIndexe)]
+        [MessageListMember(RemedicalTagId.AIIndexes, RemedicalTagId.AIIndexesItem)]
         public List<int> AIIndexes { get; set; }
 
         public static ReportAIIndexResultMessage Convert(Message message)

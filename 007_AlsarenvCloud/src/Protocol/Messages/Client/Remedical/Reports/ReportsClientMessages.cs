@@ -37,7 +37,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         [MessageMember(ReportTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageMember(ReportTagId.TerminalRecordId)]
+        [MessageMember(ReportTagId.AddDiagnosisReportsRequestTerminalRecordId)]
         public string TerminalRecordId { get; set; }
 
         [MessageListMember(ReportTagId.ReportInfoList, ReportTagId.NewReportInfoMessage3)]
@@ -55,7 +55,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.AddDiagnosisReportsResult)]
     public class AddDiagnosisReportsResult : DictionaryMessage
     {
-        [MessageListMember(ReportTagId.ReportCodes, ReportTagId.ReportCode)]
+        [MessageListMember(ReportTagId.ReportCodes, ReportTagId.ReportCodesItem)]
         public List<string> ReportCodes { get; set; }
 
         public static AddDiagnosisReportsResult Convert(Message message)
@@ -68,9 +68,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// get consultation reports request4.
     /// </summary>
     [MessageClass(ReportTagId.GetConsultationReportsRequest4)]
-    internal class GetConsultationReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.GetConsultationReportsRequest
+    public class GetConsultationReportsRequest4 : ClientRequestMessage
     {
-        public static new GetConsultationReportsRequest4 Convert(Message message)
+        [MessageMember(ReportTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(ReportTagId.GetConsultationReportsRequest4ConsultationRecordId)]
+        public string ConsultationRecordId { get; set; }
+
+        public static GetConsultationReportsRequest4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetConsultationReportsRequest4>(message);
         }
@@ -143,9 +149,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new get reports request4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsRequest4)]
-    internal class NewGetReportsRequest4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewGetReportsRequest
+    public class NewGetReportsRequest4 : ClientRequestMessage
     {
-        public static new NewGetReportsRequest4 Convert(Message message)
+        [MessageMember(ReportTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(ReportTagId.NewGetReportsRequest4TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        public static NewGetReportsRequest4 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<NewGetReportsRequest4>(message);
         }
@@ -155,10 +167,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     /// new get reports success4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsSuccess4)]
-    public class NewGetReportsSuccess4 : DictionaryMessage
+    internal class NewGetReportsSuccess4 : DictionaryMessage
     {
-        [MessageListMember(ReportTagId.Reports, ReportTagId.NewReportInfo)]
-        public List<Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage> Reports { get; set; }
+        [MessageListMember(ReportTagId.Reports, ReportTagId.NewReportInfoMessage4)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage4> Reports { get; set; }
 
         public static NewGetReportsSuccess4 Convert(Message message)
         {
@@ -187,8 +199,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         [MessageListMember(ReportTagId.ReportMeasureElementValues, ReportTagId.ReportMeasureElementMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportMeasureElementMessage> ReportMeasureElementValues { get; set; }
 
-        [MessageMember(ReportTagId.TagCodeList)]
-        public string TagCodeList { get; set; }
+        [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
+        public List<string> TagCodeList { get; set; }
 
         [MessageMember(ReportTagId.Organ)]
         public EnumOrgans Organ { get; set; }

@@ -11,12 +11,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas request11.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasRequest11)]
-    internal class GetPatientRecordDatasRequest11 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasRequest4
+    public class GetPatientRecordDatasRequest11 : ClientRequestMessage
     {
+        [MessageMember(RemedicalTagId.TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        [MessageMember(RemedicalTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
         [MessageMember(RemedicalTagId.OnlyQualitied)]
         public bool OnlyQualitied { get; set; }
 
-        public static new GetPatientRecordDatasRequest11 Convert(Message message)
+        public static GetPatientRecordDatasRequest11 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetPatientRecordDatasRequest11>(message);
         }
@@ -61,7 +67,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     [MessageClass(RemedicalTagId.QualityControlMessage2)]
     public class QualityControlMessage2 : DictionaryMessage
     {
-        [MessageMember(RemedicalTagId.Score)]
+        [MessageMember(RemedicalTagId.QualityControlMessage2Score)]
         public int Score { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]

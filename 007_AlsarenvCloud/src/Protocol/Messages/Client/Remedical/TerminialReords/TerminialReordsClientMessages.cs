@@ -136,7 +136,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageListMember(RemedicalTagId.AIDiagnosisStatusList, RemedicalTagId.AIDiagnosisRecordInfoMessage)]
         public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.AIDiagnosisRecordInfoMessage> AIDiagnosisStatusList { get; set; }
 
-        [MessageListMember(RemedicalTagId.SharerIds, RemedicalTagId.SharerId)]
+        [MessageListMember(RemedicalTagId.SharerIds, RemedicalTagId.SharerIdsItem)]
         public List<string> SharerIds { get; set; }
 
         [MessageMember(RemedicalTagId.PatientMobile)]
@@ -238,7 +238,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageListMember(RemedicalTagId.TerminalRecords, RemedicalTagId.ExamRecordClientMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.ExamRecordClientMessage> TerminalRecords { get; set; }
 
-        [MessageListMember(RemedicalTagId.AllTerminalRecordIds, RemedicalTagId.AllTerminalRecordId)]
+        [MessageListMember(RemedicalTagId.AllTerminalRecordIds, RemedicalTagId.AllTerminalRecordIdsItem)]
         public IReadOnlyList<string> AllTerminalRecordIds { get; set; }
 
         public static GetRecords10Success Convert(Message message)
@@ -358,10 +358,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.EndDateTime)]
         public DateTime EndDateTime { get; set; }
 
-        [MessageListMember(RemedicalTagId.OrganizationIds, RemedicalTagId.OrganizationId)]
+        [MessageListMember(RemedicalTagId.OrganizationIds, RemedicalTagId.OrganizationIdsItem)]
         public List<string> OrganizationIds { get; set; }
 
-        [MessageListMember(RemedicalTagId.TerminalIds, RemedicalTagId.TerminalId)]
+        [MessageListMember(RemedicalTagId.TerminalIds, RemedicalTagId.TerminalIdsItem)]
         public List<string> TerminalIds { get; set; }
 
         [MessageMember(RemedicalTagId.IsFilterByCurrentUser)]
@@ -373,7 +373,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.FilterType)]
         public Alsaren.vCloud.Protocol.Infrastructures.RecordFilterType FilterType { get; set; }
 
-        [MessageListMember(RemedicalTagId.CustomLabels, RemedicalTagId.CustomLabel)]
+        [MessageListMember(RemedicalTagId.CustomLabels, RemedicalTagId.CustomLabelsItem)]
         public IReadOnlyList<string> CustomLabels { get; set; }
 
         public static RecordWithLabelsFilterMessage Convert(Message message)
@@ -394,7 +394,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.AccountId)]
         public string AccountId { get; set; }
 
-        [MessageListMember(RemedicalTagId.ReceiverIds, RemedicalTagId.ReceiverId)]
+        [MessageListMember(RemedicalTagId.ReceiverIds, RemedicalTagId.ReceiverIdsItem)]
         public List<string> ReceiverIds { get; set; }
 
         public static ShareExamRecordRequest Convert(Message message)

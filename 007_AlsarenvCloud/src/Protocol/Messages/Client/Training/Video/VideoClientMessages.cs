@@ -43,7 +43,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         [MessageMember(VideoTagId.PosterToken)]
         public string PosterToken { get; set; }
 
-        [MessageListMember(VideoTagId.ImageTokens, VideoTagId.ImageToken)]
+        [MessageListMember(VideoTagId.ImageTokens, VideoTagId.ImageTokensItem)]
         public List<string> ImageTokens { get; set; }
 
         [MessageMember(VideoTagId.VideoToken)]
@@ -148,7 +148,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         [MessageMember(VideoTagId.SortType)]
         public Alsaren.vCloud.Protocol.Infrastructures.StandardizedVideoSortType SortType { get; set; }
 
-        [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassId)]
+        [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         public static FindStudentVideoRequest1 Convert(Message message)
@@ -214,7 +214,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         [MessageMember(VideoTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassId)]
+        [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         public static FindTeacherVideoRequest Convert(Message message)
@@ -304,7 +304,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         [MessageMember(VideoTagId.TeachingDocument)]
         public string TeachingDocument { get; set; }
 
-        [MessageListMember(VideoTagId.Labels, VideoTagId.Label)]
+        [MessageListMember(VideoTagId.Labels, VideoTagId.LabelsItem)]
         public List<Alsaren.vCloud.Protocol.Infrastructures.VideoLabels> Labels { get; set; }
 
         [MessageMember(VideoTagId.VideoUrl)]

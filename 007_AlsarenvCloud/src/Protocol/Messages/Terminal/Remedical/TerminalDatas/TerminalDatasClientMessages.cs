@@ -11,9 +11,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas
     /// add record data request1.
     /// </summary>
     [MessageClass(TerminalTagId.AddRecordDataRequest1)]
-    internal class AddRecordDataRequest1 : Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas.AddRecordDataRequest
+    internal class AddRecordDataRequest1 : ClientRequestMessage
     {
-        public static new AddRecordDataRequest1 Convert(Message message)
+        [MessageMember(TerminalTagId.TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        [MessageMember(TerminalTagId.DataType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.VidType DataType { get; set; }
+
+        [MessageMember(TerminalTagId.Application)]
+        public string Application { get; set; }
+
+        [MessageMember(TerminalTagId.ImageFileToken)]
+        public string ImageFileToken { get; set; }
+
+        [MessageMember(TerminalTagId.PatientInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage1 PatientInfo { get; set; }
+
+        public static AddRecordDataRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<AddRecordDataRequest1>(message);
         }

@@ -11,10 +11,31 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
     /// add record request3.
     /// </summary>
     [MessageClass(TerminalTagId.AddRecordRequest3)]
-    public class AddRecordRequest3 : Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords.AddRecordRequest
+    public class AddRecordRequest3 : ClientRequestMessage
     {
         [MessageMember(TerminalTagId.TerminalRecordId)]
         public string TerminalRecordId { get; set; }
+
+        [MessageMember(TerminalTagId.PatientId)]
+        public string PatientId { get; set; }
+
+        [MessageMember(TerminalTagId.FirstName)]
+        public string FirstName { get; set; }
+
+        [MessageMember(TerminalTagId.LastName)]
+        public string LastName { get; set; }
+
+        [MessageMember(TerminalTagId.ExamId)]
+        public string ExamId { get; set; }
+
+        [MessageMember(TerminalTagId.WorkOrderId)]
+        public string WorkOrderId { get; set; }
+
+        [MessageMember(TerminalTagId.Birthday)]
+        public DateTime Birthday { get; set; }
+
+        [MessageMember(TerminalTagId.Gender)]
+        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
 
         [MessageMember(TerminalTagId.AccountId)]
         public string AccountId { get; set; }
@@ -29,7 +50,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
         public string ExamDoctor { get; set; }
 
         [MessageMember(TerminalTagId.TerminalRecordSource)]
-        public string TerminalRecordSource { get; set; }
+        public TerminalRecordSource TerminalRecordSource { get; set; }
 
         [MessageMember(TerminalTagId.Age)]
         public string Age { get; set; }
@@ -37,7 +58,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
         [MessageMember(TerminalTagId.ToExperts)]
         public bool ToExperts { get; set; }
 
-        public static new AddRecordRequest3 Convert(Message message)
+        public static AddRecordRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<AddRecordRequest3>(message);
         }
