@@ -3,7 +3,9 @@
 // colours, MainPage and its cached tab pages, the Mobile PlatformManager with this machine's helpers,
 // AppManager.Initialize, then WaitIntialized before the app is loaded.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Log;
@@ -20,6 +22,53 @@ namespace Stubs.Host.Mobile
     public static class MobileStart
     {
         public static PlatformManager PlatformManager { get; private set; }
+
+        /// <summary>
+        /// `-- mobile`: the platform on the UI loop, the start on a worker (it waits for AppManager, which dispatches to
+        /// the loop), then LoadApplication's part: the app starts and its MainPage shows on the text screen.
+        /// </summary>
+        public static void Launch(UiLoop loop, string dataFolder)
+        {
+            loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
+            HintMessageIndicator.Shown += message => TextScreen.Status = message;
+            Task.Run(() =>
+            {
+                var app = Run(dataFolder, loop.Invoke, loop.Stop);
+                loop.Invoke(app.SendStart);
+            });
+        }
+
+        /// <summary>
+        /// `camera FILE`: the device camera takes the picture in FILE, and a QR scanner on the page sees it.
+        /// </summary>
+        public static void Camera(string file)
+        {
+            if (!File.Exists(file))
+            {
+                Console.WriteLine("(no picture at " + file + ")");
+                return;
+            }
+
+            CameraHelper.Current?.Capture(file);
+            var page = Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault() ?? Application.Current?.MainPage;
+            foreach (var scanner in Descendants(page).OfType<ZXing.Net.Mobile.Forms.ZXingScannerView>())
+            {
+                if (scanner.ScanImage(File.ReadAllBytes(file)) == null)
+                {
+                    Console.WriteLine("(the camera finds no code)");
+                }
+            }
+        }
+
+        private static IEnumerable<Element> Descendants(Element element)
+        {
+            if (element == null) yield break;
+            yield return element;
+            foreach (var child in element.LogicalChildren.SelectMany(Descendants))
+            {
+                yield return child;
+            }
+        }
 
         /// <summary>
         /// Runs the sequence; uiInvoke runs an action on the UI loop and waits for it. Returns the App to load.
