@@ -14,6 +14,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public List<OrganizationData> Organizations { get; set; } = new List<OrganizationData>();
         public List<TerminalData> Terminals { get; set; } = new List<TerminalData>();
         public List<AccountData> Accounts { get; set; } = new List<AccountData>();
+        public List<RecordData> Records { get; set; } = new List<RecordData>();
+        public List<CourseData> Courses { get; set; } = new List<CourseData>();
+        public PublicityData Publicity { get; set; }
 
         /// <summary>Session id → account id of the clients logged in now.</summary>
         [JsonIgnore]

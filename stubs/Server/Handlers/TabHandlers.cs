@@ -1,0 +1,103 @@
+// stubs/Server — stand-in for the vCloud server: the first data of the app's main tabs for the logged-in account —
+// the front page's publicity text, the exam records of the account's terminals, the training courses — from StartData.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
+using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords;
+using Alsaren.vCloud.Protocol.Messages.Client.Training;
+
+namespace Alsaren.vCloud.Stubs.Server.Handlers
+{
+    public static class TabHandlers
+    {
+        public static void Register(StandInServer server, StartData data)
+        {
+            var handlers = server.Handlers;
+            handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
+            {
+                ImageToken = string.Empty, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
+            });
+            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = new List<BannerInfoMessage>() });
+            handlers.Register<GetRecords8Request>((request, leaf) =>
+            {
+                var account = LoginHandlers.AccountOf(data, request);
+                if (account == null) return CCR.SessionUnauthenticated;
+                return new GetRecords8Success
+                {
+                    TerminalRecords = Page(RecordsOf(data, account), request.PageIndex, request.PageSize)
+                        .Select(r => Record(data, r)).ToList(),
+                };
+            });
+            handlers.Register<FindCoursesByFilterRequest3>((request, leaf) => new GetCoursesSuccess3
+            {
+                Courses = Page(data.Courses.Where(c => string.IsNullOrEmpty(request.KeyWord) || c.Name.Contains(request.KeyWord)),
+                    request.PageIndex, request.PageSize).Select(c => (CourseMessage2)new CourseMessage3
+                {
+                    Id = c.Id, Name = c.Name, Information = c.Information, StarTime = c.StartTime, Duration = c.Duration,
+                    Deadline = c.StartTime.AddMinutes(c.Duration), CreateTime = c.StartTime, Poster = string.Empty,
+                    TeacherMessage = new TeacherMessage { TeacherId = c.TeacherId, TeacherName = data.FindById(c.TeacherId)?.FullName,
+                        NickName = data.FindById(c.TeacherId)?.NickName },
+                    StudentIds = new List<string>(), ChannelDatas = new List<ChannelMessage>(),
+                    AssistantIds = new List<string>(), GuestIds = new List<string>(), MeetingMemberIds = new List<string>(),
+                }).ToList(),
+            });
+        }
+
+        private static IEnumerable<RecordData> RecordsOf(StartData data, AccountData account) =>
+            data.Records.Where(r => account.TerminalIds.Contains(r.TerminalId)).OrderByDescending(r => r.CreateTime);
+
+        // Pages count from 0 (the app sends StartIndex / Count).
+        private static IEnumerable<T> Page<T>(IEnumerable<T> items, int pageIndex, int pageSize) =>
+            pageSize > 0 ? items.Skip(pageIndex * pageSize).Take(pageSize) : items;
+
+        private static ExamRecordClientMessage Record(StartData data, RecordData record)
+        {
+            var terminal = data.Terminals.FirstOrDefault(t => t.Id == record.TerminalId);
+            return new ExamRecordClientMessage
+            {
+                Id = record.Id, CreateTime = record.CreateTime, PatientId = record.PatientId,
+                PatientFirstName = record.PatientFirstName, PatientLastName = record.PatientLastName,
+                ExamId = record.ExamId, AccessionNumber = record.ExamId, PatientGender = record.PatientGender,
+                PatientAge = record.PatientAge, PrelDiagnosis = record.Diagnosis, ExamDoctor = record.Doctor,
+                TerminalDesc = terminal?.Description,
+                OrganizationDesc = data.Organizations.FirstOrDefault(o => o.Id == terminal?.OrganizationId)?.Description,
+                AIDiagnosisStatusList = new List<AIDiagnosisRecordInfoMessage>(), SharerIds = new List<string>(),
+                CreatorUserId = string.Empty, CustomDoctor = string.Empty, PatientMobile = string.Empty,
+            };
+        }
+    }
+
+    public class RecordData
+    {
+        public string Id { get; set; }
+        public string TerminalId { get; set; }
+        public DateTime CreateTime { get; set; }
+        public string PatientId { get; set; }
+        public string PatientFirstName { get; set; }
+        public string PatientLastName { get; set; }
+        public string PatientGender { get; set; }
+        public string PatientAge { get; set; }
+        public string ExamId { get; set; }
+        public string Diagnosis { get; set; }
+        public string Doctor { get; set; }
+    }
+
+    public class CourseData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Information { get; set; }
+        public DateTime StartTime { get; set; }
+        public int Duration { get; set; }
+        public string TeacherId { get; set; }
+    }
+
+    public class PublicityData
+    {
+        public string Text1 { get; set; }
+        public string Text2 { get; set; }
+    }
+}
