@@ -15,7 +15,7 @@ namespace Alsaren.IUS.Common.Transfer
         /// <summary>
         /// 已经注册的标签缓存。
         /// </summary>
-        private static readonly Dictionary<int, MessageTag> RegisterdTags = new Dictionary<int, MessageTag>();
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, MessageTag> RegisterdTags = new System.Collections.Concurrent.ConcurrentDictionary<int, MessageTag>();
 
         #endregion
 
@@ -70,12 +70,8 @@ namespace Alsaren.IUS.Common.Transfer
         {
             // The first registration for an id wins. A later tag with the same id is not stored
             // and false is returned, even if its type or description differs.
-            if (RegisterdTags.ContainsKey(tag.Id) == false)
-            {
-                RegisterdTags.Add(tag.Id, tag);
-                return true;
-            }
-            return false;
+            // Initializers of the client and server parts may register at the same time.
+            return RegisterdTags.TryAdd(tag.Id, tag);
         }
 
         public IBuffer GetBuffer()

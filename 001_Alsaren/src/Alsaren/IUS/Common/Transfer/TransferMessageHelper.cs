@@ -28,7 +28,7 @@ namespace Alsaren.IUS.Common.Transfer
         /// <summary>
         ///   消息字典内部字典.
         /// </summary>
-        private static readonly Dictionary<Type, MessageTag> MessageTagWithTypeDict = new Dictionary<Type, MessageTag>();
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, MessageTag> MessageTagWithTypeDict = new System.Collections.Concurrent.ConcurrentDictionary<Type, MessageTag>();
 
         /// <summary>
         /// Scans the calling assembly for Message subclasses and registers the tags whose enum type
@@ -106,10 +106,8 @@ namespace Alsaren.IUS.Common.Transfer
                                 // The class tag is registered every time it is seen. The type map
                                 // below keeps only the first tag for each type.
                                 MessageTag.RegisterTag(pTag);
-                                if (MessageTagWithTypeDict.ContainsKey(type) == false)
-                                {
-                                    MessageTagWithTypeDict.Add(type, pTag);
-                                }
+                                // Initializers may run at the same time on several threads.
+                                MessageTagWithTypeDict.TryAdd(type, pTag);
                             }
 
                             var propertyinfos = type.GetProperties();
