@@ -678,7 +678,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
         {
             for (var i = 0; i < fileList.Count; i++)
             {
-                GetFile(new FileTokenInfo(fileList[i].RequestUrl), fileList[i].FilePath);
+                GetFile(new FileTokenInfo(fileList[i].RequestUrl), fileList[i].FilePath, isUseCDNNode: true);
                 progressCallback?.Invoke(100 * (i + 1) / fileList.Count);
             }
             return true;
