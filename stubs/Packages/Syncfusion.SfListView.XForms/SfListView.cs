@@ -50,7 +50,12 @@ namespace Syncfusion.ListView.XForms
 
         public SfListView()
         {
-            DataSource.Refreshed += (s, e) => Build();
+            // Source collections may change off the UI thread; the rows are rebuilt on it.
+            DataSource.Refreshed += (s, e) =>
+            {
+                if (Device.IsInvokeRequired) Device.BeginInvokeOnMainThread(Build);
+                else Build();
+            };
             _scrollView = new ScrollView { Content = VisualContainer };
             Content = _scrollView;
             LayoutManager = new LinearLayout();
@@ -99,7 +104,7 @@ namespace Syncfusion.ListView.XForms
         public void TapItem(object itemData)
         {
             ItemTapped?.Invoke(this, new ItemTappedEventArgs(itemData));
-            if (SelectionMode == SelectionMode.None || SelectionGesture != SelectionGesture.Tap)
+            if (SelectionMode == SelectionMode.None)
                 return;
             var selected = SelectedItems.Contains(itemData);
             var added = new List<object>();
@@ -166,7 +171,7 @@ namespace Syncfusion.ListView.XForms
             var formsPosition = (Xamarin.Forms.ScrollToPosition)(int)position;
             _ = _scrollView.ScrollToAsync(rows[rowIndex], formsPosition, !disableAnimation);
             SetHeaderVisibility(rowIndex == 0 && position != ScrollToPosition.End);
-            if (rowIndex == rows.Count - 1 && LoadMoreOption == LoadMoreOption.AutoOnScroll)
+            if (rowIndex == rows.Count - 1 && LoadMoreOption != LoadMoreOption.None)
                 LoadMore();
         }
 
@@ -242,7 +247,9 @@ namespace Syncfusion.ListView.XForms
             foreach (var item in DataSource.DisplayItems)
             {
                 var isGroup = item is GroupResult;
-                var row = new ListViewItem(this, item) { HeightRequest = Size(isGroup ? GroupHeaderSize : ItemSize) };
+                var row = new ListViewItem(this, item);
+                if (horizontal) row.WidthRequest = Size(ItemSize);
+                else row.HeightRequest = Size(isGroup ? GroupHeaderSize : ItemSize);
                 row.Fill();
                 Place(row, isGroup);
             }
@@ -430,11 +437,11 @@ namespace Syncfusion.ListView.XForms
 
     public enum SelectionMode { None, Single, SingleDeselect, Multiple }
 
-    public enum SelectionGesture { Tap, DoubleTap, Hold }
+    public enum SelectionGesture { Tap }
 
     public enum AutoFitMode { None, Height, DynamicHeight }
 
-    public enum LoadMoreOption { None, Manual, Auto, AutoOnScroll }
+    public enum LoadMoreOption { None, AutoOnScroll }
 
     public enum LoadMorePosition { Top, Bottom }
 

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Common.Client.Managers.Community;
 using Alsaren.vCloud.Common.Client.Managers.Training;
-using Alsaren.vCloud.Common.Client.Plugins.Community.Views;
-using Alsaren.vCloud.Common.Client.Plugins.Shared;
-using Alsaren.vCloud.Common.Client.Plugins.Shared.Model;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
-using Alsaren.IUS.Common.Setting.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {

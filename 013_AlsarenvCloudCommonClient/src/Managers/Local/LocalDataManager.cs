@@ -6,9 +6,7 @@ using System.IO;
 using Alsaren.IUS.Common.Interfaces;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Storage;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
@@ -24,7 +22,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Global;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Local
 {

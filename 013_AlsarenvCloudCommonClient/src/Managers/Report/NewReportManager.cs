@@ -10,17 +10,14 @@ using Alsaren.IUS.Common;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AIDiagnosis;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Models;
 using Alsaren.vCloud.Common.Storage;
-using Alsaren.vCloud.Common.Client.Enums;
 using Alsaren.IUS.Common.Args;
-using Alsaren.vCloud.Report.Enums;
-using Alsaren.vCloud.Report.Interfaces;
-using Alsaren.vCloud.Report.Models;
+using Alsaren.vCloud.Report.Shared.Interfaces;
+using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using System.Collections.Concurrent;
@@ -31,6 +28,8 @@ using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.IUS.Common.Utilities.Executors;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.IUS.Common.Client;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Report
 {

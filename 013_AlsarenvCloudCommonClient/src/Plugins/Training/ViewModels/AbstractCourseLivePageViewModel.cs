@@ -7,11 +7,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
-using Alsaren.vCloud.Common.Client.Plugins.Setting;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.Messages;
 using Alsaren.vCloud.Protocol.Messages.Infrastructures.CollectionInformationMessages;
-using Alsaren.IUS.Common.Client.Extensions;
 using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
@@ -19,6 +16,7 @@ using Alsaren.IUS.Common.Setting;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Plugins.System;
+using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

@@ -1,6 +1,5 @@
 using System;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.IUS.Common.Client.ViewModels.Media;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
@@ -11,7 +10,6 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces.Training;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {

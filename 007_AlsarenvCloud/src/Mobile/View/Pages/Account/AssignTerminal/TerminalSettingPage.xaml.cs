@@ -1,17 +1,3 @@
-using Alsaren.vCloud.Apple.ViewModel;
-using Alsaren.vCloud.Common.Constant;
-using Alsaren.vCloud.Common.Entity;
-using Alsaren.vCloud.Common.Enumeration;
-using Alsaren.vCloud.Common.I18N;
-using Alsaren.vCloud.Mobile.Business;
-using Alsaren.vCloud.Mobile.Common.Constant;
-using Alsaren.vCloud.Mobile.Common.Function;
-using Alsaren.vCloud.Mobile.Common.Utils;
-using Alsaren.vCloud.Mobile.Language;
-using Alsaren.vCloud.Mobile.PartialView;
-using Alsaren.vCloud.Mobile.PartialView.Popup;
-using Alsaren.vCloud.Mobile.View.Pages.Front;
-using Alsaren.vCloud.Protocol.Function;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

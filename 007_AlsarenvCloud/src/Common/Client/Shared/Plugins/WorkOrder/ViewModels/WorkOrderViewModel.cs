@@ -1,15 +1,16 @@
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client;
+using Alsaren.vCloud.Common.Client.Managers;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 {
+#if false // second copy: part 013's WorkOrderViewModel is built
     class WorkOrderViewModel : ModalPageViewModel
     {
         private readonly IWorkOrderManager _workOrderManager;
@@ -342,6 +343,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
             }
         }
     }
+#endif
 
     public class MedicalHistoriesViewModel : ViewModel
     {
@@ -352,7 +354,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
         public ButtonCommand SubmitCommand { get; }
         public ButtonCommand CancelCommand { get; }
 
-        public System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel> MedicalHistories { get; }
+        public global::System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel> MedicalHistories { get; }
 
         private Managers.Interfaces.Data.WorkOrder _workOrder;
         private MedicalHistoryViewModel _selectedMedicalHistory;
@@ -505,7 +507,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
         private Managers.Interfaces.Data.MedicalHistory _medicalHistory;
 
         public string Id => _medicalHistory.Id;
-        public System.DateTime CreateTime => _medicalHistory.CreateTime;
+        public global::System.DateTime CreateTime => _medicalHistory.CreateTime;
 
         public string Content
         {
@@ -530,7 +532,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.WorkOrder.ViewModels
     {
         private readonly Managers.Interfaces.Data.ExamPackage _examPackage;
 
-        public event System.EventHandler<Managers.Interfaces.Data.ExamPackage> IsSelectedChanged;
+        public event global::System.EventHandler<Managers.Interfaces.Data.ExamPackage> IsSelectedChanged;
 
         public string Id => _examPackage.Id;
         public string ItemsDescription { get; }
