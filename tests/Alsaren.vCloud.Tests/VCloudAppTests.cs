@@ -97,7 +97,9 @@ namespace Alsaren.vCloud.Tests
         public void LoggingOffReturnsToTheLoginPage()
         {
             LogIn("ayse123");
+            var sid = Session.SessionID;
             Assert.Contains("Giriş Yap", Do("tap", "Çıkış"));
+            Session.SessionID = sid;
             Assert.False(new LoginHelper().CheckSession().Result);
         }
     }

@@ -1,7 +1,9 @@
 // Part of the Xamarin.Forms platform stand-in: the UI thread is the program's main loop. Work posted from any thread
 // (Device.BeginInvokeOnMainThread, await continuations, timers, typed commands) runs here, one item at a time.
+// The loop is not idle while work is queued or an HTTP request of the program is unanswered.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 
@@ -10,14 +12,21 @@ namespace Stubs.Host
     public sealed class UiLoop : SynchronizationContext
     {
         readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
-        readonly Stopwatch sinceLastWork = Stopwatch.StartNew();
+        long lastWork = Stopwatch.GetTimestamp();
+        int requests;
         int threadId;
         bool stopped;
+
+        public UiLoop()
+        {
+            DiagnosticListener.AllListeners.Subscribe(new RequestWatch(this));
+        }
 
         public bool IsUiThread => Environment.CurrentManagedThreadId == threadId;
 
         /// <summary>How long the loop has had nothing to do.</summary>
-        public TimeSpan Idle => queue.Count > 0 ? TimeSpan.Zero : sinceLastWork.Elapsed;
+        public TimeSpan Idle => queue.Count > 0 || Volatile.Read(ref requests) > 0 ? TimeSpan.Zero
+            : Stopwatch.GetElapsedTime(Interlocked.Read(ref lastWork));
 
         public void Post(Action action) => queue.Add(action);
 
@@ -64,8 +73,36 @@ namespace Stubs.Host
                 }
                 try { action(); }
                 catch (Exception e) { Console.Error.WriteLine("(error in the app: " + e + ")"); }
-                sinceLastWork.Restart();
+                Interlocked.Exchange(ref lastWork, Stopwatch.GetTimestamp());
             }
+        }
+
+        // HttpClient tells of each request's start and end through its DiagnosticListener.
+        sealed class RequestWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            readonly UiLoop loop;
+
+            public RequestWatch(UiLoop loop) => this.loop = loop;
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this);
+            }
+
+            public void OnNext(KeyValuePair<string, object> e)
+            {
+                if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                    Interlocked.Increment(ref loop.requests);
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    Interlocked.Exchange(ref loop.lastWork, Stopwatch.GetTimestamp());
+                    Interlocked.Decrement(ref loop.requests);
+                }
+            }
+
+            public void OnError(Exception error) { }
+            public void OnCompleted() { }
         }
     }
 }
