@@ -291,6 +291,8 @@ namespace Alsaren.vCloud.Protocol
         GetTerminalLiveInfoResult3,
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        UniquedId,
+        IsVirtualDevice,
         EnterTerminalLiveResult,
         State,
         TerminalUrl,
@@ -328,8 +330,6 @@ namespace Alsaren.vCloud.Protocol
         FindTerminalsResult5,
         EntityMessages,
         LiveTerminalInfoMessage5,
-        UniquedId,
-        IsVirtualDevice,
         AcceptMeetingNotification,
         PushLiveState,
         SubscriberId,

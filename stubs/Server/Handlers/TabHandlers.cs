@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<FindCoursesByFilterRequest3>((request, leaf) => new GetCoursesSuccess3
             {
                 Courses = Page(data.Courses.Where(c => string.IsNullOrEmpty(request.KeyWord) || c.Name.Contains(request.KeyWord)),
-                    request.PageIndex, request.PageSize).Select(c => (CourseMessage2)new CourseMessage3
+                    request.PageIndex, request.PageSize).Select(c => new CourseMessage3
                 {
                     Id = c.Id, Name = c.Name, Information = c.Information, StarTime = c.StartTime, Duration = c.Duration,
                     Deadline = c.StartTime.AddMinutes(c.Duration), CreateTime = c.StartTime, Poster = string.Empty,

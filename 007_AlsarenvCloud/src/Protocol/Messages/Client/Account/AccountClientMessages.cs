@@ -8,66 +8,6 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Protocol.Messages.Client.Account
 {
     /// <summary>
-    /// Item: assigned terminal info.
-    /// </summary>
-    [MessageClass(AccountTagId.AssignedTerminalInfoMessage)]
-    public class AssignedTerminalInfoMessage : DictionaryMessage
-    {
-        [MessageMember(AccountTagId.Id)]
-        public string Id { get; set; }
-
-        [MessageMember(AccountTagId.Description)]
-        public string Description { get; set; }
-
-        [MessageMember(AccountTagId.TerminalIsOnline)]
-        public bool TerminalIsOnline { get; set; }
-
-        [MessageMember(AccountTagId.TerminalName)]
-        public string TerminalName { get; set; }
-
-        [MessageMember(AccountTagId.TerminalModel)]
-        public string TerminalModel { get; set; }
-
-        [MessageMember(AccountTagId.OrganizationId)]
-        public string OrganizationId { get; set; }
-
-        [MessageMember(AccountTagId.OrganizationDescription)]
-        public string OrganizationDescription { get; set; }
-
-        [MessageMember(AccountTagId.FileToken)]
-        public string FileToken { get; set; }
-
-        [MessageMember(AccountTagId.OrganizationName)]
-        public string OrganizationName { get; set; }
-
-        [MessageMember(AccountTagId.CreatorUserId)]
-        public string CreatorUserId { get; set; }
-
-        [MessageMember(AccountTagId.SupportLive)]
-        public bool SupportLive { get; set; }
-
-        [MessageMember(AccountTagId.IsRecommendedPoster)]
-        public bool IsRecommendedPoster { get; set; }
-
-        [MessageMember(AccountTagId.CameraLiveEnabled)]
-        public bool CameraLiveEnabled { get; set; }
-
-        [MessageMember(AccountTagId.TerminalLiveEnabled)]
-        public bool TerminalLiveEnabled { get; set; }
-
-        [MessageMember(AccountTagId.UniquedId)]
-        public string UniquedId { get; set; }
-
-        [MessageMember(AccountTagId.IsVirtualDevice)]
-        public bool IsVirtualDevice { get; set; }
-
-        public static AssignedTerminalInfoMessage Convert(Message message)
-        {
-            return DictionaryMessage.ConvertToMessage<AssignedTerminalInfoMessage>(message);
-        }
-    }
-
-    /// <summary>
     /// Request: find screenshot organization.
     /// </summary>
     [MessageClass(AccountTagId.FindScreenshotOrganizationRequest)]
@@ -175,8 +115,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
         [MessageMember(AccountTagId.TrainingRoleType)]
         public Alsaren.vCloud.Protocol.Infrastructures.TrainingRoleType TrainingRoleType { get; set; }
 
-        [MessageListMember(AccountTagId.AssignedTerminals, AccountTagId.AssignedTerminalInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.AssignedTerminalInfoMessage> AssignedTerminals { get; set; }
+        [MessageListMember(AccountTagId.AssignedTerminals, LiveVideoTagId.TerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.TerminalInfoMessage> AssignedTerminals { get; set; }
 
         [MessageListMember(AccountTagId.AssignedOrganizations, CommonTagId.OrganizationInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Common.OrganBaseInfoMessage> AssignedOrganizations { get; set; }

@@ -185,6 +185,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
             set;
         }
 
+        // Newer servers also send these two; the account detail reply carries terminals in this form.
+        [MessageMember(LiveVideoTagId.UniquedId)]
+        public string UniquedId { get; set; }
+
+        [MessageMember(LiveVideoTagId.IsVirtualDevice)]
+        public bool IsVirtualDevice { get; set; }
+
         /// <summary>
         /// 转换构造函数
         /// </summary>

@@ -199,8 +199,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.GetCoursesSuccess3)]
     internal class GetCoursesSuccess3 : DictionaryMessage
     {
-        [MessageListMember(TrainingTagId.Courses, TrainingTagId.CourseMessage2)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2> Courses { get; set; }
+        [MessageListMember(TrainingTagId.Courses, TrainingTagId.CourseMessage3)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3> Courses { get; set; }
 
         public static GetCoursesSuccess3 Convert(Message message)
         {
