@@ -371,10 +371,12 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     }
 
     /// <summary>
-    /// Kind of an upgrade package. Sent as its integer value. No caller names a value.
+    /// Kind of an upgrade package. Sent as its integer value.
     /// </summary>
     public enum UpgradeTypeEnum
     {
+        Force,
+        Optional,
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Statistics
     /// Reply holding the API result as a single string.
     /// </summary>
     [MessageClass(StatisticsTagId.CommonApiResult)]
-    class StatisticsCommonApiResult : DictionaryMessage
+    public class StatisticsCommonApiResult : DictionaryMessage
     {
         [MessageMember(StatisticsTagId.Result)]
         public string Result { get; set; }

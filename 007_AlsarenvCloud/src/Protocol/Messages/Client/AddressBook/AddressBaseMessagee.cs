@@ -7,7 +7,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
 	/// by all of them.
 	/// </summary>
 	[MessageClass(AddressBookTagId.AddressBaseMessage)]
-	class AddressBaseMessagee : DictionaryMessage
+	public class AddressBaseMessagee : DictionaryMessage
 	{
 		[MessageMember(AddressBookTagId.AddressId)]
 		public string Id { get; set; }

@@ -8,7 +8,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
 	/// Items are read as AddressBaseMessagee, so each is converted to its subtype by tag id.
 	/// </summary>
 	[MessageClass(AddressBookTagId.GetAddressesResult)]
-    class GetAddressesResult : DictionaryMessage
+    public class GetAddressesResult : DictionaryMessage
     {
 		[MessageListMember(AddressBookTagId.Addresses, AddressBookTagId.AddressBaseMessage)]
 		public IReadOnlyList<AddressBaseMessagee> Addresses { get; set; }
