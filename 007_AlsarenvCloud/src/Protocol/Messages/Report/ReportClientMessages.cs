@@ -32,9 +32,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers request2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersRequest2)]
-    internal class GetReportServersRequest2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersRequest
+    public class GetReportServersRequest2 : ClientRequestMessage
     {
-        public static new GetReportServersRequest2 Convert(Message message)
+        [MessageListMember(ReportTagId.ServerTypes, ReportTagId.ServerTypesItem)]
+        public List<Alsaren.vCloud.Protocol.Infrastructures.ReportServerType> ServerTypes { get; set; }
+
+        public static GetReportServersRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetReportServersRequest2>(message);
         }
@@ -44,7 +47,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// get report servers result2.
     /// </summary>
     [MessageClass(ReportTagId.GetReportServersResult2)]
-    internal class GetReportServersResult2 : Alsaren.vCloud.Protocol.Messages.Report.GetReportServersResult
+    internal class GetReportServersResult2 : DictionaryMessage
     {
         [MessageMember(ReportTagId.StorageType)]
         public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
@@ -52,7 +55,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         [MessageMember(ReportTagId.StorageConfig)]
         public string StorageConfig { get; set; }
 
-        public static new GetReportServersResult2 Convert(Message message)
+        [MessageListMember(ReportTagId.EntityMessages, ReportTagId.ServerInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Report.ServerInfoMessage> EntityMessages { get; set; }
+
+        public static GetReportServersResult2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetReportServersResult2>(message);
         }
@@ -62,17 +68,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// new report info message4.
     /// </summary>
     [MessageClass(ReportTagId.NewReportInfoMessage4)]
-    public class NewReportInfoMessage4 : Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage
+    internal class NewReportInfoMessage4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewReportInfoMessage3
     {
-        [MessageMember(ReportTagId.ReportMeasureElementValues)]
-        public string ReportMeasureElementValues { get; set; }
-
-        [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
-        public List<string> TagCodeList { get; set; }
-
-        [MessageMember(ReportTagId.Organ)]
-        public EnumOrgans Organ { get; set; }
-
         [MessageMember(ReportTagId.QualifiedState)]
         public Alsaren.vCloud.Protocol.Infrastructures.QualifiedState QualifiedState { get; set; }
 
@@ -89,15 +86,48 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     /// report patient info message1.
     /// </summary>
     [MessageClass(ReportTagId.ReportPatientInfoMessage1)]
-    internal class ReportPatientInfoMessage1 : Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage
+    internal class ReportPatientInfoMessage1 : DictionaryMessage
     {
-        [MessageMember(ReportTagId.Age)]
+        [MessageMember(ReportTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(ReportTagId.PatientId)]
+        public string PatientId { get; set; }
+
+        [MessageMember(ReportTagId.FirstName)]
+        public string FirstName { get; set; }
+
+        [MessageMember(ReportTagId.Birthday)]
+        public DateTime Birthday { get; set; }
+
+        [MessageMember(ReportTagId.IsMale)]
+        public bool IsMale { get; set; }
+
+        [MessageMember(ReportTagId.Height)]
+        public float Height { get; set; }
+
+        [MessageMember(ReportTagId.Weight)]
+        public float Weight { get; set; }
+
+        [MessageMember(ReportTagId.ReportPatientInfoMessage1Age)]
         public string Age { get; set; }
+
+        [MessageMember(ReportTagId.LastName)]
+        public string LastName { get; set; }
 
         [MessageMember(ReportTagId.AnimalDetail)]
         public Alsaren.vCloud.Protocol.Messages.Report.AnimalDetailMessage AnimalDetail { get; set; }
 
-        public static new ReportPatientInfoMessage1 Convert(Message message)
+        [MessageMember(ReportTagId.PatientUrInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientURInfoMessage PatientUrInfo { get; set; }
+
+        [MessageMember(ReportTagId.PatientGynInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientGYNInfoMessage PatientGynInfo { get; set; }
+
+        [MessageMember(ReportTagId.PatientObInfo)]
+        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientOBInfoMessage PatientObInfo { get; set; }
+
+        public static ReportPatientInfoMessage1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ReportPatientInfoMessage1>(message);
         }

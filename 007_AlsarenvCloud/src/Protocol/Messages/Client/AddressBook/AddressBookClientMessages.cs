@@ -10,10 +10,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// <summary>
     /// get storage server request2.
     /// </summary>
-    [MessageClass(AdminTagId.GetStorageServerRequest2)]
-    internal class GetStorageServerRequest2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerRequest
+    [MessageClass(AddressBookTagId.GetStorageServerRequest2)]
+    public class GetStorageServerRequest2 : ClientRequestMessage
     {
-        public static new GetStorageServerRequest2 Convert(Message message)
+        public static GetStorageServerRequest2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetStorageServerRequest2>(message);
         }
@@ -22,16 +22,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
     /// <summary>
     /// get storage server result2.
     /// </summary>
-    [MessageClass(AdminTagId.GetStorageServerResult2)]
-    internal class GetStorageServerResult2 : Alsaren.vCloud.Protocol.Messages.Admin.GetStorageServerResult
+    [MessageClass(AddressBookTagId.GetStorageServerResult2)]
+    public class GetStorageServerResult2 : DictionaryMessage
     {
-        [MessageMember(AdminTagId.StorageType)]
+        [MessageMember(AddressBookTagId.ServerUrl)]
+        public string ServerUrl { get; set; }
+
+        [MessageMember(AddressBookTagId.StorageType)]
         public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
 
-        [MessageMember(AdminTagId.Config)]
+        [MessageMember(AddressBookTagId.Config)]
         public string Config { get; set; }
 
-        public static new GetStorageServerResult2 Convert(Message message)
+        public static GetStorageServerResult2 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetStorageServerResult2>(message);
         }

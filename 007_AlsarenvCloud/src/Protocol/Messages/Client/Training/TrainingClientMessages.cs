@@ -11,9 +11,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyCourseRequest1)]
-    internal class ApplyCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyCourseRequest
+    internal class ApplyCourseRequest1 : ClientRequestMessage
     {
-        public static new ApplyCourseRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+
+        public static ApplyCourseRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ApplyCourseRequest1>(message);
         }
@@ -23,9 +26,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// apply passed course request1.
     /// </summary>
     [MessageClass(TrainingTagId.ApplyPassedCourseRequest1)]
-    internal class ApplyPassedCourseRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.ApplyPassedCourseRequest
+    internal class ApplyPassedCourseRequest1 : ClientRequestMessage
     {
-        public static new ApplyPassedCourseRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+
+        public static ApplyPassedCourseRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<ApplyPassedCourseRequest1>(message);
         }
@@ -35,27 +41,93 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// course message3.
     /// </summary>
     [MessageClass(TrainingTagId.CourseMessage3)]
-    internal class CourseMessage3 : Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage2
+    internal class CourseMessage3 : DictionaryMessage
     {
+        [MessageMember(TrainingTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(TrainingTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(TrainingTagId.Information)]
+        public string Information { get; set; }
+
+        [MessageMember(TrainingTagId.Price)]
+        public float Price { get; set; }
+
+        [MessageMember(TrainingTagId.State)]
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseState State { get; set; }
+
+        [MessageMember(TrainingTagId.StarTime)]
+        public DateTime StarTime { get; set; }
+
+        [MessageMember(TrainingTagId.Duration)]
+        public int Duration { get; set; }
+
+        [MessageMember(TrainingTagId.Deadline)]
+        public DateTime Deadline { get; set; }
+
+        [MessageMember(TrainingTagId.ApplyState)]
+        public Alsaren.vCloud.Protocol.Infrastructures.ApplyState ApplyState { get; set; }
+
+        [MessageMember(TrainingTagId.LiveDataSourceType)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.LiveDataSourceType LiveDataSourceType { get; set; }
+
+        [MessageMember(TrainingTagId.TerminalId)]
+        public string TerminalId { get; set; }
+
+        [MessageMember(TrainingTagId.TeacherMessage)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.TeacherMessage TeacherMessage { get; set; }
+
+        [MessageMember(TrainingTagId.ConversationId)]
+        public string ConversationId { get; set; }
+
+        [MessageMember(TrainingTagId.Poster)]
+        public string Poster { get; set; }
+
+        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentIdsItem)]
+        public List<string> StudentIds { get; set; }
+
+        [MessageMember(TrainingTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
+        [MessageMember(TrainingTagId.CourseAvailability)]
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseAvailability CourseAvailability { get; set; }
+
+        [MessageMember(TrainingTagId.TeacherState)]
+        public Alsaren.vCloud.Protocol.Infrastructures.TeacherState TeacherState { get; set; }
+
+        [MessageMember(TrainingTagId.StartInAdvance)]
+        public bool StartInAdvance { get; set; }
+
+        [MessageMember(TrainingTagId.CurrencyType)]
+        public Alsaren.vCloud.Protocol.Infrastructures.OrderForms.CurrencyType CurrencyType { get; set; }
+
+        [MessageMember(TrainingTagId.IsPaid)]
+        public bool IsPaid { get; set; }
+
         [MessageMember(TrainingTagId.CredentialCode)]
         public string CredentialCode { get; set; }
 
         [MessageMember(TrainingTagId.MyCourseRole)]
-        public string MyCourseRole { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.CourseRole MyCourseRole { get; set; }
 
         [MessageMember(TrainingTagId.CourseNotice)]
         public string CourseNotice { get; set; }
 
-        [MessageListMember(TrainingTagId.AssistantIds, TrainingTagId.AssistantId)]
+        [MessageListMember(TrainingTagId.AssistantIds, TrainingTagId.AssistantIdsItem)]
         public IEnumerable<string> AssistantIds { get; set; }
 
-        [MessageListMember(TrainingTagId.GuestIds, TrainingTagId.GuestId)]
+        [MessageListMember(TrainingTagId.GuestIds, TrainingTagId.GuestIdsItem)]
         public IEnumerable<string> GuestIds { get; set; }
 
-        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberId)]
+        [MessageListMember(TrainingTagId.MeetingMemberIds, TrainingTagId.MeetingMemberIdsItem)]
         public IEnumerable<string> MeetingMemberIds { get; set; }
 
-        public static new CourseMessage3 Convert(Message message)
+        [MessageListMember(TrainingTagId.ChannelDatas, TrainingTagId.ChannelMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.ChannelMessage> ChannelDatas { get; set; }
+
+        public static CourseMessage3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<CourseMessage3>(message);
         }
@@ -65,9 +137,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id request1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdRequest1)]
-    internal class FindCourseByIdRequest1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdRequest
+    public class FindCourseByIdRequest1 : ClientRequestMessage
     {
-        public static new FindCourseByIdRequest1 Convert(Message message)
+        [MessageMember(TrainingTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(TrainingTagId.CourseId)]
+        public string CourseId { get; set; }
+
+        public static FindCourseByIdRequest1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCourseByIdRequest1>(message);
         }
@@ -77,9 +155,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find course by id result1.
     /// </summary>
     [MessageClass(TrainingTagId.FindCourseByIdResult1)]
-    internal class FindCourseByIdResult1 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCourseByIdResult
+    internal class FindCourseByIdResult1 : DictionaryMessage
     {
-        public static new FindCourseByIdResult1 Convert(Message message)
+        [MessageMember(TrainingTagId.Course)]
+        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+
+        public static FindCourseByIdResult1 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCourseByIdResult1>(message);
         }
@@ -89,9 +170,24 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// find courses by filter request3.
     /// </summary>
     [MessageClass(TrainingTagId.FindCoursesByFilterRequest3)]
-    internal class FindCoursesByFilterRequest3 : Alsaren.vCloud.Protocol.Messages.Client.Training.FindCoursesByFilterRequest2
+    public class FindCoursesByFilterRequest3 : ClientRequestMessage
     {
-        public static new FindCoursesByFilterRequest3 Convert(Message message)
+        [MessageMember(TrainingTagId.MemberId)]
+        public string MemberId { get; set; }
+
+        [MessageMember(TrainingTagId.PageIndex)]
+        public int PageIndex { get; set; }
+
+        [MessageMember(TrainingTagId.PageSize)]
+        public int PageSize { get; set; }
+
+        [MessageMember(TrainingTagId.KeyWord)]
+        public string KeyWord { get; set; }
+
+        [MessageListMember(TrainingTagId.CourseFilters, TrainingTagId.CourseFiltersItem)]
+        public List<Alsaren.vCloud.Protocol.Infrastructures.CourseFilter> CourseFilters { get; set; }
+
+        public static FindCoursesByFilterRequest3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<FindCoursesByFilterRequest3>(message);
         }
@@ -101,9 +197,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     /// get courses success3.
     /// </summary>
     [MessageClass(TrainingTagId.GetCoursesSuccess3)]
-    internal class GetCoursesSuccess3 : Alsaren.vCloud.Protocol.Messages.Client.Training.GetCoursesSuccess2
+    internal class GetCoursesSuccess3 : DictionaryMessage
     {
-        public static new GetCoursesSuccess3 Convert(Message message)
+        [MessageListMember(TrainingTagId.Courses, TrainingTagId.CourseMessage3)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3> Courses { get; set; }
+
+        public static GetCoursesSuccess3 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetCoursesSuccess3>(message);
         }
@@ -115,6 +214,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.TrainingMeetingShareViewResult)]
     public class TrainingMeetingShareViewResult : DictionaryMessage
     {
+        [MessageMember(TrainingTagId.State)]
+        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+
+        [MessageListMember(TrainingTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }
+
         public static TrainingMeetingShareViewResult Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<TrainingMeetingShareViewResult>(message);

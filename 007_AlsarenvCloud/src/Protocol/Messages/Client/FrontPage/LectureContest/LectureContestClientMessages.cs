@@ -23,7 +23,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime CreateTime { get; set; }
 
         [MessageMember(FrontPageTagId.LearningMinutes)]
-        public string LearningMinutes { get; set; }
+        public int LearningMinutes { get; set; }
 
         [MessageMember(FrontPageTagId.Duration)]
         public int Duration { get; set; }
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime EndTime { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         [MessageMember(FrontPageTagId.HasPassScore)]
         public bool HasPassScore { get; set; }
@@ -98,7 +98,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string ImageToken { get; set; }
 
         [MessageMember(FrontPageTagId.OperationType)]
-        public string OperationType { get; set; }
+        public OperationType OperationType { get; set; }
 
         [MessageMember(FrontPageTagId.BindingId)]
         public string BindingId { get; set; }
@@ -167,12 +167,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Subject { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         [MessageMember(FrontPageTagId.SubjectType)]
-        public string SubjectType { get; set; }
+        public int SubjectType { get; set; }
 
-        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
+        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.ImagesItem)]
         public List<string> Images { get; set; }
 
         [MessageListMember(FrontPageTagId.Videoes, FrontPageTagId.VideoMessage)]
@@ -260,13 +260,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Name { get; set; }
 
         [MessageMember(FrontPageTagId.Ranking)]
-        public string Ranking { get; set; }
+        public int Ranking { get; set; }
 
         [MessageMember(FrontPageTagId.HospitalName)]
         public string HospitalName { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         public static ExamRankInfoMessage Convert(Message message)
         {
@@ -430,7 +430,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassId)]
+        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         [MessageMember(FrontPageTagId.PageIndex)]
@@ -512,7 +512,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public DateTime EndTime { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.LimitCount)]
         public int LimitCount { get; set; }
@@ -527,7 +527,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public bool HasPassScore { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         public static FindExamPaperByIdResult2ExamPaperMessage Convert(Message message)
         {
@@ -566,13 +566,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Id { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.ExamTotalCount)]
         public int ExamTotalCount { get; set; }
 
         [MessageMember(FrontPageTagId.ExamTotalScore)]
-        public string ExamTotalScore { get; set; }
+        public double ExamTotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.CorrectCount)]
         public int CorrectCount { get; set; }
@@ -581,10 +581,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int SubmitCount { get; set; }
 
         [MessageMember(FrontPageTagId.Ranking)]
-        public string Ranking { get; set; }
+        public int Ranking { get; set; }
 
         [MessageMember(FrontPageTagId.ExamState)]
-        public string ExamState { get; set; }
+        public int ExamState { get; set; }
 
         [MessageListMember(FrontPageTagId.RankInfoes, FrontPageTagId.ExamRankInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamRankInfoMessage> RankInfoes { get; set; }
@@ -617,7 +617,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int LimitCount { get; set; }
 
         [MessageMember(FrontPageTagId.TotalScore)]
-        public string TotalScore { get; set; }
+        public double TotalScore { get; set; }
 
         [MessageMember(FrontPageTagId.TotalCount)]
         public int TotalCount { get; set; }
@@ -626,7 +626,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Content { get; set; }
 
         [MessageMember(FrontPageTagId.PassScore)]
-        public string PassScore { get; set; }
+        public double PassScore { get; set; }
 
         [MessageMember(FrontPageTagId.HasPassScore)]
         public bool HasPassScore { get; set; }
@@ -677,7 +677,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindLectureContestEntryInfoResult : DictionaryMessage
     {
         [MessageMember(FrontPageTagId.Scored)]
-        public string Scored { get; set; }
+        public bool Scored { get; set; }
 
         [MessageMember(FrontPageTagId.Entry)]
         public Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.EntryMessage Entry { get; set; }
@@ -793,7 +793,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassId)]
+        [MessageListMember(FrontPageTagId.ClassIds, FrontPageTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
 
         [MessageMember(FrontPageTagId.PageIndex)]
@@ -946,7 +946,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Id)]
         public string Id { get; set; }
 
-        [MessageMember(FrontPageTagId.Score)]
+        [MessageMember(FrontPageTagId.LectureContestEntryScoreItemMessageScore)]
         public int Score { get; set; }
 
         public static LectureContestEntryScoreItemMessage Convert(Message message)
@@ -967,7 +967,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Content)]
         public string Content { get; set; }
 
-        [MessageListMember(FrontPageTagId.Scores, FrontPageTagId.Score)]
+        [MessageListMember(FrontPageTagId.Scores, FrontPageTagId.ScoresItem)]
         public List<int> Scores { get; set; }
 
         public static LectureContestScoringInfoMessage Convert(Message message)
@@ -1004,7 +1004,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class NewCreateExamScoreClientResult : DictionaryMessage
     {
         [MessageMember(FrontPageTagId.ExamSubmitResultStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ExamSubmitResultStatus ExamSubmitResultStatus { get; set; }
+        public Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.ExamSubmitResultStatus ExamSubmitResultStatus { get; set; }
 
         public static NewCreateExamScoreClientResult Convert(Message message)
         {
@@ -1025,7 +1025,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamClassInfoMessage> Classes { get; set; }
 
         [MessageMember(FrontPageTagId.CurrentScore)]
-        public string CurrentScore { get; set; }
+        public double CurrentScore { get; set; }
 
         [MessageMember(FrontPageTagId.StudentName)]
         public string StudentName { get; set; }
@@ -1073,12 +1073,12 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Subject { get; set; }
 
         [MessageMember(FrontPageTagId.Score)]
-        public int Score { get; set; }
+        public double Score { get; set; }
 
         [MessageMember(FrontPageTagId.SubjectType)]
-        public string SubjectType { get; set; }
+        public int SubjectType { get; set; }
 
-        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.Image)]
+        [MessageListMember(FrontPageTagId.Images, FrontPageTagId.ImagesItem)]
         public List<string> Images { get; set; }
 
         [MessageListMember(FrontPageTagId.Videoes, FrontPageTagId.VideoMessage)]

@@ -11,12 +11,18 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas request11.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasRequest11)]
-    internal class GetPatientRecordDatasRequest11 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasRequest4
+    public class GetPatientRecordDatasRequest11 : ClientRequestMessage
     {
+        [MessageMember(RemedicalTagId.TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        [MessageMember(RemedicalTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
         [MessageMember(RemedicalTagId.OnlyQualitied)]
         public bool OnlyQualitied { get; set; }
 
-        public static new GetPatientRecordDatasRequest11 Convert(Message message)
+        public static GetPatientRecordDatasRequest11 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetPatientRecordDatasRequest11>(message);
         }
@@ -26,9 +32,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     /// get patient record datas success9.
     /// </summary>
     [MessageClass(RemedicalTagId.GetPatientRecordDatasSuccess9)]
-    internal class GetPatientRecordDatasSuccess9 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.GetPatientRecordDatasSuccess4
+    internal class GetPatientRecordDatasSuccess9 : DictionaryMessage
     {
-        public static new GetPatientRecordDatasSuccess9 Convert(Message message)
+        [MessageListMember(RemedicalTagId.Datas, RemedicalTagId.ImageData7Message)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageData7Message> Datas { get; set; }
+
+        [MessageListMember(RemedicalTagId.Carotid3DDatas, RemedicalTagId.Carotid3DInfo1)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfo1Message> Carotid3DDatas { get; set; }
+
+        public static GetPatientRecordDatasSuccess9 Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<GetPatientRecordDatasSuccess9>(message);
         }
@@ -55,7 +67,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     [MessageClass(RemedicalTagId.QualityControlMessage2)]
     public class QualityControlMessage2 : DictionaryMessage
     {
-        [MessageMember(RemedicalTagId.Score)]
+        [MessageMember(RemedicalTagId.QualityControlMessage2Score)]
         public int Score { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]
