@@ -23,6 +23,11 @@ namespace Alsaren.vCloud.Push.Configuration
         /// <summary>
         /// 混合模式
         /// </summary>
-        Mix
+        Mix,
+
+        /// <summary>
+        /// 本机麦克风 (the mic of this device; 013's IMixLivePusher default)
+        /// </summary>
+        LocalMicorAudio
     }
 }

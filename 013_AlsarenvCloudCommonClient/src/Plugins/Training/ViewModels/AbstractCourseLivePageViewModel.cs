@@ -125,6 +125,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// </summary>
         private LocalCourse _currentCourse;
 
+        /// <summary>
+        /// Id of the current course (IAbstractCoursePageViewModel); null before a course is set.
+        /// </summary>
+        public string CourseId => _currentCourse?.Id;
+
         protected LocalCourse CurrentCourse
         {
             get => _currentCourse;

@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 Course.StarTime = StartTime.Date.AddHours(SelectedHour).AddMinutes(SelectedMinute);
                 Course.Poster = Poster;
                 Course.CourseAvailability = SelectedPermissionType;
-                Course.MyCourseRole = Protocol.Infrastructures.Training.CourseRole.Teacher;
+                Course.MyCourseRole = Protocol.Infrastructures.CourseRole.Teacher;
                 IsBusy = true;
                 // Sending only when the last result was Success means a failed attempt is not
                 // retried by this method, since the result is reset only through the SubmitResult

@@ -15,9 +15,6 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
-using HandleState = Alsaren.vCloud.Protocol.Infrastructures.Training.HandleType.HandleState;
-using CourseHandleType = Alsaren.vCloud.Protocol.Infrastructures.Training.HandleType.CourseHandleType;
-using ChatMessageType = Alsaren.vCloud.Protocol.Infrastructures.Training.ChatMessageType;
 using TrainningRoleTypeInChatting = Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
@@ -287,7 +284,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         protected override void OnPushAppStarted(object sender, EventArgs e)
         {
             if (TrainingManager.TrainingChatRoom.CurrentCourse.MyCourseRole ==
-                Protocol.Infrastructures.Training.CourseRole.Provider)
+                Protocol.Infrastructures.CourseRole.Provider)
             {
                 TrainingManager.TeacherLive.StartGuestCourseAsync();
                 if (IsShareCamera)
@@ -419,7 +416,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         protected override void OnCurrentCourseChanged()
         {
             // Only a Provider guest subscribes to course updates and builds the chat area.
-            if (CurrentCourse == null || CurrentCourse.MyCourseRole != Protocol.Infrastructures.Training.CourseRole.Provider)
+            if (CurrentCourse == null || CurrentCourse.MyCourseRole != Protocol.Infrastructures.CourseRole.Provider)
                 return;
             TrainingManager.CourseDetailUpdated += OnCourseDetailUpdated;
             Title = CurrentCourse.Name;

@@ -7,6 +7,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
     {
         Sending,
         TextFrequent,
-        EmoticonFrequent
+        EmoticonFrequent,
+
+        /// <summary>
+        /// Sent, or nothing to report (Mobile's chat view closes its emoticon popup on it).
+        /// </summary>
+        Unknow
     }
 }

@@ -1,11 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
     /// Page host for server settings; the settings view model is built on a background task, so
@@ -41,7 +41,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
             Task.Run(() =>
             {
                 IsBusy = true;
-                bool isReplace = _systemManager.IsReplaceLoginServer();
+                // 013's ISystemManager (the built one) has no IsReplaceLoginServer: the login server is only chosen here.
+                bool isReplace = false;
                 if (isReplace)
                 {
                     IvCloudClientManager clientManager = AppManager.Instance.GetManager<IvCloudClientManager>();

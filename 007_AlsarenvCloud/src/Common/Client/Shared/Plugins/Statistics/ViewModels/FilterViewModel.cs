@@ -3,7 +3,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Statistics.ViewModels
 	using Managers.Interfaces;
 	using Models;
 	using Common.ViewModels;
-	using DataAccessLayer.VideoPics.Interfaces;
 	using System;
 	using System.Collections.ObjectModel;
 	using ViewModels;

@@ -2,7 +2,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
 {
 	using Models;
 	using Common.ViewModels;
-	using DataAccessLayer.VideoPics.Interfaces;
     using Managers;
     using ViewModels;
 	using Alsaren.IUS.Common.Client.ViewModels;

@@ -40,10 +40,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             _liveUsManager.LiveUrlActived += OnLiveUrlActived;
         }
 
-        public override void Dispose()
+        protected override void DoDispose()
         {
             _liveUsManager.LiveUrlActived -= OnLiveUrlActived;
-            base.Dispose();
+            base.DoDispose();
         }
 
         #endregion

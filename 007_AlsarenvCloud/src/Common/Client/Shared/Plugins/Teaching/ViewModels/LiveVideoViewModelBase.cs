@@ -18,7 +18,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
     /// VideoStatus, forwards frames to one registered callback and tracks full screen and collapsed
     /// panel state.
     /// </summary>
-    public abstract class LiveVideoViewModelBase : ViewModel, ILiveVideoViewModel
+    // Written against 007S's older ILiveVideoViewModel (ActivatorStatus); 013's interface is LiveStatus-based and
+    // nothing takes this class as that interface, so it is not declared here.
+    public abstract class LiveVideoViewModelBase : ViewModel
     {
         #region Fields
 
@@ -216,7 +218,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
         #endregion
 
-        public override void Dispose()
+        protected override void DoDispose()
         {
             // Unhooks the manager event first so a late orientation change cannot touch this
             // disposed instance.
