@@ -7,6 +7,8 @@ namespace Alsaren.vCloud.Common.Vid2
     {
         Open,
 
-        Create
+        Create,
+        // Members the client logic (013) uses.
+        Clinic,
     }
 }

@@ -28,6 +28,13 @@ namespace Alsaren.vCloud.Push.Configuration
         /// <summary>
         /// 本机麦克风 (the mic of this device; 013's IMixLivePusher default)
         /// </summary>
-        LocalMicorAudio
+        LocalMicorAudio,
+        // Members the client logic (013) uses.
+        Both,
+        MicrophoneAndPCSpeaker,
+        NoAudio,
+        OnlyMicrophone,
+        Playback,
+        Speaker,
     }
 }

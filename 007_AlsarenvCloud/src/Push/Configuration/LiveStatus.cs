@@ -64,6 +64,29 @@ namespace Alsaren.vCloud.Push.Configuration
         /// <summary>
         /// 终端刷新重试
         /// </summary>
-        TerminalRefreshRetry
+        TerminalRefreshRetry,
+        // Members the client logic (013) uses.
+        Closed,
+        DisConnect,
+        End,
+        HeartBeat,
+        Inited,
+        Living,
+        None,
+        ParameterChanged,
+        PauseConnecting,
+        Playing,
+        PreviewInit,
+        PreviewReciveFrameError,
+        PreviewStarted,
+        Reconnected,
+        RequestTimeout,
+        Retry,
+        Retrying,
+        Send,
+        Start,
+        StartPublish,
+        StartPublishError,
+        Waiting,
     }
 }

@@ -18,6 +18,8 @@ namespace Alsaren.vCloud.Push.Configuration
         /// <summary>
         /// 屏幕+摄像头
         /// </summary>
-        ScreenAndCamera
+        ScreenAndCamera,
+        // Members the client logic (013) uses.
+        Rtmp,
     }
 }

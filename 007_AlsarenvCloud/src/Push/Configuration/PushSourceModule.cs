@@ -20,6 +20,11 @@ namespace Alsaren.vCloud.Push.Configuration
         /// </summary>
         Training,
 
-        Chat
+        Chat,
+        // Members the client logic (013) uses.
+        Course,
+        GlobalVirtualCam,
+        MEETING,
+        Screen,
     }
 }

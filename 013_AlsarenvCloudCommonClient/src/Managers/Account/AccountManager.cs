@@ -1,3 +1,4 @@
+using Alsaren.IUS.Common;
 using System;
 using System.Collections.Generic;
 using System.IO;

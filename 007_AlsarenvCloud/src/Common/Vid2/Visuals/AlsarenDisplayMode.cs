@@ -44,5 +44,12 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// 全屏显示本体帧
         /// </summary>
         FullTissue = 7,
+        // Members the client logic (013) uses.
+        LH,
+        LHT,
+        LH_2,
+        RH,
+        RH_2,
+        RH_LH,
     }
 }

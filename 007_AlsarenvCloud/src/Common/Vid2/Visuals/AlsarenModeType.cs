@@ -33,5 +33,7 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// Flow + M
         /// </summary>
         FlowM,
+        // Members the client logic (013) uses.
+        B,
     }
 }

@@ -309,5 +309,9 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// 厘米二次方/平方米
         /// </summary>
         cm2m2=210,
+        // Members the client logic (013) uses.
+        Centimeter,
+        Micrometer,
+        Millimeter,
     }
 }

@@ -65,5 +65,9 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// 血流绑定图
         /// </summary>
         AssociateFlow,
+        // Members the client logic (013) uses.
+        Base,
+        Image,
+        WholeImage,
     }
 }

@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.IUS.Common.Client.ViewModels;
 using System;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;

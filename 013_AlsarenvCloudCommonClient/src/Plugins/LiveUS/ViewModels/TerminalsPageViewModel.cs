@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;

@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;

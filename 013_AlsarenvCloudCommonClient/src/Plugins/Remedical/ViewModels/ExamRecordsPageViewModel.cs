@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;

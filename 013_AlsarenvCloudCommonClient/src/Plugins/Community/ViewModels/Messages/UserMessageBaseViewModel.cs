@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages

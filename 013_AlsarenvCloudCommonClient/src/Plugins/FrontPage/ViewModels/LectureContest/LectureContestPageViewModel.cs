@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Commands;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
