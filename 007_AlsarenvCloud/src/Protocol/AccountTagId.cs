@@ -416,7 +416,6 @@ namespace Alsaren.vCloud.Protocol
         TrainingRoleType,
         AssignedTerminals,
         AssignedOrganizations,
-        AssignedFeatures,
         DefaultTemplateId,
         ReportTemplateInfoMessage,
         Id,

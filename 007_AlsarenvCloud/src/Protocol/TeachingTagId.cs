@@ -349,8 +349,7 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         FindAnswerSheetsByAccountIdRequest4,
-        IsMarkingEndsItem,
-        IsMarkingEnds,
+        StatesItem,
         ClassIdsItem,
         ClassIds,
         FindDistributionRecordsRequest3,
@@ -362,9 +361,6 @@ namespace Alsaren.vCloud.Protocol
         FindStudentExamInfoRequest4,
         FindUserClassDetailsRequest2,
         FindUserClassDetailsResult2,
-        SelectedClassId,
-        SelectedClassAssistants,
-        SelectedClassStudents,
         TeachingUserInfos,
         ShareBestCaseMessage,
         Title,

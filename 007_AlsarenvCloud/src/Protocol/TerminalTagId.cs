@@ -96,7 +96,6 @@ namespace Alsaren.vCloud.Protocol
         PatientInfo,
         AddRecordRequest3,
         WorkOrderId,
-        Gender,
         AccountId,
         PrelDiagnosis,
         Mobile,

@@ -166,13 +166,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     [MessageClass(LoginTagId.LoginRequest4)]
     public class LoginRequest4 : ClientRequestMessage
     {
-        [MessageMember(LoginTagId.Name)]
+        [MessageMember(LoginTagId.UserName)]
         public string Name { get; set; }
 
-        [MessageMember(LoginTagId.Password)]
+        [MessageMember(LoginTagId.UserPassword)]
         public string Password { get; set; }
 
-        [MessageMember(LoginTagId.Source)]
+        [MessageMember(LoginTagId.LoginSource)]
         public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
 
         [MessageMember(LoginTagId.ClientId)]
@@ -184,10 +184,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         [MessageMember(LoginTagId.ClientVersion)]
         public string ClientVersion { get; set; }
 
-        [MessageMember(LoginTagId.Force)]
+        [MessageMember(LoginTagId.ForceLogin)]
         public bool Force { get; set; }
 
-        [MessageMember(LoginTagId.Type)]
+        [MessageMember(LoginTagId.LoginType)]
         public Alsaren.vCloud.Protocol.Infrastructures.LoginType Type { get; set; }
 
         public static LoginRequest4 Convert(Message message)

@@ -55,7 +55,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         [MessageMember(ReportTagId.StorageConfig)]
         public string StorageConfig { get; set; }
 
-        [MessageListMember(ReportTagId.EntityMessages, ReportTagId.ServerInfoMessage)]
+        [MessageListMember(ReportTagId.ServerInfos, ReportTagId.ServerInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Report.ServerInfoMessage> EntityMessages { get; set; }
 
         public static GetReportServersResult2 Convert(Message message)
@@ -88,7 +88,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     [MessageClass(ReportTagId.ReportPatientInfoMessage1)]
     internal class ReportPatientInfoMessage1 : DictionaryMessage
     {
-        [MessageMember(ReportTagId.Id)]
+        [MessageMember(ReportTagId.Identification)]
         public string Id { get; set; }
 
         [MessageMember(ReportTagId.PatientId)]
@@ -118,13 +118,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         [MessageMember(ReportTagId.AnimalDetail)]
         public Alsaren.vCloud.Protocol.Messages.Report.AnimalDetailMessage AnimalDetail { get; set; }
 
-        [MessageMember(ReportTagId.PatientUrInfo)]
+        [MessageMember(ReportTagId.PatientURInfo)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientURInfoMessage PatientUrInfo { get; set; }
 
-        [MessageMember(ReportTagId.PatientGynInfo)]
+        [MessageMember(ReportTagId.PatientGYNInfo)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientGYNInfoMessage PatientGynInfo { get; set; }
 
-        [MessageMember(ReportTagId.PatientObInfo)]
+        [MessageMember(ReportTagId.PatientOBInfo)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientOBInfoMessage PatientObInfo { get; set; }
 
         public static ReportPatientInfoMessage1 Convert(Message message)

@@ -121,7 +121,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
         [MessageListMember(AccountTagId.AssignedOrganizations, CommonTagId.OrganizationInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Common.OrganBaseInfoMessage> AssignedOrganizations { get; set; }
 
-        [MessageListMember(AccountTagId.AssignedFeatures, AdminTagId.Application)]
+        [MessageListMember(AccountTagId.ApplicationInfoMessages, AdminTagId.Application)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ApplicationInfoMessage> AssignedFeatures { get; set; }
 
         [MessageMember(AccountTagId.DefaultTemplateId)]

@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
     [MessageClass(LiveVideoTagId.FindTerminalsResult5)]
     public class FindTerminalsResult5 : DictionaryMessage
     {
-        [MessageListMember(LiveVideoTagId.EntityMessages, LiveVideoTagId.LiveTerminalInfoMessage5)]
+        [MessageListMember(LiveVideoTagId.Terminals, LiveVideoTagId.LiveTerminalInfoMessage5)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage5> EntityMessages { get; set; }
 
         public static FindTerminalsResult5 Convert(Message message)

@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         [MessageMember(TeachingTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(TeachingTagId.IsMarkingEnds, TeachingTagId.IsMarkingEndsItem)]
+        [MessageListMember(TeachingTagId.States, TeachingTagId.StatesItem)]
         public List<bool> IsMarkingEnds { get; set; }
 
         [MessageMember(TeachingTagId.PageIndex)]
@@ -175,7 +175,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     [MessageClass(TeachingTagId.FindUserClassDetailsResult2)]
     public class FindUserClassDetailsResult2 : DictionaryMessage
     {
-        [MessageMember(TeachingTagId.SelectedClassId)]
+        [MessageMember(TeachingTagId.ClassId)]
         public string SelectedClassId { get; set; }
 
         [MessageListMember(TeachingTagId.Classes, TeachingTagId.ClassMessage)]
@@ -184,10 +184,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         [MessageListMember(TeachingTagId.AppliedStudents, TeachingTagId.TeachingStudentInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
 
-        [MessageListMember(TeachingTagId.SelectedClassAssistants, TeachingTagId.TeachingUserInfoMessage)]
+        [MessageListMember(TeachingTagId.Assistants, TeachingTagId.TeachingUserInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
 
-        [MessageListMember(TeachingTagId.SelectedClassStudents, TeachingTagId.TeachingStudentInfoMessage)]
+        [MessageListMember(TeachingTagId.StudentInfos, TeachingTagId.TeachingStudentInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
 
         [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]

@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.ApplyCourseRequest1)]
     internal class ApplyCourseRequest1 : ClientRequestMessage
     {
-        [MessageMember(TrainingTagId.Course)]
+        [MessageMember(TrainingTagId.CourseMessage)]
         public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
 
         public static ApplyCourseRequest1 Convert(Message message)
@@ -157,7 +157,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.FindCourseByIdResult1)]
     internal class FindCourseByIdResult1 : DictionaryMessage
     {
-        [MessageMember(TrainingTagId.Course)]
+        [MessageMember(TrainingTagId.CourseMessage2)]
         public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
 
         public static FindCourseByIdResult1 Convert(Message message)

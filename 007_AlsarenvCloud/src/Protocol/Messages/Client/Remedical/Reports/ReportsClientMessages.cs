@@ -70,7 +70,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.GetConsultationReportsRequest4)]
     public class GetConsultationReportsRequest4 : ClientRequestMessage
     {
-        [MessageMember(ReportTagId.UserId)]
+        [MessageMember(ReportTagId.GetConsultationReportsRequest4UserId)]
         public string UserId { get; set; }
 
         [MessageMember(ReportTagId.GetConsultationReportsRequest4ConsultationRecordId)]
@@ -151,7 +151,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.NewGetReportsRequest4)]
     public class NewGetReportsRequest4 : ClientRequestMessage
     {
-        [MessageMember(ReportTagId.UserId)]
+        [MessageMember(ReportTagId.NewGetReportsRequest4UserId)]
         public string UserId { get; set; }
 
         [MessageMember(ReportTagId.NewGetReportsRequest4TerminalRecordId)]

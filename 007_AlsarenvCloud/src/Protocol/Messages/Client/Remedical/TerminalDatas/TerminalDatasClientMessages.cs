@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     [MessageClass(RemedicalTagId.GetPatientRecordDatasSuccess9)]
     internal class GetPatientRecordDatasSuccess9 : DictionaryMessage
     {
-        [MessageListMember(RemedicalTagId.Datas, RemedicalTagId.ImageData7Message)]
+        [MessageListMember(RemedicalTagId.TerminalDatas, RemedicalTagId.ImageData7Message)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageData7Message> Datas { get; set; }
 
         [MessageListMember(RemedicalTagId.Carotid3DDatas, RemedicalTagId.Carotid3DInfo1)]

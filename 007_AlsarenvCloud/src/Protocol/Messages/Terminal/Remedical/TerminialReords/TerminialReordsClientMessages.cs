@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
         [MessageMember(TerminalTagId.Birthday)]
         public DateTime Birthday { get; set; }
 
-        [MessageMember(TerminalTagId.Gender)]
+        [MessageMember(TerminalTagId.GenderType)]
         public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
 
         [MessageMember(TerminalTagId.AccountId)]
