@@ -14,7 +14,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
     public class EnterTerminalLiveResult : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveVideoTagId.IsMergeChannel)]
         public bool IsMergeChannel { get; set; }
@@ -44,13 +44,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
         public int CameraHeight { get; set; }
 
         [MessageMember(LiveVideoTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalIntegerRoomId)]
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalLiveStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates TerminalLiveStatus { get; set; }
+        public LiveStates TerminalLiveStatus { get; set; }
 
         public static EnterTerminalLiveResult Convert(Message message)
         {
@@ -104,22 +104,22 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
     public class EnterTerminalMultiLiveResult : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageListMember(LiveVideoTagId.Channels, LiveVideoTagId.LiveChannelInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.LiveChannelInfoMessage> Channels { get; set; }
 
         [MessageMember(LiveVideoTagId.PullDataMode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveDataMode PullDataMode { get; set; }
+        public LiveDataMode PullDataMode { get; set; }
 
         [MessageMember(LiveVideoTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalIntegerRoomId)]
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalLiveStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates TerminalLiveStatus { get; set; }
+        public LiveStates TerminalLiveStatus { get; set; }
 
         public static EnterTerminalMultiLiveResult Convert(Message message)
         {
@@ -140,7 +140,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
         public string TerminalId { get; set; }
 
         [MessageMember(LiveVideoTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static ExitTerminalLiveRequest Convert(Message message)
         {
@@ -173,7 +173,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
     public class GetLiveProtocolResult : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         public static GetLiveProtocolResult Convert(Message message)
         {
@@ -230,10 +230,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Acquisition
         public string TerminalId { get; set; }
 
         [MessageMember(LiveVideoTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LiveVideoTagId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         public static GetTerminalLiveUrlsRequest Convert(Message message)
         {

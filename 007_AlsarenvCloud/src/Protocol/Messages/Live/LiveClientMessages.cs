@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string RoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.PushLiveState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates PushLiveState { get; set; }
+        public LiveStates PushLiveState { get; set; }
 
         [MessageMember(LiveVideoTagId.SubscriberId)]
         public string SubscriberId { get; set; }
@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string HeartBeatMemberId { get; set; }
 
         [MessageMember(LiveVideoTagId.LiveStates)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates LiveStates { get; set; }
+        public LiveStates LiveStates { get; set; }
 
         public static ChatMemberHeartbeatStatusNotification Convert(Message message)
         {
@@ -140,7 +140,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string UserId { get; set; }
 
         [MessageMember(LiveVideoTagId.HangupReason)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates HangupReason { get; set; }
+        public LiveStates HangupReason { get; set; }
 
         public static MeetingHangupNotification Convert(Message message)
         {
@@ -158,16 +158,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public bool IsMultiChannels { get; set; }
 
         [MessageListMember(LiveVideoTagId.Channels, LiveVideoTagId.LiveChannelInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.LiveChannelInfoMessage> Channels { get; set; }
+        public List<LiveChannelInfoMessage> Channels { get; set; }
 
         [MessageMember(LiveVideoTagId.OperationType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
+        public ClientMessageOperationType OperationType { get; set; }
 
         [MessageMember(LiveVideoTagId.IsMergeChannel)]
         public bool IsMergeChannel { get; set; }
 
         [MessageMember(LiveVideoTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveVideoTagId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
@@ -218,19 +218,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     public class MeetingMemberInfoMessage : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.MeetingRoleType RoleType { get; set; }
+        public MeetingRoleType RoleType { get; set; }
 
         [MessageMember(LiveVideoTagId.OperationType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
+        public ClientMessageOperationType OperationType { get; set; }
 
         [MessageMember(LiveVideoTagId.RoomId)]
         public string RoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(LiveVideoTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveVideoTagId.Id)]
         public string Id { get; set; }
@@ -260,7 +260,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string PullHlsUrl { get; set; }
 
         [MessageMember(LiveVideoTagId.PushLiveState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates PushLiveState { get; set; }
+        public LiveStates PushLiveState { get; set; }
 
         public static MeetingMemberInfoMessage Convert(Message message)
         {
@@ -278,7 +278,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string RoomId { get; set; }
 
         [MessageListMember(LiveVideoTagId.Members, LiveVideoTagId.MeetingMemberInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingMemberInfoMessage> Members { get; set; }
+        public List<MeetingMemberInfoMessage> Members { get; set; }
 
         public static MeetingMemberNotification Convert(Message message)
         {
@@ -314,7 +314,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string Id { get; set; }
 
         [MessageMember(LiveVideoTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.MeetingRoleType RoleType { get; set; }
+        public MeetingRoleType RoleType { get; set; }
 
         public static RecipientInfo Convert(Message message)
         {
@@ -347,13 +347,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     public class ShareInfoMessage : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.CurrentShareState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareStates CurrentShareState { get; set; }
+        public TrainingShareStates CurrentShareState { get; set; }
 
         [MessageMember(LiveVideoTagId.CurrentMemberId)]
         public string CurrentMemberId { get; set; }
 
         [MessageMember(LiveVideoTagId.CurrentShareType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType CurrentShareType { get; set; }
+        public TrainingShareType CurrentShareType { get; set; }
 
         [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }
@@ -383,7 +383,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     public class TerminalStateNotification : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         public static TerminalStateNotification Convert(Message message)
         {
@@ -401,7 +401,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string RoomId { get; set; }
 
         [MessageListMember(LiveVideoTagId.Members, LiveVideoTagId.TrainingMeetingMemberInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.TrainingMeetingMemberInfoMessage> Members { get; set; }
+        public List<TrainingMeetingMemberInfoMessage> Members { get; set; }
 
         public static TrainingMeetingChangedNotification Convert(Message message)
         {
@@ -416,19 +416,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     public class TrainingMeetingLiveResult : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveVideoTagId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
 
         [MessageListMember(LiveVideoTagId.Members, LiveVideoTagId.TrainingMeetingMemberInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Live.TrainingMeetingMemberInfoMessage> Members { get; set; }
+        public List<TrainingMeetingMemberInfoMessage> Members { get; set; }
 
         [MessageMember(LiveVideoTagId.AppId)]
         public int AppId { get; set; }
 
         [MessageMember(LiveVideoTagId.ShareInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Live.ShareInfoMessage ShareInfo { get; set; }
+        public ShareInfoMessage ShareInfo { get; set; }
 
         public static TrainingMeetingLiveResult Convert(Message message)
         {
@@ -443,7 +443,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
     public class TrainingMeetingMemberInfoMessage : DictionaryMessage
     {
         [MessageMember(LiveVideoTagId.OperationType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
+        public ClientMessageOperationType OperationType { get; set; }
 
         [MessageMember(LiveVideoTagId.Id)]
         public string Id { get; set; }
@@ -455,10 +455,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string UserSign { get; set; }
 
         [MessageMember(LiveVideoTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageMember(LiveVideoTagId.PushLiveState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates PushLiveState { get; set; }
+        public LiveStates PushLiveState { get; set; }
 
         [MessageMember(LiveVideoTagId.TrainingTerminalStatesMessage)]
         public LiveStates TrainingTerminalStatesMessage { get; set; }
@@ -479,7 +479,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string RoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.ShareStates)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareStates ShareStates { get; set; }
+        public TrainingShareStates ShareStates { get; set; }
 
         [MessageMember(LiveVideoTagId.MemberId)]
         public string MemberId { get; set; }
@@ -488,10 +488,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public string MemberName { get; set; }
 
         [MessageMember(LiveVideoTagId.ShareType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType ShareType { get; set; }
+        public TrainingShareType ShareType { get; set; }
 
         [MessageMember(LiveVideoTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageListMember(LiveVideoTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }

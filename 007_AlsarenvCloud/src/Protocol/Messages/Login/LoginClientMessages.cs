@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     public class FindRegisterConfigsResult : DictionaryMessage
     {
         [MessageListMember(LoginTagId.RegisterConfigs, LoginTagId.RegisterConfigMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Login.RegisterConfigMessage> RegisterConfigs { get; set; }
+        public List<RegisterConfigMessage> RegisterConfigs { get; set; }
 
         public static FindRegisterConfigsResult Convert(Message message)
         {
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         public string Name { get; set; }
 
         [MessageMember(LoginTagId.AccountType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginType AccountType { get; set; }
+        public LoginType AccountType { get; set; }
 
         public static GetSpecifiedUrlByAccountInfoRequest Convert(Message message)
         {
@@ -149,7 +149,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     public class GetUserLoginAuthTypeResult : DictionaryMessage
     {
         [MessageMember(LoginTagId.AuthType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginAuthType AuthType { get; set; }
+        public LoginAuthType AuthType { get; set; }
 
         [MessageMember(LoginTagId.Phone)]
         public string Phone { get; set; }
@@ -173,7 +173,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         public string Password { get; set; }
 
         [MessageMember(LoginTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LoginTagId.ClientId)]
         public string ClientId { get; set; }
@@ -188,7 +188,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         public bool Force { get; set; }
 
         [MessageMember(LoginTagId.LoginType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginType Type { get; set; }
+        public LoginType Type { get; set; }
 
         public static LoginRequest4 Convert(Message message)
         {

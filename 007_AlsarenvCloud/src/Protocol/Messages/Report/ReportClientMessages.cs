@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     public class GetReportServersRequest2 : ClientRequestMessage
     {
         [MessageListMember(ReportTagId.ServerTypes, ReportTagId.ServerTypesItem)]
-        public List<Alsaren.vCloud.Protocol.Infrastructures.ReportServerType> ServerTypes { get; set; }
+        public List<ReportServerType> ServerTypes { get; set; }
 
         public static GetReportServersRequest2 Convert(Message message)
         {
@@ -50,13 +50,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     internal class GetReportServersResult2 : DictionaryMessage
     {
         [MessageMember(ReportTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public StorageType StorageType { get; set; }
 
         [MessageMember(ReportTagId.StorageConfig)]
         public string StorageConfig { get; set; }
 
         [MessageListMember(ReportTagId.ServerInfos, ReportTagId.ServerInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Report.ServerInfoMessage> EntityMessages { get; set; }
+        public List<ServerInfoMessage> EntityMessages { get; set; }
 
         public static GetReportServersResult2 Convert(Message message)
         {
@@ -71,10 +71,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     internal class NewReportInfoMessage4 : Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewReportInfoMessage3
     {
         [MessageMember(ReportTagId.QualifiedState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualifiedState QualifiedState { get; set; }
+        public QualifiedState QualifiedState { get; set; }
 
         [MessageMember(ReportTagId.QualityType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
+        public QualityType QualityType { get; set; }
 
         public static new NewReportInfoMessage4 Convert(Message message)
         {
@@ -116,16 +116,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         public string LastName { get; set; }
 
         [MessageMember(ReportTagId.AnimalDetail)]
-        public Alsaren.vCloud.Protocol.Messages.Report.AnimalDetailMessage AnimalDetail { get; set; }
+        public AnimalDetailMessage AnimalDetail { get; set; }
 
         [MessageMember(ReportTagId.PatientURInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientURInfoMessage PatientUrInfo { get; set; }
+        public ReportPatientURInfoMessage PatientUrInfo { get; set; }
 
         [MessageMember(ReportTagId.PatientGYNInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientGYNInfoMessage PatientGynInfo { get; set; }
+        public ReportPatientGYNInfoMessage PatientGynInfo { get; set; }
 
         [MessageMember(ReportTagId.PatientOBInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientOBInfoMessage PatientObInfo { get; set; }
+        public ReportPatientOBInfoMessage PatientObInfo { get; set; }
 
         public static ReportPatientInfoMessage1 Convert(Message message)
         {

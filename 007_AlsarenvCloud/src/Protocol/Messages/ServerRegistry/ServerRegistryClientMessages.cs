@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Protocol.Messages.ServerRegistry
     public class CheckIpIsCustomServerResult : DictionaryMessage
     {
         [MessageMember(LoginTagId.ServerInfo)]
-        public Alsaren.vCloud.Protocol.Messages.ServerRegistry.CheckIpIsCustomServerResultServerInfoMessage ServerInfo { get; set; }
+        public CheckIpIsCustomServerResultServerInfoMessage ServerInfo { get; set; }
 
         [MessageMember(LoginTagId.IsCustomServer)]
         public bool IsCustomServer { get; set; }

@@ -14,10 +14,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Upgrade
     public class GetUpgradeInfoRequest : ClientRequestMessage
     {
         [MessageMember(UpgradeTagId.Platform)]
-        public Alsaren.vCloud.Protocol.Messages.Upgrade.UpgradePlatform Platform { get; set; }
+        public UpgradePlatform Platform { get; set; }
 
         [MessageMember(UpgradeTagId.Type)]
-        public Alsaren.vCloud.Protocol.Messages.Upgrade.UpgradeType Type { get; set; }
+        public UpgradeType Type { get; set; }
 
         [MessageMember(UpgradeTagId.CurrentVersion)]
         public string CurrentVersion { get; set; }
@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Upgrade
         public string FileListUrl { get; set; }
 
         [MessageMember(UpgradeTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public StorageType StorageType { get; set; }
 
         [MessageMember(UpgradeTagId.UpgradeConfig)]
         public string UpgradeConfig { get; set; }

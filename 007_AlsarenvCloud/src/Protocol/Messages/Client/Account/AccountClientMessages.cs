@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     public class FindScreenshotOrganizationResult : DictionaryMessage
     {
         [MessageListMember(AccountTagId.Organizations, AccountTagId.ScreenshotOrganizationMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ScreenshotOrganizationMessage> Organizations { get; set; }
+        public List<ScreenshotOrganizationMessage> Organizations { get; set; }
 
         public static FindScreenshotOrganizationResult Convert(Message message)
         {
@@ -59,13 +59,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
     internal class GetAccountDetailInfoSuccess8 : DictionaryMessage
     {
         [MessageMember(AccountTagId.HospitalMessage)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Account.HospitalMessage HospitalMessage { get; set; }
+        public HospitalMessage HospitalMessage { get; set; }
 
         [MessageMember(AccountTagId.ElectronSignUrl)]
         public string ElectronSignUrl { get; set; }
 
         [MessageListMember(AccountTagId.ReportTemplates, AccountTagId.ReportTemplateInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Account.ReportTemplateInfoMessage> ReportTemplates { get; set; }
+        public List<ReportTemplateInfoMessage> ReportTemplates { get; set; }
 
         [MessageMember(AccountTagId.NickName)]
         public string NickName { get; set; }
@@ -92,10 +92,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
         public string Email { get; set; }
 
         [MessageMember(AccountTagId.UserType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.UserTypes UserType { get; set; }
+        public UserTypes UserType { get; set; }
 
         [MessageMember(AccountTagId.GenderType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType GenderType { get; set; }
+        public GenderType GenderType { get; set; }
 
         [MessageMember(AccountTagId.Hospital)]
         public string Hospital { get; set; }
@@ -104,16 +104,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Account
         public string Department { get; set; }
 
         [MessageMember(AccountTagId.UserPermission)]
-        public Alsaren.vCloud.Protocol.Infrastructures.UserPermissions UserPermission { get; set; }
+        public UserPermissions UserPermission { get; set; }
 
         [MessageMember(AccountTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.RoleType RoleType { get; set; }
+        public RoleType RoleType { get; set; }
 
         [MessageMember(AccountTagId.ConsultationRoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ConsultationRoleType ConsultationRoleType { get; set; }
+        public ConsultationRoleType ConsultationRoleType { get; set; }
 
         [MessageMember(AccountTagId.TrainingRoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingRoleType TrainingRoleType { get; set; }
+        public TrainingRoleType TrainingRoleType { get; set; }
 
         [MessageListMember(AccountTagId.AssignedTerminals, LiveVideoTagId.TerminalInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Live.TerminalInfoMessage> AssignedTerminals { get; set; }

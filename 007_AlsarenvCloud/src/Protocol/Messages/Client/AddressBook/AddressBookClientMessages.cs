@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         public string ServerUrl { get; set; }
 
         [MessageMember(AddressBookTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public StorageType StorageType { get; set; }
 
         [MessageMember(AddressBookTagId.Config)]
         public string Config { get; set; }

@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
     public class FindTerminalsResult5 : DictionaryMessage
     {
         [MessageListMember(LiveVideoTagId.Terminals, LiveVideoTagId.LiveTerminalInfoMessage5)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage5> EntityMessages { get; set; }
+        public List<LiveTerminalInfoMessage5> EntityMessages { get; set; }
 
         public static FindTerminalsResult5 Convert(Message message)
         {

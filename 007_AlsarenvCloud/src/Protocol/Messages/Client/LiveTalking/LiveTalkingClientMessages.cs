@@ -41,10 +41,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string TerminalId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LiveTalkingTagId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         public static AcceptChatRequest Convert(Message message)
         {
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
 
         [MessageMember(LiveTalkingTagId.GuestTrainingPullUrl)]
         public string GuestTrainingPullUrl { get; set; }
@@ -98,7 +98,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LiveTalkingTagId.GuestTrainingHeight)]
         public string GuestTrainingHeight { get; set; }
@@ -107,7 +107,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string GuestTrainingWidth { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
 
         public static AcceptTrainningChatRequest Convert(Message message)
         {
@@ -152,7 +152,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string InitiatorId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static CancelStartChatRequest Convert(Message message)
         {
@@ -251,7 +251,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string SubscriberId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static HangupRequest Convert(Message message)
         {
@@ -266,16 +266,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     public class LiveChatResult : DictionaryMessage
     {
         [MessageMember(LiveTalkingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalIntegerRoomId)]
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalLiveStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates TerminalLiveStatus { get; set; }
+        public LiveStates TerminalLiveStatus { get; set; }
 
         public static LiveChatResult Convert(Message message)
         {
@@ -290,19 +290,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     public class LiveChatResult1 : DictionaryMessage
     {
         [MessageMember(LiveTalkingTagId.TerminalMultiLiveInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.TerminalMultiLiveInfoMessage TerminalMultiLiveInfo { get; set; }
+        public TerminalMultiLiveInfoMessage TerminalMultiLiveInfo { get; set; }
 
         [MessageMember(LiveTalkingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveTalkingTagId.AppId)]
         public int AppId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalLiveStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates TerminalLiveStatus { get; set; }
+        public LiveStates TerminalLiveStatus { get; set; }
 
         [MessageMember(LiveTalkingTagId.InitiatorPushUrl)]
         public string InitiatorPushUrl { get; set; }
@@ -341,7 +341,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string OtherRoomMemberId { get; set; }
 
         [MessageMember(LiveTalkingTagId.OtherTrainingChatRole)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting OtherTrainingChatRole { get; set; }
+        public TrainningRoleTypeInChatting OtherTrainingChatRole { get; set; }
 
         public static OtherTrainingMemberJoinRoomNotification Convert(Message message)
         {
@@ -380,7 +380,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static RejectChatRequest Convert(Message message)
         {
@@ -407,10 +407,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalLiveEnabled)]
         public bool TerminalLiveEnabled { get; set; }
@@ -440,7 +440,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public bool IsMultiChannels { get; set; }
 
         [MessageMember(LiveTalkingTagId.PullDataMode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveDataMode PullDataMode { get; set; }
+        public LiveDataMode PullDataMode { get; set; }
 
         [MessageListMember(LiveTalkingTagId.Channels, LiveVideoTagId.LiveChannelInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.LiveChannelInfoMessage> Channels { get; set; }
@@ -458,7 +458,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     public class StartChatNotification : DictionaryMessage
     {
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.AppId)]
         public int AppId { get; set; }
@@ -470,10 +470,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Mode)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
+        public LiveTalkingMode Mode { get; set; }
 
         [MessageMember(LiveTalkingTagId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(LiveTalkingTagId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
@@ -488,7 +488,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientPushUrl { get; set; }
 
         [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
+        public RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
 
         public static StartChatNotification Convert(Message message)
         {
@@ -503,7 +503,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     public class StartChatNotification1 : DictionaryMessage
     {
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.AppId)]
         public int AppId { get; set; }
@@ -515,10 +515,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Mode)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
+        public LiveTalkingMode Mode { get; set; }
 
         [MessageMember(LiveTalkingTagId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(LiveTalkingTagId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
@@ -533,7 +533,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientPushUrl { get; set; }
 
         [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
+        public RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
 
         public static StartChatNotification1 Convert(Message message)
         {
@@ -557,16 +557,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Mode)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
+        public LiveTalkingMode Mode { get; set; }
 
         [MessageMember(LiveTalkingTagId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalId)]
         public string TerminalId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LiveTalkingTagId.InitiatorName)]
         public string InitiatorName { get; set; }
@@ -602,13 +602,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string GuestTrainingPushUrl { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
 
         [MessageMember(LiveTalkingTagId.RecipientTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RecipientTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting RecipientTypeInChatting { get; set; }
 
         [MessageMember(LiveTalkingTagId.Mode)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
+        public LiveTalkingMode Mode { get; set; }
 
         public static StartTrainningChatNotification Convert(Message message)
         {
@@ -629,22 +629,22 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string InitiatorId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(LiveTalkingTagId.RecipientId)]
         public string RecipientId { get; set; }
 
         [MessageMember(LiveTalkingTagId.Mode)]
-        public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
+        public LiveTalkingMode Mode { get; set; }
 
         [MessageMember(LiveTalkingTagId.InitiatorName)]
         public string InitiatorName { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRoleType { get; set; }
+        public TrainningRoleTypeInChatting TrainningRoleType { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRecipientRoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRecipientRoleType { get; set; }
+        public TrainningRoleTypeInChatting TrainningRecipientRoleType { get; set; }
 
         public static StartTrainningChatRequest Convert(Message message)
         {
@@ -665,7 +665,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string MemberTobeKicked { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainingRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainingRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainingRoleTypeInChatting { get; set; }
 
         public static TeacherKickChatMemberRequest Convert(Message message)
         {
@@ -701,7 +701,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public bool IsMultiChannels { get; set; }
 
         [MessageMember(LiveTalkingTagId.PullDataMode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveDataMode PullDataMode { get; set; }
+        public LiveDataMode PullDataMode { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalLiveEnabled)]
         public bool TerminalLiveEnabled { get; set; }
@@ -737,13 +737,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string TerminalId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(LiveTalkingTagId.TerminalIntegerRoomId)]
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveTalkingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         public static TerminalMultiLiveInfoMessage Convert(Message message)
         {
@@ -764,7 +764,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string InitiatorId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static TrainingChatLiveCancelRequest Convert(Message message)
         {
@@ -782,7 +782,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientId { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRecipientRoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRecipientRoleType { get; set; }
+        public TrainningRoleTypeInChatting TrainningRecipientRoleType { get; set; }
 
         [MessageMember(LiveTalkingTagId.InitiatorPushUrl)]
         public string InitiatorPushUrl { get; set; }
@@ -833,7 +833,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string MemberToLeave { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainingRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainingRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainingRoleTypeInChatting { get; set; }
 
         public static TrainningChatHangupRequest Convert(Message message)
         {
@@ -893,7 +893,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string RecipientId { get; set; }
 
         [MessageMember(LiveTalkingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(LiveTalkingTagId.IsOnline)]
         public bool IsOnline { get; set; }
@@ -911,7 +911,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     public class TrainningLiveChatResult : DictionaryMessage
     {
         [MessageMember(LiveTalkingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveTalkingTagId.InitiatorPushUrl)]
         public string InitiatorPushUrl { get; set; }
@@ -950,7 +950,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         public string UserId { get; set; }
 
         [MessageMember(LiveTalkingTagId.TrainningRoleTypeInChatting)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
+        public TrainningRoleTypeInChatting TrainningRoleTypeInChatting { get; set; }
 
         public static VerificationTrainingConnectRequest Convert(Message message)
         {

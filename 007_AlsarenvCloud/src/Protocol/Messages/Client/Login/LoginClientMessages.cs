@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Login
         public string Password { get; set; }
 
         [MessageMember(LoginTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(LoginTagId.ClientId)]
         public string ClientId { get; set; }

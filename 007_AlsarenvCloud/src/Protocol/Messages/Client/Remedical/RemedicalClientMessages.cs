@@ -251,7 +251,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         public string DisplayServerUrl { get; set; }
 
         [MessageMember(RemedicalTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public StorageType StorageType { get; set; }
 
         public static GetDisplayServerInfoResult Convert(Message message)
         {
@@ -464,7 +464,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         public string StorageServerUrl { get; set; }
 
         [MessageMember(RemedicalTagId.StorageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StorageType StorageType { get; set; }
+        public StorageType StorageType { get; set; }
 
         [MessageMember(RemedicalTagId.Config)]
         public string Config { get; set; }
@@ -491,7 +491,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         public string Id { get; set; }
 
         [MessageMember(RemedicalTagId.DataType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.VidType DataType { get; set; }
+        public VidType DataType { get; set; }
 
         [MessageMember(RemedicalTagId.Application)]
         public string Application { get; set; }
@@ -512,10 +512,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfoMessage Carotid3DInfo { get; set; }
 
         [MessageListMember(RemedicalTagId.Files, RemedicalTagId.TerminalDataFile)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageFileMessage> Files { get; set; }
+        public List<ImageFileMessage> Files { get; set; }
 
         [MessageListMember(RemedicalTagId.Comments, RemedicalTagId.TerminalDataComment)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageCommentMessage> Comments { get; set; }
+        public List<ImageCommentMessage> Comments { get; set; }
 
         public static ImageData7Message Convert(Message message)
         {

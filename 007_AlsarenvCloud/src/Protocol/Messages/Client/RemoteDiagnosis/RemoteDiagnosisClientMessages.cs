@@ -20,19 +20,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string RecipientId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.InitiatorId)]
         public string InitiatorId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.PushLiveState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates PushLiveState { get; set; }
+        public LiveStates PushLiveState { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static AcceptMeetingRequest Convert(Message message)
         {
@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class AcceptMeetingResult : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         public static AcceptMeetingResult Convert(Message message)
         {
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsultationRecordId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.EvaluateGrade)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EvaluateGrade EvaluateGrade { get; set; }
+        public EvaluateGrade EvaluateGrade { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Feedback)]
         public string Feedback { get; set; }
@@ -119,7 +119,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsultationRecordId { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.GraphicInfos, RemoteDiagnosisTagsId.GraphicInfoClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.GraphicInfoClientMessage> GraphicInfos { get; set; }
+        public List<GraphicInfoClientMessage> GraphicInfos { get; set; }
 
         public static AddImageAndVideoTokensRequest2 Convert(Message message)
         {
@@ -134,10 +134,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     internal class AppointmentMessage6 : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.DoctorInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.DoctorMessage DoctorInfo { get; set; }
+        public DoctorMessage DoctorInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ExpertInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ExpertInfoMessage ExpertInfo { get; set; }
+        public ExpertInfoMessage ExpertInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.TerminalInfo)]
         public Alsaren.vCloud.Protocol.Messages.Admin.TerminalMessage TerminalInfo { get; set; }
@@ -167,7 +167,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string CheckPoint { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ConsultationState State { get; set; }
+        public ConsultationState State { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.QueuingNumber)]
         public string QueuingNumber { get; set; }
@@ -185,28 +185,28 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ScanDoctor { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.QualityType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
+        public QualityType QualityType { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.ImageTokens, RemoteDiagnosisTagsId.ImageTokensItem)]
         public List<string> ImageTokens { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.VideoInfos, RemoteDiagnosisTagsId.VideoTokenInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.VideoTokenInfoMessage> VideoInfos { get; set; }
+        public List<VideoTokenInfoMessage> VideoInfos { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.GraphicInfos, RemoteDiagnosisTagsId.GraphicInfoClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.GraphicInfoClientMessage> GraphicInfos { get; set; }
+        public List<GraphicInfoClientMessage> GraphicInfos { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.ReportPreviewPdfs, RemoteDiagnosisTagsId.ReportPreviewPdfMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ReportPreviewPdfMessage> ReportPreviewPdfs { get; set; }
+        public List<ReportPreviewPdfMessage> ReportPreviewPdfs { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FollowUpVisitStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FollowUpVisitStatus FollowUpVisitStatus { get; set; }
+        public FollowUpVisitStatus FollowUpVisitStatus { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.IsNeedFollowUpVisit)]
         public bool IsNeedFollowUpVisit { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.EvaluateGrade)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EvaluateGrade EvaluateGrade { get; set; }
+        public EvaluateGrade EvaluateGrade { get; set; }
 
         public static AppointmentMessage6 Convert(Message message)
         {
@@ -287,7 +287,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public bool ForceClosed { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         public static CancelStartMeetingtRequest Convert(Message message)
         {
@@ -302,7 +302,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class CancelStartMeetingtResult : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         public static CancelStartMeetingtResult Convert(Message message)
         {
@@ -335,7 +335,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class ConsultationEvaluateClientMessage : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.EvaluateGrade)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EvaluateGrade EvaluateGrade { get; set; }
+        public EvaluateGrade EvaluateGrade { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Feedback)]
         public string Feedback { get; set; }
@@ -416,7 +416,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string Name { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Gender)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+        public GenderType Gender { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Age)]
         public string Age { get; set; }
@@ -476,7 +476,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string CustomizedHint { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientTipTypes)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ClientTipTypes ClientTipTypes { get; set; }
+        public ClientTipTypes ClientTipTypes { get; set; }
 
         public static CustomizedHintNotification Convert(Message message)
         {
@@ -563,10 +563,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string InitiatorName { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
         public string TerminalId { get; set; }
@@ -593,13 +593,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public List<string> RecipientIds { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ForceClosed)]
         public bool ForceClosed { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static ExitMeetingRequest Convert(Message message)
         {
@@ -614,7 +614,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class ExitMeetingResult : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         public static ExitMeetingResult Convert(Message message)
         {
@@ -692,7 +692,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class FindAllExpertsResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.ExpertDetails, RemoteDiagnosisTagsId.ExpertDetailMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ExpertDetailMessage> ExpertDetails { get; set; }
+        public List<ExpertDetailMessage> ExpertDetails { get; set; }
 
         public static FindAllExpertsResult Convert(Message message)
         {
@@ -722,7 +722,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class FindAllExpertsWithShiftsResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.ExpertDetails, RemoteDiagnosisTagsId.ExpertDetailMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ExpertDetailMessage> ExpertDetails { get; set; }
+        public List<ExpertDetailMessage> ExpertDetails { get; set; }
 
         public static FindAllExpertsWithShiftsResult Convert(Message message)
         {
@@ -761,13 +761,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public int PageSize { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Filter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.AppointmentsFilterMessage Filter { get; set; }
+        public AppointmentsFilterMessage Filter { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FollowUpVisitStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FollowUpVisitStatus FollowUpVisitStatus { get; set; }
+        public FollowUpVisitStatus FollowUpVisitStatus { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.EvaluateGrade)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EvaluateGrade EvaluateGrade { get; set; }
+        public EvaluateGrade EvaluateGrade { get; set; }
 
         public static FindNewAppointmentsRequest6 Convert(Message message)
         {
@@ -782,7 +782,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     internal class FindNewAppointmentsResult6 : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.AppointmentsMessages, RemoteDiagnosisTagsId.AppointmentMessage6)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.AppointmentMessage6> AppointmentsMessages { get; set; }
+        public List<AppointmentMessage6> AppointmentsMessages { get; set; }
 
         public static FindNewAppointmentsResult6 Convert(Message message)
         {
@@ -884,7 +884,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class GetConsultationEvaluateByIdsClientResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.ConsultationEvaluateMessageList, RemoteDiagnosisTagsId.ConsultationEvaluateClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ConsultationEvaluateClientMessage> ConsultationEvaluateMessageList { get; set; }
+        public List<ConsultationEvaluateClientMessage> ConsultationEvaluateMessageList { get; set; }
 
         public static GetConsultationEvaluateByIdsClientResult Convert(Message message)
         {
@@ -914,7 +914,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class GetConsultationEvaluateClientResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.ConsultationEvaluateMessageList, RemoteDiagnosisTagsId.ConsultationEvaluateClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.ConsultationEvaluateClientMessage> ConsultationEvaluateMessageList { get; set; }
+        public List<ConsultationEvaluateClientMessage> ConsultationEvaluateMessageList { get; set; }
 
         public static GetConsultationEvaluateClientResult Convert(Message message)
         {
@@ -944,7 +944,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class GetFollowUpVisitInfoClientResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.FollowUpVisitClientMessageList, RemoteDiagnosisTagsId.FollowUpVisitClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.FollowUpVisitClientMessage> FollowUpVisitClientMessageList { get; set; }
+        public List<FollowUpVisitClientMessage> FollowUpVisitClientMessageList { get; set; }
 
         public static GetFollowUpVisitInfoClientResult Convert(Message message)
         {
@@ -1016,7 +1016,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class GetPreFileItemsResult : DictionaryMessage
     {
         [MessageListMember(RemoteDiagnosisTagsId.PreFileItems, RemoteDiagnosisTagsId.FileItemClientMessage)]
-        public IEnumerable<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.FileItemClientMessage> PreFileItems { get; set; }
+        public IEnumerable<FileItemClientMessage> PreFileItems { get; set; }
 
         public static GetPreFileItemsResult Convert(Message message)
         {
@@ -1091,16 +1091,16 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string RoomId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static InviteMeetingMembersRequest Convert(Message message)
         {
@@ -1115,7 +1115,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     public class InviteMeetingMembersResult : DictionaryMessage
     {
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.LiveTerminals, LiveVideoTagId.MeetingLiveTerminalInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
@@ -1142,7 +1142,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingLiveTerminalInfoMessage> LiveTerminals { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.AppId)]
         public int AppId { get; set; }
@@ -1151,7 +1151,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string RoomId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.IntegerRoomId)]
         public int IntegerRoomId { get; set; }
@@ -1271,10 +1271,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string InitiatorId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static RejectMeetingRequest Convert(Message message)
         {
@@ -1382,7 +1382,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsultationRecordId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FollowUpVisitStatus)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FollowUpVisitStatus FollowUpVisitStatus { get; set; }
+        public FollowUpVisitStatus FollowUpVisitStatus { get; set; }
 
         public static SetFollowUpVisitStatusClientRequest Convert(Message message)
         {
@@ -1448,7 +1448,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string Id { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.PreFileItems, RemoteDiagnosisTagsId.FileItemClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis.FileItemClientMessage> PreFileItems { get; set; }
+        public List<FileItemClientMessage> PreFileItems { get; set; }
 
         public static SetPreFileItemsRequest Convert(Message message)
         {
@@ -1547,10 +1547,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.TerminalId)]
         public string TerminalId { get; set; }
@@ -1559,7 +1559,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsulationRecordId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static StartIndependConversationRequest2 Convert(Message message)
         {
@@ -1580,7 +1580,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string RoomId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.LiveProtocol)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol LiveProtocol { get; set; }
+        public LiveProtocol LiveProtocol { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.Members, LiveVideoTagId.MeetingMemberInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.MeetingMemberInfoMessage> Members { get; set; }
@@ -1619,10 +1619,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public Alsaren.vCloud.Protocol.Messages.Client.LiveTalking.LiveTalkingMode Mode { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FeatureSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.FeatureSource FeatureSource { get; set; }
+        public FeatureSource FeatureSource { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageListMember(RemoteDiagnosisTagsId.RecipientIds, LiveVideoTagId.RecipientInfo)]
         public List<Alsaren.vCloud.Protocol.Messages.Live.RecipientInfo> RecipientIds { get; set; }
@@ -1634,7 +1634,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsulationRecordId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ClientLanguage)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType ClientLanguage { get; set; }
+        public LanguageType ClientLanguage { get; set; }
 
         public static StartMeetingRequest2 Convert(Message message)
         {
@@ -1655,7 +1655,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string Name { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Gender)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+        public GenderType Gender { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Age)]
         public string Age { get; set; }
@@ -1712,7 +1712,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string Id { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.EvaluateGrade)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EvaluateGrade EvaluateGrade { get; set; }
+        public EvaluateGrade EvaluateGrade { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Feedback)]
         public string Feedback { get; set; }
@@ -1733,10 +1733,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string ConsultationRecordId { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.ConsultationState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ConsultationState ConsultationState { get; set; }
+        public ConsultationState ConsultationState { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.QualityType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
+        public QualityType QualityType { get; set; }
 
         public static UpdateConsultationRecordQualityStatusRequest Convert(Message message)
         {

@@ -45,10 +45,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     public class GetObjectStorageTokenInfoListRequest : ClientRequestMessage
     {
         [MessageListMember(StorageTagId.RequestList, StorageTagId.GetObjectStorageTokenInfoRequest)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Storage.GetObjectStorageTokenInfoRequest> RequestList { get; set; }
+        public List<GetObjectStorageTokenInfoRequest> RequestList { get; set; }
 
         [MessageMember(StorageTagId.StorageNode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+        public StorageNodeType StorageNode { get; set; }
 
         public static GetObjectStorageTokenInfoListRequest Convert(Message message)
         {
@@ -63,7 +63,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
     public class GetObjectStorageTokenInfoListResult : DictionaryMessage
     {
         [MessageListMember(StorageTagId.ResultList, StorageTagId.ObjectStorageTokenInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Storage.ObjectStorageTokenInfoMessage> ResultList { get; set; }
+        public List<ObjectStorageTokenInfoMessage> ResultList { get; set; }
 
         public static GetObjectStorageTokenInfoListResult Convert(Message message)
         {
@@ -87,7 +87,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
         public string Method { get; set; }
 
         [MessageMember(StorageTagId.StorageNode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+        public StorageNodeType StorageNode { get; set; }
 
         public static GetObjectStorageTokenInfoRequest Convert(Message message)
         {
@@ -123,7 +123,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
         public string FileName { get; set; }
 
         [MessageMember(StorageTagId.StorageNode)]
-        public Alsaren.vCloud.Protocol.Infrastructures.Storage.StorageNodeType StorageNode { get; set; }
+        public StorageNodeType StorageNode { get; set; }
 
         public static GetObjectStorageUrlRequest Convert(Message message)
         {

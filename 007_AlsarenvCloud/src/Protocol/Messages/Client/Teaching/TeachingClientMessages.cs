@@ -86,7 +86,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     public class FindShareBestCasesResult : DictionaryMessage
     {
         [MessageListMember(TeachingTagId.ShareBestCases, TeachingTagId.ShareBestCaseMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ShareBestCaseMessage> ShareBestCases { get; set; }
+        public List<ShareBestCaseMessage> ShareBestCases { get; set; }
 
         public static FindShareBestCasesResult Convert(Message message)
         {
@@ -179,19 +179,19 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         public string SelectedClassId { get; set; }
 
         [MessageListMember(TeachingTagId.Classes, TeachingTagId.ClassMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ClassMessage> Classes { get; set; }
+        public List<ClassMessage> Classes { get; set; }
 
         [MessageListMember(TeachingTagId.AppliedStudents, TeachingTagId.TeachingStudentInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
+        public List<TeachingStudentInfoMessage> AppliedStudents { get; set; }
 
         [MessageListMember(TeachingTagId.Assistants, TeachingTagId.TeachingUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
+        public List<TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
 
         [MessageListMember(TeachingTagId.StudentInfos, TeachingTagId.TeachingStudentInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
+        public List<TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
 
         [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> TeachingUserInfos { get; set; }
+        public List<TeachingUserInfoMessage> TeachingUserInfos { get; set; }
 
         public static FindUserClassDetailsResult2 Convert(Message message)
         {

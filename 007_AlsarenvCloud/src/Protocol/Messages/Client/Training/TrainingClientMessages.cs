@@ -14,7 +14,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     internal class ApplyCourseRequest1 : ClientRequestMessage
     {
         [MessageMember(TrainingTagId.CourseMessage)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+        public CourseMessage3 Course { get; set; }
 
         public static ApplyCourseRequest1 Convert(Message message)
         {
@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     internal class ApplyPassedCourseRequest1 : ClientRequestMessage
     {
         [MessageMember(TrainingTagId.Course)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+        public CourseMessage3 Course { get; set; }
 
         public static ApplyPassedCourseRequest1 Convert(Message message)
         {
@@ -56,7 +56,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public float Price { get; set; }
 
         [MessageMember(TrainingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.CourseState State { get; set; }
+        public CourseState State { get; set; }
 
         [MessageMember(TrainingTagId.StarTime)]
         public DateTime StarTime { get; set; }
@@ -68,10 +68,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public DateTime Deadline { get; set; }
 
         [MessageMember(TrainingTagId.ApplyState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.ApplyState ApplyState { get; set; }
+        public ApplyState ApplyState { get; set; }
 
         [MessageMember(TrainingTagId.LiveDataSourceType)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.LiveDataSourceType LiveDataSourceType { get; set; }
+        public LiveDataSourceType LiveDataSourceType { get; set; }
 
         [MessageMember(TrainingTagId.TerminalId)]
         public string TerminalId { get; set; }
@@ -92,10 +92,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public DateTime CreateTime { get; set; }
 
         [MessageMember(TrainingTagId.CourseAvailability)]
-        public Alsaren.vCloud.Protocol.Infrastructures.CourseAvailability CourseAvailability { get; set; }
+        public CourseAvailability CourseAvailability { get; set; }
 
         [MessageMember(TrainingTagId.TeacherState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TeacherState TeacherState { get; set; }
+        public TeacherState TeacherState { get; set; }
 
         [MessageMember(TrainingTagId.StartInAdvance)]
         public bool StartInAdvance { get; set; }
@@ -110,7 +110,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CredentialCode { get; set; }
 
         [MessageMember(TrainingTagId.MyCourseRole)]
-        public Alsaren.vCloud.Protocol.Infrastructures.CourseRole MyCourseRole { get; set; }
+        public CourseRole MyCourseRole { get; set; }
 
         [MessageMember(TrainingTagId.CourseNotice)]
         public string CourseNotice { get; set; }
@@ -125,7 +125,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public IEnumerable<string> MeetingMemberIds { get; set; }
 
         [MessageListMember(TrainingTagId.ChannelDatas, TrainingTagId.ChannelMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.ChannelMessage> ChannelDatas { get; set; }
+        public List<ChannelMessage> ChannelDatas { get; set; }
 
         public static CourseMessage3 Convert(Message message)
         {
@@ -158,7 +158,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     internal class FindCourseByIdResult1 : DictionaryMessage
     {
         [MessageMember(TrainingTagId.CourseMessage2)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3 Course { get; set; }
+        public CourseMessage3 Course { get; set; }
 
         public static FindCourseByIdResult1 Convert(Message message)
         {
@@ -185,7 +185,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string KeyWord { get; set; }
 
         [MessageListMember(TrainingTagId.CourseFilters, TrainingTagId.CourseFiltersItem)]
-        public List<Alsaren.vCloud.Protocol.Infrastructures.CourseFilter> CourseFilters { get; set; }
+        public List<CourseFilter> CourseFilters { get; set; }
 
         public static FindCoursesByFilterRequest3 Convert(Message message)
         {
@@ -200,7 +200,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     internal class GetCoursesSuccess3 : DictionaryMessage
     {
         [MessageListMember(TrainingTagId.Courses, TrainingTagId.CourseMessage3)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.CourseMessage3> Courses { get; set; }
+        public List<CourseMessage3> Courses { get; set; }
 
         public static GetCoursesSuccess3 Convert(Message message)
         {
@@ -215,7 +215,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     public class TrainingMeetingShareViewResult : DictionaryMessage
     {
         [MessageMember(TrainingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageListMember(TrainingTagId.LiveTerminals, LiveVideoTagId.LiveTerminalInfoMessage)]
         public List<Alsaren.vCloud.Protocol.Messages.Client.Live.LiveTerminalInfoMessage> LiveTerminals { get; set; }

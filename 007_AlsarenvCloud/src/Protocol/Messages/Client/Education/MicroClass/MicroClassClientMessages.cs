@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class AddCourseAssistantResult : DictionaryMessage
     {
         [MessageMember(TrainingTagId.AddResult)]
-        public Alsaren.vCloud.Protocol.Infrastructures.AddCourseAssistantState AddResult { get; set; }
+        public AddCourseAssistantState AddResult { get; set; }
 
         public static AddCourseAssistantResult Convert(Message message)
         {
@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class AddCourseGuestResult : DictionaryMessage
     {
         [MessageMember(TrainingTagId.AddResult)]
-        public Alsaren.vCloud.Protocol.Infrastructures.AddCourseGuestState AddResult { get; set; }
+        public AddCourseGuestState AddResult { get; set; }
 
         public static AddCourseGuestResult Convert(Message message)
         {
@@ -176,10 +176,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string InitiatorName { get; set; }
 
         [MessageMember(TrainingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(TrainingTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageMember(TrainingTagId.PushLiveState)]
         public LiveStates PushLiveState { get; set; }
@@ -242,10 +242,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string MemberName { get; set; }
 
         [MessageMember(TrainingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(TrainingTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageMember(TrainingTagId.PushLiveState)]
         public LiveStates PushLiveState { get; set; }
@@ -272,10 +272,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string MemberName { get; set; }
 
         [MessageMember(TrainingTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        public LoginSource Source { get; set; }
 
         [MessageMember(TrainingTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageMember(TrainingTagId.ForceClosed)]
         public bool ForceClosed { get; set; }
@@ -308,7 +308,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class FindCourseAssistantResult : DictionaryMessage
     {
         [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.CourseUserInfoMessage> Users { get; set; }
+        public List<CourseUserInfoMessage> Users { get; set; }
 
         public static FindCourseAssistantResult Convert(Message message)
         {
@@ -338,7 +338,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class FindCourseGuestResult : DictionaryMessage
     {
         [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.CourseUserInfoMessage> Users { get; set; }
+        public List<CourseUserInfoMessage> Users { get; set; }
 
         public static FindCourseGuestResult Convert(Message message)
         {
@@ -368,7 +368,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class FindCourseMeetingMembersResult : DictionaryMessage
     {
         [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.CourseUserInfoMessage> Users { get; set; }
+        public List<CourseUserInfoMessage> Users { get; set; }
 
         public static FindCourseMeetingMembersResult Convert(Message message)
         {
@@ -431,7 +431,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class FindVideoSecoundCategoriesResult : DictionaryMessage
     {
         [MessageListMember(TrainingTagId.VideoSecoundCategories, TrainingTagId.VideoSecoundCategoryMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.VideoSecoundCategoryMessage> VideoSecoundCategories { get; set; }
+        public List<VideoSecoundCategoryMessage> VideoSecoundCategories { get; set; }
 
         public static FindVideoSecoundCategoriesResult Convert(Message message)
         {
@@ -473,7 +473,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string CourseId { get; set; }
 
         [MessageMember(TrainingTagId.LanguageType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LanguageType LanguageType { get; set; }
+        public LanguageType LanguageType { get; set; }
 
         public static GetCoursePromotionRequest Convert(Message message)
         {
@@ -509,7 +509,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class OperateCoursetMeetingMembersRequest : ClientRequestMessage
     {
         [MessageMember(TrainingTagId.OperateType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.MessageOperateType OperateType { get; set; }
+        public MessageOperateType OperateType { get; set; }
 
         [MessageMember(TrainingTagId.CourseId)]
         public string CourseId { get; set; }
@@ -530,7 +530,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class OperateCoursetMeetingMembersResult : DictionaryMessage
     {
         [MessageMember(TrainingTagId.State)]
-        public Alsaren.vCloud.Protocol.Infrastructures.OperateCoursetMeetingState State { get; set; }
+        public OperateCoursetMeetingState State { get; set; }
 
         public static OperateCoursetMeetingMembersResult Convert(Message message)
         {
@@ -545,10 +545,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     public class TrainingMeetingShareViewRequest : ClientRequestMessage
     {
         [MessageMember(TrainingTagId.SetShareStates)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareStates SetShareStates { get; set; }
+        public TrainingShareStates SetShareStates { get; set; }
 
         [MessageMember(TrainingTagId.ShareType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainingShareType ShareType { get; set; }
+        public TrainingShareType ShareType { get; set; }
 
         [MessageMember(TrainingTagId.RoomId)]
         public string RoomId { get; set; }
@@ -560,10 +560,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string MemberName { get; set; }
 
         [MessageMember(TrainingTagId.RoleType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TrainningRoleTypeInChatting RoleType { get; set; }
+        public TrainningRoleTypeInChatting RoleType { get; set; }
 
         [MessageMember(TrainingTagId.LoginSource)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource LoginSource { get; set; }
+        public LoginSource LoginSource { get; set; }
 
         [MessageMember(TrainingTagId.TerminalId)]
         public string TerminalId { get; set; }
@@ -626,10 +626,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public string RoomId { get; set; }
 
         [MessageMember(TrainingTagId.TrainingMemberStateMessage)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.TrainingMemberStatesMessage TrainingMemberStateMessage { get; set; }
+        public TrainingMemberStatesMessage TrainingMemberStateMessage { get; set; }
 
         [MessageMember(TrainingTagId.TrainingTerminalStatesMessage)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.TrainingTerminalStatesMessage TrainingTerminalStatesMessage { get; set; }
+        public TrainingTerminalStatesMessage TrainingTerminalStatesMessage { get; set; }
 
         public static UpdateTrainingMeetingMemberDeviceStatesRequest Convert(Message message)
         {

@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public bool HasPassScore { get; set; }
 
         [MessageListMember(FrontPageTagId.ExamVideoInfos, FrontPageTagId.AgentExamVideoInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.AgentExamVideoInfoMessage> ExamVideoInfos { get; set; }
+        public List<AgentExamVideoInfoMessage> ExamVideoInfos { get; set; }
 
         public static AgentExaminationPaperInfoMessage Convert(Message message)
         {
@@ -179,7 +179,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore.VideoMessage> Videoes { get; set; }
 
         [MessageListMember(FrontPageTagId.Items, FrontPageTagId.ClientReviewSubjectItemMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ClientReviewSubjectItemMessage> Items { get; set; }
+        public List<ClientReviewSubjectItemMessage> Items { get; set; }
 
         public static ClientReviewSubjectInfoMessage Convert(Message message)
         {
@@ -305,7 +305,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindAgentExamVideosResult : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.ExamVideoInfos, FrontPageTagId.AgentExamVideoInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.AgentExamVideoInfoMessage> ExamVideoInfos { get; set; }
+        public List<AgentExamVideoInfoMessage> ExamVideoInfos { get; set; }
 
         public static FindAgentExamVideosResult Convert(Message message)
         {
@@ -344,7 +344,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindAgentExaminationInfoResult : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.ExaminationPaperInfos, FrontPageTagId.AgentExaminationPaperInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.AgentExaminationPaperInfoMessage> ExaminationPaperInfos { get; set; }
+        public List<AgentExaminationPaperInfoMessage> ExaminationPaperInfos { get; set; }
 
         public static FindAgentExaminationInfoResult Convert(Message message)
         {
@@ -383,7 +383,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindAgentExamsResult2 : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.ExamPaperInfos, FrontPageTagId.AgentExaminationPaperInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.AgentExaminationPaperInfoMessage> ExamPaperInfos { get; set; }
+        public List<AgentExaminationPaperInfoMessage> ExamPaperInfos { get; set; }
 
         public static FindAgentExamsResult2 Convert(Message message)
         {
@@ -410,7 +410,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindBannersResult : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.Banners, FrontPageTagId.BannerInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.BannerInfoMessage> Banners { get; set; }
+        public List<BannerInfoMessage> Banners { get; set; }
 
         public static FindBannersResult Convert(Message message)
         {
@@ -452,7 +452,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindClassExaminationPaperResult : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.ExaminationPapers, FrontPageTagId.ClassExaminationPaperMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ClassExaminationPaperMessage> ExaminationPapers { get; set; }
+        public List<ClassExaminationPaperMessage> ExaminationPapers { get; set; }
 
         public static FindClassExaminationPaperResult Convert(Message message)
         {
@@ -482,7 +482,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindExamPaperByIdResult2 : DictionaryMessage
     {
         [MessageMember(FrontPageTagId.ExamPaper)]
-        public Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.FindExamPaperByIdResult2ExamPaperMessage ExamPaper { get; set; }
+        public FindExamPaperByIdResult2ExamPaperMessage ExamPaper { get; set; }
 
         public static FindExamPaperByIdResult2 Convert(Message message)
         {
@@ -587,10 +587,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int ExamState { get; set; }
 
         [MessageListMember(FrontPageTagId.RankInfoes, FrontPageTagId.ExamRankInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamRankInfoMessage> RankInfoes { get; set; }
+        public List<ExamRankInfoMessage> RankInfoes { get; set; }
 
         [MessageMember(FrontPageTagId.ExamPaper)]
-        public Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.FindExamScoreResult2ExamPaperMessage ExamPaper { get; set; }
+        public FindExamScoreResult2ExamPaperMessage ExamPaper { get; set; }
 
         public static FindExamScoreResult2 Convert(Message message)
         {
@@ -644,7 +644,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindHomePagePublicityInfoRequest : ClientRequestMessage
     {
         [MessageMember(FrontPageTagId.Platform)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Platform { get; set; }
+        public LoginSource Platform { get; set; }
 
         public static FindHomePagePublicityInfoRequest Convert(Message message)
         {
@@ -680,10 +680,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public bool Scored { get; set; }
 
         [MessageMember(FrontPageTagId.Entry)]
-        public Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.EntryMessage Entry { get; set; }
+        public EntryMessage Entry { get; set; }
 
         [MessageListMember(FrontPageTagId.ScoreItems, FrontPageTagId.LectureContestScoringInfoMessage)]
-        public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.LectureContestScoringInfoMessage> ScoreItems { get; set; }
+        public IReadOnlyList<LectureContestScoringInfoMessage> ScoreItems { get; set; }
 
         public static FindLectureContestEntryInfoResult Convert(Message message)
         {
@@ -701,7 +701,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string Id { get; set; }
 
         [MessageMember(FrontPageTagId.RankMethod)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LectureContestRankMethod RankMethod { get; set; }
+        public LectureContestRankMethod RankMethod { get; set; }
 
         public static FindLectureContestInfoRequest Convert(Message message)
         {
@@ -731,10 +731,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public int TotalCount { get; set; }
 
         [MessageListMember(FrontPageTagId.Entries, FrontPageTagId.LectureContestEntryInfoMessage)]
-        public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.LectureContestEntryInfoMessage> Entries { get; set; }
+        public IReadOnlyList<LectureContestEntryInfoMessage> Entries { get; set; }
 
         [MessageListMember(FrontPageTagId.SubProfessions, FrontPageTagId.FrontPageOptionMessage)]
-        public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.FrontPageOptionMessage> SubProfessions { get; set; }
+        public IReadOnlyList<FrontPageOptionMessage> SubProfessions { get; set; }
 
         public static FindLectureContestInfoResult Convert(Message message)
         {
@@ -815,7 +815,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class FindStudentExamScoreResult : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.ExaminationPapers, FrontPageTagId.StudentExamScoreMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.StudentExamScoreMessage> ExaminationPapers { get; set; }
+        public List<StudentExamScoreMessage> ExaminationPapers { get; set; }
 
         public static FindStudentExamScoreResult Convert(Message message)
         {
@@ -863,7 +863,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     public class GetReviewExamScoreResult1 : DictionaryMessage
     {
         [MessageListMember(FrontPageTagId.SubjectInfoes, FrontPageTagId.ClientReviewSubjectInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ClientReviewSubjectInfoMessage> SubjectInfoes { get; set; }
+        public List<ClientReviewSubjectInfoMessage> SubjectInfoes { get; set; }
 
         [MessageMember(FrontPageTagId.Id)]
         public string Id { get; set; }
@@ -989,7 +989,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public string AccountId { get; set; }
 
         [MessageListMember(FrontPageTagId.AnswerInfoes, FrontPageTagId.SubjectAnswerInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.SubjectAnswerInfoMessage> AnswerInfoes { get; set; }
+        public List<SubjectAnswerInfoMessage> AnswerInfoes { get; set; }
 
         public static NewCreateExamScoreClientRequest Convert(Message message)
         {
@@ -1022,7 +1022,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public bool HasPassScore { get; set; }
 
         [MessageListMember(FrontPageTagId.Classes, FrontPageTagId.ExamClassInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.ExamClassInfoMessage> Classes { get; set; }
+        public List<ExamClassInfoMessage> Classes { get; set; }
 
         [MessageMember(FrontPageTagId.CurrentScore)]
         public double CurrentScore { get; set; }
@@ -1085,7 +1085,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.ExamScore.VideoMessage> Videoes { get; set; }
 
         [MessageListMember(FrontPageTagId.Items, FrontPageTagId.SubjectItemInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest.SubjectItemInfoMessage> Items { get; set; }
+        public List<SubjectItemInfoMessage> Items { get; set; }
 
         public static SubjectInfoMessage Convert(Message message)
         {

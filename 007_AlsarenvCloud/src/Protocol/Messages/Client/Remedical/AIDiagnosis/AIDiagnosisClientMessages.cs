@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis
     public class FindReportAISelectIndexResult : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.AIIndexResults, RemedicalTagId.ReportAIIndexResultMessage)]
-        public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis.ReportAIIndexResultMessage> AIIndexResults { get; set; }
+        public IReadOnlyList<ReportAIIndexResultMessage> AIIndexResults { get; set; }
 
         [MessageMember(RemedicalTagId.UpdateTime)]
         public DateTime UpdateTime { get; set; }

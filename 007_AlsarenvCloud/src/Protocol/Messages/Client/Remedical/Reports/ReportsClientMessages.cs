@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public string TerminalRecordId { get; set; }
 
         [MessageListMember(ReportTagId.ReportInfoList, ReportTagId.NewReportInfoMessage3)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.NewReportInfoMessage3> ReportInfoList { get; set; }
+        public List<NewReportInfoMessage3> ReportInfoList { get; set; }
 
         public static AddDiagnosisReportsRequest Convert(Message message)
         {
@@ -104,7 +104,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     public class GetReportTagsTreeResult : DictionaryMessage
     {
         [MessageListMember(ReportTagId.CustomLabels, ReportTagId.LabelInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.LabelInfoMessage> CustomLabels { get; set; }
+        public List<LabelInfoMessage> CustomLabels { get; set; }
 
         public static GetReportTagsTreeResult Convert(Message message)
         {
@@ -122,7 +122,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public string Name { get; set; }
 
         [MessageMember(ReportTagId.LabelType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.CustomLabelType LabelType { get; set; }
+        public CustomLabelType LabelType { get; set; }
 
         [MessageMember(ReportTagId.Description)]
         public string Description { get; set; }
@@ -134,7 +134,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public DateTime CreateTime { get; set; }
 
         [MessageListMember(ReportTagId.Children, ReportTagId.LabelInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.LabelInfoMessage> Children { get; set; }
+        public List<LabelInfoMessage> Children { get; set; }
 
         [MessageMember(ReportTagId.IsShow)]
         public bool IsShow { get; set; }
@@ -197,7 +197,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public List<Alsaren.vCloud.Protocol.Messages.Report.ReportElementMessage> ReportElementValues { get; set; }
 
         [MessageListMember(ReportTagId.ReportMeasureElementValues, ReportTagId.ReportMeasureElementMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportMeasureElementMessage> ReportMeasureElementValues { get; set; }
+        public List<ReportMeasureElementMessage> ReportMeasureElementValues { get; set; }
 
         [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
         public List<string> TagCodeList { get; set; }
@@ -233,7 +233,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     internal class ReportMeasrueElementValueMessage : DictionaryMessage
     {
         [MessageMember(ReportTagId.MeasureTag)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportMeasureTagMessage MeasureTag { get; set; }
+        public ReportMeasureTagMessage MeasureTag { get; set; }
 
         [MessageMember(ReportTagId.ElementValue)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportTextElementValueMessage ElementValue { get; set; }
@@ -254,7 +254,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public Alsaren.vCloud.Protocol.Messages.Report.ReportElementTagMessage ElementTag { get; set; }
 
         [MessageListMember(ReportTagId.ReportElementValues, ReportTagId.ReportMeasrueElementValueMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportMeasrueElementValueMessage> ReportElementValues { get; set; }
+        public List<ReportMeasrueElementValueMessage> ReportElementValues { get; set; }
 
         public static ReportMeasureElementMessage Convert(Message message)
         {
@@ -311,7 +311,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     public class ReportQualityControlGroupMessage : DictionaryMessage
     {
         [MessageListMember(ReportTagId.QualityControlDatas, ReportTagId.ReportQualityControlMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports.ReportQualityControlMessage> QualityControlDatas { get; set; }
+        public List<ReportQualityControlMessage> QualityControlDatas { get; set; }
 
         public static ReportQualityControlGroupMessage Convert(Message message)
         {
@@ -377,10 +377,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
         public string ReportId { get; set; }
 
         [MessageMember(ReportTagId.QualifiedState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualifiedState QualifiedState { get; set; }
+        public QualifiedState QualifiedState { get; set; }
 
         [MessageMember(ReportTagId.QualityType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
+        public QualityType QualityType { get; set; }
 
         public static SetReportQualityStatusRequest Convert(Message message)
         {

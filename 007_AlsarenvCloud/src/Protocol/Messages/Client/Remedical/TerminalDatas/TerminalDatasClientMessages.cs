@@ -38,7 +38,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
         public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageData7Message> Datas { get; set; }
 
         [MessageListMember(RemedicalTagId.Carotid3DDatas, RemedicalTagId.Carotid3DInfo1)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfo1Message> Carotid3DDatas { get; set; }
+        public List<Carotid3DInfo1Message> Carotid3DDatas { get; set; }
 
         public static GetPatientRecordDatasSuccess9 Convert(Message message)
         {
@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     public class QualityControlGroupMessage2 : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.QualityControlDatas, RemedicalTagId.QualityControlMessage2)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.QualityControlMessage2> QualityControlDatas { get; set; }
+        public List<QualityControlMessage2> QualityControlDatas { get; set; }
 
         public static QualityControlGroupMessage2 Convert(Message message)
         {

@@ -14,10 +14,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
     public class AIDiagnosisRecordInfoMessage : DictionaryMessage
     {
         [MessageMember(RemedicalTagId.Organ)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EnumOrgans Organ { get; set; }
+        public EnumOrgans Organ { get; set; }
 
         [MessageMember(RemedicalTagId.Status)]
-        public Alsaren.vCloud.Protocol.Infrastructures.EnumAiDiagnosisStatus Status { get; set; }
+        public EnumAiDiagnosisStatus Status { get; set; }
 
         [MessageMember(RemedicalTagId.ErrMessage)]
         public string ErrMessage { get; set; }
@@ -128,13 +128,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public bool ReportUploadStatus { get; set; }
 
         [MessageMember(RemedicalTagId.QualifiedState)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualifiedState QualifiedState { get; set; }
+        public QualifiedState QualifiedState { get; set; }
 
         [MessageMember(RemedicalTagId.QualityType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.QualityType QualityType { get; set; }
+        public QualityType QualityType { get; set; }
 
         [MessageListMember(RemedicalTagId.AIDiagnosisStatusList, RemedicalTagId.AIDiagnosisRecordInfoMessage)]
-        public IReadOnlyList<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.AIDiagnosisRecordInfoMessage> AIDiagnosisStatusList { get; set; }
+        public IReadOnlyList<AIDiagnosisRecordInfoMessage> AIDiagnosisStatusList { get; set; }
 
         [MessageListMember(RemedicalTagId.SharerIds, RemedicalTagId.SharerIdsItem)]
         public List<string> SharerIds { get; set; }
@@ -191,7 +191,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public string UserId { get; set; }
 
         [MessageMember(RemedicalTagId.Filter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.RecordWithLabelsFilterMessage Filter { get; set; }
+        public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
         public int PageIndex { get; set; }
@@ -215,7 +215,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public string UserId { get; set; }
 
         [MessageMember(RemedicalTagId.Filter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.RecordWithLabelsFilterMessage Filter { get; set; }
+        public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
         public int PageIndex { get; set; }
@@ -236,7 +236,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
     public class GetRecords10Success : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.TerminalRecords, RemedicalTagId.ExamRecordClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.ExamRecordClientMessage> TerminalRecords { get; set; }
+        public List<ExamRecordClientMessage> TerminalRecords { get; set; }
 
         [MessageListMember(RemedicalTagId.AllTerminalRecordIds, RemedicalTagId.AllTerminalRecordIdsItem)]
         public IReadOnlyList<string> AllTerminalRecordIds { get; set; }
@@ -254,7 +254,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
     public class GetRecords11Success : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.TerminalRecords, RemedicalTagId.ExamRecordClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.ExamRecordClientMessage> TerminalRecords { get; set; }
+        public List<ExamRecordClientMessage> TerminalRecords { get; set; }
 
         public static GetRecords11Success Convert(Message message)
         {
@@ -272,7 +272,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public string UserId { get; set; }
 
         [MessageMember(RemedicalTagId.Filter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.RecordFilterMessage Filter { get; set; }
+        public RecordFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
         public int PageIndex { get; set; }
@@ -293,7 +293,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
     public class GetRecords8Success : DictionaryMessage
     {
         [MessageListMember(RemedicalTagId.TerminalRecords, RemedicalTagId.ExamRecordClientMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.ExamRecordClientMessage> TerminalRecords { get; set; }
+        public List<ExamRecordClientMessage> TerminalRecords { get; set; }
 
         public static GetRecords8Success Convert(Message message)
         {
@@ -311,7 +311,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public string UserId { get; set; }
 
         [MessageMember(RemedicalTagId.Filter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords.RecordWithLabelsFilterMessage Filter { get; set; }
+        public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
         public int PageIndex { get; set; }
@@ -371,7 +371,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         public string Keyword { get; set; }
 
         [MessageMember(RemedicalTagId.FilterType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.RecordFilterType FilterType { get; set; }
+        public RecordFilterType FilterType { get; set; }
 
         [MessageListMember(RemedicalTagId.CustomLabels, RemedicalTagId.CustomLabelsItem)]
         public IReadOnlyList<string> CustomLabels { get; set; }

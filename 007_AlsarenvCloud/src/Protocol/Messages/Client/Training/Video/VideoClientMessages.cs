@@ -50,10 +50,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string VideoToken { get; set; }
 
         [MessageMember(VideoTagId.FileType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.TerminalFileType FileType { get; set; }
+        public TerminalFileType FileType { get; set; }
 
         [MessageMember(VideoTagId.Permissions)]
-        public Alsaren.vCloud.Protocol.Infrastructures.BestCasePermissions Permissions { get; set; }
+        public BestCasePermissions Permissions { get; set; }
 
         public static AddShareBestCaseRequest1 Convert(Message message)
         {
@@ -107,7 +107,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindPaidVideoRequest : ClientRequestMessage
     {
         [MessageMember(VideoTagId.VideoFilter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.Video.FindVideoFilterMessage VideoFilter { get; set; }
+        public FindVideoFilterMessage VideoFilter { get; set; }
 
         [MessageMember(VideoTagId.UserId)]
         public string UserId { get; set; }
@@ -125,7 +125,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindPaidVideoResult : DictionaryMessage
     {
         [MessageListMember(VideoTagId.Videos, VideoTagId.PaidVideoInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.Video.PaidVideoInfoMessage> Videos { get; set; }
+        public List<PaidVideoInfoMessage> Videos { get; set; }
 
         public static FindPaidVideoResult Convert(Message message)
         {
@@ -140,13 +140,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindStudentVideoRequest1 : ClientRequestMessage
     {
         [MessageMember(VideoTagId.VideoFilter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.Video.FindVideoFilterMessage VideoFilter { get; set; }
+        public FindVideoFilterMessage VideoFilter { get; set; }
 
         [MessageMember(VideoTagId.UserId)]
         public string UserId { get; set; }
 
         [MessageMember(VideoTagId.SortType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.StandardizedVideoSortType SortType { get; set; }
+        public StandardizedVideoSortType SortType { get; set; }
 
         [MessageListMember(VideoTagId.ClassIds, VideoTagId.ClassIdsItem)]
         public List<string> ClassIds { get; set; }
@@ -164,7 +164,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindStudentVideoResult1 : DictionaryMessage
     {
         [MessageListMember(VideoTagId.Videos, VideoTagId.PaidVideoInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.Video.PaidVideoInfoMessage> Videos { get; set; }
+        public List<PaidVideoInfoMessage> Videos { get; set; }
 
         public static FindStudentVideoResult1 Convert(Message message)
         {
@@ -209,7 +209,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindTeacherVideoRequest : ClientRequestMessage
     {
         [MessageMember(VideoTagId.VideoFilter)]
-        public Alsaren.vCloud.Protocol.Messages.Client.Training.Video.FindVideoFilterMessage VideoFilter { get; set; }
+        public FindVideoFilterMessage VideoFilter { get; set; }
 
         [MessageMember(VideoTagId.TeacherId)]
         public string TeacherId { get; set; }
@@ -230,7 +230,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
     public class FindTeacherVideoResult : DictionaryMessage
     {
         [MessageListMember(VideoTagId.Videos, VideoTagId.PaidVideoInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.Video.PaidVideoInfoMessage> Videos { get; set; }
+        public List<PaidVideoInfoMessage> Videos { get; set; }
 
         public static FindTeacherVideoResult Convert(Message message)
         {
@@ -260,10 +260,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public int Duration { get; set; }
 
         [MessageListMember(VideoTagId.Classes, VideoTagId.StandardizedClassMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.Video.StandardizedClassMessage> Classes { get; set; }
+        public List<StandardizedClassMessage> Classes { get; set; }
 
         [MessageListMember(VideoTagId.Categories, VideoTagId.StandardizedCategoryMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Training.Video.StandardizedCategoryMessage> Categories { get; set; }
+        public List<StandardizedCategoryMessage> Categories { get; set; }
 
         [MessageMember(VideoTagId.TeacherId)]
         public string TeacherId { get; set; }
@@ -305,7 +305,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training.Video
         public string TeachingDocument { get; set; }
 
         [MessageListMember(VideoTagId.Labels, VideoTagId.LabelsItem)]
-        public List<Alsaren.vCloud.Protocol.Infrastructures.VideoLabels> Labels { get; set; }
+        public List<VideoLabels> Labels { get; set; }
 
         [MessageMember(VideoTagId.VideoUrl)]
         public string VideoUrl { get; set; }

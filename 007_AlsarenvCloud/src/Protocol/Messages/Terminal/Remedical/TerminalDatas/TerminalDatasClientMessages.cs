@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas
         public string TerminalRecordId { get; set; }
 
         [MessageMember(TerminalTagId.DataType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.VidType DataType { get; set; }
+        public VidType DataType { get; set; }
 
         [MessageMember(TerminalTagId.Application)]
         public string Application { get; set; }

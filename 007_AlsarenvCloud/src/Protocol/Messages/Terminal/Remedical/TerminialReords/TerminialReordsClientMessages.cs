@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
         public DateTime Birthday { get; set; }
 
         [MessageMember(TerminalTagId.GenderType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+        public GenderType Gender { get; set; }
 
         [MessageMember(TerminalTagId.AccountId)]
         public string AccountId { get; set; }
