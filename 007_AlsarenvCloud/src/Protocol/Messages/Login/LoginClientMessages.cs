@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     public class FindRegisterConfigsResult : DictionaryMessage
     {
         [MessageListMember(LoginTagId.RegisterConfigs, LoginTagId.RegisterConfigMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Login.RegisterConfigMessage> RegisterConfigs { get; set; }
+        public List<RegisterConfigMessage> RegisterConfigs { get; set; }
 
         public static FindRegisterConfigsResult Convert(Message message)
         {
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         public string Name { get; set; }
 
         [MessageMember(LoginTagId.AccountType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginType AccountType { get; set; }
+        public LoginType AccountType { get; set; }
 
         public static GetSpecifiedUrlByAccountInfoRequest Convert(Message message)
         {
@@ -149,7 +149,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     public class GetUserLoginAuthTypeResult : DictionaryMessage
     {
         [MessageMember(LoginTagId.AuthType)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginAuthType AuthType { get; set; }
+        public LoginAuthType AuthType { get; set; }
 
         [MessageMember(LoginTagId.Phone)]
         public string Phone { get; set; }
@@ -166,14 +166,14 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
     [MessageClass(LoginTagId.LoginRequest4)]
     public class LoginRequest4 : ClientRequestMessage
     {
-        [MessageMember(LoginTagId.Name)]
+        [MessageMember(LoginTagId.UserName)]
         public string Name { get; set; }
 
-        [MessageMember(LoginTagId.Password)]
+        [MessageMember(LoginTagId.UserPassword)]
         public string Password { get; set; }
 
-        [MessageMember(LoginTagId.Source)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginSource Source { get; set; }
+        [MessageMember(LoginTagId.LoginSource)]
+        public LoginSource Source { get; set; }
 
         [MessageMember(LoginTagId.ClientId)]
         public string ClientId { get; set; }
@@ -184,11 +184,11 @@ namespace Alsaren.vCloud.Protocol.Messages.Login
         [MessageMember(LoginTagId.ClientVersion)]
         public string ClientVersion { get; set; }
 
-        [MessageMember(LoginTagId.Force)]
+        [MessageMember(LoginTagId.ForceLogin)]
         public bool Force { get; set; }
 
-        [MessageMember(LoginTagId.Type)]
-        public Alsaren.vCloud.Protocol.Infrastructures.LoginType Type { get; set; }
+        [MessageMember(LoginTagId.LoginType)]
+        public LoginType Type { get; set; }
 
         public static LoginRequest4 Convert(Message message)
         {

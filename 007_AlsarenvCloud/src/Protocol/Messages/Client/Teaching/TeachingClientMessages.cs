@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         [MessageMember(TeachingTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(TeachingTagId.IsMarkingEnds, TeachingTagId.IsMarkingEndsItem)]
+        [MessageListMember(TeachingTagId.States, TeachingTagId.StatesItem)]
         public List<bool> IsMarkingEnds { get; set; }
 
         [MessageMember(TeachingTagId.PageIndex)]
@@ -86,7 +86,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     public class FindShareBestCasesResult : DictionaryMessage
     {
         [MessageListMember(TeachingTagId.ShareBestCases, TeachingTagId.ShareBestCaseMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ShareBestCaseMessage> ShareBestCases { get; set; }
+        public List<ShareBestCaseMessage> ShareBestCases { get; set; }
 
         public static FindShareBestCasesResult Convert(Message message)
         {
@@ -175,23 +175,23 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
     [MessageClass(TeachingTagId.FindUserClassDetailsResult2)]
     public class FindUserClassDetailsResult2 : DictionaryMessage
     {
-        [MessageMember(TeachingTagId.SelectedClassId)]
+        [MessageMember(TeachingTagId.ClassId)]
         public string SelectedClassId { get; set; }
 
         [MessageListMember(TeachingTagId.Classes, TeachingTagId.ClassMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ClassMessage> Classes { get; set; }
+        public List<ClassMessage> Classes { get; set; }
 
         [MessageListMember(TeachingTagId.AppliedStudents, TeachingTagId.TeachingStudentInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> AppliedStudents { get; set; }
+        public List<TeachingStudentInfoMessage> AppliedStudents { get; set; }
 
-        [MessageListMember(TeachingTagId.SelectedClassAssistants, TeachingTagId.TeachingUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
+        [MessageListMember(TeachingTagId.Assistants, TeachingTagId.TeachingUserInfoMessage)]
+        public List<TeachingUserInfoMessage> SelectedClassAssistants { get; set; }
 
-        [MessageListMember(TeachingTagId.SelectedClassStudents, TeachingTagId.TeachingStudentInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
+        [MessageListMember(TeachingTagId.StudentInfos, TeachingTagId.TeachingStudentInfoMessage)]
+        public List<TeachingStudentInfoMessage> SelectedClassStudents { get; set; }
 
         [MessageListMember(TeachingTagId.TeachingUserInfos, TeachingTagId.TeachingUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.TeachingUserInfoMessage> TeachingUserInfos { get; set; }
+        public List<TeachingUserInfoMessage> TeachingUserInfos { get; set; }
 
         public static FindUserClassDetailsResult2 Convert(Message message)
         {

@@ -34,8 +34,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminialReords
         [MessageMember(TerminalTagId.Birthday)]
         public DateTime Birthday { get; set; }
 
-        [MessageMember(TerminalTagId.Gender)]
-        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+        [MessageMember(TerminalTagId.GenderType)]
+        public GenderType Gender { get; set; }
 
         [MessageMember(TerminalTagId.AccountId)]
         public string AccountId { get; set; }
