@@ -1,4 +1,4 @@
-using Alsaren.IUS.Common;
+using Log = Alsaren.IUS.Common.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -224,7 +224,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                      {
                          Directory.CreateDirectory(fileCachePath);
                      }
-                     var getFileData = DownloadHelper.GetFile(imageToken, fileCachePath);
+                     var getFileData = DownloadHelper.GetFile(imageToken, fileCacchePath: fileCachePath);
                      byte[] bytes = new byte[0];
                      // Small downloads come back in memory as a ByteBuffer; larger ones come back
                      // as a FileBuffer on disk.
@@ -564,7 +564,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
             var originalData = _platformManager.ImageHelper.LoadGalleryImage(path);
             terminalCoverItems.Add(new TerminalCoverImageItem(CoverIamgeType.Original, originalData));
             // The small cover is compressed at quality 100 and cut to 230x230.
-            var smallData = _platformManager.ImageHelper?.CompressImage(path, 100, 230, 230, isNeedCut: true);
+            var smallData = _platformManager.ImageHelper?.CompressImage(path, 100, 230, 230); // IImageHelper has no isNeedCut (square crop): the platform compresses within 230x230
             terminalCoverItems.Add(new TerminalCoverImageItem(CoverIamgeType.Small, smallData));
             UpdateTerminalInfoStatus result = UpdateTerminalInfoStatus.Failed;
             // Without a terminal id nothing is sent and Failed is returned.
@@ -648,7 +648,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
             var originalData = _platformManager.ImageHelper.LoadGalleryImage(path);
             items.Add(new TerminalCoverImageItem(CoverIamgeType.Original, originalData));
             // The same 230x230 cut as the upload path, so the preview matches what would be sent.
-            byte[] smallData = _platformManager.ImageHelper?.CompressImage(path, 100, 230, 230, isNeedCut: true);
+            byte[] smallData = _platformManager.ImageHelper?.CompressImage(path, 100, 230, 230); // IImageHelper has no isNeedCut (square crop): the platform compresses within 230x230
             items.Add(new TerminalCoverImageItem(CoverIamgeType.Small, smallData));
             TermianlCoverChanged?.Invoke(this, new TerminalCoverIamgeChangedArgs(items, string.Empty));
             return true;
@@ -1086,7 +1086,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                 Directory.CreateDirectory(fileCachePath);
             }
             // Always downloads; the local cover cache is not consulted here.
-            var imageData = await DownloadHelper.GetFileAsync(fileToken, fileCachePath);
+            var imageData = await DownloadHelper.GetFileAsync(fileToken, cacheFilePath: fileCachePath);
             return imageData.GetBytes();
         }
 

@@ -235,7 +235,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 if (!System.IO.File.Exists(filePath))
                 {
                     var fileBuffer =
-                        await DownloadHelper.GetFileAsync(imageToken, _platformManager.DownloadFileCacheFolder);
+                        await DownloadHelper.GetFileAsync(imageToken, cacheFilePath: _platformManager.DownloadFileCacheFolder);
                     if (fileBuffer is ByteBuffer byteBuffer)
                     {
                         data = byteBuffer.GetBytes();
@@ -292,7 +292,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 if (!System.IO.File.Exists(filePath))
                 {
                     var fileBuffer =
-                        await DownloadHelper.GetFileAsync(videoToken, _platformManager.DownloadFileCacheFolder);
+                        await DownloadHelper.GetFileAsync(videoToken, cacheFilePath: _platformManager.DownloadFileCacheFolder);
                     if (fileBuffer is ByteBuffer byteBuffer)
                     {
                         data = byteBuffer.GetBytes();

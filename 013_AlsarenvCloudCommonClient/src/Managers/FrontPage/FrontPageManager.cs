@@ -217,7 +217,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.FrontPage
         {
             byte[] data = new byte[0];
             var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
-            var buffer = DownloadHelper.GetFile(imageToken, platformManager.DownloadFileCacheFolder);
+            var buffer = DownloadHelper.GetFile(imageToken, fileCacchePath: platformManager.DownloadFileCacheFolder);
             if (buffer is Alsaren.IUS.Common.IO.ByteBuffer bb)
             {
                 data = bb.GetBytes();

@@ -648,7 +648,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                 // FileType 0 is handled as an image and downloaded synchronously into ImageData.
                 // Every other type is flagged as a PDF and only its URL is kept. Because the
                 // Select is lazy, each enumeration repeats the downloads.
-                return items.Select(f => new ConsultationFileMaterial() { Name = f.FileName, Url = f.OriginalFileUrl, ImageData = (f.FileType == 0) ? DownloadHelper.GetFile(f.OriginalFileUrl, "", null, null).GetBytes() : null, IsPdf = (f.FileType == 0) ? false : true });
+                return items.Select(f => new ConsultationFileMaterial() { Name = f.FileName, Url = f.OriginalFileUrl, ImageData = (f.FileType == 0) ? DownloadHelper.GetFile(f.OriginalFileUrl, fileCacchePath: "", null, null).GetBytes() : null, IsPdf = (f.FileType == 0) ? false : true });
             }
             else
             {
@@ -1138,7 +1138,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                 Directory.CreateDirectory(appDir);
             }
             var data = new byte[0];
-            var buffer = DownloadHelper.GetFile(token, appDir);
+            var buffer = DownloadHelper.GetFile(token, fileCacchePath: appDir);
             if (buffer is ByteBuffer bytebuffer)
             {
                 data = bytebuffer.GetBytes();

@@ -91,7 +91,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             var fileByte = new byte[0];
             // No foreign-server flag is passed here, unlike the path overload above, so this
             // always uses the helper's default server choice.
-            var buffer = DownloadHelper.GetFile(fileToken, "",null,null);
+            var buffer = DownloadHelper.GetFile(fileToken, fileCacchePath: "",null,null);
             var byteBuffer = buffer as ByteBuffer;
             if (byteBuffer != null)
             {

@@ -214,7 +214,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         public byte[] GetFile(string fileToken)
         {
             byte[] bytes = new byte[] { };
-            var buffer = Alsaren.vCloud.Common.Storage.Download.DownloadHelper.GetFile(fileToken, this._recportUrlsCache.FileCacheFolder);
+            var buffer = Alsaren.vCloud.Common.Storage.Download.DownloadHelper.GetFile(fileToken, fileCacchePath: this._recportUrlsCache.FileCacheFolder);
             if (buffer is ByteBuffer byteBuffer)
             {
                 bytes = byteBuffer.GetBytes();
@@ -234,7 +234,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// </summary>
         public async Task<byte[]> GetFileAsync(string fileToken)
         {
-            var buffer = await Alsaren.vCloud.Common.Storage.Download.DownloadHelper.GetFileAsync(fileToken, this._recportUrlsCache.FileCacheFolder);
+            var buffer = await Alsaren.vCloud.Common.Storage.Download.DownloadHelper.GetFileAsync(fileToken, cacheFilePath: this._recportUrlsCache.FileCacheFolder);
             byte[] bytes = new byte[] { };
             if (buffer is ByteBuffer byteBuffer)
             {

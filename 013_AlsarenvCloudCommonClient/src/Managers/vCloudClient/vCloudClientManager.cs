@@ -402,8 +402,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     profileOfLastLogin.AccountId,
                     profileOfLastLogin.AccountName,
                     string.Empty,
-                    isAutoLogin: true,
-                    isLocalData: false,
+                    // AccountProfileConfig.AddOrUpate takes (rememberPassword, autoLogin): no password is kept here,
+                    // auto-login stays on (the older call named them isAutoLogin / isLocalData).
+                    false,
+                    true,
                     accountProfileConfig.AccountProfileItem.ClientId);
 
                 localData.Store(accountProfileConfig); //store the changed password by local data

@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 IsBusy = true;
                 var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
-                var buffer = DownloadHelper.GetFile(AvatarToken, platformManager.DownloadFileCacheFolder);
+                var buffer = DownloadHelper.GetFile(AvatarToken, fileCacchePath: platformManager.DownloadFileCacheFolder);
                 if (buffer is ByteBuffer byteBuffer)
                 {
                     Avatar = byteBuffer.GetBytes();

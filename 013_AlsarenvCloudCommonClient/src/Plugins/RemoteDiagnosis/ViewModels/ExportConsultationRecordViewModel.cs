@@ -77,7 +77,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         {
             var buffer = new byte[0];
 
-            var localFile = DownloadHelper.GetFile(pdfToken, downPath);
+            var localFile = DownloadHelper.GetFile(pdfToken, fileCacchePath: downPath);
             if (localFile is ByteBuffer)
             {
                 buffer = (localFile as ByteBuffer).GetBytes();

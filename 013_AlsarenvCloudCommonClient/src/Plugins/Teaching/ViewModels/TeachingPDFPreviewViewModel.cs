@@ -100,7 +100,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 var filePath = Path.Combine(_cacheFolder, tokenId);
                 if (!File.Exists(filePath))
                 {
-                    await DownloadHelper.GetFileAsync(fileToken, filePath);
+                    await DownloadHelper.GetFileAsync(fileToken, filePath: filePath);
                 }
                 // IsBusy is reset on the UI thread, but OnPDFFileReady is raised on the worker
                 // thread, so handlers must marshal to the UI themselves.

@@ -25,6 +25,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 
         public byte[] SmallAvatar { get; set; }
 
+        /// <summary>
+        /// The member's small signature image (AccountManager copies an account's new signature into every row).
+        /// </summary>
+        public byte[] SmallSignature { get; set; }
+
         public bool IsRemoved { get; set; }
 
         [IgnoreDataMember]

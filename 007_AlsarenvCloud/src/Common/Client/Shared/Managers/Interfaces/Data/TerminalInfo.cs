@@ -138,6 +138,30 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 
         public bool IsSupportRtc { get; set; }
 
+        // Live members 013 fills from the protocol's live terminal messages (MeetingRecipient / MeetingInitiator,
+        // TerminalVideo, AccountManager).
+        public bool IsVirtualDevice { get; set; }
+
+        public bool IsMultiChannels { get; set; }
+
+        public Alsaren.vCloud.Protocol.Infrastructures.ClientMessageOperationType OperationType { get; set; }
+
+        public string TerminalUrl { get; set; }
+
+        public string CameraUrl { get; set; }
+
+        /// <summary>User id of the camera channel when it is a separate live member.</summary>
+        public string CameraId { get; set; }
+
+        public Alsaren.vCloud.Protocol.Infrastructures.LiveProtocol TerminalLiveProtocol { get; set; }
+
+        public int IntegerRoomId { get; set; }
+
+        public int TerminalIntegerRoomId { get; set; }
+
+        /// <summary>Live state as the server reports it (0 = not live).</summary>
+        public int State { get; set; }
+
         public override bool Equals(object obj)
         {
             if (obj == null) return false;
