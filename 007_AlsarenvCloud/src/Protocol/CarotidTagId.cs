@@ -18,5 +18,9 @@ namespace Alsaren.vCloud.Protocol
         SurfaceFileToken,
         TerminalDataId,
         TerminalRecordId,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        CarotidAIMeasureImageToken,
+        CarotidAIMeasureResult,
     }
 }

@@ -83,5 +83,8 @@ namespace Alsaren.vCloud.Protocol
         UsersIsNotFriendsResult,
         ValidationChatTables,
         ValidationChatTablesResult,
+
+        // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        NickName,
     }
 }

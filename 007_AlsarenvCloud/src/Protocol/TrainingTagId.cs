@@ -357,6 +357,10 @@ namespace Alsaren.vCloud.Protocol
         GetCourseInfoResult2 = 290139,
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
+        CredentialCode,
+        StartIndex,
+        CourseMembers,
+        TotalCount,
         AddCourseAssistantRequest,
         AddCourseAssistantResult,
         AddResult,
@@ -364,7 +368,6 @@ namespace Alsaren.vCloud.Protocol
         AddCourseGuestResult,
         ChangeCourseInfoSuccess,
         IsSuccessed,
-        CredentialCode,
         ChangeCourseNoticeRequest,
         CourseNotice,
         CourseNoticeChangedNotification,
@@ -426,6 +429,8 @@ namespace Alsaren.vCloud.Protocol
         ApplyCourseRequest1,
         ApplyPassedCourseRequest1,
         Course,
+        CourseMemberMessage,
+        CourseRole,
         CourseMessage3,
         StudentIdsItem,
         MyCourseRole,

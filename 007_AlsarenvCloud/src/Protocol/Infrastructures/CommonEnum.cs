@@ -108,6 +108,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Usound,
         Web,
         Windows,
+        vCloud,
     }
 
     /// <summary>
@@ -528,7 +529,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     {
         ExamImg,
         ExamVideo,
-        ExamReport
+        ExamReport,
+        // Values the newer client code names.
+        Consultation,
+        ExamImage,
+        WonderfulCase,
     }
 
     public enum SpeakingState
@@ -710,7 +715,22 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         Canceled,
 
-        Failed
+        Failed,
+        // Values the newer client code names.
+        Abnormal,
+        Cancel,
+        Cancelled,
+        Cancelling,
+        Completed,
+        Doing,
+        Fail,
+        InProcess,
+        Inprogress,
+        Runniing,
+        Running,
+        Starting,
+        Success,
+        Successes,
     }
 
     /// <summary>
@@ -770,6 +790,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         TryAllOption,
         Upgrade,
         UploadLog,
+        bioxAPPCrash,
     }
 
     public enum TeacherState

@@ -1419,6 +1419,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Xr,
         无效,
         理论培训Webrtc,
+        vSlucie,
     }
 
     /// <summary>

@@ -461,7 +461,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public LiveStates PushLiveState { get; set; }
 
         [MessageMember(LiveVideoTagId.TrainingTerminalStatesMessage)]
-        public LiveStates TrainingTerminalStatesMessage { get; set; }
+        public Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.TrainingTerminalStatesMessage TrainingTerminalStatesMessage { get; set; }
 
         public static TrainingMeetingMemberInfoMessage Convert(Message message)
         {

@@ -25,6 +25,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Carotid
         public string MdlFileToken { get; set; }
 
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(CarotidTagId.CarotidAIMeasureImageToken)]
+        public string CarotidAIMeasureImageToken { get; set; }
+
+        [MessageMember(CarotidTagId.CarotidAIMeasureResult)]
+        public string CarotidAIMeasureResult { get; set; }
+
         /// <summary>
         /// Rebuilds this typed message from a generic Message.
         /// </summary>

@@ -24,6 +24,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
         [MessageMember(ChatTagId.TableId)]
         public string TableId { get; set; }
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(ChatTagId.NickName)]
+        public string NickName { get; set; }
+
         public static ChatInfoMessage Convert(Message message)
         {
             return ConvertToMessage<ChatInfoMessage>(message);

@@ -17,6 +17,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
         [MessageMember(ChatTagId.MessageContent)]
         public string Content { get; set; }
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(ChatTagId.NickName)]
+        public string NickName { get; set; }
+
         /// <summary>
         /// Rebuilds this typed request from a generic Message.
         /// </summary>

@@ -318,6 +318,43 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live {
 		[MessageMember(LiveVideoTagId.TerminalLiveEnabled)] public bool TerminalLiveEnabled { get; set; }
 		[MessageMember(LiveVideoTagId.CameraLiveEnabled)] public bool CameraLiveEnabled { get; set; }
 
+		// Members the newer client reads; added here, on the one copy of this message.
+		[MessageMember(LiveVideoTagId.State)]
+		public LiveStates State { get; set; }
+
+		[MessageMember(LiveVideoTagId.OperationType)]
+		public ClientMessageOperationType OperationType { get; set; }
+
+		[MessageMember(LiveVideoTagId.IsMergeChannel)]
+		public bool IsMergeChannel { get; set; }
+
+		[MessageMember(LiveVideoTagId.TerminalWidth)]
+		public int TerminalWidth { get; set; }
+
+		[MessageMember(LiveVideoTagId.TerminalHeight)]
+		public int TerminalHeight { get; set; }
+
+		[MessageMember(LiveVideoTagId.TerminalUrl)]
+		public string TerminalUrl { get; set; }
+
+		[MessageMember(LiveVideoTagId.CameraWidth)]
+		public int CameraWidth { get; set; }
+
+		[MessageMember(LiveVideoTagId.CameraHeight)]
+		public int CameraHeight { get; set; }
+
+		[MessageMember(LiveVideoTagId.CameraUrl)]
+		public string CameraUrl { get; set; }
+
+		[MessageMember(LiveVideoTagId.LiveProtocol)]
+		public LiveProtocol LiveProtocol { get; set; }
+
+		[MessageMember(LiveVideoTagId.IntegerRoomId)]
+		public int IntegerRoomId { get; set; }
+
+		[MessageMember(LiveVideoTagId.TerminalIntegerRoomId)]
+		public int TerminalIntegerRoomId { get; set; }
+
 		public static new LiveTerminalInfoMessage Convert(Message message) {
 			return ConvertToMessage<LiveTerminalInfoMessage>(message);
 		}

@@ -227,6 +227,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
         [MessageMember(LiveVideoTagId.IsSupportRtc)]
         public bool IsSupportRtc { get; set; }
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(LiveVideoTagId.UniquedId)]
+        public string UniquedId { get; set; }
+
+        [MessageMember(LiveVideoTagId.IsVirtualDevice)]
+        public bool IsVirtualDevice { get; set; }
+
         /// <summary>
         /// 转换构造函数
         /// </summary>

@@ -39,6 +39,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         #endregion
 
         #region Methods
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(RemoteDiagnosisTagsId.ElectronSignUrl)]
+        public string ElectronSignUrl { get; set; }
+
         /// <summary>
         /// Rebuilds an expert entry from a received message; the property tags decide which fields
         /// are filled, so FullName is read from the LastName tag and FirstName from its own tag.

@@ -146,7 +146,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public string Id { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.PatientInfo)]
-        public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage PatientInfo { get; set; }
+        public AppointmentPatientInfoMessage PatientInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.PrimaryHospitalName)]
         public string PrimaryHospitalName { get; set; }

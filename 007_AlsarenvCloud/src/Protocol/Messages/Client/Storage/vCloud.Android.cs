@@ -960,6 +960,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
 		/// </summary>
 		[MessageMember(RemoteDiagnosisTagsId.FirstName)]
 		string FirstName { get; set; }
+		// Members the newer client reads; added here, on the one copy of this message.
+		[MessageMember(RemoteDiagnosisTagsId.ElectronSignUrl)]
+		public string ElectronSignUrl { get; set; }
+
 		/// <summary>
 		/// Convert the Message instance to DoctorMessage。
 		/// </summary>

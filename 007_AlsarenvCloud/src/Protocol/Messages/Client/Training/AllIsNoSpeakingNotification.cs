@@ -15,6 +15,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CourseId { get; set; }
         [MessageListMember(TrainingTagId.StudnetSpeakingStateMessageList, TrainingTagId.StudnetSpeakingStateMessage)]
         public IEnumerable<StudnetSpeakingStateMessage> SundentSpeakingStates { get; set; }
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(TrainingTagId.IsAllNoSpeaking)]
+        public bool IsAllNoSpeaking { get; set; }
+
         /// <summary>
         /// Typed view of the notification, including its state list.
         /// </summary>

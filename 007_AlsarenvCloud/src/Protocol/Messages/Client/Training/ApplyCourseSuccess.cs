@@ -13,6 +13,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CourseId { get; set; }
         [MessageMember(TrainingTagId.ConversationId)]
         public string ConversationId { get; set; }
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(TrainingTagId.CredentialCode)]
+        public string CredentialCode { get; set; }
+
         /// <summary>
         /// Typed view of the success message.
         /// </summary>

@@ -18,6 +18,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageListMember(TrainingTagId.Channels, TrainingTagId.ChannelMessage)]
         public IEnumerable<ChannelMessage> ChannelDatas { get; set; }
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(TrainingTagId.CredentialCode)]
+        public string CredentialCode { get; set; }
+
         /// <summary>
         /// Typed view of the success message with channels.
         /// </summary>

@@ -125,6 +125,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		[MessageMember(TrainingTagId.TerminalId)]
 		public string TerminalId { set; get; }
 
+		// Members the newer client reads; added here, on the one copy of this message.
+		[MessageMember(TrainingTagId.CourseAvailability)]
+		public CourseAvailability CourseAvailability { get; set; }
+
 		/// <summary>
 		/// The DateTime fields carry whatever the transfer layer decodes; their time zone is not
 		/// set here.

@@ -13,6 +13,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		public string CourseId { set; get; }
 
 
+		// Members the newer client reads; added here, on the one copy of this message.
+		[MessageMember(TrainingTagId.StartIndex)]
+		public int StartIndex { get; set; }
+
+		[MessageMember(TrainingTagId.PageSize)]
+		public int PageSize { get; set; }
+
 		public static FindCourseMembersRequest Convert(Message message)
 		{
 			return ConvertToMessage<FindCourseMembersRequest>(message);

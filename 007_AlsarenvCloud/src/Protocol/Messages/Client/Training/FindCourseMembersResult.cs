@@ -16,6 +16,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		[MessageListMember(TrainingTagId.Students, TrainingTagId.StudentMessage)]
 		public IReadOnlyList<StudentMessage> Students { set; get; }
 
+		// Members the newer client reads; added here, on the one copy of this message.
+		[MessageListMember(TrainingTagId.CourseMembers, TrainingTagId.CourseMemberMessage)]
+		public IReadOnlyList<CourseMemberMessage> CourseMembers { get; set; }
+
+		[MessageMember(TrainingTagId.TotalCount)]
+		public int TotalCount { get; set; }
+
 		public static FindCourseMembersResult Convert(Message message)
 		{
 			return ConvertToMessage<FindCourseMembersResult>(message);

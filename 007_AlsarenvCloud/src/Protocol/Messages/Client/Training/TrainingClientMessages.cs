@@ -38,6 +38,33 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     }
 
     /// <summary>
+    /// Item: course member.
+    /// </summary>
+    [MessageClass(TrainingTagId.CourseMemberMessage)]
+    public class CourseMemberMessage : DictionaryMessage
+    {
+        [MessageMember(TrainingTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(TrainingTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(TrainingTagId.CourseRole)]
+        public CourseRole CourseRole { get; set; }
+
+        [MessageMember(TrainingTagId.IsNoSpeaking)]
+        public bool IsNoSpeaking { get; set; }
+
+        [MessageMember(TrainingTagId.SmallAvatar)]
+        public byte[] SmallAvatar { get; set; }
+
+        public static CourseMemberMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<CourseMemberMessage>(message);
+        }
+    }
+
+    /// <summary>
     /// course message3.
     /// </summary>
     [MessageClass(TrainingTagId.CourseMessage3)]

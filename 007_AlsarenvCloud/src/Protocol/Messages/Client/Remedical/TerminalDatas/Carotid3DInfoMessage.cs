@@ -32,6 +32,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
 
         #region Methods
 
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(RemedicalTagId.CarotidAIMeasureImageToken)]
+        public string CarotidAIMeasureImageToken { get; set; }
+
+        [MessageMember(RemedicalTagId.CarotidAIMeasureResult)]
+        public string CarotidAIMeasureResult { get; set; }
+
         public new static Carotid3DInfoMessage Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<Carotid3DInfoMessage>(message);
@@ -66,6 +73,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
         #endregion
 
         #region Methods
+
+        // Members the newer client reads; added here, on the one copy of this message.
+        [MessageMember(RemedicalTagId.CarotidAIMeasureImageToken)]
+        public string CarotidAIMeasureImageToken { get; set; }
+
+        [MessageMember(RemedicalTagId.CarotidAIMeasureResult)]
+        public string CarotidAIMeasureResult { get; set; }
 
         public new static Carotid3DInfo1Message Convert(Message message)
         {
