@@ -23,6 +23,18 @@ namespace Alsaren.vCloud.Push.Configuration
         /// <summary>
         /// 混合模式
         /// </summary>
-        Mix
+        Mix,
+
+        /// <summary>
+        /// 本机麦克风 (the mic of this device; 013's IMixLivePusher default)
+        /// </summary>
+        LocalMicorAudio,
+        // Members the client logic (013) uses.
+        Both,
+        MicrophoneAndPCSpeaker,
+        NoAudio,
+        OnlyMicrophone,
+        Playback,
+        Speaker,
     }
 }

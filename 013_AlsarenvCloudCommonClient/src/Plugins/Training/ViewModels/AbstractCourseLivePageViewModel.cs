@@ -8,8 +8,6 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
-using Alsaren.vCloud.Protocol.Messages.Infrastructures.CollectionInformationMessages;
-using Alsaren.vCloud.Protocol.Data.PublicArticle;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Setting;
@@ -126,6 +124,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// 当前课程
         /// </summary>
         private LocalCourse _currentCourse;
+
+        /// <summary>
+        /// Id of the current course (IAbstractCoursePageViewModel); null before a course is set.
+        /// </summary>
+        public string CourseId => _currentCourse?.Id;
 
         protected LocalCourse CurrentCourse
         {
