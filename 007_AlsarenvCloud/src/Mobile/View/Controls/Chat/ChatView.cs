@@ -130,7 +130,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
                 // OnLoaded performs the first scroll.
                 if (_isScrolled && ChatList.LayoutManager is LinearLayout layout)
                 {
-                    layout.ScrollToRowIndex(ChatList.DataSource.Items.Count - 1, ScrollToPosition.End, true);
+                    layout.ScrollToRowIndex(ChatList.DataSource.Items.Count - 1, Syncfusion.ListView.XForms.ScrollToPosition.End, true);
                 }
             }
         }
@@ -169,7 +169,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
                 // nothing to scroll.
                 if (ChatList.DataSource.Items.Count - 1 > 0)
                 {
-                    layout.ScrollToRowIndex(ChatList.DataSource.Items.Count - 1, ScrollToPosition.End, true);
+                    layout.ScrollToRowIndex(ChatList.DataSource.Items.Count - 1, Syncfusion.ListView.XForms.ScrollToPosition.End, true);
                 }
             }
 
