@@ -60,7 +60,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         public ProbeViewModel(Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.ProbeInfo probeInfo)
         {
             Name = probeInfo.Name;
-            Applications = new System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel>();
+            Applications = new global::System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel>();
 
             Update(probeInfo);
         }
@@ -68,7 +68,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         public ProbeViewModel(Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.ProbeSettingInfo probeSettingInfo)
         {
             Name = probeSettingInfo.Name;
-            Applications = new System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel>();
+            Applications = new global::System.Collections.ObjectModel.ObservableCollection<ApplicationViewModel>();
 
             Update(probeSettingInfo);
         }

@@ -70,9 +70,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             IsConnected = true;
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
             _vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-            Modes = new System.Collections.ObjectModel.ObservableCollection<ApiInfoViewModel>();
-            AvailableModes = new System.Collections.ObjectModel.ObservableCollection<ModeViewModel>();
-            Probes = new System.Collections.ObjectModel.ObservableCollection<ProbeViewModel>();
+            Modes = new global::System.Collections.ObjectModel.ObservableCollection<ApiInfoViewModel>();
+            AvailableModes = new global::System.Collections.ObjectModel.ObservableCollection<ModeViewModel>();
+            Probes = new global::System.Collections.ObjectModel.ObservableCollection<ProbeViewModel>();
             _apiHelper = ExApiTaskHelper.GetInstance();
             _apiHelper.ExecuteApiEventHappened += OnExApiTaskHelperExecuteApiEventHappened;
             _terminalDetail = terminalDetail;

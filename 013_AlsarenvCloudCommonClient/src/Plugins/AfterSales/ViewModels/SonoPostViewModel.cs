@@ -165,7 +165,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
 
             // The patch picker is given a one-element list holding only this terminal.
-            var vm = new SelectSonopostPatchPageViewModel(new System.Collections.Generic.List<TerminalDetail>() { Terminal });
+            var vm = new SelectSonopostPatchPageViewModel(new global::System.Collections.Generic.List<TerminalDetail>() { Terminal });
             vm.SelectedPatch += OnSelectedPatch;
             await _uiManager.ShowPageAsync<ISelectSonopostPatchPageViewModel>(vm);
         }

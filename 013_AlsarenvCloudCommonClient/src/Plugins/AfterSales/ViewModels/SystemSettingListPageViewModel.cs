@@ -76,7 +76,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 Key = this.Key,
             };
 
-            listPageSettingInfo.Groups = new System.Collections.Generic.List<GroupSettingInfo>();
+            listPageSettingInfo.Groups = new global::System.Collections.Generic.List<GroupSettingInfo>();
 
             var groups = Groups.Where(g => g.IsVisible);
             foreach (var groupViewModel in groups)

@@ -190,7 +190,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 // it to OnStateChanged.
                 await _task.Excute();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Working = false;
                 Logger.WriteLineError(string.Format("Push patch error:{0}", e));
@@ -222,7 +222,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
 
             // 弹出补丁选择框
-            var viewModel = new SelectPatchPageViewModel(new System.Collections.Generic.List<TerminalDetail> { Terminal });
+            var viewModel = new SelectPatchPageViewModel(new global::System.Collections.Generic.List<TerminalDetail> { Terminal });
             // Patch upload starts only when the page raises SelectedPatch; closing it without a
             // choice starts nothing.
             viewModel.SelectedPatch += OnSelectedPatch;

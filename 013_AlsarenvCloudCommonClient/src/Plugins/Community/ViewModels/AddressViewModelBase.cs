@@ -21,7 +21,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// Matches one Latin letter, so only A to Z become catalog headings.
         /// </summary>
         private readonly global::System.Text.RegularExpressions.Regex _displayCatalogReg =
-            new System.Text.RegularExpressions.Regex("^[A-Za-z]+$");
+            new global::System.Text.RegularExpressions.Regex("^[A-Za-z]+$");
 
         private readonly Func<bool> _checkFunc;
 

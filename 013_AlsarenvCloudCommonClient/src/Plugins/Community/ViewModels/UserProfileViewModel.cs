@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         {
             if (!string.IsNullOrEmpty(region) && region.Contains("|"))
             {
-                var regionNames = region.Split(new[] { "|" }, System.StringSplitOptions.None);
+                var regionNames = region.Split(new[] { "|" }, global::System.StringSplitOptions.None);
                 if (regionNames.Length == 3)
                 {
                     var countryDisplayName = RegionHelper.GetCountryName(regionNames[0]);

@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<ITerminalsPageViewModel>(this);
                 OnExecuteRefreshTerminalsCommand(null);
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Logger.WriteLineError($"Show Terminals page ex:{ex}");
             }

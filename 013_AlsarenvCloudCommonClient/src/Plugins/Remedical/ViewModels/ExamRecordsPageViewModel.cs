@@ -143,7 +143,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Logger.WriteLineError($"GetMoreExamReocords failed, ex:{ex}");
             }
@@ -182,7 +182,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     ExamRecords.Add(new ExamRecordItem(item));
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Logger.WriteLineError($"SearchLatestExamRecords ex:{ex}");
             }

@@ -176,7 +176,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             else
             {
                 //如果页面刚一出来就由于默认开启可能出现一段时间未响应，出现提示框闪一下的情况，通过延迟过滤一次
-                System.Threading.Thread.Sleep(2000);
+                global::System.Threading.Thread.Sleep(2000);
                 MiningModePrompt = TranslateHelper.Translate("FailedToEnableLocalMapAcquisitionMode");
                 ConfirmCommand.IsVisible = false;
                 RetryCommand.IsVisible = true;

@@ -116,7 +116,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                         int index = 0;
                         var type = ((object)item.ElementValues[ElementTag.ReportType].GetValue()).ToString();
                         var updateTime = Convert.ToDateTime(item.ElementValues[ElementTag.UpdateTime].GetValue());
-                        if (type== vCloudClient.ReportType.LocalReport.ToString())
+                        if (type== Managers.vCloudClient.ReportType.LocalReport.ToString())
                         {
                             // Local (unsubmitted) reports are shown only while the tab is not
                             // finished; submitted reports are always shown.

@@ -94,7 +94,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         {
             try
             {
-                System.TimeSpan ts = dateEnd.Subtract(dateStart);
+                global::System.TimeSpan ts = dateEnd.Subtract(dateStart);
                 return ts.Days;
             }
             catch (Exception)

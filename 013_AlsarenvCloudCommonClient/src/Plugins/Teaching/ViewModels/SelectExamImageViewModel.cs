@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
             _teachingManager = AppManager.Instance.GetManager<ITeachingManager>();
-            ImageList = new System.Collections.ObjectModel.ObservableCollection<ImageThumbnailViewModel>();
+            ImageList = new global::System.Collections.ObjectModel.ObservableCollection<ImageThumbnailViewModel>();
             RefreshCommand = new ButtonCommand(OnRefresh);
             ShowMoreCommand = new ButtonCommand(OnExecuteShowMore);
 

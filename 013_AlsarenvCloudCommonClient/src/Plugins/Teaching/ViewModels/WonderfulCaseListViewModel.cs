@@ -91,7 +91,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             {
                 return sb.ToString();
             }
-            byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str);
+            byte[] byStr = global::System.Text.Encoding.UTF8.GetBytes(str);
             for (int i = 0; i < byStr.Length; i++)
             {
                 // Convert.ToString in base 16 drops the leading zero, so a byte below 0x10 comes

@@ -22,7 +22,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 IsBusy = true;
                 _videoPreviewer.IsActive = preview;
             }
-            catch(System.Exception e)
+            catch(global::System.Exception e)
             {
                 Logger.WriteLineError(string.Format("Preview Camera Error:{0},{1}", preview, e));
             }

@@ -48,7 +48,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // value once, so no region appears twice.
             this.CameraRegions.Add(new CameraRegionViewModel(CameraRegion.IUSBIN1080p50fps) { IsSelected = currentRegion == CameraRegion.IUSBIN1080p50fps });
             this.CameraRegions.Add(new CameraRegionViewModel(CameraRegion.IUSBIN1080p30fps) { IsSelected = currentRegion == CameraRegion.IUSBIN1080p30fps });
-            foreach (CameraRegion region in System.Enum.GetValues(typeof(CameraRegion)))
+            foreach (CameraRegion region in global::System.Enum.GetValues(typeof(CameraRegion)))
             {
                 if (region != CameraRegion.IUSBIN1080p50fps && region != CameraRegion.IUSBIN1080p30fps)
                     this.CameraRegions.Add(new CameraRegionViewModel(region) { IsSelected = currentRegion == region });

@@ -136,7 +136,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 {
                     // The room call runs on a worker thread; the UI state changes after it returns
                     // on the captured context.
-                    await System.Threading.Tasks.Task.Run(() =>
+                    await global::System.Threading.Tasks.Task.Run(() =>
                     {
                         _trainingManager.TrainingChatRoom.StarTrainingLive(TrainningRoleTypeInChatting.Student, _trainingMember.MemberId, LiveTalkingMode.Member);
                     });
@@ -162,7 +162,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 if (_clientManager.IsConnected)
                 {
-                    await System.Threading.Tasks.Task.Run(() =>
+                    await global::System.Threading.Tasks.Task.Run(() =>
                     {
                         _trainingManager.TrainingChatRoom.TeacherKickMemeberRequest(_trainingMember.MemberId, _trainingMember.TrainningRoleTypeInChatting);
                     });

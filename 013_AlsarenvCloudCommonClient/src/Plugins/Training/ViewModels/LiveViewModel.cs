@@ -131,7 +131,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // returns before the refresh button is touched, so its visibility stays as it was.
             if (e == RefreshStatus.ImageTimeoutDuringLiving)
             {
-                trainingManager.ReStartLive(new System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Terminal });
+                trainingManager.ReStartLive(new global::System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Terminal });
                 return;
             }
             else if (e == RefreshStatus.TerminalIsOffline)
@@ -224,7 +224,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // The button is hidden first so it cannot be pressed twice while the restart is under
             // way.
             IsTerminalRefreshVisible = false;
-            AppManager.Instance.GetManager<ITrainingManager>().ReStartLive(new System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Terminal });
+            AppManager.Instance.GetManager<ITrainingManager>().ReStartLive(new global::System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Terminal });
         }
 
         /// <summary>

@@ -472,8 +472,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels {
             if (Course.MyCourseRole == CourseRole.Teacher) {
                 // Teaching needs PushApp.exe beside the application; without it this throws out of
                 // an async void method.
-                var pushAppPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, $"PushApp.exe");
-                if (!System.IO.File.Exists(pushAppPath)) {
+                var pushAppPath = global::System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, $"PushApp.exe");
+                if (!global::System.IO.File.Exists(pushAppPath)) {
                     throw new InvalidOperationException($"Training Push App Not Found!");
                 }
 

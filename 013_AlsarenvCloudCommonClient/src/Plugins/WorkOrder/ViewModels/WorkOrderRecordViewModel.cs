@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
                 // The language setting is read on every get, so a change of language shows the
                 // next time the name is read.
                 var language = AppManager.Instance.GetManager<ISystemManager>().GetValue<string>("Language", null);
-                if (string.Compare("English", language, System.StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare("English", language, global::System.StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // In English, the name is "First Last"; with no first name only the surname is
                     // shown. For example, "Ana" and "Lee" give "Ana Lee".

@@ -12,7 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages
             base(tableId, messageId, time)
         {
             // If the content does not parse, Text stays null rather than holding the raw content.
-            if (vCloudClient.SystemMessageParameter.TryParseContent(content, out string text))
+            if (Managers.vCloudClient.SystemMessageParameter.TryParseContent(content, out string text))
             {
                 Text = text;
             }

@@ -177,7 +177,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Carotid3D
         private ExamDatasViewModel CreateExamDatasViewModel(object parameter)
         {
             var example = new ExamDatasViewModel(this);
-            if (parameter is System.Collections.ObjectModel.ObservableCollection<ExamDataGroupViewModel> exampleGroups)
+            if (parameter is global::System.Collections.ObjectModel.ObservableCollection<ExamDataGroupViewModel> exampleGroups)
             {
                 var datas = exampleGroups.SelectMany(g => g.ExamDatas).Select(v => v.Model).ToList();
                 // Exams from one level of child groups are appended after the top-level ones, so

@@ -81,11 +81,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             _messageManager.ReceiveFileDataQueue.FileDataReceived += OnMessageReceived;
             // When the content does not parse, the token and path stay null and HasDownloaded
             // stays false, so a tap only asks for an immediate download.
-            if (vCloudClient.AudioMessageParameter.TryParseReceiveContent(message.Content, out string token, out int durationInSeconds))
+            if (Managers.vCloudClient.AudioMessageParameter.TryParseReceiveContent(message.Content, out string token, out int durationInSeconds))
             {
                 DurationInSeconds = durationInSeconds;
                 _audioToken = token;
-                _audioPath = vCloudClient.AudioMessageParameter.GetReceivedAudioPath(TableId, _audioToken);
+                _audioPath = Managers.vCloudClient.AudioMessageParameter.GetReceivedAudioPath(TableId, _audioToken);
                 if (!File.Exists(_audioPath))
                 {
                     DownloadAudio();

@@ -27,7 +27,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
                base(message.TableId, message.Id, message.UpdateTime, userId, userName, userAvatar)
         {
 
-            if (vCloudClient.ExamRecordMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.ExamRecordMessageParameter.TryParseContent(message.Content, out string text))
             {
                 string[] resultArr = text.Split(';');
                 // Any other field count leaves all four properties null.

@@ -59,7 +59,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
         {
             IsLoading = true;
             _messageManager = AppManager.Instance.GetManager<IMessageManager>();
-            _imagePath = vCloudClient.ImageMessageParameter.GetReceivedImagePath(chatTableId, imageToken);
+            _imagePath = Managers.vCloudClient.ImageMessageParameter.GetReceivedImagePath(chatTableId, imageToken);
             if (!File.Exists(_imagePath))
             {
                 // Subscribes before enqueueing so a transfer that completes right away is not

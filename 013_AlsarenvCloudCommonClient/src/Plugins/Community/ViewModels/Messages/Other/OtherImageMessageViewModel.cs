@@ -56,11 +56,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             _messageManager.ReceiveFileDataQueue.FileDataReceived += OnFileReceived;
             // If parsing fails, no preview path exists and _hasDownloaded stays false, so a tap
             // only asks for an immediate download.
-            if (vCloudClient.ImageMessageParameter.TryParseReceiveContent(message.Content, out string imageToken, out string previewToken))
+            if (Managers.vCloudClient.ImageMessageParameter.TryParseReceiveContent(message.Content, out string imageToken, out string previewToken))
             {
                 _imageToken = imageToken;
                 _previewImageToken = previewToken;
-                _previewImagePath = vCloudClient.ImageMessageParameter.GetReceivedImagePath(TableId, _previewImageToken);
+                _previewImagePath = Managers.vCloudClient.ImageMessageParameter.GetReceivedImagePath(TableId, _previewImageToken);
                 if (File.Exists(_previewImagePath))
                 {
                     PreviewImage = File.ReadAllBytes(_previewImagePath);

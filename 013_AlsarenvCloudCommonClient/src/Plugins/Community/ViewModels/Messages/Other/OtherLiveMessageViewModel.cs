@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             Description = IUS.Common.Utilities.TranslateHelper.Translate("ClickToLive");
             _isGroup = isGroup;
             _chatRoomViewModel = chatRoomViewModel;
-            if (vCloudClient.LiveMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.LiveMessageParameter.TryParseContent(message.Content, out string text))
             {
                 // An id that itself holds a ':' splits into more than two parts, and then only the
                 // first part is kept as the id.

@@ -17,13 +17,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
         public OtherLiveTalkingMessageViewModel(LocalMessage message, string userId, string userName, byte[] userAvatar) :
             base(message.TableId, message.Id, message.UpdateTime, userId, userName, userAvatar)
         {
-            if (vCloudClient.LiveTalkingMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.LiveTalkingMessageParameter.TryParseContent(message.Content, out string text))
             {
                 Text = text;
             }
 
             // Parsed separately from the text, so it does not depend on the text parse succeeding.
-            IsSpeech = vCloudClient.LiveTalkingMessageParameter.TryParseIsSpeech(message.Content);
+            IsSpeech = Managers.vCloudClient.LiveTalkingMessageParameter.TryParseIsSpeech(message.Content);
         }
     }
 }

@@ -17,13 +17,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
         public OtherRTCLiveTalkingMessageViewModel(LocalMessage message, string userId, string userName, byte[] userAvatar) :
             base(message.TableId, message.Id, message.UpdateTime, userId, userName, userAvatar)
         {
-            if (vCloudClient.RTCLiveTalkingMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.RTCLiveTalkingMessageParameter.TryParseContent(message.Content, out string text))
             {
                 Text = text;
             }
 
             // Read independently of whether the text parsed.
-            IsSpeech = vCloudClient.RTCLiveTalkingMessageParameter.TryParseIsSpeech(message.Content);                
+            IsSpeech = Managers.vCloudClient.RTCLiveTalkingMessageParameter.TryParseIsSpeech(message.Content);                
         }
     }
 }

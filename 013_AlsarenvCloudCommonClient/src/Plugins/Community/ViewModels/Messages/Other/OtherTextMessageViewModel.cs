@@ -30,7 +30,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
         public OtherTextMessageViewModel(LocalMessage message, string userId, string userName, byte[] userAvatar) :
             base(message.TableId, message.Id, message.UpdateTime, userId, userName, userAvatar)
         {
-            if (vCloudClient.TextMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.TextMessageParameter.TryParseContent(message.Content, out string text))
             {
                 Text = text;
             }

@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             base(message.TableId, message.Id, message.UpdateTime, userId, userName, canForbidSpeaking)
         {
             // Uses the ordinary text format, so training text is parsed like chat text.
-            if (vCloudClient.TextMessageParameter.TryParseContent(message.Content, out string text))
+            if (Managers.vCloudClient.TextMessageParameter.TryParseContent(message.Content, out string text))
             {
                 Text = text;
             }

@@ -158,7 +158,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                     }
                 });
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Logger.WriteLineInfo(string.Format("OnAccountDetailUpdated error:{0}", ex));
             }
@@ -362,7 +362,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                     this._uiManager.ShowHintMessage("AlterUserInfoFail");
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 this._uiManager.ShowHintMessage("AlterUserInfoFail");
                 Logger.WriteLineInfo(string.Format("Change Nick Name error:{0}", ex));

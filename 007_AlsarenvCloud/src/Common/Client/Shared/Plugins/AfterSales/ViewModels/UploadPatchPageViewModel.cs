@@ -466,7 +466,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             // Checks run in this order so that a missing name or file is reported before the
             // version check or any network work. Each failure returns false with ErrorMsg set, and
             // no exception is thrown.
-            if (!System.IO.File.Exists(FilePath))
+            if (!global::System.IO.File.Exists(FilePath))
             {
                 ErrorMsg = TranslateHelper.Translate("NoFile");
                 return false;
@@ -475,7 +475,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             // The file length is cast to int, so a file of 2 GiB or more does not fit the size
             // field.
             var patch = new PatchInfo(PatchName, AppVersion, OsVersion, PatchDescription,
-                (int)new System.IO.FileInfo(FilePath).Length, FilePath, _isSonopost);
+                (int)new global::System.IO.FileInfo(FilePath).Length, FilePath, _isSonopost);
 
             var result = RmUtility.CheckVersion(patch);
             if (!result)

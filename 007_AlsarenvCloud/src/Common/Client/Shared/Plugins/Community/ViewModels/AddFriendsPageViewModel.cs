@@ -316,7 +316,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 ApplyResultInfo result;
                 // Null becomes an empty note, and line breaks become spaces so the note is sent as
                 // a single line.
-                string verifyMessage = (_sendVerifyMessage ?? string.Empty).Replace(System.Environment.NewLine, " ");
+                string verifyMessage = (_sendVerifyMessage ?? string.Empty).Replace(global::System.Environment.NewLine, " ");
 
                 if (SelectedAddress is GroupAddressViewModel)
                 {

@@ -221,8 +221,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public ExamDataGroupViewModel()
         {
-            ExamDatas = new System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
-            ChildGroups = new System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel>();
+            ExamDatas = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
+            ChildGroups = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel>();
             SelectExamDataGroupCommand = new Shared.Common.Commands.RelayCommand(OnSelectExamDataGroupCommand);
         }
 

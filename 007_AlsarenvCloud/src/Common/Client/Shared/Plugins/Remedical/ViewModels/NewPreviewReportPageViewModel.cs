@@ -98,7 +98,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             IsBusy = true;
             await _reportManager.UpdateRemoteImagesAsync(ReportInfo, () =>
             {
-                RemoteImagesCompleted?.Invoke(this, System.EventArgs.Empty);
+                RemoteImagesCompleted?.Invoke(this, global::System.EventArgs.Empty);
             });
             IsBusy = false;
         }

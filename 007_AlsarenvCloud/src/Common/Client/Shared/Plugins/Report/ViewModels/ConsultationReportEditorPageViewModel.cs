@@ -316,8 +316,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             // The drive letter becomes a root name such as "c:\", and the comparison ignores case.
             // If several drives match, the last one wins. If none match, 0 is returned.
             str_HardDiskName = str_HardDiskName + ":\\";
-            System.IO.DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
-            foreach (System.IO.DriveInfo drive in drives)
+            global::System.IO.DriveInfo[] drives = global::System.IO.DriveInfo.GetDrives();
+            foreach (global::System.IO.DriveInfo drive in drives)
             {
                 if (drive.Name.ToUpper() == str_HardDiskName.ToUpper())
                 {

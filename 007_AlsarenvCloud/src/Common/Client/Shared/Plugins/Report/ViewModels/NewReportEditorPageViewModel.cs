@@ -239,7 +239,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
             // The parameter is read before anything else. It may be null, so the AI check below
             // tests it for null before reading Value.
-            var boolParameter = _systemManager.GetParameter<IUS.Common.Setting.Shared.ConfigModel.Parameters.BoolParameter>("AIDiagnosis");
+            var boolParameter = _systemManager.GetParameter<IUS.Common.Setting.ConfigModel.Parameters.BoolParameter>("AIDiagnosis");
 
             _termManager.SelectedTemplateChanged += OnSelectedTemplateChanged;
             _termManager.SelectTermCompleted += OnSelectTermCompleted;
@@ -607,8 +607,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         {
             long freeSpace = 0;
             str_HardDiskName = str_HardDiskName + @":\";
-            System.IO.DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
-            foreach (System.IO.DriveInfo drive in drives)
+            global::System.IO.DriveInfo[] drives = global::System.IO.DriveInfo.GetDrives();
+            foreach (global::System.IO.DriveInfo drive in drives)
             {
                 // Drive names are compared case-insensitively, for example "c" becomes "C:\". If
                 // no drive matches, 0 is returned, which triggers the warning.

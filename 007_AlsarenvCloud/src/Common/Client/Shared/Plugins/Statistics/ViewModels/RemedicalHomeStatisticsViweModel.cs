@@ -149,9 +149,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
             // Fresh empty collections clear the old home charts before the new request's data
             // comes in.
             IsHomePage = true;
-            CaseTotalViewModel.LineChartData = new System.Collections.ObjectModel.ObservableCollection<ChartModel>();
-            VideoPicTotalViewModel.ColumnChartData = new System.Collections.ObjectModel.ObservableCollection<ChartModel>();
-            DeviceReportTotalViewModel.PieChartData = new System.Collections.ObjectModel.ObservableCollection<ChartModel>();
+            CaseTotalViewModel.LineChartData = new global::System.Collections.ObjectModel.ObservableCollection<ChartModel>();
+            VideoPicTotalViewModel.ColumnChartData = new global::System.Collections.ObjectModel.ObservableCollection<ChartModel>();
+            DeviceReportTotalViewModel.PieChartData = new global::System.Collections.ObjectModel.ObservableCollection<ChartModel>();
 
             // The filter is reset and then set to one week, so the home page always reloads with
             // the default range, whatever was selected on a detail page.

@@ -129,7 +129,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         /// </summary>
         protected override async void OnExecuteSubmitCommand(object o)
         {
-            var evaluationItems = new System.Collections.Generic.List<EvaluationItem>();
+            var evaluationItems = new global::System.Collections.Generic.List<EvaluationItem>();
             foreach (var subject in AnswerDetails)
             {
                 foreach (var item in subject.Items)

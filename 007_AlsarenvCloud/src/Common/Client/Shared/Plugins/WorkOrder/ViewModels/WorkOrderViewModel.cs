@@ -425,7 +425,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         {
             _workOrder = workOrder;
 
-            MedicalHistories = new System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel>();
+            MedicalHistories = new global::System.Collections.ObjectModel.ObservableCollection<MedicalHistoryViewModel>();
             foreach (var medical in workOrder.MedicalHistories)
             {
                 MedicalHistories.Add(new MedicalHistoryViewModel(medical));
@@ -559,7 +559,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 
             this.Description = examPackage.Description;
 
-            var sb = new System.Text.StringBuilder();
+            var sb = new global::System.Text.StringBuilder();
             foreach (var item in examPackage.Items)
             {
                 sb.Append(item.Description);
