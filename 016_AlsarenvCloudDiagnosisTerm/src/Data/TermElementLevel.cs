@@ -6,6 +6,10 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
     public enum TermElementLevel
     {
         System = 0,
-        User = 1
+        User = 1,
+        // Members the client logic (013) uses.
+        Default,
+        EHR,
+        Item,
     }
 }

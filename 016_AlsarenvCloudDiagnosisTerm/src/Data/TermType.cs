@@ -8,6 +8,9 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
         Category,
         Application,
         Item,
-        UndefinedSummary
+        UndefinedSummary,
+        // Members the client logic (013) uses.
+        UnDefinedSummary,
+        UnfinedSummary,
     }
 }

@@ -108,6 +108,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Usound,
         Web,
         Windows,
+        // Members the client logic (013) uses.
+        vCloud,
     }
 
     /// <summary>
@@ -710,7 +712,23 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
 
         Canceled,
 
-        Failed
+        Failed,
+        // Members the client logic (013) uses.
+        Abnormal,
+        Cancel,
+        Cancelled,
+        Cancelling,
+        Completed,
+        Doing,
+        Fail,
+        Faild,
+        InProcess,
+        Inprogress,
+        Runniing,
+        Running,
+        Starting,
+        Success,
+        Successes,
     }
 
     /// <summary>
@@ -770,6 +788,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         TryAllOption,
         Upgrade,
         UploadLog,
+        // Members the client logic (013) uses.
+        bioxAPPCrash,
     }
 
     public enum TeacherState

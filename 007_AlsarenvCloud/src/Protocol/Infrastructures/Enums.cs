@@ -1419,6 +1419,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Xr,
         无效,
         理论培训Webrtc,
+        // Members the client logic (013) uses.
+        vSlucie,
     }
 
     /// <summary>

@@ -1667,7 +1667,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 var imageInfo = new ImageInfo()
                 {
                     Name = examData.Id,
-                    Type = ImageType.RemoteImage,
+                    Type = Alsaren.IUS.Common.Interfaces.ImageType.RemoteImage,
                 };
 
                 RemoteImage remoteImage = _localDataManager.Get<RemoteImage>(examRecordId + "|" + examData.Id);
@@ -1709,25 +1709,25 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 {
                     ImageBuffer = new ByteBuffer(localExamImage.ImageBytes),
                     Name = localExamImage.Id,
-                    Type = ImageType.LocalImage,
+                    Type = Alsaren.IUS.Common.Interfaces.ImageType.LocalImage,
                 };
                 if (type == typeof(WorkSheetImage))
                 {
-                    localReportImage.Type = ImageType.WorkSheetImage;
+                    localReportImage.Type = Alsaren.IUS.Common.Interfaces.ImageType.WorkSheetImage;
                 }
                 else if (type == typeof(ObGraphImage))
                 {
-                    localReportImage.Type = ImageType.ObGraphImage;
+                    localReportImage.Type = Alsaren.IUS.Common.Interfaces.ImageType.ObGraphImage;
                 }
                 else if (type == typeof(AIDiagnosisImage))
                 {
-                    localReportImage.Type = ImageType.AIDiagnosisImage;
+                    localReportImage.Type = Alsaren.IUS.Common.Interfaces.ImageType.AIDiagnosisImage;
                     var image = localExamImage as AIDiagnosisImage;
                     localReportImage.PixelLength = image.PixelLength;
                 }
                 else if (type == typeof(CarotidAIMeasureImage))
                 {
-                    localReportImage.Type = ImageType.AIDiagnosisImage;
+                    localReportImage.Type = Alsaren.IUS.Common.Interfaces.ImageType.AIDiagnosisImage;
                 }
 
                 localImageInfos.Add(localReportImage);

@@ -28,6 +28,18 @@ namespace Alsaren.IUS.Common.Interfaces
         /// <summary>
         /// AI Diagnosis.
         /// </summary>
-        AIDiagnosis
+        AIDiagnosis,
+        // Members the client logic (013) uses.
+        RemoteImage,
+        LocalImage,
+        WorkSheetImage,
+        ObGraphImage,
+        AIDiagnosisImage,
+        RawImageBase64,
+        ExamImage,
+        ExamVideo,
+        OBChart,
+        OBImage,
+        Capture,
     }
 }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Alsaren.IUS.Common.Setting.Shared.ConfigHelper;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels;
+using Alsaren.IUS.Common.Setting.ConfigHelper;
+using Alsaren.IUS.Common.Setting.ConfigModel;
+using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.ParameterModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.IUS.Common.Setting.Shared.ConfigHelper;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels;
+using Alsaren.IUS.Common.Setting.ConfigHelper;
+using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.ParameterModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 
 namespace Alsaren.vCloud.Common.Client.Common.Utilities

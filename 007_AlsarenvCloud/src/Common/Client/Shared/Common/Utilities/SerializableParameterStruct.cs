@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alsaren.IUS.Common.Setting.Shared.ConfigHelper;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
+using Alsaren.IUS.Common.Setting.ConfigHelper;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
 
 namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {

@@ -148,23 +148,21 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// <summary>
         /// 处理消息侦听器的
         /// </summary>
-        private void OnMessageArrived(object sender, MessageArrivedEventArgs e)
+        private void OnMessageArrived(object sender, Message message)
         {
             // Each incoming message is tried against every known notification type in turn, and
-            // there is no early return. A message that matches a type is acknowledged with OK
-            // before its event is raised, so subscribers run after the reply has been sent.
-            // Messages that match none of the types are never replied to from here.
-            var apiNotification = UpdateApiNotification.Convert(e.Message);
+            // there is no early return. The built ClientLeaf raises MessageArrived with the bare Message and no
+            // reply channel (as 013's other vCloudClient parts read it), so the older event's e.Reply(CCR.OK)
+            // acknowledgements are not sent.
+            var apiNotification = UpdateApiNotification.Convert(message);
             if (apiNotification != null)
             {
-                e.Reply(CCR.OK);
                 OnApiUpdatedEvent(new ApiUpdateArgs(apiNotification.TerminalId, apiNotification.ApiContent, apiNotification.Failed));
             }
 
-            var processNotification = ProcessNotification.Convert(e.Message);
+            var processNotification = ProcessNotification.Convert(message);
             if (processNotification != null)
             {
-                e.Reply(CCR.OK);
                 OnProcessChangedEvent(new ProcessChangedArgs(processNotification.SenderId,
                                                              processNotification.RunTaskType,
                                                              processNotification.RunTaskStatus,
@@ -173,53 +171,47 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                                              processNotification.FileToken));
             }
 
-            var disconnectResult = TerminalForceDisconnectNotification.Convert(e.Message);
+            var disconnectResult = TerminalForceDisconnectNotification.Convert(message);
             if (disconnectResult != null)
             {
-                e.Reply(CCR.OK);
 
                 var args = new DisconnectArgs(disconnectResult.TerminalId,
                                               disconnectResult.Type);
                 OnTerminalDisconnectEvent(args);
             }
 
-            var probeApplicationContent = UpdateProbeApplicationNotification.Convert(e.Message);
+            var probeApplicationContent = UpdateProbeApplicationNotification.Convert(message);
             if (probeApplicationContent != null)
             {
-                e.Reply(CCR.OK);
                 OnProbeApplicationUpdatedEvent(new
                         ProbeApplicationContentUpdateArgs(probeApplicationContent.TerminalId, probeApplicationContent.Content, probeApplicationContent.Failed));
             }
 
-            var screenShotResult = UpdateTerminalScreenShotNotification.Convert(e.Message);
+            var screenShotResult = UpdateTerminalScreenShotNotification.Convert(message);
             if (screenShotResult != null)
             {
-                e.Reply(CCR.OK);
                 OnTerminalScreenShotUpdatedEvent(new
                     UpdateTerminalScreenShotArgs(screenShotResult.TerminalId, screenShotResult.FileData, screenShotResult.Failed));
             }
 
-            var probeApplicationContentSetting = UpdateProbeApplicationSettingNotification.Convert(e.Message);
+            var probeApplicationContentSetting = UpdateProbeApplicationSettingNotification.Convert(message);
             if (probeApplicationContentSetting != null)
             {
-                e.Reply(CCR.OK);
                 OnProbeApplicationSettingUpdatedEvent(new
                         ProbeApplicationContentUpdateArgs(probeApplicationContentSetting.TerminalId, probeApplicationContentSetting.Content,
                         probeApplicationContentSetting.Failed));
             }
 
-            var systemSettingContent = UpdateSystemSettingNotification.Convert(e.Message);
+            var systemSettingContent = UpdateSystemSettingNotification.Convert(message);
             if (systemSettingContent != null)
             {
-                e.Reply(CCR.OK);
                 OnSystemSettingUpdatedEvent(new ApiUpdateArgs(systemSettingContent.TerminalId, systemSettingContent.Content,
                      systemSettingContent.Failed));
             }
 
-            var remoteMaintenanceResult = UpdateRemoteMaintenanceResultNotification.Convert(e.Message);
+            var remoteMaintenanceResult = UpdateRemoteMaintenanceResultNotification.Convert(message);
             if (remoteMaintenanceResult != null)
             {
-                e.Reply(CCR.OK);
                 OnRemoteMaintenanceResultUpdatedEvent(new
                 RemoteMaintenanceResultUpdateArgs(remoteMaintenanceResult.TerminalId, remoteMaintenanceResult.Content,
                      remoteMaintenanceResult.Failed, remoteMaintenanceResult.RemoteMaintenanceActionType));

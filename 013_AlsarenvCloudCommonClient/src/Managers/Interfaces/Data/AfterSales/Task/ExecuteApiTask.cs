@@ -111,7 +111,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             {
                 StopCheckResponseTime();
                 await RemoteManager.SendCancelRequest(Terminal.Id, TaskType.ExecuteApi,
-                    TaskStatus.Canceled, DetailType.ApiCanceled);
+                    Protocol.Infrastructures.TaskStatus.Canceled, DetailType.ApiCanceled);
             }
             catch (Exception exception)
             {
@@ -182,7 +182,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                 StopCheckResponseTime();
                 RemoteManager.ApiUpdated -= OnApiUpdated;
                 Logger.WriteLineError($"Send run api command failed:{exception}");
-                TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, TaskStatus.Faild, DetailType.ExecuteApiCommandFailed);
+                TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, Protocol.Infrastructures.TaskStatus.Faild, DetailType.ExecuteApiCommandFailed);
                 return RmTerminalStatus.UnknownError;
             }
         }
@@ -199,12 +199,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             RemoteManager.ApiUpdated -= OnApiUpdated;
             if (e.Failed)
             {
-                TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, TaskStatus.Faild, DetailType.GetApiFailed);
+                TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, Protocol.Infrastructures.TaskStatus.Faild, DetailType.GetApiFailed);
                 return;
             }
 
             ChangeApiInfo(e.ApiContent);
-            TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, TaskStatus.Success, DetailType.Null);
+            TaskStatus = new TaskStatusInfo(TaskType.ExecuteApi, Protocol.Infrastructures.TaskStatus.Success, DetailType.Null);
         }
 
         /// <summary>

@@ -60,10 +60,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             {
                 // Canceling is shown before the request is sent. On success the handlers stay
                 // subscribed, so a later result can still set the status.
-                TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, TaskStatus.Canceling, _detailType);
+                TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Canceling, _detailType);
                 StopCheckResponseTime();
                 ProgressPercent = 0;
-                await RemoteManager.SendCancelRequest(Terminal.Id, TaskType.SetPrinterConfig, TaskStatus.Canceled,
+                await RemoteManager.SendCancelRequest(Terminal.Id, TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Canceled,
                     _detailType);
             }
             catch (Exception exception)
@@ -91,7 +91,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                         _actionType == RemoteControlSettingType.GetUninstalledPrinters)
                         RemoteManager.ProcessChanged += OnProcessChanged;
                     RemoteManager.RemoteMaintenanceResultUpdated += OnRemoteMaintenanceResultUpdated;
-                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, TaskStatus.Running, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Running, _detailType);
                     return await RemoteManager.RunScriptAsync(Terminal.Id, Terminal.MainVersion, _parameterMessages,
                         RemoteMaintenanceType.PrintSetting);
                 }
@@ -106,7 +106,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                 RemoteManager.ProcessChanged -= OnProcessChanged;
                 RemoteManager.RemoteMaintenanceResultUpdated -= OnRemoteMaintenanceResultUpdated;
                 Logger.WriteLineError($"Send execute printer setting command failed:{exception}");
-                TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, TaskStatus.Faild, _detailType);
+                TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Faild, _detailType);
                 return RmTerminalStatus.UnknownError;
             }
         }
@@ -136,9 +136,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                 }
 
                 if (e.Failed)
-                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, TaskStatus.Faild, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Faild, _detailType);
                 else
-                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, TaskStatus.Success, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Success, _detailType);
             }
             catch (Exception exception)
             {
@@ -189,7 +189,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             ProgressPercent = e.Percent;
             // Any state other than Running is final. The timer and the progress handler are
             // stopped, but the result handler stays subscribed for the result.
-            if (e.RunTaskStatus != TaskStatus.Running)
+            if (e.RunTaskStatus != Protocol.Infrastructures.TaskStatus.Running)
             {
                 StopCheckResponseTime();
                 RemoteManager.ProcessChanged -= OnProcessChanged;

@@ -39,7 +39,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             try
             {
                 StopCheckResponseTime();
-                await RemoteManager.SendCancelRequest(Terminal.Id, TaskType.ApplicationScript, TaskStatus.Canceled,
+                await RemoteManager.SendCancelRequest(Terminal.Id, TaskType.ApplicationScript, Protocol.Infrastructures.TaskStatus.Canceled,
                     DetailType.UpdateProbeAndApplicationCanceled);
             }
             catch (Exception exception)
@@ -63,7 +63,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                         CheckResponse();
                     // Subscribed before the script is sent, so a fast reply is still caught.
                     RemoteManager.ProbeApplicationSettingUpdated += OnProbeApplicationSettingUpdated;
-                    TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, TaskStatus.Running,
+                    TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, Protocol.Infrastructures.TaskStatus.Running,
                         DetailType.BeginToUpdateProbeAndApplication);
                     var parameterMessages = new List<AdditionParameterMessage>
                     {
@@ -100,7 +100,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                 StopCheckResponseTime();
                 RemoteManager.ProbeApplicationSettingUpdated -= OnProbeApplicationSettingUpdated;
                 Logger.WriteLineError($"Send run update probe and application command failed:{exception}");
-                TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, TaskStatus.Faild,
+                TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, Protocol.Infrastructures.TaskStatus.Faild,
                     DetailType.UpdateProbeAndApplicationFailed);
                 return RmTerminalStatus.UnknownError;
             }
@@ -136,7 +136,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             ProbeApplicationSettingInfo = null;
             if (e.Failed)
             {
-                TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, TaskStatus.Faild,
+                TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, Protocol.Infrastructures.TaskStatus.Faild,
                     DetailType.UpdateProbeAndApplicationFailed);
                 return;
             }
@@ -154,7 +154,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                     break;
             }
 
-            TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, TaskStatus.Success, detailType);
+            TaskStatus = new TaskStatusInfo(TaskType.ApplicationScript, Protocol.Infrastructures.TaskStatus.Success, detailType);
         }
     }
 }

@@ -1,5 +1,5 @@
 using Alsaren.IUS.Common.Client.Interfaces;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
+using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
