@@ -159,8 +159,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 
         public int TerminalIntegerRoomId { get; set; }
 
-        /// <summary>Live state as the server reports it (0 = not live).</summary>
-        public int State { get; set; }
+        /// <summary>Live state of the terminal as the server reports it.</summary>
+        public Alsaren.vCloud.Protocol.Infrastructures.LiveStates State { get; set; }
 
         public override bool Equals(object obj)
         {
