@@ -108,7 +108,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Usound,
         Web,
         Windows,
-        // Members the client logic (013) uses.
         vCloud,
     }
 
@@ -530,7 +529,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     {
         ExamImg,
         ExamVideo,
-        ExamReport
+        ExamReport,
+        // Values the newer client code names.
+        Consultation,
+        ExamImage,
+        WonderfulCase,
     }
 
     public enum SpeakingState
@@ -713,7 +716,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Canceled,
 
         Failed,
-        // Members the client logic (013) uses.
+        // Values the newer client code names.
         Abnormal,
         Cancel,
         Cancelled,
@@ -788,7 +791,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         TryAllOption,
         Upgrade,
         UploadLog,
-        // Members the client logic (013) uses.
         bioxAPPCrash,
     }
 
