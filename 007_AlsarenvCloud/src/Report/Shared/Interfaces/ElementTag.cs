@@ -388,6 +388,11 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         public static ElementTag DescriptionOfRemoteConsultationPatients = new ElementTag("D3C0A6E1-52B4-4F7A-9E21-7A4C2B9F1E63", "DescriptionOfRemoteConsultationPatients", true, ElementTagType.General);
 
         /// <summary>
+        /// The normal-value tips of the report (text, read from the report JSON).
+        /// </summary>
+        public static ElementTag ReportNormalValueTips = new ElementTag("CC6DABFB-9290-48BA-9943-20213A8E2866", "ReportNormalValueTips", true, ElementTagType.General);
+
+        /// <summary>
         /// 检查部位（单选）
         /// </summary>
         public static ElementTag PatientInspectionSiteSingle = new ElementTag("CD340A5E-16FA-4321-B79D-C14012F24AD5", "PatientInspectionSiteSingle", true, ElementTagType.General);

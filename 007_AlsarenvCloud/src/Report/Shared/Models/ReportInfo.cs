@@ -33,6 +33,21 @@ namespace Alsaren.vCloud.Report.Shared.Models
         [DataMember]
         public List<ImageInfo> PreviewImages { get; set; }
 
+        /// <summary>Tag codes of the custom labels of the report (sent as the message's TagCodeList).</summary>
+        [DataMember]
+        public List<string> CustomTagList { get; set; }
+
+        /// <summary>The organ of the report, mirrored to and from the message's Organ.</summary>
+        [DataMember]
+        public Alsaren.vCloud.Protocol.Infrastructures.EnumOrgans EnumOrgansMirror { get; set; }
+
+        /// <summary>Quality-control state and type of the report (the protocol's QualifiedState / QualityType as int).</summary>
+        [DataMember]
+        public int QualifiedState { get; set; }
+
+        [DataMember]
+        public int QualityType { get; set; }
+
         public ReportInfo()
         {
             Id = Guid.NewGuid().ToString();

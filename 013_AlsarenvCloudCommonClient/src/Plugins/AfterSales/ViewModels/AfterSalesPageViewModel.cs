@@ -497,7 +497,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                             {
                                 // An entry that is still within the window but not yet online is
                                 // kept, so a later refresh can retry the reconnect.
-                                if (newMoel.Status == TerminalStatus.Online)
+                                if (newMoel.Status == TerminalStatus.OnLine)
                                 {
                                     if (oldModel is UltrasonicMachineViewModel machineViewModel)
                                     {
@@ -505,7 +505,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                                         machineViewModel.Reconnect();
                                     }
                                 }
-                                if (newMoel.Status == TerminalStatus.Online)
+                                if (newMoel.Status == TerminalStatus.OnLine)
                                 {
                                     if (oldModel is SonoPostViewModel sonoPostViewModel)
                                     {

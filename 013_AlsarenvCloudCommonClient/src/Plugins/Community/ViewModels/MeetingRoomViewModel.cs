@@ -23,6 +23,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Live;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Common.Client.ViewModels.Community;
 
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
@@ -603,7 +604,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 _isSpeakerMute = _platformManager.DeviceManager.GetSpeakMuteState();
                 _isMicMute = _platformManager.DeviceManager.GetMicMuteState();
-                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != SingleModeType.preConsultation_remoteConsultation)
+                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != 1 /* pre-consultation + remote consultation */)
                 {
                     _isSpeakerMute = true;
                     _isMicMute = true;
@@ -741,7 +742,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 }
                 ClearInteractiveBoard();
                 //关闭会议时恢复设备静音和关闭摄像状态
-                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != SingleModeType.preConsultation_remoteConsultation)
+                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != 1 /* pre-consultation + remote consultation */)
                 {
                     IsSpeakerMute = true;
                     IsMicMute = true;

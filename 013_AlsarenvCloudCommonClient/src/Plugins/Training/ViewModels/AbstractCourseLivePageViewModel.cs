@@ -180,7 +180,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             if (PlatformManager.LoginSource == LoginSource.Phone)
             {
                 var screenStatusManager = AppManager.Instance.GetManager<IScreenStatusManager>();
-                screenStatusManager.ChangeScreenStatus(IsFullScreen ? ScreenStatus.LadscapeLeft : ScreenStatus.Portrait);
+                screenStatusManager.ChangeScreenStatus(IsFullScreen ? ScreenStatus.LandscapeLeft : ScreenStatus.Portrait);
             }
         }
 

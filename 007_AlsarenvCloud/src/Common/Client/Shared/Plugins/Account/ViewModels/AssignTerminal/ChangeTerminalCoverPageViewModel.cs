@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
                     {
                         switch (item.IamgeType)
                         {
-                            case CoverIamgeType.Cover:
+                            case CoverIamgeType.Original:
                                 TerminalCover = item.ImageData;
                                 break;
                         }
