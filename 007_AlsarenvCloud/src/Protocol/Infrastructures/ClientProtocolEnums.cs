@@ -371,15 +371,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
     }
 
     /// <summary>
-    /// Kind of an upgrade package. Sent as its integer value.
-    /// </summary>
-    public enum UpgradeTypeEnum
-    {
-        Force,
-        Optional,
-    }
-
-    /// <summary>
     /// What a banner opens, or what happened to a remote host. Sent as its integer value. No caller names a value.
     /// </summary>
     public enum OperationType

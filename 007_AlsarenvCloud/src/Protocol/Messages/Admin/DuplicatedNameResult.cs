@@ -4,13 +4,13 @@ using Alsaren.IUS.Common.Transfer;
 namespace Alsaren.vCloud.Protocol.Messages.Admin
 {
     /// <summary>
-    /// The category is sent as a raw int, so its values are not checked on the client.
+    /// The category travels as an int; the callers compare it with DuplicatedNameCategory.
     /// </summary>
     [MessageClass(AdminTagId.DuplicatedNameResult)]
     class DuplicatedNameResult : DictionaryMessage
     {
         [MessageMember(AdminTagId.DuplicatedNameType)]
-        public int DuplicatedNameCategory { get; set; }
+        public DuplicatedNameCategory DuplicatedNameCategory { get; set; }
 
         public static new DuplicatedNameResult Convert(Message message)
         {

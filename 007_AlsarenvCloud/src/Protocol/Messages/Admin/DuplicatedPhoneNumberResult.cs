@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Admin
     class DuplicatedPhoneNumberResult : DictionaryMessage
     {
         [MessageMember(AdminTagId.DuplicatedNameType)]
-        public int DuplicatedNameCategory { get; set; }
+        public DuplicatedNameCategory DuplicatedNameCategory { get; set; }
 
         public static new DuplicatedPhoneNumberResult Convert(Message message)
         {

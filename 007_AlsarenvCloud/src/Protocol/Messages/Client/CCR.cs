@@ -715,6 +715,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client
             /// 获取Ai检查报告数据
             /// </summary>
             GetAIDiagnosisDataFail,
+            NoSupportApplyCourseMeeting,
         }
 
         /// <summary>
@@ -1564,5 +1565,9 @@ namespace Alsaren.vCloud.Protocol.Messages.Client
         /// 获取Ai检查报告数据
         /// </summary>
         public static ErrorResult GetAIDiagnosisDataFail { get; } = new ErrorResult((int)CCRCode.GetAIDiagnosisDataFail, "Get AIDiagnosis Data Fail.");
+        /// <summary>
+        /// The course does not take applications to its meeting (the newer client checks for it).
+        /// </summary>
+        public static ErrorResult NoSupportApplyCourseMeeting { get; } = new ErrorResult((int)CCRCode.NoSupportApplyCourseMeeting, "No support apply course meeting.");
     }
 }

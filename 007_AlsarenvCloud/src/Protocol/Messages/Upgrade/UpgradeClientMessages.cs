@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Upgrade
         public string Description { get; set; }
 
         [MessageMember(UpgradeTagId.UpgadeType)]
-        public UpgradeTypeEnum UpgadeType { get; set; }
+        public Alsaren.vCloud.Common.Client.Managers.Interfaces.UpgradeTypeEnum UpgadeType { get; set; }
 
         [MessageMember(UpgradeTagId.IsIncrementalUpdate)]
         public bool IsIncrementalUpdate { get; set; }

@@ -1315,8 +1315,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     [MessageClass(RemoteDiagnosisTagsId.SearchAccurateUserResult)]
     public class SearchAccurateUserResult : DictionaryMessage
     {
-        [MessageListMember(RemoteDiagnosisTagsId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.CourseUserInfoMessage> Users { get; set; }
+        [MessageListMember(RemoteDiagnosisTagsId.Users, TrainingTagId.UserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.UserInfoMessage> Users { get; set; }
 
         public static SearchAccurateUserResult Convert(Message message)
         {

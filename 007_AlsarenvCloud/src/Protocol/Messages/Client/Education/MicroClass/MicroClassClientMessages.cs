@@ -128,39 +128,6 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     }
 
     /// <summary>
-    /// Item: course user info.
-    /// </summary>
-    [MessageClass(TrainingTagId.CourseUserInfoMessage)]
-    public class CourseUserInfoMessage : DictionaryMessage
-    {
-        [MessageMember(TrainingTagId.SmallAvatar)]
-        public byte[] SmallAvatar { get; set; }
-
-        [MessageMember(TrainingTagId.Id)]
-        public string Id { get; set; }
-
-        [MessageMember(TrainingTagId.Name)]
-        public string Name { get; set; }
-
-        [MessageMember(TrainingTagId.NickName)]
-        public string NickName { get; set; }
-
-        [MessageMember(TrainingTagId.FullName)]
-        public string FullName { get; set; }
-
-        [MessageMember(TrainingTagId.Phone)]
-        public string Phone { get; set; }
-
-        [MessageMember(TrainingTagId.Email)]
-        public string Email { get; set; }
-
-        public static CourseUserInfoMessage Convert(Message message)
-        {
-            return DictionaryMessage.ConvertToMessage<CourseUserInfoMessage>(message);
-        }
-    }
-
-    /// <summary>
     /// Request: create training meeting room.
     /// </summary>
     [MessageClass(TrainingTagId.CreateTrainingMeetingRoomRequest)]
@@ -307,8 +274,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     [MessageClass(TrainingTagId.FindCourseAssistantResult)]
     public class FindCourseAssistantResult : DictionaryMessage
     {
-        [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<CourseUserInfoMessage> Users { get; set; }
+        [MessageListMember(TrainingTagId.Users, TrainingTagId.UserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.UserInfoMessage> Users { get; set; }
 
         public static FindCourseAssistantResult Convert(Message message)
         {
@@ -337,8 +304,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     [MessageClass(TrainingTagId.FindCourseGuestResult)]
     public class FindCourseGuestResult : DictionaryMessage
     {
-        [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<CourseUserInfoMessage> Users { get; set; }
+        [MessageListMember(TrainingTagId.Users, TrainingTagId.UserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.UserInfoMessage> Users { get; set; }
 
         public static FindCourseGuestResult Convert(Message message)
         {
@@ -367,8 +334,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
     [MessageClass(TrainingTagId.FindCourseMeetingMembersResult)]
     public class FindCourseMeetingMembersResult : DictionaryMessage
     {
-        [MessageListMember(TrainingTagId.Users, TrainingTagId.CourseUserInfoMessage)]
-        public List<CourseUserInfoMessage> Users { get; set; }
+        [MessageListMember(TrainingTagId.Users, TrainingTagId.UserInfoMessage)]
+        public List<Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.UserInfoMessage> Users { get; set; }
 
         public static FindCourseMeetingMembersResult Convert(Message message)
         {
@@ -634,6 +601,39 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         public static UpdateTrainingMeetingMemberDeviceStatesRequest Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<UpdateTrainingMeetingMemberDeviceStatesRequest>(message);
+        }
+    }
+
+    /// <summary>
+    /// Item: user info.
+    /// </summary>
+    [MessageClass(TrainingTagId.UserInfoMessage)]
+    public class UserInfoMessage : DictionaryMessage
+    {
+        [MessageMember(TrainingTagId.SmallAvatar)]
+        public byte[] SmallAvatar { get; set; }
+
+        [MessageMember(TrainingTagId.Id)]
+        public string Id { get; set; }
+
+        [MessageMember(TrainingTagId.Name)]
+        public string Name { get; set; }
+
+        [MessageMember(TrainingTagId.NickName)]
+        public string NickName { get; set; }
+
+        [MessageMember(TrainingTagId.FullName)]
+        public string FullName { get; set; }
+
+        [MessageMember(TrainingTagId.Phone)]
+        public string Phone { get; set; }
+
+        [MessageMember(TrainingTagId.Email)]
+        public string Email { get; set; }
+
+        public static UserInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<UserInfoMessage>(message);
         }
     }
 
