@@ -79,6 +79,64 @@ namespace Alsaren.vCloud.Tests
             }
         }
 
+        [Fact]
+        public void EveryMessageKeepsItsMembersOnTheWire()
+        {
+            MessageWithListMemberIsWrittenAndReadBack();
+            // Pre-existing quirks that stay as they are: WorkOrderMessage shares MedicalRecord with its list items,
+            // address lists hold subclasses of their item type, and two classes have no usable Convert of their own.
+            var known = new[] { "WorkOrderMessage", "GetAddressesResult", "AddressBaseMessagee", "OKResult", "DuplicatedNameResult" };
+            var lost = new List<string>();
+            foreach (var type in typeof(ClientTagsInitializer).Assembly.GetTypes().Where(t => typeof(DictionaryMessage).IsAssignableFrom(t)
+                && !t.IsAbstract && t.GetCustomAttributes(typeof(MessageClassAttribute), false).Any() && !known.Contains(t.Name) && t.GetConstructor(System.Type.EmptyTypes) != null))
+            {
+                var convert = type.GetMethod("Convert", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly, null, new[] { typeof(Message) }, null);
+                if (convert == null) continue;
+                var sent = (Message)Fill(type, 0);
+                var stream = new MemoryStream();
+                new BufferWriter(stream).WriteBuffer(sent.GetBuffer());
+                stream.Position = 0;
+                var read = convert.Invoke(null, new object[] { Message.FromBuffer(new BufferReader(stream).ReadBuffer()) });
+                foreach (var p in Members(type).Where(p => p.GetValue(sent) != null))
+                    if (read == null || p.GetValue(read) == null) lost.Add(type.Name + "." + p.Name);
+            }
+            Assert.Empty(lost);
+        }
+
+        private static IEnumerable<System.Reflection.PropertyInfo> Members(System.Type t) =>
+            t.GetProperties().Where(p => p.CanWrite && p.GetCustomAttributes(typeof(CustomMessageAttribute), true).Any());
+
+        private static object Fill(System.Type t, int depth)
+        {
+            var o = System.Activator.CreateInstance(t);
+            foreach (var p in Members(t))
+            {
+                var v = Sample(p.PropertyType, depth);
+                if (v != null && p.PropertyType.IsInstanceOfType(v)) p.SetValue(o, v);
+            }
+            return o;
+        }
+
+        private static object Sample(System.Type t, int depth)
+        {
+            if (t == typeof(string)) return "s";
+            if (t == typeof(int) || t == typeof(long) || t == typeof(double) || t == typeof(float) || t == typeof(short)) return System.Convert.ChangeType(3, t);
+            if (t == typeof(bool)) return true;
+            if (t == typeof(System.DateTime)) return new System.DateTime(2020, 1, 2, 3, 4, 5, System.DateTimeKind.Utc);
+            if (t.IsEnum) return System.Enum.ToObject(t, 1);
+            if (t == typeof(byte[])) return new byte[] { 1 };
+            if (t.BaseType == typeof(DictionaryMessage) && !t.IsAbstract && depth < 2) return Fill(t, depth + 1);
+            if (t.IsGenericType && typeof(System.Collections.IEnumerable).IsAssignableFrom(t))
+            {
+                var item = Sample(t.GetGenericArguments()[0], depth);
+                if (item == null) return null;
+                var list = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(t.GetGenericArguments()[0]));
+                list.Add(item);
+                return list;
+            }
+            return null;
+        }
+
         private static System.Type[] RegisteredEnums() =>
             (System.Type[])typeof(ClientTagsInitializer).GetField("_registerTypes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 

@@ -349,7 +349,6 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         FindAnswerSheetsByAccountIdRequest4,
-        StatesItem,
         ClassIdsItem,
         ClassIds,
         FindDistributionRecordsRequest3,

@@ -93,7 +93,6 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         AddRecordDataRequest1,
-        PatientInfo,
         AddRecordRequest3,
         WorkOrderId,
         AccountId,

@@ -427,7 +427,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.AppId)]
         public int AppId { get; set; }
 
-        [MessageMember(LiveVideoTagId.ShareInfo)]
+        [MessageMember(LiveVideoTagId.ShareInfoMessage)]
         public ShareInfoMessage ShareInfo { get; set; }
 
         public static TrainingMeetingLiveResult Convert(Message message)
@@ -460,7 +460,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         [MessageMember(LiveVideoTagId.PushLiveState)]
         public LiveStates PushLiveState { get; set; }
 
-        [MessageMember(LiveVideoTagId.TrainingTerminalStatesMessage)]
+        [MessageMember(TrainingTagId.TrainingTerminalStatesMessage)]
         public Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass.TrainingTerminalStatesMessage TrainingTerminalStatesMessage { get; set; }
 
         public static TrainingMeetingMemberInfoMessage Convert(Message message)

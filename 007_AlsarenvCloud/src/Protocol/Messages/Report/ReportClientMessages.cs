@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
     [MessageClass(ReportTagId.GetReportServersRequest2)]
     public class GetReportServersRequest2 : ClientRequestMessage
     {
-        [MessageListMember(ReportTagId.ServerTypes, ReportTagId.ServerTypesItem)]
+        [MessageListMember(ReportTagId.ServerTypes, ReportTagId.ServerType)]
         public List<ReportServerType> ServerTypes { get; set; }
 
         public static GetReportServersRequest2 Convert(Message message)
@@ -115,7 +115,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         [MessageMember(ReportTagId.LastName)]
         public string LastName { get; set; }
 
-        [MessageMember(ReportTagId.AnimalDetail)]
+        [MessageMember(ReportTagId.AnimalDetailMessage)]
         public AnimalDetailMessage AnimalDetail { get; set; }
 
         [MessageMember(ReportTagId.PatientURInfo)]

@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Protocol.Messages.ServerRegistry
     [MessageClass(LoginTagId.CheckIpIsCustomServerResult)]
     public class CheckIpIsCustomServerResult : DictionaryMessage
     {
-        [MessageMember(LoginTagId.ServerInfo)]
+        [MessageMember(LoginTagId.CheckIpIsCustomServerResultServerInfoMessage)]
         public CheckIpIsCustomServerResultServerInfoMessage ServerInfo { get; set; }
 
         [MessageMember(LoginTagId.IsCustomServer)]

@@ -289,7 +289,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
     [MessageClass(LiveTalkingTagId.LiveChatResult1)]
     public class LiveChatResult1 : DictionaryMessage
     {
-        [MessageMember(LiveTalkingTagId.TerminalMultiLiveInfo)]
+        [MessageMember(LiveTalkingTagId.TerminalMultiLiveInfoMessage)]
         public TerminalMultiLiveInfoMessage TerminalMultiLiveInfo { get; set; }
 
         [MessageMember(LiveTalkingTagId.State)]
@@ -487,7 +487,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         [MessageMember(LiveTalkingTagId.RecipientPushUrl)]
         public string RecipientPushUrl { get; set; }
 
-        [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfo)]
+        [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfoMessage)]
         public RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
 
         public static StartChatNotification Convert(Message message)
@@ -532,7 +532,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         [MessageMember(LiveTalkingTagId.RecipientPushUrl)]
         public string RecipientPushUrl { get; set; }
 
-        [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfo)]
+        [MessageMember(LiveTalkingTagId.RemoteDiagnosisTerminalInfoMessage)]
         public RemoteDiagnosisTerminalInfoMessage RemoteDiagnosisTerminalInfo { get; set; }
 
         public static StartChatNotification1 Convert(Message message)

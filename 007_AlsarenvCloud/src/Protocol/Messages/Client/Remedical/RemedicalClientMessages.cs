@@ -89,7 +89,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     /// Item: breast image location.
     /// </summary>
     [MessageClass(RemedicalTagId.BreastImageLocationMessage)]
-    public class BreastImageLocationMessage : DictionaryMessage
+    public class BreastImageLocationMessage : Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageLocationMessage
     {
         [MessageMember(RemedicalTagId.Position)]
         public string Position { get; set; }
@@ -97,7 +97,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         [MessageMember(RemedicalTagId.Quadrant)]
         public string Quadrant { get; set; }
 
-        public static BreastImageLocationMessage Convert(Message message)
+        public static new BreastImageLocationMessage Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<BreastImageLocationMessage>(message);
         }
@@ -481,7 +481,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     [MessageClass(RemedicalTagId.ImageData7Message)]
     internal class ImageData7Message : DictionaryMessage
     {
-        [MessageMember(RemedicalTagId.PatientInfo)]
+        [MessageMember(ReportTagId.ReportPatientInfoMessage1)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage1 PatientInfo { get; set; }
 
         [MessageMember(RemedicalTagId.QualityControlScore)]
@@ -505,8 +505,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
         [MessageMember(RemedicalTagId.QualityControlCount)]
         public int QualityControlCount { get; set; }
 
-        [MessageMember(RemedicalTagId.ImageLocaltionMessage)]
-        public DictionaryMessage ImageLocaltionMessage { get; set; }
+        [MessageMember(RemedicalTagId.ImageLocationMessage)]
+        public ImageLocationMessage ImageLocaltionMessage { get; set; }
 
         [MessageMember(RemedicalTagId.Carotid3DInfo)]
         public Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas.Carotid3DInfoMessage Carotid3DInfo { get; set; }
@@ -524,15 +524,27 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     }
 
     /// <summary>
+    /// Item: image location.
+    /// </summary>
+    [MessageClass(RemedicalTagId.ImageLocationMessage)]
+    public class ImageLocationMessage : DictionaryMessage
+    {
+        public static ImageLocationMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<ImageLocationMessage>(message);
+        }
+    }
+
+    /// <summary>
     /// Item: liver image location.
     /// </summary>
     [MessageClass(RemedicalTagId.LiverImageLocationMessage)]
-    public class LiverImageLocationMessage : DictionaryMessage
+    public class LiverImageLocationMessage : Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageLocationMessage
     {
         [MessageMember(RemedicalTagId.Position)]
         public string Position { get; set; }
 
-        public static LiverImageLocationMessage Convert(Message message)
+        public static new LiverImageLocationMessage Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<LiverImageLocationMessage>(message);
         }
@@ -575,15 +587,15 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical
     /// Item: position image location.
     /// </summary>
     [MessageClass(RemedicalTagId.PositionImageLocationMessage)]
-    internal class PositionImageLocationMessage : DictionaryMessage
+    internal class PositionImageLocationMessage : Alsaren.vCloud.Protocol.Messages.Client.Remedical.ImageLocationMessage
     {
-        [MessageMember(RemedicalTagId.Group)]
+        [MessageMember(AddressBookTagId.GroupAddress)]
         public Alsaren.vCloud.Protocol.Messages.Client.AddressBook.GroupAddressMessage Group { get; set; }
 
         [MessageMember(RemedicalTagId.Position)]
         public string Position { get; set; }
 
-        public static PositionImageLocationMessage Convert(Message message)
+        public static new PositionImageLocationMessage Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<PositionImageLocationMessage>(message);
         }

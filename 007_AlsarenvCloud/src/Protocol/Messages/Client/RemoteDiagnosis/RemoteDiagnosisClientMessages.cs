@@ -139,13 +139,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.ExpertInfo)]
         public ExpertInfoMessage ExpertInfo { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.TerminalInfo)]
+        [MessageMember(AdminTagId.TerminalMessage)]
         public Alsaren.vCloud.Protocol.Messages.Admin.TerminalMessage TerminalInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Id)]
         public string Id { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.PatientInfo)]
+        [MessageMember(RemoteDiagnosisTagsId.ConsultationPatientInfoMessage)]
         public AppointmentPatientInfoMessage PatientInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.PrimaryHospitalName)]
@@ -760,7 +760,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.PageSize)]
         public int PageSize { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.Filter)]
+        [MessageMember(RemoteDiagnosisTagsId.AppointmentsFilterMessage)]
         public AppointmentsFilterMessage Filter { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FollowUpVisitStatus)]

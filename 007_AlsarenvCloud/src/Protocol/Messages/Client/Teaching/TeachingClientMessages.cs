@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Teaching
         [MessageMember(TeachingTagId.TeacherId)]
         public string TeacherId { get; set; }
 
-        [MessageListMember(TeachingTagId.States, TeachingTagId.StatesItem)]
+        [MessageListMember(TeachingTagId.States, TeachingTagId.IsMarkingEnd)]
         public List<bool> IsMarkingEnds { get; set; }
 
         [MessageMember(TeachingTagId.PageIndex)]

@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.ApplyCourseRequest1)]
     internal class ApplyCourseRequest1 : ClientRequestMessage
     {
-        [MessageMember(TrainingTagId.CourseMessage)]
+        [MessageMember(TrainingTagId.CourseMessage3)]
         public CourseMessage3 Course { get; set; }
 
         public static ApplyCourseRequest1 Convert(Message message)
@@ -28,7 +28,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.ApplyPassedCourseRequest1)]
     internal class ApplyPassedCourseRequest1 : ClientRequestMessage
     {
-        [MessageMember(TrainingTagId.Course)]
+        [MessageMember(TrainingTagId.CourseMessage3)]
         public CourseMessage3 Course { get; set; }
 
         public static ApplyPassedCourseRequest1 Convert(Message message)
@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageMember(TrainingTagId.Poster)]
         public string Poster { get; set; }
 
-        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentIdsItem)]
+        [MessageListMember(TrainingTagId.StudentIds, TrainingTagId.StudentId)]
         public List<string> StudentIds { get; set; }
 
         [MessageMember(TrainingTagId.CreateTime)]
@@ -184,7 +184,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
     [MessageClass(TrainingTagId.FindCourseByIdResult1)]
     internal class FindCourseByIdResult1 : DictionaryMessage
     {
-        [MessageMember(TrainingTagId.CourseMessage2)]
+        [MessageMember(TrainingTagId.CourseMessage3)]
         public CourseMessage3 Course { get; set; }
 
         public static FindCourseByIdResult1 Convert(Message message)
@@ -211,7 +211,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageMember(TrainingTagId.KeyWord)]
         public string KeyWord { get; set; }
 
-        [MessageListMember(TrainingTagId.CourseFilters, TrainingTagId.CourseFiltersItem)]
+        [MessageListMember(TrainingTagId.CourseFilters, TrainingTagId.CourseFilter)]
         public List<CourseFilter> CourseFilters { get; set; }
 
         public static FindCoursesByFilterRequest3 Convert(Message message)

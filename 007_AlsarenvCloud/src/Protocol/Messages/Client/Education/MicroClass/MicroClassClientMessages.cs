@@ -421,7 +421,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         [MessageMember(TrainingTagId.SecoundCategoryId)]
         public string SecoundCategoryId { get; set; }
 
-        [MessageMember(TrainingTagId.VideoFilter)]
+        [MessageMember(VideoTagId.VideoFilter)]
         public Alsaren.vCloud.Protocol.Messages.Client.Training.Video.FindVideoFilterMessage VideoFilter { get; set; }
 
         public static FindVideosBySecoundCategoryIdRequest Convert(Message message)
@@ -592,7 +592,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Education.MicroClass
         [MessageMember(TrainingTagId.RoomId)]
         public string RoomId { get; set; }
 
-        [MessageMember(TrainingTagId.TrainingMemberStateMessage)]
+        [MessageMember(TrainingTagId.TrainingMemberStatesMessage)]
         public TrainingMemberStatesMessage TrainingMemberStateMessage { get; set; }
 
         [MessageMember(TrainingTagId.TrainingTerminalStatesMessage)]

@@ -481,7 +481,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     [MessageClass(FrontPageTagId.FindExamPaperByIdResult2)]
     public class FindExamPaperByIdResult2 : DictionaryMessage
     {
-        [MessageMember(FrontPageTagId.ExamPaper)]
+        [MessageMember(FrontPageTagId.FindExamPaperByIdResult2ExamPaperMessage)]
         public FindExamPaperByIdResult2ExamPaperMessage ExamPaper { get; set; }
 
         public static FindExamPaperByIdResult2 Convert(Message message)
@@ -589,7 +589,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageListMember(FrontPageTagId.RankInfoes, FrontPageTagId.ExamRankInfoMessage)]
         public List<ExamRankInfoMessage> RankInfoes { get; set; }
 
-        [MessageMember(FrontPageTagId.ExamPaper)]
+        [MessageMember(FrontPageTagId.FindExamScoreResult2ExamPaperMessage)]
         public FindExamScoreResult2ExamPaperMessage ExamPaper { get; set; }
 
         public static FindExamScoreResult2 Convert(Message message)
@@ -679,7 +679,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Scored)]
         public bool Scored { get; set; }
 
-        [MessageMember(FrontPageTagId.Entry)]
+        [MessageMember(FrontPageTagId.EntryMessage)]
         public EntryMessage Entry { get; set; }
 
         [MessageListMember(FrontPageTagId.ScoreItems, FrontPageTagId.LectureContestScoringInfoMessage)]

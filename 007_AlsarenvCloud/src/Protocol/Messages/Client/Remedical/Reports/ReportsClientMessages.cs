@@ -232,10 +232,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.ReportMeasrueElementValueMessage)]
     internal class ReportMeasrueElementValueMessage : DictionaryMessage
     {
-        [MessageMember(ReportTagId.MeasureTag)]
+        [MessageMember(ReportTagId.ReportMeasureTagMessage)]
         public ReportMeasureTagMessage MeasureTag { get; set; }
 
-        [MessageMember(ReportTagId.ElementValue)]
+        [MessageMember(ReportTagId.ReporTextElementValueMessage)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportTextElementValueMessage ElementValue { get; set; }
 
         public static ReportMeasrueElementValueMessage Convert(Message message)
@@ -250,7 +250,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.ReportMeasureElementMessage)]
     internal class ReportMeasureElementMessage : DictionaryMessage
     {
-        [MessageMember(ReportTagId.ElementTag)]
+        [MessageMember(ReportTagId.ReportElementTag)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportElementTagMessage ElementTag { get; set; }
 
         [MessageListMember(ReportTagId.ReportElementValues, ReportTagId.ReportMeasrueElementValueMessage)]

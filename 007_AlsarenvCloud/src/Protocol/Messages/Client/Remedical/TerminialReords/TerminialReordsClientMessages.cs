@@ -190,7 +190,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageMember(RemedicalTagId.Filter)]
+        [MessageMember(RemedicalTagId.RecordWithLabelsFilterMessage)]
         public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
@@ -214,7 +214,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageMember(RemedicalTagId.Filter)]
+        [MessageMember(RemedicalTagId.RecordWithLabelsFilterMessage)]
         public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
@@ -271,7 +271,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageMember(RemedicalTagId.Filter)]
+        [MessageMember(RemedicalTagId.RecordFilter)]
         public RecordFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
@@ -310,7 +310,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.UserId)]
         public string UserId { get; set; }
 
-        [MessageMember(RemedicalTagId.Filter)]
+        [MessageMember(RemedicalTagId.RecordWithLabelsFilterMessage)]
         public RecordWithLabelsFilterMessage Filter { get; set; }
 
         [MessageMember(RemedicalTagId.PageIndex)]
@@ -358,10 +358,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.EndDateTime)]
         public DateTime EndDateTime { get; set; }
 
-        [MessageListMember(RemedicalTagId.OrganizationIds, RemedicalTagId.OrganizationIdsItem)]
+        [MessageListMember(RemedicalTagId.OrganizationIds, RemedicalTagId.OrganizationId)]
         public List<string> OrganizationIds { get; set; }
 
-        [MessageListMember(RemedicalTagId.TerminalIds, RemedicalTagId.TerminalIdsItem)]
+        [MessageListMember(RemedicalTagId.TerminalIds, RemedicalTagId.TerminalId)]
         public List<string> TerminalIds { get; set; }
 
         [MessageMember(RemedicalTagId.IsFilterByCurrentUser)]

@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Terminal.Remedical.TerminalDatas
         [MessageMember(TerminalTagId.ImageFileToken)]
         public string ImageFileToken { get; set; }
 
-        [MessageMember(TerminalTagId.PatientInfo)]
+        [MessageMember(ReportTagId.ReportPatientInfoMessage1)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportPatientInfoMessage1 PatientInfo { get; set; }
 
         public static AddRecordDataRequest1 Convert(Message message)
