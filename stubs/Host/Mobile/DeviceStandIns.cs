@@ -13,6 +13,8 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Managers.Training;
+using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 #pragma warning disable CS0067 // events of devices this machine lacks are never raised

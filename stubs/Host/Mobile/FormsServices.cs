@@ -3,9 +3,11 @@
 // read by SkiaSharp. The start registers both.
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using Rg.Plugins.Popup.Services;
 using SkiaSharp;
 using Xamarin.Forms;
+using Alsaren.vCloud.Mobile.Interface;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.View.Pages;
 
