@@ -31,17 +31,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 
             SettingPageItems = new ObservableCollection<ItemDetailBaseViewModel>
             {
-                new SystemSettingItemDetailViewModel(nameof(Languages.Language.AlterPassword), true),
-                new SystemSettingItemDetailViewModel(nameof(Languages.Language.Server), true),
-                new SystemSettingItemDetailViewModel(nameof(Languages.Language.ClearCache)),
-                new CheckNewVersionItemVewiModel(nameof(Languages.Language.CheckNewVersion)),
-                new AboutSystemItemVewiModel(nameof(Languages.Language.AboutFenritor), true)
+                new SystemSettingItemDetailViewModel("AlterPassword", true),
+                new SystemSettingItemDetailViewModel("Server", true),
+                new SystemSettingItemDetailViewModel("ClearCache"),
+                new CheckNewVersionItemVewiModel("CheckNewVersion"),
+                new AboutSystemItemVewiModel("AboutFenritor", true)
             };
             // A null feature list counts as having neither feature, so no after-sales entry is
             // added.
             if (_accountManager.Features != null && _accountManager.Features.Any(x => x.Name == "Service" || x.Name == "SalesAgent"))
             {
-                if (SettingPageItems.FirstOrDefault(x => x.Key == nameof(Languages.Language.AfterSales)) != null) return;
+                if (SettingPageItems.FirstOrDefault(x => x.Key == "AfterSales") != null) return;
 
                 int i;
                 if (SettingPageItems.Count() > 0)
@@ -56,12 +56,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                     Logger.WriteLineError("MobileSystemSetting items count:0");
                 }
 
-                SettingPageItems.Insert(i, new SystemSettingItemDetailViewModel(nameof(Languages.Language.AfterSales), true));
+                SettingPageItems.Insert(i, new SystemSettingItemDetailViewModel("AfterSales", true));
                 OnPropertyChanged(() => SettingPageItems);
             }
             else
             {
-                var vm = SettingPageItems.FirstOrDefault(x => x.Key == nameof(Languages.Language.AfterSales));
+                var vm = SettingPageItems.FirstOrDefault(x => x.Key == "AfterSales");
                 if (vm != null)
                 {
                     SettingPageItems.Remove(vm);
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 
             // Quit is appended last so that the handler's index arithmetic below puts after-sales
             // before it.
-            var quitViewModel = new SystemSettingItemDetailViewModel(nameof(Languages.Language.Quit));
+            var quitViewModel = new SystemSettingItemDetailViewModel("Quit");
             quitViewModel.StatusChangeEvent += LogoffViewModel_StatusChangeEvent;
             SettingPageItems.Add(quitViewModel);
         }
@@ -84,7 +84,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
             {
                 // Guards against a second after-sales entry when both features arrive, or when one
                 // arrives again.
-                if (SettingPageItems.FirstOrDefault(x => x.Key == nameof(Languages.Language.AfterSales)) != null) return;
+                if (SettingPageItems.FirstOrDefault(x => x.Key == "AfterSales") != null) return;
 
                 int i = 0;
                 if (SettingPageItems.Count() > 0)
@@ -99,12 +99,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                     Logger.WriteLineError("MobileSystemSetting items count:0");
                 }
 
-                SettingPageItems.Insert(i, new SystemSettingItemDetailViewModel(nameof(Languages.Language.AfterSales), true));
+                SettingPageItems.Insert(i, new SystemSettingItemDetailViewModel("AfterSales", true));
                 OnPropertyChanged(() => SettingPageItems);
             }
             else if (e.RemovedItems.Any(x => x.Name == "Service" || x.Name == "SalesAgent"))
             {
-                var vm = SettingPageItems.FirstOrDefault(x => x.Key == nameof(Languages.Language.AfterSales));
+                var vm = SettingPageItems.FirstOrDefault(x => x.Key == "AfterSales");
                 if (vm != null)
                 {
                     SettingPageItems.Remove(vm);

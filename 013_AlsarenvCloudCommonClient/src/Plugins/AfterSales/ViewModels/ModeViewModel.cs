@@ -106,10 +106,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                     return;
                 }
                 var choiceApiInfos = _functionApiInfos.Where(a => _choiceItemDescriptions.Contains(a.GetDescriptionAndKey().key)).ToList();
-                var choiceApiViewModels = choiceApiInfos.Select(a =>new ApiInfoViewModel(a)).ToList();
+                var choiceApiViewModels = choiceApiInfos.Select(a =>new ApiInfoViewModel(a, null)).ToList();
                 // Sorting by action type name, descending, keeps controls of the same kind next to
                 // each other.
-                var keyboardApiInfoViewModels = _keyboardApiInfos.Select(a =>new ApiInfoViewModel(a)).OrderByDescending(p => p.ActionViewModel.GetType().Name).ToList();
+                var keyboardApiInfoViewModels = _keyboardApiInfos.Select(a =>new ApiInfoViewModel(a, null)).OrderByDescending(p => p.ActionViewModel.GetType().Name).ToList();
                 var hasShownApiInfos = new List<ApiInfo>();
                 if (ApiInfoViewModel.Description == "CF"
                     || ApiInfoViewModel.Description =="PDI")
@@ -120,7 +120,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 // Choice items and, for CF/PDI, TView are removed because they are shown elsewhere
                 // or hidden. Distinct drops duplicates by the ApiInfoCompare rule.
                 var parameterViewModels = _functionApiInfos.Except(choiceApiInfos).Except(hasShownApiInfos)
-                    .Select(a =>new ApiInfoViewModel(a))
+                    .Select(a =>new ApiInfoViewModel(a, null))
                     .Distinct(_compare).OrderByDescending(p => p.ActionViewModel.GetType().Name).ToList();
                 // The dictionary is empty here, so this is always page 1. It holds keyboard items,
                 // the remaining function items and the choice items, in that order.

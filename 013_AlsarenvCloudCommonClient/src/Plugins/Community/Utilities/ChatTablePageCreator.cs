@@ -46,7 +46,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.Utilities
 
             platformManager.MainDispatcher.Invoke(async () =>
             {
-                var chatTableViewModel = new ChatTablePageViewModel(chatTable);
+                var chatTableViewModel = new ChatTablePageViewModel(chatTable, false);
 
                 await uiManager.ShowPageAsync<IChatTablePageViewModel>(chatTableViewModel);
             });

@@ -95,8 +95,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             HeaderDescription = TranslateHelper.Translate("ForwardTo");
             Addresses = new ObservableCollection<IAddressViewModel>();
             CheckedAddresses = new ObservableCollection<IAddressViewModel>();
-            SendShareCommand = new ButtonCommand(OnExecuteSend, TranslateHelper.Translate(nameof(TransKey.Send)));
-            CancelShareCommand = new ButtonCommand(OnExecuteCancel, TranslateHelper.Translate(nameof(TransKey.Cancel)));
+            SendShareCommand = new ButtonCommand(OnExecuteSend, TranslateHelper.Translate("Send"));
+            CancelShareCommand = new ButtonCommand(OnExecuteCancel, TranslateHelper.Translate("Cancel"));
             ShowShareCommand = new ButtonCommand(OnExecuteShow, "");
             ConfirmCommand = SendShareCommand;
             SearchViewModel = new PrimarySearchBarViewModel(InitializeFilterData);
@@ -218,7 +218,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             if (CheckedAddresses.Count >= 5)
             {
                 AppManager.Instance.GetManager<IUIManager>()
-                    .ShowHintMessage(TranslateHelper.Translate(nameof(TransKey.LimitSharedCount)));
+                    .ShowHintMessage(TranslateHelper.Translate("LimitSharedCount"));
                 return false;
             }
 

@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
         private void OnShow(object obj)
         {
             var message = AppManager.Instance.GetManager<IUIManager>();
-            var model=new AnswerContestPageViewModel(BindingID,clickToShow:true);
+            var model=new AnswerContestPageViewModel(BindingID);
             message.ShowPageAsync<IAnswerContestPageViewModel>(model);
         }
     }

@@ -97,7 +97,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 				});
 				try
 				{
-					var examAndVideoInfo = this._frontPageManager.LoadAgentExamsVideoAsync(_accountId, _pageIndex, PageSize).Result;
+					var examAndVideoInfo = this._frontPageManager.LoadAgentExamsVideoAsync(_accountId, _pageIndex, PageSize, null).Result;
 					// A full page (e.g. 20 items) suggests more data, so the next call asks for
 					// the next page. A short page keeps the index, so the same page is fetched
 					// again and duplicates are skipped by exam Id.
@@ -139,7 +139,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 				});
 				try
 				{
-					var examAndVideoInfo = this._frontPageManager.LoadAgentExamsVideoAsync(_accountId, _pageIndex, PageSize).Result;
+					var examAndVideoInfo = this._frontPageManager.LoadAgentExamsVideoAsync(_accountId, _pageIndex, PageSize, null).Result;
 					this._platFormManager.MainDispatcher.Invoke(() => 
 					{
 						// Cleared on the dispatcher before new items are added, so a refresh

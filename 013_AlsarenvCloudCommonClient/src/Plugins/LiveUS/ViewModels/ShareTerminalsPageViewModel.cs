@@ -12,7 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
     /// Sends the chosen terminals' live video to every checked user or group address, one share
     /// call per address and terminal pair.
     /// </summary>
-    public class ShareTerminalsPageViewModel : ShareBasePageViewModel, IShareTerminalsPageViewModel
+    public class ShareTerminalsPageViewModel : Community.ViewModels.ShareBasePageViewModel, IShareTerminalsPageViewModel
     {
         #region Field
         private readonly ILiveUSManager _liveUsManager;

@@ -174,7 +174,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
         
         #endregion
 
-        public TerminalViewModel(TerminalInfo terminalInfo, bool displayMenu)
+        public TerminalViewModel(TerminalInfo terminalInfo, bool displayMenu = false)
         {
             _liveUsManager = AppManager.Instance.GetManager<ILiveUSManager>();
 #pragma warning disable CS0618 // Type or member is obsolete

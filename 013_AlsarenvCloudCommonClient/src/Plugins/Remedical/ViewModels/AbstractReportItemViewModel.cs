@@ -252,7 +252,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         private async void OnExecuteCopy(object o)
         {
-            var shareRemedicalPageViewModel = new ShareRemedicalPageViewModel(ShareType.Report, ReportInfo.Id);
+            var shareRemedicalPageViewModel = new ShareRemedicalPageViewModel(Protocol.Infrastructures.ShareType.ExamReport, ReportInfo.Id);
             // The share popup task is not awaited, so its errors are not caught here.
             shareRemedicalPageViewModel.ShowSharePopupAsync();
         }
@@ -267,7 +267,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             try
             {
-                SendMessagePageViewModel vm = new SendMessagePageViewModel(ShareType.Report, ReportInfo.Id);
+                SendMessagePageViewModel vm = new SendMessagePageViewModel(Protocol.Infrastructures.ShareType.ExamReport, ReportInfo.Id);
                 await UiManager.ShowPageAsync<ISendMessagePageViewModel>(vm, false);
             }
             catch (Exception ex)

@@ -487,7 +487,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             ExamRecord = examRecord;
             _aiDiagnosis = _systemManager.GetParameter<BoolParameter>("AIDiagnosis");
             //只有拥有查看患者敏感信息权限的用户才可以看到患者敏感信息，否则只能看到经过脱敏处理的患者信息
-            PatientId = ExamDataViewModel.GetPatientInfoByUserPermission(examRecord.PatientId, DesensitizationType.ID);
+            PatientId = ExamDataViewModel.GetPatientInfoByUserPermission(examRecord.PatientId, 3 /* the ID is desensitized as ExamRecordsPageViewModel does */);
             PatientName = ExamDataViewModel.GetPatientInfoByUserPermission(examRecord.PatientName);
             WhereFrom = examRecord.WhereFrom;
             CreateTime = examRecord.CreateTime;

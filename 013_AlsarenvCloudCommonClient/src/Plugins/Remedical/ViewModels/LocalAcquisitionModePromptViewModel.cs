@@ -24,6 +24,24 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public ButtonCommand RetryCommand { get; }
 
+        private bool _isVisibility;
+
+        /// <summary>
+        /// Whether the prompt's content is shown (off while it waits for the video mode).
+        /// </summary>
+        public bool IsVisibility
+        {
+            get { return _isVisibility; }
+            set
+            {
+                if (_isVisibility != value)
+                {
+                    _isVisibility = value;
+                    OnPropertyChanged(() => IsVisibility);
+                }
+            }
+        }
+
         private bool IsEnableSuccess { get; set; }
 
         public event EventHandler<bool> OnIsEnableSuccess;

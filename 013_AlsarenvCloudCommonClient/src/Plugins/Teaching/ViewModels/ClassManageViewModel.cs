@@ -132,7 +132,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         {
             var vm = new EditClassInfoViewModel(string.Empty, string.Empty);
             vm.SubmitComplaint += OnRefresh;
-            UIManager.ShowPageAsync<IEditClassInfoViewModel>(vm, isNeedNavigationBar: false);
+            UIManager.ShowPageAsync<IEditClassInfoViewModel>(vm);
         }
         private void OnShowApplicationList(object obj)
         {
@@ -140,7 +140,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             // a reload through Finished.
             var vm = new ClassApplicationListViewModel(_appliedStudents);
             vm.Finished += OnRefresh;
-            UIManager.ShowPageAsync<IClassApplicationListViewModel>(vm, isNeedNavigationBar: false);
+            UIManager.ShowPageAsync<IClassApplicationListViewModel>(vm);
         }
         private void OnStudentsInfoCollectionChanged(object sender, CollectionChangedArgs<TeachingUserInfoMessage> args)
         {
@@ -167,7 +167,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 {
                     foreach (var item in args.AddedItems)
                     {
-                        var vm = new StudentInfoViewModel(item);
+                        var vm = new StudentInfoViewModel(item, TeachingManager.SelectedClassAssistants);
                         vm.RemoveStudentComplaint += OnRefresh;
                         Students.Add(vm);
                     }

@@ -68,7 +68,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 // collection-changed event, not a return value.
                 ExamPapers.Clear();
                 DataCleared?.Invoke(this, null);
-                await _teachingManager.GetExamPapers();
+                await _teachingManager.GetExamPapers(false, 0);
             }
             catch (Exception ex)
             {

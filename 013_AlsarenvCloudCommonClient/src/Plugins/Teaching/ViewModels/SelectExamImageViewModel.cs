@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             IsBusy = true;
             ImageList.Clear();
             // A false result closes the modal and tells the user that no ultrasound image exists.
-            if (!await _teachingManager.GetTerminalImageDatas(false))
+            if (!await _teachingManager.GetTerminalImageDatas(false, 0))
             {
                 OnClosedRequest();
                 _uiManager.ShowMessageBox("Warning", "NoUltrasoundImageMessage", MessageBoxButtonEnum.OK);

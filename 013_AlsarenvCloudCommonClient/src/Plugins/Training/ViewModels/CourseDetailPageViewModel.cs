@@ -185,10 +185,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             this._uiManager = AppManager.Instance.GetManager<IUIManager>();
 
             this.SignedUpCommand = new ButtonCommand(OnSignedUp,
-                nameof(Strings.SignUp));
+                "SignUp");
             this.CancelSignedUpCommand = new ButtonCommand(OnCancelSignedUp,
-                nameof(Strings.CancelSignedUp));
-            this.EnterCourseCommand = new ButtonCommand(EnterCourse, nameof(Strings.EnterCourse))
+                "CancelSignedUp");
+            this.EnterCourseCommand = new ButtonCommand(EnterCourse, "EnterCourse")
             {
                 IsVisible = false
             };

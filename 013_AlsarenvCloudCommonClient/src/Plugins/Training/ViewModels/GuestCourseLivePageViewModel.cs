@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 if (_courseStateMessage != value)
                 {
                     _courseStateMessage = value;
-                    OnPropertyChanged(PropertyName.Of(() => CourseStateMessage));
+                    OnPropertyChanged(nameof(CourseStateMessage));
                 }
             }
         }

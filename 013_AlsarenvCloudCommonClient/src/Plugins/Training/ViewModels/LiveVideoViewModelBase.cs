@@ -52,7 +52,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 if (_isShowRetryButton == value)
                     return;
                 _isShowRetryButton = value;
-                OnPropertyChanged(PropertyName.Of(() => IsShowRetryButton));
+                OnPropertyChanged(nameof(IsShowRetryButton));
             }
         }
 

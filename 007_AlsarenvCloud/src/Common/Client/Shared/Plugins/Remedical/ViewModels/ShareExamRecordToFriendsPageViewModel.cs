@@ -11,6 +11,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
     class ShareExamRecordToFriendsPageViewModel:ShareBasePageViewModel, IShareExamRecordToFriendsPageViewModel
     {
         private readonly ShareExamRecordMessageParameter _shareExamRecordMessageParameter;
+
+        /// <summary>Raised once the record was shared to the checked contacts.</summary>
+        public event global::System.Action OnForward;
         public ShareExamRecordToFriendsPageViewModel(ShareExamRecordMessageParameter shareExamRecordMessageParameter)
         {
             _shareExamRecordMessageParameter = shareExamRecordMessageParameter;
@@ -38,6 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 {
                     messageManager.ShareMessage(new ShareContext(friend.GetAddress(), _shareExamRecordMessageParameter));
                 }
+                OnForward?.Invoke();
             }
             // The page closes after sending, and also when no contact was checked.
             OnClosedRequest();

@@ -492,7 +492,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         public async Task UpdateRemoteImages()
         {
-            await _reportManager.UpdateRemoteImagesAsync(ReportInfo);
+            await _reportManager.UpdateRemoteImagesAsync(ReportInfo, null);
         }
 
         private async void Commit(object obj)

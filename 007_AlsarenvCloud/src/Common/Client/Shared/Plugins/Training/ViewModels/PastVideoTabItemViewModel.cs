@@ -65,7 +65,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 Categories.Clear();
                 // The "All videos" entry uses an empty id and always comes first in the list.
-                Categories.Add(new VideoCategoryViewModel(new VideoCategory() { Id = string.Empty, Name = TranslateHelper.Translate("AllVideos") },string.IsNullOrEmpty(selectedCategoryId)));
+                Categories.Add(new VideoCategoryViewModel(new VideoCategory() { Id = string.Empty, Name = TranslateHelper.Translate("AllVideos") },string.IsNullOrEmpty(selectedCategoryId), null));
             });
 
 
@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
          
                 PlatformManager.MainDispatcher.Invoke(() =>
                 {
-                    Categories.Add(new VideoCategoryViewModel(item, selectedCategoryId == item.Id));
+                    Categories.Add(new VideoCategoryViewModel(item, selectedCategoryId == item.Id, null));
                 });
             }
         }
