@@ -105,7 +105,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 {
                     return;
                 }
-                var choiceApiInfos = _functionApiInfos.Where(a => _choiceItemDescriptions.Contains(a.GetDescriptionAndKey().key)).ToList();
+                var choiceApiInfos = _functionApiInfos.Where(a => _choiceItemDescriptions.Contains(a.GetDescriptionAndKey().Item2)).ToList();
                 var choiceApiViewModels = choiceApiInfos.Select(a =>new ApiInfoViewModel(a, null)).ToList();
                 // Sorting by action type name, descending, keeps controls of the same kind next to
                 // each other.
@@ -114,7 +114,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 if (ApiInfoViewModel.Description == "CF"
                     || ApiInfoViewModel.Description =="PDI")
                 {
-                    var showApiInfos = _functionApiInfos.Where(a => a.GetDescriptionAndKey().key == "TView");
+                    var showApiInfos = _functionApiInfos.Where(a => a.GetDescriptionAndKey().Item2 == "TView");
                     hasShownApiInfos.AddRange(showApiInfos);
                 }
                 // Choice items and, for CF/PDI, TView are removed because they are shown elsewhere

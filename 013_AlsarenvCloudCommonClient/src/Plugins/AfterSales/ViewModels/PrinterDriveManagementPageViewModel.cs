@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 // The busy flag is raised before the confirmation box is shown, so the page is
                 // blocked for the whole prompt and delete.
                 IsBusy = true;
-                var result = await _uiManager.ShowMessageBoxAsync("DeleteDriver", "DeleteDriverMessage", MessageBoxButtonEnum.OkCancel, cancelButtonTag: "Cancel", okButtonTag: "OK");
+                var result = await _uiManager.ShowMessageBoxAsync("DeleteDriver", "DeleteDriverMessage", MessageBoxButtonEnum.OkCancel, negativeText: "Cancel", positiveText: "OK");
                 if (result == MessageBoxResult.OK)
                 {
                     // The local list changes only after the server confirms deletion, so a failed

@@ -427,14 +427,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             _systemMicVolume = systemManager.GetParameter<RangeIntParameter>("SystemMICVolume");
             if (_systemMicVolume != null)
             {
-                MicVolume = new RangeIntOptionViewModel(_systemMicVolume);
+                MicVolume = new RangeIntOptionViewModel(_systemMicVolume, "SystemMICVolume");
                 _systemMicVolume.ValueChanged += OnSystemMicVolumeChanged;
             }
 
             _systemSpeakerVolume = systemManager.GetParameter<RangeIntParameter>("SystemSpeakerVolume");
             if (_systemSpeakerVolume != null)
             {
-                SpeakerVolume = new RangeIntOptionViewModel(_systemSpeakerVolume);
+                SpeakerVolume = new RangeIntOptionViewModel(_systemSpeakerVolume, "SystemSpeakerVolume");
                 _systemSpeakerVolume.ValueChanged += OnSystemSpeakerVolumeChanged;
             }
         }

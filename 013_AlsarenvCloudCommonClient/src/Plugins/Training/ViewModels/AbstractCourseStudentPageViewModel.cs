@@ -169,7 +169,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                             // with the next item while the message box is still open.
                             PlatformManager.MainDispatcher.Invoke(async () =>
                             {
-                                var result = await this.UiManager.ShowMessageBoxAsync("Prompt", "CourseHasEnded", MessageBoxButtonEnum.OK, UiManager.GetCachedPage<Interfaces.IStudentCourseLivePageViewModel>());
+                                var result = await this.UiManager.ShowMessageBoxAsync("Prompt", "CourseHasEnded", MessageBoxButtonEnum.OK, UiManager.GetCachedPage(typeof(Interfaces.IStudentCourseLivePageViewModel)));
 
                                 if (MessageBoxResult.OK == result)
                                 {

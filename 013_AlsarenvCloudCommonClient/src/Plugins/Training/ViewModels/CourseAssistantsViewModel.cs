@@ -224,7 +224,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 
             try
             {
-                AccountDetail[] items = await this._trainingManager.FindCourseAssistantAsync(this._courseId);
+                var items = await this._trainingManager.FindCourseAssistantAsync(this._courseId);
                 // Items are appended, not replaced, so calling this again would duplicate entries.
                 foreach (AccountDetail item in items)
                 {

@@ -181,7 +181,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             this.IsBusy = true;
             try
             {
-                AccountDetail[] items = await this._trainingManager.FindCourseGuestAsync(this._courseId);
+                var items = await this._trainingManager.FindCourseGuestAsync(this._courseId);
                 foreach (AccountDetail item in items)
                 {
                     this.Guests.Add(item);

@@ -373,12 +373,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                                 viewModel.UpdateCourseStateMessage(ResourceKeys.CourseNotStarted);
                             }
 
-                            await UiManager.ShowPageAsync(studentLiveViewModel, true);
+                            await UiManager.ShowPageAsync<IStudentCourseLivePageViewModel>(studentLiveViewModel, true);
 
                     }
                     else
                     {
-                        await UiManager.ShowPageAsync(studentLiveViewModel, true);
+                        await UiManager.ShowPageAsync<IStudentCourseLivePageViewModel>(studentLiveViewModel, true);
                     }
                         try
                         {

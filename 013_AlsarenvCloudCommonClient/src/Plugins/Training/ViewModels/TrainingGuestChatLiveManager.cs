@@ -71,7 +71,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         }
 
         /// <summary>Leaves the chat as the guest.</summary>
-        public void DisconnectCom()
+        /// <returns>true once the chat is left (callers stay on the page otherwise).</returns>
+        public bool DisconnectCom()
         {
             if (IsChatting)
             {
@@ -79,6 +80,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             }
             IsChatting = false;
             _request = null;
+            return true;
         }
 
         protected override void DoDispose()

@@ -81,13 +81,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         }
 
         /// <summary>Ends the chat with the guest.</summary>
-        public void DisconnectCom()
+        /// <returns>true once the chat is left (callers stay on the page otherwise).</returns>
+        public bool DisconnectCom()
         {
             if (IsChatting)
             {
                 TrainingChatRoom.TrainingChatLiveHangup(TrainningRoleTypeInChatting.Teacher);
             }
             IsChatting = false;
+            return true;
         }
 
         /// <summary>Shortens a member name for a button: at most 8 characters, then "...".</summary>

@@ -167,7 +167,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Carotid3D
             {
                 viewModel = new CarotidDisplayPageViewModel(examDatasViewModel);
             }
-            await uiManager.ShowPageAsync(viewModel);
+            await uiManager.ShowPageAsync<ICarotidDisplayPageViewModel>(viewModel);
             // Downloads start only after the page is shown; the tokens must be non-null here or
             // this throws.
             var tokens = _examData.CarotidInfo.Carotid3DTokens;

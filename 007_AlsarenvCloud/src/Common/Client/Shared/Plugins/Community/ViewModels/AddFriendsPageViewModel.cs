@@ -141,12 +141,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             SearchViewModel.PropertyChanged += OnPropertyChanged;
 
             ShowMobileContactCommand = new ButtonCommand(OnShowMobileContact, string.Empty);
-            AddFriendCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyFriend), CanAddCommandExecuted);
-            AddGroupCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyGroup), CanAddCommandExecuted);
+            AddFriendCommand = new ButtonCommand(OnApplyAsync, "ApplyFriend", CanAddCommandExecuted);
+            AddGroupCommand = new ButtonCommand(OnApplyAsync, "ApplyGroup", CanAddCommandExecuted);
             ClearVerifyMessageCommand = new RelayCommand(() => SendVerifyMessage = null);
-            SendMessageCommand = new ButtonCommand(OnSendMessage, nameof(Language.Translators.SendMessage));
+            SendMessageCommand = new ButtonCommand(OnSendMessage, "SendMessage");
            // Uses the SendMessage label, the same as SendMessageCommand.
-           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, nameof(Language.Translators.SendMessage));
+           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, "SendMessage");
             var accountManager = AppManager.Instance.GetManager<IAccountManager>();
             string accountName = accountManager.CurrentAccountDetail.DisplayName;
 

@@ -153,7 +153,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 var playingPlayer = ((MobileUltrasonicMachineLive)LiveUsManager.UltrasonicMachineLive).CurrentUsLivePlayer;
                 if (playingPlayer != null)
                 {
-                    await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<IShareTerminalsPageViewModel>(new ShareTerminalsPageViewModel(new[] { playingPlayer.Terminal.Id }), showHasBeenShowPageViewModel: false, hidePageViewModelType: typeof(ITerminalVideoPageViewModel));
+                    await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<IShareTerminalsPageViewModel>(new ShareTerminalsPageViewModel(new[] { playingPlayer.Terminal.Id }), needDisposeLastPage: false);
                 }
             }
             catch (Exception ex)

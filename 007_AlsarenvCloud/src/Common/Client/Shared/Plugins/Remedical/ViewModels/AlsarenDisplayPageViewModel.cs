@@ -223,7 +223,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             ExamDatas = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
             ChildGroups = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel>();
-            SelectExamDataGroupCommand = new Shared.Common.Commands.RelayCommand(OnSelectExamDataGroupCommand);
+            SelectExamDataGroupCommand = new Common.Commands.RelayCommand(OnSelectExamDataGroupCommand);
         }
 
         public void AddExamData(ExamDataViewModel examDataViewModel)

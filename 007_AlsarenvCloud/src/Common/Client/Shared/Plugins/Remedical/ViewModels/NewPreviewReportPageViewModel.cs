@@ -53,6 +53,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         readonly IEnumerable<string> _maleList = new List<string> { "男", "雄", "公", "雄性" };
         readonly IEnumerable<string> _femaleList = new List<string> { "女", "雌", "母", "雌性" };
 
+        /// <summary>The exam or consultation record the previewed report belongs to (null when none).</summary>
+        public object Record { get; }
+
+        public NewPreviewReportPageViewModel(ReportInfo reportInfo, object record)
+            : this(reportInfo)
+        {
+            Record = record;
+        }
+
         public NewPreviewReportPageViewModel(ReportInfo reportInfo)
         {
             _reportManager = AppManager.Instance.GetManager<INewReportManager>();

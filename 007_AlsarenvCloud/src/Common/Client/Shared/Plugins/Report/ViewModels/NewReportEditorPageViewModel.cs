@@ -25,6 +25,7 @@ using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {

@@ -139,7 +139,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
                 {
                     _platformManager.MainDispatcher.Invoke(() =>
                     {
-                        SelectedIndex = 0;
+                        SelectedTabItem = TabItems.FirstOrDefault();
                         SelectedTabItem = TabItems[0];
                     });
                 }
@@ -172,7 +172,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
                 {
                     _platformManager.MainDispatcher.Invoke(() =>
                     {
-                        SelectedIndex = 0;
+                        SelectedTabItem = TabItems.FirstOrDefault();
                         SelectedTabItem = TabItems[0];
                     });
                 }

@@ -240,7 +240,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     ExamCalendars.Clear();
                     // Offset 0 asks for the first page. The list was cleared on the line before,
                     // so the request starts from the top.
-                    var examCalendars = await TeachingManager.FindStudentExamCalendar(SelectedClass.Id, 0, null);
+                    var examCalendars = await TeachingManager.FindStudentExamCalendar(new List<string> { SelectedClass.Id }, 0, null);
                     foreach (var item in examCalendars)
                     {
                         if (ExamCalendars.FirstOrDefault(x => x.DistributionId == item.Id) == null)
@@ -258,7 +258,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
                     // ExamInfos was just cleared, so Count is 0 here and this call also fetches
                     // the first page.
-                    var examInfos = await TeachingManager.FindStudentExamInfo(SelectedClass.Id, ExamInfos.Count, null);
+                    var examInfos = await TeachingManager.FindStudentExamInfo(new List<string> { SelectedClass.Id }, ExamInfos.Count, null);
                     foreach (var item in examInfos)
                     {
                         if (ExamInfos.FirstOrDefault(x => x.Id == item.Id) == null)
@@ -283,7 +283,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             {
                 if (!IsSubmitted)
                 {
-                    var examCalendars = await TeachingManager.FindStudentExamCalendar(SelectedClass.Id, ExamCalendars.Count, null);
+                    var examCalendars = await TeachingManager.FindStudentExamCalendar(new List<string> { SelectedClass.Id }, ExamCalendars.Count, null);
                     foreach (var item in examCalendars)
                     {
                         if (ExamCalendars.FirstOrDefault(x => x.DistributionId == item.Id) == null)
@@ -297,7 +297,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 }
                 else
                 {
-                    var examInfos = await TeachingManager.FindStudentExamInfo(SelectedClass.Id, ExamInfos.Count, null);
+                    var examInfos = await TeachingManager.FindStudentExamInfo(new List<string> { SelectedClass.Id }, ExamInfos.Count, null);
                     foreach (var item in examInfos)
                     {
                         if (ExamInfos.FirstOrDefault(x => x.Id == item.Id) == null)

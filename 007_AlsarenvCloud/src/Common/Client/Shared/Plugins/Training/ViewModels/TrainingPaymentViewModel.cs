@@ -292,7 +292,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     // pay-success handler is already detached at that point.
                     OnClosedRequest();
                     ITrainingPayPopupViewModel popupViewModel = new TrainingPayPopupViewModel(Id, _orderFormInfo.Commodity, _orderFormInfo.CommodityId, paymentUrl, _orderFormInfo.Referer, _orderFormInfo.CallbackRegexStr);
-                    _uiManager.ShowPageAsync(popupViewModel);
+                    _uiManager.ShowPageAsync<ITrainingPayPopupViewModel>(popupViewModel);
                 }
             }
         }
