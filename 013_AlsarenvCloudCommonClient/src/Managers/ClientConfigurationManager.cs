@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter;
 using Alsaren.vCloud.Common.Client.Helpers;
 using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;

@@ -161,7 +161,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
         }
 
-        public event EventHandler<TerminalInfo> TerminalInfoUpdated;
+        public event EventHandler<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.TerminalInfo> TerminalInfoUpdated;
 
         protected override IPagedEntities<IEntity> GetPagedEntities(int pageIndex, int pageSize, string queryString)
         {

@@ -303,7 +303,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
                             if (currentChatInfo.TerminalInfo.IsMergeChannel)
                             {
-                                TerminalPlayer = new UsSingleChannelPlayer(terminalInfo, terminalLiveInfo, feature);
+                                TerminalPlayer = new UsSingleChannelPlayer(terminalInfo, terminalLiveInfo, feature, terminalInfo.TerminalLiveProtocol);
                                 Logger.WriteLineInfo(string.Concat(currentChatInfo.TerminalInfo?.Name, ": play single channel success,", terminalLiveInfo));
                             }
                             else

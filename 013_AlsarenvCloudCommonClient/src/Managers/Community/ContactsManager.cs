@@ -179,7 +179,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         }
         public async Task<ApplyResultInfo> ApplyContactAsync(string friendId,string description="")
         {
-            return await VCloudClientManager.Community.ApplyAsync(ApplyType.UserAddress,friendId, description);
+            return await VCloudClientManager.Community.ApplyAsync(Alsaren.vCloud.Protocol.Messages.Client.AddressBook.ApplyType.UserAddress,friendId, description);
         }
 
         public async Task<bool> DeleteContactAsync(string friendId)

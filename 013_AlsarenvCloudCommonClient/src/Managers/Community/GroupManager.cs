@@ -316,7 +316,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         {
             try
             {
-                return await VCloudClientManager.Community.ApplyAsync(ApplyType.JoinInGroup, groupId, description);
+                return await VCloudClientManager.Community.ApplyAsync(Alsaren.vCloud.Protocol.Messages.Client.AddressBook.ApplyType.JoinInGroup, groupId, description);
             }
             catch (Exception ex)
             {

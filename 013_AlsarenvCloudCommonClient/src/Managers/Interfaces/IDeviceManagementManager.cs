@@ -27,6 +27,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// 终端在线情况更改
         /// </summary>
-        event EventHandler<TerminalInfo> TerminalInfoUpdated;
+        event EventHandler<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.TerminalInfo> TerminalInfoUpdated;
     }
 }

@@ -82,7 +82,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 // see the new folder.
                 localFolderDirectory.Refresh();
             }
-            if (_platformManager.OSType == OSEnum.Android)
+            if (_platformManager.OSType == OSType.Android)
             {
                 // On Android a .nomedia file in the root tells the media scanner to skip cached
                 // images and videos here.

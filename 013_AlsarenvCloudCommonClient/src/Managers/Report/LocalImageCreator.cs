@@ -422,7 +422,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                                                         SKColor color = (int)detectObj.Label > 3 ? SKColors.Orange : SKColors.Lime;
                                                         sKPaint.Color = color;
                                                         var rect = detectObj.BondingBox;
-                                                        var diagDescriptionInfo = detectObj.Descriptions.FirstOrDefault(a => a.DescriptionType == EnumDescriptionType.Diagnosis);
+                                                        var diagDescriptionInfo = detectObj.Descriptions.FirstOrDefault(a => a.DescriptionType == Alsaren.vCloud.Protocol.Infrastructures.EnumDescriptionType.Diagnosis);
                                                         if (diagDescriptionInfo != null)
                                                         {
                                                             var lesionSizeInfo = JsonConvert.DeserializeObject<AILesionSizeInfo>(diagDescriptionInfo.Description);

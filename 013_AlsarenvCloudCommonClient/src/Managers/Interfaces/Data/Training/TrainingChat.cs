@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
         /// <summary>
         /// Reads the logged-in account on every access, so it needs a client with an account.
         /// </summary>
-        public bool IsSendByOwner => Sender == vCloudClientManager.Client.Account.Id;
+        public bool IsSendByOwner => Sender == AppManager.Instance.GetManager<Interfaces.IvCloudClientManager>()?.Account?.AccountId;
 
         /// <summary>
         /// Account id of the message sender.

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.LiveUS;

@@ -1,0 +1,11 @@
+namespace Alsaren.vCloud.Common.Client.Managers.Local
+{
+    /// <summary>
+    /// Ids of the single-record local stores (written for issue 6 from AccountStorage): the login profile is kept in
+    /// the file "LoginProfile.prof", which is also AccountProfileConfig's Id.
+    /// </summary>
+    internal static class StorageIDs
+    {
+        public const string LoginProfile = "LoginProfile.prof";
+    }
+}
