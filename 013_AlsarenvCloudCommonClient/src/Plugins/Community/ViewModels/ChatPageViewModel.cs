@@ -184,7 +184,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                         await _uiManager.ShowPageAsync<IAddNewTerminalViewModel>(new AddNewTerminalViewModel(terminalName, true, true) { UseOldAssignTerminalSulotion = true }, false, false);
                         return;
                     case CheckResult.NotExist:
-                        await _uiManager.ShowPageAsync<IAddNewTerminalViewModel>(new AddNewTerminalViewModel(terminalName, true) { UseOldAssignTerminalSulotion = true }, false, false);
+                        await _uiManager.ShowPageAsync<IAddNewTerminalViewModel>(new AddNewTerminalViewModel(terminalName, true, false) { UseOldAssignTerminalSulotion = true }, false, false);
                         return;
                     default:
                         _uiManager.ShowHintMessage("RequestTimeOut");

@@ -203,7 +203,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 		{
 			if (base.SelectedLvie is ChatTerminalViewModel chatTerminalViewModel)
 			{
-				chatTerminalViewModel.OnCameraPositionChanged(value: true);
+				chatTerminalViewModel.OnCameraPositionChanged(true);
 			}
 			base.SelectedLvie = null;
 		}
@@ -347,7 +347,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
 		private void OnRefresh(object obj)
 		{
-			(_terminalViewModel as ChatTerminalViewModel)?.RefreshTerminalLive(value: true);
+			(_terminalViewModel as ChatTerminalViewModel)?.RefreshTerminalLive(true);
 		}
 
 		/// <summary>
@@ -427,7 +427,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 					ClearChatTerminalInfo();
 					await Task.Run(delegate
 					{
-						_chaLiveManager.Hangup(keepTerminalUltrasonic: false);
+						_chaLiveManager.Hangup();
 					});
 				}
 				else
@@ -500,7 +500,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 				});
 				await Task.Run(delegate
 				{
-					_chaLiveManager.Hangup(keepTerminalUltrasonic: false);
+					_chaLiveManager.Hangup();
 				});
 			}
 			catch (Exception ex)
@@ -539,7 +539,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 								this.IsChatRoomActive?.Invoke(this, false);
 							});
 						}
-						_chaLiveManager.Hangup(keepTerminalUltrasonic: false);
+						_chaLiveManager.Hangup();
 					});
 				}
 			}

@@ -581,7 +581,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 {
                     ShowSingleUltrasonicVideoCommand.IsVisible = false;
                     _terminalViewModel.IsFenPing = true;
-                    ShowSingleUltrasonicVideoCommand.Execute();
+                    ShowSingleUltrasonicVideoCommand.Execute(null);
                 }
                 else
                 {

@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
             _reportManager = AppManager.Instance.GetManager<INewReportManager>();          
 
-            var _examRecordMananer = AppManager.Instance.GetManager<IExamRecordManager>();
+            _examRecordMananer = AppManager.Instance.GetManager<IExamRecordManager>();
             // Both QC score flags are rewritten from the current account's permission every time
             // this page is created.
             if (_accountManager.ifHasQCPermission)
@@ -318,9 +318,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
         }
 
+        /// <summary>Raised when the page's close command runs, before the page closes.</summary>
+        public event EventHandler OnExcuteCloseHandler;
+
         protected override void OnExecuteClose(object o)
         {
             Logger.WriteLineInfo("OnExecuteClose DispalyWindow");
+            OnExcuteCloseHandler?.Invoke(this, EventArgs.Empty);
             base.OnExecuteClose(o);
         }
 

@@ -52,7 +52,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             // Reuses the same PatientInfoStruct instance, which replaces the fresh Id and
             // generated patient number set by the constructor.
             CreateNewExamPageViewModel newExamPageViewModel = new CreateNewExamPageViewModel() { PatientInfoStruct = PatientInfoStruct, Description = TranslateHelper.Translate("EditCase") };
-            AppManager.Instance.GetManager<IUIManager>().ShowPage<ICreateNewExamPageViewModel>((IPageViewModel) newExamPageViewModel, false, true, (Action<DialogResult>) null);
+            AppManager.Instance.GetManager<IUIManager>().ShowPage<ICreateNewExamPageViewModel>((IPageViewModel) newExamPageViewModel, false, true, null);
         }
     }
 }

@@ -468,7 +468,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 if (_localDataManager.SearchedAllIds != null && _localDataManager.SearchedAllIds.Count > 0)
                 {
                     var vm = new ExportReportPdfViewModel();
-                    _uiManager.ShowPageAsync<IExportReportPdfViewModel>(vm, isMakePageViewModelModal: false, afterShow: false);
+                    _uiManager.ShowPageAsync<IExportReportPdfViewModel>(vm);
                 }
                 else
                 {
@@ -483,7 +483,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 if (_examDataManager.SelectedIds != null && _examDataManager.SelectedIds.Count > 0)
                 {
                     var vm = new ExportReportPdfViewModel();
-                    _uiManager.ShowPageAsync<IExportReportPdfViewModel>(vm, isMakePageViewModelModal: false, afterShow: false);
+                    _uiManager.ShowPageAsync<IExportReportPdfViewModel>(vm);
                 }
                 else
                 {

@@ -1007,7 +1007,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 // Both a null list and a count other than 1 give null.
                 var reportInfo = reportInfos?.Count == 1 ? reportInfos.FirstOrDefault() : null;
 
-                var parameter = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, readonlyMode: this.UserRole == Role.ReportEditor);
+                var parameter = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, isReportEditor: this.UserRole == Role.ReportEditor);
                 await this._uiManager.ShowPageAsync<IConsultationReportEditorPageViewModel>(parameter, true);
             }
             catch (Exception exp)
@@ -1054,7 +1054,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             Id=this.ConsultationRecord.DoctorInfo.Id,
                             RoleType=MeetingRoleType.Docotor
                         }
-                    }, this.ConsultationRecord.TerminalInfo, this.ConsultationRecord.Id, LiveTalkingMode.Live, isNeedTip: true);
+                    }, this.ConsultationRecord.TerminalInfo, this.ConsultationRecord.Id, LiveTalkingMode.Live);
                 }
             }
             catch (Exception ex)
@@ -1100,7 +1100,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         private async void OnEditAppointment(object obj)
         {
             var page = new AddAppointmentPageViewModel(ConsultationRecord, null);
-            await this._uiManager.ShowPageAsync<IAddAppointmentPageViewModel>(page, isReturn: true);
+            await this._uiManager.ShowPageAsync<IAddAppointmentPageViewModel>(page, needDisposeLastPage: false);
         }
 
         private async void OnDeleteAppointment(object obj)
@@ -1237,7 +1237,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 try
                 {
                     await this._remoteDiagnosisManager.UpdateConsultationStateAsync(this.ConsultationRecord.Id, ConsultationState.Started);
-                    await this._uiManager.ShowPageAsync<IChatTableAppointmentViewModel>(chatTableAppointmentPrageViewModel, isReturn: true);
+                    await this._uiManager.ShowPageAsync<IChatTableAppointmentViewModel>(chatTableAppointmentPrageViewModel, needDisposeLastPage: false);
                     // IsConsultating is only set after the page has been shown. If the state
                     // update or the page fails, the flag stays unchanged and the error is logged.
                     this._remoteDiagnosisManager.IsConsultating = true;

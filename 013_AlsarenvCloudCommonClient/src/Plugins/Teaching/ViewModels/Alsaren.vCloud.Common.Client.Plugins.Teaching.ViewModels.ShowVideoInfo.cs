@@ -242,7 +242,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             try
             {
                 VideoDetailPageViewModel vm = new VideoDetailPageViewModel(this);
-                await _uiManager.ShowPageAsync<IVideoDetailPageViewModel>(vm, isClosed: false);
+                await _uiManager.ShowPageAsync<IVideoDetailPageViewModel>(vm, needDisposeLastPage: false);
             }
             catch (Exception ex)
             {
@@ -294,7 +294,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 return;
             }
             TeachingPDFPreviewViewModel vm = new TeachingPDFPreviewViewModel(TeachingDocument, false);
-            await _uiManager.ShowPageAsync<ITeachingPDFPreviewViewModel>(vm, isClosed: false);
+            await _uiManager.ShowPageAsync<ITeachingPDFPreviewViewModel>(vm, needDisposeLastPage: false);
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             if (EnterCourseCommand.Description == "BuyNow")
             {
                 BuyVideoViewModel vm = new BuyVideoViewModel(this, ImgBytes);
-                await _uiManager.ShowPageAsync<IBuyVideoViewModel>(vm, isClosed: false);
+                await _uiManager.ShowPageAsync<IBuyVideoViewModel>(vm, needDisposeLastPage: false);
             }
             else
             {

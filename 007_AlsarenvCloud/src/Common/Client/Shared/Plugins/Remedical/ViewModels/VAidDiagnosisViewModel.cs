@@ -23,6 +23,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public ObservableCollection<AIDiagnosisDescriptionViewModel> AIDiagnosises { get; private set; }
 
+        private static VAidDiagnosisViewModel _instance;
+
+        /// <summary>The one AI diagnosis panel shared by the display pages, made on first use.</summary>
+        public static VAidDiagnosisViewModel GetInstance()
+        {
+            return _instance ?? (_instance = new VAidDiagnosisViewModel());
+        }
+
         public VAidDiagnosisViewModel()
         {
             var accountManager = AppManager.Instance.GetManager<IAccountManager>();

@@ -228,6 +228,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         #region Constructors
 
+        /// <summary>Whether the edited report came from the server rather than this device.</summary>
+        public bool IsRemote { get; }
+
+        public NewReportEditorPageViewModel(ExamRecord examRecord, ReportInfo reportInfo, bool isRemote)
+            : this(examRecord, reportInfo)
+        {
+            IsRemote = isRemote;
+        }
+
         public NewReportEditorPageViewModel(ExamRecord examRecord, ReportInfo reportInfo = null)
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
