@@ -13,6 +13,10 @@ namespace Alsaren.vCloud.Common.Client.Managers
         /// <summary>
         /// 失联
         /// </summary>
-        OffLine
+        OffLine,
+        // Members the client logic (013) uses.
+        OK,
+        Online,
+        Unknown,
     }
 }

@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             return AdminClient.TerminalManager.SetTerminalPassword(id, newPassword);
         }
 
-        public async Task<TerminalStatus> Update(NewTerminalModel terminalViewModel)
+        public async Task<BasicDataManager.AdminClients.TerminalStatus> Update(NewTerminalModel terminalViewModel)
         {
             try
             {
@@ -127,7 +127,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
                                                 terminalViewModel.SupportLive);
                      // The locally cached terminal is patched only after the server reports OK, so
                      // the cache never runs ahead of the server.
-                     if (result == TerminalStatus.OK)
+                     if (result == BasicDataManager.AdminClients.TerminalStatus.Ok)
                      {
                          var terminals = AppManager.Instance.GetManager<IAccountManager>().Terminals;
                          var terminalInfo = terminals.FirstOrDefault(x => x.Id == terminalViewModel.Id);
@@ -157,7 +157,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
                     ui.ShowHintMessage("FailedToUpdateDeviceFromServer");
                 }
 
-                return TerminalStatus.Unknown;
+                return BasicDataManager.AdminClients.TerminalStatus.Unknown;
             }
         }
 

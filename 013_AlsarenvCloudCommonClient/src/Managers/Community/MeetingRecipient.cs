@@ -236,7 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         TerminalLiveProtocol = info.LiveProtocol,
                         IntegerRoomId = info.IntegerRoomId,
                         TerminalIntegerRoomId = info.TerminalIntegerRoomId,
-                        State = info.State,
+                        State = (LiveStates)info.State,
                         Id = string.IsNullOrEmpty(terminalMessage.UserId)?info.Id: terminalMessage.UserId,
                         CameraId = cameraMessage?.UserId
                     };
@@ -259,7 +259,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     TerminalLiveProtocol = info.LiveProtocol,
                     IntegerRoomId = info.IntegerRoomId,
                     TerminalIntegerRoomId = info.TerminalIntegerRoomId,
-                    State = info.State,
+                    State = (LiveStates)info.State,
                     Id = info.Id,
                 };
             }

@@ -21,7 +21,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// Returns the resulting terminal status instead of a plain success flag.
         /// </summary>
-        Task<TerminalStatus> Update(NewTerminalModel terminalViewModel);
+        Task<BasicDataManager.AdminClients.TerminalStatus> Update(NewTerminalModel terminalViewModel);
 
         bool ResetPassword(string id, string newPassword);
         /// <summary>

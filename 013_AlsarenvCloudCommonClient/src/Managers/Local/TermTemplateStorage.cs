@@ -75,11 +75,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
             if (File.Exists(path))
             {
                 var content = File.ReadAllText(path);
-                var categories = JsonHelper.DeserializerJsonResult<List<DiagnosisTerm.Data.TermCategory>>(content);
+                var categories = JsonHelper.DeserializerJsonResult<List<Alsaren.vCloud.DiagnosisTerm.Data.TermCategory>>(content);
                 if (categories != null)
                 {
                     // The whole composite key is passed on, not just the template name.
-                    return new TemplateStorageInfo(categories, key) as T;
+                    return new TemplateStorageInfo(categories, key, keys[1]) as T;
                 }
             }
             return default(T);
@@ -120,7 +120,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                     {
                         // Only the key is filled in; the categories are null and have to be loaded
                         // with Get.
-                        templates.Add(new TemplateStorageInfo(null, key));
+                        templates.Add(new TemplateStorageInfo(null, key, TranslateHelper.CurrentLanguage));
                     }
                 }
             }

@@ -90,7 +90,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
             if (_currentDisplayChannel.ImageCount > 1)
             {
                 var examRecord = _examRecordManager.SelectedExamRecord;
-                if (examRecord != null && examRecord.ExamDatasource != Protocol.Infrastructures.ExamDatasource.Remote)
+                if (examRecord != null && examRecord.ExamDatasource != Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.ExamDatasource.Remote)
                 {
                     DownloadProc(null);
                 }
@@ -118,7 +118,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
             if (!string.IsNullOrEmpty(DisplayPluginManager.Instance.CurrentDisplayPluginName))
             {
                 VidFromAlsarenDisplayChannel vidDisplayChannel = new VidFromAlsarenDisplayChannel(alsarenDisplayChannel);
-                DisplayPluginManager.Instance.CurrentDisplayPlugin.CreateIVidDisplayChannel(vidDisplayChannel);
+                (DisplayPluginManager.Instance.CurrentDisplayPlugin as IDisplayPlugin)?.CreateIVidDisplayChannel(vidDisplayChannel);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
         {
             if (!string.IsNullOrEmpty(DisplayPluginManager.Instance.CurrentDisplayPluginName))
             {
-                DisplayPluginManager.Instance.CurrentDisplayPlugin.CloseIVidDisplayChannel();
+                (DisplayPluginManager.Instance.CurrentDisplayPlugin as IDisplayPlugin)?.CloseIVidDisplayChannel();
             }
         }
 
@@ -187,7 +187,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                 OnDownloadProgressChanged(0);
                 var examRecord = _examRecordManager.SelectedExamRecord;
                 string path;
-                if (examRecord != null && examRecord.ExamDatasource != Protocol.Infrastructures.ExamDatasource.Remote)
+                if (examRecord != null && examRecord.ExamDatasource != Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.ExamDatasource.Remote)
                 {
                     path = System.IO.Path.Combine(_platformManager.AccountIdFolder, "ExamRecordData");
                     path = System.IO.Path.Combine(path, examRecord.Id);

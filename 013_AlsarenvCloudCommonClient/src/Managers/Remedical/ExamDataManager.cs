@@ -494,7 +494,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
 					this.SetLoadPreviewImagesSequenceExecutor(list4);
-					List<AIDiagnosisRecordInfo> aidiagnosisRecordInfos = examRecord.AIDiagnosisRecordInfos;
+					IList<AIDiagnosisRecordInfo> aidiagnosisRecordInfos = examRecord.AIDiagnosisRecordInfos;
 					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => (int)c.Status > 0))
 					{
 						this.UpdateAIDiagResults(this._examDatas);

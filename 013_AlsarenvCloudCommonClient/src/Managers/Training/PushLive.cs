@@ -4,6 +4,7 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Managers.Community;
+using PushMode = Alsaren.vCloud.Common.Client.Common.Interfaces.PushMode;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Training
 {

@@ -139,7 +139,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 // '|' is ignored.
                 var data = rawContent.Substring("VIDEO:".Length).Split('|');
                 var frameId = data[0];
-                return new VideoMessage(id, tableId, senderId, rawContent, frameId, time, false);
+                return new Interfaces.Data.VideoMessage(id, tableId, senderId, rawContent, frameId, time, false);
             }
 
             public override IChatMessage ParseSelfChatMessage(ReceiveMessageNotification notification)
@@ -151,7 +151,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 var time = notification.Time.ToLocalTime();
                 var data = rawContent.Substring("SENDSELFVIDEO:".Length).Split('|');
                 var frameId = data[0];
-                return new VideoMessage(id, tableId, senderId, rawContent, frameId, time, true);
+                return new Interfaces.Data.VideoMessage(id, tableId, senderId, rawContent, frameId, time, true);
             }
 
         }

@@ -14,6 +14,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Carotid;
 using Alsaren.vCloud.Common.Client.Managers.Remedical;
 using Alsaren.vCloud.Common.Storage;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Common.Storage.Upload;
 using Alsaren.vCloud.Protocol;
@@ -348,7 +349,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 serverRequest.LastName = patientInfo.LastName;
                 serverRequest.ExamId = examId;
                 serverRequest.WorkOrderId = workOrderId;
-                serverRequest.Birthday = patientInfo.Birthday;
+                serverRequest.Birthday = patientInfo.Birthday ?? default;
                 serverRequest.Gender = gender;
                 serverRequest.AccountId = _accountId;
                 serverRequest.PrelDiagnosis = prelDiagnosis;
@@ -448,10 +449,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             message.Id = string.Empty;
             message.PatientId = patientInfo.PatientId;
             message.FirstName = patientInfo.PatientName;
-            message.Birthday = patientInfo.Birthday;
-            message.IsMale = patientInfo.IsMale;
-            message.Height = patientInfo.Height;
-            message.Weight = patientInfo.Weight;
+            message.Birthday = patientInfo.Birthday ?? default;
+            message.IsMale = patientInfo.IsMale ?? default;
+            message.Height = patientInfo.Height ?? default;
+            message.Weight = patientInfo.Weight ?? default;
             message.Age = patientInfo.Age;
             return message;
         }
@@ -805,7 +806,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 PatientId = patientInfo.PatientId,
                 FirstName = patientInfo.FirstName,
                 LastName = patientInfo.LastName,
-                Birthday = patientInfo.Birthday?.ToLocalTime(),
+                Birthday = ((DateTime?)patientInfo.Birthday)?.ToLocalTime(),
                 IsMale = patientInfo.IsMale,
                 Height = patientInfo.Height,
                 Weight = patientInfo.Weight,

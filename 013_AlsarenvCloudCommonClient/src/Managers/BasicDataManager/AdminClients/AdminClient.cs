@@ -6,6 +6,7 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Initializers;
 using Alsaren.vCloud.Protocol.Messages;
+using Alsaren.vCloud.Protocol.Messages.Admin;
 using Alsaren.vCloud.Protocol.Messages.Admin.Login;
 using Alsaren.vCloud.Protocol.Messages.Client.Login;
 using Alsaren.vCloud.Protocol.Messages.Login;

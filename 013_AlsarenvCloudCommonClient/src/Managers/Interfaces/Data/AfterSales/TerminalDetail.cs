@@ -20,6 +20,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 
         public string Model { get; set; }
 
+        /// <summary>
+        /// Terminal type that patches are matched on (PatchInfo.TerminalType).
+        /// </summary>
+        public string Type { get; set; }
+
         public string AppVersion { get; set; }
 
         public string OsVersion { get; set; }

@@ -13,5 +13,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public OperationType Type { get; set; }
         public string BindingId { get; set; }
         public int Sort { get; set; }
+
+        /// <summary>
+        /// Takes the server's newer values of the same banner (same Id); the downloaded image data stays.
+        /// </summary>
+        public void UpdateData(BannerInfo other)
+        {
+            if (other == null)
+            {
+                return;
+            }
+            Name = other.Name;
+            CreateTime = other.CreateTime;
+            Type = other.Type;
+            BindingId = other.BindingId;
+            Sort = other.Sort;
+            Token = other.Token;
+            FirstImageToken = other.FirstImageToken;
+            IsVideo = other.IsVideo;
+        }
     }
 }

@@ -23,6 +23,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public string ExamResult { get; set; }
         public bool IsDisplayAnswer { get; set; }
         [CustomIgnore]
-        public List<SubjectInfo> Subjects { get; set; }
+        public IList<SubjectInfo> Subjects { get; set; }
     }
 }

@@ -15,8 +15,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public double Score { get; set; }
         public int Type { get; set; }
         [CustomIgnore]
-        public List<SubjectImageInfo> Images { get; set; }
+        public IList<SubjectImageInfo> Images { get; set; }
         [CustomIgnore]
-        public List<SubjectItemInfo> Items { get; set; }
+        public IList<SubjectItemInfo> Items { get; set; }
     }
 }

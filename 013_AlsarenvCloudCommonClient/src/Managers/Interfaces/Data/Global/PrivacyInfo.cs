@@ -14,5 +14,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Global
 
         [DataMember]
         public bool AgreePrivacyPolicy { get; set; }
+
+        /// <summary>
+        /// Writes this record as JSON to the file (PrivacyStorage; read back with JsonHelper.GetModelFromJsonFile).
+        /// </summary>
+        public void SaveToJsonFile(string filePath)
+        {
+            Alsaren.IUS.Common.Utilities.FileHelper.SaveToJsonFile(this, filePath);
+        }
     }
 }

@@ -29,6 +29,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
             Students = new List<CourseChatMember>();
         }
 
+        /// <summary>
+        /// A result with the chat table only (entering a class gives no course or students).
+        /// </summary>
+        public CourseInfo(CourseResult result, LocalChatTable chatTable) : this(result, chatTable, null, null)
+        {
+        }
+
         public CourseInfo(CourseResult result, LocalChatTable chatTable, LocalCourse course, IEnumerable<CourseChatMember> students)
         {
             this.CourseResult = result;

@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
@@ -15,13 +16,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             Description = GetMemberNameById(roomId,subscriberId);
         }
 
+        /// <summary>The member sends audio only (no frames are expected).</summary>
+        public bool OnlyAudio { get; }
+
         ~RemoteVideo()
         {
             Stop();
         }
         public override void Start(bool forceExecute = false)
         {
-            PlatformManager.LivePlayManager.RemoteVideoFrameArrived +=OnRemoteVideoFrameArrived;
+            // Frames come from the platform's live play manager when it offers them (IRemoteVideoFrameSource).
+            if (PlatformManager?.LivePlayManager is IRemoteVideoFrameSource source)
+            {
+                source.RemoteVideoFrameArrived += OnRemoteVideoFrameArrived;
+            }
         }
 
         protected virtual void OnRemoteVideoFrameArrived(object sender, RemoteVideoFrameData e)
@@ -34,9 +42,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         {
             if (!_stopped)
             {
-                if (PlatformManager != null && PlatformManager.LivePlayManager != null)
+                if (PlatformManager?.LivePlayManager is IRemoteVideoFrameSource source)
                 {
-                    PlatformManager.LivePlayManager.RemoteVideoFrameArrived-=OnRemoteVideoFrameArrived;
+                    source.RemoteVideoFrameArrived -= OnRemoteVideoFrameArrived;
                 }
                 _stopped = true;
             }

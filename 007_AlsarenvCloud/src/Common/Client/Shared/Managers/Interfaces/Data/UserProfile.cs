@@ -17,6 +17,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 
         public string Id { get; }
 
+        /// <summary>
+        /// An expert's working days (RemoteDiagnosis fills it from the expert's shifts); null for other users.
+        /// </summary>
+        public System.Collections.Generic.List<Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.WeekdayInfo> WeekdayInfos { get; set; }
+
         public UserProfile(string userName, string password, string id)
         {
             UserName = userName;

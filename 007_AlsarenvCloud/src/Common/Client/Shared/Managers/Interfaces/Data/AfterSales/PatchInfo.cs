@@ -27,6 +27,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
         public bool IsSonopost { get; set; }
 
         /// <summary>
+        /// Terminal type the patch is for, compared with TerminalDetail.Type (RemoteManagementManager). The patch
+        /// messages of this protocol do not carry it, so it is empty unless set.
+        /// </summary>
+        public string TerminalType { get; set; }
+
+        /// <summary>
+        /// The patch belongs to the current task (only such patches are offered for a terminal).
+        /// </summary>
+        public bool IsMatchTask { get; set; }
+
+        /// <summary>
         /// Describes a patch by its file token, so FilePath stays null.
         /// </summary>
         public PatchInfo(string id, string name, string minVersion, string maxVersion, string description, DateTime createTime, int size, string fileToken,bool isSonopost)

@@ -1,0 +1,23 @@
+using System;
+using Alsaren.vCloud.Protocol.Messages.Common;
+
+namespace Alsaren.vCloud.Protocol.Messages.Admin
+{
+    /// <summary>
+    /// Result codes of the admin requests the client's admin managers check (added for issue 6 by the client helper,
+    /// from 013's AdminClient / UserManager; protocol helper: adopt or move). ResultCode.Success is the common OK code;
+    /// ACR's failures take codes from their own range below the client CCR codes.
+    /// </summary>
+    public static class ResultCode
+    {
+        public const int Success = OKResult.Code;
+    }
+
+    public static class ACR
+    {
+        private const int Base = Int32.MinValue + 0x10000;
+
+        /// <summary>The user cannot be changed while assigned to a class.</summary>
+        public static ErrorResult UserHasAssignedToClass { get; } = new ErrorResult(Base + 1, "The user has been assigned to a class.");
+    }
+}
