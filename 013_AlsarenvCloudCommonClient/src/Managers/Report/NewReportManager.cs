@@ -216,7 +216,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 List<ExamData> examDatas = _examDataManager.ExamDatas.ToList();
                 if (examDatas.Count == 0)
                 {
-                    examDatas = _examDataManager.GetExamDatasByExamRecordId(examRecord.Id);
+                    examDatas = _examDataManager.GetExamDatasByExamRecordId(examRecord.Id).ToList();
                 }
                 if (examDatas.All(d => d.ExamRecordId != examRecord.Id))
                 {
@@ -270,7 +270,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 List<ExamData> examDatas = _examDataManager.ExamDatas.ToList();
                 if (examDatas.Count == 0)
                 {
-                    examDatas = _examDataManager.GetExamDatasByExamRecordId(examRecord.Id);
+                    examDatas = _examDataManager.GetExamDatasByExamRecordId(examRecord.Id).ToList();
                 }
 
                 if (examDatas.All(d => d.ExamRecordId != examRecord.Id))

@@ -386,6 +386,12 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         /// 远程会诊病人描述（从用户信息模块中添加）
         /// </summary>
         public static ElementTag DescriptionOfRemoteConsultationPatients = new ElementTag("D3C0A6E1-52B4-4F7A-9E21-7A4C2B9F1E63", "DescriptionOfRemoteConsultationPatients", true, ElementTagType.General);
+        // Tags the client logic (013) reads; ids made for this solution (uuid5 of the tag name).
+        public static ElementTag ScanPhysician = new ElementTag("478ae00e-c233-5f53-b97f-0f9a64238625", "ScanPhysician", true, ElementTagType.General);
+        public static ElementTag DigitalSignature = new ElementTag("17bb881b-7292-559f-aac3-9e92be5268ce", "DigitalSignature", true, ElementTagType.General);
+        public static ElementTag ApplyForHospital = new ElementTag("00f3f6fa-bbc1-505b-a187-b8720dbdadbf", "ApplyForHospital", true, ElementTagType.General);
+        public static ElementTag ConsultationHospital = new ElementTag("6b5c0909-3485-5f43-9ddf-54163068e26a", "ConsultationHospital", true, ElementTagType.General);
+        public static ElementTag EditReporttime = new ElementTag("62171ed8-55d3-53c9-9f8c-931218fb8d92", "EditReporttime", true, ElementTagType.General);
 
         /// <summary>
         /// The normal-value tips of the report (text, read from the report JSON).

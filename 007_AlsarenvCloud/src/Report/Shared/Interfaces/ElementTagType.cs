@@ -15,6 +15,8 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         [EnumMember()]
         TermAttribute,
         [EnumMember()]
-        Report
+        Report,
+        // Members the client logic (013) uses.
+        Item,
     }
 }

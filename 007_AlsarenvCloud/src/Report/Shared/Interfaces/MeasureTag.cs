@@ -69,6 +69,13 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         [DataMember]
         public string Output { get; set; }
 
+        // Members the client logic (013) copies to and from ReportMeasrueElementValueMessage.
+        public string CalculationId { get; set; }
+
+        public string MatchId { get; set; }
+
+        public string OutputV2 { get; set; }
+
         /// <summary>
         /// /获取或设置测量的单位
         /// </summary>

@@ -588,6 +588,10 @@ namespace Alsaren.vCloud.Report.Shared.Models
         [DataMember]
         public double PixelLength { get; set; }
 
+        /// <summary>The image could not be downloaded (the client's report managers skip it).</summary>
+        [IgnoreDataMember]
+        public bool DownLoadFail { get; set; }
+
         #endregion
     }
 }
