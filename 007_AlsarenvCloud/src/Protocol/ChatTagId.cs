@@ -86,5 +86,8 @@ namespace Alsaren.vCloud.Protocol
 
         // Tags of the newer client messages (the client layer's requests, replies and notifications).
         NickName,
+        ChangeStudentSpeakingState,
+        MemberIdsItem,
+        MemberIds,
     }
 }

@@ -3,7 +3,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Admin
     /// <summary>
     /// Explicit values 0 to 8 fix each category code; the enum is internal to this assembly.
     /// </summary>
-    enum DuplicatedNameCategory
+    public enum DuplicatedNameCategory
     {
         Admin = 0,
         Feature = 1,

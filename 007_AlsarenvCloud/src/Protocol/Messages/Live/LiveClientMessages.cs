@@ -176,7 +176,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Live
         public int TerminalIntegerRoomId { get; set; }
 
         [MessageMember(LiveVideoTagId.State)]
-        public int State { get; set; }
+        public LiveStates State { get; set; }
 
         [MessageMember(LiveVideoTagId.TerminalLiveEnabled)]
         public bool TerminalLiveEnabled { get; set; }

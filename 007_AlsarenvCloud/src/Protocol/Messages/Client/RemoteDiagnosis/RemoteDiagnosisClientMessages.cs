@@ -1199,6 +1199,33 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
     }
 
     /// <summary>
+    /// push consultation image notification2.
+    /// </summary>
+    [MessageClass(RemoteDiagnosisTagsId.PushConsultationImageNotification2)]
+    public class PushConsultationImageNotification2 : DictionaryMessage
+    {
+        [MessageMember(RemoteDiagnosisTagsId.ConsultationRecordId)]
+        public string ConsultationRecordId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageId)]
+        public string ImageId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageType)]
+        public string ImageType { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageData)]
+        public byte[] ImageData { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageUploader)]
+        public string ImageUploader { get; set; }
+
+        public static PushConsultationImageNotification2 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<PushConsultationImageNotification2>(message);
+        }
+    }
+
+    /// <summary>
     /// Notification: reject emergency consultation.
     /// </summary>
     [MessageClass(RemoteDiagnosisTagsId.RejectEmergencyConsultationNotification)]

@@ -146,6 +146,30 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     }
 
     /// <summary>
+    /// new add report request4.
+    /// </summary>
+    [MessageClass(ReportTagId.NewAddReportRequest4)]
+    internal class NewAddReportRequest4 : ClientRequestMessage
+    {
+        [MessageMember(ReportTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(ReportTagId.NewAddReportRequest4TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        [MessageMember(ReportTagId.NewReportInfoMessage4)]
+        public Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage4 ReportInfo { get; set; }
+
+        [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
+        public List<string> TagCodeList { get; set; }
+
+        public static NewAddReportRequest4 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<NewAddReportRequest4>(message);
+        }
+    }
+
+    /// <summary>
     /// new get reports request4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsRequest4)]

@@ -67,8 +67,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
     [MessageClass(RemedicalTagId.QualityControlMessage2)]
     public class QualityControlMessage2 : DictionaryMessage
     {
-        [MessageMember(RemedicalTagId.QualityControlMessage2Score)]
-        public int Score { get; set; }
+        [MessageMember(RemedicalTagId.Score)]
+        public double Score { get; set; }
 
         [MessageMember(RemedicalTagId.ControlPersonId)]
         public string ControlPersonId { get; set; }
