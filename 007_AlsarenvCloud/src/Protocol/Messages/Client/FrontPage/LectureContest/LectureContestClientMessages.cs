@@ -520,8 +520,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.CreateTime)]
         public DateTime CreateTime { get; set; }
 
-        [MessageMember(FrontPageTagId.Subjects)]
-        public string Subjects { get; set; }
+        [MessageListMember(FrontPageTagId.Subjects, FrontPageTagId.SubjectInfoMessage)]
+        public List<SubjectInfoMessage> Subjects { get; set; }
 
         [MessageMember(FrontPageTagId.HasPassScore)]
         public bool HasPassScore { get; set; }
@@ -772,8 +772,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     [MessageClass(FrontPageTagId.FindLectureContestMsgPagedListResult)]
     public class FindLectureContestMsgPagedListResult : DictionaryMessage
     {
-        [MessageMember(FrontPageTagId.LectureContestMsgInfos)]
-        public string LectureContestMsgInfos { get; set; }
+        [MessageListMember(FrontPageTagId.LectureContestMsgInfos, FrontPageTagId.LectureContestMsgInfoMessage)]
+        public List<LectureContestMsgInfoMessage> LectureContestMsgInfos { get; set; }
 
         [MessageMember(FrontPageTagId.TotalCount)]
         public int TotalCount { get; set; }
@@ -956,6 +956,30 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
     }
 
     /// <summary>
+    /// Item: lecture contest msg info.
+    /// </summary>
+    [MessageClass(FrontPageTagId.LectureContestMsgInfoMessage)]
+    public class LectureContestMsgInfoMessage : DictionaryMessage
+    {
+        [MessageMember(FrontPageTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(FrontPageTagId.UserName)]
+        public string UserName { get; set; }
+
+        [MessageMember(FrontPageTagId.CreateTime)]
+        public DateTime CreateTime { get; set; }
+
+        [MessageMember(FrontPageTagId.Content)]
+        public string Content { get; set; }
+
+        public static LectureContestMsgInfoMessage Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<LectureContestMsgInfoMessage>(message);
+        }
+    }
+
+    /// <summary>
     /// Item: lecture contest scoring info.
     /// </summary>
     [MessageClass(FrontPageTagId.LectureContestScoringInfoMessage)]
@@ -1048,8 +1072,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.SubjectId)]
         public string SubjectId { get; set; }
 
-        [MessageMember(FrontPageTagId.Indexes)]
-        public string Indexes { get; set; }
+        [MessageListMember(FrontPageTagId.Indexes, FrontPageTagId.IndexesItem)]
+        public List<int> Indexes { get; set; }
 
         public static SubjectAnswerInfoMessage Convert(Message message)
         {
@@ -1123,8 +1147,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest
         [MessageMember(FrontPageTagId.Id)]
         public string Id { get; set; }
 
-        [MessageListMember(FrontPageTagId.ScoreItems, TeachingTagId.ScoreItemMessage)]
-        public List<Alsaren.vCloud.Protocol.Messages.Client.Teaching.ScoreItemMessage> ScoreItems { get; set; }
+        [MessageListMember(FrontPageTagId.ScoreItems, FrontPageTagId.LectureContestEntryScoreItemMessage)]
+        public List<LectureContestEntryScoreItemMessage> ScoreItems { get; set; }
 
         public static SubmitLectureContestEntryScoresRequest Convert(Message message)
         {

@@ -64,8 +64,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
         [MessageMember(RemedicalTagId.PatientId)]
         public string PatientId { get; set; }
 
-        [MessageMember(RemedicalTagId.RecordDatas)]
-        public string RecordDatas { get; set; }
+        [MessageListMember(RemedicalTagId.RecordDatas, RemedicalTagId.RecordDataBaseMessage)]
+        public List<RecordDataBaseMessage> RecordDatas { get; set; }
 
         public static AddUserRecordRequest Convert(Message message)
         {
