@@ -29,7 +29,7 @@ namespace Stubs.Host.Mobile
         /// </summary>
         public static void Launch(UiLoop loop, string dataFolder)
         {
-            loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
+            loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
             HintMessageIndicator.Shown += message => TextScreen.Status = message;
             Task.Run(() =>
             {
