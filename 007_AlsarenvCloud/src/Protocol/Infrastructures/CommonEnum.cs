@@ -724,6 +724,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Completed,
         Doing,
         Fail,
+        Faild,
         InProcess,
         Inprogress,
         Runniing,

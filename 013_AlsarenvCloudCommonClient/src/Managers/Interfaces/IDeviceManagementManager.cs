@@ -21,12 +21,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// <summary>
         /// Returns the resulting terminal status instead of a plain success flag.
         /// </summary>
-        Task<TerminalStatus> Update(NewTerminalModel terminalViewModel);
+        Task<BasicDataManager.AdminClients.TerminalStatus> Update(NewTerminalModel terminalViewModel);
 
         bool ResetPassword(string id, string newPassword);
         /// <summary>
         /// 终端在线情况更改
         /// </summary>
-        event EventHandler<TerminalInfo> TerminalInfoUpdated;
+        event EventHandler<Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.TerminalInfo> TerminalInfoUpdated;
     }
 }

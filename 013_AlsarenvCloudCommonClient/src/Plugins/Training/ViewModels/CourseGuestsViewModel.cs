@@ -8,6 +8,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
+using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
@@ -180,7 +181,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             this.IsBusy = true;
             try
             {
-                AccountDetail[] items = await this._trainingManager.FindCourseGuestAsync(this._courseId);
+                var items = await this._trainingManager.FindCourseGuestAsync(this._courseId);
                 foreach (AccountDetail item in items)
                 {
                     this.Guests.Add(item);

@@ -139,13 +139,13 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.ExpertInfo)]
         public ExpertInfoMessage ExpertInfo { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.TerminalInfo)]
+        [MessageMember(AdminTagId.TerminalMessage)]
         public Alsaren.vCloud.Protocol.Messages.Admin.TerminalMessage TerminalInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.Id)]
         public string Id { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.PatientInfo)]
+        [MessageMember(RemoteDiagnosisTagsId.ConsultationPatientInfoMessage)]
         public AppointmentPatientInfoMessage PatientInfo { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.PrimaryHospitalName)]
@@ -760,7 +760,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         [MessageMember(RemoteDiagnosisTagsId.PageSize)]
         public int PageSize { get; set; }
 
-        [MessageMember(RemoteDiagnosisTagsId.Filter)]
+        [MessageMember(RemoteDiagnosisTagsId.AppointmentsFilterMessage)]
         public AppointmentsFilterMessage Filter { get; set; }
 
         [MessageMember(RemoteDiagnosisTagsId.FollowUpVisitStatus)]
@@ -1195,6 +1195,33 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         public static OpenVideoUserRequest Convert(Message message)
         {
             return DictionaryMessage.ConvertToMessage<OpenVideoUserRequest>(message);
+        }
+    }
+
+    /// <summary>
+    /// push consultation image notification2.
+    /// </summary>
+    [MessageClass(RemoteDiagnosisTagsId.PushConsultationImageNotification2)]
+    public class PushConsultationImageNotification2 : DictionaryMessage
+    {
+        [MessageMember(RemoteDiagnosisTagsId.ConsultationRecordId)]
+        public string ConsultationRecordId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageId)]
+        public string ImageId { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageType)]
+        public string ImageType { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageData)]
+        public byte[] ImageData { get; set; }
+
+        [MessageMember(RemoteDiagnosisTagsId.ImageUploader)]
+        public string ImageUploader { get; set; }
+
+        public static PushConsultationImageNotification2 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<PushConsultationImageNotification2>(message);
         }
     }
 

@@ -146,6 +146,30 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     }
 
     /// <summary>
+    /// new add report request4.
+    /// </summary>
+    [MessageClass(ReportTagId.NewAddReportRequest4)]
+    internal class NewAddReportRequest4 : ClientRequestMessage
+    {
+        [MessageMember(ReportTagId.UserId)]
+        public string UserId { get; set; }
+
+        [MessageMember(ReportTagId.NewAddReportRequest4TerminalRecordId)]
+        public string TerminalRecordId { get; set; }
+
+        [MessageMember(ReportTagId.NewReportInfoMessage4)]
+        public Alsaren.vCloud.Protocol.Messages.Report.NewReportInfoMessage4 ReportInfo { get; set; }
+
+        [MessageListMember(ReportTagId.TagCodeList, ReportTagId.TagCodeListItem)]
+        public List<string> TagCodeList { get; set; }
+
+        public static NewAddReportRequest4 Convert(Message message)
+        {
+            return DictionaryMessage.ConvertToMessage<NewAddReportRequest4>(message);
+        }
+    }
+
+    /// <summary>
     /// new get reports request4.
     /// </summary>
     [MessageClass(ReportTagId.NewGetReportsRequest4)]
@@ -232,10 +256,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.ReportMeasrueElementValueMessage)]
     internal class ReportMeasrueElementValueMessage : DictionaryMessage
     {
-        [MessageMember(ReportTagId.MeasureTag)]
+        [MessageMember(ReportTagId.ReportMeasureTagMessage)]
         public ReportMeasureTagMessage MeasureTag { get; set; }
 
-        [MessageMember(ReportTagId.ElementValue)]
+        [MessageMember(ReportTagId.ReporTextElementValueMessage)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportTextElementValueMessage ElementValue { get; set; }
 
         public static ReportMeasrueElementValueMessage Convert(Message message)
@@ -250,7 +274,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.Reports
     [MessageClass(ReportTagId.ReportMeasureElementMessage)]
     internal class ReportMeasureElementMessage : DictionaryMessage
     {
-        [MessageMember(ReportTagId.ElementTag)]
+        [MessageMember(ReportTagId.ReportElementTag)]
         public Alsaren.vCloud.Protocol.Messages.Report.ReportElementTagMessage ElementTag { get; set; }
 
         [MessageListMember(ReportTagId.ReportElementValues, ReportTagId.ReportMeasrueElementValueMessage)]

@@ -141,12 +141,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             SearchViewModel.PropertyChanged += OnPropertyChanged;
 
             ShowMobileContactCommand = new ButtonCommand(OnShowMobileContact, string.Empty);
-            AddFriendCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyFriend), CanAddCommandExecuted);
-            AddGroupCommand = new ButtonCommand(OnApplyAsync, nameof(Language.Translators.ApplyGroup), CanAddCommandExecuted);
+            AddFriendCommand = new ButtonCommand(OnApplyAsync, "ApplyFriend", CanAddCommandExecuted);
+            AddGroupCommand = new ButtonCommand(OnApplyAsync, "ApplyGroup", CanAddCommandExecuted);
             ClearVerifyMessageCommand = new RelayCommand(() => SendVerifyMessage = null);
-            SendMessageCommand = new ButtonCommand(OnSendMessage, nameof(Language.Translators.SendMessage));
+            SendMessageCommand = new ButtonCommand(OnSendMessage, "SendMessage");
            // Uses the SendMessage label, the same as SendMessageCommand.
-           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, nameof(Language.Translators.SendMessage));
+           StartGroupChatCommand = new ButtonCommand(OnStartGroupChat, "SendMessage");
             var accountManager = AppManager.Instance.GetManager<IAccountManager>();
             string accountName = accountManager.CurrentAccountDetail.DisplayName;
 
@@ -316,7 +316,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 ApplyResultInfo result;
                 // Null becomes an empty note, and line breaks become spaces so the note is sent as
                 // a single line.
-                string verifyMessage = (_sendVerifyMessage ?? string.Empty).Replace(System.Environment.NewLine, " ");
+                string verifyMessage = (_sendVerifyMessage ?? string.Empty).Replace(global::System.Environment.NewLine, " ");
 
                 if (SelectedAddress is GroupAddressViewModel)
                 {

@@ -221,9 +221,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public ExamDataGroupViewModel()
         {
-            ExamDatas = new System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
-            ChildGroups = new System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel>();
-            SelectExamDataGroupCommand = new Shared.Common.Commands.RelayCommand(OnSelectExamDataGroupCommand);
+            ExamDatas = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
+            ChildGroups = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataChildGroupViewModel>();
+            SelectExamDataGroupCommand = new Common.Commands.RelayCommand(OnSelectExamDataGroupCommand);
         }
 
         public void AddExamData(ExamDataViewModel examDataViewModel)

@@ -25,6 +25,7 @@ using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 using Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 {
@@ -227,6 +228,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         #region Constructors
 
+        /// <summary>Whether the edited report came from the server rather than this device.</summary>
+        public bool IsRemote { get; }
+
+        public NewReportEditorPageViewModel(ExamRecord examRecord, ReportInfo reportInfo, bool isRemote)
+            : this(examRecord, reportInfo)
+        {
+            IsRemote = isRemote;
+        }
+
         public NewReportEditorPageViewModel(ExamRecord examRecord, ReportInfo reportInfo = null)
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
@@ -239,7 +249,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
             // The parameter is read before anything else. It may be null, so the AI check below
             // tests it for null before reading Value.
-            var boolParameter = _systemManager.GetParameter<IUS.Common.Setting.Shared.ConfigModel.Parameters.BoolParameter>("AIDiagnosis");
+            var boolParameter = _systemManager.GetParameter<IUS.Common.Setting.ConfigModel.Parameters.BoolParameter>("AIDiagnosis");
 
             _termManager.SelectedTemplateChanged += OnSelectedTemplateChanged;
             _termManager.SelectTermCompleted += OnSelectTermCompleted;
@@ -492,7 +502,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         public async Task UpdateRemoteImages()
         {
-            await _reportManager.UpdateRemoteImagesAsync(ReportInfo);
+            await _reportManager.UpdateRemoteImagesAsync(ReportInfo, null);
         }
 
         private async void Commit(object obj)
@@ -607,8 +617,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         {
             long freeSpace = 0;
             str_HardDiskName = str_HardDiskName + @":\";
-            System.IO.DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
-            foreach (System.IO.DriveInfo drive in drives)
+            global::System.IO.DriveInfo[] drives = global::System.IO.DriveInfo.GetDrives();
+            foreach (global::System.IO.DriveInfo drive in drives)
             {
                 // Drive names are compared case-insensitively, for example "c" becomes "C:\". If
                 // no drive matches, 0 is returned, which triggers the warning.
