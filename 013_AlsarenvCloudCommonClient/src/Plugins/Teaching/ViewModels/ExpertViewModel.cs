@@ -36,6 +36,22 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
         #region Properties
 
+        private bool _isShowClass;
+
+        /// <summary>Whether the class picker shows (follows ITeachingManager.ShowClassChanged).</summary>
+        public bool IsShowClass
+        {
+            get { return _isShowClass; }
+            set
+            {
+                if (_isShowClass != value)
+                {
+                    _isShowClass = value;
+                    OnPropertyChanged(() => IsShowClass);
+                }
+            }
+        }
+
         public ObservableCollection<ClassOptionViewModel> Classes { get; }
 
         public ClassOptionViewModel SelectedClass
@@ -129,7 +145,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             trainingAssessmentVideoManageViewModel.MineViewModel.PurchasedButton = new ButtonCommand(OnClickMyPurchased);
             trainingAssessmentVideoManageViewModel.MineViewModel.PostedButton = new ButtonCommand(OnClickIPostedVideos);
             trainingAssessmentVideoManageViewModel.MineViewModel.MyIncomeButton = new ButtonCommand(OncLickMyIncome);
-            teachingManager.ShowClassChanged += OnShowClassChanged;
+            TeachingManager.ShowClassChanged += OnShowClassChanged;
             InitData();
         }
 
@@ -152,7 +168,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             trainingAssessmentVideoManageViewModel.MineViewModel.PurchasedViewModel.VisibilityOfPurchase = true;
 
             trainingAssessmentVideoManageViewModel.MineViewModel.IPurchased = true;
-            teachingManager.IsShowClass = false;
+            TeachingManager.IsShowClass = false;
         }
         private void OnClickIPostedVideos(object obj)
         {
@@ -161,7 +177,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             trainingAssessmentVideoManageViewModel.MineViewModel.PurchasedViewModel.VisibilityOfPurchase = false;
 
             trainingAssessmentVideoManageViewModel.MineViewModel.IPostedVideo = true;
-            teachingManager.IsShowClass = true;
+            TeachingManager.IsShowClass = true;
         }
         public void OncLickMyIncome(object obj)
         {
@@ -170,7 +186,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             trainingAssessmentVideoManageViewModel.MineViewModel.PurchasedViewModel.VisibilityOfPurchase = false;
 
             trainingAssessmentVideoManageViewModel.MineViewModel.MyIncome = true;
-            teachingManager.IsShowClass = false;
+            TeachingManager.IsShowClass = false;
         }
 
         #endregion
@@ -216,7 +232,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             // posted videos.
             if (SelectedTabItem is TeachingWonderfulCaseSharingViewModel || SelectedTabItem is TrainingAssessmentVideoManageViewModel a && a.Mine && !a.MineViewModel.IPostedVideo)
             {
-                teachingManager.IsShowClass = false;
+                TeachingManager.IsShowClass = false;
             }
             else
             {

@@ -80,7 +80,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                         All = false;
                         // Mine does not go through OnRefresh; it loads through the purchased tab
                         // of MineViewModel instead.
-                        if (value) { MineViewModel.PurchasedButton.Execute();  };
+                        if (value) { MineViewModel.PurchasedButton.Execute(null);  };
                     }
                     else if (_Hottest || _All)
                     {
