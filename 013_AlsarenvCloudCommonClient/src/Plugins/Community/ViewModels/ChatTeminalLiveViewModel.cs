@@ -104,6 +104,29 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// Asking for the terminal already playing does nothing, so repeated taps do not restart
         /// the feed.
         /// </summary>
+        /// <summary>
+        /// Resumes a terminal live handed over by the RTC chat manager (from 007S's copy, which the taken
+        /// ChatLiveTalkingViewModel calls). It blocks the calling thread, so it is not for the UI thread.
+        /// </summary>
+        public void ReloadPlayLiveFromRtcTerminalLive()
+        {
+            var rtcChatManager = AppManager.Instance.GetManager<IRtcChatLiveManager>();
+            var terminalInfo = rtcChatManager.TerminalInfo;
+            var messageId = rtcChatManager.TerminalLiveMessageId;
+            if (terminalInfo == null || messageId == null || _currentTerminalId == terminalInfo.Id)
+                return;
+            IsVisible = true;
+            _currentTerminalId = terminalInfo.Id;
+            var result = _liveUsManager.UltrasonicMachineLive.RequestLive(terminalInfo, FeatureSource.Chat, messageId, "", false, false);
+            if (result != null)
+            {
+                UsDualChannelPlayer = new UsDualChannelPlayerViewModel(result, null, false);
+            }
+            // The handoff data is cleared even when the request failed, so the same live is never replayed.
+            rtcChatManager.TerminalInfo = null;
+            rtcChatManager.TerminalLiveMessageId = string.Empty;
+        }
+
         public async Task PlayLive(ILiveMessageViewModel viewModel, string messageId)
         {
             if (_currentTerminalId == viewModel.TerminalId)

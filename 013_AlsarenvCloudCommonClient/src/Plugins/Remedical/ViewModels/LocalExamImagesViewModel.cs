@@ -16,6 +16,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
     using vCloud.Common.Client.Managers.Interfaces.Data;
     using vCloud.Common.Client.Managers.Interfaces.Page;
     using AppManager = vCloud.Common.Client.Managers.AppManager;
+    using RelayCommand = vCloud.Common.Client.Common.Commands.RelayCommand;
 
     /// <summary>
     /// Display the local exam images from ultrasonic and pacs
@@ -99,6 +100,28 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 // dialog or the delete shows that message.
                 this._uiManager.ShowHintMessage("ExportLocalImageFailed");
                 Logger.WriteLineError($@"Delete local image failed:{ex}");
+            }
+        }
+
+        /// <summary>
+        /// Exports the selected images to the device's album.
+        /// </summary>
+        private void OnSaveCommand(object obj)
+        {
+            try
+            {
+                if (this.ValidateData())
+                {
+                    var selected = this.Images.Where(c => c.IsSelected).Select(d => d.Id).ToList();
+                    var saved = this._localExamImages.Where(x => selected.Contains(x.Id)).ToList()
+                        .All(x => this._platformManager.ImageHelper.StoreImageToLocal(x.ImageBytes));
+                    this._uiManager.ShowHintMessage(saved ? "SaveImageSuccess" : "ExportLocalImageFailed");
+                }
+            }
+            catch (Exception ex)
+            {
+                this._uiManager.ShowHintMessage("ExportLocalImageFailed");
+                Logger.WriteLineError($@"Export local image failed:{ex}");
             }
         }
 

@@ -15,6 +15,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
     using vCloud.Common.Client.Managers.Interfaces.Data;
     using vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
     using AppManager = vCloud.Common.Client.Managers.AppManager;
+    using RelayCommand = vCloud.Common.Client.Common.Commands.RelayCommand;
 
     public class LocalRemedicalImagesViewModel : ViewModel
     {

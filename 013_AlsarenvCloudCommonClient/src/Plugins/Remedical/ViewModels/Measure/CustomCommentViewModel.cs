@@ -3,6 +3,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
     using global::System;
     using global::System.Windows.Input;
     using Alsaren.IUS.Common.Client.ViewModels;
+    using Alsaren.vCloud.Common.Client.Common.Commands;
 
     /// <summary>
     /// 自定義留言的ViewModel

@@ -190,7 +190,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     var rtcChatLiveManager = AppManager.Instance.GetManager<IRtcChatLiveManager>();
                     // More than one local or remote video means a call is already open on PC. The
                     // first entry decides whether the hint says voice or video.
-                    var chatVideos = rtcChatLiveManager.ChatVideos.Where(v => v is LocalVideo || v is RemoteVideo).ToList();
+                    var chatVideos = rtcChatLiveManager.ChatVideos.Where(v => !(v is RtmpTerminalVideo)).ToList(); // the members' videos, not the terminal's
                     if (chatVideos.Count > 1)
                     {
                         var chatVideo = chatVideos.FirstOrDefault();
@@ -236,20 +236,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 _prveEndTime = DateTime.Now;
                 if (isNewLiveProtocolMode && this._vCloudClientManager.NetworkType == ServerNetWork.Public)
                 {
-                    var viewModel = new ChatInitiatorPageViewModel(this._localChatTable.Id, _targetMember?.MemberId,
-                        _targetMember?.MemberName, _targetMember?.DisplaySmallAvatar, liveTalkingMode);
-
-                    // The page is shown, and RealTimeVideoSuccess raised, only from inside this
-                    // callback that RequestChat is given.
-                    await viewModel.RequestChat(async () =>
+                    // 013's initiator page sends the chat request itself when it is made.
+                    var viewModel = new ChatInitiatorPageViewModel(this._localChatTable, liveTalkingMode, FeatureSource.ChatPage);
+                    await this._uiManager.ShowPageAsync<IChatInitiatorPageViewModel>(viewModel);
+                    if (liveTalkingMode == LiveTalkingMode.Video)
                     {
-                        await this._uiManager.ShowPageAsync<IChatInitiatorPageViewModel>(viewModel);
-
-                        if (liveTalkingMode == LiveTalkingMode.Video)
-                        {
-                            this.RealTimeVideoSuccess?.Invoke(this, EventArgs.Empty);
-                        }
-                    });
+                        this.RealTimeVideoSuccess?.Invoke(this, EventArgs.Empty);
+                    }
                 }
                 else
                 {
