@@ -1231,7 +1231,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             // The state is set to Started and the chat page is shown on the main dispatcher,
             // because the notification may arrive on another thread.
             this._remoteDiagnosisManager.IsExpert = true;
-            var chatTableAppointmentPrageViewModel = new ChatTableAppointmentPageViewModel(this._localChatTable, this.ConsultationRecord.Id, this.ConsultationRecord.TerminalInfo.Id, isExport: true, this._localChatTable.Id, isCurrentConsultation: true, e.SubscriberId);
+            var chatTableAppointmentPrageViewModel = new ChatTableAppointmentPageViewModel(this._localChatTable, this.ConsultationRecord.Id, this.ConsultationRecord.TerminalInfo.Id, isExpert: true, this._localChatTable.Id, isCurrentConsultation: true, e.SubscriberId);
             this._platformManager.MainDispatcher.Invoke(async () =>
             {
                 try

@@ -631,7 +631,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     if (await _smallClassTrainingManager.CreateTrainingMeetingRoomAsync(CurrentCourse?.Id,
                             IsShareCamera))
                     {
-                        TrainingCourseResult startCourseResult =
+                        CourseStartedInfo startCourseResult =
                             await _smallClassTrainingManager.Training.StartCourseAsync(CurrentCourse.Id,
                                 ChannelDescription.Live);
                         // If the server does not return Success, the room stays created but the UI

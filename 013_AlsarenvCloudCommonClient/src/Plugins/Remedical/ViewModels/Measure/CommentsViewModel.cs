@@ -220,7 +220,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
                 {
                     // Created means the shape was never placed, so it is removed; otherwise it
                     // stays on the image and is only released as current.
-                    if (shape.State == DrawingShapeState.Start)
+                    if (shape.State == TextShapeState.Create)
                     {
                         DrawManager.Undo<ITextShape>();
                     }
@@ -324,7 +324,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             ITextShape shape = DrawManager.CurrentShape as ITextShape;
             if (shape != null)
             {
-                if (shape.State == DrawingShapeState.Start)
+                if (shape.State == TextShapeState.Create)
                 {
                     if (isCreateNewShape)
                     {

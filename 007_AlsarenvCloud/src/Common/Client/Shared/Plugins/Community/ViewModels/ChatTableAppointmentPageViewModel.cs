@@ -5,6 +5,8 @@ using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
@@ -53,8 +55,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 }
             }
         }
-        public ChatTableAppointmentPageViewModel(LocalChatTable chatTable,string consultationId, string terminalId, bool isExpert, bool sendTextAlwaysShow = false) : base(chatTable, true, sendTextAlwaysShow)
+        public string ConsultationId => _consultationId;
+
+        /// <summary>The meeting room of the consultation.</summary>
+        public string RoomId { get; }
+
+        /// <summary>Whether the page shows the consultation running now.</summary>
+        public bool IsCurrentConsultation { get; }
+
+        public ChatTableAppointmentPageViewModel(LocalChatTable chatTable, string consultationId, string terminalId, bool isExpert,
+            string roomId = null, bool isCurrentConsultation = false, string linstenerId = null) : base(chatTable, true, false, linstenerId)
         {
+            RoomId = roomId;
+            IsCurrentConsultation = isCurrentConsultation;
             // Starts true so that leaving during a live call asks the user first. A finished
             // consultation sets it to false so the room can close without prompting.
             _needShowConfirmMessage = true;
@@ -113,9 +126,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                  {
                      // Skips the request when this terminal is already the one living, so
                      // reopening the same table does not start a second live session.
-                     if (_rtcChatLiveManager.GetLivingTerminalId() != terminalId)
+                     if (_rtcChatLiveManager.TerminalInfo?.Id != terminalId)
                      {
-                         _rtcChatLiveManager.RequestTerminalLive(tableId, terminalId);
+                         _rtcChatLiveManager.RequestTerminalLive(tableId, terminalId, string.Empty);
                      }
                  }
                  catch (Exception e)
@@ -132,7 +145,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// </summary>
         private void OnSelectedConsultationRecordChanged(object sender, AppointmentExamRecodViewModel e)
         {
-            var terminalChat = ChatTablePageViewModel.RTCChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == _terminalId);
+            var terminalChat = ChatTablePageViewModel.ChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == _terminalId);
             if (terminalChat != null)
             {
                 terminalChat.ClearInteractiveBoard();
@@ -142,14 +155,16 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// <summary>
         /// Returns false only when the user declines the confirm box. Every other path disposes
         /// this instance and returns true, including the path where an exception was logged.
+        /// callEnded: the call is already over, so nothing is asked; needConfirm: ask before leaving a live call.
         /// </summary>
-        public async Task<bool> CloseAsync()
+        public async Task<bool> CloseAsync(bool callEnded = false, bool needConfirm = true)
         {
             try
             {
+                _needShowConfirmMessage &= !callEnded && needConfirm;
                 // Only local or remote videos count as an active call. A terminal feed alone never
                 // triggers the prompt.
-                if (_needShowConfirmMessage && _rtcChatLiveManager.ChatVideos.Any(c => c is LocalVideo || c is RemoteVideo))
+                if (_needShowConfirmMessage && _rtcChatLiveManager.ChatVideos.Any(c => !(c is RtmpTerminalVideo)))
                 {
                     var result = MessageBoxResult.No;
                     result = _uiManager.ShowMessageBox(@"Warning","ChangeChatTableConfirmMsg",MessageBoxButtonEnum.YesNo);
@@ -162,9 +177,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                         {
                             await _remoteDiagnosisManager.UpdateSelectedConsultationRecordStateAsync(ConsultationState.WaitForReportUpload);
                         }
-                        // Switches tabs before Dispose, while RTCChatRoomViewModel is still
+                        // Switches tables before Dispose, while ChatRoomViewModel is still
                         // usable.
-                        await ChatTablePageViewModel.RTCChatRoomViewModel.SwitchToOtherTabs();
+                        ChatTablePageViewModel.ChatRoomViewModel?.SwitchTable();
                         Dispose();
                         return true;
                     }
@@ -242,10 +257,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 // the removals are handled.
                 if (e.RemovedItems != null && e.RemovedItems.Count() > 0)
                 {
-                    ChatVideo terminalVideo = e.RemovedItems.FirstOrDefault(c => c is TerminalVideo);
+                    ChatVideo terminalVideo = e.RemovedItems.FirstOrDefault(c => c is RtmpTerminalVideo);
                     if (terminalVideo != null)
                     {
-                        ChatTablePageViewModel.RTCChatRoomViewModel.ShowLeftScreen = false;
+                        ChatTablePageViewModel.ChatRoomViewModel.ShowLeftScreen = false;
                     }
 
                     // With no videos left the call has ended, so the page closes.
@@ -254,9 +269,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                         OnClosedRequest();
                     }
                     else if (_rtcChatLiveManager.ChatVideos.Count == 1
-                   && _rtcChatLiveManager.ChatVideos.All(c => c is TerminalVideo || c is RtmpTerminalVideo))
+                   && _rtcChatLiveManager.ChatVideos.All(c => c is RtmpTerminalVideo))
                     {
-                        await _rtcChatLiveManager.CloseTerminalChatVideo();
+                        _rtcChatLiveManager.CloseTerminalChatVideo();
                         Logger.WriteLineInfo(@"Close terminalchatvideo when consultation end");
                         OnClosedRequest();
                     }
@@ -265,14 +280,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 {
                     // A newly added terminal video becomes the selected live item and opens the
                     // left screen, matched to the member by subscriber id.
-                    ChatVideo terminalVideo = e.AddedItems.FirstOrDefault(c => c is TerminalVideo);
+                    ChatVideo terminalVideo = e.AddedItems.FirstOrDefault(c => c is RtmpTerminalVideo);
                     if (terminalVideo != null)
                     {
-                        var terminalChat = ChatTablePageViewModel.RTCChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == terminalVideo.ChatSubscriberId);
+                        var terminalChat = ChatTablePageViewModel.ChatRoomViewModel.ChatMemberCollection.FirstOrDefault(x => x.ChatSubscriberId == terminalVideo.ChatSubscriberId);
                         if (terminalChat != null)
                         {
-                            ChatTablePageViewModel.RTCChatRoomViewModel.SelectedLvie = terminalChat;
-                            ChatTablePageViewModel.RTCChatRoomViewModel.ShowLeftScreen = true;
+                            ChatTablePageViewModel.ChatRoomViewModel.SelectedLvie = terminalChat;
+                            ChatTablePageViewModel.ChatRoomViewModel.ShowLeftScreen = true;
                         }
                     }
                 }
@@ -292,11 +307,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
                 // Only exits when a person-to-person video is still active. ExitChat and the close
                 // request run off the calling thread.
-                if (_rtcChatLiveManager.ChatVideos.Any(r => r is LocalVideo || r is RemoteVideo))
+                if (_rtcChatLiveManager.ChatVideos.Any(r => !(r is RtmpTerminalVideo)))
                 {
                     await Task.Run(() =>
                    {
-                       _rtcChatLiveManager.ExitChat(@"OnConsultationFinished");
+                       _rtcChatLiveManager.ExitChat();
                        this.OnClosedRequest();
                    });
                 }
