@@ -532,9 +532,9 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 
                 _platformManager.MainDispatcher.Invoke(async () =>
                 {
+                    // Shown over the main page (this UI manager has no modal flag: the page under it is kept).
                     await _uiManager.ShowPageAsync<IPrivacyPolicyAgreePageViewModel>(privacyAgreeViewModel, false,
-                        isModal: true,
-                        sender: null, canCancel: false);
+                        needDisposeLastPage: false);
                     IsVisible = true;
                 });
             }

@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
     /// <summary>
     /// Contact manager built on IAddressManager for user addresses.
     /// </summary>
-    public interface IContactsManager : IAddressManager<LocalUserAddress>
+    public interface IContactsManager : IAddressManager<LocalUserAddress>, ILoadDataBeforeShowMainPageManager, ILoadDataAfterShowMainPageManager
     {
         /// <summary>
         /// Raised with the contacts whose information changed.

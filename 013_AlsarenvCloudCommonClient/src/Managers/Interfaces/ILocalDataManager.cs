@@ -87,6 +87,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 		T Get<T>(string id) where T : class, IStorage;
 
 		/// <summary>
+		/// The one stored record of a type kept as a single record (e.g. VBoxNetWorkData), or null.
+		/// </summary>
+		T Get<T>() where T : class, IStorage;
+
+		/// <summary>
 		/// Gets all the objects which types are <typeparamref name="T"/> stored in local database.
 		/// </summary>
 		/// <returns>The all.</returns>

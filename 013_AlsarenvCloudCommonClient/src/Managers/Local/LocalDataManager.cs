@@ -435,6 +435,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
         /// <returns>The storage item.</returns>
         /// <param name="id">identifier</param>
         /// <typeparam name="T">Storage model type.</typeparam>
+        public T Get<T>() where T : class, IStorage
+        {
+            return GetAll<T>()?.FirstOrDefault();
+        }
+
         public T Get<T>(string id) where T : class, IStorage
         {
             Type type = typeof(T);

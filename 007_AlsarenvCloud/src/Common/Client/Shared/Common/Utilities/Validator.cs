@@ -4,6 +4,12 @@ namespace Alsaren.vCloud.Common.Client.Common.Utilities
 {
     class Validator
     {
+        /// <summary>Only the digits 0-9, at least one (a verification code, a phone number without signs).</summary>
+        public static bool IsNumber(string text)
+        {
+            return !string.IsNullOrEmpty(text) && Regex.IsMatch(text, @"^[0-9]+$");
+        }
+
         public static bool IsEmail(string source)
         {
             return Regex.IsMatch(source, @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$",
