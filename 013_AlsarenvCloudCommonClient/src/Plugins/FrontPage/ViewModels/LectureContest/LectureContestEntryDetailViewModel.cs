@@ -200,7 +200,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                     return;
                 }
                 // The query is lazy and is only enumerated inside the commit call.
-                var scores = ScoreItems.Select(c => new Managers.Interfaces.Data.Teaching.ScoreItem() {ItemId = c.Id, Score = c.Score});
+                var scores = ScoreItems.Select(c => new Managers.Interfaces.Data.Teaching.ScoreItem() {ItemId = c.Id, Score = (int)global::System.Math.Round(c.Score)});
                 //提交评分
                 if (await this._frontPageManager.CommitLectureContestScoreAsync(Id, scores))
                 {

@@ -36,6 +36,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         private string _sendVerifyMessage;
         private IList<IAddressViewModel> _addressViewModels;
 
+        /// <summary>Opened while booking a consultation: touching a found user opens no profile.</summary>
+        public bool IsAppointmentConsultation { get; set; }
+
         public bool IsSearchResultViewVisible
         {
             get => _isSearchResultViewVisible;
@@ -458,7 +461,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     // OnSendMessage accepts both kinds.
                     if (string.IsNullOrWhiteSpace(address.NickName) && string.IsNullOrWhiteSpace(address.FullName))
                     {
-                        UserAddressViewModel userAddressViewModel = new UserAddressViewModel(address);
+                        UserAddressViewModel userAddressViewModel = new UserAddressViewModel(address) { IsAppointmentConsultation = IsAppointmentConsultation };
                         userAddressViewModel.HasGroup = false;
                         _addressViewModels.Add(userAddressViewModel);
                     }

@@ -73,6 +73,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
         #region [Constructors]
 
+        /// <summary>A member of the selected class as 013's class page lists it.</summary>
+        public StudentInfoViewModel(TeachingUserInfoMessage user, List<TeachingUserInfo> assistants)
+            : this(new TeachingStudentInfo
+            {
+                StudentId = user.Id,
+                StudentName = string.IsNullOrEmpty(user.FullName) ? user.Name : user.FullName,
+                CreateTime = user.CreateTime,
+                ClassId = AppManager.Instance.GetManager<ITeachingManager>().SelectedClass?.Id
+            }, assistants)
+        {
+        }
+
         public StudentInfoViewModel(TeachingStudentInfo student, List<TeachingUserInfo> assistants)
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();

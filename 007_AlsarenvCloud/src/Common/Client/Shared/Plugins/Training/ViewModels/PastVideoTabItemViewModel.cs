@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// name shows as 22 characters. The list is rebuilt only when this shortened list differs
         /// from the last one.
         /// </summary>
-        public void OnVideoCategoriesChanged(object sender, List<VideoCategory> videoCategories)
+        public void OnVideoCategoriesChanged(List<VideoCategory> videoCategories, string categoryId)
         {
             videoCategories = videoCategories.Select(x => new VideoCategory() { Id = x.Id, Name = x.Name.Length > 20 ? x.Name.Substring(0, 19) + "..." : x.Name }).ToList();
 

@@ -191,7 +191,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     PosterBytes = PosterBytes
                 };
 
-                await _uiManager.ShowPageAsync<Managers.Interfaces.Page.IVideoPlayerPageViewModel>(viewmodel,false,true,null);
+                await _uiManager.ShowPageAsync<Plugins.Training.Interfaces.IVideoPlayerPageViewModel>(viewmodel,false,true,null);
             }
         }
 
