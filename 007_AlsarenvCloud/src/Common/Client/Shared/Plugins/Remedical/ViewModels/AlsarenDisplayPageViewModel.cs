@@ -219,6 +219,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public global::System.Windows.Input.ICommand SelectExamDataGroupCommand { get; }
 
+        private readonly global::System.Action<ExamData> _showDisplayPage;
+
+        /// <summary>Whether the group lists images to open on a display page (013's exam data lists).</summary>
+        public bool IsImageDisplay { get; }
+
+        /// <param name="showDisplayPage">opens the display page of an image picked in an image-display group</param>
+        public ExamDataGroupViewModel(bool isImageDisplay, global::System.Action<ExamData> showDisplayPage) : this()
+        {
+            IsImageDisplay = isImageDisplay;
+            _showDisplayPage = showDisplayPage;
+        }
+
         public ExamDataGroupViewModel()
         {
             ExamDatas = new global::System.Collections.ObjectModel.ObservableCollection<ExamDataViewModel>();
@@ -383,6 +395,54 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     // whenever CarotidType is non-blank.
                     SetSelectedChildGroup(examData.Model.CarotidInfo.CarotidScanType);
                 }
+                if (IsImageDisplay)
+                {
+                    _showDisplayPage?.Invoke(examData.Model);
+                }
+            }
+        }
+
+        /// <summary>Empties the group (before a refresh fills it again).</summary>
+        public void ClearExamData()
+        {
+            ExamDatas.ToList().ForEach(d => d.Dispose());
+            ExamDatas.Clear();
+            OnDispose();
+            ChildGroups.Clear();
+            OnPropertyChanged("LeftCarotidGroup");
+            OnPropertyChanged("RightCarotidGroup");
+            OnPropertyChanged("CarotidGroupVisible");
+            OnPropertyChanged("GroupVisible");
+        }
+
+        public void SelectedAllExamData()
+        {
+            foreach (var item in ExamDatas)
+            {
+                item.IsSelected = true;
+            }
+        }
+
+        /// <summary>Selects the child group of a thyroid position (when the group has one).</summary>
+        public void SetSelectedThyroidChildGroup(string position)
+        {
+            var childGroup = ChildGroups.FirstOrDefault(x => string.Compare(x.Description, position, StringComparison.OrdinalIgnoreCase) == 0);
+            if (childGroup != null)
+            {
+                ClearSelectedChildGroup();
+                childGroup.IsSelected = true;
+            }
+        }
+
+        public void SetSelectedThroidChildGroupExamData(ExamData selectedExamData)
+        {
+            var position = (selectedExamData.ImageLocation as PositionImageLocationInfo)?.Position;
+            var examDataViewModel = ChildGroups.FirstOrDefault(x => string.Compare(x.Description, position, StringComparison.OrdinalIgnoreCase) == 0)
+                ?.ExamDatas.FirstOrDefault(r => r.Id == selectedExamData.Id);
+            if (examDataViewModel != null)
+            {
+                ClearSelectedExamData();
+                examDataViewModel.IsSelected = true;
             }
         }
 

@@ -39,6 +39,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public ICommand SelectExamDataGroupCommand { get; }
 
+        public void SelectedAllExamData()
+        {
+            foreach (var examDatum in ExamDatas)
+            {
+                examDatum.IsSelected = true;
+            }
+        }
+
         public ExamDataChildGroupViewModel()
         {
             ExamDatas = new ObservableCollection<ExamDataViewModel>();
