@@ -42,6 +42,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
 
         #region Propertys
         /// <summary>
+        ///     筛选勾选变更 (as 007S's copy declares it; the taken RemoteDiagnosisPageViewModel listens to it)
+        /// </summary>
+        public event EventHandler CheckedChanged;
+
+        /// <summary>
         ///     获取重置命令
         /// </summary>
         public ButtonCommand ResetCommand { get; }

@@ -141,7 +141,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         {
             if (CurrentStandardizedVideoSortType == StandardizedVideoSortType.InstructorStandardized || CurrentStandardizedVideoSortType == StandardizedVideoSortType.Hottest)
             {
-                return await TeachingManager.FindVideos(pageIndex: PageIndex, pageSize: PageSize, userId: this.UserId, sortType: this.CurrentStandardizedVideoSortType, classId: TeachingManager.SelectedClassIds);
+                return await TeachingManager.FindVideos(pageIndex: PageIndex, pageSize: PageSize, keyword: null, userId: this.UserId, sortType: this.CurrentStandardizedVideoSortType, classId: TeachingManager.SelectedClassIds);
             }
             return null;
         }

@@ -403,7 +403,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         /// </summary>
         public override bool CanLeave()
         {
-            if (_rtcChatLiveManager.ChatVideos.Any(c=>c is LocalVideo)&&
+            if (_rtcChatLiveManager.ChatVideos.Any(c => !(c is RtmpTerminalVideo))&&
                 _remoteDiagnosisManager.IsConsultating)
             {
                 // Defaults to No, so leaving is blocked unless the box really returns Yes.

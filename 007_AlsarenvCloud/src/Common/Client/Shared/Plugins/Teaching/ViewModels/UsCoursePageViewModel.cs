@@ -148,7 +148,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             _selectedMinute = course.StarTime.Minute;
             _selectedDeadlineHour = course.Deadline.Hour;
             _selectedDeadlineMinute = course.Deadline.Minute;
-            Initialize(course);
+            InitializeCourse(course);
         }
 
         protected override void OnExecuteSubmitCommand(object o)

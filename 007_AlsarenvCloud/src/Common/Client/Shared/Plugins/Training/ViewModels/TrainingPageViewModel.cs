@@ -327,9 +327,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// A category click while busy is ignored. Otherwise only the clicked category is marked
         /// selected, and the first page is reloaded with it and the current search text.
         /// </summary>
-        private async void OnVideoCategoryChanged(object sender, VideoCategoryViewModel category)
+        private async void OnVideoCategoryChanged(object sender, VideoCategoryViewModel selectedCategory)
         {
-            var categoryId = category?.Id;
+            var categoryId = selectedCategory?.Id;
             if (!this.IsBusy)
             {
                 this.IsBusy = true;
