@@ -94,6 +94,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         }
 
         /// <summary>
+        /// Uploads with the report's own custom tags as the code list (the report editor's call).
+        /// </summary>
+        public Task Upload(ReportData reportData, bool cleanReportCache)
+        {
+            return Upload(reportData, reportData?.NewReportInfo?.CustomTagList ?? new List<string>(), cleanReportCache);
+        }
+
+        /// <summary>
         /// Nothing here is awaited, so this returns once the upload is queued, not when it
         /// completes.
         /// </summary>

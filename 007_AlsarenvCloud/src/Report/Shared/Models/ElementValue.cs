@@ -284,6 +284,13 @@ namespace Alsaren.vCloud.Report.Shared.Models
             : base(value)
         {
         }
+
+        string IImageElementValue.Value => (Value as string);
+
+        Alsaren.IUS.Common.IO.IBuffer IImageElementValue.ImageBuffer => ImageBufferOfValue;
+
+        /// <summary>The loaded image data of this value (FileImageValue.ImageBuffer); null here.</summary>
+        protected virtual Alsaren.IUS.Common.IO.IBuffer ImageBufferOfValue => null;
     }
 
     /// <summary>
@@ -297,6 +304,8 @@ namespace Alsaren.vCloud.Report.Shared.Models
         #region Properties
         [JsonIgnore]
         public IBuffer ImageBuffer { get; set; }
+
+        protected override IBuffer ImageBufferOfValue => ImageBuffer;
         [DataMember]
         public string ExamDataId { get; set; }
         #endregion

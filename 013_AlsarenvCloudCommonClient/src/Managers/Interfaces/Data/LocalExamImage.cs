@@ -119,6 +119,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
         }
 
         /// <summary>
+        /// An AI diagnosis image kept under its report value id, without a scale (the report editor stores the images
+        /// of a report this way).
+        /// </summary>
+        public AIDiagnosisImage(string id, byte[] imageBytes, string examRecordId) : base(id, imageBytes, examRecordId)
+        {
+        }
+
+
+        /// <summary>
         /// 构建一个本地AI图片对象(带比例尺)
         /// </summary>
         /// <param name="id">图片像素ID</param>
