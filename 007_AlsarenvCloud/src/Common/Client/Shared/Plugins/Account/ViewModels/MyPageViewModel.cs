@@ -55,6 +55,45 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 
         #region Constructors
 
+        /// <summary>Whether the user is a consultation expert (013's main page fills it after login; the roster and
+        /// the case-upload switch concern experts).</summary>
+        public bool IsExpert { get; private set; }
+
+        /// <summary>The expert's roster: the seven weekdays, selected where the expert works.</summary>
+        public ObservableCollection<WeekdayInfo> WeekdayInfos { get; } = new ObservableCollection<WeekdayInfo>();
+
+        /// <summary>Whether the user is told when a case is uploaded (setting "CaseUploadNotification").</summary>
+        public bool CaseUploadNotification { get; private set; }
+
+        public global::System.Threading.Tasks.Task InitExpertInfos()
+        {
+            IsExpert = _accountManager.CurrentAccountDetail?.ConsultationRoleType == ConsultationRoleType.Expert;
+            OnPropertyChanged(() => IsExpert);
+            return global::System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public async global::System.Threading.Tasks.Task InitWeekdaysArray()
+        {
+            var shifts = (await AppManager.Instance.GetManager<IvCloudClientManager>().Account.GetRosterInfosAsync())?.ToList();
+            WeekdayInfos.Clear();
+            for (var day = 0; day < 7; day++)
+            {
+                WeekdayInfos.Add(new WeekdayInfo
+                {
+                    WeekNumber = day,
+                    WeekDay = ((global::System.DayOfWeek)day).ToString().Translate(),
+                    IsSelect = shifts?.Any(s => s.Day == day && s.NeedToWork) == true
+                });
+            }
+        }
+
+        public global::System.Threading.Tasks.Task InitCaseUploadNotificationSwitch()
+        {
+            CaseUploadNotification = AppManager.Instance.GetManager<ISystemManager>().GetValue("CaseUploadNotification", true);
+            OnPropertyChanged(() => CaseUploadNotification);
+            return global::System.Threading.Tasks.Task.CompletedTask;
+        }
+
         public MyPageViewModel()
         {
             ChangePasswordCommand = new ButtonCommand(OnExecuteChangePassword, "ChangePassword", null);

@@ -1,0 +1,27 @@
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
+
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
+{
+    /// <summary>
+    /// The trainee (agent) management page the main page opens from its menu (written for issue 6 from that caller):
+    /// it shows the agent's assessment, the exams and videos of DealerAssessmentPageViewModel.
+    /// </summary>
+    public class AgentManagementViewModel : BasePageViewModel, IAgentManagementViewModel
+    {
+        public DealerAssessmentPageViewModel Assessment { get; }
+
+        public AgentManagementViewModel()
+        {
+            Description = "AgentManagement";
+            Assessment = new DealerAssessmentPageViewModel();
+        }
+
+        protected override void DoDispose()
+        {
+            Assessment.Dispose();
+            base.DoDispose();
+        }
+    }
+}
