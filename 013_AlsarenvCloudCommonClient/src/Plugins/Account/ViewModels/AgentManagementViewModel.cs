@@ -18,6 +18,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
             Assessment = new DealerAssessmentPageViewModel();
         }
 
+        /// <summary>Loads the assessment again (each time the page is shown).</summary>
+        public void Initialize()
+        {
+            Assessment.initialize();
+        }
+
         protected override void DoDispose()
         {
             Assessment.Dispose();
