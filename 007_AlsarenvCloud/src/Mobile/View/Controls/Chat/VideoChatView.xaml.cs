@@ -3,7 +3,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
-using Alsaren.vCloud.Common.Client.Shared;
+using Alsaren.vCloud.Common.Client;
 using Alsaren.vCloud.Mobile.Utilities;
 using Syncfusion.XForms.Effects;
 

@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
         /// <summary>
         /// 新增病人相關欄位。
         /// </summary>
-        private void AddPatientInfo(Report.Models.ReportInfo reportInfo)
+        private void AddPatientInfo(Report.Shared.Models.ReportInfo reportInfo)
         {
             var column = 0;
             var id = 0;
@@ -33,11 +33,11 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
 
                 string value;
                 // A date with no value falls through to the generic branch.
-                if (elementValue.Value is Report.Models.DateTimeElementValue dateTimeElement && dateTimeElement.Value.HasValue)
+                if (elementValue.Value is Report.Shared.Models.DateTimeElementValue dateTimeElement && dateTimeElement.Value.HasValue)
                 {
                     value = dateTimeElement.Value.Value.ToString("yyyy/M/d");
                 }
-                else if (elementValue.Value is Report.Models.StringListElementValue stringListElement)
+                else if (elementValue.Value is Report.Shared.Models.StringListElementValue stringListElement)
                 {
                     value = string.Join(";", stringListElement.Value.Select(v => v.Value));
                 }
