@@ -36,6 +36,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
         public string ChatSubscriberId { get; }
 
+        /// <summary>The member sends audio only (no frames are expected).</summary>
+        public bool OnlyAudio { get; protected set; }
+
         public ChatVideo(string roomId,string subscriberId, string desc)
         {
             this.RoomId = roomId;

@@ -19,6 +19,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
     /// </summary>
     public interface ITeachingManager : IClientManager, ILoadDataBeforeShowMainPageManager
     {
+
         /// <summary>
         /// 教学端专用
         /// </summary>

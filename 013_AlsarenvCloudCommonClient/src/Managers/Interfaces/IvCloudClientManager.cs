@@ -67,6 +67,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         IRemoteDiagnosis RemoteDiagnosis { get; }
         ICommunity Community { get; }
         IAccount Account { get; }
+
+        /// <summary>The server network of the signed-in account (Account.NetworkType); the default without an account.</summary>
+        ServerNetWork NetworkType { get; }
         IReport Report { get; }
         IShare Share { get; }
         ILive Live { get; }

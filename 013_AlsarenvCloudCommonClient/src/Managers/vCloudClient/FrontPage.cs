@@ -472,7 +472,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 UserId = _accountId,
                 Ranking = score.Ranking,
                 ExamId = examPaperId,
-                ExamState = score.ExamState,
+                ExamState = (ExamState)score.ExamState,
                 RankInfoes = score.RankInfoes.Select(a => new RankInfo { Name = a.Name, Ranking = a.Ranking, HospitalName = a.HospitalName, Score = a.Score }).ToList()
             };
             // ExamPaper may be absent. ExamInfo is then left unset on the result.
@@ -794,7 +794,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 // items get indexes 1, 2 and 3.
                 scoreItem.Index = ++index;
                 scoreItem.Content = item.Content;
-                scoreItem.Scores = item.Scores.ToList();
+                scoreItem.Scores = item.Scores.Select(s => (double)s).ToList();
                 result.Add(scoreItem);
             }
             return result;

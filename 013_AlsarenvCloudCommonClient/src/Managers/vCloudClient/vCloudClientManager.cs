@@ -152,6 +152,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 
         public IAccount Account { get; }
 
+        public ServerNetWork NetworkType => Account?.NetworkType ?? default;
+
         public IReport Report { get; }
 
         public IShare Share { get; }

@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage
         public int CorrectCount { get; set; }
         public int SubmitCount { get; set; }
         public int Ranking { get; set; }
-        public int ExamState { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.ExamState ExamState { get; set; }
         [CustomIgnore]
         public List<RankInfo> RankInfoes { get; set; }
         [CustomIgnore]

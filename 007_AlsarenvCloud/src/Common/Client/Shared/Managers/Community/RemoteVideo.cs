@@ -16,9 +16,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             Description = GetMemberNameById(roomId,subscriberId);
         }
 
-        /// <summary>The member sends audio only (no frames are expected).</summary>
-        public bool OnlyAudio { get; }
-
         ~RemoteVideo()
         {
             Stop();

@@ -11,6 +11,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.Lectur
         public string EntryId { get; set; }
         public int Index { get; set; }
         public string Content { get; set; }
-        public List<int> Scores { get; set; } = new List<int>();
+        public List<double> Scores { get; set; } = new List<double>();
+
+        /// <summary>The score the user gave this item (one of Scores; 0 while not scored).</summary>
+        public double Score { get; set; }
     }
 }
