@@ -364,7 +364,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 };
                 // Keeps this item's watched state in step with what the player reports.
                 vm2.OnIfFinishedWatchingChanged += VideoPlayer_OnIfFinishedWatchingChanged;
-                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(vm2, isClosed: false);
+                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(vm2, needDisposeLastPage: false);
             }
         }
 

@@ -63,8 +63,23 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 
         public ButtonCommand PlayVideoCommand{ get; }
 
+        private readonly Action _play;
+
+        /// <summary>The detail page of a regular-training video (013's ShowVideoInfo list item).</summary>
+        public VideoDetailPageViewModel(Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels.ShowVideoInfo videoInfo)
+        {
+            _trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
+            _uiManager = AppManager.Instance.GetManager<IUIManager>();
+            _play = () => videoInfo.EnterCourseCommand.Execute(null);
+            PlayVideoCommand = new ButtonCommand(PlayVideo, videoInfo.IsFee && !videoInfo.IsPaid ? "BuyNow" : "Play");
+            Title = videoInfo.VideoName;
+            Information = videoInfo.Descriptions;
+            VideoPoster = videoInfo.ImgBytes;
+        }
+
         public VideoDetailPageViewModel(VideoInfoViewModel videoInfoViewModel)
         {
+            _play = () => videoInfoViewModel.PlayCommand.Execute(null);
             _videoInfoViewModel = videoInfoViewModel;
             Video = _videoInfoViewModel.Video;
             _trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
@@ -86,7 +101,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         {
             try
             {
-                _videoInfoViewModel.PlayCommand.Execute(null);
+                _play();
                 // The detail page closes only when the play command does not throw.
                 OnClosedRequest();
             }
