@@ -36,6 +36,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
         public string ChatSubscriberId { get; }
 
+        /// <summary>A voice-only member video (from 007S's ChatVideo; the taken chat panel reads it).</summary>
+        public bool OnlyAudio { get; protected set; }
+
         public ChatVideo(string roomId,string subscriberId, string desc)
         {
             this.RoomId = roomId;

@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
             Index = item.Index;
             Content = item.Content;
             // A missing list becomes empty so that bindings never see null.
-            Scores = item.Scores ?? new List<double>();
+            Scores = item.Scores?.ConvertAll(s => (double)s) ?? new List<double>();
             // Set through the property, so a nonzero initial score would raise Scored. No handlers
             // are attached yet at this point.
             Score = item.Score;

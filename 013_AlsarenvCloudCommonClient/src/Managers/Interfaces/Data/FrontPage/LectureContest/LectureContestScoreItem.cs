@@ -12,5 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.FrontPage.Lectur
         public int Index { get; set; }
         public string Content { get; set; }
         public List<int> Scores { get; set; } = new List<int>();
+        /// <summary>The score given to the item (0 while not scored).</summary>
+        public double Score { get; set; }
     }
 }

@@ -234,7 +234,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 // Stamped on every platform before the request is sent, but only the PC branch
                 // reads it.
                 _prveEndTime = DateTime.Now;
-                if (isNewLiveProtocolMode && this._vCloudClientManager.NetworkType == ServerNetWork.Public)
+                if (isNewLiveProtocolMode && this._vCloudClientManager.Account.NetworkType == ServerNetWork.Public)
                 {
                     // 013's initiator page sends the chat request itself when it is made.
                     var viewModel = new ChatInitiatorPageViewModel(this._localChatTable, liveTalkingMode, FeatureSource.ChatPage);

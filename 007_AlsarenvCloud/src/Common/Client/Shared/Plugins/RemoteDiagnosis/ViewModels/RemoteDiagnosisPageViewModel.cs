@@ -189,7 +189,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 IsBusy = true;
                 // The current item count is the offset, so new pages continue after what is
                 // already shown.
-                await _remoteDiagnosisManager.LoadMoreAppointments(ExamRecords.Count);
+                await _remoteDiagnosisManager.LoadMoreAppointmentsAsync(ExamRecords.Count);
             }
             catch (Exception ex)
             {
@@ -232,7 +232,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             {
                 IsBusy = true;
 
-                await _remoteDiagnosisManager.RefreshAppointments();
+                await _remoteDiagnosisManager.RefreshAppointmentsAsync();
             }
             catch (Exception ex)
             {

@@ -172,11 +172,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 IsBusy = true;
                 if (_isNew)
                 {
-                    SubmitResult = await _teachingManager.ApplyCourseAsync(Course);
+                    SubmitResult = await TrainingManager.ApplyCourseAsync(Course);
                 }
                 else
                 {
-                    SubmitResult = await _teachingManager.UpdateCourseAsync(Course);
+                    SubmitResult = await TrainingManager.UpdateCourseAsync(Course);
                 }
                 // The base submit handling, such as closing the page, runs only on success; on
                 // failure the page stays open with the result shown.
