@@ -261,7 +261,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 // Handlers are removed before Stop so status or frame events raised while stopping
                 // do not reach this view model.
                 _player.StatusChanged -= OnPlayerStatusChanged;
-                _player.FrameReceived -= OnFrameReceived;
+                _player.VideoFrameReceived -= OnFrameReceived;
                 _player.Stop();
                 _player = null;
             }
@@ -276,8 +276,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 ClosePlayer();
                 _player = _platformManager.LivePlayManager.ApplyPlayer(liveVideoUrl);
                 _player.StatusChanged += OnPlayerStatusChanged;
-                _player.FrameReceived += OnFrameReceived;
-                _player.Start();
+                _player.VideoFrameReceived += OnFrameReceived;
+                _player.Play();
             }
             catch (Exception ex)
             {
@@ -287,21 +287,21 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             }
         }
 
-        private void OnPlayerStatusChanged(object sender, EventArgs e)
+        private void OnPlayerStatusChanged(object sender, LiveStatusData e)
         {
-            // Reads _player rather than sender; a retry below replaces _player inside this
-            // handler.
-            var status = _player.Status;
+            // 013's player reports LiveStatus: frame and publish errors fail at once, a lost or
+            // timed-out connection is retried once, waiting and retrying show loading.
+            var status = e.Status;
             Logger.WriteLineInfo($"Play Status changed: {status}");
             switch (status)
             {
-                case PlayerStatus.ExternalError:
-                case PlayerStatus.VideoParseError:
-                case PlayerStatus.AudioDeviceOpenFailed:
+                case LiveStatus.PreviewReciveFrameError:
+                case LiveStatus.StartPublishError:
                     ErrorText = status.ToString();
                     VideoStatus = ActivatorStatus.Fail;
                     break;
-                case PlayerStatus.Error:
+                case LiveStatus.DisConnect:
+                case LiveStatus.RequestTimeout:
                     // A generic Error restarts the same URL once; a second Error in a row reports
                     // Fail and resets the count, so the next Error after that retries again.
                     if (_playerRetryCount < 1)
@@ -320,8 +320,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     break;
                 // Rendering start is mapped to Loading as well; statuses not listed leave
                 // VideoStatus unchanged.
-                case PlayerStatus.VideoRenderingStart:
-                case PlayerStatus.BufferingStart:
+                case LiveStatus.Waiting:
+                case LiveStatus.Retrying:
                     VideoStatus = ActivatorStatus.Loading;
                     break;
             }
