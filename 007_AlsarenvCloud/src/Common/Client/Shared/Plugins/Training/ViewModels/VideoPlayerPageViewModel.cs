@@ -113,6 +113,40 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             StartToCreateBrowseRecord();
         }
 
+        private bool _isPaused;
+
+        /// <summary>The video is paused (the app went to the background); the page's player follows it.</summary>
+        public bool IsPaused
+        {
+            get => _isPaused;
+            private set
+            {
+                if (_isPaused != value)
+                {
+                    _isPaused = value;
+                    OnPropertyChanged(() => IsPaused);
+                }
+            }
+        }
+
+        /// <summary>Pauses the video and its browse records (the app calls it when going to sleep).</summary>
+        public void PauseVideo()
+        {
+            IsPaused = true;
+            _waitEvent.Set();
+        }
+
+        /// <summary>Resumes the video and its browse records (the app calls it when coming back).</summary>
+        public void ResumeVideo()
+        {
+            if (IsPaused)
+            {
+                IsPaused = false;
+                _waitEvent.Reset();
+                StartToCreateBrowseRecord();
+            }
+        }
+
         protected override void OnClosedRequest()
         {
             Dispose();
