@@ -24,6 +24,7 @@ using Alsaren.vCloud.Protocol.Infrastructures.AIDiagnosis;
 using Alsaren.vCloud.Report.Shared.Models;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Setting;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {

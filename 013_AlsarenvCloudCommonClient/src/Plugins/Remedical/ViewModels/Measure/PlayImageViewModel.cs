@@ -30,7 +30,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         public int PlayIndex
         {
             get => _playIndex;
-            set { if (_playIndex != value) { _playIndex = value; OnPropertyChanged(() => PlayIndex); } }
+            set { if (_playIndex != value) { _playIndex = value; OnPropertyChanged(() => PlayIndex); OnPropertyChanged(() => PlayTime); OnPropertyChanged(() => IndexFrame); } }
         }
 
         public int FrameCount
@@ -50,6 +50,49 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
                     OnPropertyChanged(() => IsPlaying);
                     PlayingChanged?.Invoke(this, value);
                 }
+            }
+        }
+
+        private bool _imageLoaded;
+        private double _downloadProgress;
+
+        /// <summary>Number of frames the slider spans (the display page sets it from the channel).</summary>
+        public int MaxIndex
+        {
+            get => FrameCount;
+            set { FrameCount = value; OnPropertyChanged(() => MaxIndex); OnPropertyChanged(() => EndTime); OnPropertyChanged(() => IndexFrame); }
+        }
+
+        public int MinIndex => 0;
+
+        /// <summary>Whether the frame shown has arrived.</summary>
+        public bool ImageLoaded
+        {
+            get => _imageLoaded;
+            set { if (_imageLoaded != value) { _imageLoaded = value; OnPropertyChanged(() => ImageLoaded); } }
+        }
+
+        /// <summary>Download progress of the frames, 0-100.</summary>
+        public double DownloadProgress
+        {
+            get => _downloadProgress;
+            set { if (_downloadProgress != value) { _downloadProgress = value; OnPropertyChanged(() => DownloadProgress); } }
+        }
+
+        /// <summary>The frame shown, counted from 1.</summary>
+        public string PlayTime => (PlayIndex + 1).ToString();
+
+        /// <summary>The last frame.</summary>
+        public string EndTime => FrameCount.ToString();
+
+        public string IndexFrame => $"{PlayIndex + 1}/{FrameCount}";
+
+        /// <summary>Shows a frame (the slider calls it); out-of-range indexes are ignored.</summary>
+        public void PlayImage(int index)
+        {
+            if (index >= 0 && index < FrameCount)
+            {
+                PlayIndex = index;
             }
         }
 
