@@ -460,6 +460,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             ReportSummary.Value = String.IsNullOrWhiteSpace(originSummarys) ? currentSummarys : originSummarys + "\r\n" + currentSummarys;
         }
 
+        /// <summary>Raised once the report data from the server is in (the report page then marks its images).</summary>
+        public event EventHandler ReportInitFinished;
+
         /// <summary>
         /// get the latest erm info and images from server
         /// </summary>
@@ -486,6 +489,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             finally
             {
                 IsBusy = false;
+                ReportInitFinished?.Invoke(this, EventArgs.Empty);
             }
         }
 
