@@ -15,6 +15,7 @@ using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.Utilities.Converts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

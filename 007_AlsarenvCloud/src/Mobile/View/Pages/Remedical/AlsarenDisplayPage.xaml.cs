@@ -9,6 +9,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using ZXing.Mobile;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
 {

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
+using Alsaren.vCloud.Report.Shared.Models;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
 {

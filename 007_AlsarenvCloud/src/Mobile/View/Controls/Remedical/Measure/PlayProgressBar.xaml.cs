@@ -6,6 +6,7 @@ using System;
 using System.Timers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Remedical.Measure
 {

@@ -4,6 +4,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical.Measure
 {
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class QualitySelectionView : ContentView
