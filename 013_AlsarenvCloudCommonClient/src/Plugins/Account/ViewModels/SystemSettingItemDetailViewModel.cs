@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                         await uiManager.ShowPageAsync<IAlterPasswordPageViewModel>(new AlterPasswordViewModel(), false, true);
                         break;
                     case "Server":
-                        await uiManager.ShowPageAsync<IServerSettingPageViewModel>();
+                        await uiManager.ShowPageAsync<IServerSettingPageViewModel>(new ServerSettingPageViewModel(true), false, true);
                         break;
                     case "AfterSales":
                         await uiManager.ShowPageAsync<IAfterSalesPageViewModel>(new AfterSalesPageViewModel(), false, true);
