@@ -94,7 +94,7 @@ namespace Alsaren.vCloud.Common.Client.Managers
         /// <param name="needDisposeLastPage">是否需要释放上一个页面</param>
         /// <param name="ownerType"></param>
         /// <exception cref="NoNullAllowedException"></exception>
-        public async Task ShowPageAsync<T>(IPageViewModel dataContext = null, bool needCached = false, bool needDisposeLastPage = true, Type ownerType = null, bool isParentPage = false) where T : IPageViewModel
+        public async Task ShowPageAsync<T>(IPageViewModel dataContext = null, bool needCached = false, bool needDisposeLastPage = true, Type ownerType = null, bool isParentPage = false, bool isAnimated = true) where T : IPageViewModel
         {
             // On Android the previous page is never disposed or asked CanLeave, whatever the
             // caller passed.

@@ -9,5 +9,9 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         PC,
         IOS,
         Mac,
+        // Members the client logic (013) uses.
+        IPad,
+        Ios,
+        iOS,
     }
 }

@@ -8,5 +8,14 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         Pan,
         Resize,
         Nothing,
+        // Members the client logic (013) uses.
+        Adjust,
+        AdjustNone,
+        AdjustNothing,
+        AdjustPan,
+        AdjustResize,
+        Default,
+        SoftInputAdjustNothing,
+        SoftInputAdjustResize,
     }
 }

@@ -14,6 +14,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// 结束
         /// </summary>
         End,
-        Finished
+        Finished,
+        // Members the client logic (013) uses.
+        Adjust,
+        Completed,
+        Draw,
+        Select,
     }
 }

@@ -46,7 +46,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         /// <param name="viewModel"></param>
         /// <exception cref="ArgumentException"></exception>
-        System.Threading.Tasks.Task ShowPageAsync<T>(IPageViewModel dataContext = null, bool needCached = false, bool needDisposeLastPage = true, Type ownerType = null, bool isParentPage = false) where T : IPageViewModel;
+        // isAnimated: whether the host animates the page change (Mobile passes false for instant pages); this
+        // manager hands pages to the host and does not animate itself.
+        System.Threading.Tasks.Task ShowPageAsync<T>(IPageViewModel dataContext = null, bool needCached = false, bool needDisposeLastPage = true, Type ownerType = null, bool isParentPage = false, bool isAnimated = true) where T : IPageViewModel;
 
         /// <summary>
         /// 显示指定 Page

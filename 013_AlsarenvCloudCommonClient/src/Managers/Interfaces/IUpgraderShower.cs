@@ -21,7 +21,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         CheckVersionFailed,
         IsDownloading,
-        DownloadFinished
+        DownloadFinished,
+        // Members the client logic (013) uses.
+        Downloading,
     }
 
 

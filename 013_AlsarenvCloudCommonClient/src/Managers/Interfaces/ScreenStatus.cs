@@ -14,5 +14,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         Portrait,
         LandscapeLeft,
+        // Members the client logic (013) uses.
+        Compress,
+        Full,
+        FullScreen,
+        Horizontal,
+        LandScape,
+        LiveTalkingReceiverPageInvoking,
+        Normal,
+        ShareScreen,
+        Vertical,
+        WakeForScreen,
+        ZoomOutScreenWithRemoteScreen,
     }
 }

@@ -12,5 +12,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         Start,
         Finished,
         InputText,
+        // Members the client logic (013) uses.
+        MoveAnnotation,
+        SelectToAnnotation,
     }
 }

@@ -17,6 +17,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// <summary>
         /// 角色类型错误
         /// </summary>
-        WrongRoleType
+        WrongRoleType,
+        // Members the client logic (013) uses.
+        LackRight,
     }
 }
