@@ -114,7 +114,7 @@ namespace Alsaren.vCloud.Mobile.ViewModel
             try
             {
                 var temp = content.Split(new[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
-                var result = temp[1].Split("&");
+                var result = temp[1].Split('&');
                 string unique = result[0];
                 string loginSource = result[1];
                 string additionalInfo = result[2];

@@ -9,5 +9,9 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         PC,
         IOS,
         Mac,
+        // Names Mobile's views use.
+        iOS = IOS,
+        Ios = IOS,
+        IPad,
     }
 }

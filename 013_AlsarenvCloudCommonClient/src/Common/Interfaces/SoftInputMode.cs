@@ -8,5 +8,14 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         Pan,
         Resize,
         Nothing,
+        // Names Mobile's views use.
+        Default,
+        AdjustResize = Resize,
+        SoftInputAdjustResize = Resize,
+        Adjust = Resize,
+        AdjustPan = Pan,
+        AdjustNothing = Nothing,
+        SoftInputAdjustNothing = Nothing,
+        AdjustNone = Nothing,
     }
 }

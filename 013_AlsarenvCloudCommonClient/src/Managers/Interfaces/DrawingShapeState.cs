@@ -14,6 +14,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// 结束
         /// </summary>
         End,
-        Finished
+        Finished,
+        // Names Mobile's views use.
+        Select,
+        Draw,
+        Adjust,
+        Completed,
     }
 }

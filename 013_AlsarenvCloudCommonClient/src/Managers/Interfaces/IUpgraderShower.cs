@@ -21,7 +21,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         CheckVersionFailed,
         IsDownloading,
-        DownloadFinished
+        DownloadFinished,
+        // Names Mobile's views use.
+        Downloading = IsDownloading,
     }
 
 

@@ -14,5 +14,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         Portrait,
         LandscapeLeft,
+        // Names Mobile's views use.
+        Normal,
+        Full,
+        FullScreen,
+        LandScape = Landscape,
+        Horizontal = Landscape,
+        Vertical = Portrait,
+        Compress,
+        WakeForScreen,
+        LiveTalkingReceiverPageInvoking,
+        ShareScreen,
+        ZoomOutScreenWithRemoteScreen,
     }
 }

@@ -12,5 +12,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         Start,
         Finished,
         InputText,
+        // Names Mobile's views use.
+        SelectToAnnotation,
+        MoveAnnotation,
     }
 }

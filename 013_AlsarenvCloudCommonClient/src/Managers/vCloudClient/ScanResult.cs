@@ -17,6 +17,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// <summary>
         /// 角色类型错误
         /// </summary>
-        WrongRoleType
+        WrongRoleType,
+        // Names Mobile's views use.
+        LackRight = WrongRoleType,
     }
 }

@@ -6,6 +6,7 @@ using System.Globalization;
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 
 using Xamarin.Forms;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Models;
 
 #endregion
 

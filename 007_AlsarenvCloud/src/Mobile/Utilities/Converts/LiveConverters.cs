@@ -24,6 +24,8 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
     /// </summary>
     public class LiveVideoStatusToTextExtension : IValueConverter, IMarkupExtension
     {
+        public static LiveVideoStatusToTextExtension Converter { get; } = new LiveVideoStatusToTextExtension();
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (!(value is LiveStatus status) || status == LiveStatus.Connected)

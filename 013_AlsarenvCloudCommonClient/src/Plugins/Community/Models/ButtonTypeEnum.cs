@@ -12,6 +12,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.Models
         /// <summary>
         /// 删除类型
         /// </summary>
-        Delete = 1
+        Delete = 1,
+        // Names Mobile's views use.
+        ImageButton,
+        Hide,
     }
 }

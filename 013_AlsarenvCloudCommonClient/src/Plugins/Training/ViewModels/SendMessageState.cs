@@ -12,6 +12,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// <summary>
         /// Sent, or nothing to report (Mobile's chat view closes its emoticon popup on it).
         /// </summary>
-        Unknow
+        Unknow,
+        // Names Mobile's views use.
+        Error,
     }
 }

@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
             count.SetBinding(Label.TextProperty, "MessageCount");
             count.SetBinding(IsVisibleProperty, new Binding("MessageCount", converter: new CountToVisibleConverter()));
             Children.Add(count, 2, 1);
-            SetBinding(CommandProperty, "TabbedCommand");
+            this.SetBinding(CommandProperty, "TabbedCommand");
         }
     }
 }

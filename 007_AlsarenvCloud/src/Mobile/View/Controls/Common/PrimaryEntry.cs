@@ -57,10 +57,15 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
     }
 
     /// <summary>
-    /// The app's text cell.
+    /// The text of a list row (placed in a ViewCell), centred vertically with a margin.
     /// </summary>
-    public class PrimaryTextCell : TextCell
+    public class PrimaryTextCell : Label
     {
+        public PrimaryTextCell()
+        {
+            VerticalTextAlignment = TextAlignment.Center;
+            Margin = new Thickness(15, 0);
+        }
     }
 
     /// <summary>

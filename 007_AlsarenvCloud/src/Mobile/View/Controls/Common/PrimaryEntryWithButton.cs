@@ -7,6 +7,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
     public enum EntryButtonType
     {
         None,
+        Hide,
         NormalButton,
         LabelButton,
         ImageButton

@@ -107,7 +107,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
         {
             PatientPageViewModel patientViewModel = new PatientPageViewModel(examId);
             IUIManager uiManager = AppManager.Instance.GetManager<IUIManager>();
-            await uiManager.ShowPageAsync<IPatientPageViewModel>(patientViewModel, isAnimated: false);
+            await uiManager.ShowPageAsync<IPatientPageViewModel>(patientViewModel);
         }
         /// <summary>
         /// When showAdd is true (context menu), a record with no reports goes straight to the
@@ -149,7 +149,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
                 {
                     reportsPageViewModel.ExamViewModel = recordViewModel;
                     IUIManager uiManager = AppManager.Instance.GetManager<IUIManager>();
-                    await uiManager.ShowPageAsync<IReportsPageViewModel>(reportsPageViewModel, isAnimated: false);
+                    await uiManager.ShowPageAsync<IReportsPageViewModel>(reportsPageViewModel);
                 }
                 
                 

@@ -4,6 +4,7 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
 {

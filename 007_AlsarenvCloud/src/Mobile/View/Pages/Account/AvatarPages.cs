@@ -21,7 +21,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Account
             var avatar = new Image { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.Center };
             avatar.SetBinding(Image.SourceProperty, new Binding("Avatar", converter: new BytesToImageSourceConvertExtension()));
             var busy = new RotateView();
-            busy.SetBinding(IsVisibleProperty, "IsBusy");
+            busy.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
             var grid = new Grid { RowSpacing = 0, BackgroundColor = Color.Black };
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });

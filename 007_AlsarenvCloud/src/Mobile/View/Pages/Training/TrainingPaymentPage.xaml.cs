@@ -15,7 +15,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Training
 
         private void PrimaryContentPage_BindingContextChanged(object sender, EventArgs e)
         {
-            if (BindingContext is Common.Client.Plugins.Training.ViewModels.TrainingPaymentViewModel viewModel)
+            if (BindingContext is global::Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels.TrainingPaymentViewModel viewModel)
             {
                 // The confirm button binds IsEnabled to IsAgree, so each new view model starts
                 // with it disabled until the user accepts.

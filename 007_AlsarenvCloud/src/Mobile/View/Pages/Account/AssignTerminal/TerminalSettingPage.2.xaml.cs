@@ -289,7 +289,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Account.AssignTerminal
                 Source = ImageResource("LiveState"),
                 Style = liveImage
             });
-            FlashImage = new Image
+            var FlashImage = new Image
             {
                 StyleId = "FlashImage",
                 Source = ImageResource("FlashPoint"),

@@ -1,5 +1,6 @@
 using Alsaren.vCloud.Mobile.View.Controls.Common;
 using Octane.Xamarin.Forms.VideoPlayer;
+using Octane.Xamarin.Forms.VideoPlayer.Constants;
 using Xamarin.Forms;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Training.Video

@@ -57,6 +57,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         public event EventHandler RemoteImagesCompleted;
 
+        /// <summary>Raised once the report is initialized (its images marked selected).</summary>
+        public event EventHandler ReportInitFinished;
+
         #endregion
 
         #region Public Properties
@@ -486,6 +489,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             finally
             {
                 IsBusy = false;
+                ReportInitFinished?.Invoke(this, EventArgs.Empty);
             }
         }
 
