@@ -57,9 +57,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         public event EventHandler RemoteImagesCompleted;
 
-        /// <summary>Raised once the report is initialized (its images marked selected).</summary>
-        public event EventHandler ReportInitFinished;
-
         #endregion
 
         #region Public Properties
