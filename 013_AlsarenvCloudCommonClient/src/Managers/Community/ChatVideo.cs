@@ -36,7 +36,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
         public string ChatSubscriberId { get; }
 
-        /// <summary>A voice-only member video (from 007S's ChatVideo; the taken chat panel reads it).</summary>
+        /// <summary>The member sends audio only (no frames are expected).</summary>
         public bool OnlyAudio { get; protected set; }
 
         public ChatVideo(string roomId,string subscriberId, string desc)
