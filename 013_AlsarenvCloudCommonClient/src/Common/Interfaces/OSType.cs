@@ -9,9 +9,9 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         PC,
         IOS,
         Mac,
-        // Members the client logic (013) uses.
+        // Names Mobile's views use.
+        iOS = IOS,
+        Ios = IOS,
         IPad,
-        Ios,
-        iOS,
     }
 }

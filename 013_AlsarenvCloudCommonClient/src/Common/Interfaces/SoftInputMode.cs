@@ -8,14 +8,14 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         Pan,
         Resize,
         Nothing,
-        // Members the client logic (013) uses.
-        Adjust,
-        AdjustNone,
-        AdjustNothing,
-        AdjustPan,
-        AdjustResize,
+        // Names Mobile's views use.
         Default,
-        SoftInputAdjustNothing,
-        SoftInputAdjustResize,
+        AdjustResize = Resize,
+        SoftInputAdjustResize = Resize,
+        Adjust = Resize,
+        AdjustPan = Pan,
+        AdjustNothing = Nothing,
+        SoftInputAdjustNothing = Nothing,
+        AdjustNone = Nothing,
     }
 }

@@ -15,10 +15,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         End,
         Finished,
-        // Members the client logic (013) uses.
+        // Names Mobile's views use.
+        Select,
+        Draw,
         Adjust,
         Completed,
-        Draw,
-        Select,
     }
 }

@@ -22,8 +22,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         CheckVersionFailed,
         IsDownloading,
         DownloadFinished,
-        // Members the client logic (013) uses.
-        Downloading,
+        // Names Mobile's views use.
+        Downloading = IsDownloading,
     }
 
 

@@ -14,17 +14,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         Portrait,
         LandscapeLeft,
-        // Members the client logic (013) uses.
-        Compress,
+        // Names Mobile's views use.
+        Normal,
         Full,
         FullScreen,
-        Horizontal,
-        LandScape,
-        LiveTalkingReceiverPageInvoking,
-        Normal,
-        ShareScreen,
-        Vertical,
+        LandScape = Landscape,
+        Horizontal = Landscape,
+        Vertical = Portrait,
+        Compress,
         WakeForScreen,
+        LiveTalkingReceiverPageInvoking,
+        ShareScreen,
         ZoomOutScreenWithRemoteScreen,
     }
 }

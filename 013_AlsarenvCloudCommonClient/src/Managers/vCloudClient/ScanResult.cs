@@ -18,7 +18,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// 角色类型错误
         /// </summary>
         WrongRoleType,
-        // Members the client logic (013) uses.
-        LackRight,
+        // Names Mobile's views use.
+        LackRight = WrongRoleType,
     }
 }
