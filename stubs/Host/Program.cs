@@ -1,11 +1,12 @@
 // stubs/Host — the start: does an Android head's part on this machine, then shows the app on the text screen and
 // reads the person's commands from standard input (tap N, type N text, back, show, quit).
-// Usage: Stubs.Host vcloud [--data DIR] [--portal URL]
+// Usage: Stubs.Host vcloud|mobile [--data DIR] [--portal URL]; mobile also takes `camera FILE`.
 using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Stubs.Host;
+using Stubs.Host.Mobile;
 using Stubs.Host.VCloud;
 
 string Option(string name, string fallback)
@@ -17,13 +18,18 @@ string Option(string name, string fallback)
 var data = Path.GetFullPath(Option("--data", "data"));
 var loop = new UiLoop();
 var screen = new TextScreen(loop);
+var shown = true; // mobile: the screen shows the app once it is loaded (LoadApplication's moment)
 switch (args.FirstOrDefault())
 {
     case "vcloud":
         loop.Post(() => VCloudStart.Run(loop, Path.Combine(data, "vcloud"), Option("--portal", null)));
         break;
+    case "mobile":
+        shown = false;
+        MobileStart.Launch(loop, Path.Combine(data, "mobile"), () => shown = true);
+        break;
     default:
-        Console.Error.WriteLine("usage: Stubs.Host vcloud [--data DIR] [--portal URL]");
+        Console.Error.WriteLine("usage: Stubs.Host vcloud|mobile [--data DIR] [--portal URL]");
         return 1;
 }
 
@@ -32,7 +38,7 @@ switch (args.FirstOrDefault())
 void Settle()
 {
     Thread.Sleep(200);
-    while (loop.Idle < TimeSpan.FromMilliseconds(1200))
+    while (!shown || loop.Idle < TimeSpan.FromMilliseconds(1200))
         Thread.Sleep(50);
 }
 
@@ -45,7 +51,10 @@ new Thread(() =>
         if (Console.IsInputRedirected)
             Console.WriteLine("> " + line);
         var command = line;
-        loop.Post(() => screen.Execute(command));
+        if (command.StartsWith("camera "))
+            loop.Post(() => MobileStart.Camera(command.Substring(7).Trim()));
+        else
+            loop.Post(() => screen.Execute(command));
         Settle();
     }
     loop.Stop();
@@ -53,7 +62,7 @@ new Thread(() =>
 
 loop.Run(() =>
 {
-    if (loop.Idle > TimeSpan.FromMilliseconds(300))
+    if (shown && loop.Idle > TimeSpan.FromMilliseconds(300))
         screen.Print();
 });
 return 0;

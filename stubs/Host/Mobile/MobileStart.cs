@@ -9,11 +9,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Common.Enums;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
 using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Mobile.Interface;
 using Alsaren.vCloud.Mobile.Utilities;
 using Xamarin.Forms;
 
@@ -27,14 +28,35 @@ namespace Stubs.Host.Mobile
         /// `-- mobile`: the platform on the UI loop, the start on a worker (it waits for AppManager, which dispatches to
         /// the loop), then LoadApplication's part: the app starts and its MainPage shows on the text screen.
         /// </summary>
-        public static void Launch(UiLoop loop, string dataFolder)
+        public static void Launch(UiLoop loop, string dataFolder, Action loaded)
         {
             loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
             HintMessageIndicator.Shown += message => TextScreen.Status = message;
+            // Check boxes (SfCheckBox is a button without text) show their state.
+            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
+            {
+                new ScreenItem
+                {
+                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
+                    Tap = ((Button)view).SendClicked,
+                },
+            };
             Task.Run(() =>
             {
-                var app = Run(dataFolder, loop.Invoke, loop.Stop);
-                loop.Invoke(app.SendStart);
+                try
+                {
+                    var app = Run(dataFolder, loop.Invoke, loop.Stop);
+                    loop.Invoke(() =>
+                    {
+                        app.SendStart();
+                        loaded();
+                    });
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine($"The app failed to start: {e}");
+                    loop.Stop();
+                }
             });
         }
 
@@ -88,18 +110,8 @@ namespace Stubs.Host.Mobile
             DependencyService.Register<IHandlerService, HandlerService>();
             DependencyService.Register<IImageSizeHelper, ImageSizeHelper>();
 
-            App app = null;
-            uiInvoke(() =>
-            {
-                app = new App();
-                // MainActivity.LoadResourceColor picks the alternate colours only when section 8 of Setting.conf
-                // names a time found in UserCommonSetting.conf; the plain Setting.conf has no such section.
-                app.SetColorResource();
-                var mainPage = new MainPage();
-                app.MainPage = mainPage;
-                mainPage.CachePages();
-            });
-
+            // MainActivity starts this task (CheckPermission → RequestPermissionsSuccess) before it builds the App; the
+            // pages MainPage caches take the managers, so the App is built once they are registered.
             Task.Run(() =>
             {
                 try
@@ -120,11 +132,12 @@ namespace Stubs.Host.Mobile
                         () => Path.Combine(dataFolder, "Fonts"), 1f,
                         () => AppManager.Instance.GetManager<ILoginManager>().LogOffAsync(true, true, true),
                         keepWake => { }, statusBarVisible => { }, permissionsHelper, shareInfo => { }, appName => false);
-                    AppManager.Instance.Initialize(PlatformManager);
-                    PlatformManager.AppRootFolderPath = dataFolder;
+                    // A phone screen of 1080 x 1920 at density 1 (set before WaitIntialized releases the App's build).
                     App.ScreenWidth = 1080;
                     App.ScreenHeight = 1920;
                     App.Density = 1;
+                    AppManager.Instance.Initialize(PlatformManager);
+                    PlatformManager.AppRootFolderPath = dataFolder;
                 }
                 catch (Exception e)
                 {
@@ -133,6 +146,18 @@ namespace Stubs.Host.Mobile
             });
 
             AppManager.Instance.WaitIntialized();
+            App app = null;
+            uiInvoke(() =>
+            {
+                app = new App();
+                // MainActivity.LoadResourceColor picks the alternate colours only when section 8 of Setting.conf
+                // names a time found in UserCommonSetting.conf; the plain Setting.conf has no such section.
+                app.SetColorResource();
+                var mainPage = new MainPage();
+                app.MainPage = mainPage;
+                mainPage.CachePages();
+            });
+
             return app;
         }
     }

@@ -143,12 +143,13 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         // Values the newer client code names.
         CannotVisitorLogin,
         Disconnected,
-        LoginSuccess = Success,
         None,
         OK,
         PasswordChanged,
         ServerError,
         Timeout,
+        // Last: members after an alias would count on from the alias's value (None would equal WrongAccount).
+        LoginSuccess = Success,
     }
 
     /// <summary>
