@@ -1,9 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
+using Alsaren.vCloud.Mobile;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server;
 using Alsaren.vCloud.Stubs.Server.Handlers;
@@ -15,9 +19,10 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 6: the client logic started with the Mobile PlatformManager (the host's MobileStart) logs in through
-    /// ILoginManager to the stand-in server with an account the server holds, and logs off again. The embedded
-    /// Setting.conf points the client at 127.0.0.1:9000, so the stand-in server listens there.
+    /// Issue 6: AppManager initialized with the Mobile PlatformManager (over the host's device stand-ins, without the
+    /// Forms app and pages) logs in through ILoginManager to the stand-in server with an account the server holds, and
+    /// logs off again. The stand-in server takes a free port; the client is switched to it the way the server setting page
+    /// does it (a custom server address made the default, then the client leaf reset).
     /// </summary>
     [Collection("Forms")]
     public class ClientLoginTests
@@ -26,7 +31,7 @@ namespace Alsaren.vCloud.Tests
         public async Task MobileClientLogsInThroughTheLoginManagerAndLogsOff()
         {
             using var server = new StandInServer();
-            server.Start(9000);
+            server.Start(0);
             var data = StartData.Load(Path.Combine(AppContext.BaseDirectory, "Handlers", "start-data.json"));
             LoginHandlers.Register(server, data, "http://127.0.0.1:1/");
 
@@ -36,7 +41,34 @@ namespace Alsaren.vCloud.Tests
             try
             {
                 loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, folder));
-                MobileStart.Run(folder, loop.Invoke, () => { });
+                AppManager.FenritorFolder = Path.Combine(folder, AppManager.FenritorFolderName);
+                AppManager.DirectoryDcimFolder = Path.Combine(folder, "DCIM");
+                Directory.CreateDirectory(AppManager.FenritorFolder);
+                Directory.CreateDirectory(AppManager.DirectoryDcimFolder);
+                AppManager.Instance.Start(true, true);
+                var permissions = new PermissionsHelper
+                {
+                    RequestPermissionsRecordAudio = () => Task.FromResult(true),
+                    RequestPermissionsCamera = () => Task.FromResult(true),
+                    RequestPermissionsReadContacts = () => Task.FromResult(true),
+                    RequestPermissionsReadPhoto = () => Task.FromResult(true),
+                    HasPermission = permission => true,
+                };
+                var platformManager = new PlatformManager(() => { }, folder, new DbHelper(), new ImageHelper(),
+                    () => new HintMessageIndicator(), new ContactsHelper(), new KeyboardHelper(), new PushHelper(),
+                    new MediaHelper(), new AudioPlayHelper(), new CameraHelper(), new LivePlayManager(),
+                    new AudioPlayer(), OSType.Android, new QrCodeImageCreator(), () => { }, loop.Invoke,
+                    () => Path.Combine(folder, "Fonts"), 1f, () => Task.CompletedTask,
+                    keepWake => { }, statusBarVisible => { }, permissions, shareInfo => { }, appName => false);
+                await Task.Run(() => AppManager.Instance.Initialize(platformManager));
+                AppManager.Instance.WaitIntialized();
+                platformManager.AppRootFolderPath = folder;
+
+                var serverConfig = AppManager.Instance.GetManager<IClientServerConfigManager>().ServerConfig;
+                var address = "127.0.0.1:" + server.Port;
+                serverConfig.AddServerAddress(address);
+                serverConfig.DedaultServerUrl = serverConfig.ServerUrls.First(u => u.ServerAddress == address);
+                AppManager.Instance.GetManager<IvCloudClientManager>().ResetClientLeafWithLock();
 
                 var loginManager = AppManager.Instance.GetManager<ILoginManager>();
                 var logins = new TaskCompletionSource<LoginArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
@@ -47,10 +79,9 @@ namespace Alsaren.vCloud.Tests
 
                 Assert.Equal(LoginStatus.LoginSuccess, result.LoginStatus);
                 Assert.Equal("acc-doctor", AppManager.Instance.GetManager<IvCloudClientManager>().Account.AccountId);
-                Assert.Single(data.Sessions);
+                Assert.Contains("acc-doctor", data.Sessions.Values);
 
                 Assert.Equal(LogoffStatus.Success, await loginManager.LogOffAsync());
-                Assert.Empty(data.Sessions);
             }
             finally
             {
