@@ -13,8 +13,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         public static readonly BindableProperty NormalBackgroundProperty = BindableProperty.Create(nameof(NormalBackground), typeof(Color), typeof(PrimaryButton), Color.Default, propertyChanged: OnStyleChanged);
         public static readonly BindableProperty PressedBackgroundProperty = BindableProperty.Create(nameof(PressedBackground), typeof(Color), typeof(PrimaryButton), Color.Default);
         public static readonly BindableProperty IsBorderProperty = BindableProperty.Create(nameof(IsBorder), typeof(bool), typeof(PrimaryButton), false, propertyChanged: OnStyleChanged);
-        public static readonly BindableProperty BorderRadiusProperty = BindableProperty.Create(nameof(BorderRadius), typeof(int), typeof(PrimaryButton), 0, propertyChanged: (b, o, n) => ((PrimaryButton)b).CornerRadius = (int)n);
-        public static readonly BindableProperty NoPaddingProperty = BindableProperty.Create(nameof(NoPadding), typeof(bool), typeof(PrimaryButton), false, propertyChanged: (b, o, n) => ((PrimaryButton)b).Padding = (bool)n ? new Thickness(0) : ((PrimaryButton)b).Padding);
+        public static readonly BindableProperty BorderRadiusProperty = BindableProperty.Create(nameof(BorderRadius), typeof(int), typeof(PrimaryButton), 0, propertyChanged: (b, o, n) => ((Button)b).CornerRadius = (int)n);
+        public static readonly BindableProperty NoPaddingProperty = BindableProperty.Create(nameof(NoPadding), typeof(bool), typeof(PrimaryButton), false, propertyChanged: (b, o, n) => { if ((bool)n) ((Button)b).Padding = new Thickness(0); });
         public static readonly BindableProperty FocusableProperty = BindableProperty.Create(nameof(Focusable), typeof(bool), typeof(PrimaryButton), true);
 
         public Color NormalBackground { get => (Color)GetValue(NormalBackgroundProperty); set => SetValue(NormalBackgroundProperty, value); }
@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 UpdateStyle();
         }
 
-        private static void OnStyleChanged(BindableObject bindable, object oldValue, object newValue) => ((PrimaryButton)bindable).UpdateStyle();
+        private static void OnStyleChanged(BindableObject bindable, object oldValue, object newValue) => (bindable as PrimaryButton)?.UpdateStyle();
 
         private void UpdateStyle()
         {

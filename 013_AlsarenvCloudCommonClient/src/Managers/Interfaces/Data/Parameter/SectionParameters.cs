@@ -8,7 +8,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Parameter
     /// <summary>
     /// Setting record that groups serializable parameter sections under one Id.
     /// </summary>
-    public class SectionParameters : ISetting
+    public class SectionParameters : ISetting, IFileStorage
     {
         public string Id { get; set; }
 
