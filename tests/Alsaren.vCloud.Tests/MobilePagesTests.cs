@@ -6,6 +6,7 @@ using System.Threading;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Mobile;
 using Stubs.Host;
 using Stubs.Host.Mobile;
@@ -30,6 +31,12 @@ namespace Alsaren.vCloud.Tests
                 loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, data));
                 var app = MobileStart.Run(data, loop.Invoke, () => { });
                 Assert.IsType<MainPage>(app.MainPage);
+
+                // Pages such as AddFriendsPage are opened only once a user is logged in: give the account manager
+                // the account a log-in leaves there.
+                var accountManager = AppManager.Instance.GetManager<IAccountManager>();
+                accountManager.GetType().GetField("_accountDetail", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(accountManager, new AccountDetail { Name = "test" });
 
                 var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 var creators = (Dictionary<Type, Func<IPage>>)uiManager.GetType()
