@@ -82,6 +82,7 @@ namespace Alsaren.vCloud.Tests
                 Assert.Contains("acc-doctor", data.Sessions.Values);
 
                 Assert.Equal(LogoffStatus.Success, await loginManager.LogOffAsync());
+                Assert.Empty(data.Sessions);
             }
             finally
             {

@@ -53,10 +53,15 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     dictionaryMessage.AddMessage(accountDataMessage);
                 }
 
-                TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                // The hook runs before the properties are written into the message, so what it sets (a
+                // request's AccountData) is sent.
                 if (_setAccountDataMessage != null)
                 {
                     message = _setAccountDataMessage(message);
+                }
+                if (message is DictionaryMessage withAccountData)
+                {
+                    TransferMessageHelper.SetMessageProperties(withAccountData);
                 }
             }
 
@@ -103,10 +108,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     dictionaryMessage.AddMessage(accountDataMessage);
                 }
 
-                TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                // Hook first, then the properties are written (see Send).
                 if (_setAccountDataMessage != null)
                 {
                     message = _setAccountDataMessage(message);
+                }
+                if (message is DictionaryMessage withAccountData)
+                {
+                    TransferMessageHelper.SetMessageProperties(withAccountData);
                 }
             }
 
@@ -128,10 +137,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     dictionaryMessage.AddMessage(accountDataMessage);
                 }
 
-                TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                // Hook first, then the properties are written (see Send).
                 if (_setAccountDataMessage != null)
                 {
                     message = _setAccountDataMessage(message);
+                }
+                if (message is DictionaryMessage withAccountData)
+                {
+                    TransferMessageHelper.SetMessageProperties(withAccountData);
                 }
             }
 
@@ -174,10 +187,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     dictionaryMessage.AddMessage(accountDataMessage);
                 }
 
-                TransferMessageHelper.SetMessageProperties(dictionaryMessage);
+                // Hook first, then the properties are written (see Send).
                 if (_setAccountDataMessage != null)
                 {
                     message = _setAccountDataMessage(message);
+                }
+                if (message is DictionaryMessage withAccountData)
+                {
+                    TransferMessageHelper.SetMessageProperties(withAccountData);
                 }
             }
 
