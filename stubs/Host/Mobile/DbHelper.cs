@@ -44,7 +44,7 @@ namespace Stubs.Host.Mobile
         public void CreateTable<T>()
         {
             var columns = Columns(typeof(T)).Select(p =>
-                "\"" + p.Name + "\" " + SqlType(p.PropertyType) + (p.Name == "Id" ? " primary key not null" : ""));
+                "\"" + p.Name + "\" " + SqlType(p.PropertyType) + (p.Name == "Id" ? " primary key" : ""));
             _connection.Execute($"create table if not exists {Table<T>()} ({string.Join(", ", columns)})");
         }
 

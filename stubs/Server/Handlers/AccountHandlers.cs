@@ -32,6 +32,11 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             {
                 UserGroupInfoes = new List<UserGroupInfoMessage>(),
             });
+            // Organizations whose screenshots the account may take: none in the data file.
+            handlers.Register<FindScreenshotOrganizationRequest>((request, leaf) => new FindScreenshotOrganizationResult
+            {
+                Organizations = new List<ScreenshotOrganizationMessage>(),
+            });
             handlers.Register<GetAllUserAddressRequest>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);
