@@ -35,9 +35,10 @@ namespace Alsaren.vCloud.Common.Client.Managers
         Unknown,
         MobileCommunity,
         RemedicalHistory,
-        QrCodePage,
-        MyAlsaren,
-        TRAINING,
+        // The Mobile app's names for the account plugin's page (MyPlugin is built as My).
+        QrCodePage = My,
+        MyAlsaren = My,
+        TRAINING = RemedicalHistory + 3,
         Photo,
         Report,
         FullReport,
