@@ -50,10 +50,29 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
     }
 
     /// <summary>
-    /// The app's stack layout.
+    /// The app's stack layout: bound to a list of item view models, it shows one setting row for each.
     /// </summary>
     public class PrimaryStackLayout : StackLayout
     {
+        private System.Collections.Specialized.INotifyCollectionChanged _items;
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            if (_items != null) _items.CollectionChanged -= OnItemsChanged;
+            _items = BindingContext as System.Collections.Specialized.INotifyCollectionChanged;
+            if (_items != null) _items.CollectionChanged += OnItemsChanged;
+            OnItemsChanged(null, null);
+        }
+
+        private void OnItemsChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            Children.Clear();
+            foreach (object item in BindingContext as System.Collections.IEnumerable ?? new object[0])
+            {
+                Children.Add(new Account.SettingDetailItenView { BindingContext = item });
+            }
+        }
     }
 
     /// <summary>
