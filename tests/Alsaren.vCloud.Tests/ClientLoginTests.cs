@@ -80,6 +80,7 @@ namespace Alsaren.vCloud.Tests
                 Assert.Equal(LoginStatus.LoginSuccess, result.LoginStatus);
                 Assert.Equal("acc-doctor", AppManager.Instance.GetManager<IvCloudClientManager>().Account.AccountId);
                 Assert.Contains("acc-doctor", data.Sessions.Values);
+                Assert.Contains(ClientPluginContainer.AvailablePlugins, p => p.Type == PluginType.QrCodePage); // MainPage's account tab
 
                 Assert.Equal(LogoffStatus.Success, await loginManager.LogOffAsync());
                 Assert.Empty(data.Sessions);

@@ -24,7 +24,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         private readonly IPlatformManager _platformManager;
         private string _accountName;
         private string _password;
-        private LoginStatus _status = LoginStatus.Unknown;
+        private LoginStatus _status = LoginStatus.Success; // no attempt yet: the page shows no message
         private bool _isPasswordVisible;
         private bool _isAgreePrivacyPolicyChecked = true;
         private UserDocumentPageViewModel _userDocumentPageViewModel;

@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
     /// <summary>Message of a LoginStatus; Success shows nothing.</summary>
     public class LoginStatusTranslateConvert : StatusToMessageConverter
     {
-        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value?.ToString() == "Success" ? string.Empty : base.Convert(value, targetType, parameter, culture);
+        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value?.ToString().EndsWith("Success") == true ? string.Empty : base.Convert(value, targetType, parameter, culture);
     }
 
     /// <summary>
