@@ -19,10 +19,8 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 6: AppManager initialized with the Mobile PlatformManager (over the host's device stand-ins, without the
-    /// Forms app and pages) logs in through ILoginManager to the stand-in server with an account the server holds, and
-    /// logs off again. The stand-in server takes a free port; the client is switched to it the way the server setting page
-    /// does it (a custom server address made the default, then the client leaf reset).
+    /// Issue 6: the Mobile app, started as the host starts it, logs in through ILoginManager to the stand-in server with
+    /// an account the server holds, and logs off again.
     /// </summary>
     [Collection("Forms")]
     public class ClientLoginTests
@@ -30,65 +28,16 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public async Task MobileClientLogsInThroughTheLoginManagerAndLogsOff()
         {
-            using var server = new StandInServer();
-            server.Start(0);
-            var data = StartData.Load(Path.Combine(AppContext.BaseDirectory, "Handlers", "start-data.json"));
-            LoginHandlers.Register(server, data, "http://127.0.0.1:1/");
+            var app = MobileApp.Current;
+            var result = await app.LogInAsync("doctor", "doctor123");
 
-            var loop = new UiLoop();
-            new Thread(() => loop.Run(null)) { IsBackground = true }.Start();
-            var folder = Path.Combine(Path.GetTempPath(), "client-login-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, folder));
-                AppManager.FenritorFolder = Path.Combine(folder, AppManager.FenritorFolderName);
-                AppManager.DirectoryDcimFolder = Path.Combine(folder, "DCIM");
-                Directory.CreateDirectory(AppManager.FenritorFolder);
-                Directory.CreateDirectory(AppManager.DirectoryDcimFolder);
-                AppManager.Instance.Start(true, true);
-                var permissions = new PermissionsHelper
-                {
-                    RequestPermissionsRecordAudio = () => Task.FromResult(true),
-                    RequestPermissionsCamera = () => Task.FromResult(true),
-                    RequestPermissionsReadContacts = () => Task.FromResult(true),
-                    RequestPermissionsReadPhoto = () => Task.FromResult(true),
-                    HasPermission = permission => true,
-                };
-                var platformManager = new PlatformManager(() => { }, folder, new DbHelper(), new ImageHelper(),
-                    () => new HintMessageIndicator(), new ContactsHelper(), new KeyboardHelper(), new PushHelper(),
-                    new MediaHelper(), new AudioPlayHelper(), new CameraHelper(), new LivePlayManager(),
-                    new AudioPlayer(), OSType.Android, new QrCodeImageCreator(), () => { }, loop.Invoke,
-                    () => Path.Combine(folder, "Fonts"), 1f, () => Task.CompletedTask,
-                    keepWake => { }, statusBarVisible => { }, permissions, shareInfo => { }, appName => false);
-                await Task.Run(() => AppManager.Instance.Initialize(platformManager));
-                AppManager.Instance.WaitIntialized();
-                platformManager.AppRootFolderPath = folder;
+            Assert.Equal(LoginStatus.LoginSuccess, result.LoginStatus);
+            Assert.Equal("acc-doctor", app.Manager<IvCloudClientManager>().Account.AccountId);
+            Assert.Contains("acc-doctor", app.Data.Sessions.Values);
+            Assert.Contains(ClientPluginContainer.AvailablePlugins, p => p.Type == PluginType.QrCodePage); // MainPage's account tab
 
-                var serverConfig = AppManager.Instance.GetManager<IClientServerConfigManager>().ServerConfig;
-                var address = "127.0.0.1:" + server.Port;
-                serverConfig.AddServerAddress(address);
-                serverConfig.DedaultServerUrl = serverConfig.ServerUrls.First(u => u.ServerAddress == address);
-                AppManager.Instance.GetManager<IvCloudClientManager>().ResetClientLeafWithLock();
-
-                var loginManager = AppManager.Instance.GetManager<ILoginManager>();
-                var logins = new TaskCompletionSource<LoginArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
-                loginManager.Login += (sender, e) => logins.TrySetResult(e);
-
-                await Task.Run(() => loginManager.AccountLogin(Environment.ProcessId, "doctor", "doctor123", LoginSource.MobileDevice));
-                var result = await logins.Task.WaitAsync(TimeSpan.FromSeconds(30));
-
-                Assert.Equal(LoginStatus.LoginSuccess, result.LoginStatus);
-                Assert.Equal("acc-doctor", AppManager.Instance.GetManager<IvCloudClientManager>().Account.AccountId);
-                Assert.Contains("acc-doctor", data.Sessions.Values);
-                Assert.Contains(ClientPluginContainer.AvailablePlugins, p => p.Type == PluginType.QrCodePage); // MainPage's account tab
-
-                Assert.Equal(LogoffStatus.Success, await loginManager.LogOffAsync());
-                Assert.Empty(data.Sessions);
-            }
-            finally
-            {
-                loop.Stop();
-            }
+            Assert.Equal(LogoffStatus.Success, await app.Manager<ILoginManager>().LogOffAsync());
+            Assert.Empty(app.Data.Sessions);
         }
     }
 }

@@ -23,13 +23,9 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public void AppStartsAndEveryRegisteredPageOpens()
         {
-            var loop = new UiLoop();
-            new Thread(() => loop.Run(null)) { IsBackground = true }.Start();
-            var data = Path.Combine(Path.GetTempPath(), "mobile-pages-" + Guid.NewGuid().ToString("N"));
-            // The loop is left running: the AppManager started here (static, one per process) keeps this
-            // PlatformManager and its loop for the tests that come after.
-            loop.Invoke(() => FormsPlatform.Init(loop, Device.Android, data));
-            var app = MobileStart.Run(data, loop.Invoke, () => { });
+            var mobile = MobileApp.Current;
+            var loop = mobile.Loop;
+            var app = mobile.App;
             Assert.IsType<MainPage>(app.MainPage);
 
             // Pages such as AddFriendsPage are opened only once a user is logged in: give the account manager

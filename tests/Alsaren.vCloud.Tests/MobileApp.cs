@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Stubs.Server;
+using Alsaren.vCloud.Stubs.Server.Handlers;
+using Stubs.Host;
+using Stubs.Host.Mobile;
+using Xamarin.Forms;
+
+namespace Alsaren.vCloud.Tests
+{
+    /// <summary>
+    /// The Mobile app as stubs/Host starts it (MobileStart.Run on a UI loop, the text screen), against the stand-in
+    /// server with every handler and its storage, on free loopback ports. AppManager is static, so there is one app per
+    /// test process: tests take it with <see cref="Current"/> in the "Forms" collection, which also gives the Forms
+    /// statics back to it (the vCloud app's tests set their own).
+    /// </summary>
+    public sealed class MobileApp
+    {
+        static readonly Lazy<MobileApp> instance = new Lazy<MobileApp>(() => new MobileApp());
+
+        public static MobileApp Current
+        {
+            get
+            {
+                var app = instance.Value;
+                app.Loop.Invoke(() =>
+                {
+                    FormsPlatform.Init(app.Loop, Device.Android, app.Folder);
+                    Application.Current = app.App;
+                });
+                return app;
+            }
+        }
+
+        public string Folder { get; } = Path.Combine(Path.GetTempPath(), "mobile-app-" + Guid.NewGuid().ToString("N"));
+        public StandInServer Server { get; } = new StandInServer();
+        public StartData Data { get; }
+        public StorageServer Storage { get; }
+        public UiLoop Loop { get; } = new UiLoop();
+        public TextScreen Screen { get; }
+        public App App { get; }
+
+        MobileApp()
+        {
+            Server.Start(0);
+            Data = StartData.Load(Path.Combine(AppContext.BaseDirectory, "Handlers", "start-data.json"));
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var storagePort = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Storage = new StorageServer(storagePort, Path.Combine(Folder, "storage"));
+            LoginHandlers.Register(Server, Data, Storage.Url);
+
+            new Thread(() => Loop.Run(null)) { IsBackground = true }.Start();
+            Loop.Invoke(() => FormsPlatform.Init(Loop, Device.Android, Folder));
+            App = MobileStart.Run(Folder, Loop.Invoke, () => { });
+            Loop.Invoke(() => App.SendStart());
+            Screen = new TextScreen(Loop);
+
+            // The server setting page's way: a custom address made the default, then the client leaf reset.
+            var serverConfig = Manager<IClientServerConfigManager>().ServerConfig;
+            var address = "127.0.0.1:" + Server.Port;
+            serverConfig.AddServerAddress(address);
+            serverConfig.DedaultServerUrl = serverConfig.ServerUrls.First(u => u.ServerAddress == address);
+            Manager<IvCloudClientManager>().ResetClientLeafWithLock();
+        }
+
+        public T Manager<T>() where T : Alsaren.IUS.Common.Client.IClientManager => AppManager.Instance.GetManager<T>();
+
+        /// <summary>Logs in through ILoginManager as the login page does, and waits for the result.</summary>
+        public async Task<LoginArgs> LogInAsync(string name, string password)
+        {
+            var loginManager = Manager<ILoginManager>();
+            var logins = new TaskCompletionSource<LoginArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+            EventHandler<LoginArgs> handler = (sender, e) => logins.TrySetResult(e);
+            loginManager.Login += handler;
+            try
+            {
+                await Task.Run(() => loginManager.AccountLogin(Environment.ProcessId, name, password, LoginSource.MobileDevice));
+                var result = await logins.Task.WaitAsync(TimeSpan.FromSeconds(30));
+                Settle();
+                return result;
+            }
+            finally
+            {
+                loginManager.Login -= handler;
+            }
+        }
+
+        /// <summary>Waits until the UI loop has been idle for a while and the screen stays the same; returns it.</summary>
+        public string Settle()
+        {
+            string before = null, now = null;
+            do
+            {
+                before = now;
+                while (Loop.Idle < TimeSpan.FromMilliseconds(300))
+                    Thread.Sleep(20);
+                Loop.Invoke(() => now = Screen.Current());
+            } while (now != before);
+            return now;
+        }
+
+        /// <summary>`tap`/`type` on the first item of the settled screen whose line contains <paramref name="item"/>;
+        /// returns the settled screen after it.</summary>
+        public string Do(string command, string item, string text = null)
+        {
+            var number = Regex.Match(Settle(), @"\[(\d+)\] [^\n]*" + Regex.Escape(item)).Groups[1].Value;
+            if (number.Length == 0)
+                throw new InvalidOperationException($"No \"{item}\" on the screen:\n{Settle()}");
+            Loop.Invoke(() => Screen.Execute(command + " " + number + (text == null ? "" : " " + text)));
+            return Settle();
+        }
+
+        /// <summary>Any screen command (back, show, ...); returns the settled screen after it.</summary>
+        public string Do(string line)
+        {
+            Settle();
+            Loop.Invoke(() => Screen.Execute(line));
+            return Settle();
+        }
+    }
+}
