@@ -67,7 +67,7 @@ namespace Alsaren.vCloud.Mobile
         {
             CachePage(PluginType.FrontPage, new FrontPage());
             CachePage(PluginType.MobileCommunity, new ChatPage());
-            CachePage(PluginType.RemedicalHistory, new RemedicalPage());
+            CachePage(PluginType.Remedical, new RemedicalPage());
             CachePage(PluginType.Training, new TrainingPage());
             CachePage(PluginType.QrCodePage, new MyAccountPage());
         }
@@ -344,10 +344,9 @@ namespace Alsaren.vCloud.Mobile
 
             if (e.AddedItems.Any() || e.RemovedItems.Any())
             {
-                // Photo and Report plugins are excluded from the header count, so only tab-backed
-                // plugins count. For example, five available plugins including Photo and Report
-                // give three visible headers.
-                var count = ClientPluginContainer.AvailablePlugins.Count(c => c.Type != PluginType.Photo && c.Type != PluginType.Report);
+                // Only tab-backed plugins count, so a plugin without a cached page (Live) adds no
+                // header.
+                var count = ClientPluginContainer.AvailablePlugins.Count(c => _pageCreators.ContainsKey(c.Type));
                 _platformManager.MainDispatcher.Invoke(() =>
                                                        {
                                                            CustomTabView.VisibleHeaderCount = count;

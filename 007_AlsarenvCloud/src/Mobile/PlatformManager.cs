@@ -397,9 +397,9 @@ namespace Alsaren.vCloud.Mobile
         /// </summary>
         public void RegisterPluginCreators()
         {
-            ClientPluginContainer.RegisterClientPluginCreator(PluginType.FullReport, () => new RemedicalPlugin());
+            ClientPluginContainer.RegisterClientPluginCreator(PluginType.Remedical, () => new RemedicalPlugin());
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.Community, () => new MobileCommunityPlugin());
-            ClientPluginContainer.RegisterClientPluginCreator(PluginType.BasicLive, () => new LiveTerminalPlugin());
+            ClientPluginContainer.RegisterClientPluginCreator(PluginType.Live, () => new LiveTerminalPlugin());
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.WorkOrder, () => new WorkOrderPlugin());
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.DiagnosisTerm, () => new DiagnosisTermPlugin());
             // Training is the only plugin that receives the login source. On this platform that is
@@ -407,8 +407,7 @@ namespace Alsaren.vCloud.Mobile
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.Training, () => new TrainingPlugin(LoginSource));
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.Teaching, () => new TeachingPlugin());
             ClientPluginContainer.RegisterClientPluginCreator(PluginType.ReportTemplate, () => new ReportTemplatePlugin());
-            // The Report plugin type is served by the front-page plugin.
-            ClientPluginContainer.RegisterClientPluginCreator(PluginType.Report, () => new FrontPagePlugin());
+            ClientPluginContainer.RegisterClientPluginCreator(PluginType.FrontPage, () => new FrontPagePlugin());
         }
 
         public void ShowSplashWindow()

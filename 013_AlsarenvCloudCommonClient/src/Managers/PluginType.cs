@@ -34,15 +34,9 @@ namespace Alsaren.vCloud.Common.Client.Managers
         ApplicationFeedback,
         Unknown,
         MobileCommunity,
-        RemedicalHistory,
+        WorkOrder,
         // The Mobile app's names for the account plugin's page (MyPlugin is built as My).
         QrCodePage = My,
         MyAlsaren = My,
-        TRAINING = RemedicalHistory + 3,
-        Photo,
-        Report,
-        FullReport,
-        BasicLive,
-        WorkOrder,
     }
 }

@@ -27,7 +27,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
 
 		Label ChatText;
 
-		public PluginType PluginType => PluginType.Community;
+		public PluginType PluginType => PluginType.MobileCommunity;
 
 		public ChatPage()
 		{

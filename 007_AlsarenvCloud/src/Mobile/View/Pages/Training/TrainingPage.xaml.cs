@@ -14,7 +14,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Training
     {
         private bool _isIOS = false;
         private double _height = 0;
-        public PluginType PluginType { get { return PluginType.TRAINING; } }
+        public PluginType PluginType { get { return PluginType.Training; } }
 
         public TrainingPage()
         {

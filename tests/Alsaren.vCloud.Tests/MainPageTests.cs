@@ -1,0 +1,64 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Storage.Download;
+using Alsaren.vCloud.Mobile;
+using Syncfusion.XForms.TabView;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Alsaren.vCloud.Tests
+{
+    /// <summary>Issue 11: the main page after a log-in, Home, a restart, the upgrade check.</summary>
+    [Collection("Forms")]
+    public class MainPageTests
+    {
+        /// <summary>The account's features make the main page's tabs (the Live plugin has none) and its header count.</summary>
+        [Theory]
+        [InlineData("doctor", "doctor123", "Home,Community,Exams,Training,Me")]
+        [InlineData("nurse", "nurse123", "Home,Community,Training,Me")]
+        public async Task MainPageShowsATabPerFeature(string name, string password, string tabs)
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen(name, password);
+            try
+            {
+                string shown = null;
+                var count = 0;
+                app.Loop.Invoke(() =>
+                {
+                    var tabView = ((MainPage)app.App.MainPage).FindByName<SfTabView>("CustomTabView");
+                    shown = string.Join(",", tabView.Items.Select(i => i.Title));
+                    count = tabView.VisibleHeaderCount;
+                });
+                Assert.Equal(tabs, shown);
+                Assert.Equal(tabs.Split(',').Length, count);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    
+        /// <summary>After a log-in the server names its storage (GetStorageServerRequest2) and signs each file: a
+        /// file uploaded through the message center is stored there and comes back by its token.</summary>
+        [Fact]
+        public async Task UploadGoesToTheServersStorage()
+        {
+            var app = MobileApp.Current;
+            await app.LogInAsync("doctor", "doctor123");
+            try
+            {
+                var content = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
+                var token = await app.Manager<IvCloudClientManager>().MessageCenter.UploadFileAsync(content);
+                Assert.Contains(app.Storage.Url + "files/", token);
+                Assert.Equal(content, DownloadHelper.GetFile(token).GetBytes());
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    }
+}
