@@ -68,6 +68,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 DisplayServerUrl = storageUrl, StorageType = StorageType.UFile,
             });
             TabHandlers.Register(server, data);
+            TerminalHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account)
@@ -92,8 +93,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     {
                         Id = t.Id, TerminalName = t.Name, Description = t.Description, TerminalModel = t.Model,
                         OrganizationId = t.OrganizationId, OrganizationName = organization?.Name,
-                        OrganizationDescription = organization?.Description, SerialNumber = t.UniqueId,
-                        FileToken = string.Empty, CreatorUserId = account.Id, SupportLive = true,
+                        OrganizationDescription = organization?.Description, SerialNumber = t.UniqueId, UniquedId = t.UniqueId,
+                        FileToken = t.FileToken ?? string.Empty, IsRecommendedPoster = t.IsRecommendedPoster, CreatorUserId = account.Id,
+                        SupportLive = !string.IsNullOrEmpty(t.LiveUrl), TerminalIsOnline = t.Online, TerminalLiveEnabled = !string.IsNullOrEmpty(t.LiveUrl),
                     };
                 }).ToList(),
                 AssignedOrganizations = organizations.Select(o => new OrganBaseInfoMessage

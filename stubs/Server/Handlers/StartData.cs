@@ -48,6 +48,13 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Model { get; set; }
         public string OrganizationId { get; set; }
         public string UniqueId { get; set; }
+        /// <summary>Whether the terminal is connected now.</summary>
+        public bool Online { get; set; }
+        /// <summary>The stream of its live video; none: it has no live.</summary>
+        public string LiveUrl { get; set; }
+        /// <summary>Its cover ("small|large" storage tokens, or a recommended poster's name).</summary>
+        public string FileToken { get; set; }
+        public bool IsRecommendedPoster { get; set; }
     }
 
     public class AccountData

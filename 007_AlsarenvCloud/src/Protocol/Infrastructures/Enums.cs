@@ -132,19 +132,19 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// 超过最大注册终端数量
         /// </summary>
         ExccedMaxRegisterTerminalCount,
-        // Values the newer client code names.
-        CoverSubmittedFailed,
-        ExccedMaxRegisterTerminalNumber,
-        ExistIntermianlList,
-        FAIL,
-        Failed,
+        // Values the newer client code names: its own failures, and its names of the results above.
         InternalError,
-        NoPermission,
         NotExistError,
-        NotTerminal,
-        OK,
-        RequestTimeout,
-        TerminalPasswordError,
+        CoverSubmittedFailed = UploadCoverFail,
+        ExccedMaxRegisterTerminalNumber = ExccedMaxRegisterTerminalCount,
+        ExistIntermianlList = TerminalExist,
+        FAIL = Fail,
+        Failed = Fail,
+        NoPermission = Fail,
+        NotTerminal = TerminalNotExist,
+        OK = Success,
+        RequestTimeout = RequestTimeOut,
+        TerminalPasswordError = WrongPassword,
     }
 
     /// <summary>

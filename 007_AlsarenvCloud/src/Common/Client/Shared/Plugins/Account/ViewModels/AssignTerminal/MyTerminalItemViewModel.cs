@@ -10,6 +10,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
@@ -173,6 +174,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
             }
         }
         public string TerminalName { get;}
+
+        /// <summary>The terminal's unique code (the code a user types or scans to assign it).</summary>
+        public string TerminalUniqueCode { get; set; }
+
+        /// <summary>The terminal's live view model: cover, online state and the cover tap that plays its live video.</summary>
+        public TerminalViewModel Terminal { get; set; }
         public DateTime CreateTime { get; set; }
         public ButtonCommand RemoverUserTerminalCommand { get; set; }
         public RelayCommand ChangeTerminalInfoCommand { get; }

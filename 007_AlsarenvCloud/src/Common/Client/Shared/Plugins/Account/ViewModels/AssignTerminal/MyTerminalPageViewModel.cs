@@ -12,6 +12,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xamarin.Forms;
 
@@ -216,7 +217,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
                         () =>
                         {
                             _platformManager.MainDispatcher.Invoke(() => IsBusy = false);
-                        }));
+                        })) { TerminalUniqueCode = item.UniqueId, Terminal = new TerminalViewModel(item) };
                 results.Add(terminal);
             }
 
