@@ -109,6 +109,16 @@ namespace Alsaren.vCloud.Tests
             return now;
         }
 
+        /// <summary>Settles until the screen shows <paramref name="text"/> (at most 30 s); returns the screen.</summary>
+        public string WaitFor(string text)
+        {
+            var until = DateTime.Now.AddSeconds(30);
+            string screen;
+            while (!(screen = Settle()).Contains(text) && DateTime.Now < until)
+                Thread.Sleep(100);
+            return screen;
+        }
+
         /// <summary>`tap`/`type` on the first item of the settled screen whose line contains <paramref name="item"/>;
         /// returns the settled screen after it.</summary>
         public string Do(string command, string item, string text = null)
