@@ -43,10 +43,16 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
     }
 
     /// <summary>
-    /// The app's search bar.
+    /// The app's search bar: its text and search command are those of its binding context's SearchViewModel (a
+    /// PrimarySearchBarViewModel).
     /// </summary>
     public class PrimarySearchBar : SearchBar
     {
+        public PrimarySearchBar()
+        {
+            SetBinding(TextProperty, new Binding("SearchViewModel.SearchBarText", BindingMode.TwoWay));
+            SetBinding(SearchCommandProperty, new Binding("SearchViewModel.SearchCommand"));
+        }
     }
 
     /// <summary>
