@@ -60,5 +60,15 @@ namespace Alsaren.vCloud.Tests
                 await app.Manager<ILoginManager>().LogOffAsync();
             }
         }
+    
+        /// <summary>The login page's Terms of Use link (a span of its formatted text) opens the document page.</summary>
+        [Fact]
+        public void TermsOfUseLinkOpensItsDocumentPage()
+        {
+            var app = MobileApp.Current;
+            app.WaitFor("button: Log in");
+            Assert.Contains("=== UserDocumentPage ===", app.Do("tap", "link: Terms of Use"));
+            Assert.Contains("button: Log in", app.Do("back"));
+        }
     }
 }

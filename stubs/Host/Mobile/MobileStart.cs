@@ -32,15 +32,6 @@ namespace Stubs.Host.Mobile
         {
             loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
             HintMessageIndicator.Shown += message => TextScreen.Status = message;
-            // Check boxes (SfCheckBox is a button without text) show their state.
-            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
-            {
-                new ScreenItem
-                {
-                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
-                    Tap = ((Button)view).SendClicked,
-                },
-            };
             Task.Run(() =>
             {
                 try
@@ -97,6 +88,17 @@ namespace Stubs.Host.Mobile
         /// </summary>
         public static App Run(string dataFolder, Action<Action> uiInvoke, Action shutdown)
         {
+            // Check boxes (SfCheckBox is a button without text) show their state.
+            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
+            {
+                new ScreenItem
+                {
+                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
+                    Tap = ((Button)view).SendClicked,
+                },
+            };
+            // The hold-to-talk button gets the recorder stand-in (HoldToTalkButtonRenderer's part).
+            TextScreen.Views[typeof(Alsaren.vCloud.Mobile.View.Controls.Chat.HoldToTalkButton)] = HoldToTalk.Render;
             dataFolder = Path.GetFullPath(dataFolder);
             AppManager.FenritorFolder = Path.Combine(dataFolder, AppManager.FenritorFolderName);
             AppManager.DirectoryDcimFolder = Path.Combine(dataFolder, "DCIM");

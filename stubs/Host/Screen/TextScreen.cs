@@ -1,6 +1,8 @@
 // Part of the Xamarin.Forms platform stand-in: the text screen. It shows the current page (the top modal page first,
 // else the main page, down through navigation and tabbed pages) as a numbered list of what a person sees, and plays
-// the person's part: `tap N`, `type N text`, `back`, `show`, `quit`. Pages get Appearing/Disappearing as they come
+// the person's part: `tap N`, `type N text`, `back`, `show`, `quit`; a finger's gestures: `swipe N` (a list row to its
+// swipe items), `refresh N` (pull the list that holds item N down), `press N` / `release N` (hold a button). A label's
+// tappable spans show as links of their own. Pages get Appearing/Disappearing as they come
 // and go, and alerts, action sheets and prompts show over the page.
 using System;
 using System.Collections;
@@ -17,6 +19,10 @@ namespace Stubs.Host
         public string Text;
         public Action Tap;
         public Action<string> Type;
+        public Action Swipe;
+        public Action Refresh;
+        public Action Press;
+        public Action Release;
     }
 
     public class TextScreen
@@ -34,6 +40,7 @@ namespace Stubs.Host
         List<ScreenItem> items = new List<ScreenItem>();
         List<Page> shown = new List<Page>();
         string printed;
+        Action swipe, refresh; // the gestures of the row and the list being added
 
         public TextScreen(UiLoop loop)
         {
@@ -71,12 +78,20 @@ namespace Stubs.Host
             {
                 case "tap" when item?.Tap != null: item.Tap(); break;
                 case "type" when item?.Type != null: item.Type(parts.Length > 2 ? parts[2] : ""); break;
+                case "swipe" when item?.Swipe != null: item.Swipe(); break;
+                case "refresh" when item?.Refresh != null: item.Refresh(); break;
+                case "press" when item?.Press != null: item.Press(); break;
+                case "release" when item?.Release != null: item.Release(); break;
                 case "back": Back(); break;
                 case "show": Print(true); break;
                 case "quit": loop.Stop(); break;
                 case "tap":
-                case "type": Console.WriteLine("(no item to " + parts[0] + " there)"); break;
-                default: Console.WriteLine("commands: tap N | type N text | back | show | quit"); break;
+                case "type":
+                case "swipe":
+                case "refresh":
+                case "press":
+                case "release": Console.WriteLine("(no item to " + parts[0] + " there)"); break;
+                default: Console.WriteLine("commands: tap N | type N text | swipe N | refresh N | press N | release N | back | show | quit"); break;
             }
         }
 
@@ -155,7 +170,7 @@ namespace Stubs.Host
         }
 
         void Add(string text, Action tap = null, Action<string> type = null) =>
-            items.Add(new ScreenItem { Text = text, Tap = tap, Type = type });
+            items.Add(new ScreenItem { Text = text, Tap = tap, Type = type, Swipe = swipe, Refresh = refresh });
 
         void AddDialog(object dialog, ref string title)
         {
@@ -224,7 +239,12 @@ namespace Stubs.Host
             for (var type = view.GetType(); type != typeof(View); type = type.BaseType)
                 if (Views.TryGetValue(type, out var render))
                 {
-                    items.AddRange(render(view));
+                    foreach (var rendered in render(view))
+                    {
+                        rendered.Swipe = rendered.Swipe ?? swipe;
+                        rendered.Refresh = rendered.Refresh ?? refresh;
+                        items.Add(rendered);
+                    }
                     return;
                 }
             switch (view)
@@ -233,6 +253,10 @@ namespace Stubs.Host
                     var text = label.FormattedText?.ToString() ?? label.Text;
                     if (!string.IsNullOrEmpty(text))
                         Add(text, tap);
+                    // A finger on a span raises the span's own tap, with the label as its sender (as the platforms do).
+                    foreach (var span in label.FormattedText?.Spans ?? new List<Span>())
+                        foreach (var spanTap in span.GestureRecognizers.OfType<TapGestureRecognizer>())
+                            Add("link: " + span.Text, () => spanTap.SendTapped(label));
                     return;
                 case Button button:
                     Add("button: " + button.Text + (button.IsEnabled ? "" : " (disabled)"), button.SendClicked);
@@ -269,6 +293,9 @@ namespace Stubs.Host
                             Console.WriteLine("(the camera finds no code)");
                     });
                     return;
+                case WebView web:
+                    Add("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source is HtmlWebViewSource ? "(html)" : "")), tap);
+                    return;
                 case ListView list:
                     var cells = list.TemplatedItems;
                     for (int i = 0; i < cells.Count; i++)
@@ -281,7 +308,29 @@ namespace Stubs.Host
                     foreach (var item in itemsView.ItemsSource ?? new object[0])
                         AddItem(itemsView, item);
                     return;
+                case Syncfusion.SfPullToRefresh.XForms.SfPullToRefresh pull:
+                    var outerRefresh = refresh;
+                    refresh = pull.Refresh;
+                    Add(pull.IsRefreshing ? "(refreshing …)" : "(pull down to refresh)");
+                    AddChildren(view, tap);
+                    refresh = outerRefresh;
+                    return;
+                case Syncfusion.ListView.XForms.ListViewItem row when row.ItemData != null:
+                    var holder = row.Parent;
+                    while (holder != null && !(holder is Syncfusion.ListView.XForms.SfListView))
+                        holder = holder.Parent;
+                    var outerSwipe = swipe;
+                    if (holder is Syncfusion.ListView.XForms.SfListView swiped && swiped.AllowSwiping && swiped.RightSwipeTemplate != null)
+                        swipe = () => swiped.SwipeItem(row.ItemData);
+                    AddChildren(view, tap);
+                    swipe = outerSwipe;
+                    return;
             }
+            AddChildren(view, tap);
+        }
+
+        void AddChildren(View view, Action tap)
+        {
             foreach (var child in ((IElementController)view).LogicalChildren)
                 AddView(child, tap);
         }
