@@ -50,10 +50,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             data.Records.Where(r => account.TerminalIds.Contains(r.TerminalId)).OrderByDescending(r => r.CreateTime);
 
         // Pages count from 0 (the app sends StartIndex / Count).
-        private static IEnumerable<T> Page<T>(IEnumerable<T> items, int pageIndex, int pageSize) =>
+        internal static IEnumerable<T> Page<T>(IEnumerable<T> items, int pageIndex, int pageSize) =>
             pageSize > 0 ? items.Skip(pageIndex * pageSize).Take(pageSize) : items;
 
-        private static ExamRecordClientMessage Record(StartData data, RecordData record)
+        internal static ExamRecordClientMessage Record(StartData data, RecordData record)
         {
             var terminal = data.Terminals.FirstOrDefault(t => t.Id == record.TerminalId);
             return new ExamRecordClientMessage
@@ -64,13 +64,13 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 PatientAge = record.PatientAge, PrelDiagnosis = record.Diagnosis, ExamDoctor = record.Doctor,
                 TerminalDesc = terminal?.Description,
                 OrganizationDesc = data.Organizations.FirstOrDefault(o => o.Id == terminal?.OrganizationId)?.Description,
-                AIDiagnosisStatusList = new List<AIDiagnosisRecordInfoMessage>(), SharerIds = new List<string>(),
+                AIDiagnosisStatusList = new List<AIDiagnosisRecordInfoMessage>(), SharerIds = record.SharerIds.ToList(),
                 CreatorUserId = string.Empty, CustomDoctor = string.Empty, PatientMobile = string.Empty,
             };
         }
     }
 
-    public class RecordData
+    public partial class RecordData
     {
         public string Id { get; set; }
         public string TerminalId { get; set; }

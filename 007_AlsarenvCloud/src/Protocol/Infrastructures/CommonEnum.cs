@@ -286,11 +286,12 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         /// </summary>
         All,
         // Values the newer client code names.
-        Checked,
-        Favorite,
-        Todo,
         Unknown,
         WorkList,
+        // The newer client code's names of the to-do and finished filters.
+        Checked = Finished,
+        Favorite = Finished,
+        Todo = ToDo,
     }
 
     /// <summary>
