@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<GetAccountDetailInfoRequest8>((request, leaf) =>
             {
                 var account = data.FindById(request.AccountId) ?? LoginHandlers.AccountOf(data, request);
-                return account == null ? (Message)CCR.AccountUnauthenticated : AccountDetail(data, account);
+                return account == null ? (Message)CCR.AccountUnauthenticated : AccountDetail(data, account, storageUrl);
             });
             // The account's user groups (the app looks for a "Marketing Kits" group): none in the data file.
             handlers.Register<FindGroupsByUserRequest>((request, leaf) => new FindAllUserGroupsResult
@@ -69,9 +69,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             });
             TabHandlers.Register(server, data);
             ExamHandlers.Register(server, data, storageUrl);
+            ReportHandlers.Register(server, data, storageUrl);
         }
 
-        private static Message AccountDetail(StartData data, AccountData account)
+        private static Message AccountDetail(StartData data, AccountData account, string storageUrl)
         {
             var organizations = data.Organizations.Where(o => account.OrganizationIds.Contains(o.Id)).ToList();
             return new GetAccountDetailInfoSuccess8
@@ -86,6 +87,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Department = account.Department,
                 Avatar = string.Empty,
                 ElectronSignUrl = string.Empty,
+                ReportTemplates = ReportHandlers.TemplateInfos(storageUrl),
+                DefaultTemplateId = ReportHandlers.Templates.FirstOrDefault()?.Id,
                 AssignedTerminals = data.Terminals.Where(t => account.TerminalIds.Contains(t.Id)).Select(t =>
                 {
                     var organization = data.Organizations.FirstOrDefault(o => o.Id == t.OrganizationId);

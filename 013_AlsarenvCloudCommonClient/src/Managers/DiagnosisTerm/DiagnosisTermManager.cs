@@ -61,7 +61,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.DiagnosisTerm
         public event EventHandler SelectTermItemsCleared;
 
         /// <summary>
-        /// Embedded term files are copied to disk only for the Usound login source. Signs load
+        /// Embedded term files are copied to disk only for the Usound and Android (phone) login sources. Signs load
         /// whenever a sign folder path is given.
         /// </summary>
         public DiagnosisTermManager(Func<string, string, string> getSystemTermFolderAction, string signFilePath = "")
@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.DiagnosisTerm
             _localDataManager = AppManager.Instance.GetManager<ILocalDataManager>();
             _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             SignValues = new List<string>();
-            if (_platformManager.LoginSource == LoginSource.Usound)
+            if (_platformManager.LoginSource == LoginSource.Usound || _platformManager.LoginSource == LoginSource.Android)
             {
                 InitializeTerms();
             }

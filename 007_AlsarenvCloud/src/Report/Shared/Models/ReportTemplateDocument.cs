@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
     [Serializable]
     [JsonObject]
     [DataContract(IsReference = true, Namespace = "")]
-    public class ReportTemplateDocument : IReportTemplateDocument, ILocalDbStorage // ILocalDbStorage: the client's ReportTemplateManager keeps templates in ILocalDataManager
+    public class ReportTemplateDocument : IReportTemplateDocument, IFileStorage // IFileStorage: the client's ReportTemplateManager keeps templates in ILocalDataManager's ReportTemplateStorage (JSON files)
     {
         #region Fields
 

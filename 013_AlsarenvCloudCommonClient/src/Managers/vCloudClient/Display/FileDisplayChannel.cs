@@ -99,7 +99,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
                 {
                     return null;
                 }
-                return _imageData.GetImage(index)?.ImageData;
+                return _imageData.GetImage(index)?.ToBytes();
             }
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using System.Windows.Input;
+using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
@@ -33,6 +35,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         public ExamRecordViewModel RecordViewModel { get; }
 
         public PlayImageViewModel PlayViewModel { get; }
+
+        /// <summary>Shares the image or video shown (the share popup of ShareRemedicalViewModel).</summary>
+        public ICommand ShareCommand { get; }
+
+        public ShareRemedicalPageViewModel ShareRemedicalViewModel { get; }
 
         public FeaturesViewModel FeaturesViewModel { get; }
 
@@ -75,9 +82,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         public MeasureDisplayPageViewModel(ExamDataViewModel examData)
         {
             ExamData = examData;
-            var selectedRecord = AppManager.Instance.GetManager<IExamRecordManager>().SelectedExamRecord;
-            RecordViewModel = selectedRecord == null ? null : new ExamRecordViewModel(selectedRecord);
+            // The record of the image (a to-do row opens its patient page without selecting it).
+            var record = AppManager.Instance.GetManager<IExamRecordManager>().GetExamRecordById(examData.Model.ExamRecordId);
+            RecordViewModel = record == null ? null : new ExamRecordViewModel(record);
             PlayViewModel = new PlayImageViewModel();
+            ShareRemedicalViewModel = new ShareRemedicalPageViewModel(examData.Model.DataType == Protocol.Infrastructures.VidType.Image
+                ? Protocol.Infrastructures.ShareType.ExamImage : Protocol.Infrastructures.ShareType.ExamVideo, examData.Model.Id);
+            ShareCommand = new ButtonCommand(async o => await ShareRemedicalViewModel.ShowSharePopupAsync());
             FeaturesViewModel = new FeaturesViewModel(PlayViewModel);
             FeaturesViewModel.PropertyChanged += OnFeaturesPropertyChanged;
             PlayViewModel.PlayingChanged += OnPlayingChanged;
