@@ -1,7 +1,6 @@
 using System;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Network.Transfer;
 using Alsaren.IUS.Common.Network.Tcp;
 
 using IPEndPoint = System.Net.IPEndPoint;

@@ -1,4 +1,4 @@
-namespace Alsaren.IUS.Common.Network.Transfer
+namespace Alsaren.IUS.Common.Transfer
 {
     public interface IErrorResultMessage
     {

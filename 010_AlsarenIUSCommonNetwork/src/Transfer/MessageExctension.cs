@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Alsaren.IUS.Common.Utilities;
 
-namespace Alsaren.IUS.Common.Network.Transfer
+namespace Alsaren.IUS.Common.Transfer
 {
     public static class MessageExctension
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Helpers
+namespace Alsaren.vCloud.Common.Client.Helpers
 {
     /// <summary>
     /// Shared format strings so dates are written and parsed the same way everywhere; "HH" is the

@@ -4,7 +4,7 @@ using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.vCloud.Common.Storage;
 
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers
+namespace Alsaren.vCloud.Common.Client.Managers
 {
     class StorageFileHelper
     {
@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
         {
             if ( !string.IsNullOrEmpty(fileToken) )
             {               
-                return StorageHelper.GetFile(tcpCreator, fileToken);
+                return StorageHelper.GetFile(tcpCreator, fileToken).GetBytes();
             }
 
             return new byte[0];                   

@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Alsaren.IUS.Common.ConfigModel.Serializable;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.ParameterModels;
 using Alsaren.IUS.Common.ConfigModel.Serializable.ParademeterModels;
-using Alsaren.IUS.Common.ConfigModel.Serializable.Interface;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
 
 namespace Alsaren.IUS.Common.Utilities.ConfigHelper
 {

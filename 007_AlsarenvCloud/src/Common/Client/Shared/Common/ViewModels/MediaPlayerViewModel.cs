@@ -1,6 +1,6 @@
 using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {
     class MediaPlayerViewModel : ViewModel
     {

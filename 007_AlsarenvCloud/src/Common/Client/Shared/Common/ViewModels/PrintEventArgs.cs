@@ -1,6 +1,6 @@
 using System;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {
     /// <summary>
     /// Carries no data; subscribers learn only that a print was requested.

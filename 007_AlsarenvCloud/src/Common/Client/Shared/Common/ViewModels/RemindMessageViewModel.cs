@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Input;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Commands;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels
+namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 {
     public class RemindMessageViewModel : ViewModel
     {

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
     /// The numbers are explicit and differ from OSType, where Android is 0.

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
+using Alsaren.IUS.Common.Client;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
     /// The internal course service behind ICourse, which also handles posters and course timing.

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     using Alsaren.vCloud.Protocol.Infrastructures;
     using System.Collections.Generic;

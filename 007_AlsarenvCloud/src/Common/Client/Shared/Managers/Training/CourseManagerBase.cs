@@ -6,13 +6,14 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Utilities.Executors;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Storage;
+using Alsaren.IUS.Common.Client;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
+namespace Alsaren.vCloud.Common.Client.Managers.Training
 {
     public abstract class CourseManagerBase : ClientManager
     {
@@ -283,7 +284,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                             // the TcpCreator address, and the downloaded bytes are stored under
                             // the image id so later calls hit the cache.
                             var creator = new TcpCreator(url);
-                            var imageData = StorageHelper.GetFile(creator, imageId, null, null);
+                            var imageData = StorageHelper.GetFile(creator, imageId, (Action<double>)null, null).GetBytes();
                             var image = new CourseImageData
                             {
                                 Id = imageId,

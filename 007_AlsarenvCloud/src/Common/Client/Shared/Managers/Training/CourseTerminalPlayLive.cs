@@ -1,12 +1,12 @@
 using System;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
+namespace Alsaren.vCloud.Common.Client.Managers.Training
 {
     /// <summary>
     /// Course seat that can split a merged terminal and camera frame so that only the terminal
@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                         var terminalBitmap = cameraBitmaps.TerminalBitmap;
 
                         base.OnPreviewImageReceived(sender,
-                            new VideoFrameData(width, height)
+                            new VideoFrameData(width, height, null)
                             {
                                 ImageData = terminalBitmap
                             });

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
-using Parameters = Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
+using Parameters = Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
+namespace Alsaren.vCloud.Common.Client.Managers.Training
 {
     /// <summary>
     /// Previews either a local camera, published through the pusher, or an online terminal stream,

@@ -6,7 +6,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.Carotid;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
+namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
     /// <summary>
     /// Process-wide cache shared by every caller and leaf. A URL fetched through one leaf is

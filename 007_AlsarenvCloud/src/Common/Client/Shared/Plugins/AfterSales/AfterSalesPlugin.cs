@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Managers;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales
+namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales
 {
     /// <summary>
     /// 远程管理 插点

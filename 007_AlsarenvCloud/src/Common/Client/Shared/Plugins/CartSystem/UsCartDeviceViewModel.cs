@@ -1,7 +1,7 @@
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
+namespace Alsaren.vCloud.Common.Client.Plugins.CartSystem
 {
     public class UsCartDeviceViewModel : ViewModel
     {

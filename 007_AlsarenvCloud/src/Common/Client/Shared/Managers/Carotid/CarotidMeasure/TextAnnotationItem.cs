@@ -1,8 +1,8 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
 {
     /// <summary>
     /// Places one text note per tap: each mouse-up creates a new AnnotationTextFeature at the

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Page
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Page
 {
     /// <summary>
     /// Toggles the offline hint on a page.

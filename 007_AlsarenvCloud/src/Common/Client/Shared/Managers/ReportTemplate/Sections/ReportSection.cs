@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 {
 	[DataContract]
 	public class ReportSection

@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 {
     /// <summary>
     /// Kinds of report template sections.

@@ -2,12 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 
 using SkiaSharp;
+using Alsaren.IUS.Common.Interfaces;
 
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 {
 	[DataContract]
 	public class ReportTemplateInfo : IFileStorage

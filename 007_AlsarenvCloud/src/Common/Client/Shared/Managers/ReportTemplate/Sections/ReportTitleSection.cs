@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 {
 	[DataContract]
 	public class ReportTitleSection : ReportSection

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections
+namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 {
 	[DataContract]
 	public class ReportTitleStyle

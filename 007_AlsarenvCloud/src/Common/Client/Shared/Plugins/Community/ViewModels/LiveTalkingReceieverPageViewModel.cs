@@ -1,18 +1,17 @@
 using System;
 using System.Threading.Tasks;
-using Alsaren.IUS.Common.Client.Message;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Community.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Xamarin.Forms;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
   /// <summary>
   /// View model for the incoming call screen. It rings on construction and, unless the call was

@@ -1,6 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.IUS.Common.Client.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.Interfaces
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces
 {
     /// <summary>
     /// A report editor page view model that can preview an object.

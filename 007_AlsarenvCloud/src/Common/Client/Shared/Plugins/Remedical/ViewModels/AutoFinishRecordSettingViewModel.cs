@@ -1,12 +1,12 @@
 using System;
-using Alsaren.IUS.Common.ConfigModel.Parameters;
+using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Log;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.Interfaces;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
     /// Prompt that asks whether records should close automatically and whether the prompt should

@@ -1,11 +1,10 @@
-using Alsaren.vCloud.Common.Client.Shared.Common;
-using Alsaren.vCloud.Common.Client.Shared.Common.Attributes;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.Interfaces;
+using Alsaren.vCloud.Common.Client.Common;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels
 {
     /// <summary>
     /// Modal page for entering a signature name; OK is enabled only while the name is non-empty.

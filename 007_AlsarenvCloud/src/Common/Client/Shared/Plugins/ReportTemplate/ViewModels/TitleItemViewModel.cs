@@ -1,6 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.IUS.Common.Client.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels
 {
     /// <summary>
     /// Holds one report title's text and font and layout settings, plus a copy of the values it was

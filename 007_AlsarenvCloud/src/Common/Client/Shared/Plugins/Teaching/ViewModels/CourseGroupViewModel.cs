@@ -1,17 +1,19 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Managers;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
     /// course group view model
     /// </summary>
-    /// <seealso cref="Alsaren.vCloud.Common.Client.Shared.Common.ViewModels.ViewModel" />
+    /// <seealso cref="Alsaren.vCloud.Common.Client.Common.ViewModels.ViewModel" />
     internal class CourseGroupViewModel : ViewModel
     {
         private readonly IPlatformManager _platformManager;

@@ -1,14 +1,14 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.Training.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     using Managers;
     using Managers.Interfaces;
 
     using IUS.Common.Client.ViewModels;
-    using IUS.Common.Setting.Shared.ConfigModel.Parameters;
+    using IUS.Common.Setting.ConfigModel.Parameters;
 
     /// <summary>
     /// Modal dialog that edits one device setting and restarts only the parts of the live broadcast
@@ -92,19 +92,19 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
             // and needs one audio restart.
             if (!object.Equals(_originalMic,_micParameter.Value)|| _originalCollectPCSpeaker != _collectPCSpeakerParameter.Value)
             {
-                trainingManager.ReStartLive(DeviceChangedType.Audio);
+                trainingManager.ReStartLive(new global::System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Audio });
             }
 
             // Each device kind restarts independently, so changing both camera and capture card
             // triggers two restarts.
             if (!object.Equals(_originalCamera,_cameraParameter.Value))
             {
-                trainingManager.ReStartLive(DeviceChangedType.Camera);
+                trainingManager.ReStartLive(new global::System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Camera });
             }
 
             if (!object.Equals(_orginalCaptureCard,_captureCardParameter.Value))
             {
-                trainingManager.ReStartLive(DeviceChangedType.Terminal);
+                trainingManager.ReStartLive(new global::System.Collections.Generic.List<DeviceChangedType>() { DeviceChangedType.Terminal });
             }
             
             _deviceManager.EliminateNoise();

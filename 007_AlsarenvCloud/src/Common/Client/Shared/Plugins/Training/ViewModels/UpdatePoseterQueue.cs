@@ -2,7 +2,7 @@ using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities.Executors;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
+namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
     /// Process-wide queue that updates course posters one at a time on a SequenceExecutor. The

@@ -1,6 +1,6 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Data;
+using Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Data;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure.Features
+namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure.Features
 {
     /// <summary>
     /// Text note whose box starts at the tap point and is raised 20 units above it.

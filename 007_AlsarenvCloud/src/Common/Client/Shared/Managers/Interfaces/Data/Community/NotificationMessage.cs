@@ -1,4 +1,4 @@
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community
 {
     /// <summary>
     /// Pairs a received LocalMessage with the name of its chat table; both are fixed at

@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.CompilerServices;
 using Alsaren.IUS.Common.Client.ViewModels;
-using Alsaren.vCloud.Common.Client.Shared.Common.Commands;
+using Alsaren.vCloud.Common.Client.Common.Commands;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels.AssignTerminal
+namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
 {
     /// <summary>
     /// List item view model for one organization, exposing its name and a select command.

@@ -1,7 +1,7 @@
-using Alsaren.vCloud.Common.Client.Shared.Managers.ReportTemplate.Sections;
+using Alsaren.vCloud.ReportTemplate.ViewModel.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
+namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 {
     /// <summary>
     /// Gender patient-info field; the section base gets the label "Gender" and the type is fixed to
@@ -12,7 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
         public GenderPatientInfoViewModel ()
             : base("Gender")
         {
-            PatientInfoType = PatientInfoType.Gender;
+            PatientInfoType = PatientInfoType.PatientGender;
         }
     }
 }
