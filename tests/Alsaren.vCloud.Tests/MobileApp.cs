@@ -109,6 +109,17 @@ namespace Alsaren.vCloud.Tests
             return now;
         }
 
+        /// <summary>Logs in on the login page as a user does (account, password, Log in); returns the main page once
+        /// its Me tab shows.</summary>
+        public string LogInOnScreen(string name, string password)
+        {
+            WaitFor("button: Log in");
+            Do("type 1 " + name);
+            Do("type 2 " + password);
+            Do("tap", "button: Log in");
+            return WaitFor("button: Me");
+        }
+
         /// <summary>Settles until the screen shows <paramref name="text"/> (at most 30 s); returns the screen.</summary>
         public string WaitFor(string text)
         {
