@@ -68,6 +68,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 DisplayServerUrl = storageUrl, StorageType = StorageType.UFile,
             });
             TabHandlers.Register(server, data);
+            TrainingHandlers.Register(server, data, storageUrl);
         }
 
         private static Message AccountDetail(StartData data, AccountData account)

@@ -1,5 +1,5 @@
 // stubs/Server — stand-in for the vCloud server: the first data of the app's main tabs for the logged-in account —
-// the front page's publicity text, the exam records of the account's terminals, the training courses — from StartData.
+// the front page's publicity text, the exam records of the account's terminals — from StartData (courses: TrainingHandlers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,6 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords;
-using Alsaren.vCloud.Protocol.Messages.Client.Training;
 
 namespace Alsaren.vCloud.Stubs.Server.Handlers
 {
@@ -30,19 +29,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     TerminalRecords = Page(RecordsOf(data, account), request.PageIndex, request.PageSize)
                         .Select(r => Record(data, r)).ToList(),
                 };
-            });
-            handlers.Register<FindCoursesByFilterRequest3>((request, leaf) => new GetCoursesSuccess3
-            {
-                Courses = Page(data.Courses.Where(c => string.IsNullOrEmpty(request.KeyWord) || c.Name.Contains(request.KeyWord)),
-                    request.PageIndex, request.PageSize).Select(c => new CourseMessage3
-                {
-                    Id = c.Id, Name = c.Name, Information = c.Information, StarTime = c.StartTime, Duration = c.Duration,
-                    Deadline = c.StartTime.AddMinutes(c.Duration), CreateTime = c.StartTime, Poster = string.Empty,
-                    TeacherMessage = new TeacherMessage { TeacherId = c.TeacherId, TeacherName = data.FindById(c.TeacherId)?.FullName,
-                        NickName = data.FindById(c.TeacherId)?.NickName },
-                    StudentIds = new List<string>(), ChannelDatas = new List<ChannelMessage>(),
-                    AssistantIds = new List<string>(), GuestIds = new List<string>(), MeetingMemberIds = new List<string>(),
-                }).ToList(),
             });
         }
 
@@ -83,16 +69,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string ExamId { get; set; }
         public string Diagnosis { get; set; }
         public string Doctor { get; set; }
-    }
-
-    public class CourseData
-    {
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public string Information { get; set; }
-        public DateTime StartTime { get; set; }
-        public int Duration { get; set; }
-        public string TeacherId { get; set; }
     }
 
     public class PublicityData

@@ -806,10 +806,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Deserted,
         None,
         NotOnLine,
-        Offline,
-        Online,
         Presenting,
         Started,
+        // The newer code's names of the states above.
+        Online = OnLine,
+        Offline = OffLine,
     }
 
     public enum TerminalAfterSalesState

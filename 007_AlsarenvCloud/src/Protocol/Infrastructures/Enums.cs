@@ -439,7 +439,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Fee = 2,
         // Values the newer client code names.
         Auditorium,
-        FeeBased,
         Finished,
         Invisible,
         Invitation,
@@ -449,6 +448,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         PublicForever,
         PublicPasswd,
         PublicPayment,
+        // The newer code's name of the fee-based course.
+        FeeBased = Fee,
     }
 
     /// <summary>
@@ -488,7 +489,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         // Values the newer client code names.
         All,
         Course,
-        Owned,
+        // The courses the account has signed up for (the phone's subscribed tab).
+        Owned = Subscribed,
     }
 
     /// <summary>
@@ -544,28 +546,20 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         // Values the newer client code names.
         Annoucement,
         Apply,
-        Canceled,
-        Cancelled,
         CheckedIn,
         Course,
         Deadline,
         Deserted,
         Doing,
         End,
-        Ended,
         Expired,
         Finish,
         Finished,
         Going,
-        InClass,
-        InSession,
         Info,
-        Initial,
         Interrupted,
         New,
         NotPassed,
-        NotStart,
-        OnGoing,
         Passed,
         Pause,
         Paused,
@@ -580,6 +574,15 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Study,
         Suspended,
         Unstarted,
+        // The newer code's names of the states above.
+        Initial = NotStarted,
+        NotStart = NotStarted,
+        InSession = Started,
+        OnGoing = Started,
+        InClass = Started,
+        Ended = HasEnded,
+        Canceled = HasCancelled,
+        Cancelled = HasCancelled,
     }
 
     /// <summary>

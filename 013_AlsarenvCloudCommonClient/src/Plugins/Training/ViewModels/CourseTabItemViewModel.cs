@@ -140,12 +140,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         {
             try
             {
-                // Outside the All tab, a batch that adds any course taught by the current account
-                // is dropped whole, removals in the same batch included.
-                if (CourseFilter != CourseFilter.All && args.AddedItems != null && args.AddedItems.Any(c => c.TeacherId == _accountId))
-                {
-                    return;
-                }
+                // Outside the All tab, the courses taught by the current account are left out.
+                var addedItems = CourseFilter != CourseFilter.All ? args.AddedItems?.Where(c => c.TeacherId != _accountId).ToList() : args.AddedItems;
 
                 // Serialises event batches so the Courses searches and inserts of one batch never
                 // interleave with another.
@@ -179,9 +175,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                         }
                     }
 
-                    if (args.AddedItems != null)
+                    if (addedItems != null)
                     {
-                        foreach (var item in OrderCourses(args.AddedItems))
+                        foreach (var item in OrderCourses(addedItems))
                         {
                             if (Courses.FirstOrDefault(c => c.Id == item.Id) == null)
                             {

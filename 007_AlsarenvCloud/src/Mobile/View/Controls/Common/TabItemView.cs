@@ -6,7 +6,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 {
     /// <summary>
     /// A main tab. The main page calls ClickTabItem when the tab is selected and LeaveTabItem when
-    /// another one is; selecting the tab again while it is current raises ClickMenuEvent.
+    /// another one is; the first selection (after a leave or ResetFirstClick) raises ClickMenuEvent.
     /// </summary>
     public class TabItemView : SfTabItem
     {
@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
         public virtual void ClickTabItem()
         {
-            if (_clicked)
+            if (!_clicked)
                 ClickMenuEvent?.Invoke(this, EventArgs.Empty);
             _clicked = true;
         }

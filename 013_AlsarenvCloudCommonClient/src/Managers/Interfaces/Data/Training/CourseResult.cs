@@ -109,6 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training
         /// </summary>
         NoSupportApplyCourseMeeting,
         OK,
-        Successful,
+        // The newer code's name of Success.
+        Successful = Success,
     }
 }
