@@ -62,6 +62,7 @@ namespace Alsaren.vCloud.Tests
             new Thread(() => Loop.Run(null)) { IsBackground = true }.Start();
             Loop.Invoke(() => FormsPlatform.Init(Loop, Device.Android, Folder));
             App = MobileStart.Run(Folder, Loop.Invoke, () => { });
+            HintMessageIndicator.Shown += message => TextScreen.Status = message; // hints show on the screen, as the host's
             Loop.Invoke(() => App.SendStart());
             Screen = new TextScreen(Loop);
 
@@ -107,6 +108,17 @@ namespace Alsaren.vCloud.Tests
                 Loop.Invoke(() => now = Screen.Current());
             } while (now != before);
             return now;
+        }
+
+        /// <summary>Logs in on the login page as a user does (account, password, Log in); returns the main page once
+        /// its Me tab shows.</summary>
+        public string LogInOnScreen(string name, string password)
+        {
+            WaitFor("button: Log in");
+            Do("type 1 " + name);
+            Do("type 2 " + password);
+            Do("tap", "button: Log in");
+            return WaitFor("button: Me");
         }
 
         /// <summary>Settles until the screen shows <paramref name="text"/> (at most 30 s); returns the screen.</summary>

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
+using Stubs.Host;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -18,9 +19,10 @@ namespace Alsaren.vCloud.Tests
         static async Task AsNurse(Func<MobileApp, Task> job)
         {
             var app = MobileApp.Current;
-            await app.LogInAsync("nurse", "nurse123");
+            app.LogInOnScreen("nurse", "nurse123");
             try
             {
+                TextScreen.Status = null;
                 app.Do("tap", "button: Training");
                 await job(app);
             }
@@ -45,7 +47,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "button: SignUp");
             Assert.Contains("acc-nurse", course.StudentIds);
 
-            app.Do("tap", "] SubscribedCourses");
+            app.Do("tap", "SubscribedCourses");
             Assert.Contains("button: CancelSignedUp", app.Do("tap", course.Name));
             app.Do("tap", "button: CancelSignedUp");
             Assert.DoesNotContain("acc-nurse", course.StudentIds);
