@@ -41,15 +41,15 @@ namespace Alsaren.vCloud.Tests
             var course = app.Data.Courses.Single(c => c.Id == "course-01");
             Assert.Contains("Thyroid nodules live", app.Settle()); // her course, on the first tap
             Assert.DoesNotContain(course.Name, app.Settle());
-            Assert.Contains(course.Name, app.Do("tap", "UnSubscribedCourses"));
+            Assert.Contains(course.Name, app.Do("tap", "Courses not signed up"));
 
             app.Do("tap", course.Name);
-            app.Do("tap", "button: SignUp");
+            app.Do("tap", "button: Sign up");
             Assert.Contains("acc-nurse", course.StudentIds);
 
-            app.Do("tap", "SubscribedCourses");
-            Assert.Contains("button: CancelSignedUp", app.Do("tap", course.Name));
-            app.Do("tap", "button: CancelSignedUp");
+            app.Do("tap", "Signed-up courses");
+            Assert.Contains("button: Cancel sign-up", app.Do("tap", course.Name));
+            app.Do("tap", "button: Cancel sign-up");
             Assert.DoesNotContain("acc-nurse", course.StudentIds);
             await Task.CompletedTask;
         });
@@ -57,14 +57,14 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task SignUpIsRefusedForAStartedCourseAndAWrongInvitationCode() => AsNurse(async app =>
         {
-            app.Do("tap", "UnSubscribedCourses");
+            app.Do("tap", "Courses not signed up");
             app.Do("tap", "Lung ultrasound in the ICU");
-            Assert.Contains("(CourseAlreadyStarted)", app.Do("tap", "button: SignUp"));
+            Assert.Contains("(The course has already started.)", app.Do("tap", "button: Sign up"));
             app.Do("back");
 
             app.Do("tap", "Obstetric scans for the team");
             app.Do("type", "entry: <", "1111");
-            Assert.Contains("(WrongCredentialCode)", app.Do("tap", "button: SignUp"));
+            Assert.Contains("(Wrong credential code.)", app.Do("tap", "button: Sign up"));
             Assert.Empty(app.Data.Courses.Where(c => c.StudentIds.Contains("acc-nurse") && c.Id != "course-02"));
             app.Do("back");
             await Task.CompletedTask;
@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Tests
         {
             var studentLive = app.Manager<ITrainingManager>().StudentLive;
             app.Do("tap", "Thyroid nodules live");
-            Assert.Contains("=== CourseLivePage ===", app.Do("tap", "button: EnterCourse"));
+            Assert.Contains("=== CourseLivePage ===", app.Do("tap", "button: Enter course"));
             for (var i = 0; i < 100 && studentLive.CurrentCourse == null; i++)
                 await Task.Delay(50);
 
