@@ -6,7 +6,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 {
     /// <summary>
     /// A main tab. The main page calls ClickTabItem when the tab is selected and LeaveTabItem when
-    /// another one is; the first selection (after a leave or ResetFirstClick) raises ClickMenuEvent.
+    /// another one is; the first click since the tab was added or left raises ClickMenuEvent.
     /// </summary>
     public class TabItemView : SfTabItem
     {
