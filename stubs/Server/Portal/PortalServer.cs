@@ -1,7 +1,8 @@
 // Stands in for the web portal that part 006 (vCloud) logs in to (a host these machines lack): its HTTP API on a
 // loopback port and the page the app shows, from the accounts and notifications of a data file (portal.json). A
 // computer's login page is here too: POST /pclogin issues a code (and GET /pclogin/CODE.png its QR picture) that a
-// logged-in phone approves; GET /pclogin/CODE tells whether it was.
+// logged-in phone approves; GET /pclogin/CODE tells whether it was. GET /qr?text=TEXT gives the QR picture of any
+// text, standing in for a code a screen or label shows (a terminal's code, a desktop's or teaching terminal's login).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -112,6 +113,11 @@ namespace Alsaren.vCloud.Stubs.Server.Portal
                 if (route.StartsWith("GET /pclogin/") && path.EndsWith(".png"))
                 {
                     Reply(response, 200, "image/png", QrPicture(CodePrefix + Path.GetFileNameWithoutExtension(path)));
+                    return;
+                }
+                if (route == "GET /qr" && !string.IsNullOrEmpty(request.QueryString["text"]))
+                {
+                    Reply(response, 200, "image/png", QrPicture(request.QueryString["text"]));
                     return;
                 }
                 if (route.StartsWith("GET /pclogin/"))
