@@ -1,9 +1,14 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
+using Alsaren.vCloud.Stubs.Server.Portal;
+using Alsaren.IUS.Common.Utilities;
+using Stubs.Host.Mobile;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -15,6 +20,11 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class TerminalsTests
     {
+        /// <summary>The last hint the phone showed.</summary>
+        static string hint;
+
+        static TerminalsTests() => HintMessageIndicator.Shown += message => hint = message;
+
         /// <summary>Logs in on the login page (which closes itself only after its own log-in) and waits for the main page.</summary>
         static void LogIn(MobileApp app, string name, string password)
         {
@@ -23,6 +33,34 @@ namespace Alsaren.vCloud.Tests
             app.Do("type 2 " + password);
             app.Do("tap", "Log in");
             app.WaitFor("button: Me");
+        }
+
+        /// <summary>The view model of the page on top.</summary>
+        static T Shown<T>(MobileApp app)
+        {
+            object shown = null;
+            app.Loop.Invoke(() => shown = app.App.MainPage.Navigation.ModalStack.LastOrDefault()?.BindingContext);
+            return Assert.IsType<T>(shown);
+        }
+
+        /// <summary>Holds a QR picture of <paramref name="text"/> before the phone's camera (the scanner on the page).</summary>
+        static string Scan(MobileApp app, string text)
+        {
+            var file = Path.Combine(app.Folder, "code.png");
+            File.WriteAllBytes(file, PortalServer.QrPicture(text));
+            app.Settle();
+            app.Loop.Invoke(() => MobileStart.Camera(file));
+            return app.Settle();
+        }
+
+        /// <summary>Puts back the terminal data the assign tests change.</summary>
+        static void PutBackTerminals(MobileApp app)
+        {
+            app.Data.FindByName("doctor").TerminalIds.RemoveAll(id => id != "term-01");
+            var room2 = app.Data.Terminals.First(t => t.Id == "term-02");
+            room2.Description = "Ultrasound room 2";
+            room2.FileToken = null;
+            room2.IsRecommendedPoster = false;
         }
 
         [Fact]
@@ -48,6 +86,79 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
+    
+        [Fact]
+        public async Task ATypedCodeAssignsItsTerminalWhoseInfoChangesAndTheRowRemovesIt()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "Me");
+                app.Do("tap", "Ultrasound machines");
+                var terminals = Shown<MyTerminalPageViewModel>(app);
+                app.Loop.Invoke(() => terminals.AddCommand.Execute(null));
+                app.Settle();
+                var add = Shown<AddNewTerminalViewModel>(app);
+
+                add.TerminalUniqueId = "T0099";
+                app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
+                app.Settle();
+                Assert.True(add.TerminalUniquedIdNotExist); // the page says the code is unknown
+                Assert.Equal(new[] { "term-01" }, app.Data.FindByName("doctor").TerminalIds);
+
+                add.TerminalUniqueId = "T0002";
+                app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
+                app.Settle();
+                Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
+                var settings = Shown<TerminalSettingPageViewModel>(app); // the first to take it names it
+                settings.NewTerminalName = "Doppler room";
+                app.Loop.Invoke(() => settings.SubmitCommand.Execute(null));
+                Assert.Contains("Doppler room", app.Settle());
+                Assert.Equal("Doppler room", app.Data.Terminals.First(t => t.Id == "term-02").Description);
+
+                var row = terminals.Terminals.First(t => t.TerminalUniqueCode == "T0002");
+                app.Loop.Invoke(() => row.RemoverUserTerminalCommand.Execute(null)); // the row's swipe button
+                for (var i = 0; i < 50 && terminals.Terminals.Any(t => t.TerminalId == "term-02"); i++)
+                    await Task.Delay(100);
+                Assert.DoesNotContain("T0002", app.Settle());
+                Assert.DoesNotContain("term-02", app.Data.FindByName("doctor").TerminalIds);
+            }
+            finally
+            {
+                PutBackTerminals(app);
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task AScannedTerminalCodeAssignsItUnlessItIsMineAlready()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "Me");
+                app.Do("tap", "Ultrasound machines");
+                app.Do("tap", "Add.png");
+                app.Do("tap 11"); // the menu's scan item
+                Scan(app, "VCloudTerminal://T0001");
+                Assert.Equal(TranslateHelper.Translate("ExistInTerminalList"), hint);
+
+                app.Do("tap", "Add.png");
+                app.Do("tap 11");
+                Assert.Contains("=== TerminalSettingPage ===", Scan(app, "VCloudTerminal://T0002"));
+                Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
+                Assert.Contains("T0002", app.Do("back"));
+            }
+            finally
+            {
+                PutBackTerminals(app);
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Settle();
             }

@@ -233,7 +233,7 @@ namespace Alsaren.vCloud.Stubs.Server.Portal
             Reply(response, account == null ? 401 : 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(html.ToString()));
         }
 
-        static byte[] QrPicture(string text)
+        public static byte[] QrPicture(string text)
         {
             var pixels = new BarcodeWriterPixelData { Format = BarcodeFormat.QR_CODE, Options = new EncodingOptions { Width = 300, Height = 300, Margin = 2 } }.Write(text);
             using var bitmap = new SKBitmap(new SKImageInfo(pixels.Width, pixels.Height, SKColorType.Bgra8888));
