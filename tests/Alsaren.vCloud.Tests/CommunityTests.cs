@@ -10,12 +10,11 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class CommunityTests
     {
-        /// <summary>Logs in on the login page as a person does; the main page shows.</summary>
+        /// <summary>Logs in on the login page as a person does; the main page shows, then its Community tab.</summary>
         static void LogIn(MobileApp app, string name, string password)
         {
-            app.Do("type 1 " + name);
-            app.Do("type 2 " + password);
-            Assert.Contains("button: Contacts", app.Do("tap", "button: Log in"));
+            app.LogInOnScreen(name, password);
+            Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
         }
 
         [Fact]
