@@ -163,5 +163,39 @@ namespace Alsaren.vCloud.Tests
                 app.Settle();
             }
         }
+    
+        [Fact]
+        public async Task AnAfterSalesAccountListsItsTerminalsAndManagesOneRemotely()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "service", "service123");
+            try
+            {
+                app.Do("tap", "Me");
+                app.Do("tap", "Settings");
+                var list = app.Do("tap", "After-sales");
+                Assert.Contains("T0001", list);
+                Assert.Contains("T0002", list);
+                Assert.Contains("Installed 2025-03", list); // the terminal's remark
+
+                app.Do("tap", "switch: off"); // connect to term-01
+                Assert.Contains("RemoteControl.png", app.WaitFor("RemoteControl.png"));
+                Assert.Equal("acc-service", AfterSalesHandlers.Connected["term-01"]);
+                Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+                Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
+                app.Do("back");
+
+                app.Do("tap", "switch: on"); // disconnect
+                for (var i = 0; i < 50 && AfterSalesHandlers.Connected.ContainsKey("term-01"); i++)
+                    await Task.Delay(100);
+                Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
+            }
+            finally
+            {
+                AfterSalesHandlers.Connected.Clear();
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
     }
 }

@@ -72,6 +72,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             ReportHandlers.Register(server, data, storageUrl);
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
+            AfterSalesHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account, string storageUrl)

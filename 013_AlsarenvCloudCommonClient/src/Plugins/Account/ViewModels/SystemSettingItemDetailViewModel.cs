@@ -44,7 +44,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                         await uiManager.ShowPageAsync<IServerSettingPageViewModel>(new ServerSettingPageViewModel(true), false, true);
                         break;
                     case "AfterSales":
-                        await uiManager.ShowPageAsync<IAfterSalesPageViewModel>(new AfterSalesPageViewModel(), false, true);
+                        var afterSales = new AfterSalesPageViewModel();
+                        await uiManager.ShowPageAsync<IAfterSalesPageViewModel>(afterSales, false, true);
+                        await afterSales.Initialize();
                         break;
                     case "ClearCache":
                         ClearCacheHelper.ClearCache();
