@@ -35,6 +35,14 @@ namespace Alsaren.vCloud.Tests
             app.WaitFor("button: Me");
         }
 
+        /// <summary>Waits (at most 10 s) until <paramref name="done"/> holds, then for the screen to settle.</summary>
+        static void Until(MobileApp app, System.Func<bool> done)
+        {
+            for (var i = 0; i < 100 && !done(); i++)
+                System.Threading.Thread.Sleep(100);
+            app.Settle();
+        }
+
         /// <summary>The view model of the page on top.</summary>
         static T Shown<T>(MobileApp app)
         {
@@ -79,9 +87,10 @@ namespace Alsaren.vCloud.Tests
                 // The row's cover: the picture before its live mark.
                 var cover = Regex.Match(app.Do("back"), @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
                 Assert.Contains("TerminalVideoPage", app.Do("tap " + cover));
+                Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-doctor"));
                 Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
                 app.Do("back");
-                await Task.Delay(500);
+                Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
                 Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
             }
             finally
@@ -107,24 +116,23 @@ namespace Alsaren.vCloud.Tests
 
                 add.TerminalUniqueId = "T0099";
                 app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
-                app.Settle();
+                Until(app, () => add.TerminalUniquedIdNotExist);
                 Assert.True(add.TerminalUniquedIdNotExist); // the page says the code is unknown
                 Assert.Equal(new[] { "term-01" }, app.Data.FindByName("doctor").TerminalIds);
 
                 add.TerminalUniqueId = "T0002";
                 app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
-                app.Settle();
+                app.WaitFor("=== TerminalSettingPage ===");
                 Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
                 var settings = Shown<TerminalSettingPageViewModel>(app); // the first to take it names it
                 settings.NewTerminalName = "Doppler room";
                 app.Loop.Invoke(() => settings.SubmitCommand.Execute(null));
-                Assert.Contains("Doppler room", app.Settle());
+                Assert.Contains("Doppler room", app.WaitFor("Doppler room"));
                 Assert.Equal("Doppler room", app.Data.Terminals.First(t => t.Id == "term-02").Description);
 
                 var row = terminals.Terminals.First(t => t.TerminalUniqueCode == "T0002");
                 app.Loop.Invoke(() => row.RemoverUserTerminalCommand.Execute(null)); // the row's swipe button
-                for (var i = 0; i < 50 && terminals.Terminals.Any(t => t.TerminalId == "term-02"); i++)
-                    await Task.Delay(100);
+                Until(app, () => terminals.Terminals.All(t => t.TerminalId != "term-02"));
                 Assert.DoesNotContain("T0002", app.Settle());
                 Assert.DoesNotContain("term-02", app.Data.FindByName("doctor").TerminalIds);
             }
@@ -152,7 +160,8 @@ namespace Alsaren.vCloud.Tests
 
                 app.Do("tap", "Add.png");
                 app.Do("tap 11");
-                Assert.Contains("=== TerminalSettingPage ===", Scan(app, "VCloudTerminal://T0002"));
+                Scan(app, "VCloudTerminal://T0002");
+                Assert.Contains("=== TerminalSettingPage ===", app.WaitFor("=== TerminalSettingPage ==="));
                 Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
                 Assert.Contains("T0002", app.Do("back"));
             }
@@ -186,8 +195,7 @@ namespace Alsaren.vCloud.Tests
                 app.Do("back");
 
                 app.Do("tap", "switch: on"); // disconnect
-                for (var i = 0; i < 50 && AfterSalesHandlers.Connected.ContainsKey("term-01"); i++)
-                    await Task.Delay(100);
+                Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
                 Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
             }
             finally
