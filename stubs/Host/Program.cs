@@ -51,7 +51,9 @@ new Thread(() =>
         if (Console.IsInputRedirected)
             Console.WriteLine("> " + line);
         var command = line;
-        if (command.StartsWith("camera "))
+        if (command.StartsWith("wait ") && int.TryParse(command.Substring(5), out var seconds))
+            Thread.Sleep(seconds * 1000); // a second phone's pause, for the other phone's step
+        else if (command.StartsWith("camera "))
             loop.Post(() => MobileStart.Camera(command.Substring(7).Trim()));
         else
             loop.Post(() => screen.Execute(command));

@@ -1,5 +1,14 @@
+using System;
 using System.Threading.Tasks;
+using Alsaren.IUS.Common.Network.Leaf;
+using Alsaren.IUS.Common.Network.Tcp;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages;
+using Alsaren.vCloud.Protocol.Messages.Client.Chat;
+using Alsaren.vCloud.Protocol.Messages.Client.Login;
+using Alsaren.vCloud.Protocol.Messages.Login;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -16,6 +25,81 @@ namespace Alsaren.vCloud.Tests
             app.Do("type 1 " + name);
             app.Do("type 2 " + password);
             Assert.Contains("button: Contacts", app.Do("tap", "button: Log in"));
+        }
+
+        /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
+        sealed class SecondPhone : IDisposable
+        {
+            public ClientLeaf Leaf { get; }
+            public LoginResult2 Login { get; }
+            public event EventHandler<Message> Pushed;
+
+            readonly string name, password;
+
+            public SecondPhone(MobileApp app, string name, string password)
+            {
+                this.name = name;
+                this.password = password;
+                Leaf = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", app.Server.Port));
+                Leaf.MessageArrived += (sender, e) => Pushed?.Invoke(this, e);
+                Login = LoginResult2.Convert(Leaf.Send(new ClientLoginRequest2 { Name = name, Password = password, Source = LoginSource.MobileDevice }, 10000));
+                Assert.Equal(LoginStatus.Success, Login.Status);
+            }
+
+            public T Send<T>(Protocol.Messages.ClientRequestMessage request, Func<Message, T> convert)
+            {
+                request.AccountData = new ClientAccountMessage { AccountId = Login.AccountId, SessionId = Login.AccountSessionId };
+                return convert(Leaf.Send(request, 10000));
+            }
+
+            /// <summary>Waits for a push the server sends this phone.</summary>
+            public async Task<T> NextAsync<T>(Func<Message, T> convert) where T : class
+            {
+                var arrived = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+                EventHandler<Message> handler = (sender, m) => { if (convert(m) is { } t) arrived.TrySetResult(t); };
+                Pushed += handler;
+                try { return await arrived.Task.WaitAsync(TimeSpan.FromSeconds(20)); }
+                finally { Pushed -= handler; }
+            }
+
+            public void Dispose()
+            {
+                Send(new ClientLogoffRequest { Name = name, Password = password, Source = LoginSource.MobileDevice }, LogoffResult.Convert);
+                Leaf.Close();
+            }
+        }
+
+        [Fact]
+        public async Task DoctorSendsNurseATextWhichIsPushedToHerAndStored()
+        {
+            var app = MobileApp.Current;
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                app.Do("tap", "button: SendMessage");
+                var pushed = nurse.NextAsync(ReceiveMessageNotification.Convert);
+                app.Do("type", "entry:", "Hello nurse");
+                Assert.Contains("Hello nurse", app.Do("tap", "button: Send"));
+                var message = await pushed;
+                Assert.Equal("acc-doctor", message.SenderId);
+                Assert.Contains("Hello nurse", message.Content);
+
+                // The nurse's phone loads the new chat table and its history from the server.
+                var table = nurse.Send(new GetChatTableRequest { TableId = message.TableId }, GetChatTableResult.Convert);
+                Assert.Contains(table.Members, m => m.MemberId == "acc-doctor");
+                var history = nurse.Send(new GetChatMessagesRequest { TableId = message.TableId, LastChatTime = DateTime.UtcNow.AddMinutes(1), Limit = 10 },
+                    GetChatMessagesResult.Convert);
+                Assert.Contains(history.ChatInfoMessages, m => m.MessageId == message.Id);
+            }
+            finally
+            {
+                app.Do("back");
+                app.Do("back");
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
         }
 
         [Fact]

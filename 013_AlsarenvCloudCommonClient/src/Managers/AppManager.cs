@@ -298,6 +298,9 @@ namespace Alsaren.vCloud.Common.Client.Managers
 
             RegisterManager<IChatLiveManager>(new ChatLiveManager());
 
+            RegisterManager<ILiveTalkingManager>(new LiveTalkingManager());
+            RegisterManager<IRtcChatLiveManager>(new RtcChatLiveManager());
+
             RegisterManager<IMeetingLiveManager>(new MeetingLiveManager());
 
             RegisterManager<IRemoteDiagnosisManager>(new RemoteDiagnosisManager());

@@ -68,6 +68,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 DisplayServerUrl = storageUrl, StorageType = StorageType.UFile,
             });
             TabHandlers.Register(server, data);
+            CommunityHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account)

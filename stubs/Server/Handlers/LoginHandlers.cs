@@ -40,9 +40,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 AuthType = LoginAuthType.None,
             });
             // ClientLoginRequest2 and ClientLogoffRequest share their base classes' tags and Convert.
-            handlers.Register<LoginRequest2>((request, leaf) => Login(data, request.Name, request.Password));
-            handlers.Register<ClientLoginRequest3>((request, leaf) => Login(data, request.Name, request.Password));
-            handlers.Register<LoginRequest4>((request, leaf) => Login(data, request.Name, request.Password));
+            handlers.Register<LoginRequest2>((request, leaf) => Login(data, request.Name, request.Password, leaf));
+            handlers.Register<ClientLoginRequest3>((request, leaf) => Login(data, request.Name, request.Password, leaf));
+            handlers.Register<LoginRequest4>((request, leaf) => Login(data, request.Name, request.Password, leaf));
             handlers.Register<GetHomePageDomainRequest>((request, leaf) => new GetHomePageDomainResult { Domain = storageUrl });
             handlers.Register<FindRegisterConfigsRequest>((request, leaf) => new FindRegisterConfigsResult
             {
@@ -54,7 +54,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             AccountHandlers.Register(server, data, storageUrl);
         }
 
-        private static Message Login(StartData data, string name, string password)
+        private static Message Login(StartData data, string name, string password, ServerLeaf leaf)
         {
             var account = data.FindByName(name);
             var status = account == null ? LoginStatus.WrongAccount
@@ -64,6 +64,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             if (status == LoginStatus.Success)
             {
                 data.Sessions[sessionId] = account.Id;
+                data.LeafIds[account.Id] = leaf.Id;
             }
 
             Console.WriteLine($"login {name}: {status}");

@@ -22,6 +22,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         [JsonIgnore]
         public ConcurrentDictionary<string, string> Sessions { get; } = new ConcurrentDictionary<string, string>();
 
+        /// <summary>Account id → id of the client leaf it last logged in on (where its pushes go).</summary>
+        [JsonIgnore]
+        public ConcurrentDictionary<string, string> LeafIds { get; } = new ConcurrentDictionary<string, string>();
+
         public static StartData Load(string file)
         {
             return JsonConvert.DeserializeObject<StartData>(File.ReadAllText(file));

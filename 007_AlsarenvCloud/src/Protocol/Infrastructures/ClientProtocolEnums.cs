@@ -100,6 +100,24 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         VersionLow,
         VideoMuted,
         VideoUnMuted,
+        // The states of an RTC chat request (RtcLiveState) that RtcClient reports.
+        TerminalRequestPush,
+        TerminalIsLiving,
+        TerminalPushTimeout,
+        ServiceIsBusy,
+        AccountUnauthenticated,
+        FriendsAccountIsNotExsiting,
+        TerminalIsLivingInOtherRoom,
+        TerminalNotExist,
+        TerminalOffLine,
+        RtcUrlIsEmpty,
+        FriendsAccountIsOffline,
+        Ignore,
+        TalkIsBusy,
+        TerminalRequestError,
+        TerminalRequestTimeout,
+        Cancelled,
+        ShareTerminalExpired,
     }
 
     /// <summary>

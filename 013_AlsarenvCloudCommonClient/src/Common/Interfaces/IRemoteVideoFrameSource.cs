@@ -11,5 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
     public interface IRemoteVideoFrameSource
     {
         event EventHandler<RemoteVideoFrameData> RemoteVideoFrameArrived;
+
+        /// <summary>The own camera's frames (007S's LocalVideo tile).</summary>
+        event EventHandler<VideoFrameData> LocalVideoFrameArrived;
     }
 }

@@ -11,6 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 
         public string RoomId { get; set; }
 
+        public Alsaren.vCloud.Protocol.Infrastructures.AccountType SubscriberType { get; set; }
+
         #endregion  
     }
 }

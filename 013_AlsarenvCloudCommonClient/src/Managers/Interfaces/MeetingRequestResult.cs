@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
@@ -75,6 +76,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         public LiveStates TerminalLiveStatus { get; set; }
         public string TerminalUserId { get; set; }
         public string CameraUserId { get; set; }
+
+        /// <summary>
+        /// A state as another enum names it (an RTC live result's RtcLiveState), by its name.
+        /// </summary>
+        public ChatRequestResult(string state) : this((LiveStates)Enum.Parse(typeof(LiveStates), state))
+        {
+        }
 
         public ChatRequestResult(LiveStates state = LiveStates.Ready)
         {

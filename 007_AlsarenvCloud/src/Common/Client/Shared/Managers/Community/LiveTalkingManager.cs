@@ -3,19 +3,19 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
-using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Parameters;
+using Alsaren.IUS.Common.Setting.ConfigModel.Parameters;
 using Alsaren.IUS.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Training;
-using Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Managers.Training;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
 	public class LiveTalkingManager : ClientManager, ILiveTalkingManager
 	{
@@ -120,10 +120,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
 			// 得到相关的管理类
 			_vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-			_vCloudClientManager.MessageCenter.CancelLiveTalkingReceived += OnCancelLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.AcceptLiveTalkingReceived += OnAcceptLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.StartLiveTalkingReceived += OnStartLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.StartLiveTalkingFailed += OnStartLiveTalkingFailed;
 
 			_accountManager = AppManager.Instance.GetManager<IAccountManager>();
 			_messageCenter = _vCloudClientManager.MessageCenter;
@@ -227,7 +223,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 					// calls never run at once.
 					if (rtcChatLiveManager.ChatVideos.Count > 0)
 					{
-						rtcChatLiveManager.ExitChat(nameof(OnAcceptLiveTalkingReceived),true);
+						rtcChatLiveManager.ExitChat(true);
 						_vCloudClientManager.LiveTalking.CancelRequestRtcChat(e.ChatTableId, string.Empty, string.Empty, true);
 					}
 
@@ -271,8 +267,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 					CurrentLiveTalking.StartedTime = DateTime.UtcNow;
 					CurrentLiveTalking.IsStarted = true;
 					var pushMode = CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Audio
-						? PushMode.Audio
-						: PushMode.Video;
+						? Common.Interfaces.PushMode.Audio
+						: Common.Interfaces.PushMode.Video;
 					if (_pushConfiguration != null)
 					{
 						// Push mode must be set before IsLive starts pushing so audio-only calls
@@ -281,13 +277,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 					}
 					SelfCameraLive.LiveUrl = CurrentLiveTalking.SelfCameralUrl;
 					OtherCameraLive.LiveUrl = CurrentLiveTalking.OtherCameraUrl;
-					OtherCameraLive.ContainsVideo = pushMode == PushMode.Video;
+					OtherCameraLive.ContainsVideo = pushMode == Common.Interfaces.PushMode.Video;
 
 					SelfCameraLive.IsLive = true;
 
-					// The player is given the local pusher only after SelfCameraLive has gone
-					// live, so the pusher it receives already exists.
-					OtherCameraLive.SetPusher(SelfCameraLive.GetPusher());
 					OtherCameraLive.IsLive = true;
 
 					// A new keeper is made for each started call; any earlier one has been stopped
@@ -404,8 +397,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 							null);
 						// The result comes from the server call; any exception is logged and
 						// reported as false.
-						return _vCloudClientManager.LiveTalking.StartLiveTalking(chatTableId, senderId, targetId,
-							liveTalkingMode);
+						return _vCloudClientManager.LiveTalking.RequestChat(chatTableId, targetId,
+							liveTalkingMode, FeatureSource.ChatPage, string.Empty).State == LiveStates.OK;
 					}
 					catch (Exception e)
 					{
@@ -432,7 +425,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 						// cleared again in finally in case the server call throws.
 						CurrentLiveTalking = null;
 						StopLives();
-						_vCloudClientManager.LiveTalking.CancelLiveTalking(chatTableId, senderId);
+						_vCloudClientManager.LiveTalking.CancelLiveTalking(chatTableId);
 					}
 					catch (Exception e)
 					{
@@ -468,8 +461,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 						var chatTableId= CurrentLiveTalking.ChatTableId;//赋值后置null
 							CurrentLiveTalking = null;
 							StopLives();
-							_vCloudClientManager.LiveTalking.CancelLiveTalking(chatTableId,
-								_accountManager.CurrentAccountDetail.Id);
+							_vCloudClientManager.LiveTalking.CancelLiveTalking(chatTableId);
 					}
 					catch (Exception e)
 					{
@@ -496,7 +488,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 					try
 					{
 						StopLives();
-						_vCloudClientManager.LiveTalking.RejectLiveTalking(chatTableId);
+						_vCloudClientManager.LiveTalking.RejectChat(chatTableId);
 					}
 					catch (Exception e)
 					{
@@ -521,7 +513,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 						// Accepting is a no-op when no incoming start message set a current call.
 						if (CurrentLiveTalking == null)
 							return;
-						_vCloudClientManager.LiveTalking.AcceptLiveTalking(chatTableId);
+						_vCloudClientManager.LiveTalking.AcceptChat(chatTableId);
 						// Accepted is set locally right after the request; StartLive depends on
 						// this state.
 						CurrentLiveTalking.State = LiveTalkingState.Accepted;
@@ -530,7 +522,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 						if (rtcChatLiveManager.ChatVideos.Count > 0)
 						{
 							_vCloudClientManager.LiveTalking.CancelRequestRtcChat(chatTableId, string.Empty, string.Empty, true);
-							rtcChatLiveManager.ExitChat(nameof(AcceptLiveTalking),true);
+							rtcChatLiveManager.ExitChat(true);
 						}
 
 						AcceptLiveTalkingReceived?.Invoke(this, CurrentLiveTalking);
@@ -574,10 +566,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 		protected override void OnDisposeManagedResource()
 		{
 			StopLiveTalkingHeartrateKeeper();
-			_vCloudClientManager.MessageCenter.CancelLiveTalkingReceived -= OnCancelLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.StartLiveTalkingReceived -= OnStartLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.AcceptLiveTalkingReceived -= OnAcceptLiveTalkingReceived;
-			_vCloudClientManager.MessageCenter.StartLiveTalkingFailed -= OnStartLiveTalkingFailed;
 		}
 
 		/// <summary>

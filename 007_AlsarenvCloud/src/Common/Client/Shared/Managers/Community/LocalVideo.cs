@@ -1,3 +1,4 @@
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Push.Configuration;
 
 namespace Alsaren.vCloud.Common.Client.Managers.Community
@@ -25,16 +26,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         /// </summary>
         public override void Start(bool forceExecute = false)
         {
-            PlatformManager.LivePlayManager.LocalVideoFrameArrived +=OnVideoFrameReceived;  
+            if (PlatformManager?.LivePlayManager is IRemoteVideoFrameSource source)
+                source.LocalVideoFrameArrived += OnVideoFrameReceived;
         }
 
         public override void Stop()
         {
             if(!_stopped)
             {
-                if(PlatformManager!=null && PlatformManager.LivePlayManager!=null)
+                if(PlatformManager?.LivePlayManager is IRemoteVideoFrameSource source)
                 {
-                    PlatformManager.LivePlayManager.LocalVideoFrameArrived-=OnVideoFrameReceived;                  
+                    source.LocalVideoFrameArrived-=OnVideoFrameReceived;
                 }
                 _stopped = true;
             }

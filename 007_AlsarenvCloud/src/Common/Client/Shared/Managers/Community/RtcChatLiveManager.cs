@@ -8,18 +8,16 @@ using Alsaren.IUS.Common.Args;
 using Alsaren.IUS.Common.Client;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Uitls;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Community;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem;
-using Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Plugins.CartSystem;
+using Alsaren.vCloud.Common.Client.Plugins.System.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xamarin.Forms;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community.RtcInitiatorVideo;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     /// <summary>
     /// Coordinates one live consultation: the local and remote camera videos, at most one remote
@@ -105,13 +103,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
             // These subscriptions live as long as the manager and are removed in
             // OnDisposeManagedResource. RtcTerminalLiveDisconnected is also attached and detached
             // by the RtcClient setter.
-            _vCloudClientManger.LiveTalking.RtmpReplaced += OnRTMPReplaced;
             _vCloudClientManger.LiveTalking.ChatRequestArrived += OnChatRequestArrived;
             _vCloudClientManger.LiveTalking.JoinChatNotifyArrived += OnJoinChatNotifyArrived;
             _vCloudClientManger.LiveTalking.Disconnected += OnClientDisconnected;
             _vCloudClientManger.LiveTalking.RtcTerminalLiveDisconnected += OnRtcTerminalLiveDisconnected;
             _vCloudClientManger.LiveTalking.RejectChatNotifyArrived += OnRejectChatNotifyArrived;
-            _vCloudClientManger.LiveTalking.TerminalIsLivingInOtherRoom += OnTerminalIsLivingInOtherRoom;
             _vCloudClientManger.LiveTalking.InteractiveBoardInfoArrived += OnInteractiveBoardInfoArrived;
             _vCloudClientManger.LiveTalking.ClearInteractiveBoardArrived += OnClearInteractiveBoardArrived;
         }
@@ -177,7 +173,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 await Task.Run(() =>
                     {
                         Thread.Sleep(3000);
-                        _uiManager.ShowHintMessage(nameof(Resources.UrtTerminalDisconencted));
+                        _uiManager.ShowHintMessage("UrtTerminalDisconencted");
                         terminalVideo.CurrentRefreshStatus = RefreshStatus.Fail;
                         Logger.WriteLineInfo($"Refresh is called due to the terminal client disconnected");
                         RefreshChatVideo();
@@ -330,16 +326,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 {
                     // A missing account is reported with the same "url empty" hint as a missing
                     // server url.
-                    _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                    _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                     return false;
                 }
                 var accountId = account.Id;
                 if (RtcClient == null)
                 {
-                    var url = _vCloudClientManger.LiveTalking.GetRtcServerUrl();
+                    var url = _vCloudClientManger.LiveTalking.GetLiveServiceUrl();
                     if (string.IsNullOrEmpty(url))
                     {
-                        _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                        _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                         return false;
                     }
 
@@ -355,7 +351,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 if (result != null)
                 {
-                    if (result.State == RtcLiveState.OK)
+                    if (result.State == LiveStates.OK)
                     {
                         // Both videos are added only after an OK, so a failed join leaves the list
                         // as it was after the cleanup above.
@@ -366,7 +362,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                         Logger.WriteLineInfo("RtcChatLiveManager - RequestJoinRtcChatLive success");
                         return true;
                     }
-                    else if (result.State == RtcLiveState.FriendsAccountIsOffline)
+                    else if (result.State == LiveStates.FriendsAccountIsOffline)
                     {
                         return false;
                     }
@@ -374,7 +370,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 }
                 else
                 {
-                    _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                    _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                 }
 
                 return false;
@@ -400,10 +396,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     var _uiManager = AppManager.Instance.GetManager<IUIManager>();
                     if (RtcClient == null)
                     {
-                        var url = _vCloudClientManger.LiveTalking.GetRtcServerUrl();
+                        var url = _vCloudClientManger.LiveTalking.GetLiveServiceUrl();
                         if (string.IsNullOrEmpty(url))
                         {
-                            _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                            _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                             return;
                         }
 
@@ -411,7 +407,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     }
 
                     ChatRequestResult result = RtcClient.RequestRejectRtcChatLive(roomId, account.Id);
-                    if (result != null && result.State == RtcLiveState.OK)
+                    if (result != null && result.State == LiveStates.OK)
                     {
                         Logger.WriteLineInfo("RtcChatLiveManager - RejectChat success");
                     }
@@ -435,7 +431,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
             // A pending incoming request blocks outgoing calls until it is answered or rejected.
             if (_isInReceiption)
             {
-                _uiManager.ShowHintMessage(nameof(Resources.InChatReceiption));
+                _uiManager.ShowHintMessage("InChatReceiption");
                 return false;
             }
 
@@ -477,10 +473,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 var _uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (RtcClient == null)
                 {
-                    var url = _vCloudClientManger.LiveTalking.GetRtcServerUrl();
+                    var url = _vCloudClientManger.LiveTalking.GetLiveServiceUrl();
                     if (string.IsNullOrEmpty(url))
                     {
-                        _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                        _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                         return false;
                     }
 
@@ -491,7 +487,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 // On OK, only the local video is started. The remote one waits for
                 // JoinChatNotifyArrived to start it.
-                if (result != null && result.State == RtcLiveState.OK)
+                if (result != null && result.State == LiveStates.OK)
                 {
                     localvideo.Start(true);
                     _chatVideos.Add(localvideo);
@@ -505,7 +501,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 {
                     // Both busy states are raised as OtherIsBusy instead of a hint, so the caller
                     // decides how to tell the user.
-                    if (result.State == RtcLiveState.OtherIsBusy || result.State == RtcLiveState.TalkIsBusy)
+                    if (result.State == LiveStates.OtherIsBusy || result.State == LiveStates.TalkIsBusy)
                     {
                         OtherIsBusy?.Invoke(this, roomId);
                         return false;
@@ -514,7 +510,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 }
                 else
                 {
-                    _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                    _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                 }
 
                 return false;
@@ -551,7 +547,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         {
             if (_isInReceiption)
             {
-                _uiManager.ShowHintMessage(nameof(Resources.InChatReceiption));
+                _uiManager.ShowHintMessage("InChatReceiption");
                 return false;
             }
 
@@ -592,10 +588,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 var _uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (RtcClient == null)
                 {
-                    var url = _vCloudClientManger.LiveTalking.GetRtcServerUrl();
+                    var url = _vCloudClientManger.LiveTalking.GetLiveServiceUrl();
                     if (string.IsNullOrEmpty(url))
                     {
-                        _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                        _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                         return false;
                     }
 
@@ -604,7 +600,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 ChatRequestResult result = RtcClient.RequestRemoteDiagnosisChatLive(roomId, account.Id, recipientId, terminalId);
 
-                if (result != null && result.State == RtcLiveState.OK)
+                if (result != null && result.State == LiveStates.OK)
                 {
                     localvideo.Start(true);
                     _chatVideos.Add(localvideo);
@@ -616,7 +612,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 if (result != null)
                 {
-                    if (result.State == RtcLiveState.OtherIsBusy || result.State == RtcLiveState.TalkIsBusy)
+                    if (result.State == LiveStates.OtherIsBusy || result.State == LiveStates.TalkIsBusy)
                     {
                         OtherIsBusy?.Invoke(this, roomId);
                         return false;
@@ -625,7 +621,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 }
                 else
                 {
-                    _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                    _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
                 }
 
                 return false;
@@ -688,10 +684,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
             _vCloudClientManger.LiveTalking.ChatRequestArrived -= OnChatRequestArrived;
             _vCloudClientManger.LiveTalking.JoinChatNotifyArrived -= OnJoinChatNotifyArrived;
             _vCloudClientManger.LiveTalking.Disconnected -= OnClientDisconnected;
-            _vCloudClientManger.LiveTalking.RtmpReplaced -= OnRTMPReplaced;
             _vCloudClientManger.LiveTalking.RejectChatNotifyArrived -= OnRejectChatNotifyArrived;
             _vCloudClientManger.LiveTalking.RtcTerminalLiveDisconnected -= OnRtcTerminalLiveDisconnected;
-            _vCloudClientManger.LiveTalking.TerminalIsLivingInOtherRoom -= OnTerminalIsLivingInOtherRoom;
             _vCloudClientManger.LiveTalking.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
             _vCloudClientManger.LiveTalking.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
             base.OnDisposeManagedResource();
@@ -702,6 +696,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// non-client disconnect keeps the ultrasound view. An empty list returns at once without
         /// touching state.
         /// </summary>
+        public void ExitChat(bool exitTerminal = true) => ExitChat(nameof(ExitChat), exitTerminal);
+
         public void ExitChat(string callerDescription, bool exitTerminal = true)
         {
             Logger.WriteLineInfo("The chat exiting is called by: " + callerDescription);
@@ -835,7 +831,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 // The handler is detached from the first TerminalVideo in the list, which is
                 // assumed to be the one being closed.
                 var rtcTerminalVideo = _chatVideos.FirstOrDefault(c => c is TerminalVideo) as TerminalVideo;
-                rtcTerminalVideo.RefreshCaseHappened -= OnRefreshCaseHappened;
+                rtcTerminalVideo.RefreshCaseHappend -= OnRefreshCaseHappend;
                 _chatVideos.Remove(video);
                 // Resetting these ends any refresh loop and starts the next terminal with a fresh
                 // attempt count.
@@ -849,11 +845,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// lets ServiceIsBusy count as success. An unknown terminal is reported as
         /// TerminalIsOffline, not with a hint.
         /// </summary>
+        void IRtcChatLiveManager.RequestTerminalLive(string roomId, string terminalId, string messageId, bool isRetry) =>
+            RequestTerminalLive(roomId, terminalId, messageId, isRetry);
+
         public void RequestTerminalLive(string roomId, string terminalId, string messageId, bool isRetry = false, bool isRemoteDiagnosis = false)
         {
             if (!_vCloudClientManger.IsConnected)
             {
-                _uiManager.ShowHintMessage(nameof(Resources.ConnectServerFailed));
+                _uiManager.ShowHintMessage("ConnectServerFailed");
                 return;
             }
 
@@ -861,7 +860,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
             if (_chatVideos.Any(c => c is TerminalVideo || c is RtmpTerminalVideo) && !isRetry)
             {
-                _uiManager.ShowHintMessage(nameof(Resources.TerminalLivingOnChatTable));
+                _uiManager.ShowHintMessage("TerminalLivingOnChatTable");
                 return;
             }
 
@@ -877,7 +876,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 if (rtcTerminalVideo != null)
                 {
                     rtcTerminalVideo.Stop();
-                    rtcTerminalVideo.RefreshCaseHappened -= OnRefreshCaseHappened;
+                    rtcTerminalVideo.RefreshCaseHappend -= OnRefreshCaseHappend;
                 }
                 _chatVideos.Remove(currentTerminalVideo);
 
@@ -892,7 +891,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     {
                         if (_chatVideos.Any(c => c.GetType() == typeof(CartTerminalVideo)))
                         {
-                            _uiManager.ShowHintMessage(nameof(Resources.CartSystemIsLiving));
+                            _uiManager.ShowHintMessage("CartSystemIsLiving");
                             return;
                         }
                         var cartTerminalVideo = new CartTerminalVideo(roomId, terminalId, terminalInfo);
@@ -901,7 +900,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     }
                     else if (_chatVideos.Any(c => c.GetType() == typeof(RemoteVideo)))
                     {
-                        _uiManager.ShowHintMessage(nameof(Resources.CartSystemIsLiving));
+                        _uiManager.ShowHintMessage("CartSystemIsLiving");
                         return;
                     }
                 }
@@ -948,10 +947,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
         private string GetRtcServerUrl()
         {
-            var url = _vCloudClientManger.LiveTalking.GetRtcServerUrl();
+            var url = _vCloudClientManger.LiveTalking.GetLiveServiceUrl();
             if (string.IsNullOrEmpty(url))
             {
-                _uiManager.ShowHintMessage(RtcLiveState.RtcUrlIsEmpty.ToString());
+                _uiManager.ShowHintMessage(LiveStates.RtcUrlIsEmpty.ToString());
             }
 
             return url;
@@ -962,7 +961,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// running. Success ends the refresh and reports the attempt count reached. The attempt
         /// counter is reset in every case.
         /// </summary>
-        private void OnRefreshCaseHappened(object sender, RefreshStatus e)
+        private void OnRefreshCaseHappend(object sender, RefreshStatus e)
         {
             try
             {
@@ -1031,7 +1030,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     Logger.WriteLineInfo($"Try connection terminal {_tryConnectionTimes}");
                     var state = ConnectionRtcTerminal(rtcTerminalVideo, url, true);
                     // An offline terminal ends the retry at once. Further attempts would not help.
-                    if (state == RtcLiveState.TerminalOffLine)
+                    if (state == LiveStates.TerminalOffLine)
                     {
                         RefreshStatusChanged?.Invoke(this, new RefreshStatusInfo()
                         {
@@ -1069,7 +1068,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     }
                     // Success needs both the server's TerminalIsLiving and the video's own Success
                     // after the wait.
-                    if (state == RtcLiveState.TerminalIsLiving
+                    if (state == LiveStates.TerminalIsLiving
                         && rtcTerminalVideo.CurrentRefreshStatus == RefreshStatus.Success)
                     {
                         RefreshStatusChanged.Invoke(this, new RefreshStatusInfo()
@@ -1141,14 +1140,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// left as it was. Failures other than success drop the RTC client when no chat video needs
         /// it.
         /// </summary>
-        private Alsaren.vCloud.Protocol.Infrastructures.RtcLiveState ConnectionRtcTerminal(TerminalVideo terminalVideo, string url,
+        private Alsaren.vCloud.Protocol.Infrastructures.LiveStates ConnectionRtcTerminal(TerminalVideo terminalVideo, string url,
             bool isRefresh = false, bool isIgnoreServiceBusy = false)
         {
             try
             {
                 if (isRefresh && IsStopRefreshProcess("Cancelled while begin connect rtc terminal"))
                 {
-                    return RtcLiveState.Cancelled;
+                    return LiveStates.Cancelled;
                 }
                 if (RtcClient == null)
                 {
@@ -1165,31 +1164,31 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 }
                 if (isRefresh && IsStopRefreshProcess("Cancelled while begin connect rtc terminal"))
                 {
-                    return RtcLiveState.Cancelled;
+                    return LiveStates.Cancelled;
                 }
                 var result = RtcClient.RequestTerminalLive(terminalVideo.RoomId, terminalVideo.Terminal.Id,
                     _accountManager.CurrentAccountDetail.Id, TerminalLiveMessageId);
                 if (isRefresh && IsStopRefreshProcess("Cancelled while begin connect rtc terminal"))
                 {
-                    return RtcLiveState.Cancelled;
+                    return LiveStates.Cancelled;
                 }
                 // & binds tighter than ||, so ServiceIsBusy only counts as success when
                 // isIgnoreServiceBusy is set.
-                if (result.State == RtcLiveState.TerminalIsLiving
-                    || result.State == RtcLiveState.OK
-                    || result.State == RtcLiveState.ServiceIsBusy & isIgnoreServiceBusy)
+                if (result.State == LiveStates.TerminalIsLiving
+                    || result.State == LiveStates.OK
+                    || result.State == LiveStates.ServiceIsBusy & isIgnoreServiceBusy)
                 {
                     // A video re-requested during a refresh is already in the list, so it is not
                     // added or subscribed twice.
                     if (!_chatVideos.Contains(terminalVideo))
                     {
                         _chatVideos.Add(terminalVideo);
-                        terminalVideo.RefreshCaseHappened += OnRefreshCaseHappened;
+                        terminalVideo.RefreshCaseHappend += OnRefreshCaseHappend;
                     }
                     Logger.WriteLineInfo($"Reqeust terminal live success:{result.State.ToString()}");
                     terminalVideo.IsLive = true;
                 }
-                else if (result.State != RtcLiveState.OK)
+                else if (result.State != LiveStates.OK)
                 {
                     TerminalInfo = null;
                     TerminalLiveMessageId = string.Empty;
@@ -1199,7 +1198,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 if (isRefresh && IsStopRefreshProcess("Cancelled while begin connect rtc terminal"))
                 {
-                    return RtcLiveState.Cancelled;
+                    return LiveStates.Cancelled;
                 }
 
                 return result.State;
@@ -1207,15 +1206,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
             catch (ConnectionTimeoutException)
             {
                 Logger.WriteLineInfo("Check is terminal living in other room time out");
-                _uiManager.ShowHintMessage(nameof(Resources.TerminalIsLivingInOtherRoom));
+                _uiManager.ShowHintMessage("TerminalIsLivingInOtherRoom");
                 UnRegisterTerminalChatRooms();
-                return RtcLiveState.TerminalRequestTimeout;
+                return LiveStates.TerminalRequestTimeout;
             }
             catch (Exception ex)
             {
                 Logger.WriteLineInfo($"Request terminal failed: {ex}");
                 UnRegisterTerminalChatRooms();
-                return RtcLiveState.TerminalRequestError;
+                return LiveStates.TerminalRequestError;
             }
         }
 
@@ -1247,6 +1246,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// network. Terminal identity and the RTC client are always reset afterwards, even on
         /// failure.
         /// </summary>
+        void IRtcChatLiveManager.CloseTerminalChatVideo() => _ = CloseTerminalChatVideo();
+
         public async Task CloseTerminalChatVideo()
         {
             try

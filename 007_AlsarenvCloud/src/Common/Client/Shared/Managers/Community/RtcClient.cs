@@ -5,17 +5,17 @@ using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient;
-using Alsaren.vCloud.Common.Client.Shared.Managers.VNCS;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Rtc;
-using Alsaren.vCloud.Common.Client.Shared.Common.Interfaces;
-using Alsaren.vCloud.Common.Client.Shared.Common.Enums;
+using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.Enums;
 
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
+namespace Alsaren.vCloud.Common.Client.Managers.Community
 {
     internal class RtcClient : IDisposable
     {
@@ -24,6 +24,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         private readonly IPlatformManager _platformManager;
         private ConnectionKeeper? _connectionKeeper;
         public event EventHandler<DisconnectedType>? Disconnected;
+        private IRtcRoom? _rtcRoom;
         public string ChatRoomId { get; }
         public string AccountId { get; }
 
@@ -85,29 +86,29 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 if (RtcChatResult.Convert(message) is { } chatResult && chatResult.LiveState == RtcLiveState.OK)
                 {
                     var signature = chatResult.Signature;
-                    _platformManager.LivePlayManager.RegisterChatVideo(roomId, true, signature, onlyAudio);
-                    return new ChatRequestResult(RtcLiveState.OK);
+                    RegisterChatVideo(roomId, true, signature, onlyAudio);
+                    return new ChatRequestResult(LiveStates.OK);
                 }
                 //账号不存在
                 if (ResultMessage.Convert(message) is { } resultMessage)
                 {
                     if (resultMessage == CCR.GivenAccountNotExists)
                     {
-                        return new ChatRequestResult(RtcLiveState.FriendsAccountIsNotExsiting);
+                        return new ChatRequestResult(LiveStates.FriendsAccountIsNotExsiting);
                     }
                     if (resultMessage == CCR.SessionUnauthenticated)
                     {
-                        return new ChatRequestResult(RtcLiveState.AccountUnauthenticated);
+                        return new ChatRequestResult(LiveStates.AccountUnauthenticated);
                     }
                     //对方忙
                     if (resultMessage == CCR.IsBusy)
                     {
-                        return new ChatRequestResult(RtcLiveState.OtherIsBusy);
+                        return new ChatRequestResult(LiveStates.OtherIsBusy);
                     }
                     //会话忙
                     if (resultMessage == CCR.AlreadyStarted)
                     {
-                        return new ChatRequestResult(RtcLiveState.TalkIsBusy);
+                        return new ChatRequestResult(LiveStates.TalkIsBusy);
                     }
                 }
             }
@@ -133,29 +134,29 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 if (RtcChatResult.Convert(message) is { } chatResult && chatResult.LiveState == RtcLiveState.OK)
                 {
                     var signature = chatResult.Signature;
-                    _platformManager.LivePlayManager.RegisterChatVideo(roomId, true, signature, false);
-                    return new ChatRequestResult(RtcLiveState.OK);
+                    RegisterChatVideo(roomId, true, signature, false);
+                    return new ChatRequestResult(LiveStates.OK);
                 }
                 //账号不存在
                 if (ResultMessage.Convert(message) is { } resultMessage)
                 {
                     if (resultMessage == CCR.GivenAccountNotExists)
                     {
-                        return new ChatRequestResult(RtcLiveState.FriendsAccountIsNotExsiting);
+                        return new ChatRequestResult(LiveStates.FriendsAccountIsNotExsiting);
                     }
                     if (resultMessage == CCR.SessionUnauthenticated)
                     {
-                        return new ChatRequestResult(RtcLiveState.AccountUnauthenticated);
+                        return new ChatRequestResult(LiveStates.AccountUnauthenticated);
                     }
                     //对方忙
                     if (resultMessage == CCR.IsBusy)
                     {
-                        return new ChatRequestResult(RtcLiveState.OtherIsBusy);
+                        return new ChatRequestResult(LiveStates.OtherIsBusy);
                     }
                     //会话忙
                     if (resultMessage == CCR.AlreadyStarted)
                     {
-                        return new ChatRequestResult(RtcLiveState.TalkIsBusy);
+                        return new ChatRequestResult(LiveStates.TalkIsBusy);
                     }
                 }
             }
@@ -178,7 +179,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 {
                     if (resultMessage == CCR.OK)
                     {
-                        return new ChatRequestResult(RtcLiveState.OK);
+                        return new ChatRequestResult(LiveStates.OK);
                     }
                 }
             }
@@ -202,15 +203,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 if (RtcChatResult.Convert(message) is { } chatResult && chatResult.LiveState == RtcLiveState.OK)
                 {
                     var signature = chatResult.Signature;
-                    _platformManager.LivePlayManager.RegisterChatVideo(roomId, true, signature, onlyAudio);
-                    return new ChatRequestResult(RtcLiveState.OK);
+                    RegisterChatVideo(roomId, true, signature, onlyAudio);
+                    return new ChatRequestResult(LiveStates.OK);
                 }
 
                 if (ResultMessage.Convert(message) is { } resultMessage)
                 {
                     if (resultMessage == CCR.Offline)
                     {
-                        return new ChatRequestResult(RtcLiveState.FriendsAccountIsOffline);
+                        return new ChatRequestResult(LiveStates.FriendsAccountIsOffline);
                     }
                 }
             }
@@ -235,7 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 {
                     if (resultMessage == CCR.OK)
                     {
-                        return new ChatRequestResult(RtcLiveState.OK);
+                        return new ChatRequestResult(LiveStates.OK);
                     }
                 }
             }
@@ -257,20 +258,20 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     && (liveResult.State == RtcLiveState.OK || liveResult.State == RtcLiveState.TerminalIsLiving))
                 {
                     var signature = liveResult.Signature;
-                    _platformManager.LivePlayManager.RegisterChatVideo(roomId, false, signature, false);
-                    return new ChatRequestResult(liveResult.State);
+                    RegisterChatVideo(roomId, false, signature, false);
+                    return new ChatRequestResult(liveResult.State.ToString());
                 }
                 //已经在其他房间存在
                 if (TerminalIsLivingInOtherRoom.Convert(message) is { })
                 {
-                    return new ChatRequestResult(RtcLiveState.TerminalIsLivingInOtherRoom);
+                    return new ChatRequestResult(LiveStates.TerminalIsLivingInOtherRoom);
                 }
 
                 if (ResultMessage.Convert(message) is { } resultMessage)
                 {
                     if (resultMessage == CCR.ShareTerminalVideoExpired)
                     {
-                        return new ChatRequestResult(RtcLiveState.ShareTerminalExpired);
+                        return new ChatRequestResult(LiveStates.ShareTerminalExpired);
                     }
 
                     // For terminals GivenAccountNotExists means the terminal is missing and
@@ -278,19 +279,19 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     // chat requests.
                     if (resultMessage == CCR.GivenAccountNotExists)
                     {
-                        return new ChatRequestResult(RtcLiveState.TerminalNotExist);
+                        return new ChatRequestResult(LiveStates.TerminalNotExist);
                     }
 
                     if (resultMessage == CCR.SessionUnauthenticated)
                     {
-                        return new ChatRequestResult(RtcLiveState.TerminalOffLine);
+                        return new ChatRequestResult(LiveStates.TerminalOffLine);
                     }
 
                     // ApplyExist is reported as OK without registering a video, since no signature
                     // comes with this reply.
                     if (resultMessage == CCR.ApplyExist)
                     {
-                        return new ChatRequestResult(RtcLiveState.OK);
+                        return new ChatRequestResult(LiveStates.OK);
                     }
                 }
 
@@ -298,7 +299,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 // only when the state was neither OK nor TerminalIsLiving.
                 if (RtcLiveCommonResult.Convert(message) is { } liveResult2)
                 {
-                    return new ChatRequestResult(liveResult2.State);
+                    return new ChatRequestResult(liveResult2.State.ToString());
                 }
             }
             throw new InvalidOperationException("RequestTerminalLive");
@@ -326,15 +327,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     //账号不存在
                     if (resultMessage == CCR.GivenAccountNotExists)
                     {
-                        return new ChatRequestResult(RtcLiveState.TerminalNotExist);
+                        return new ChatRequestResult(LiveStates.TerminalNotExist);
                     }
                     if (resultMessage == CCR.SessionUnauthenticated)
                     {
-                        return new ChatRequestResult(RtcLiveState.TerminalOffLine);
+                        return new ChatRequestResult(LiveStates.TerminalOffLine);
                     }
                     if (resultMessage == CCR.OK)
                     {
-                        return new ChatRequestResult(RtcLiveState.OK);
+                        return new ChatRequestResult(LiveStates.OK);
                     }
                 }
             }
@@ -347,6 +348,22 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
         /// Disconnected. The chat video is unregistered even when both were already null, so repeat
         /// calls are harmless here.
         /// </summary>
+        /// <summary>
+        /// The chat video of the room: the platform's RTC room, entered with the server's signature.
+        /// </summary>
+        private void RegisterChatVideo(string roomId, bool isChat, string userSign, bool onlyAudio = false)
+        {
+            _rtcRoom = _platformManager.LivePlayManager.CreateRtcRoom();
+            _rtcRoom.Enter(AccountId, isChat, int.TryParse(roomId, out var integerRoomId) ? integerRoomId : 0,
+                onlyAudio ? LiveTalkingMode.Speech : LiveTalkingMode.Video, userSign, 0);
+        }
+
+        private void UnRegisterChatVideo()
+        {
+            _rtcRoom?.Exit();
+            _rtcRoom = null;
+        }
+
         public void Dispose()
         {
             Logger.WriteLineInfo("Rtc client is disposing");
@@ -364,7 +381,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                 Logger.WriteLineInfo("Rtc client leaf is disposing");
             }
-            _platformManager.LivePlayManager.UnRegisterChatVideo();
+            UnRegisterChatVideo();
 
         }
     }

@@ -4,11 +4,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
+namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 {
     /// <summary>
     /// Sends a keep-alive for one live chat every _heartRate seconds on a background task until

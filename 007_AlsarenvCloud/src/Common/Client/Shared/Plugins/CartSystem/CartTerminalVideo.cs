@@ -1,11 +1,11 @@
 using System;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Community;
-using Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data;
-using Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS;
+using Alsaren.vCloud.Common.Client.Managers.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.LiveUS;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Push.Configuration;
 
-namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
+namespace Alsaren.vCloud.Common.Client.Plugins.CartSystem
 {
     /// <summary>
     /// Chat video for a cart terminal; Stop only notifies listeners, and the cart player view model
@@ -22,6 +22,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
         public new event EventHandler<VideoFrameData> CameraFrameDataReceived;
 
         public event EventHandler PlayerStopped;
+
+        public event EventHandler<RefreshStatus> RefreshCaseHappend;
 
         public new event EventHandler<LiveStatusData> TerminalVideoStatusChanged;
         public new event EventHandler<LiveStatusData> CameraVideoStatusChanged;
