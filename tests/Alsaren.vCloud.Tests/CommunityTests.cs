@@ -41,14 +41,21 @@ namespace Alsaren.vCloud.Tests
                 this.password = password;
                 Leaf = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", app.Server.Port));
                 Leaf.MessageArrived += (sender, e) => Pushed?.Invoke(this, e);
-                Login = LoginResult2.Convert(Leaf.Send(new ClientLoginRequest2 { Name = name, Password = password, Source = LoginSource.MobileDevice }, 10000));
+                Login = LoginResult2.Convert(Raw(new ClientLoginRequest2 { Name = name, Password = password, Source = LoginSource.MobileDevice }));
                 Assert.Equal(LoginStatus.Success, Login.Status);
             }
 
             public T Send<T>(Protocol.Messages.ClientRequestMessage request, Func<Message, T> convert)
             {
                 request.AccountData = new ClientAccountMessage { AccountId = Login.AccountId, SessionId = Login.AccountSessionId };
-                return convert(Leaf.Send(request, 10000));
+                return convert(Raw(request));
+            }
+
+            // Past ClientLeafExtension.Send, whose account-data hook is the Mobile app's (one per process).
+            Message Raw(Message message)
+            {
+                TransferMessageHelper.SetMessageProperties((DictionaryMessage)message);
+                return Leaf.Send(Leaf.ApplyToken(), message, 10000);
             }
 
             /// <summary>Waits for a push the server sends this phone.</summary>
@@ -63,7 +70,10 @@ namespace Alsaren.vCloud.Tests
 
             public void Dispose()
             {
-                Send(new ClientLogoffRequest { Name = name, Password = password, Source = LoginSource.MobileDevice }, LogoffResult.Convert);
+                // ClientLogoffRequest carries its own AccountData member.
+                var logoff = new ClientLogoffRequest { Name = name, Password = password, Source = LoginSource.MobileDevice };
+                logoff.AccountData = new ClientAccountMessage { AccountId = Login.AccountId, SessionId = Login.AccountSessionId };
+                Raw(logoff);
                 Leaf.Close();
             }
         }
@@ -78,7 +88,7 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("tap", "button: Contacts");
                 app.Do("tap", "Maria Ionescu");
-                app.Do("tap", "button: SendMessage");
+                app.Do("tap", "button: Send message");
                 var pushed = nurse.NextAsync(ReceiveMessageNotification.Convert);
                 app.Do("type", "entry:", "Hello nurse");
                 Assert.Contains("Hello nurse", app.Do("tap", "button: Send"));
