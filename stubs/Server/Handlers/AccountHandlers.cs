@@ -72,6 +72,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             ReportHandlers.Register(server, data, storageUrl);
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
+            TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
 
