@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Storage.Download;
@@ -69,6 +70,30 @@ namespace Alsaren.vCloud.Tests
             app.WaitFor("button: Log in");
             Assert.Contains("=== UserDocumentPage ===", app.Do("tap", "link: Terms of Use"));
             Assert.Contains("button: Log in", app.Do("back"));
+        }
+    
+        /// <summary>A restart while logged in: the main page logs in with the last login's profile (its auto-login,
+        /// under the busy pop-up) and the login page that the start shows closes, as after a log-in.</summary>
+        [Fact]
+        public async Task AutoLoginOfARestartShowsTheMainPage()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("nurse", "nurse123");
+            var profile = app.Manager<ILocalDataManager>().ProfileOfLastLogin;
+            Assert.True(profile.AutoLogin);
+            await app.Manager<ILoginManager>().LogOffAsync();
+            try
+            {
+                Assert.Contains("=== LoginPage ===", app.WaitFor("button: Log in"));
+                app.Loop.Invoke(() => ((MainPageViewModel)app.App.MainPage.BindingContext).LoadData(profile, () => { }));
+                var screen = app.WaitFor("button: Me");
+                Assert.Contains("=== MainPage ===", screen);
+                Assert.Contains("button: Training", screen);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
         }
     }
 }

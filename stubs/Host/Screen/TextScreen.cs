@@ -102,6 +102,13 @@ namespace Stubs.Host
                 Answer(dialogs[dialogs.Count - 1], null);
                 return;
             }
+            var popup = Popups.LastOrDefault();
+            if (popup != null)
+            {
+                if (!popup.SendBackButtonPressed())
+                    Rg.Plugins.Popup.Services.PopupNavigation.Instance.RemovePageAsync(popup);
+                return;
+            }
             var app = Application.Current;
             var modal = app.MainPage?.Navigation.ModalStack.LastOrDefault();
             var top = modal ?? app.MainPage;
@@ -137,12 +144,17 @@ namespace Stubs.Host
             }
         }
 
-        Page Root => Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault() ?? Application.Current?.MainPage;
+        // The top popup (Rg.Plugins.Popup's own stack) shows over the pages.
+        Page Root => (Page)Popups.LastOrDefault() ?? Under;
+
+        Page Under => Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault() ?? Application.Current?.MainPage;
+
+        static IReadOnlyList<Rg.Plugins.Popup.Pages.PopupPage> Popups => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
 
         // The platform's part: the pages now on screen are enabled and appear, those gone disappear.
         void TrackPages()
         {
-            var chain = Chain(Root).ToList();
+            var chain = Chain(Under).Concat(Popups).ToList();
             foreach (var page in chain)
                 page.IsPlatformEnabled = true;
             if (Application.Current?.MainPage is Page main)

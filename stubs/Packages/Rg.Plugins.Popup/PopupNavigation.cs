@@ -1,5 +1,6 @@
-// Stands in for Rg.Plugins.Popup: PopupPage is a ContentPage that PopupNavigation pushes as a modal page over the
-// current page and pops again; the popup stack is the PopupPages on the application's modal stack.
+// Stands in for Rg.Plugins.Popup: PopupPage is a ContentPage that PopupNavigation shows over the current page on a
+// stack of its own, apart from the application's modal stack (so popping a modal page never takes a popup), as the
+// package's platform layer does. A screen shows the top popup over the pages (PopupStack).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -13,6 +14,9 @@ namespace Rg.Plugins.Popup.Pages
     public class PopupPage : ContentPage
     {
         public bool CloseWhenBackgroundIsClicked { get; set; } = true;
+
+        // Back on a popup is PopupNavigation's to handle: a popup page pops no modal page.
+        protected override bool OnBackButtonPressed() => false;
     }
 }
 
@@ -31,16 +35,24 @@ namespace Rg.Plugins.Popup.Services
 
     public static class PopupNavigation
     {
-        public static IPopupNavigation Instance { get; } = new ModalPopupNavigation();
+        public static IPopupNavigation Instance { get; } = new PopupStackNavigation();
 
-        private class ModalPopupNavigation : IPopupNavigation
+        private class PopupStackNavigation : IPopupNavigation
         {
-            private static INavigation Navigation => Application.Current.MainPage.Navigation;
+            private readonly List<PopupPage> _stack = new List<PopupPage>();
 
-            public IReadOnlyList<PopupPage> PopupStack =>
-                Application.Current?.MainPage?.Navigation.ModalStack.OfType<PopupPage>().ToList() ?? new List<PopupPage>();
+            public IReadOnlyList<PopupPage> PopupStack
+            {
+                get { lock (_stack) return _stack.ToList(); }
+            }
 
-            public Task PushAsync(PopupPage page, bool animate = true) => Navigation.PushModalAsync(page, animate);
+            public Task PushAsync(PopupPage page, bool animate = true)
+            {
+                lock (_stack)
+                    _stack.Add(page);
+                page.Parent = Application.Current;
+                return Task.CompletedTask;
+            }
 
             public Task PopAsync(bool animate = true)
             {
@@ -48,17 +60,14 @@ namespace Rg.Plugins.Popup.Services
                 return top == null ? Task.CompletedTask : RemovePageAsync(top, animate);
             }
 
-            /// <summary>Pops the modal pages down to <paramref name="page"/>, then pushes back the ones above it.</summary>
-            public async Task RemovePageAsync(PopupPage page, bool animate = true)
+            public Task RemovePageAsync(PopupPage page, bool animate = true)
             {
-                var stack = Navigation.ModalStack.ToList();
-                var index = stack.IndexOf(page);
-                if (index < 0)
-                    return;
-                for (var i = stack.Count - 1; i >= index; i--)
-                    await Navigation.PopModalAsync(animate && i == index);
-                for (var i = index + 1; i < stack.Count; i++)
-                    await Navigation.PushModalAsync(stack[i], false);
+                bool removed;
+                lock (_stack)
+                    removed = _stack.Remove(page);
+                if (removed)
+                    page.Parent = null;
+                return Task.CompletedTask;
             }
         }
     }

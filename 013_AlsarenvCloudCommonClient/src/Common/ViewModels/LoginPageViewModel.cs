@@ -15,7 +15,8 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
     /// <summary>
     /// The login page: account and password (filled from the last login profile), the privacy
     /// agreement check, and the way to register, recover a password or change the server. A
-    /// successful login closes the page; a failed one shows its status.
+    /// successful login (its own, or the main page's auto-login after a restart) closes the page; a
+    /// failed one shows its status.
     /// </summary>
     public class LoginPageViewModel : BasePageViewModel, ILoginPageViewModel
     {
@@ -117,6 +118,17 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
             ServerCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IServerSettingPageViewModel>());
             ViewUsageProtocolCommand = new ButtonCommand(o => ShowDocument(UserDocumentTypeEnum.UsageProtocol));
             ViewPrivacyPolicyCommand = new ButtonCommand(o => ShowDocument(UserDocumentTypeEnum.PrivacyPolicy));
+            _loginManager.Login += OnAccountLogin;
+        }
+
+        // Only the view model the page holds closes it; the page keeps it after a repeated show disposed it.
+        private void OnAccountLogin(object sender, LoginArgs e)
+        {
+            if (e.LoginStatus == LoginStatus.LoginSuccess)
+            {
+                _loginManager.Login -= OnAccountLogin;
+                _platformManager.MainDispatcher.Invoke(OnClosedRequest);
+            }
         }
 
         private async void OnLogin(object o)
@@ -148,11 +160,6 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
             finally
             {
                 IsBusy = false;
-            }
-
-            if (Status == LoginStatus.LoginSuccess)
-            {
-                OnClosedRequest();
             }
         }
 
