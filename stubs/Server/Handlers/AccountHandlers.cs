@@ -74,6 +74,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             TerminalHandlers.Register(server, data);
             AfterSalesHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
+            CommunityHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account, string storageUrl)
