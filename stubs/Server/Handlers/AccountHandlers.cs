@@ -83,7 +83,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
-                Avatar = string.Empty,
+                GenderType = account.Gender,
+                Avatar = account.Avatar ?? string.Empty,
+                SmallAvatar = account.SmallAvatar,
                 ElectronSignUrl = string.Empty,
                 AssignedTerminals = data.Terminals.Where(t => account.TerminalIds.Contains(t.Id)).Select(t =>
                 {

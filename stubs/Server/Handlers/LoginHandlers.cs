@@ -40,9 +40,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 AuthType = LoginAuthType.None,
             });
             // ClientLoginRequest2 and ClientLogoffRequest share their base classes' tags and Convert.
-            handlers.Register<LoginRequest2>((request, leaf) => Login(data, request.Name, request.Password));
-            handlers.Register<ClientLoginRequest3>((request, leaf) => Login(data, request.Name, request.Password));
-            handlers.Register<LoginRequest4>((request, leaf) => Login(data, request.Name, request.Password));
+            handlers.Register<LoginRequest2>((request, leaf) => Login(server, data, request.Name, request.Password, leaf));
+            handlers.Register<ClientLoginRequest3>((request, leaf) => Login(server, data, request.Name, request.Password, leaf));
+            handlers.Register<LoginRequest4>((request, leaf) => Login(server, data, request.Name, request.Password, leaf));
             handlers.Register<GetHomePageDomainRequest>((request, leaf) => new GetHomePageDomainResult { Domain = storageUrl });
             handlers.Register<FindRegisterConfigsRequest>((request, leaf) => new FindRegisterConfigsResult
             {
@@ -52,9 +52,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 data.Sessions.ContainsKey(request.AccountSessionId ?? string.Empty) ? CCR.OK : (Message)CCR.SessionUnauthenticated);
             handlers.Register<LogoffRequest>((request, leaf) => Logoff(data, request));
             AccountHandlers.Register(server, data, storageUrl);
+            MyAccountHandlers.Register(server, data);
         }
 
-        private static Message Login(StartData data, string name, string password)
+        private static Message Login(StandInServer server, StartData data, string name, string password, ServerLeaf leaf)
         {
             var account = data.FindByName(name);
             var status = account == null ? LoginStatus.WrongAccount
@@ -64,6 +65,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             if (status == LoginStatus.Success)
             {
                 data.Sessions[sessionId] = account.Id;
+                MyAccountHandlers.ReplaceConnections(server, data, account.Id, sessionId, leaf);
             }
 
             Console.WriteLine($"login {name}: {status}");

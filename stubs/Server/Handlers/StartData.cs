@@ -22,6 +22,14 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         [JsonIgnore]
         public ConcurrentDictionary<string, string> Sessions { get; } = new ConcurrentDictionary<string, string>();
 
+        /// <summary>Session id → the client leaf that logged in with it.</summary>
+        [JsonIgnore]
+        public ConcurrentDictionary<string, Alsaren.IUS.Common.Network.Leaf.ServerLeaf> SessionLeaves { get; } = new ConcurrentDictionary<string, Alsaren.IUS.Common.Network.Leaf.ServerLeaf>();
+
+        /// <summary>"purpose:contact" → the verification code last sent there.</summary>
+        [JsonIgnore]
+        public ConcurrentDictionary<string, string> VerifyCodes { get; } = new ConcurrentDictionary<string, string>();
+
         public static StartData Load(string file)
         {
             return JsonConvert.DeserializeObject<StartData>(File.ReadAllText(file));
@@ -29,6 +37,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
 
         public AccountData FindByName(string name) =>
             Accounts.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The account whose e-mail, phone or name is <paramref name="contact"/>.</summary>
+        public AccountData FindByContact(string contact) => Accounts.FirstOrDefault(a =>
+            string.Equals(a.Email, contact, StringComparison.OrdinalIgnoreCase) || a.Phone == contact) ?? FindByName(contact);
 
         public AccountData FindById(string id) => Accounts.FirstOrDefault(a => a.Id == id);
     }
@@ -62,6 +74,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Region { get; set; }
         public string Hospital { get; set; }
         public string Department { get; set; }
+        public Alsaren.vCloud.Protocol.Infrastructures.GenderType Gender { get; set; }
+        /// <summary>File token of the avatar in the storage, and its small picture.</summary>
+        public string Avatar { get; set; }
+        public byte[] SmallAvatar { get; set; }
         public List<string> OrganizationIds { get; set; } = new List<string>();
         public List<string> TerminalIds { get; set; } = new List<string>();
         /// <summary>Feature names the account is licensed for; the app makes its main tabs from them.</summary>

@@ -67,7 +67,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         // Values the newer client code names.
         AdmissionAccess,
         Alsaren,
-        Android,
         Ark,
         AuditorFollow,
         BDATWAAS,
@@ -109,6 +108,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Web,
         Windows,
         vCloud,
+        // The phone's name in the newer code (PlatformManager, UIManager); last, so the members above keep their values.
+        Android = MobileDevice,
     }
 
     /// <summary>

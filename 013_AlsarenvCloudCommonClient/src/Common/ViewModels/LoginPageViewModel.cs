@@ -3,9 +3,12 @@ using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Common.Enums;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Common.ViewModels.RecoverPassword;
+using Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -112,9 +115,9 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 
             LoginCommand = new ButtonCommand(OnLogin, "Login");
             PasswordVisibleCommand = new ButtonCommand(o => IsPasswordVisible = !IsPasswordVisible);
-            RegisterCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IRegisterAccountViewModel>(), "RegisterImmediately");
-            RecoverPasswordCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IRecoverPasswordPageViewModel>());
-            ServerCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IServerSettingPageViewModel>());
+            RegisterCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IRegisterAccountViewModel>(new RegisterAccountPageViewModel()), "RegisterImmediately");
+            RecoverPasswordCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IRecoverPasswordPageViewModel>(new RecoverPasswordPageViewModel()), "RecoverPassword");
+            ServerCommand = new ButtonCommand(async o => await _uiManager.ShowPageAsync<IServerSettingPageViewModel>(new ServerSettingPageViewModel()), "Server");
             ViewUsageProtocolCommand = new ButtonCommand(o => ShowDocument(UserDocumentTypeEnum.UsageProtocol));
             ViewPrivacyPolicyCommand = new ButtonCommand(o => ShowDocument(UserDocumentTypeEnum.PrivacyPolicy));
         }

@@ -116,7 +116,8 @@ namespace Alsaren.vCloud.Protocol.Messages.RegisterAccount
         PasswordIsRequired,
         PhoneNumberIsRequired,
         ServerError,
-        Success,
         VerifyCodeIsRequired,
+        // The newer client's name of a reset password; last, so the members above keep their values.
+        Success = RecoverPasswordSuccessful,
     }
 }

@@ -26,8 +26,21 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount
                 OnPropertyChanged(nameof(EmailAddress));
                 RegisterPhoneOreEmailChanged();
                 SendVerifyCommand?.OnCanExecuteChanged();
+                OnSendVerifyCodeEnableChange();
                 OnSubmitCommandIsEnable();
             }
+        }
+
+        protected override void OnSendVerifyCodeEnableChange()
+        {
+            SendVerifyCodeEnable = !string.IsNullOrEmpty(EmailAddress);
+        }
+
+        protected override void OnSubmitCommandIsEnable()
+        {
+            // Submit is enabled once every entry of the page holds text; the checks run when it is pressed.
+            SubmitCommand.IsEnabled = !string.IsNullOrEmpty(EmailAddress) && !string.IsNullOrEmpty(VerifyCode)
+                && !string.IsNullOrEmpty(Password) && !string.IsNullOrEmpty(ConfirmPassword);
         }
 
         protected override bool CanSendVerifyCommanExecuted(object arg)
