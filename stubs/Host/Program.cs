@@ -1,6 +1,6 @@
 // stubs/Host — the start: does an Android head's part on this machine, then shows the app on the text screen and
 // reads the person's commands from standard input (tap N, type N text, back, show, quit).
-// Usage: Stubs.Host vcloud|mobile [--data DIR] [--portal URL]; mobile also takes `camera FILE`.
+// Usage: Stubs.Host vcloud|mobile [--data DIR] [--portal URL]; mobile also takes `camera FILE` and `gallery FILE`.
 using System;
 using System.IO;
 using System.Linq;
@@ -53,6 +53,8 @@ new Thread(() =>
         var command = line;
         if (command.StartsWith("camera "))
             loop.Post(() => MobileStart.Camera(command.Substring(7).Trim()));
+        else if (command.StartsWith("gallery "))
+            loop.Post(() => MobileStart.Gallery(command.Substring(8).Trim()));
         else
             loop.Post(() => screen.Execute(command));
         Settle();

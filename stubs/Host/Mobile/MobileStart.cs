@@ -82,6 +82,21 @@ namespace Stubs.Host.Mobile
             }
         }
 
+        /// <summary>
+        /// `gallery FILE`: the phone's gallery gets the picture in FILE (copied into its picture folder, where the
+        /// gallery page lists it).
+        /// </summary>
+        public static void Gallery(string file)
+        {
+            if (!File.Exists(file))
+            {
+                Console.WriteLine("(no picture at " + file + ")");
+                return;
+            }
+
+            File.Copy(file, Path.Combine(AppManager.DirectoryDcimFolder, Path.GetFileName(file)), true);
+        }
+
         private static IEnumerable<Element> Descendants(Element element)
         {
             if (element == null) yield break;
