@@ -61,6 +61,7 @@ namespace Alsaren.vCloud.Tests
 
             new Thread(() => Loop.Run(null)) { IsBackground = true }.Start();
             Loop.Invoke(() => FormsPlatform.Init(Loop, Device.Android, Folder));
+            MobileStart.ShowOnScreen();
             App = MobileStart.Run(Folder, Loop.Invoke, () => { });
             Loop.Invoke(() => App.SendStart());
             Screen = new TextScreen(Loop);

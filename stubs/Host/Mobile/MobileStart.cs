@@ -31,16 +31,7 @@ namespace Stubs.Host.Mobile
         public static void Launch(UiLoop loop, string dataFolder, Action loaded)
         {
             loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
-            HintMessageIndicator.Shown += message => TextScreen.Status = message;
-            // Check boxes (SfCheckBox is a button without text) show their state.
-            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
-            {
-                new ScreenItem
-                {
-                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
-                    Tap = ((Button)view).SendClicked,
-                },
-            };
+            ShowOnScreen();
             Task.Run(() =>
             {
                 try
@@ -58,6 +49,23 @@ namespace Stubs.Host.Mobile
                     loop.Stop();
                 }
             });
+        }
+
+        /// <summary>
+        /// What the text screen shows of the Mobile app besides its pages: the hint messages, and check boxes
+        /// (SfCheckBox is a button without text) with their state.
+        /// </summary>
+        public static void ShowOnScreen()
+        {
+            HintMessageIndicator.Shown += message => TextScreen.Status = message;
+            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
+            {
+                new ScreenItem
+                {
+                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
+                    Tap = ((Button)view).SendClicked,
+                },
+            };
         }
 
         /// <summary>

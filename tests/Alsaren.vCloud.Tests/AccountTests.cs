@@ -1,0 +1,179 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Alsaren.IUS.Common.Network.Leaf;
+using Alsaren.IUS.Common.Network.Tcp;
+using Alsaren.IUS.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client.Login;
+using Alsaren.vCloud.Protocol.Messages.Login;
+using Stubs.Host;
+using Xunit;
+
+namespace Alsaren.vCloud.Tests
+{
+    /// <summary>
+    /// Issue 13: the account's jobs through the Mobile app's login page, Me tab and managers against the stand-in
+    /// server: register, recover a password, the Me page's name, my info, change password, duplicate log-in.
+    /// </summary>
+    [Collection("Forms")]
+    public class AccountTests
+    {
+        static string T(string key) => TranslateHelper.Translate(key);
+
+        /// <summary>Waits for the code the server "sent" to <paramref name="contact"/>.</summary>
+        static string SentCode(MobileApp app, string purpose, string contact)
+        {
+            string code = null;
+            for (var i = 0; i < 100 && !app.Data.VerifyCodes.TryGetValue(purpose + ":" + contact, out code); i++)
+                Thread.Sleep(100);
+            return code;
+        }
+
+        static void LogIn(MobileApp app, string name, string password)
+        {
+            app.Do("type 1 " + name);
+            app.Do("type 2 " + password);
+            app.Do("tap", "button: " + T("Login"));
+            for (var i = 0; i < 100 && !app.Settle().Contains("button: " + T("My")); i++)
+                Thread.Sleep(100);
+        }
+
+        [Fact]
+        public async Task RegisterByEmailWithTheSentCodeThenLogIn()
+        {
+            var app = MobileApp.Current;
+            try
+            {
+                Assert.Contains("=== RegisterPage ===", app.Do("tap", T("RegisterImmediately")));
+                app.Do("type", "<" + T("InputEmailAddress") + ">", "new.user@example.org");
+                app.Do("tap", T("GetVerifyCode"));
+                var code = SentCode(app, "register", "new.user@example.org");
+                app.Do("type", "<" + T("InputVerifyCodeTitle") + ">", "000000");
+                app.Do("type", "<" + T("AccountName") + ">", "newuser");
+                app.Do("type", "<" + T("SetPassword") + ">", "abc12345");
+                app.Do("type", "<" + T("ConfirmPassword") + ">", "abc12345");
+                app.Do("tap", "check box: [ ]");
+                TextScreen.Status = null;
+                Assert.Contains(T("VerifyCodeIsInvalid"), app.Do("tap", "button: " + T("Register")));
+                Assert.Null(app.Data.FindByName("newuser"));
+
+                app.Do("type", "\"000000\"", code);
+                Assert.Contains("=== LoginPage ===", app.Do("tap", "button: " + T("Register")));
+                Assert.Equal(LoginStatus.LoginSuccess, (await app.LogInAsync("newuser", "abc12345")).LoginStatus);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Data.Accounts.RemoveAll(a => a.Name == "newuser");
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task RecoverThePasswordWithTheSentCodeAndAnUnknownAccountIsRefused()
+        {
+            var app = MobileApp.Current;
+            try
+            {
+                Assert.Contains("=== RecoverPasswordPage ===", app.Do("tap", "button: " + T("RecoverPassword")));
+                app.Do("type", "<" + T("InputEmailAddress") + ">", "nobody@example.org");
+                Assert.Contains(T("UserNotExist"), app.Do("tap", T("GetVerifyCode")));
+                app.Do("back");
+
+                app.Do("tap", "button: " + T("RecoverPassword"));
+                app.Do("type", "<" + T("InputEmailAddress") + ">", "maria.ionescu@example.org");
+                app.Do("tap", T("GetVerifyCode"));
+                var code = SentCode(app, "recover", "maria.ionescu@example.org");
+                app.Do("type", "<" + T("InputVerifyCodeTitle") + ">", "000000");
+                app.Do("type", "<" + T("ResetPassword") + ">", "nurse456");
+                app.Do("type", "<" + T("ConfirmPassword") + ">", "nurse456");
+                Assert.Contains(T("VerifyCodeIsInvalid"), app.Do("tap", "button: " + T("Commit")));
+                app.Do("type", "\"000000\"", code);
+                Assert.Contains("=== LoginPage ===", app.Do("tap", "button: " + T("Commit")));
+                Assert.Equal(LoginStatus.LoginSuccess, (await app.LogInAsync("nurse", "nurse456")).LoginStatus);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Data.FindByName("nurse").Password = "nurse123";
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task MePageShowsTheNameAndAMyInfoEditIsThereAfterTheNextLogIn()
+        {
+            var app = MobileApp.Current;
+            var doctor = app.Data.FindByName("doctor");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                Assert.Contains("Ana Pop", app.Do("tap", "button: " + T("My")));
+                var accounts = app.Manager<IAccountManager>();
+                Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+                LogIn(app, "doctor", "doctor123");
+                var detail = accounts.CurrentAccountDetail;
+                Assert.Equal(("Dr. Ana", "City Hospital", "Radiology"), (detail.NickName, detail.Hospital, detail.Department));
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Cluj", "Central Hospital", "Ultrasound");
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task ChangePasswordChecksTheOldOne()
+        {
+            var app = MobileApp.Current;
+            await app.LogInAsync("doctor", "doctor123");
+            var accounts = app.Manager<IAccountManager>();
+            try
+            {
+                Assert.Equal(ChangePasswordResult.WrongOriginalPassword, await accounts.ChangeAccountPasswordAsync("wrong123", "doctor456"));
+                Assert.Equal("doctor123", app.Data.FindByName("doctor").Password);
+                Assert.Equal(ChangePasswordResult.Success, await accounts.ChangeAccountPasswordAsync("doctor123", "doctor456"));
+                Assert.Equal("doctor456", app.Data.FindByName("doctor").Password);
+            }
+            finally
+            {
+                await accounts.ChangeAccountPasswordAsync("doctor456", "doctor123");
+                app.Data.FindByName("doctor").Password = "doctor123";
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task ASecondLogInOfTheAccountLogsTheFirstPhoneOut()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            var second = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", app.Server.Port));
+            try
+            {
+                TextScreen.Status = null;
+                var login = LoginResult2.Convert(second.Send(new ClientLoginRequest2 { Name = "doctor", Password = "doctor123", Source = LoginSource.MobileDevice }, 10000));
+                Assert.Equal(LoginStatus.Success, login.Status);
+                for (var i = 0; i < 100 && !app.Settle().Contains("=== LoginPage ==="); i++)
+                    Thread.Sleep(100);
+                Assert.Contains(T("AppLogOff"), app.Settle());
+                Assert.Equal(new[] { login.AccountSessionId }, app.Data.Sessions.Keys.ToArray());
+            }
+            finally
+            {
+                var logoff = new ClientLogoffRequest { Name = "doctor", Password = "doctor123", Source = LoginSource.MobileDevice };
+                logoff.AccountData = new Protocol.Messages.ClientAccountMessage { AccountId = "acc-doctor", SessionId = app.Data.Sessions.Keys.FirstOrDefault() };
+                second.Send(logoff, 10000);
+                second.Close();
+                app.Settle();
+            }
+        }
+    }
+}
