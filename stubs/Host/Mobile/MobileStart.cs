@@ -31,7 +31,6 @@ namespace Stubs.Host.Mobile
         public static void Launch(UiLoop loop, string dataFolder, Action loaded)
         {
             loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
-            ShowOnScreen();
             Task.Run(() =>
             {
                 try
@@ -49,23 +48,6 @@ namespace Stubs.Host.Mobile
                     loop.Stop();
                 }
             });
-        }
-
-        /// <summary>
-        /// What the text screen shows of the Mobile app besides its pages: the hint messages, and check boxes
-        /// (SfCheckBox is a button without text) with their state.
-        /// </summary>
-        public static void ShowOnScreen()
-        {
-            HintMessageIndicator.Shown += message => TextScreen.Status = message;
-            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
-            {
-                new ScreenItem
-                {
-                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
-                    Tap = ((Button)view).SendClicked,
-                },
-            };
         }
 
         /// <summary>
@@ -120,6 +102,18 @@ namespace Stubs.Host.Mobile
         /// </summary>
         public static App Run(string dataFolder, Action<Action> uiInvoke, Action shutdown)
         {
+            HintMessageIndicator.Shown += message => TextScreen.Status = message;
+            // Check boxes (SfCheckBox is a button without text) show their state.
+            TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
+            {
+                new ScreenItem
+                {
+                    Text = "check box: " + (((Syncfusion.XForms.Buttons.SfCheckBox)view).IsChecked == true ? "[x]" : "[ ]"),
+                    Tap = ((Button)view).SendClicked,
+                },
+            };
+            // The hold-to-talk button gets the recorder stand-in (HoldToTalkButtonRenderer's part).
+            TextScreen.Views[typeof(Alsaren.vCloud.Mobile.View.Controls.Chat.HoldToTalkButton)] = HoldToTalk.Render;
             dataFolder = Path.GetFullPath(dataFolder);
             AppManager.FenritorFolder = Path.Combine(dataFolder, AppManager.FenritorFolderName);
             AppManager.DirectoryDcimFolder = Path.Combine(dataFolder, "DCIM");
