@@ -32,6 +32,18 @@ namespace Alsaren.vCloud.Tests
             return code;
         }
 
+        /// <summary>The settled screen once it shows <paramref name="text"/> (the server's answer may come later).</summary>
+        static string WaitFor(MobileApp app, string text)
+        {
+            var screen = app.Settle();
+            for (var i = 0; i < 100 && !screen.Contains(text); i++)
+            {
+                Thread.Sleep(100);
+                screen = app.Settle();
+            }
+            return screen;
+        }
+
         static void LogIn(MobileApp app, string name, string password)
         {
             app.Do("type 1 " + name);
@@ -47,7 +59,8 @@ namespace Alsaren.vCloud.Tests
             var app = MobileApp.Current;
             try
             {
-                Assert.Contains("=== RegisterPage ===", app.Do("tap", T("RegisterImmediately")));
+                app.Do("tap", T("RegisterImmediately"));
+                Assert.Contains("=== RegisterPage ===", WaitFor(app, "=== RegisterPage ==="));
                 app.Do("type", "<" + T("InputEmailAddress") + ">", "new.user@example.org");
                 app.Do("tap", T("GetVerifyCode"));
                 var code = SentCode(app, "register", "new.user@example.org");
@@ -57,11 +70,13 @@ namespace Alsaren.vCloud.Tests
                 app.Do("type", "<" + T("ConfirmPassword") + ">", "abc12345");
                 app.Do("tap", "check box: [ ]");
                 TextScreen.Status = null;
-                Assert.Contains(T("VerifyCodeIsInvalid"), app.Do("tap", "button: " + T("Register")));
+                app.Do("tap", "button: " + T("Register"));
+                Assert.Contains(T("VerifyCodeIsInvalid"), WaitFor(app, T("VerifyCodeIsInvalid")));
                 Assert.Null(app.Data.FindByName("newuser"));
 
                 app.Do("type", "\"000000\"", code);
-                Assert.Contains("=== LoginPage ===", app.Do("tap", "button: " + T("Register")));
+                app.Do("tap", "button: " + T("Register"));
+                Assert.Contains("=== LoginPage ===", WaitFor(app, "=== LoginPage ==="));
                 Assert.Equal(LoginStatus.LoginSuccess, (await app.LogInAsync("newuser", "abc12345")).LoginStatus);
             }
             finally
@@ -78,9 +93,11 @@ namespace Alsaren.vCloud.Tests
             var app = MobileApp.Current;
             try
             {
-                Assert.Contains("=== RecoverPasswordPage ===", app.Do("tap", "button: " + T("RecoverPassword")));
+                app.Do("tap", "button: " + T("RecoverPassword"));
+                Assert.Contains("=== RecoverPasswordPage ===", WaitFor(app, "=== RecoverPasswordPage ==="));
                 app.Do("type", "<" + T("InputEmailAddress") + ">", "nobody@example.org");
-                Assert.Contains(T("UserNotExist"), app.Do("tap", T("GetVerifyCode")));
+                app.Do("tap", T("GetVerifyCode"));
+                Assert.Contains(T("UserNotExist"), WaitFor(app, T("UserNotExist")));
                 app.Do("back");
 
                 app.Do("tap", "button: " + T("RecoverPassword"));
@@ -90,9 +107,11 @@ namespace Alsaren.vCloud.Tests
                 app.Do("type", "<" + T("InputVerifyCodeTitle") + ">", "000000");
                 app.Do("type", "<" + T("ResetPassword") + ">", "nurse456");
                 app.Do("type", "<" + T("ConfirmPassword") + ">", "nurse456");
-                Assert.Contains(T("VerifyCodeIsInvalid"), app.Do("tap", "button: " + T("Commit")));
+                app.Do("tap", "button: " + T("Commit"));
+                Assert.Contains(T("VerifyCodeIsInvalid"), WaitFor(app, T("VerifyCodeIsInvalid")));
                 app.Do("type", "\"000000\"", code);
-                Assert.Contains("=== LoginPage ===", app.Do("tap", "button: " + T("Commit")));
+                app.Do("tap", "button: " + T("Commit"));
+                Assert.Contains("=== LoginPage ===", WaitFor(app, "=== LoginPage ==="));
                 Assert.Equal(LoginStatus.LoginSuccess, (await app.LogInAsync("nurse", "nurse456")).LoginStatus);
             }
             finally
@@ -111,7 +130,8 @@ namespace Alsaren.vCloud.Tests
             LogIn(app, "doctor", "doctor123");
             try
             {
-                Assert.Contains("Ana Pop", app.Do("tap", "button: " + T("My")));
+                app.Do("tap", "button: " + T("My"));
+                Assert.Contains("Ana Pop", WaitFor(app, "Ana Pop"));
                 var accounts = app.Manager<IAccountManager>();
                 Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));
                 await app.Manager<ILoginManager>().LogOffAsync();
@@ -161,8 +181,7 @@ namespace Alsaren.vCloud.Tests
                 TextScreen.Status = null;
                 var login = LoginResult2.Convert(second.Send(new ClientLoginRequest2 { Name = "doctor", Password = "doctor123", Source = LoginSource.MobileDevice }, 10000));
                 Assert.Equal(LoginStatus.Success, login.Status);
-                for (var i = 0; i < 100 && !app.Settle().Contains("=== LoginPage ==="); i++)
-                    Thread.Sleep(100);
+                Assert.Contains("=== LoginPage ===", WaitFor(app, "=== LoginPage ==="));
                 Assert.Contains(T("AppLogOff"), app.Settle());
                 Assert.Equal(new[] { login.AccountSessionId }, app.Data.Sessions.Keys.ToArray());
             }
