@@ -72,6 +72,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             ReportHandlers.Register(server, data, storageUrl);
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
+            TrainingHandlers.Register(server, data, storageUrl);
         }
 
         private static Message AccountDetail(StartData data, AccountData account, string storageUrl)
