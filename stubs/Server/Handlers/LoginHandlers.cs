@@ -66,6 +66,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             {
                 data.Sessions[sessionId] = account.Id;
                 MyAccountHandlers.ReplaceConnections(server, data, account.Id, sessionId, leaf);
+                data.LeafIds[account.Id] = leaf.Id;
             }
 
             Console.WriteLine($"login {name}: {status}");
