@@ -205,5 +205,50 @@ namespace Alsaren.vCloud.Tests
                 app.Settle();
             }
         }
+    
+        [Fact]
+        public async Task TheMainPagesScanOpensAFriendApprovesADesktopJoinsAClassAndHintsAtOtherCodes()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                string ScanFromMenu(string text)
+                {
+                    app.Do("tap", "Community");
+                    app.Do("tap", "ChatAdd.png");
+                    app.Do("tap", "Scan QR code");
+                    return Scan(app, text);
+                }
+
+                var nurse = new QrCodeParameter(); // her "My QR code"
+                nurse.AddEncryptItem("AccountId", "acc-nurse");
+                nurse.AddItem("AccountName", "nurse");
+                ScanFromMenu(nurse.SerializeToString());
+                Assert.Contains("Maria Ionescu", app.WaitFor("=== ContactProfilePage ==="));
+                app.Do("back");
+
+                ScanFromMenu("TAG_QRLogin|desk-7");
+                app.Do("tap", "button: Yes");
+                Until(app, () => QrCodeHandlers.DesktopLogins.ContainsKey("desk-7"));
+                Assert.Equal("acc-doctor", QrCodeHandlers.DesktopLogins["desk-7"]);
+
+                ScanFromMenu("VCloudTeaching://T0001&UT&room5");
+                Until(app, () => hint == TranslateHelper.Translate("ScanTeachingQrcodeSuccess"));
+                Assert.Equal(TranslateHelper.Translate("ScanTeachingQrcodeSuccess"), hint);
+                ScanFromMenu("VCloudTeaching://X9&UT&room5"); // no such teaching terminal
+                Until(app, () => hint == TranslateHelper.Translate("Unknow"));
+                Assert.Equal(TranslateHelper.Translate("Unknow"), hint);
+
+                ScanFromMenu("hello world");
+                Assert.Equal(TranslateHelper.Translate("InvalidQRCode"), hint);
+            }
+            finally
+            {
+                QrCodeHandlers.DesktopLogins.Clear();
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
     }
 }

@@ -73,6 +73,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
             AfterSalesHandlers.Register(server, data);
+            QrCodeHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
@@ -90,6 +91,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
+                ConsultationRoleType = account.ConsultationRole,
                 Avatar = string.Empty,
                 ElectronSignUrl = string.Empty,
                 ReportTemplates = ReportHandlers.TemplateInfos(storageUrl),

@@ -79,5 +79,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public List<string> Features { get; set; } = new List<string>();
         /// <summary>Account ids of the account's contacts.</summary>
         public List<string> Friends { get; set; } = new List<string>();
+        /// <summary>The account's role in remote consultation (None: it takes no part, e.g. may log a desktop in by QR).</summary>
+        [JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        public Alsaren.vCloud.Protocol.Infrastructures.ConsultationRoleType ConsultationRole { get; set; }
     }
 }

@@ -17,6 +17,7 @@ namespace Alsaren.vCloud.Mobile.ViewModel
     {
         private readonly ScanMode _scanMode;
 
+        /// <summary>Raised with the hint to show for a code that is none of the app's.</summary>
         public event EventHandler<string> InvalidQrCodeScaned;
 
         public event EventHandler<ScanTerminalQrCodeArgs> ValidQrCodeScand;
@@ -160,7 +161,7 @@ namespace Alsaren.vCloud.Mobile.ViewModel
 
             if (string.IsNullOrWhiteSpace(token))
             {
-                this.InvalidQrCodeScaned?.Invoke(this, content);
+                this.InvalidQrCodeScaned?.Invoke(this, "InvalidQRCode");
                 return;
             }
 
@@ -176,7 +177,7 @@ namespace Alsaren.vCloud.Mobile.ViewModel
             string accountName = qrCodeParameter.GetValue("AccountName");
             if (string.IsNullOrWhiteSpace(accountId))
             {
-                this.InvalidQrCodeScaned?.Invoke(this, content);
+                this.InvalidQrCodeScaned?.Invoke(this, "InvalidQRCode");
                 return;
             }
             this.ValidAccountQrCodeScand?.Invoke(this, new ScanAccountQrCodeArgs(accountId, accountName));

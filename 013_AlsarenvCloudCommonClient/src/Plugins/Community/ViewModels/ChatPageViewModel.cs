@@ -155,13 +155,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
 
         /// <summary>
-        /// Matches by name ignoring case; an empty or null terminal list gives false. A terminal
-        /// with a null name throws inside the search.
+        /// Matches the scanned code against the unique codes ignoring case; an empty or null
+        /// terminal list gives false.
         /// </summary>
         bool CheckAssignTerminal(string terminalName)
         {
             var allTerminals = _accountManager.Terminals?.ToList();
-            var terminal = allTerminals?.Find(x => x.Name.ToLower() == terminalName.ToLower());
+            var terminal = allTerminals?.Find(x => x.UniqueId?.ToLower() == terminalName.ToLower());
             if (terminal != null && terminal != default(TerminalInfo))
                 return true;
             return false;
