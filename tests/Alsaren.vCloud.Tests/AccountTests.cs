@@ -149,6 +149,40 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public async Task ANewAvatarIsUploadedAndShownOnMeAndToAFriend()
+        {
+            var app = MobileApp.Current;
+            var doctor = app.Data.FindByName("doctor");
+            var picture = System.IO.Path.Combine(app.Folder, "face.png");
+            using (var bitmap = new SkiaSharp.SKBitmap(64, 64))
+            {
+                bitmap.Erase(SkiaSharp.SKColors.Teal);
+                System.IO.File.WriteAllBytes(picture, bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+            }
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                var accounts = app.Manager<IAccountManager>();
+                Assert.True(await accounts.ChangeAccountAvatarAsync(picture)); // the avatar preview page's save
+                Assert.False(string.IsNullOrEmpty(doctor.Avatar));
+                Assert.Equal(doctor.SmallAvatar, accounts.CurrentAccountDetail.SmallAvatar); // what Me shows
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+
+                LogIn(app, "nurse", "nurse123");
+                var friend = (await app.Manager<IContactsManager>().GetUserDetailAsync("acc-doctor")).LocalUserAddress;
+                Assert.Equal(doctor.SmallAvatar, friend.SmallAvatar);
+                Assert.Equal(System.IO.File.ReadAllBytes(picture), await accounts.GetAccountAvatarAsync(friend.AvatarImageToken, null));
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                (doctor.Avatar, doctor.SmallAvatar) = (null, null);
+                app.Settle();
+            }
+        }
+
+        [Fact]
         public async Task ChangePasswordChecksTheOldOne()
         {
             var app = MobileApp.Current;

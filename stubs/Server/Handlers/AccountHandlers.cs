@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                         .Select(f => (AddressBaseMessagee)new UserAddressWithFullNameMessage
                         {
                             Id = f.Id, Name = f.Name, NickName = f.NickName, FullName = f.FullName,
-                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region,
+                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region, SmallHeadImage = f.SmallAvatar,
                         }).ToList(),
                 };
             });

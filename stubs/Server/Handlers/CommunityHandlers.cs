@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 {
                     Id = account.Id, Name = account.Name, NickName = account.NickName, FullName = account.FullName,
                     Phone = account.Phone, Email = account.Email, Region = account.Region, Hospital = account.Hospital,
-                    Department = account.Department, HeadImage = string.Empty,
+                    Department = account.Department, HeadImage = account.Avatar ?? string.Empty, SmallHeadImage = account.SmallAvatar,
                 };
             });
             // A one-to-one table of two accounts is made once; more members make a group table.
