@@ -250,5 +250,31 @@ namespace Alsaren.vCloud.Tests
                 app.Settle();
             }
         }
+    
+        [Fact]
+        public async Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "Community");
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                app.Do("tap", "Send message");
+                app.Do("tap", "MoreFeature.png");
+                app.Do("tap", "Live\n"); // the chat's Live feature
+                app.WaitFor("Ultrasound room 1");
+                var chat = app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
+                Assert.Contains("=== ChatTablePage ===", chat);
+                Assert.Contains("PlayLive.png", chat); // the live message with the terminal
+                Assert.Contains("Ultrasound room 1", chat);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
     }
 }
