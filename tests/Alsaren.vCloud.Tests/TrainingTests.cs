@@ -4,7 +4,11 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
+using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
+using Octane.Xamarin.Forms.VideoPlayer;
 using Stubs.Host;
+using Octane.Xamarin.Forms.VideoPlayer.Constants;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -29,7 +33,10 @@ namespace Alsaren.vCloud.Tests
             finally
             {
                 foreach (var course in app.Data.Courses.Where(c => c.Id != "course-02"))
+                {
                     course.StudentIds.Remove("acc-nurse");
+                    course.PaidUserIds.Remove("acc-nurse");
+                }
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Settle();
             }
@@ -65,7 +72,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "Obstetric scans for the team");
             app.Do("type", "entry: <", "1111");
             Assert.Contains("(Wrong credential code.)", app.Do("tap", "button: Sign up"));
-            Assert.Empty(app.Data.Courses.Where(c => c.StudentIds.Contains("acc-nurse") && c.Id != "course-02"));
+            Assert.DoesNotContain(app.Data.Courses, c => c.StudentIds.Contains("acc-nurse") && c.Id != "course-02");
             app.Do("back");
             await Task.CompletedTask;
         });
@@ -84,6 +91,52 @@ namespace Alsaren.vCloud.Tests
             Assert.True(studentLive.Screen.IsLive); // the player stand-in plays the screen channel
             Assert.Contains(TrainingHandlers.Of(app.Data).Browses, b => b.UserId == "acc-nurse" && b.ItemId == "course-02");
             app.Do("back");
+        });
+
+        [Fact]
+        public Task VideosListByCategoryAFreeOnePlaysAPaidOneOffersBuying() => AsNurse(async app =>
+        {
+            var all = app.Do("tap", "Past videos");
+            Assert.Contains("Liver scanning step by step", all);
+            Assert.DoesNotContain("Department meeting", all); // private to doctor
+
+            var cardiac = app.Do("tap", "button: Cardiac");
+            Assert.Contains("Parasternal long axis", cardiac);
+            Assert.DoesNotContain("Liver scanning step by step", cardiac);
+
+            Assert.Contains("=== VideoLivePage ===", app.Do("tap", "Parasternal long axis"));
+            VideoPlayer player = null;
+            app.Loop.Invoke(() => player = ((Grid)((ContentPage)app.App.MainPage.Navigation.ModalStack.Last()).Content)
+                .Children.OfType<VideoPlayer>().Single());
+            Assert.Equal(app.Storage.Url + "videos/video-03.mp4", player.Source);
+            Assert.Equal(PlayerState.Playing, player.State);
+            Assert.Contains(TrainingHandlers.Of(app.Data).Browses, b => b.UserId == "acc-nurse" && b.ItemId == "video-03");
+            app.Do("back");
+
+            Assert.Contains("=== BuyVideoPage ===", app.Do("tap", "Fetal echocardiography"));
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task BuyingAPaidCourseMakesAnOrderThatStaysUnpaidUntilThePaymentIsMade() => AsNurse(async app =>
+        {
+            var state = TrainingHandlers.Of(app.Data);
+            app.Do("tap", "Courses not signed up");
+            app.Do("tap", "Carotid Doppler masterclass");
+            Assert.Contains("button: OK (disabled)", app.Do("tap", "button: Buy now")); // until the agreement is ticked
+            var order = state.Orders.Values.Single(o => o.CommodityId == "course-03" && o.State == PaymentState.Unpaid);
+            Assert.Equal(49, order.Amount);
+
+            app.Do("tap", "check box: [ ]");
+            Assert.Contains("Refresh payment result", app.Do("tap", "button: OK")); // the web view ended on the payment app's link
+            Assert.Contains("(The order has not been paid.)", app.Do("tap", "Refresh payment result"));
+            Assert.Equal(PaymentState.Unpaid, order.State);
+
+            state.Pay(app.Data, order.Id); // what the payment provider reports once paid
+            Assert.Contains("(Payment succeeded.)", app.Do("tap", "Refresh payment result"));
+            Assert.DoesNotContain("TrainingPayPopupPage", app.Settle());
+            await Task.CompletedTask;
         });
     }
 }

@@ -58,13 +58,14 @@ namespace Stubs.Host.Mobile
             return _connection.Execute(query, args);
         }
 
-        // Upsert keyed on Id, as the Android helper does.
+        // Upsert keyed on Id, as the Android helper does; the table is the model's own type's (callers may hold it
+        // as an interface).
         public void Store<T>(T model) where T : class, IStorage
         {
-            var columns = Columns(typeof(T));
+            var columns = Columns(model.GetType());
             var names = string.Join(", ", columns.Select(p => "\"" + p.Name + "\""));
             var marks = string.Join(", ", columns.Select(p => "?"));
-            _connection.Execute($"insert or replace into {Table<T>()} ({names}) values ({marks})",
+            _connection.Execute($"insert or replace into \"{model.GetType().Name}\" ({names}) values ({marks})",
                 columns.Select(p => p.GetValue(model)).ToArray());
         }
 
@@ -86,7 +87,7 @@ namespace Stubs.Host.Mobile
 
         public void Delete<T>(T model) where T : class, IStorage
         {
-            Delete<T>(model.Id);
+            _connection.Execute($"delete from \"{model.GetType().Name}\" where Id = ?", model.Id);
         }
 
         public void DeleteMany<T>(IEnumerable<string> ids) where T : class, IStorage

@@ -73,7 +73,7 @@ namespace Stubs.Host.Mobile
             }
         }
 
-        private static IEnumerable<Element> Descendants(Element element)
+        internal static IEnumerable<Element> Descendants(Element element)
         {
             if (element == null) yield break;
             yield return element;
@@ -157,6 +157,7 @@ namespace Stubs.Host.Mobile
                 app.SetColorResource();
                 var mainPage = new MainPage();
                 app.MainPage = mainPage;
+                app.ModalPushed += (sender, e) => PaymentWebViews.Attach(e.Modal); // the payment web view's renderer
                 mainPage.CachePages();
             });
 

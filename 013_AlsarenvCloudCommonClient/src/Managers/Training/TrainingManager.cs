@@ -950,8 +950,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         public async Task<OrderFormPaySuccessedArgs> RefreshPayResult(Commodity commodity, string commodityId)
         {
             var result = await _vCloudClientManager.Training.RefreshPayResult(commodity, commodityId);
-            // A null result raises no event and is returned as null.
-            if (result != null)
+            // Only a paid order raises the pay-success event.
+            if (result?.PaymentState == PaymentState.Paid)
             {
                 OrderFormPaySuccessed?.Invoke(this,result);
             }

@@ -97,7 +97,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         private async void OnRefreshCommand(object o)
         {
             var payResult = await _trainingManager.RefreshPayResult(_commodity, _commodityId);
-            if (payResult == null)
+            if (payResult?.PaymentState != PaymentState.Paid)
             {
                 _uiManager.ShowHintMessage("OrderNotPaid");
             }
