@@ -73,6 +73,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
+            CommunityHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account, string storageUrl)
