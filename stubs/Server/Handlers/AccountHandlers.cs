@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                         .Select(f => (AddressBaseMessagee)new UserAddressWithFullNameMessage
                         {
                             Id = f.Id, Name = f.Name, NickName = f.NickName, FullName = f.FullName,
-                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region,
+                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region, SmallHeadImage = f.SmallAvatar,
                         }).ToList(),
                 };
             });
@@ -73,6 +73,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
             AfterSalesHandlers.Register(server, data);
+            QrCodeHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
@@ -90,6 +91,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
+                ConsultationRoleType = account.ConsultationRole,
                 GenderType = account.Gender,
                 Avatar = account.Avatar ?? string.Empty,
                 SmallAvatar = account.SmallAvatar,
