@@ -6,6 +6,8 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
+using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.Login;
 using Alsaren.vCloud.Protocol.Messages.Login;
@@ -107,6 +109,41 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("back");
                 app.Do("back");
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+
+        [Fact]
+        public async Task DoctorAddsAThirdAccountBySearchWhichAcceptsAndBothListEachOther()
+        {
+            var app = MobileApp.Current;
+            using var radiologist = new SecondPhone(app, "radiologist", "radio123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "ChatAdd.png");
+                app.Do("tap", "Friend request");
+                Assert.Contains("Ion Rusu", app.Do("type", "search:", "Rusu"));
+                app.Do("tap", "Ion Rusu");
+                app.Do("tap", "button: Friend request");
+                var applied = radiologist.NextAsync(ApplyFriendNotification.Convert);
+                app.Do("tap", "button: Send");
+                var apply = await applied;
+                Assert.Equal("acc-doctor", apply.SenderId);
+
+                var befriended = radiologist.NextAsync(BeFriendsNotification.Convert);
+                var accepted = radiologist.Send(new ApplyFriendResult { ApplyId = apply.ApplyId, Status = ApplyResultStatus.Agree, ApplyType = ApplyType.UserAddress },
+                    ResultMessage.Convert);
+                Assert.True(accepted == CCR.OK);
+                Assert.Equal("acc-doctor", (await befriended).OtherPartyId);
+                app.Do("back");
+                app.Do("back");
+                Assert.Contains("Ion Rusu", app.Do("tap", "button: Contacts"));
+            }
+            finally
+            {
+                app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
+                app.Data.FindById("acc-radiologist").Friends.Clear();
                 await app.Manager<ILoginManager>().LogOffAsync();
             }
         }

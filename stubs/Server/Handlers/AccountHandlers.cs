@@ -37,20 +37,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             {
                 Organizations = new List<ScreenshotOrganizationMessage>(),
             });
-            handlers.Register<GetAllUserAddressRequest>((request, leaf) =>
-            {
-                var account = LoginHandlers.AccountOf(data, request);
-                if (account == null) return CCR.SessionUnauthenticated;
-                return new GetAddressesResult
-                {
-                    Addresses = account.Friends.Select(data.FindById).Where(f => f != null)
-                        .Select(f => (AddressBaseMessagee)new UserAddressWithFullNameMessage
-                        {
-                            Id = f.Id, Name = f.Name, NickName = f.NickName, FullName = f.FullName,
-                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region,
-                        }).ToList(),
-                };
-            });
             handlers.Register<GetSystemMessagesRequest>((request, leaf) => new GetSystemMessagesResult
             {
                 SystemMessages = new List<SystemMessage>(),

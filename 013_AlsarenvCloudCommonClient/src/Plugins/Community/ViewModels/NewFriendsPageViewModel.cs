@@ -154,6 +154,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             // the local receive time.
             var applyInfo = new LocalApplyFriendInfo()
             {
+                Id = e.AppllyId,
                 SenderId = e.SenderId,
                 SenderName = e.SenderName,
                 SmallAvatar = e.SenderSmallAvatar,
