@@ -149,6 +149,38 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public async Task DoctorCreatesAGroupWhichTheMemberHearsOfAndTheMemberWhoExitsLeavesIt()
+        {
+            var app = MobileApp.Current;
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "ChatAdd.png");
+                app.Do("tap", "Start group chat");
+                app.Do("type", "entry:", "Ward 3");
+                app.Do("tap", "check box:");
+                var created = nurse.NextAsync(GroupCreatedNotification.Convert);
+                app.Do("tap", "button: OK");
+                var groupId = (await created).GroupId;
+
+                var exited = nurse.Send(new ExitGroupRequest { GroupId = groupId, MemberId = nurse.Login.AccountId }, ResultMessage.Convert);
+                Assert.True(exited == CCR.OK);
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Group.png");
+                var info = app.Do("tap", "Ward 3");
+                Assert.Contains("Ana Pop", info);
+                Assert.DoesNotContain("Maria Ionescu", info);
+                app.Do("back");
+                app.Do("back");
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+
+        [Fact]
         public async Task ContactSearchFindsByNameAndShowsNoneWithoutMatch()
         {
             var app = MobileApp.Current;

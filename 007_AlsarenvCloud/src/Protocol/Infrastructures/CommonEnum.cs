@@ -67,7 +67,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         // Values the newer client code names.
         AdmissionAccess,
         Alsaren,
-        Android,
         Ark,
         AuditorFollow,
         BDATWAAS,
@@ -109,6 +108,8 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Web,
         Windows,
         vCloud,
+        // The phone app names itself Android; the code it shares reads MobileDevice: one source.
+        Android = MobileDevice,
     }
 
     /// <summary>
