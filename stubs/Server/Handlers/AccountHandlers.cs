@@ -58,6 +58,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             ReportHandlers.Register(server, data, storageUrl);
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
+            AfterSalesHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
@@ -75,7 +76,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
-                Avatar = string.Empty,
+                GenderType = account.Gender,
+                Avatar = account.Avatar ?? string.Empty,
+                SmallAvatar = account.SmallAvatar,
                 ElectronSignUrl = string.Empty,
                 ReportTemplates = ReportHandlers.TemplateInfos(storageUrl),
                 DefaultTemplateId = ReportHandlers.Templates.FirstOrDefault()?.Id,

@@ -108,7 +108,7 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Web,
         Windows,
         vCloud,
-        // The phone app names itself Android; the code it shares reads MobileDevice: one source.
+        // The phone's name in the newer code (PlatformManager, UIManager); last, so the members above keep their values.
         Android = MobileDevice,
     }
 
