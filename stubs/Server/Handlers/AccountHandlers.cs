@@ -59,6 +59,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
             AfterSalesHandlers.Register(server, data);
+            QrCodeHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
@@ -76,6 +77,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
+                ConsultationRoleType = account.ConsultationRole,
                 GenderType = account.Gender,
                 Avatar = account.Avatar ?? string.Empty,
                 SmallAvatar = account.SmallAvatar,

@@ -91,7 +91,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     UserAddress = new UserAddressMessage
                     {
                         Id = a.Id, Name = a.Name, NickName = a.NickName, Hospital = a.Hospital, Phone = a.Phone,
-                        Region = a.Region, SmallHeadImage = new byte[0],
+                        Region = a.Region, SmallHeadImage = a.SmallAvatar ?? new byte[0],
                     },
                 }
                 : CCR.GivenAccountNotExists);
@@ -250,7 +250,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 {
                     Id = account.Id, Name = account.Name, NickName = account.NickName, FullName = account.FullName,
                     Phone = account.Phone, Email = account.Email, Region = account.Region, Hospital = account.Hospital,
-                    Department = account.Department, HeadImage = string.Empty,
+                    Department = account.Department, HeadImage = account.Avatar ?? string.Empty, SmallHeadImage = account.SmallAvatar,
                 };
             });
             // A one-to-one table of two accounts is made once; more members make a group table.
@@ -333,13 +333,13 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         private static UserAddressWithFullNameMessage FullAddress(AccountData a) => new UserAddressWithFullNameMessage
         {
             Id = a.Id, Name = a.Name, NickName = a.NickName, FullName = a.FullName, Hospital = a.Hospital,
-            Phone = a.Phone, Region = a.Region, SmallHeadImage = new byte[0],
+            Phone = a.Phone, Region = a.Region, SmallHeadImage = a.SmallAvatar ?? new byte[0],
         };
 
         private static List<ChatMemberMessage> Members(StartData data, ChatTableData table) =>
             table.MemberIds.Select(data.FindById).Where(a => a != null).Select(a => new ChatMemberMessage
             {
-                MemberId = a.Id, MemberName = a.Name, MemberNickName = a.NickName, SmallAvatar = new byte[0],
+                MemberId = a.Id, MemberName = a.Name, MemberNickName = a.NickName, SmallAvatar = a.SmallAvatar ?? new byte[0],
             }).ToList();
 
         /// <summary>
