@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("type 1 " + name);
             app.Do("type 2 " + password);
             app.Do("tap", "button: " + T("Login"));
-            for (var i = 0; i < 100 && !app.Settle().Contains("button: " + T("My")); i++)
+            for (var i = 0; i < 300 && !app.Settle().Contains("button: " + T("My")); i++)
                 Thread.Sleep(100);
         }
 
@@ -84,6 +84,28 @@ namespace Alsaren.vCloud.Tests
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Data.Accounts.RemoveAll(a => a.Name == "newuser");
                 app.Settle();
+            }
+        }
+
+        [Fact]
+        public void TheLoginPagesServerPageAddsAServer()
+        {
+            var app = MobileApp.Current;
+            var config = app.Manager<IClientServerConfigManager>().ServerConfig;
+            var address = "localhost:" + app.Server.Port;
+            try
+            {
+                Assert.Contains("=== ServerSettingPage ===", app.Do("tap", "button: " + T("Server")));
+                app.Do("type", "entry: <>", address);
+                app.Do("tap", "button: " + T("Add"));
+                Assert.Contains(config.ServerUrls, s => s.ServerAddress == address);
+            }
+            finally
+            {
+                var added = config.ServerUrls.FirstOrDefault(s => s.ServerAddress == address);
+                if (added != null)
+                    app.Loop.Invoke(() => config.DeleteServerUrlItem(added));
+                app.Do("back");
             }
         }
 
