@@ -115,6 +115,23 @@ namespace Alsaren.vCloud.Tests
 
             Assert.Contains("=== BuyVideoPage ===", app.Do("tap", "Fetal echocardiography"));
             app.Do("back");
+
+            // Load more: a full page (20) of videos, then the next page.
+            var videos = TrainingHandlers.Of(app.Data).Videos;
+            videos.AddRange(Enumerable.Range(1, 20).Select(i => new VideoData
+            {
+                Id = "extra-" + i, CategoryId = "cat-abdomen", Title = $"Extra video {i:D2}", File = "videos/extra.mp4",
+                CreateTime = new DateTime(2026, 10, 1).AddHours(i), Permissions = VideoPermissions.Public,
+            }));
+            try
+            {
+                Assert.DoesNotContain("Extra video 01", app.Do("tap", "button: All videos")); // the oldest, on page 2
+                Assert.Contains("Extra video 01", app.Do("tap", "button: Load more"));
+            }
+            finally
+            {
+                videos.RemoveAll(v => v.Id.StartsWith("extra-"));
+            }
             await Task.CompletedTask;
         });
 
@@ -133,9 +150,8 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("(The order has not been paid.)", app.Do("tap", "Refresh payment result"));
             Assert.Equal(PaymentState.Unpaid, order.State);
 
-            state.Pay(app.Data, order.Id); // what the payment provider reports once paid
-            Assert.Contains("(Payment succeeded.)", app.Do("tap", "Refresh payment result"));
-            Assert.DoesNotContain("TrainingPayPopupPage", app.Settle());
+            state.Pay(app.Data, order.Id); // what the payment provider reports once paid: the server tells the phone
+            Assert.DoesNotContain("TrainingPayPopupPage", app.WaitFor("(Payment succeeded.)"));
             await Task.CompletedTask;
         });
     }

@@ -32,6 +32,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         {
             var handlers = server.Handlers;
             var state = Of(data);
+            state.Server = server;
             handlers.Register<FindCoursesByFilterRequest3>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);
@@ -213,13 +214,15 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         [JsonIgnore] public ConcurrentQueue<(string UserId, string ItemId, TrainingType Type)> Browses { get; } =
             new ConcurrentQueue<(string, string, TrainingType)>();
         [JsonIgnore] public int OrderCount;
+        [JsonIgnore] internal StandInServer Server;
 
         public static TrainingState Load(string file) =>
             File.Exists(file) ? JsonConvert.DeserializeObject<TrainingState>(File.ReadAllText(file)) : new TrainingState();
 
         public bool MaySee(VideoData video, string userId) => video.Permissions != VideoPermissions.Private || video.UserIds.Contains(userId);
 
-        /// <summary>What the payment provider reports once the consumer has paid: the order, and what it bought, are paid.</summary>
+        /// <summary>What the payment provider reports once the consumer has paid: the order, and what it bought, are paid;
+        /// the consumer's client is told.</summary>
         public void Pay(StartData data, string orderId)
         {
             var order = Orders[orderId];
@@ -228,6 +231,11 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 data.Courses.First(c => c.Id == order.CommodityId).PaidUserIds.Add(order.ConsumerId);
             else
                 Videos.First(v => v.Id == order.CommodityId).PaidUserIds.Add(order.ConsumerId);
+            CommunityHandlers.Push(Server, data, order.ConsumerId, () => new OrderFormPaySuccessNotification
+            {
+                Id = order.Id, Commodity = order.Commodity, CommodityId = order.CommodityId, ConsumerId = order.ConsumerId,
+                PaymentState = order.State,
+            });
         }
     }
 
