@@ -117,6 +117,7 @@ namespace Stubs.Host
                 yield return page;
                 page = page is NavigationPage nav ? nav.CurrentPage
                     : page is MultiPage<Page> tabs ? tabs.CurrentPage
+                    : page is CarouselPage carousel ? carousel.CurrentPage
                     : page is FlyoutPage flyout ? flyout.Detail
                     : null;
             }
@@ -198,6 +199,9 @@ namespace Stubs.Host
                     var inner = "";
                     if (tabs.CurrentPage != null)
                         AddPage(tabs.CurrentPage, ref inner);
+                    break;
+                case CarouselPage carousel: // the page shown; the app moves between its pages
+                    AddPage(carousel.CurrentPage, ref title);
                     break;
                 case FlyoutPage flyout:
                     AddPage(flyout.Detail, ref title);

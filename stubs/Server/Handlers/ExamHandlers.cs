@@ -103,6 +103,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             {
                 IsSuccess = true, ErrMessage = string.Empty, QualityControlGroupDatas = new List<QualityControlGroupMessage2>(),
             });
+            handlers.Register<GetQualityControlByDataIdRequest2>((request, leaf) => new GetQualityControlByDataIdResult2
+            {
+                IsSuccess = true, ErrMessage = string.Empty, QualityControlDatas = new List<QualityControlMessage2>(),
+            });
             handlers.Register<GetReportQualityControlByRecordIdRequest>((request, leaf) => new GetReportQualityControlByRecordIdResult
             {
                 IsSuccess = true, ErrMessage = string.Empty, QualityControlGroupDatas = new List<ReportQualityControlGroupMessage>(),

@@ -83,9 +83,11 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
             var examViewModel = e.ItemData as ExamRecordViewModel;
             if (examViewModel == null)
                 return;
+            // The tapped row becomes the selected record (the list itself selects nothing): its
+            // reports, data and a share read the selection.
+            _viewModel.SelectedExamRecord = examViewModel;
             // In share mode, a tap only signals the caller through SendBackEvent. The record isn't
-            // opened. SelectedExamRecord isn't set here, so the caller reads the selection from
-            // elsewhere.
+            // opened.
             if(_viewModel.IsInShareMode)
             {
                 SendBackEvent?.Invoke(this,EventArgs.Empty);
