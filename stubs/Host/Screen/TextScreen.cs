@@ -260,6 +260,13 @@ namespace Stubs.Host
                     Add("picker: " + (picker.SelectedItem ?? picker.Title), () =>
                         picker.SelectedIndex = picker.Items.Count == 0 ? -1 : (picker.SelectedIndex + 1) % picker.Items.Count);
                     return;
+                case DatePicker date: // `type N yyyy-MM-dd` picks a day
+                    Add("date: " + date.Date.ToString("yyyy-MM-dd"), tap, t =>
+                    {
+                        if (DateTime.TryParse(t, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+                            date.Date = day;
+                    });
+                    return;
                 case Image image:
                     if (tap != null)
                         Add("image: " + ((image.Source as FileImageSource)?.File ?? "picture"), tap);
