@@ -62,6 +62,7 @@ namespace Alsaren.vCloud.Tests
             new Thread(() => Loop.Run(null)) { IsBackground = true }.Start();
             Loop.Invoke(() => FormsPlatform.Init(Loop, Device.Android, Folder));
             App = MobileStart.Run(Folder, Loop.Invoke, () => { });
+            HintMessageIndicator.Shown += message => TextScreen.Status = message; // hints show on the screen, as the host's
             Loop.Invoke(() => App.SendStart());
             Screen = new TextScreen(Loop);
 
