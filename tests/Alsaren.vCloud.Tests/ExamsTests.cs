@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Vid2;
+using Xunit;
+
+namespace Alsaren.vCloud.Tests
+{
+    /// <summary>
+    /// Issue 15: doctor's Exams tab against the stand-in server's records of term-01 (start-data.json), their images in
+    /// the stand-in storage, the report template of reports.json and the embedded diagnosis terms.
+    /// </summary>
+    [Collection("Forms")]
+    public class ExamsTests
+    {
+        const string Row = "Ultrasound room 1";
+
+        static async Task AsDoctor(Func<MobileApp, Task> job)
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "button: Exams");
+                app.WaitFor(Row);
+                await job(app);
+            }
+            finally
+            {
+                app.Data.Records.Single(r => r.Id == "rec-002").Finished = false; // the report test finishes it
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
+
+        static int Rows(string screen) => Regex.Matches(screen, Regex.Escape(Row)).Count;
+
+        // Taps the last item whose line contains the text (a page's title often repeats an item's text above it).
+        static string TapLast(MobileApp app, string text) =>
+            app.Do("tap " + Regex.Matches(app.Settle(), @"\[(\d+)\] [^\n]*" + Regex.Escape(text)).Last().Groups[1].Value);
+
+        static string Filter(MobileApp app, string menuImage)
+        {
+            app.Do("tap", "ShowMenu.png");
+            return app.Do("tap", menuImage);
+        }
+
+        [Fact]
+        public Task TabListsAPageLoadsMoreAndNarrowsByStateAndDate() => AsDoctor(async app =>
+        {
+            var records = app.Data.Records.Where(r => r.TerminalId == "term-01").ToList();
+            Assert.Equal(20, Rows(app.Settle()));
+            Assert.Equal(records.Count, Rows(app.Do("tap", "button: Load more")));
+
+            Assert.Equal(records.Count(r => !r.Finished), Rows(Filter(app, "Todo.png")));
+            Assert.Equal(records.Count(r => r.Finished), Rows(Filter(app, "Finish.png")));
+
+            app.Do("tap", "button: Filter");
+            app.Do("type", "date: ", "2026-12-01");
+            app.Do("type", "date: " + DateTime.Today.ToString("yyyy-MM-dd"), "2026-12-05");
+            var screen = app.Do("tap", "button: OK");
+            var expected = records.Where(r => r.Finished && r.CreateTime.ToLocalTime().Date >= new DateTime(2026, 12, 1)
+                && r.CreateTime.ToLocalTime().Date <= new DateTime(2026, 12, 5)).ToList();
+            Assert.NotEmpty(expected);
+            Assert.Equal(expected.Count, Rows(screen));
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task ToDoRecordOpensItsPatientPageAndAnImageFromTheStorage() => AsDoctor(async app =>
+        {
+            Filter(app, "Todo.png");
+            app.Do("tap", "Dumi");
+            var patient = app.WaitFor("Female");
+            Assert.Contains("=== PatientPage ===", patient);
+
+            var images = Regex.Matches(patient, @"\[(\d+)\] image: picture").Select(m => m.Groups[1].Value).ToList();
+            Assert.Contains("=== AlsarenDisplayPage ===", app.Do("tap " + images[images.Count - 2]));
+            Assert.Contains("1/1", app.WaitFor("1/1"));
+            var channel = app.Manager<IDisplayChannelManager>().CurrentDisplayChannel;
+            Assert.Equal(1, channel.ImageCount);
+            Assert.Equal(320, AlsarenImage.FromBytes(channel.GetImageData(0)).Width);
+            app.Do("back");
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task ReportFromTheTemplateWithATermAndAnImageIsCommittedListedAndPreviewed() => AsDoctor(async app =>
+        {
+            Assert.Contains(app.Manager<IReportTemplateManager>().ReportTemplates, t => t.Name == "General ultrasound");
+            Filter(app, "Todo.png");
+            app.Do("tap", "Images/Menu.png");
+            Assert.Contains("=== ReportDesignPage ===", app.Do("tap", "button: Write report"));
+
+            app.Do("tap", "button: Select term");
+            TapLast(app, "Abdomen");
+            app.Do("tap", "Liver");
+            app.Do("tap", "diffusely increased echogenicity");
+            Assert.Contains("Hepatic steatosis.", app.Do("tap", "button: Finish"));
+
+            app.Do("tap", "AddMember.png");
+            app.Do("tap", "switch: off");
+            Assert.Contains("check box: [x]", app.Do("tap", "button: Finish"));
+            app.Do("tap", "button: Submit");
+
+            app.Do("tap", "Images/Menu.png");
+            var reports = app.Do("tap", "button: Write report");
+            Assert.Contains("=== ReportsPage ===", reports);
+            Assert.Contains("Ana Pop", reports);
+            app.Do("tap", "button: Finish"); // the record, so that its report opens in preview
+            Assert.True(app.Data.Records.Single(r => r.Id == "rec-002").Finished);
+
+            Filter(app, "Finish.png");
+            app.Do("tap", "Dumi");
+            var preview = app.Do("tap", "Ana Pop");
+            Assert.Contains("=== PreviewReportPage ===", preview);
+            Assert.Contains("Hepatic steatosis.", preview);
+            Assert.Contains("Dumitru Elena", preview);
+            app.Do("back");
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+    }
+}
