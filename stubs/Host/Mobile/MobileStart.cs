@@ -87,7 +87,7 @@ namespace Stubs.Host.Mobile
             File.Copy(file, Path.Combine(AppManager.DirectoryDcimFolder, Path.GetFileName(file)), true);
         }
 
-        private static IEnumerable<Element> Descendants(Element element)
+        internal static IEnumerable<Element> Descendants(Element element)
         {
             if (element == null) yield break;
             yield return element;
@@ -172,6 +172,7 @@ namespace Stubs.Host.Mobile
                 app.SetColorResource();
                 var mainPage = new MainPage();
                 app.MainPage = mainPage;
+                app.ModalPushed += (sender, e) => PaymentWebViews.Attach(e.Modal); // the payment web view's renderer
                 mainPage.CachePages();
             });
 
