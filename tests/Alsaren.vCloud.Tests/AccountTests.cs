@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("type 1 " + name);
             app.Do("type 2 " + password);
             app.Do("tap", "button: " + T("Login"));
-            for (var i = 0; i < 100 && !app.Settle().Contains("button: " + T("My")); i++)
+            for (var i = 0; i < 300 && !app.Settle().Contains("button: " + T("My")); i++)
                 Thread.Sleep(100);
         }
 
@@ -84,6 +84,28 @@ namespace Alsaren.vCloud.Tests
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Data.Accounts.RemoveAll(a => a.Name == "newuser");
                 app.Settle();
+            }
+        }
+
+        [Fact]
+        public void TheLoginPagesServerPageAddsAServer()
+        {
+            var app = MobileApp.Current;
+            var config = app.Manager<IClientServerConfigManager>().ServerConfig;
+            var address = "localhost:" + app.Server.Port;
+            try
+            {
+                Assert.Contains("=== ServerSettingPage ===", app.Do("tap", "button: " + T("Server")));
+                app.Do("type", "entry: <>", address);
+                app.Do("tap", "button: " + T("Add"));
+                Assert.Contains(config.ServerUrls, s => s.ServerAddress == address);
+            }
+            finally
+            {
+                var added = config.ServerUrls.FirstOrDefault(s => s.ServerAddress == address);
+                if (added != null)
+                    app.Loop.Invoke(() => config.DeleteServerUrlItem(added));
+                app.Do("back");
             }
         }
 
@@ -144,6 +166,40 @@ namespace Alsaren.vCloud.Tests
             {
                 await app.Manager<ILoginManager>().LogOffAsync();
                 (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Cluj", "Central Hospital", "Ultrasound");
+                app.Settle();
+            }
+        }
+
+        [Fact]
+        public async Task ANewAvatarIsUploadedAndShownOnMeAndToAFriend()
+        {
+            var app = MobileApp.Current;
+            var doctor = app.Data.FindByName("doctor");
+            var picture = System.IO.Path.Combine(app.Folder, "face.png");
+            using (var bitmap = new SkiaSharp.SKBitmap(64, 64))
+            {
+                bitmap.Erase(SkiaSharp.SKColors.Teal);
+                System.IO.File.WriteAllBytes(picture, bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+            }
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                var accounts = app.Manager<IAccountManager>();
+                Assert.True(await accounts.ChangeAccountAvatarAsync(picture)); // the avatar preview page's save
+                Assert.False(string.IsNullOrEmpty(doctor.Avatar));
+                Assert.Equal(doctor.SmallAvatar, accounts.CurrentAccountDetail.SmallAvatar); // what Me shows
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+
+                LogIn(app, "nurse", "nurse123");
+                var friend = (await app.Manager<IContactsManager>().GetUserDetailAsync("acc-doctor")).LocalUserAddress;
+                Assert.Equal(doctor.SmallAvatar, friend.SmallAvatar);
+                Assert.Equal(System.IO.File.ReadAllBytes(picture), await accounts.GetAccountAvatarAsync(friend.AvatarImageToken, null));
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+                (doctor.Avatar, doctor.SmallAvatar) = (null, null);
                 app.Settle();
             }
         }

@@ -37,20 +37,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             {
                 Organizations = new List<ScreenshotOrganizationMessage>(),
             });
-            handlers.Register<GetAllUserAddressRequest>((request, leaf) =>
-            {
-                var account = LoginHandlers.AccountOf(data, request);
-                if (account == null) return CCR.SessionUnauthenticated;
-                return new GetAddressesResult
-                {
-                    Addresses = account.Friends.Select(data.FindById).Where(f => f != null)
-                        .Select(f => (AddressBaseMessagee)new UserAddressWithFullNameMessage
-                        {
-                            Id = f.Id, Name = f.Name, NickName = f.NickName, FullName = f.FullName,
-                            Hospital = f.Hospital, Phone = f.Phone, Region = f.Region,
-                        }).ToList(),
-                };
-            });
             handlers.Register<GetSystemMessagesRequest>((request, leaf) => new GetSystemMessagesResult
             {
                 SystemMessages = new List<SystemMessage>(),
@@ -73,6 +59,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
             AfterSalesHandlers.Register(server, data);
+            QrCodeHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
             CommunityHandlers.Register(server, data);
         }
@@ -90,6 +77,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
+                ConsultationRoleType = account.ConsultationRole,
                 GenderType = account.Gender,
                 Avatar = account.Avatar ?? string.Empty,
                 SmallAvatar = account.SmallAvatar,
