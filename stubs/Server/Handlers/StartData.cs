@@ -54,6 +54,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        /// <summary>Its region as the add-terminal form names it (none: any).</summary>
+        public string Country { get; set; }
+        public string City { get; set; }
     }
 
     public class TerminalData
@@ -71,6 +74,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         /// <summary>Its cover ("small|large" storage tokens, or a recommended poster's name).</summary>
         public string FileToken { get; set; }
         public bool IsRecommendedPoster { get; set; }
+        /// <summary>The password that assigns it by its name (the add-terminal form's older way).</summary>
+        public string Password { get; set; }
     }
 
     public class AccountData

@@ -11,6 +11,7 @@ using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.AssignTermianl;
 using Alsaren.vCloud.Protocol.Messages.Client.AssignTerminal;
 using Alsaren.vCloud.Protocol.Messages.Client.Live;
+using Alsaren.vCloud.Protocol.Messages.Common;
 
 namespace Alsaren.vCloud.Stubs.Server.Handlers
 {
@@ -82,6 +83,40 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Console.WriteLine($"terminal {terminal.Id} info: \"{terminal.Description}\", cover {terminal.FileToken}");
                 return CCR.OK;
             });
+            // The add-terminal form's older way: the organizations of a region, a new terminal (in one of them or a new
+            // one), an existing terminal taken by its name and password.
+            handlers.Register<FindOrganizationInfosRequest>((request, leaf) => new FindOrganizationInfosResult
+            {
+                OrganizationInfos = data.Organizations.Where(o => (o.Country == null || o.Country == request.CountryName) && (o.City == null || o.City == request.CityName))
+                    .Select(o => new OrganBaseInfoMessage { OrganizationId = o.Id, Name = o.Name, Description = o.Description }).ToList(),
+            });
+            handlers.Register<AddTerminalWithOrganizationIdRequest>((request, leaf) =>
+                AddTerminal(data, LoginHandlers.AccountOf(data, request), request.TerminalName, request.TerminalModel, request.TerminalPassword,
+                    data.Organizations.FirstOrDefault(o => o.Id == request.OrganizationId), request.Description, request.FileToken, request.IsLive, request.IsRecommendedPoster));
+            handlers.Register<AddTerminalWithNewOrganizationRequest>((request, leaf) =>
+            {
+                if (data.Organizations.Any(o => o.Name == request.OrganizationName)) return new DuplicatedOrganizationNameResult();
+                var organization = new OrganizationData
+                {
+                    Id = "org-" + Guid.NewGuid().ToString("N").Substring(0, 8), Name = request.OrganizationName,
+                    Description = request.OrganizationDescription, Country = request.CountryName, City = request.CityName,
+                };
+                var reply = AddTerminal(data, LoginHandlers.AccountOf(data, request), request.TerminalName, request.TerminalModel, request.TerminalPassword,
+                    organization, request.Description, request.FileToken, request.IsLive, request.IsRecommendedPoster);
+                if (reply is AddTerminalResult) data.Organizations.Add(organization);
+                return reply;
+            });
+            handlers.Register<AssignUserTerminalByNameRequest>((request, leaf) =>
+            {
+                var account = LoginHandlers.AccountOf(data, request);
+                if (account == null) return CCR.SessionUnauthenticated;
+                var terminal = data.Terminals.FirstOrDefault(t => string.Equals(t.Name, request.TerminalName, StringComparison.OrdinalIgnoreCase));
+                if (terminal == null) return CCR.TerminalAlreadyDeleted;
+                if (terminal.Password != request.TerminalPassword) return CCR.TerminalPassordWrong;
+                if (!account.TerminalIds.Contains(terminal.Id)) account.TerminalIds.Add(terminal.Id);
+                Console.WriteLine($"assign terminal {terminal.Name} to {account.Name} by its password");
+                return CCR.OK;
+            });
             handlers.Register<EnterTerminalMultiLiveRequset>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);
@@ -106,6 +141,24 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Console.WriteLine($"live: {data.FindById(request.VisitorId)?.Name ?? request.VisitorId} exits {request.TerminalId}{(removed ? "" : " (was not watching)")}");
                 return CCR.OK;
             });
+        }
+
+        static Message AddTerminal(StartData data, AccountData account, string name, string model, string password,
+            OrganizationData organization, string description, string fileToken, bool isLive, bool isRecommendedPoster)
+        {
+            if (account == null) return CCR.SessionUnauthenticated;
+            if (organization == null) return CCR.NotAllowedTarget;
+            if (data.Terminals.Any(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase))) return CCR.TerminalExist;
+            var terminal = new TerminalData
+            {
+                Id = "term-" + Guid.NewGuid().ToString("N").Substring(0, 8), Name = name, Model = model, Password = password,
+                OrganizationId = organization.Id, Description = description, FileToken = fileToken, IsRecommendedPoster = isRecommendedPoster,
+                UniqueId = "T" + (data.Terminals.Count + 1).ToString("D4"), LiveUrl = isLive ? "rtmp://127.0.0.1/live/" + name : null,
+            };
+            data.Terminals.Add(terminal);
+            account.TerminalIds.Add(terminal.Id);
+            Console.WriteLine($"new terminal {terminal.Name} ({terminal.UniqueId}) in {organization.Name} for {account.Name}");
+            return new AddTerminalResult { TermianlId = terminal.Id, OrganizationId = organization.Id };
         }
 
         /// <summary>Whether the account watches the terminal's live video now.</summary>
