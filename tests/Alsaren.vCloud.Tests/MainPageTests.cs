@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins;
+using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Mobile;
 using Syncfusion.XForms.TabView;
@@ -89,6 +91,31 @@ namespace Alsaren.vCloud.Tests
                 var screen = app.WaitFor("button: Me");
                 Assert.Contains("=== MainPage ===", screen);
                 Assert.Contains("button: Training", screen);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    
+        /// <summary>Home shows the server's banners and its publicity text and picture, the pictures from the
+        /// stand-in storage.</summary>
+        [Fact]
+        public async Task HomeShowsTheServersBannersAndPublicity()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            try
+            {
+                var home = (FrontPageViewModel)ClientPluginContainer.AvailablePlugins.First(p => p.Type == PluginType.FrontPage).ViewModel;
+                for (var i = 0; i < 100 && (home.ImageData == null || home.Banners.Count < 2 || home.Banners.Any(b => b.ImageData == null)); i++)
+                    await Task.Delay(100);
+                Assert.Equal(new[] { "Remote consultation", "Ultrasound training" }, home.Banners.Select(b => b.Name));
+                var stored = System.IO.Path.Combine(app.Folder, "storage", "files", "frontpage_remote-consultation.png");
+                Assert.Equal(System.IO.File.ReadAllBytes(stored), home.Banners[0].ImageData);
+                Assert.False(home.ShowDefaultImage);
+                Assert.Equal(app.Data.Publicity.Text1, home.WeChatDescription);
+                Assert.NotNull(home.ImageData);
             }
             finally
             {

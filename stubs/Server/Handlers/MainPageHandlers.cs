@@ -1,7 +1,12 @@
 // stubs/Server — stand-in for the vCloud server: what the Mobile app's main page asks for — the file storage that
-// uploads go to (the stand-in object storage, StorageServer) and the signature of each file put there.
+// uploads go to (the stand-in object storage, StorageServer) and the signature of each file put there; Home's banners
+// and publicity (Handlers/main-page.json: their pictures, drawn from their name and colour, are put in the storage at
+// the start; the publicity text is StartData's).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using Alsaren.IUS.Common.Transfer;
@@ -9,8 +14,10 @@ using Alsaren.vCloud.Common.Storage.ObjectStorageInfo;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
+using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
 using Newtonsoft.Json;
+using SkiaSharp;
 
 namespace Alsaren.vCloud.Stubs.Server.Handlers
 {
@@ -35,6 +42,40 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<GetAuthorizationRequest>((request, leaf) => LoginHandlers.AccountOf(data, request) == null
                 ? (Message)CCR.SessionUnauthenticated
                 : new GetAuthorizationResult { Authorization = Sign(request.FileName) });
+
+            var home = JsonConvert.DeserializeObject<MainPageData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Handlers", "main-page.json")));
+            var banners = home.Banners.Select(b => new BannerInfoMessage
+            {
+                Id = b.Id, Name = b.Name, Sort = b.Sort, CreateTime = DateTime.UtcNow, BindingId = string.Empty,
+                ImageToken = Store(storageUrl, "frontpage_" + b.Id + ".png", Picture(b)),
+            }).ToList();
+            var publicityToken = home.PublicityPicture == null ? string.Empty
+                : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture));
+            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = banners });
+            handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
+            {
+                ImageToken = publicityToken, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
+            });
+        }
+
+        // Puts a file in the storage's "files" bucket; returns its token (an object storage token, as uploads get).
+        private static string Store(string storageUrl, string name, byte[] content)
+        {
+            var url = storageUrl + "files/" + name;
+            using (var client = new HttpClient())
+                client.PutAsync(url, new ByteArrayContent(content)).Result.EnsureSuccessStatusCode();
+            return $"{(int)StorageType.ObjectStorage}!U${url}";
+        }
+
+        private static byte[] Picture(PictureData picture)
+        {
+            using var surface = SKSurface.Create(new SKImageInfo(640, 240));
+            surface.Canvas.Clear(SKColor.Parse(picture.Color));
+            using var paint = new SKPaint { Color = SKColors.White, TextSize = 48, IsAntialias = true };
+            surface.Canvas.DrawText(picture.Name, 32, 136, paint);
+            using var image = surface.Snapshot();
+            using var png = image.Encode(SKEncodedImageFormat.Png, 100);
+            return png.ToArray();
         }
 
         // The signature of a file name (HMAC of a key the server makes at its start).
@@ -43,5 +84,19 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             using var hmac = new HMACSHA256(SigningKey);
             return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(fileName ?? string.Empty)));
         }
+    }
+
+    public class MainPageData
+    {
+        public List<PictureData> Banners { get; set; } = new List<PictureData>();
+        public PictureData PublicityPicture { get; set; }
+    }
+
+    public class PictureData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Color { get; set; }
+        public int Sort { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // stubs/Server — stand-in for the vCloud server: the first data of the app's main tabs for the logged-in account —
-// the front page's publicity text, the exam records of the account's terminals — from StartData (courses: TrainingHandlers).
+// the exam records of the account's terminals — from StartData (courses: TrainingHandlers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,11 +15,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public static void Register(StandInServer server, StartData data)
         {
             var handlers = server.Handlers;
-            handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
-            {
-                ImageToken = string.Empty, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
-            });
-            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = new List<BannerInfoMessage>() });
             handlers.Register<GetRecords8Request>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);

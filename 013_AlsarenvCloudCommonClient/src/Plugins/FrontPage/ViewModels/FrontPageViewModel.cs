@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 {
     /// <summary>
     /// The front page tab: the server's banners (a default picture while there are none), the
-    /// shortcut tiles and the publicity text. Banners follow the front page manager's list and
+    /// shortcut tiles and the publicity text and picture. Banners follow the front page manager's list and
     /// get their pictures as they download.
     /// </summary>
     public class FrontPageViewModel : MainMenuItemViewModel
@@ -22,6 +22,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
         private readonly IPlatformManager _platformManager;
         private bool _showDefaultImage = true;
         private string _weChatDescription;
+        private byte[] _imageData;
 
         public ObservableCollection<BannerItemViewModel> Banners { get; } = new ObservableCollection<BannerItemViewModel>();
 
@@ -47,6 +48,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
             }
         }
 
+        /// <summary>The publicity picture.</summary>
+        public byte[] ImageData
+        {
+            get => _imageData;
+            private set
+            {
+                _imageData = value;
+                OnPropertyChanged(() => ImageData);
+            }
+        }
+
         public FrontPageViewModel()
         {
             PluginType = PluginType.FrontPage;
@@ -55,6 +67,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
             _frontPageManager.BannersChanged += OnBannersChanged;
             _frontPageManager.BannerImageUpdate += OnBannerImageUpdate;
             _frontPageManager.PublicityInfoChanged += OnPublicityInfoChanged;
+            _frontPageManager.HomepagePublicityImageUpdate += OnPublicityImageUpdate;
         }
 
         public async void LoadBanners()
@@ -109,6 +122,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
         private void OnPublicityInfoChanged(object sender, HomepagePublicityInfo e)
         {
             WeChatDescription = e.Text1;
+            if (e.ImageData != null)
+            {
+                ImageData = e.ImageData;
+            }
+        }
+
+        private void OnPublicityImageUpdate(object sender, HomepagePublicityImageUpdateArgs e)
+        {
+            ImageData = e.ImageData;
         }
 
         protected override void DoDispose()
@@ -116,6 +138,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
             _frontPageManager.BannersChanged -= OnBannersChanged;
             _frontPageManager.BannerImageUpdate -= OnBannerImageUpdate;
             _frontPageManager.PublicityInfoChanged -= OnPublicityInfoChanged;
+            _frontPageManager.HomepagePublicityImageUpdate -= OnPublicityImageUpdate;
             base.DoDispose();
         }
     }
