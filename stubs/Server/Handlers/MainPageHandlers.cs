@@ -1,7 +1,7 @@
 // stubs/Server — stand-in for the vCloud server: what the Mobile app's main page asks for — the file storage that
 // uploads go to (the stand-in object storage, StorageServer) and the signature of each file put there; Home's banners
-// and publicity (Handlers/main-page.json: their pictures, drawn from their name and colour, are put in the storage at
-// the start; the publicity text is StartData's).
+// and publicity (Handlers/main-page.json: their pictures, drawn from their name and colour, are put in the storage when
+// first asked for; the publicity text is StartData's).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,17 +44,17 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 : new GetAuthorizationResult { Authorization = Sign(request.FileName) });
 
             var home = JsonConvert.DeserializeObject<MainPageData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Handlers", "main-page.json")));
-            var banners = home.Banners.Select(b => new BannerInfoMessage
+            var banners = new Lazy<List<BannerInfoMessage>>(() => home.Banners.Select(b => new BannerInfoMessage
             {
                 Id = b.Id, Name = b.Name, Sort = b.Sort, CreateTime = DateTime.UtcNow, BindingId = string.Empty,
                 ImageToken = Store(storageUrl, "frontpage_" + b.Id + ".png", Picture(b)),
-            }).ToList();
-            var publicityToken = home.PublicityPicture == null ? string.Empty
-                : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture));
-            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = banners });
+            }).ToList());
+            var publicityToken = new Lazy<string>(() => home.PublicityPicture == null ? string.Empty
+                : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture)));
+            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = banners.Value });
             handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
             {
-                ImageToken = publicityToken, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
+                ImageToken = publicityToken.Value, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
             });
         }
 
