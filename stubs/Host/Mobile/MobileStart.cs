@@ -31,7 +31,6 @@ namespace Stubs.Host.Mobile
         public static void Launch(UiLoop loop, string dataFolder, Action loaded)
         {
             loop.Post(() => FormsPlatform.Init(loop, Device.Android, dataFolder));
-            HintMessageIndicator.Shown += message => TextScreen.Status = message;
             Task.Run(() =>
             {
                 try
@@ -73,6 +72,21 @@ namespace Stubs.Host.Mobile
             }
         }
 
+        /// <summary>
+        /// `gallery FILE`: the phone's gallery gets the picture in FILE (copied into its picture folder, where the
+        /// gallery page lists it).
+        /// </summary>
+        public static void Gallery(string file)
+        {
+            if (!File.Exists(file))
+            {
+                Console.WriteLine("(no picture at " + file + ")");
+                return;
+            }
+
+            File.Copy(file, Path.Combine(AppManager.DirectoryDcimFolder, Path.GetFileName(file)), true);
+        }
+
         private static IEnumerable<Element> Descendants(Element element)
         {
             if (element == null) yield break;
@@ -88,6 +102,7 @@ namespace Stubs.Host.Mobile
         /// </summary>
         public static App Run(string dataFolder, Action<Action> uiInvoke, Action shutdown)
         {
+            HintMessageIndicator.Shown += message => TextScreen.Status = message;
             // Check boxes (SfCheckBox is a button without text) show their state.
             TextScreen.Views[typeof(Syncfusion.XForms.Buttons.SfCheckBox)] = view => new[]
             {

@@ -72,7 +72,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             ReportHandlers.Register(server, data, storageUrl);
             MainPageHandlers.Register(server, data, storageUrl);
             TerminalHandlers.Register(server, data);
+            AfterSalesHandlers.Register(server, data);
             TrainingHandlers.Register(server, data, storageUrl);
+            CommunityHandlers.Register(server, data);
         }
 
         private static Message AccountDetail(StartData data, AccountData account, string storageUrl)
@@ -88,7 +90,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Region = account.Region,
                 Hospital = account.Hospital,
                 Department = account.Department,
-                Avatar = string.Empty,
+                GenderType = account.Gender,
+                Avatar = account.Avatar ?? string.Empty,
+                SmallAvatar = account.SmallAvatar,
                 ElectronSignUrl = string.Empty,
                 ReportTemplates = ReportHandlers.TemplateInfos(storageUrl),
                 DefaultTemplateId = ReportHandlers.Templates.FirstOrDefault()?.Id,
