@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
@@ -7,6 +9,7 @@ using Alsaren.vCloud.Common.Client.Plugins;
 using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Stubs.Server.Handlers;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
 using Xunit;
@@ -119,6 +122,44 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    
+        /// <summary>Settings > Check for updates: with no newer version on the server the app has the latest; with one,
+        /// the new-version note shows its description and confirming downloads the package from the server's storage
+        /// to its end.</summary>
+        [Fact]
+        public async Task UpgradeCheckOffersTheServersNewerVersionAndDownloadsIt()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            var upgrader = app.Manager<IvCloudClientManager>().Upgrader;
+            var found = new List<VersionCheckStatus>();
+            EventHandler<NewVersionFoundEventArgs> onFound = (sender, e) => found.Add(e.VersionCheckStatus);
+            upgrader.NewVersionFound += onFound;
+            var package = System.IO.Path.Combine(upgrader.UpgradeFolder, "vCloudUpgrade_2.0.0.0.apk");
+            try
+            {
+                app.Do("tap", "button: Me");
+                app.Do("tap", "Settings");
+                app.Do("tap", "Check for updates");
+                Assert.Equal(new[] { VersionCheckStatus.CurrentIsLatestVersion }, found);
+
+                app.Data.Upgrade = new UpgradeData { Version = "2.0.0.0", Descriptions = { ["English"] = "Faster exam uploads." } };
+                Assert.Contains("Faster exam uploads.", app.Do("tap", "Check for updates"));
+                Assert.Equal(VersionCheckStatus.FoundNewVersion, found.Last());
+                app.Do("tap", "button: Confirm");
+                for (var i = 0; i < 100 && !System.IO.File.Exists(package); i++)
+                    await Task.Delay(100);
+                Assert.DoesNotContain("DownloadNewVersionPage", app.Settle());
+                Assert.Equal(1080000, new System.IO.FileInfo(package).Length);
+            }
+            finally
+            {
+                upgrader.NewVersionFound -= onFound;
+                app.Data.Upgrade = null;
+                System.IO.File.Delete(package);
                 await app.Manager<ILoginManager>().LogOffAsync();
             }
         }

@@ -154,6 +154,7 @@ namespace Stubs.Host.Mobile
                     App.ScreenHeight = 1920;
                     App.Density = 1;
                     AppManager.Instance.Initialize(PlatformManager);
+                    NewVersion.Attach();
                     PlatformManager.AppRootFolderPath = dataFolder;
                 }
                 catch (Exception e)

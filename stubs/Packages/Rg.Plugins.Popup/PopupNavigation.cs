@@ -1,6 +1,6 @@
 // Stands in for Rg.Plugins.Popup: PopupPage is a ContentPage that PopupNavigation shows over the current page on a
 // stack of its own, apart from the application's modal stack (so popping a modal page never takes a popup), as the
-// package's platform layer does. A screen shows the top popup over the pages (PopupStack).
+// package's platform layer does; a popup appears as it is pushed and disappears as it is removed. A screen shows the top popup over the pages (PopupStack).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -51,6 +51,7 @@ namespace Rg.Plugins.Popup.Services
                 lock (_stack)
                     _stack.Add(page);
                 page.Parent = Application.Current;
+                page.SendAppearing();
                 return Task.CompletedTask;
             }
 
@@ -66,7 +67,10 @@ namespace Rg.Plugins.Popup.Services
                 lock (_stack)
                     removed = _stack.Remove(page);
                 if (removed)
+                {
+                    page.SendDisappearing();
                     page.Parent = null;
+                }
                 return Task.CompletedTask;
             }
         }

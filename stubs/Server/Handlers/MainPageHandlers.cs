@@ -1,7 +1,8 @@
 // stubs/Server — stand-in for the vCloud server: what the Mobile app's main page asks for — the file storage that
 // uploads go to (the stand-in object storage, StorageServer) and the signature of each file put there; Home's banners
 // and publicity (Handlers/main-page.json: their pictures, drawn from their name and colour, are put in the storage when
-// first asked for; the publicity text is StartData's).
+// first asked for; the publicity text is StartData's); the upgrade check (StartData.Upgrade: the version offered and
+// its description; the package, made up for that version, is put in the storage when first offered).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,12 +11,15 @@ using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using Alsaren.IUS.Common.Transfer;
+using Alsaren.IUS.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.FrontPage.LectureContest;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
+using Alsaren.vCloud.Protocol.Messages.Upgrade;
 using Newtonsoft.Json;
 using SkiaSharp;
 
@@ -51,11 +55,41 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             }).ToList());
             var publicityToken = new Lazy<string>(() => home.PublicityPicture == null ? string.Empty
                 : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture)));
+            handlers.Register<GetUpgradeInfoRequest>((request, leaf) => UpgradeInfo(data, request, storageUrl));
+            handlers.Register<GetVersionDescriptionRequest>((request, leaf) => VersionDescription(data, request));
             handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = banners.Value });
             handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
             {
                 ImageToken = publicityToken.Value, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
             });
+        }
+
+        private static Message UpgradeInfo(StartData data, GetUpgradeInfoRequest request, string storageUrl)
+        {
+            var offer = data.Upgrade;
+            if (offer == null || request.Platform != UpgradePlatform.Android)
+                return new GetUpgradeInfoResult { NewVersion = request.CurrentVersion, UpgradeUrl = string.Empty, Description = string.Empty,
+                    FileListUrl = string.Empty, UpgradeConfig = string.Empty };
+            var name = $"vCloudUpgrade_{offer.Version}.apk";
+            var package = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat($"vCloud {offer.Version} for Android\n", 40000)));
+            var token = offer.Tokens.GetOrAdd(name, n => Store(storageUrl, n, package));
+            return new GetUpgradeInfoResult
+            {
+                NewVersion = offer.Version, UpgradeUrl = token, StorageType = StorageType.ObjectStorage,
+                UpgadeType = offer.Forced ? UpgradeTypeEnum.Force : UpgradeTypeEnum.Optional,
+                Description = string.Empty, FileListUrl = string.Empty, UpgradeConfig = string.Empty,
+            };
+        }
+
+        // The offered version's description in each language, as the app reads it (JSON, each text DES-encrypted).
+        private static Message VersionDescription(StartData data, GetVersionDescriptionRequest request)
+        {
+            var offer = data.Upgrade;
+            var descriptions = offer != null && offer.Version == request.VersionStr ? offer.Descriptions : new Dictionary<string, string>();
+            return new GetVersionDescriptionResult
+            {
+                Description = JsonConvert.SerializeObject(descriptions.Select(d => new { Language = d.Key, Content = DesBuilder.Encrypt(d.Value) })),
+            };
         }
 
         // Puts a file in the storage's "files" bucket; returns its token (an object storage token, as uploads get).
@@ -98,5 +132,16 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Name { get; set; }
         public string Color { get; set; }
         public int Sort { get; set; }
+    }
+
+    public class UpgradeData
+    {
+        public string Version { get; set; }
+        public bool Forced { get; set; }
+        /// <summary>Language (as the app names it: English, Chinese, ...) → description.</summary>
+        public Dictionary<string, string> Descriptions { get; set; } = new Dictionary<string, string>();
+        [JsonIgnore]
+        public System.Collections.Concurrent.ConcurrentDictionary<string, string> Tokens { get; } =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
     }
 }

@@ -17,6 +17,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public List<RecordData> Records { get; set; } = new List<RecordData>();
         public List<CourseData> Courses { get; set; } = new List<CourseData>();
         public PublicityData Publicity { get; set; }
+        /// <summary>The version the server offers the phones (none: the phones have the latest).</summary>
+        public UpgradeData Upgrade { get; set; }
 
         /// <summary>Session id → account id of the clients logged in now.</summary>
         [JsonIgnore]

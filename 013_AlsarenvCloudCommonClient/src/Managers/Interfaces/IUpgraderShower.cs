@@ -24,6 +24,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         DownloadFinished,
         // Names Mobile's views use.
         Downloading = IsDownloading,
+        // Names the Android head uses.
+        NewVersionFounded = FoundNewVersion,
+        NoNewerVersionFound = CurrentIsLatestVersion,
+        CheckFailed = CheckVersionFailed,
     }
 
 

@@ -7,5 +7,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
     {
         Optional,
         Force,
+        // The name the Android head uses.
+        Forced = Force,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
@@ -79,9 +80,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
         {
         }
 
+        // Under the "getting new version info" pop-up, which the answer's handler closes.
         protected override void OnNavigateCommandExecute(object obj)
         {
-            AppManager.Instance.GetManager<IvCloudClientManager>().Upgrader.StartCheckNewVersion(true);
+            AppManager.Instance.GetManager<IPlatformManager>().MainDispatcher.CheckUpgrade(
+                () => AppManager.Instance.GetManager<IvCloudClientManager>().Upgrader.StartCheckNewVersion(true));
         }
     }
 
