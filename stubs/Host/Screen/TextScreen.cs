@@ -139,6 +139,7 @@ namespace Stubs.Host
                 yield return page;
                 page = page is NavigationPage nav ? nav.CurrentPage
                     : page is MultiPage<Page> tabs ? tabs.CurrentPage
+                    : page is CarouselPage carousel ? carousel.CurrentPage
                     : page is FlyoutPage flyout ? flyout.Detail
                     : null;
             }
@@ -226,6 +227,9 @@ namespace Stubs.Host
                     if (tabs.CurrentPage != null)
                         AddPage(tabs.CurrentPage, ref inner);
                     break;
+                case CarouselPage carousel: // the page shown; the app moves between its pages
+                    AddPage(carousel.CurrentPage, ref title);
+                    break;
                 case FlyoutPage flyout:
                     AddPage(flyout.Detail, ref title);
                     break;
@@ -291,6 +295,13 @@ namespace Stubs.Host
                 case Picker picker:
                     Add("picker: " + (picker.SelectedItem ?? picker.Title), () =>
                         picker.SelectedIndex = picker.Items.Count == 0 ? -1 : (picker.SelectedIndex + 1) % picker.Items.Count);
+                    return;
+                case DatePicker date: // `type N yyyy-MM-dd` picks a day
+                    Add("date: " + date.Date.ToString("yyyy-MM-dd"), tap, t =>
+                    {
+                        if (DateTime.TryParse(t, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+                            date.Date = day;
+                    });
                     return;
                 case Image image:
                     if (tap != null)
