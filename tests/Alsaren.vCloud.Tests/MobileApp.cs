@@ -76,7 +76,7 @@ namespace Alsaren.vCloud.Tests
 
         public T Manager<T>() where T : Alsaren.IUS.Common.Client.IClientManager => AppManager.Instance.GetManager<T>();
 
-        /// <summary>Logs in through ILoginManager as the login page does, and waits for the result.</summary>
+        /// <summary>Logs in through ILoginManager as the login page does, and waits for the result (and the main page).</summary>
         public async Task<LoginArgs> LogInAsync(string name, string password)
         {
             var loginManager = Manager<ILoginManager>();
@@ -87,6 +87,9 @@ namespace Alsaren.vCloud.Tests
             {
                 await Task.Run(() => loginManager.AccountLogin(Environment.ProcessId, name, password, LoginSource.MobileDevice));
                 var result = await logins.Task.WaitAsync(TimeSpan.FromSeconds(30));
+                // A log-in closes the login page: the main page loads the account's tabs, as a user waits for.
+                if (result.LoginStatus == LoginStatus.LoginSuccess)
+                    WaitFor("button: Me");
                 Settle();
                 return result;
             }
