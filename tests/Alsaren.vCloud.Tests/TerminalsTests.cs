@@ -276,5 +276,41 @@ namespace Alsaren.vCloud.Tests
                 app.Settle();
             }
         }
+    
+        [Fact]
+        public async Task AnUnknownScannedCodeOpensTheFormThatCreatesATerminalInANewOrganization()
+        {
+            var app = MobileApp.Current;
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "Me");
+                app.Do("tap", "Ultrasound machines");
+                app.Do("tap", "Add.png");
+                app.Do("tap 11"); // the menu's scan item
+                Scan(app, "VCloudTerminal://T0099");
+                app.WaitFor("=== AddNewTerminalPage ===");
+                foreach (var line in new[] { "type 6 US-Room-9", "type 7 V5", "type 8 room9pass", "type 9 room9pass", "type 11 Room 9", "tap 10" })
+                    app.Do(line);
+                app.WaitFor("=== SelectOrganizationPage ===");
+                app.Do("tap", "MoreFeature.png"); // a new organization
+                app.Do("type 6 Hill Clinic");
+                app.Do("type 7 Hill Clinic, Imaging");
+                app.Do("tap 8"); // Confirm
+                app.Do("tap 3"); // Submit
+                Assert.Contains("Hill Clinic, Imaging", app.WaitFor("Hill Clinic, Imaging"));
+                var terminal = app.Data.Terminals.Single(t => t.Name == "US-Room-9");
+                Assert.Contains(terminal.Id, app.Data.FindByName("doctor").TerminalIds);
+                Assert.Equal("Hill Clinic", app.Data.Organizations.Single(o => o.Id == terminal.OrganizationId).Name);
+            }
+            finally
+            {
+                PutBackTerminals(app);
+                app.Data.Terminals.RemoveAll(t => t.Name == "US-Room-9");
+                app.Data.Organizations.RemoveAll(o => o.Name == "Hill Clinic");
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
     }
 }
