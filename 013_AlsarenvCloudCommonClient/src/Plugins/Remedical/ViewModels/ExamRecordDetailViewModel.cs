@@ -101,12 +101,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         private IvCloudClientManager _vCloudClientManager;
         private IExamRecordManager _examRecordManager;
         /// <summary>
-        /// Disposes every tab currently in TabItems. A tab removed by IsFinished at that moment is
-        /// not in the list and is not disposed here.
+        /// Disposes every tab currently in TabItems (a copy: a tab may leave the list while it is
+        /// disposed). A tab removed by IsFinished before is not in the list and is not disposed here.
         /// </summary>
         protected override void DoDispose()
         {
-            foreach (TabItemViewModel item in this.TabItems)
+            foreach (TabItemViewModel item in this.TabItems.ToList())
             {
                 item.Dispose();
             }
