@@ -181,6 +181,39 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public async Task DoctorSendsNurseAPictureFromTheGalleryWhichIsUploadedAndPushed()
+        {
+            var app = MobileApp.Current;
+            var picture = System.IO.Path.Combine(app.Folder, "ward.png");
+            using (var bitmap = new SkiaSharp.SKBitmap(32, 24))
+            using (var file = System.IO.File.Create(picture))
+                bitmap.Encode(file, SkiaSharp.SKEncodedImageFormat.Png, 100);
+            app.Loop.Invoke(() => global::Stubs.Host.Mobile.MobileStart.Gallery(picture));
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                app.Do("tap", "button: Send message");
+                app.Do("tap", "MoreFeature.png");
+                app.Do("tap", "ChooseImageFeature.png");
+                app.Do("tap", "ward.png");
+                var pushed = nurse.NextAsync(ReceiveMessageNotification.Convert);
+                app.Do("tap", "button: OK");
+                var message = await pushed;
+                Assert.StartsWith("IMAGE:", message.Content);
+                Assert.Contains("MyMessageTriangle.png", app.Settle());
+                app.Do("back");
+                app.Do("back");
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+
+        [Fact]
         public async Task ContactSearchFindsByNameAndShowsNoneWithoutMatch()
         {
             var app = MobileApp.Current;
