@@ -28,6 +28,16 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
         }
 
+        /// <summary>Back to the main page's first tab, as the app starts, then logs off.</summary>
+        static async Task LogOff(MobileApp app)
+        {
+            for (var i = 0; i < 3 && !app.Settle().Contains("button: Home"); i++)
+                app.Do("back");
+            app.Do("tap", "button: Home");
+            await app.Manager<ILoginManager>().LogOffAsync();
+            app.Settle();
+        }
+
         /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
         sealed class SecondPhone : IDisposable
         {
@@ -109,7 +119,7 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("back");
                 app.Do("back");
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -144,7 +154,7 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
                 app.Data.FindById("acc-radiologist").Friends.Clear();
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -176,7 +186,7 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -209,7 +219,7 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -227,7 +237,7 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
     }
