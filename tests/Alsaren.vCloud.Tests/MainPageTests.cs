@@ -1,10 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Common.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Plugins;
+using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
 using Alsaren.vCloud.Common.Storage.Download;
 using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Stubs.Server.Handlers;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
 using Xunit;
@@ -92,6 +97,69 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    
+        /// <summary>Home shows the server's banners and its publicity text and picture, the pictures from the
+        /// stand-in storage.</summary>
+        [Fact]
+        public async Task HomeShowsTheServersBannersAndPublicity()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            try
+            {
+                var home = (FrontPageViewModel)ClientPluginContainer.AvailablePlugins.First(p => p.Type == PluginType.FrontPage).ViewModel;
+                for (var i = 0; i < 100 && (home.ImageData == null || home.Banners.Count < 2 || home.Banners.Any(b => b.ImageData == null)); i++)
+                    await Task.Delay(100);
+                Assert.Equal(new[] { "Remote consultation", "Ultrasound training" }, home.Banners.Select(b => b.Name));
+                var stored = System.IO.Path.Combine(app.Folder, "storage", "files", "frontpage_remote-consultation.png");
+                Assert.Equal(System.IO.File.ReadAllBytes(stored), home.Banners[0].ImageData);
+                Assert.False(home.ShowDefaultImage);
+                Assert.Equal(app.Data.Publicity.Text1, home.WeChatDescription);
+                Assert.NotNull(home.ImageData);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
+    
+        /// <summary>Settings > Check for updates: with no newer version on the server the app has the latest; with one,
+        /// the new-version note shows its description and confirming downloads the package from the server's storage
+        /// to its end.</summary>
+        [Fact]
+        public async Task UpgradeCheckOffersTheServersNewerVersionAndDownloadsIt()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            var upgrader = app.Manager<IvCloudClientManager>().Upgrader;
+            var found = new List<VersionCheckStatus>();
+            EventHandler<NewVersionFoundEventArgs> onFound = (sender, e) => found.Add(e.VersionCheckStatus);
+            upgrader.NewVersionFound += onFound;
+            var package = System.IO.Path.Combine(upgrader.UpgradeFolder, "vCloudUpgrade_2.0.0.0.apk");
+            try
+            {
+                app.Do("tap", "button: Me");
+                app.Do("tap", "Settings");
+                app.Do("tap", "Check for updates");
+                Assert.Equal(new[] { VersionCheckStatus.CurrentIsLatestVersion }, found);
+
+                app.Data.Upgrade = new UpgradeData { Version = "2.0.0.0", Descriptions = { ["English"] = "Faster exam uploads." } };
+                Assert.Contains("Faster exam uploads.", app.Do("tap", "Check for updates"));
+                Assert.Equal(VersionCheckStatus.FoundNewVersion, found.Last());
+                app.Do("tap", "button: Confirm");
+                for (var i = 0; i < 100 && !System.IO.File.Exists(package); i++)
+                    await Task.Delay(100);
+                Assert.DoesNotContain("DownloadNewVersionPage", app.Settle());
+                Assert.Equal(1080000, new System.IO.FileInfo(package).Length);
+            }
+            finally
+            {
+                upgrader.NewVersionFound -= onFound;
+                app.Data.Upgrade = null;
+                System.IO.File.Delete(package);
                 await app.Manager<ILoginManager>().LogOffAsync();
             }
         }
