@@ -163,5 +163,31 @@ namespace Alsaren.vCloud.Tests
                 await app.Manager<ILoginManager>().LogOffAsync();
             }
         }
+    
+        /// <summary>Hold-to-talk in a chat (the text screen's press and release, the recorder stand-in): a voice
+        /// message of the held length shows in the open chat.</summary>
+        [Fact]
+        public async Task HoldToTalkRecordsAVoiceMessageOfTheHeldLength()
+        {
+            var app = MobileApp.Current;
+            app.LogInOnScreen("doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "Community");
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                app.Do("tap", "button: Send message");
+                app.Do("tap", "Speaker.png"); // to voice input
+                app.Do("press", "(press N / release N)");
+                await Task.Delay(1500);
+                app.Do("release", "(press N / release N)");
+                var seconds = System.Text.RegularExpressions.Regex.Match(app.WaitFor("MyVoiceAnimation"), @"\] (\d+)'\n").Groups[1].Value;
+                Assert.InRange(int.Parse(seconds), 2, 6);
+            }
+            finally
+            {
+                await app.Manager<ILoginManager>().LogOffAsync();
+            }
+        }
     }
 }
