@@ -30,6 +30,7 @@ namespace Alsaren.vCloud.Tests
             finally
             {
                 app.Data.Records.Single(r => r.Id == "rec-002").Finished = false; // the report test finishes it
+                app.Settle();
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Settle();
             }
@@ -119,6 +120,29 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("=== PreviewReportPage ===", preview);
             Assert.Contains("Hepatic steatosis.", preview);
             Assert.Contains("Dumitru Elena", preview);
+            app.Do("back");
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task RecordForwardedToNurseIsAChatMessageThatOpensTheRecord() => AsDoctor(async app =>
+        {
+            Filter(app, "Todo.png");
+            app.Do("tap", "Images/Menu.png");
+            app.Do("tap", "button: Forward");
+            app.Do("tap", "check box: [ ]"); // Maria Ionescu
+            Assert.DoesNotContain("ShareExamRecordToFriendsPage", app.Do("tap", "button: Finish"));
+
+            // The chat with her holds the record's message (what her phone gets); it opens the record.
+            app.Do("tap", "Community");
+            app.Do("tap", "button: Chats");
+            app.WaitFor("Maria Ionescu");
+            app.Do("tap", "Maria Ionescu");
+            app.WaitFor("Medical record");
+            var record = app.Do("tap", "Dumi");
+            Assert.Contains("=== ShareExamRecordPage ===", record);
+            Assert.Contains("button: Write report", record);
             app.Do("back");
             app.Do("back");
             await Task.CompletedTask;

@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             IChatLiveManager chatLiveManager = AppManager.Instance.GetManager<IChatLiveManager>();
             // The call-in-progress block applies only to mobile logins; other platforms can open
             // the record during a call.
-            if (chatLiveManager.IsChatting && platformManager.LoginSource == LoginSource.Mobile)
+            if (chatLiveManager.IsChatting && platformManager.LoginSource == LoginSource.Android)
             {
                 var chatInfo = chatLiveManager.CurrentChatInfo;
                 if (chatInfo != null && chatInfo.ChatMode == Protocol.Messages.Client.LiveTalking.LiveTalkingMode.Speech)
@@ -66,7 +66,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
 
             // The two nulls are fields the receiving side does not know.
             ShareExamRecordMessageParameter messageParameter = new ShareExamRecordMessageParameter(null, ExamRecordId, PatientName, OrganizationName, TerminalName, null);
-            if (platformManager.LoginSource == LoginSource.Mobile)
+            if (platformManager.LoginSource == LoginSource.Android)
             {
                 // Mobile shows a share page, while other platforms show an info view using the
                 // same parameter. The returned task is not awaited.
