@@ -51,8 +51,10 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task TabListsAPageLoadsMoreAndNarrowsByStateAndDate() => AsDoctor(async app =>
         {
-            var records = app.Data.Records.Where(r => r.TerminalId == "term-01").ToList();
-            Assert.Equal(20, Rows(app.Settle()));
+            // The tab opens on the last month (Setting.conf's SearchInterval): 20 a page, then the rest.
+            var records = app.Data.Records.Where(r => r.TerminalId == "term-01"
+                && r.CreateTime.ToLocalTime() >= DateTime.Today.AddDays(-30)).ToList();
+            Assert.Equal(Math.Min(20, records.Count), Rows(app.Settle()));
             Assert.Equal(records.Count, Rows(app.Do("tap", "button: Load more")));
 
             Assert.Equal(records.Count(r => !r.Finished), Rows(Filter(app, "Todo.png")));
@@ -62,7 +64,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("type", "date: ", "2026-12-01");
             app.Do("type", "date: " + DateTime.Today.ToString("yyyy-MM-dd"), "2026-12-05");
             var screen = app.Do("tap", "button: OK");
-            var expected = records.Where(r => r.Finished && r.CreateTime.ToLocalTime().Date >= new DateTime(2026, 12, 1)
+            var expected = app.Data.Records.Where(r => r.TerminalId == "term-01" && r.Finished && r.CreateTime.ToLocalTime().Date >= new DateTime(2026, 12, 1)
                 && r.CreateTime.ToLocalTime().Date <= new DateTime(2026, 12, 5)).ToList();
             Assert.NotEmpty(expected);
             Assert.Equal(expected.Count, Rows(screen));
