@@ -709,13 +709,13 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                 if (_vCloudClientManager.IsConnected)
                 {
                     _accountManager.LoadDataAfterShowMainPage();
-                    AppManager.Instance.GetManager<IReportTemplateManager>().LoadDataAfterShowMainPage();
                     // With account details present, the rest of the loading moves to a background
                     // task. Without them it runs inside the modal action.
                     if (_accountManager.CurrentAccountDetail != null)
                     {
                         Task.Run(() =>
                         {
+                            AppManager.Instance.GetManager<IReportTemplateManager>().LoadDataAfterShowMainPage();
                             var contactsManager = AppManager.Instance.GetManager<IContactsManager>();
                             contactsManager.LoadDataAfterShowMainPage();
                             _messageManager.LoadDataAfterShowMainPage();
