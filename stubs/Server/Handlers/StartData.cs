@@ -17,6 +17,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public List<RecordData> Records { get; set; } = new List<RecordData>();
         public List<CourseData> Courses { get; set; } = new List<CourseData>();
         public PublicityData Publicity { get; set; }
+        /// <summary>The version the server offers the phones (none: the phones have the latest).</summary>
+        public UpgradeData Upgrade { get; set; }
 
         /// <summary>Session id → account id of the clients logged in now.</summary>
         [JsonIgnore]
@@ -54,6 +56,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        /// <summary>Its region as the add-terminal form names it (none: any).</summary>
+        public string Country { get; set; }
+        public string City { get; set; }
     }
 
     public class TerminalData
@@ -71,6 +76,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         /// <summary>Its cover ("small|large" storage tokens, or a recommended poster's name).</summary>
         public string FileToken { get; set; }
         public bool IsRecommendedPoster { get; set; }
+        /// <summary>The password that assigns it by its name (the add-terminal form's older way).</summary>
+        public string Password { get; set; }
     }
 
     public class AccountData
