@@ -28,6 +28,16 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
         }
 
+        /// <summary>Back to the main page's first tab, as the app starts, then logs off.</summary>
+        static async Task LogOff(MobileApp app)
+        {
+            for (var i = 0; i < 3 && !app.Settle().Contains("button: Home"); i++)
+                app.Do("back");
+            app.Do("tap", "button: Home");
+            await app.Manager<ILoginManager>().LogOffAsync();
+            app.Settle();
+        }
+
         /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
         sealed class SecondPhone : IDisposable
         {
@@ -109,7 +119,7 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("back");
                 app.Do("back");
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -144,7 +154,7 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
                 app.Data.FindById("acc-radiologist").Friends.Clear();
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
 
@@ -176,7 +186,40 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
+            }
+        }
+
+        [Fact]
+        public async Task DoctorSendsNurseAPictureFromTheGalleryWhichIsUploadedAndPushed()
+        {
+            var app = MobileApp.Current;
+            var picture = System.IO.Path.Combine(app.Folder, "ward.png");
+            using (var bitmap = new SkiaSharp.SKBitmap(32, 24))
+            using (var file = System.IO.File.Create(picture))
+                bitmap.Encode(file, SkiaSharp.SKEncodedImageFormat.Png, 100);
+            app.Loop.Invoke(() => global::Stubs.Host.Mobile.MobileStart.Gallery(picture));
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                app.Do("tap", "button: Send message");
+                app.Do("tap", "MoreFeature.png");
+                app.Do("tap", "ChooseImageFeature.png");
+                app.Do("tap", "ward.png");
+                var pushed = nurse.NextAsync(ReceiveMessageNotification.Convert);
+                app.Do("tap", "button: OK");
+                var message = await pushed;
+                Assert.StartsWith("IMAGE:", message.Content);
+                Assert.Contains("MyMessageTriangle.png", app.Settle());
+                app.Do("back");
+                app.Do("back");
+            }
+            finally
+            {
+                await LogOff(app);
             }
         }
 
@@ -194,7 +237,7 @@ namespace Alsaren.vCloud.Tests
             }
             finally
             {
-                await app.Manager<ILoginManager>().LogOffAsync();
+                await LogOff(app);
             }
         }
     }
