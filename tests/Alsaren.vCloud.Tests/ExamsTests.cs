@@ -96,7 +96,8 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains(app.Manager<IReportTemplateManager>().ReportTemplates, t => t.Name == "General ultrasound");
             Filter(app, "Todo.png");
             app.Do("tap", "Images/Menu.png");
-            Assert.Contains("=== ReportDesignPage ===", app.Do("tap", "button: Write report"));
+            app.Do("tap", "button: Write report");
+            Assert.Contains("=== ReportDesignPage ===", app.WaitFor("=== ReportDesignPage ==="));
 
             app.Do("tap", "button: Select term");
             TapLast(app, "Abdomen");
