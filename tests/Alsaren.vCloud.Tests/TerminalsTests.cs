@@ -36,7 +36,7 @@ namespace Alsaren.vCloud.Tests
         }
 
         /// <summary>Waits (at most 10 s) until <paramref name="done"/> holds, then for the screen to settle.</summary>
-        static void Until(MobileApp app, System.Func<bool> done)
+        internal static void Until(MobileApp app, System.Func<bool> done)
         {
             for (var i = 0; i < 100 && !done(); i++)
                 System.Threading.Thread.Sleep(100);
@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Tests
         }
 
         /// <summary>The view model of the page on top.</summary>
-        static T Shown<T>(MobileApp app)
+        internal static T Shown<T>(MobileApp app)
         {
             object shown = null;
             app.Loop.Invoke(() => shown = app.App.MainPage.Navigation.ModalStack.LastOrDefault()?.BindingContext);

@@ -4,6 +4,7 @@
 // the camera takes its pictures from files (the host's `camera FILE` command).
 using System;
 using System.Collections.Generic;
+using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using SkiaSharp;
@@ -141,7 +142,7 @@ namespace Stubs.Host.Mobile
 
     public class LivePlayManager : ILivePlayManager
     {
-        public ILiveVideoPlayer ApplyPlayer(string liveVideoUrl) => new LiveVideoPlayer();
+        public ILiveVideoPlayer ApplyPlayer(string liveVideoUrl) => new LiveVideoPlayer(liveVideoUrl);
 
         public ILivePusher CreatePusher(string url, string videoDeviceId, int audioDeviceId, AudioMode audioMode,
             LiveTalkingMode liveTalkingMode = LiveTalkingMode.Audio) => new LivePusher();
@@ -154,8 +155,14 @@ namespace Stubs.Host.Mobile
         public ILivePusher CreateRecorderPusher(string url, int audioDeviceId, IntPtr windoAddress) => throw new NotSupportedException();
     }
 
+    // No decoder here: playing is reaching the stream's address (a connection to its host and port, 1935 for RTMP
+    // when the address names none). Connected when it answers, ConnectionFail when it can't be reached, Stop on stop;
+    // no frames.
     public class LiveVideoPlayer : ILiveVideoPlayer
     {
+        private readonly string _url;
+        private TcpClient _connection;
+        public LiveVideoPlayer(string url) => _url = url;
         public ScreenStatus Orientation { get; set; }
         public PlayType PlayType { get; set; }
         public bool IsMute { get; set; }
@@ -163,14 +170,42 @@ namespace Stubs.Host.Mobile
         public int Buffer { get; set; }
         public event EventHandler<LiveStatusData> StatusChanged;
         public event EventHandler<VideoFrameData> VideoFrameReceived;
-        public void Play() => IsPlaying = true;
-        public void Stop() => IsPlaying = false;
+
+        public void Play()
+        {
+            IsPlaying = true;
+            var connection = _connection = new TcpClient();
+            Task.Run(async () =>
+            {
+                var status = LiveStatus.Connected;
+                try
+                {
+                    var address = new Uri(_url);
+                    await connection.ConnectAsync(address.Host, address.Port > 0 ? address.Port : 1935);
+                }
+                catch (Exception)
+                {
+                    status = LiveStatus.ConnectionFail;
+                }
+                if (connection == _connection)
+                    StatusChanged?.Invoke(this, new LiveStatusData(status, _url));
+            });
+        }
+
+        public void Stop()
+        {
+            IsPlaying = false;
+            _connection?.Dispose();
+            _connection = null;
+            StatusChanged?.Invoke(this, new LiveStatusData(LiveStatus.Stop, _url));
+        }
+
         public void SwitchUrl(string url) { }
         public void SetRecordParameter(string recordingDirectory, int maxFileSize, string filePrefix, bool attachDateTime, bool autoRecord = true) { }
         public void SetPublisher(ILivePusher pusher) { }
         public void Record() { }
         public void StopRecord() { }
-        public void Dispose() => IsPlaying = false;
+        public void Dispose() => Stop();
     }
 
     public class LivePusher : ILivePusher

@@ -1,9 +1,15 @@
 // stubs/Server — stand-in for the vCloud server: the account's ultrasound terminals (assign one by its unique code,
-// find, rename/recover, remove) and their live video (enter and exit a terminal's live stream), from StartData.
+// find, rename/recover, remove) and their live video (enter and exit a terminal's live stream), from StartData. The
+// terminals' streams come from a stream server of their own: a listener on a free loopback port that the live
+// addresses handed out point at (a player reaches it; it carries no pictures).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Acquisition;
@@ -23,6 +29,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public static void Register(StandInServer server, StartData data)
         {
             var handlers = server.Handlers;
+            var streams = StartStreamServer();
             handlers.Register<AssignUserTerminalByUniqueIdRequest2>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);
@@ -128,7 +135,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 lock (watchers) watchers.GetOrAdd(terminal.Id, _ => new HashSet<string>()).Add(account.Id);
                 return new EnterTerminalLiveResult
                 {
-                    State = LiveStates.Success, IsMergeChannel = true, TerminalUrl = terminal.LiveUrl, TerminalLiveEnabled = true,
+                    State = LiveStates.Success, IsMergeChannel = true, TerminalLiveEnabled = true,
+                    TerminalUrl = new UriBuilder(terminal.LiveUrl) { Host = streams.Address.ToString(), Port = streams.Port }.Uri.ToString(),
                     TerminalWidth = 1280, TerminalHeight = 720, CameraUrl = string.Empty, LiveProtocol = LiveProtocol.RTMP,
                     TerminalLiveStatus = LiveStates.Success,
                 };
@@ -180,6 +188,28 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 SupportLive = !string.IsNullOrEmpty(t.LiveUrl), FileToken = t.FileToken ?? string.Empty,
                 CreatorUserId = account?.Id ?? string.Empty, IsRecommendedPoster = t.IsRecommendedPoster,
             };
+        }
+
+        // Accepts players and holds each connection until the player leaves.
+        static IPEndPoint StartStreamServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var player = await listener.AcceptTcpClientAsync();
+                    Console.WriteLine("live stream: a player connects");
+                    _ = Task.Run(async () =>
+                    {
+                        using (player)
+                            try { await player.GetStream().CopyToAsync(Stream.Null); } catch (IOException) { }
+                        Console.WriteLine("live stream: a player leaves");
+                    });
+                }
+            });
+            return (IPEndPoint)listener.LocalEndpoint;
         }
 
         static LiveTerminalInfoMessage5 LiveMessage(StartData data, TerminalData t, AccountData account)
