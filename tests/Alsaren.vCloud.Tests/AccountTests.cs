@@ -44,15 +44,6 @@ namespace Alsaren.vCloud.Tests
             return screen;
         }
 
-        static void LogIn(MobileApp app, string name, string password)
-        {
-            app.Do("type 1 " + name);
-            app.Do("type 2 " + password);
-            app.Do("tap", "button: " + T("Login"));
-            for (var i = 0; i < 300 && !app.Settle().Contains("button: " + T("My")); i++)
-                Thread.Sleep(100);
-        }
-
         [Fact]
         public async Task RegisterByEmailWithTheSentCodeThenLogIn()
         {
@@ -145,30 +136,22 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
-        public async Task MePageShowsTheNameAndAMyInfoEditIsThereAfterTheNextLogIn()
+        public Task MePageShowsTheNameAndAMyInfoEditIsThereAfterTheNextLogIn() => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
+            app.Do("tap", "button: " + T("My"));
+            Assert.Contains("Ana Pop", WaitFor(app, "Ana Pop"));
+            var accounts = app.Manager<IAccountManager>();
+            Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));
+            await app.Manager<ILoginManager>().LogOffAsync();
+            app.Settle();
+            app.LogInOnScreen("doctor", "doctor123");
+            var detail = accounts.CurrentAccountDetail;
+            Assert.Equal(("Dr. Ana", "City Hospital", "Radiology"), (detail.NickName, detail.Hospital, detail.Department));
+        }, app =>
+        {
             var doctor = app.Data.FindByName("doctor");
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "button: " + T("My"));
-                Assert.Contains("Ana Pop", WaitFor(app, "Ana Pop"));
-                var accounts = app.Manager<IAccountManager>();
-                Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-                LogIn(app, "doctor", "doctor123");
-                var detail = accounts.CurrentAccountDetail;
-                Assert.Equal(("Dr. Ana", "City Hospital", "Radiology"), (detail.NickName, detail.Hospital, detail.Department));
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Cluj", "Central Hospital", "Ultrasound");
-                app.Settle();
-            }
-        }
+            (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Cluj", "Central Hospital", "Ultrasound");
+        });
 
         [Fact]
         public async Task ANewAvatarIsUploadedAndShownOnMeAndToAFriend()
@@ -181,8 +164,7 @@ namespace Alsaren.vCloud.Tests
                 bitmap.Erase(SkiaSharp.SKColors.Teal);
                 System.IO.File.WriteAllBytes(picture, bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
             }
-            LogIn(app, "doctor", "doctor123");
-            try
+            await MobileApp.AsAccount("doctor", "doctor123", async app =>
             {
                 var accounts = app.Manager<IAccountManager>();
                 Assert.True(await accounts.ChangeAccountAvatarAsync(picture)); // the avatar preview page's save
@@ -191,46 +173,28 @@ namespace Alsaren.vCloud.Tests
                 await app.Manager<ILoginManager>().LogOffAsync();
                 app.Settle();
 
-                LogIn(app, "nurse", "nurse123");
+                app.LogInOnScreen("nurse", "nurse123");
                 var friend = (await app.Manager<IContactsManager>().GetUserDetailAsync("acc-doctor")).LocalUserAddress;
                 Assert.Equal(doctor.SmallAvatar, friend.SmallAvatar);
                 Assert.Equal(System.IO.File.ReadAllBytes(picture), await accounts.GetAccountAvatarAsync(friend.AvatarImageToken, null));
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                (doctor.Avatar, doctor.SmallAvatar) = (null, null);
-                app.Settle();
-            }
+            }, app => (doctor.Avatar, doctor.SmallAvatar) = (null, null));
         }
 
         [Fact]
-        public async Task ChangePasswordChecksTheOldOne()
+        public Task ChangePasswordChecksTheOldOne() => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
-            await app.LogInAsync("doctor", "doctor123");
             var accounts = app.Manager<IAccountManager>();
-            try
-            {
-                Assert.Equal(ChangePasswordResult.WrongOriginalPassword, await accounts.ChangeAccountPasswordAsync("wrong123", "doctor456"));
-                Assert.Equal("doctor123", app.Data.FindByName("doctor").Password);
-                Assert.Equal(ChangePasswordResult.Success, await accounts.ChangeAccountPasswordAsync("doctor123", "doctor456"));
-                Assert.Equal("doctor456", app.Data.FindByName("doctor").Password);
-            }
-            finally
-            {
-                await accounts.ChangeAccountPasswordAsync("doctor456", "doctor123");
-                app.Data.FindByName("doctor").Password = "doctor123";
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            Assert.Equal(ChangePasswordResult.WrongOriginalPassword, await accounts.ChangeAccountPasswordAsync("wrong123", "doctor456"));
+            Assert.Equal("doctor123", app.Data.FindByName("doctor").Password);
+            Assert.Equal(ChangePasswordResult.Success, await accounts.ChangeAccountPasswordAsync("doctor123", "doctor456"));
+            Assert.Equal("doctor456", app.Data.FindByName("doctor").Password);
+        }, app => app.Data.FindByName("doctor").Password = "doctor123");
 
         [Fact]
         public async Task ASecondLogInOfTheAccountLogsTheFirstPhoneOut()
         {
             var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
+            app.LogInOnScreen("doctor", "doctor123");
             var second = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", app.Server.Port));
             try
             {

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
 using Alsaren.vCloud.Protocol.Messages.Client;
@@ -21,22 +20,19 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class CommunityTests
     {
-        /// <summary>Logs in on the login page as a person does; the main page shows, then its Community tab.</summary>
-        static void LogIn(MobileApp app, string name, string password)
+        /// <summary>Runs the job as doctor, logged in on the login page as a person does, from the main page's Community
+        /// tab; after it, back to the main page's first tab, as the app starts, and logs off.</summary>
+        static Task AsDoctor(Func<MobileApp, Task> job, Action<MobileApp> putBack = null) => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            app.LogInOnScreen(name, password);
             Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
-        }
-
-        /// <summary>Back to the main page's first tab, as the app starts, then logs off.</summary>
-        static async Task LogOff(MobileApp app)
+            await job(app);
+        }, app =>
         {
+            putBack?.Invoke(app);
             for (var i = 0; i < 3 && !app.Settle().Contains("button: Home"); i++)
                 app.Do("back");
             app.Do("tap", "button: Home");
-            await app.Manager<ILoginManager>().LogOffAsync();
-            app.Settle();
-        }
+        });
 
         /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
         sealed class SecondPhone : IDisposable
@@ -95,8 +91,7 @@ namespace Alsaren.vCloud.Tests
         {
             var app = MobileApp.Current;
             using var nurse = new SecondPhone(app, "nurse", "nurse123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
                 app.Do("tap", "Maria Ionescu");
@@ -114,13 +109,11 @@ namespace Alsaren.vCloud.Tests
                 var history = nurse.Send(new GetChatMessagesRequest { TableId = message.TableId, LastChatTime = DateTime.UtcNow.AddMinutes(1), Limit = 10 },
                     GetChatMessagesResult.Convert);
                 Assert.Contains(history.ChatInfoMessages, m => m.MessageId == message.Id);
-            }
-            finally
+            }, app =>
             {
                 app.Do("back");
                 app.Do("back");
-                await LogOff(app);
-            }
+            });
         }
 
         [Fact]
@@ -128,8 +121,7 @@ namespace Alsaren.vCloud.Tests
         {
             var app = MobileApp.Current;
             using var radiologist = new SecondPhone(app, "radiologist", "radio123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            await AsDoctor(async app =>
             {
                 app.Do("tap", "ChatAdd.png");
                 app.Do("tap", "Friend request");
@@ -149,13 +141,11 @@ namespace Alsaren.vCloud.Tests
                 app.Do("back");
                 app.Do("back");
                 Assert.Contains("Ion Rusu", app.Do("tap", "button: Contacts"));
-            }
-            finally
+            }, app =>
             {
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
                 app.Data.FindById("acc-radiologist").Friends.Clear();
-                await LogOff(app);
-            }
+            });
         }
 
         [Fact]
@@ -163,8 +153,7 @@ namespace Alsaren.vCloud.Tests
         {
             var app = MobileApp.Current;
             using var nurse = new SecondPhone(app, "nurse", "nurse123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            await AsDoctor(async app =>
             {
                 app.Do("tap", "ChatAdd.png");
                 app.Do("tap", "Start group chat");
@@ -183,11 +172,7 @@ namespace Alsaren.vCloud.Tests
                 Assert.DoesNotContain("Maria Ionescu", info);
                 app.Do("back");
                 app.Do("back");
-            }
-            finally
-            {
-                await LogOff(app);
-            }
+            });
         }
 
         [Fact]
@@ -200,8 +185,7 @@ namespace Alsaren.vCloud.Tests
                 bitmap.Encode(file, SkiaSharp.SKEncodedImageFormat.Png, 100);
             app.Loop.Invoke(() => global::Stubs.Host.Mobile.MobileStart.Gallery(picture));
             using var nurse = new SecondPhone(app, "nurse", "nurse123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
                 app.Do("tap", "Maria Ionescu");
@@ -216,29 +200,17 @@ namespace Alsaren.vCloud.Tests
                 Assert.Contains("MyMessageTriangle.png", app.Settle());
                 app.Do("back");
                 app.Do("back");
-            }
-            finally
-            {
-                await LogOff(app);
-            }
+            });
         }
 
         [Fact]
-        public async Task ContactSearchFindsByNameAndShowsNoneWithoutMatch()
+        public Task ContactSearchFindsByNameAndShowsNoneWithoutMatch() => AsDoctor(async app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "button: Contacts");
-                Assert.Contains("Maria Ionescu", app.Do("type", "search:", "Maria"));
-                Assert.DoesNotContain("Maria Ionescu", app.Do("type", "search:", "zzz"));
-                Assert.Contains("Maria Ionescu", app.Do("type", "search:", ""));
-            }
-            finally
-            {
-                await LogOff(app);
-            }
-        }
+            app.Do("tap", "button: Contacts");
+            Assert.Contains("Maria Ionescu", app.Do("type", "search:", "Maria"));
+            Assert.DoesNotContain("Maria Ionescu", app.Do("type", "search:", "zzz"));
+            Assert.Contains("Maria Ionescu", app.Do("type", "search:", ""));
+            await Task.CompletedTask;
+        });
     }
 }

@@ -17,24 +17,16 @@ namespace Alsaren.vCloud.Tests
     {
         const string Row = "Ultrasound room 1";
 
-        static async Task AsDoctor(Func<MobileApp, Task> job)
+        static Task AsDoctor(Func<MobileApp, Task> job) => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen("doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "button: Exams");
-                app.WaitFor(Row);
-                await job(app);
-            }
-            finally
-            {
-                app.Data.Records.Single(r => r.Id == "rec-002").Finished = false; // the report test finishes it
-                app.Settle();
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("tap", "button: Exams");
+            app.WaitFor(Row);
+            await job(app);
+        }, app =>
+        {
+            app.Data.Records.Single(r => r.Id == "rec-002").Finished = false; // the report test finishes it
+            app.Settle();
+        });
 
         static int Rows(string screen) => Regex.Matches(screen, Regex.Escape(Row)).Count;
 

@@ -24,48 +24,30 @@ namespace Alsaren.vCloud.Tests
         [Theory]
         [InlineData("doctor", "doctor123", "Home,Community,Exams,Training,Me")]
         [InlineData("nurse", "nurse123", "Home,Community,Training,Me")]
-        public async Task MainPageShowsATabPerFeature(string name, string password, string tabs)
+        public Task MainPageShowsATabPerFeature(string name, string password, string tabs) => MobileApp.AsAccount(name, password, app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen(name, password);
-            try
+            string shown = null;
+            var count = 0;
+            app.Loop.Invoke(() =>
             {
-                string shown = null;
-                var count = 0;
-                app.Loop.Invoke(() =>
-                {
-                    var tabView = ((MainPage)app.App.MainPage).FindByName<SfTabView>("CustomTabView");
-                    shown = string.Join(",", tabView.Items.Select(i => i.Title));
-                    count = tabView.VisibleHeaderCount;
-                });
-                Assert.Equal(tabs, shown);
-                Assert.Equal(tabs.Split(',').Length, count);
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-            }
-        }
+                var tabView = ((MainPage)app.App.MainPage).FindByName<SfTabView>("CustomTabView");
+                shown = string.Join(",", tabView.Items.Select(i => i.Title));
+                count = tabView.VisibleHeaderCount;
+            });
+            Assert.Equal(tabs, shown);
+            Assert.Equal(tabs.Split(',').Length, count);
+        });
     
         /// <summary>After a log-in the server names its storage (GetStorageServerRequest2) and signs each file: a
         /// file uploaded through the message center is stored there and comes back by its token.</summary>
         [Fact]
-        public async Task UploadGoesToTheServersStorage()
+        public Task UploadGoesToTheServersStorage() => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
-            await app.LogInAsync("doctor", "doctor123");
-            try
-            {
-                var content = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
-                var token = await app.Manager<IvCloudClientManager>().MessageCenter.UploadFileAsync(content);
-                Assert.Contains(app.Storage.Url + "files/", token);
-                Assert.Equal(content, DownloadHelper.GetFile(token).GetBytes());
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-            }
-        }
+            var content = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
+            var token = await app.Manager<IvCloudClientManager>().MessageCenter.UploadFileAsync(content);
+            Assert.Contains(app.Storage.Url + "files/", token);
+            Assert.Equal(content, DownloadHelper.GetFile(token).GetBytes());
+        });
     
         /// <summary>The login page's Terms of Use link (a span of its formatted text) opens the document page.</summary>
         [Fact]
@@ -104,27 +86,18 @@ namespace Alsaren.vCloud.Tests
         /// <summary>Home shows the server's banners and its publicity text and picture, the pictures from the
         /// stand-in storage.</summary>
         [Fact]
-        public async Task HomeShowsTheServersBannersAndPublicity()
+        public Task HomeShowsTheServersBannersAndPublicity() => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen("doctor", "doctor123");
-            try
-            {
-                var home = (FrontPageViewModel)ClientPluginContainer.AvailablePlugins.First(p => p.Type == PluginType.FrontPage).ViewModel;
-                for (var i = 0; i < 100 && (home.ImageData == null || home.Banners.Count < 2 || home.Banners.Any(b => b.ImageData == null)); i++)
-                    await Task.Delay(100);
-                Assert.Equal(new[] { "Remote consultation", "Ultrasound training" }, home.Banners.Select(b => b.Name));
-                var stored = System.IO.Path.Combine(app.Folder, "storage", "files", "frontpage_remote-consultation.png");
-                Assert.Equal(System.IO.File.ReadAllBytes(stored), home.Banners[0].ImageData);
-                Assert.False(home.ShowDefaultImage);
-                Assert.Equal(app.Data.Publicity.Text1, home.WeChatDescription);
-                Assert.NotNull(home.ImageData);
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-            }
-        }
+            var home = (FrontPageViewModel)ClientPluginContainer.AvailablePlugins.First(p => p.Type == PluginType.FrontPage).ViewModel;
+            for (var i = 0; i < 100 && (home.ImageData == null || home.Banners.Count < 2 || home.Banners.Any(b => b.ImageData == null)); i++)
+                await Task.Delay(100);
+            Assert.Equal(new[] { "Remote consultation", "Ultrasound training" }, home.Banners.Select(b => b.Name));
+            var stored = System.IO.Path.Combine(app.Folder, "storage", "files", "frontpage_remote-consultation.png");
+            Assert.Equal(System.IO.File.ReadAllBytes(stored), home.Banners[0].ImageData);
+            Assert.False(home.ShowDefaultImage);
+            Assert.Equal(app.Data.Publicity.Text1, home.WeChatDescription);
+            Assert.NotNull(home.ImageData);
+        });
     
         /// <summary>Settings > Check for updates: with no newer version on the server the app has the latest; with one,
         /// the new-version note shows its description and confirming downloads the package from the server's storage
@@ -133,13 +106,12 @@ namespace Alsaren.vCloud.Tests
         public async Task UpgradeCheckOffersTheServersNewerVersionAndDownloadsIt()
         {
             var app = MobileApp.Current;
-            app.LogInOnScreen("doctor", "doctor123");
             var upgrader = app.Manager<IvCloudClientManager>().Upgrader;
             var found = new List<VersionCheckStatus>();
             EventHandler<NewVersionFoundEventArgs> onFound = (sender, e) => found.Add(e.VersionCheckStatus);
             upgrader.NewVersionFound += onFound;
             var package = System.IO.Path.Combine(upgrader.UpgradeFolder, "vCloudUpgrade_2.0.0.0.apk");
-            try
+            await MobileApp.AsAccount("doctor", "doctor123", async app =>
             {
                 app.Do("tap", "button: Me");
                 app.Do("tap", "Settings");
@@ -154,40 +126,29 @@ namespace Alsaren.vCloud.Tests
                     await Task.Delay(100);
                 Assert.DoesNotContain("DownloadNewVersionPage", app.Settle());
                 Assert.Equal(1080000, new System.IO.FileInfo(package).Length);
-            }
-            finally
+            }, app =>
             {
                 upgrader.NewVersionFound -= onFound;
                 app.Data.Upgrade = null;
                 System.IO.File.Delete(package);
-                await app.Manager<ILoginManager>().LogOffAsync();
-            }
+            });
         }
     
         /// <summary>Hold-to-talk in a chat (the text screen's press and release, the recorder stand-in): a voice
         /// message of the held length shows in the open chat.</summary>
         [Fact]
-        public async Task HoldToTalkRecordsAVoiceMessageOfTheHeldLength()
+        public Task HoldToTalkRecordsAVoiceMessageOfTheHeldLength() => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen("doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Community");
-                app.Do("tap", "button: Contacts");
-                app.Do("tap", "Maria Ionescu");
-                app.Do("tap", "button: Send message");
-                app.Do("tap", "Speaker.png"); // to voice input
-                app.Do("press", "(press N / release N)");
-                await Task.Delay(1500);
-                app.Do("release", "(press N / release N)");
-                var seconds = System.Text.RegularExpressions.Regex.Match(app.WaitFor("MyVoiceAnimation"), @"\] (\d+)'\n").Groups[1].Value;
-                Assert.InRange(int.Parse(seconds), 2, 6);
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-            }
-        }
+            app.Do("tap", "Community");
+            app.Do("tap", "button: Contacts");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "button: Send message");
+            app.Do("tap", "Speaker.png"); // to voice input
+            app.Do("press", "(press N / release N)");
+            await Task.Delay(1500);
+            app.Do("release", "(press N / release N)");
+            var seconds = System.Text.RegularExpressions.Regex.Match(app.WaitFor("MyVoiceAnimation"), @"\] (\d+)'\n").Groups[1].Value;
+            Assert.InRange(int.Parse(seconds), 2, 6);
+        });
     }
 }

@@ -124,6 +124,28 @@ namespace Alsaren.vCloud.Tests
             return WaitFor("button: Me");
         }
 
+        /// <summary>Runs <paramref name="job"/> on the app as the account logged in on the login page; however they
+        /// end, then runs <paramref name="putBack"/> (back to the pages and server data other tests rely on) and logs off.</summary>
+        public static async Task AsAccount(string name, string password, Func<MobileApp, Task> job, Action<MobileApp> putBack = null)
+        {
+            var app = Current;
+            try
+            {
+                app.LogInOnScreen(name, password);
+                await job(app);
+            }
+            finally
+            {
+                putBack?.Invoke(app);
+                await app.Manager<ILoginManager>().LogOffAsync();
+                app.Settle();
+            }
+        }
+
+        /// <inheritdoc cref="AsAccount(string, string, Func{MobileApp, Task}, Action{MobileApp})"/>
+        public static Task AsAccount(string name, string password, Action<MobileApp> job, Action<MobileApp> putBack = null) =>
+            AsAccount(name, password, app => { job(app); return Task.CompletedTask; }, putBack);
+
         /// <summary>Settles until the screen shows <paramref name="text"/> (at most 30 s); returns the screen.</summary>
         public string WaitFor(string text)
         {

@@ -25,16 +25,6 @@ namespace Alsaren.vCloud.Tests
 
         static TerminalsTests() => HintMessageIndicator.Shown += message => hint = message;
 
-        /// <summary>Logs in on the login page (which closes itself only after its own log-in) and waits for the main page.</summary>
-        static void LogIn(MobileApp app, string name, string password)
-        {
-            app.WaitFor("LoginPage");
-            app.Do("type 1 " + name);
-            app.Do("type 2 " + password);
-            app.Do("tap", "Log in");
-            app.WaitFor("button: Me");
-        }
-
         /// <summary>Waits (at most 10 s) until <paramref name="done"/> holds, then for the screen to settle.</summary>
         static void Until(MobileApp app, System.Func<bool> done)
         {
@@ -72,245 +62,173 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
-        public async Task MyTerminalsShowTheCodeAndTheCoverTapPlaysTheLiveVideoUntilThePageCloses()
+        public Task MyTerminalsShowTheCodeAndTheCoverTapPlaysTheLiveVideoUntilThePageCloses() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Me");
-                var list = app.Do("tap", "Ultrasound machines");
-                Assert.Contains("T0001", list);
-                Assert.Contains("LiveState", list); // online: the live mark, not the offline cover
+            app.Do("tap", "Me");
+            var list = app.Do("tap", "Ultrasound machines");
+            Assert.Contains("T0001", list);
+            Assert.Contains("LiveState", list); // online: the live mark, not the offline cover
 
-                Assert.Contains("T0001", app.Do("tap", "Ultrasound room 1")); // its info page shows the code
-                // The row's cover: the picture before its live mark.
-                var cover = Regex.Match(app.Do("back"), @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
-                Assert.Contains("TerminalVideoPage", app.Do("tap " + cover));
-                Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-                Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-                app.Do("back");
-                Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-                Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            Assert.Contains("T0001", app.Do("tap", "Ultrasound room 1")); // its info page shows the code
+            // The row's cover: the picture before its live mark.
+            var cover = Regex.Match(app.Do("back"), @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
+            Assert.Contains("TerminalVideoPage", app.Do("tap " + cover));
+            Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            app.Do("back");
+            Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+        });
     
         [Fact]
-        public async Task ATypedCodeAssignsItsTerminalWhoseInfoChangesAndTheRowRemovesIt()
+        public Task ATypedCodeAssignsItsTerminalWhoseInfoChangesAndTheRowRemovesIt() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Me");
-                app.Do("tap", "Ultrasound machines");
-                var terminals = Shown<MyTerminalPageViewModel>(app);
-                app.Loop.Invoke(() => terminals.AddCommand.Execute(null));
-                app.Settle();
-                var add = Shown<AddNewTerminalViewModel>(app);
+            app.Do("tap", "Me");
+            app.Do("tap", "Ultrasound machines");
+            var terminals = Shown<MyTerminalPageViewModel>(app);
+            app.Loop.Invoke(() => terminals.AddCommand.Execute(null));
+            app.Settle();
+            var add = Shown<AddNewTerminalViewModel>(app);
 
-                add.TerminalUniqueId = "T0099";
-                app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
-                Until(app, () => add.TerminalUniquedIdNotExist);
-                Assert.True(add.TerminalUniquedIdNotExist); // the page says the code is unknown
-                Assert.Equal(new[] { "term-01" }, app.Data.FindByName("doctor").TerminalIds);
+            add.TerminalUniqueId = "T0099";
+            app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
+            Until(app, () => add.TerminalUniquedIdNotExist);
+            Assert.True(add.TerminalUniquedIdNotExist); // the page says the code is unknown
+            Assert.Equal(new[] { "term-01" }, app.Data.FindByName("doctor").TerminalIds);
 
-                add.TerminalUniqueId = "T0002";
-                app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
-                app.WaitFor("=== TerminalSettingPage ===");
-                Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
-                var settings = Shown<TerminalSettingPageViewModel>(app); // the first to take it names it
-                settings.NewTerminalName = "Doppler room";
-                app.Loop.Invoke(() => settings.SubmitCommand.Execute(null));
-                Assert.Contains("Doppler room", app.WaitFor("Doppler room"));
-                Assert.Equal("Doppler room", app.Data.Terminals.First(t => t.Id == "term-02").Description);
+            add.TerminalUniqueId = "T0002";
+            app.Loop.Invoke(() => add.SubmitCommand.Execute(null));
+            app.WaitFor("=== TerminalSettingPage ===");
+            Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
+            var settings = Shown<TerminalSettingPageViewModel>(app); // the first to take it names it
+            settings.NewTerminalName = "Doppler room";
+            app.Loop.Invoke(() => settings.SubmitCommand.Execute(null));
+            Assert.Contains("Doppler room", app.WaitFor("Doppler room"));
+            Assert.Equal("Doppler room", app.Data.Terminals.First(t => t.Id == "term-02").Description);
 
-                var row = terminals.Terminals.First(t => t.TerminalUniqueCode == "T0002");
-                app.Loop.Invoke(() => row.RemoverUserTerminalCommand.Execute(null)); // the row's swipe button
-                Until(app, () => terminals.Terminals.All(t => t.TerminalId != "term-02"));
-                Assert.DoesNotContain("T0002", app.Settle());
-                Assert.DoesNotContain("term-02", app.Data.FindByName("doctor").TerminalIds);
-            }
-            finally
-            {
-                PutBackTerminals(app);
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            var row = terminals.Terminals.First(t => t.TerminalUniqueCode == "T0002");
+            app.Loop.Invoke(() => row.RemoverUserTerminalCommand.Execute(null)); // the row's swipe button
+            Until(app, () => terminals.Terminals.All(t => t.TerminalId != "term-02"));
+            Assert.DoesNotContain("T0002", app.Settle());
+            Assert.DoesNotContain("term-02", app.Data.FindByName("doctor").TerminalIds);
+        }, PutBackTerminals);
 
         [Fact]
-        public async Task AScannedTerminalCodeAssignsItUnlessItIsMineAlready()
+        public Task AScannedTerminalCodeAssignsItUnlessItIsMineAlready() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Me");
-                app.Do("tap", "Ultrasound machines");
-                app.Do("tap", "Add.png");
-                app.Do("tap 11"); // the menu's scan item
-                Scan(app, "VCloudTerminal://T0001");
-                Assert.Equal(TranslateHelper.Translate("ExistInTerminalList"), hint);
+            app.Do("tap", "Me");
+            app.Do("tap", "Ultrasound machines");
+            app.Do("tap", "Add.png");
+            app.Do("tap 11"); // the menu's scan item
+            Scan(app, "VCloudTerminal://T0001");
+            Assert.Equal(TranslateHelper.Translate("ExistInTerminalList"), hint);
 
-                app.Do("tap", "Add.png");
-                app.Do("tap 11");
-                Scan(app, "VCloudTerminal://T0002");
-                Assert.Contains("=== TerminalSettingPage ===", app.WaitFor("=== TerminalSettingPage ==="));
-                Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
-                Assert.Contains("T0002", app.Do("back"));
-            }
-            finally
-            {
-                PutBackTerminals(app);
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("tap", "Add.png");
+            app.Do("tap 11");
+            Scan(app, "VCloudTerminal://T0002");
+            Assert.Contains("=== TerminalSettingPage ===", app.WaitFor("=== TerminalSettingPage ==="));
+            Assert.Contains("term-02", app.Data.FindByName("doctor").TerminalIds);
+            Assert.Contains("T0002", app.Do("back"));
+        }, PutBackTerminals);
     
         [Fact]
-        public async Task AnAfterSalesAccountListsItsTerminalsAndManagesOneRemotely()
+        public Task AnAfterSalesAccountListsItsTerminalsAndManagesOneRemotely() => MobileApp.AsAccount("service", "service123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "service", "service123");
-            try
-            {
-                app.Do("tap", "Me");
-                app.Do("tap", "Settings");
-                var list = app.Do("tap", "After-sales");
-                Assert.Contains("T0001", list);
-                Assert.Contains("T0002", list);
-                Assert.Contains("Installed 2025-03", list); // the terminal's remark
+            app.Do("tap", "Me");
+            app.Do("tap", "Settings");
+            var list = app.Do("tap", "After-sales");
+            Assert.Contains("T0001", list);
+            Assert.Contains("T0002", list);
+            Assert.Contains("Installed 2025-03", list); // the terminal's remark
 
-                app.Do("tap", "switch: off"); // connect to term-01
-                Assert.Contains("RemoteControl.png", app.WaitFor("RemoteControl.png"));
-                Assert.Equal("acc-service", AfterSalesHandlers.Connected["term-01"]);
-                Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
-                Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
-                app.Do("back");
+            app.Do("tap", "switch: off"); // connect to term-01
+            Assert.Contains("RemoteControl.png", app.WaitFor("RemoteControl.png"));
+            Assert.Equal("acc-service", AfterSalesHandlers.Connected["term-01"]);
+            Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
+            app.Do("back");
 
-                app.Do("tap", "switch: on"); // disconnect
-                Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
-                Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
-            }
-            finally
-            {
-                AfterSalesHandlers.Connected.Clear();
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("tap", "switch: on"); // disconnect
+            Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
+            Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
+        }, app => AfterSalesHandlers.Connected.Clear());
     
         [Fact]
-        public async Task TheMainPagesScanOpensAFriendApprovesADesktopJoinsAClassAndHintsAtOtherCodes()
+        public Task TheMainPagesScanOpensAFriendApprovesADesktopJoinsAClassAndHintsAtOtherCodes() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                string ScanFromMenu(string text)
-                {
-                    app.Do("tap", "Community");
-                    app.Do("tap", "ChatAdd.png");
-                    app.Do("tap", "Scan QR code");
-                    return Scan(app, text);
-                }
-
-                var nurse = new QrCodeParameter(); // her "My QR code"
-                nurse.AddEncryptItem("AccountId", "acc-nurse");
-                nurse.AddItem("AccountName", "nurse");
-                ScanFromMenu(nurse.SerializeToString());
-                Assert.Contains("Maria Ionescu", app.WaitFor("=== ContactProfilePage ==="));
-                app.Do("back");
-
-                ScanFromMenu("TAG_QRLogin|desk-7");
-                app.Do("tap", "button: Yes");
-                Until(app, () => QrCodeHandlers.DesktopLogins.ContainsKey("desk-7"));
-                Assert.Equal("acc-doctor", QrCodeHandlers.DesktopLogins["desk-7"]);
-
-                ScanFromMenu("VCloudTeaching://T0001&UT&room5");
-                Until(app, () => hint == TranslateHelper.Translate("ScanTeachingQrcodeSuccess"));
-                Assert.Equal(TranslateHelper.Translate("ScanTeachingQrcodeSuccess"), hint);
-                ScanFromMenu("VCloudTeaching://X9&UT&room5"); // no such teaching terminal
-                Until(app, () => hint == TranslateHelper.Translate("Unknow"));
-                Assert.Equal(TranslateHelper.Translate("Unknow"), hint);
-
-                ScanFromMenu("hello world");
-                Assert.Equal(TranslateHelper.Translate("InvalidQRCode"), hint);
-            }
-            finally
-            {
-                QrCodeHandlers.DesktopLogins.Clear();
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
-    
-        [Fact]
-        public async Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature()
-        {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
+            string ScanFromMenu(string text)
             {
                 app.Do("tap", "Community");
-                app.Do("tap", "button: Contacts");
-                app.Do("tap", "Maria Ionescu");
-                app.Do("tap", "Send message");
-                app.Do("tap", "MoreFeature.png");
-                app.Do("tap", "Live\n"); // the chat's Live feature
-                app.WaitFor("Ultrasound room 1");
-                var chat = app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
-                Assert.Contains("=== ChatTablePage ===", chat);
-                Assert.Contains("PlayLive.png", chat); // the live message with the terminal
-                Assert.Contains("Ultrasound room 1", chat);
+                app.Do("tap", "ChatAdd.png");
+                app.Do("tap", "Scan QR code");
+                return Scan(app, text);
             }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+
+            var nurse = new QrCodeParameter(); // her "My QR code"
+            nurse.AddEncryptItem("AccountId", "acc-nurse");
+            nurse.AddItem("AccountName", "nurse");
+            ScanFromMenu(nurse.SerializeToString());
+            Assert.Contains("Maria Ionescu", app.WaitFor("=== ContactProfilePage ==="));
+            app.Do("back");
+
+            ScanFromMenu("TAG_QRLogin|desk-7");
+            app.Do("tap", "button: Yes");
+            Until(app, () => QrCodeHandlers.DesktopLogins.ContainsKey("desk-7"));
+            Assert.Equal("acc-doctor", QrCodeHandlers.DesktopLogins["desk-7"]);
+
+            ScanFromMenu("VCloudTeaching://T0001&UT&room5");
+            Until(app, () => hint == TranslateHelper.Translate("ScanTeachingQrcodeSuccess"));
+            Assert.Equal(TranslateHelper.Translate("ScanTeachingQrcodeSuccess"), hint);
+            ScanFromMenu("VCloudTeaching://X9&UT&room5"); // no such teaching terminal
+            Until(app, () => hint == TranslateHelper.Translate("Unknow"));
+            Assert.Equal(TranslateHelper.Translate("Unknow"), hint);
+
+            ScanFromMenu("hello world");
+            Assert.Equal(TranslateHelper.Translate("InvalidQRCode"), hint);
+        }, app => QrCodeHandlers.DesktopLogins.Clear());
     
         [Fact]
-        public async Task AnUnknownScannedCodeOpensTheFormThatCreatesATerminalInANewOrganization()
+        public Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            LogIn(app, "doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Me");
-                app.Do("tap", "Ultrasound machines");
-                app.Do("tap", "Add.png");
-                app.Do("tap 11"); // the menu's scan item
-                Scan(app, "VCloudTerminal://T0099");
-                app.WaitFor("=== AddNewTerminalPage ===");
-                foreach (var line in new[] { "type 6 US-Room-9", "type 7 V5", "type 8 room9pass", "type 9 room9pass", "type 11 Room 9", "tap 10" })
-                    app.Do(line);
-                app.WaitFor("=== SelectOrganizationPage ===");
-                app.Do("tap", "MoreFeature.png"); // a new organization
-                app.Do("type 6 Hill Clinic");
-                app.Do("type 7 Hill Clinic, Imaging");
-                app.Do("tap 8"); // Confirm
-                app.Do("tap 3"); // Submit
-                Assert.Contains("Hill Clinic, Imaging", app.WaitFor("Hill Clinic, Imaging"));
-                var terminal = app.Data.Terminals.Single(t => t.Name == "US-Room-9");
-                Assert.Contains(terminal.Id, app.Data.FindByName("doctor").TerminalIds);
-                Assert.Equal("Hill Clinic", app.Data.Organizations.Single(o => o.Id == terminal.OrganizationId).Name);
-            }
-            finally
-            {
-                PutBackTerminals(app);
-                app.Data.Terminals.RemoveAll(t => t.Name == "US-Room-9");
-                app.Data.Organizations.RemoveAll(o => o.Name == "Hill Clinic");
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("tap", "Community");
+            app.Do("tap", "button: Contacts");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "Send message");
+            app.Do("tap", "MoreFeature.png");
+            app.Do("tap", "Live\n"); // the chat's Live feature
+            app.WaitFor("Ultrasound room 1");
+            var chat = app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
+            Assert.Contains("=== ChatTablePage ===", chat);
+            Assert.Contains("PlayLive.png", chat); // the live message with the terminal
+            Assert.Contains("Ultrasound room 1", chat);
+        });
+    
+        [Fact]
+        public Task AnUnknownScannedCodeOpensTheFormThatCreatesATerminalInANewOrganization() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            app.Do("tap", "Me");
+            app.Do("tap", "Ultrasound machines");
+            app.Do("tap", "Add.png");
+            app.Do("tap 11"); // the menu's scan item
+            Scan(app, "VCloudTerminal://T0099");
+            app.WaitFor("=== AddNewTerminalPage ===");
+            foreach (var line in new[] { "type 6 US-Room-9", "type 7 V5", "type 8 room9pass", "type 9 room9pass", "type 11 Room 9", "tap 10" })
+                app.Do(line);
+            app.WaitFor("=== SelectOrganizationPage ===");
+            app.Do("tap", "MoreFeature.png"); // a new organization
+            app.Do("type 6 Hill Clinic");
+            app.Do("type 7 Hill Clinic, Imaging");
+            app.Do("tap 8"); // Confirm
+            app.Do("tap 3"); // Submit
+            Assert.Contains("Hill Clinic, Imaging", app.WaitFor("Hill Clinic, Imaging"));
+            var terminal = app.Data.Terminals.Single(t => t.Name == "US-Room-9");
+            Assert.Contains(terminal.Id, app.Data.FindByName("doctor").TerminalIds);
+            Assert.Equal("Hill Clinic", app.Data.Organizations.Single(o => o.Id == terminal.OrganizationId).Name);
+        }, app =>
+        {
+            PutBackTerminals(app);
+            app.Data.Terminals.RemoveAll(t => t.Name == "US-Room-9");
+            app.Data.Organizations.RemoveAll(o => o.Name == "Hill Clinic");
+        });
     }
 }

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Configuration;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Xunit;
 
@@ -16,34 +15,20 @@ namespace Alsaren.vCloud.Tests
     public class TextsTests
     {
         [Fact]
-        public async Task MyInfoAndAddTerminalOpenWithTheirRegions()
+        public Task MyInfoAndAddTerminalOpenWithTheirRegions() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            app.Do("type 1 doctor");
-            app.Do("type 2 doctor123");
-            app.Do("tap", "Log in");
-            try
-            {
-                for (var i = 0; i < 100 && !app.Settle().Contains("button: Me"); i++)
-                    System.Threading.Thread.Sleep(100);
-                app.Do("tap", "Me");
-                var myInfo = app.Do("tap", "image: picture"); // the avatar
-                Assert.Contains("=== MyInfoPage ===", myInfo);
-                Assert.Contains("Ana Pop", myInfo);
-                app.Do("back");
+            app.Do("tap", "Me");
+            var myInfo = app.Do("tap", "image: picture"); // the avatar
+            Assert.Contains("=== MyInfoPage ===", myInfo);
+            Assert.Contains("Ana Pop", myInfo);
+            app.Do("back");
 
-                app.Do("tap", "Ultrasound machines");
-                app.Do("tap", "Add.png");
-                Assert.Contains("=== AddNewTerminalPage ===", app.Do("tap", "Add terminal"));
-                app.Do("back");
-                app.Do("back");
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("tap", "Ultrasound machines");
+            app.Do("tap", "Add.png");
+            Assert.Contains("=== AddNewTerminalPage ===", app.Do("tap", "Add terminal"));
+            app.Do("back");
+            app.Do("back");
+        });
 
         /// <summary>Every text key and image name the built screens (the XAML the csproj compiles) name is found by the
         /// app's own loading code: the embedded English.json that AppManager hands to TranslateHelper, read by

@@ -20,27 +20,19 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class TrainingTests
     {
-        static async Task AsNurse(Func<MobileApp, Task> job)
+        static Task AsNurse(Func<MobileApp, Task> job) => MobileApp.AsAccount("nurse", "nurse123", async app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen("nurse", "nurse123");
-            try
+            TextScreen.Status = null;
+            app.Do("tap", "button: Training");
+            await job(app);
+        }, app =>
+        {
+            foreach (var course in app.Data.Courses.Where(c => c.Id != "course-02"))
             {
-                TextScreen.Status = null;
-                app.Do("tap", "button: Training");
-                await job(app);
+                course.StudentIds.Remove("acc-nurse");
+                course.PaidUserIds.Remove("acc-nurse");
             }
-            finally
-            {
-                foreach (var course in app.Data.Courses.Where(c => c.Id != "course-02"))
-                {
-                    course.StudentIds.Remove("acc-nurse");
-                    course.PaidUserIds.Remove("acc-nurse");
-                }
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+        });
 
         [Fact]
         public Task NurseSignsUpForADoctorsCourseFindsItAmongHersAndCancels() => AsNurse(async app =>
