@@ -1,7 +1,5 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Stubs.Server.Handlers;
@@ -17,31 +15,21 @@ namespace Alsaren.vCloud.Tests
     public class LiveVideoTests
     {
         [Fact]
-        public async Task ATerminalsLiveVideoConnectsToItsStreamAndLeavingItExitsTheLive()
+        public Task ATerminalsLiveVideoConnectsToItsStreamAndLeavingItExitsTheLive() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            var app = MobileApp.Current;
-            app.LogInOnScreen("doctor", "doctor123");
-            try
-            {
-                app.Do("tap", "Me");
-                var list = app.Do("tap", "Ultrasound machines");
-                var cover = Regex.Match(list, @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
-                Assert.Contains("=== TerminalVideoPage ===", app.Do("tap " + cover));
-                var live = TerminalsTests.Shown<LivePageViewModel>(app);
-                TerminalsTests.Until(app, () => live.LiveArea.Player?.TerminalVideoStatus == LiveStatus.Connected);
-                Assert.Equal(LiveStatus.Connected, live.LiveArea.Player.TerminalVideoStatus);
-                Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-                Assert.DoesNotContain("Connecting to the live video", app.Settle());
+            app.Do("tap", "Me");
+            var list = app.Do("tap", "Ultrasound machines");
+            var cover = Regex.Match(list, @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
+            Assert.Contains("=== TerminalVideoPage ===", app.Do("tap " + cover));
+            var live = TerminalsTests.Shown<LivePageViewModel>(app);
+            TerminalsTests.Until(app, () => live.LiveArea.Player?.TerminalVideoStatus == LiveStatus.Connected);
+            Assert.Equal(LiveStatus.Connected, live.LiveArea.Player.TerminalVideoStatus);
+            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.DoesNotContain("Connecting to the live video", app.Settle());
 
-                app.Do("back");
-                TerminalsTests.Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-                Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-            }
-            finally
-            {
-                await app.Manager<ILoginManager>().LogOffAsync();
-                app.Settle();
-            }
-        }
+            app.Do("back");
+            TerminalsTests.Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+        });
     }
 }
