@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Stubs.Server.Handlers;
@@ -30,6 +32,47 @@ namespace Alsaren.vCloud.Tests
             app.Do("back");
             TerminalsTests.Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
             Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+        });
+
+        [Fact]
+        public Task RemoteControlGetsTheTerminalsCommandsAndAModeKeyChangesItsMode() => MobileApp.AsAccount("service", "service123", app =>
+        {
+            app.Do("tap", "Me");
+            app.Do("tap", "Settings");
+            app.Do("tap", "After-sales");
+            app.Do("tap", "switch: off"); // connect to term-01
+            app.WaitFor("RemoteControl.png");
+            Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+            var remote = TerminalsTests.Shown<RemoteServiceLiveViewModel>(app);
+            // The terminal reports its panel: the keys the page's buttons look up.
+            TerminalsTests.Until(app, () => remote.Modes.Any(m => m.Description == "M"));
+            Assert.Equal(new[] { "Harmonic", "B", "M", "CF", "PW", "Freeze" }, remote.Modes.Select(m => m.Description));
+            Assert.Equal("Checked", remote.Modes.Single(m => m.Description == "B").DisplayValue);
+
+            app.Do("tap", "button: M");
+            TerminalsTests.Until(app, () => remote.Modes.Single(m => m.Description == "M").DisplayValue == "Checked");
+            Assert.Equal("Checked", remote.Modes.Single(m => m.Description == "M").DisplayValue);
+            Assert.Equal(string.Empty, remote.Modes.Single(m => m.Description == "B").DisplayValue);
+            app.Do("back");
+        }, app => AfterSalesHandlers.Connected.Clear());
+
+        [Fact]
+        public Task ALiveMessageInAChatOpensTheTerminalsVideoUntilItIsClosed() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            Assert.Contains("PlayLive.png", TerminalsTests.ShareRoom1WithMaria(app)); // the live message
+            Assert.DoesNotContain("CloseVideo.png", app.Settle());
+
+            app.Do("tap", "Tap to watch live");
+            TerminalsTests.Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.Contains("CloseVideo.png", app.WaitFor("CloseVideo.png")); // the chat's video of the terminal
+            TerminalsTests.Until(app, () => !app.Settle().Contains("Connecting to the live video")); // its pictures arrive
+            Assert.DoesNotContain("Connecting to the live video", app.Settle());
+
+            app.Do("tap", "CloseVideo.png");
+            TerminalsTests.Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
+            Assert.DoesNotContain("CloseVideo.png", app.Settle());
         });
     }
 }

@@ -187,8 +187,8 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(TranslateHelper.Translate("InvalidQRCode"), hint);
         }, app => QrCodeHandlers.DesktopLogins.Clear());
     
-        [Fact]
-        public Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        /// <summary>Shares term-01 into the chat with Maria (the chat's + > Live); returns the chat.</summary>
+        internal static string ShareRoom1WithMaria(MobileApp app)
         {
             app.Do("tap", "Community");
             app.Do("tap", "button: Contacts");
@@ -197,7 +197,13 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "MoreFeature.png");
             app.Do("tap", "Live\n"); // the chat's Live feature
             app.WaitFor("Ultrasound room 1");
-            var chat = app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
+            return app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
+        }
+
+        [Fact]
+        public Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var chat = ShareRoom1WithMaria(app);
             Assert.Contains("=== ChatTablePage ===", chat);
             Assert.Contains("PlayLive.png", chat); // the live message with the terminal
             Assert.Contains("Ultrasound room 1", chat);

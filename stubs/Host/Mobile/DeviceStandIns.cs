@@ -156,8 +156,9 @@ namespace Stubs.Host.Mobile
     }
 
     // No decoder here: playing is reaching the stream's address (a connection to its host and port, 1935 for RTMP
-    // when the address names none). Connected when it answers, ConnectionFail when it can't be reached, Stop on stop;
-    // no frames.
+    // when the address names none) and reading the stream stand-in's raw frames (width, height, RGBA pixels): Connected
+    // and each frame as it arrives, Disconnected when the stream ends, ConnectionFail when the address can't be reached,
+    // Stop on stop.
     public class LiveVideoPlayer : ILiveVideoPlayer
     {
         private readonly string _url;
@@ -177,19 +178,38 @@ namespace Stubs.Host.Mobile
             var connection = _connection = new TcpClient();
             Task.Run(async () =>
             {
-                var status = LiveStatus.Connected;
+                var connected = false;
                 try
                 {
                     var address = new Uri(_url);
                     await connection.ConnectAsync(address.Host, address.Port > 0 ? address.Port : 1935);
+                    var stream = connection.GetStream();
+                    var size = new byte[8];
+                    while (true)
+                    {
+                        await stream.ReadExactlyAsync(size);
+                        int width = BitConverter.ToInt32(size, 0), height = BitConverter.ToInt32(size, 4);
+                        var pixels = new byte[width * height * 4];
+                        await stream.ReadExactlyAsync(pixels);
+                        if (!connected)
+                            Report(connection, LiveStatus.Connected);
+                        connected = true;
+                        if (connection == _connection)
+                            VideoFrameReceived?.Invoke(this, new VideoFrameData(width, height, pixels, null));
+                    }
                 }
                 catch (Exception)
                 {
-                    status = LiveStatus.ConnectionFail;
+                    Report(connection, connected ? LiveStatus.Disconnected : LiveStatus.ConnectionFail);
                 }
-                if (connection == _connection)
-                    StatusChanged?.Invoke(this, new LiveStatusData(status, _url));
             });
+        }
+
+        // Only the connection playing now reports.
+        private void Report(TcpClient connection, LiveStatus status)
+        {
+            if (connection == _connection)
+                StatusChanged?.Invoke(this, new LiveStatusData(status, _url));
         }
 
         public void Stop()

@@ -1,12 +1,16 @@
 // stubs/Server — stand-in for the vCloud server: after-sales service (the terminals a service or sales account looks
 // after, with their software versions and remarks, from Handlers/aftersales.json) and remote management of them
-// (connect, disconnect, remote control commands), answered from the terminals' state in StartData.
+// (connect, disconnect, remote control commands), answered from the terminals' state in StartData. The server also
+// plays the terminal's part in remote control: its scanning panel (probes and applications, imaging modes, harmonic,
+// depth, freeze; from aftersales.json) changes by the scripts run on it, and the terminal reports the panel back.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
@@ -84,6 +88,11 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 if (!Connected.TryGetValue(request.TerminalId ?? string.Empty, out var holder) || holder != account.Id) return CCR.HaveNotReadyTerminal;
                 var parameters = string.Join(" ", (request.Parameters ?? Enumerable.Empty<AdditionParameterMessage>()).Select(p => p.ParameterName + "=" + p.ParameterValue));
                 Console.WriteLine($"remote: {account.Name} runs {request.RemoteMaintenanceType} on {request.TerminalId} {parameters}".TrimEnd());
+                var panel = salesUsers.SelectMany(u => u.Terminals).FirstOrDefault(s => s.TerminalId == request.TerminalId)?.Panel;
+                var report = panel == null ? null : Run(request.TerminalId, panel, request.RemoteMaintenanceType,
+                    (request.Parameters ?? Enumerable.Empty<AdditionParameterMessage>()).ToDictionary(p => p.ParameterName, p => p.ParameterValue));
+                if (report != null)
+                    System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => server.Push(leaf, report));
                 return CCR.OK;
             });
             handlers.Register<RemoteControlCompleteRequest>((request, leaf) =>
@@ -91,6 +100,93 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Console.WriteLine($"remote: control of {request.TerminalId} complete");
                 return CCR.OK;
             });
+        }
+
+        // A script run on the terminal's panel; the report the terminal sends back (null for scripts it has no panel part in).
+        static Message Run(string terminalId, Panel panel, RemoteMaintenanceType type, Dictionary<string, string> parameters)
+        {
+            parameters.TryGetValue("Path", out var path);
+            parameters.TryGetValue("Args", out var argument);
+            lock (panel)
+            {
+                if (type == RemoteMaintenanceType.ExecuteProbeApplication)
+                {
+                    var probe = panel.Probes.FirstOrDefault(p => p.Name == (path == "Probe" ? argument : panel.Probe));
+                    if (path == "Probe" && probe != null)
+                    {
+                        panel.Probe = probe.Name;
+                        panel.Application = probe.Applications.FirstOrDefault();
+                    }
+                    if (path == "Application" && probe != null && probe.Applications.Contains(argument))
+                        panel.Application = argument;
+                    Console.WriteLine($"terminal {terminalId}: probe {panel.Probe}, application {panel.Application}");
+                    return new UpdateProbeApplicationNotification
+                    {
+                        TerminalId = terminalId, Failed = false, Content = Xml(new ProbeApplicationInfo
+                        {
+                            ActiveProbe = panel.Probe, ActiveApplication = panel.Application,
+                            Probes = panel.Probes.Select(p => new ProbeInfo
+                            {
+                                Name = p.Name, Applications = p.Applications,
+                                ApplicationInfos = p.Applications.Select(a => new ApplicationSettingInfo { Id = a, Name = a }).ToList(),
+                            }).ToList(),
+                        }),
+                    };
+                }
+                if (type != RemoteMaintenanceType.ExecuteApis)
+                    return null;
+                // The key pressed (the path's last part) and its step: a mode key selects its mode, Freeze toggles,
+                // Harmonic and Depth move by the step; a frozen panel takes no key but Freeze.
+                var key = path?.Split('\\').Last();
+                var step = int.TryParse(argument, out var n) && n != int.MaxValue ? n : 0;
+                if (key == "Freeze")
+                    panel.Frozen = !panel.Frozen;
+                else if (!panel.Frozen && key == "Harmonic")
+                    panel.Harmonic = Math.Clamp(panel.Harmonic + step, 1, 5);
+                else if (!panel.Frozen && key == "Depth")
+                    panel.Depth = Math.Clamp(panel.Depth + step, 2, 30);
+                else if (!panel.Frozen && panel.Modes.Contains(key))
+                    panel.Mode = key;
+                Console.WriteLine($"terminal {terminalId}: mode {panel.Mode}, harmonic {panel.Harmonic}, depth {panel.Depth} cm{(panel.Frozen ? ", frozen" : "")}");
+                return new UpdateApiNotification { TerminalId = terminalId, Failed = false, ApiContent = Xml(Api(panel)) };
+            }
+        }
+
+        // The panel's command tree as the terminal reports it: the keyboard's keys, and the touch screen's modes.
+        static ApiInfo Api(Panel panel)
+        {
+            ApiInfo Node(string parent, string name, string values, string display, bool canExecute) => new ApiInfo
+            {
+                ParentDescription = parent, Description = name, ValuesMapString = values, DisplayValue = display,
+                CanExecute = canExecute, Children = new List<ApiInfo>(),
+            };
+            var live = !panel.Frozen;
+            var keyboard = Node(string.Empty, "Keyboard", null, null, true);
+            keyboard.Children.Add(Node("Keyboard", "Harmonic", "Increase:1;Decrease:-1", panel.Harmonic.ToString(), live));
+            keyboard.Children.Add(Node("Keyboard", "Depth", "Increase:1;Decrease:-1", panel.Depth + " cm", live));
+            keyboard.Children.AddRange(panel.Modes.Select(m => Node("Keyboard", m, "Toggle:0", m == panel.Mode ? "Checked" : string.Empty, live)));
+            keyboard.Children.Add(Node("Keyboard", "Freeze", "Toggle:0", panel.Frozen ? "Checked" : string.Empty, true));
+            var touchScreen = Node(string.Empty, "Touch Screen", null, null, true);
+            foreach (var mode in panel.Modes)
+            {
+                // A mode's own parameters: its image's auto-optimise key.
+                var node = Node("Touch Screen", mode, "Toggle:0", mode == panel.Mode ? "Checked" : string.Empty, live);
+                node.Children.Add(Node(mode, "Auto", "Click:0", string.Empty, live));
+                touchScreen.Children.Add(node);
+            }
+            var root = Node(string.Empty, "Root", null, null, true);
+            root.Children.Add(keyboard);
+            root.Children.Add(touchScreen);
+            return root;
+        }
+
+        static string Xml<T>(T value)
+        {
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, value);
+                return writer.ToString();
+            }
         }
 
         class AfterSalesData
@@ -109,6 +205,25 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             public string TerminalId { get; set; }
             public string SoftwareVersion { get; set; }
             public TerminalRemarkMessage Remark { get; set; }
+            public Panel Panel { get; set; }
+        }
+
+        class Panel
+        {
+            public List<PanelProbe> Probes { get; set; } = new List<PanelProbe>();
+            public string Probe { get; set; }
+            public string Application { get; set; }
+            public List<string> Modes { get; set; } = new List<string>();
+            public string Mode { get; set; }
+            public int Harmonic { get; set; }
+            public int Depth { get; set; }
+            public bool Frozen { get; set; }
+        }
+
+        class PanelProbe
+        {
+            public string Name { get; set; }
+            public List<string> Applications { get; set; } = new List<string>();
         }
     }
 }

@@ -1,7 +1,7 @@
 // stubs/Server — stand-in for the vCloud server: the account's ultrasound terminals (assign one by its unique code,
 // find, rename/recover, remove) and their live video (enter and exit a terminal's live stream), from StartData. The
 // terminals' streams come from a stream server of their own: a listener on a free loopback port that the live
-// addresses handed out point at (a player reaches it; it carries no pictures).
+// addresses handed out point at (its frames are raw: nothing to decode).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -190,9 +190,16 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             };
         }
 
-        // Accepts players and holds each connection until the player leaves.
+        // Accepts players and sends each the terminal's picture as raw frames (width, height, RGBA pixels; a small
+        // plain frame every two seconds) until it leaves.
         static IPEndPoint StartStreamServer()
         {
+            const int width = 160, height = 90;
+            var frame = new byte[8 + width * height * 4];
+            BitConverter.GetBytes(width).CopyTo(frame, 0);
+            BitConverter.GetBytes(height).CopyTo(frame, 4);
+            for (var i = 8; i < frame.Length; i += 4)
+                (frame[i], frame[i + 1], frame[i + 2], frame[i + 3]) = ((byte)0x20, (byte)0x20, (byte)0x20, (byte)0xFF); // dark grey
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Task.Run(async () =>
@@ -204,7 +211,19 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     _ = Task.Run(async () =>
                     {
                         using (player)
-                            try { await player.GetStream().CopyToAsync(Stream.Null); } catch (IOException) { }
+                        {
+                            var stream = player.GetStream();
+                            var left = stream.CopyToAsync(Stream.Null); // ends when the player closes its side
+                            try
+                            {
+                                while (!left.IsCompleted)
+                                {
+                                    await stream.WriteAsync(frame, 0, frame.Length);
+                                    await Task.WhenAny(left, Task.Delay(2000));
+                                }
+                            }
+                            catch (IOException) { }
+                        }
                         Console.WriteLine("live stream: a player leaves");
                     });
                 }

@@ -724,7 +724,6 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Cancel,
         Cancelled,
         Cancelling,
-        Completed,
         Doing,
         Fail,
         Faild,
@@ -733,8 +732,10 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Runniing,
         Running,
         Starting,
-        Success,
-        Successes,
+        // A task that finished, under the names the newer client code gives it.
+        Completed = Finished,
+        Success = Finished,
+        Successes = Finished,
     }
 
     /// <summary>

@@ -285,7 +285,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 }
             }
 
-            if (state == LiveStates.Normal)
+            if (state == LiveStates.OK)
             {
                 this.RequestOpenTerminalSucceed?.Invoke(this, new OpenTerminalSuccessParameter { TerminalInfo = terminalInfo, IsFromRefresh = isManuallyRetry });
             }

@@ -749,7 +749,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         {
             IPlatformManager mainManager = AppManager.Instance.GetManager<IPlatformManager>();
 
-            // RequestLive can return null, which is reported as Unknown; any state other than OK
+            // RequestLive can return null, which is reported as Unknown; any state other than Success
             // is returned as is, and the terminal is left unchanged.
             var result = _liveUSManager.UltrasonicMachineLive.RequestLive(terminalInfo.Id, FeatureSource.None, messageId, string.Empty, false, isManuallyRetry);
             if (result == null)
@@ -757,7 +757,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 return LiveStates.Unknown;
             }
 
-            if (result.State != LiveStates.OK)
+            if (result.State != LiveStates.Success)
             {
                 return result.State;
             }
@@ -827,7 +827,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 return LiveStates.Unknown;
             }
 
-            if (result.State != LiveStates.OK)
+            if (result.State != LiveStates.Success)
             {
                 return result.State;
             }

@@ -406,7 +406,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
                 var resultStatus = _chatLiveManager.RetryOpenTerminal(node, false);             
 
-                if (resultStatus != LiveStates.Succeed)
+                if (resultStatus != LiveStates.OK)
                 {
                     _platformManager.MainDispatcher.Invoke(() =>
                     {
