@@ -34,11 +34,13 @@ switch (args.FirstOrDefault())
 }
 
 // Each command is read once the app has settled (nothing to do for a while), so a list of commands on standard
-// input plays like a person who waits for each screen.
+// input plays like a person who waits for each screen. A clock on the screen (a call's talk time) keeps the app
+// busy every second: then the shown screen counts as settled after 8 s.
 void Settle()
 {
     Thread.Sleep(200);
-    while (!shown || loop.Idle < TimeSpan.FromMilliseconds(1200))
+    var since = System.Diagnostics.Stopwatch.StartNew();
+    while (!shown || (loop.Idle < TimeSpan.FromMilliseconds(1200) && since.Elapsed < TimeSpan.FromSeconds(8)))
         Thread.Sleep(50);
 }
 

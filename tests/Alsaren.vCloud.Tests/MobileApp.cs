@@ -103,13 +103,14 @@ namespace Alsaren.vCloud.Tests
         public string Settle()
         {
             string before = null, now = null;
+            var until = DateTime.Now.AddSeconds(8); // a clock on the screen (a call's talk time) changes it every second
             do
             {
                 before = now;
                 while (Loop.Idle < TimeSpan.FromMilliseconds(300))
                     Thread.Sleep(20);
                 Loop.Invoke(() => now = Screen.Current());
-            } while (now != before);
+            } while (now != before && DateTime.Now < until);
             return now;
         }
 

@@ -144,7 +144,7 @@ namespace Stubs.Host.Mobile
         public ILiveVideoPlayer ApplyPlayer(string liveVideoUrl) => new LiveVideoPlayer();
 
         public ILivePusher CreatePusher(string url, string videoDeviceId, int audioDeviceId, AudioMode audioMode,
-            LiveTalkingMode liveTalkingMode = LiveTalkingMode.Audio) => new LivePusher();
+            LiveTalkingMode liveTalkingMode = LiveTalkingMode.Speech) => new LivePusher();
 
         public IRtcRoom CreateRtcRoom() => new RtcRoom();
 

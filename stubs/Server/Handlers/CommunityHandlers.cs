@@ -296,21 +296,14 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 if (LoginHandlers.AccountOf(data, request) is not { } account) return CCR.SessionUnauthenticated;
                 if (!chatTables.TryGetValue(request.TableId ?? string.Empty, out var table)) return CCR.TableNotExits;
                 if (!table.MemberIds.Contains(account.Id)) return CCR.NoSpeaking;
-                var message = new ChatMessageData
-                {
-                    Id = Guid.NewGuid().ToString("N"), TableId = table.Id, SenderId = account.Id,
-                    NickName = request.NickName, Content = request.Content, Time = DateTime.UtcNow,
-                };
-                lock (messages) messages.Add(message);
-                foreach (var memberId in table.MemberIds.Where(id => id != account.Id))
-                {
-                    Push(server, data, memberId, () => new ReceiveMessageNotification
-                    {
-                        TableId = table.Id, Id = message.Id, SenderId = message.SenderId, ReceiverId = memberId,
-                        Content = message.Content, Time = message.Time,
-                    });
-                }
+                var message = Post(server, data, messages, table, account.Id, request.NickName, request.Content, account.Id);
                 return new SendMessageResult { MessageId = message.Id, Time = message.Time };
+            });
+            // A call's record goes to every member of its table, the one who ended it too.
+            CallHandlers.Register(server, data, (tableId, senderId, content) =>
+            {
+                if (chatTables.TryGetValue(tableId ?? string.Empty, out var table))
+                    Post(server, data, messages, table, senderId, data.FindById(senderId)?.NickName, content, null);
             });
             // The newest Limit messages of the table before LastChatTime.
             handlers.Register<GetChatMessagesRequest>((request, leaf) =>
@@ -328,6 +321,27 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     }).ToList(),
                 };
             });
+        }
+
+        /// <summary>Stores a message of the table and pushes it to its members but <paramref name="skipId"/>.</summary>
+        private static ChatMessageData Post(StandInServer server, StartData data, List<ChatMessageData> messages, ChatTableData table,
+            string senderId, string nickName, string content, string skipId)
+        {
+            var message = new ChatMessageData
+            {
+                Id = Guid.NewGuid().ToString("N"), TableId = table.Id, SenderId = senderId, NickName = nickName,
+                Content = content, Time = DateTime.UtcNow,
+            };
+            lock (messages) messages.Add(message);
+            foreach (var memberId in table.MemberIds.Where(id => id != skipId))
+            {
+                Push(server, data, memberId, () => new ReceiveMessageNotification
+                {
+                    TableId = table.Id, Id = message.Id, SenderId = message.SenderId, ReceiverId = memberId,
+                    Content = message.Content, Time = message.Time,
+                });
+            }
+            return message;
         }
 
         private static UserAddressWithFullNameMessage FullAddress(AccountData a) => new UserAddressWithFullNameMessage

@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
         /// <param name="audioDeviceId"></param>
         /// <param name="audioMode"></param>
         /// <returns></returns>
-        ILivePusher CreatePusher(string url, string videoDeviceId, int audioDeviceId, AudioMode audioMode, LiveTalkingMode liveTalkingMode = LiveTalkingMode.Audio);
+        ILivePusher CreatePusher(string url, string videoDeviceId, int audioDeviceId, AudioMode audioMode, LiveTalkingMode liveTalkingMode = LiveTalkingMode.Speech);
 
         /// <summary>
         /// 获取RTC服务入口

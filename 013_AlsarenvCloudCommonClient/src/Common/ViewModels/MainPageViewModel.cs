@@ -442,7 +442,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                 {
                     switch (e.Mode)
                     {
-                        case LiveTalkingMode.Audio:
+                        case LiveTalkingMode.Speech:
                             isHavePermissions = await platformManager.PermissionsHelper.RequestPermissionsRecordAudio();
                             break;
                         case LiveTalkingMode.Video:

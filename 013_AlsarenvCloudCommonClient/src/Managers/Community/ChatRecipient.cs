@@ -93,7 +93,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 // CurrentChatInfo must be set by an earlier request; if it is null the
                 // NullReferenceException is caught below and the call is hung up.
                 ChatRequestResult result = VCloudClientManger.LiveTalking.AcceptChat(roomId, this.CurrentChatInfo.Feature, terminalId);
-                if (result != null && result.State == LiveStates.InProcess)
+                if (result != null && result.State == LiveStates.OK)
                 {
                     lock (this.ChatInfoLocker)
                     {

@@ -99,7 +99,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             _accountId = _accountManager.CurrentAccountDetail.Id;
             System.Threading.Tasks.Task.Run(() =>
             {
-                var pullMode = Protocol.Messages.Client.LiveTalking.LiveTalkingMode.Audio;
+                var pullMode = Protocol.Messages.Client.LiveTalking.LiveTalkingMode.Speech;
                 // The room is created inside the task, so until the task runs, calls that use
                 // _rtcRoom (share screen, terminal enter or exit) find it null.
                 _rtcRoom = _platformManager.LivePlayManager.CreateRtcRoom();

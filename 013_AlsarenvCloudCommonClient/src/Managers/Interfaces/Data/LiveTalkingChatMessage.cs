@@ -69,10 +69,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
                 var talkingSessionId = sections[0];
                 var hostId = sections[1];
                 var liveTalkingId = sections[2];
-                // Any mode other than VoiceAndVideo is read as VoiceOnly.
-                var talkingMode = sections[3] == LiveTalkingMode.VoiceAndVideo.ToString()
-                    ? LiveTalkingMode.VoiceAndVideo
-                    : LiveTalkingMode.VoiceOnly;
+                // Any mode other than Video is read as Speech.
+                var talkingMode = sections[3] == LiveTalkingMode.Video.ToString()
+                    ? LiveTalkingMode.Video
+                    : LiveTalkingMode.Speech;
                 // Which name and IP are used depends on whether the current account is the host:
                 // fields 4 and 7 when it is, fields 6 and 5 when it is not.
                 var name = hostId == _accountManager.CurrentAccountDetail.Id ? sections[4] : sections[6];

@@ -55,8 +55,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             // null, so Name becomes null and SmallAvatar falls back to the default avatar.
             _sendertMember = contactsManager.ContactsAddresses.FirstOrDefault(x => x.Id == _chatInitiatorInfo.Id);
 
-            // Any mode other than Voice, not only video, shows the video invitation text.
-            Description = chatInitiatorInfo.Mode == LiveTalkingMode.Voice ? "InviteSpeech" : "InviteVideo";
+            // Any mode other than Speech, not only video, shows the video invitation text.
+            Description = chatInitiatorInfo.Mode == LiveTalkingMode.Speech ? "InviteSpeech" : "InviteVideo";
 
             RejectCommand = new ButtonCommand(OnRejectLiveTalking,"Reject");
             AcceptCommand = new ButtonCommand(OnAcceptLiveTalking,"Accept");
@@ -133,6 +133,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
         private async void OnAcceptLiveTalking(object obj)
         {
+            var accepted = false;
             try
             {
                 IsBusy = true;
@@ -181,9 +182,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                                 });
                             }
 
-                            // Not awaited, so the lock is released and the finally block runs
-                            // before the chat page is shown.
-                            StartedChatLive(_chatInitiatorInfo.RoomId);
+                            // The chat page is shown from the finally block, once this page has
+                            // closed (a close pops the top page).
+                            accepted = true;
                            
                             Logger.WriteLineDebug(
                                 "Accept  success live Talking for RTC");
@@ -221,6 +222,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                         OnClosedRequest();
                     });
                 }
+                if (accepted)
+                    StartedChatLive(_chatInitiatorInfo.RoomId);
             }
         }
 

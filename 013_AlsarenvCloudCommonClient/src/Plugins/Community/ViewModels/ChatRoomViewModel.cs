@@ -378,8 +378,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 				}
 				if (!flag2 && _chaLiveManager.IsChatting)
 				{
-					string textKey = _liveTalkingMode == LiveTalkingMode.Voice ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
-					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey) == MessageBoxResult.YES;
+					string textKey = _liveTalkingMode == LiveTalkingMode.Speech ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
+					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
 				}
 				if (flag)
 				{
@@ -520,8 +520,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 				bool flag = true;
 				if (_chaLiveManager.IsChatting)
 				{
-					string textKey = _liveTalkingMode == LiveTalkingMode.Voice ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
-					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey) == MessageBoxResult.YES;
+					string textKey = _liveTalkingMode == LiveTalkingMode.Speech ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
+					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
 				}
 				if (flag)
 				{

@@ -556,7 +556,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 if (meetingMemberInfo.State == LiveStates.Closed)
                 {
-                    LiveTalkingMode = LiveTalkingMode.Voice;
+                    LiveTalkingMode = LiveTalkingMode.Speech;
                 }
                 else if (meetingMemberInfo.State == LiveStates.CameraPaused)
                 {

@@ -42,7 +42,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             var initiator = consultationInfo?.MeetingMemberInfos?.FirstOrDefault(m => m.RoleType == MeetingRoleType.Diagnosis);
             Name = initiator?.DisplayName ?? initiator?.Name;
             SmallAvatar = initiator?.Avatar;
-            Description = consultationInfo?.LiveTalkingMode == LiveTalkingMode.Voice ? "InviteSpeech" : "InviteVideo";
+            Description = consultationInfo?.LiveTalkingMode == LiveTalkingMode.Speech ? "InviteSpeech" : "InviteVideo";
             AcceptCommand = new ButtonCommand(OnAccept, "Accept");
             RejectCommand = new ButtonCommand(OnReject, "Reject");
             _meetingRecipient.CancelStartMeetingNotificationArrived += OnCanceled;

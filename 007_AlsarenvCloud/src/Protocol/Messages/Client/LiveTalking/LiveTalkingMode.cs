@@ -16,13 +16,11 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         Video,
         // Values the newer client code names.
         AddMember,
-        Audio,
         BasicMode,
         ByAudioVideo,
         Double,
         Empty,
         Fetcher,
-        Hand,
         ImageTalking,
         Live,
         Member,
@@ -32,9 +30,6 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.LiveTalking
         RTMP,
         Reverse,
         Undefined,
-        Voice,
-        VoiceAndVideo,
-        VoiceOnly,
         WebCam,
     }
 }

@@ -28,6 +28,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 		private readonly IDeviceManager _deviceManager;
 		private readonly IMessageCenter _messageCenter;
 		private readonly SmartDevicePushConfiguration _pushConfiguration;
+		private readonly ChatInitiator _chatInitiator;
 		private LiveTalkingInfo _currentLiveTalking;
 		private LiveTalkingHeartrateKeeper _liveTalkingHeartrateKeeper;
 
@@ -123,6 +124,29 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
 			_accountManager = AppManager.Instance.GetManager<IAccountManager>();
 			_messageCenter = _vCloudClientManager.MessageCenter;
+			// A call this phone starts is the chat room's initiator's (ChatLiveManager); its answers reach the
+			// sender page through this manager's events.
+			_chatInitiator = AppManager.Instance.GetManager<IChatLiveManager>().Initiator;
+			_chatInitiator.JoinChatNotifyArrived += OnJoinChatNotifyArrived;
+			_chatInitiator.RejectChatNotifyArrived += (sender, e) => OnCancelLiveTalkingReceived(sender, new CancelLiveTalkingEventArgs(e.RoomId, e.Id));
+			_chatInitiator.Disconnected += (sender, e) => OnCancelLiveTalkingReceived(sender, new CancelLiveTalkingEventArgs(CurrentLiveTalking?.ChatTableId, null));
+		}
+
+		/// <summary>
+		/// The recipient joined: the call goes on in the chat page's room, so the ringing call of this manager ends
+		/// as accepted.
+		/// </summary>
+		private void OnJoinChatNotifyArrived(object sender, CurrentChatInfo e)
+		{
+			lock (_currentLiveTalkingLocker)
+			{
+				var accepted = CurrentLiveTalking;
+				if (accepted == null || accepted.ChatTableId != e.RoomId)
+					return;
+				accepted.State = LiveTalkingState.Accepted;
+				CurrentLiveTalking = null;
+				AcceptLiveTalkingReceived?.Invoke(this, accepted);
+			}
 		}
 
 		private void OnStartLiveTalkingFailed(object sender, string e)
@@ -266,7 +290,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 				{
 					CurrentLiveTalking.StartedTime = DateTime.UtcNow;
 					CurrentLiveTalking.IsStarted = true;
-					var pushMode = CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Audio
+					var pushMode = CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Speech
 						? Common.Interfaces.PushMode.Audio
 						: Common.Interfaces.PushMode.Video;
 					if (_pushConfiguration != null)
@@ -397,8 +421,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 							null);
 						// The result comes from the server call; any exception is logged and
 						// reported as false.
-						return _vCloudClientManager.LiveTalking.RequestChat(chatTableId, targetId,
-							liveTalkingMode, FeatureSource.ChatPage, string.Empty).State == LiveStates.OK;
+						var chatTable = AppManager.Instance.GetManager<IMessageManager>().CreateChatTable(chatTableId);
+						chatTable.TableMembers = AppManager.Instance.GetManager<ILocalDataManager>().GetMany<LocalTableMember>(m => m.TableId == chatTableId);
+						return _chatInitiator.RequestChat(chatTable, FeatureSource.ChatPage, null, liveTalkingMode)?.State == LiveStates.OK;
 					}
 					catch (Exception e)
 					{
@@ -425,7 +450,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 						// cleared again in finally in case the server call throws.
 						CurrentLiveTalking = null;
 						StopLives();
-						_vCloudClientManager.LiveTalking.CancelLiveTalking(chatTableId);
+						_chatInitiator.CancelChatRequest();
 					}
 					catch (Exception e)
 					{

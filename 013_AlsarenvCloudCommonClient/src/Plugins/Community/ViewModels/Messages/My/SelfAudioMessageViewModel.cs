@@ -110,7 +110,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
                 var currentChatInfo = _chatLiveManager.CurrentChatInfo;
                 if (currentChatInfo != null)
                 {
-                    if (currentChatInfo.ChatMode == LiveTalkingMode.Audio)
+                    if (currentChatInfo.ChatMode == LiveTalkingMode.Speech)
                     {
                         _uiManager.ShowHintMessage("CanNotUseWhenLiveCalling");
                     }

@@ -252,7 +252,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     // A failed start shows no hint here and no page. The panel just stays hidden.
                     if (success)
                     {
-                        await this._uiManager.ShowPageAsync<ILiveTalkingSenderPageViewModel>(new LiveTalkingSenderPageViewModel(this._localChatTable, liveTalkingMode));
+                        await this._uiManager.ShowPageAsync<IChatInitiatorPageViewModel>(new LiveTalkingSenderPageViewModel(this._localChatTable, liveTalkingMode));
                         if (liveTalkingMode == LiveTalkingMode.Video)
                         {
                             this.RealTimeVideoSuccess?.Invoke(this, EventArgs.Empty);

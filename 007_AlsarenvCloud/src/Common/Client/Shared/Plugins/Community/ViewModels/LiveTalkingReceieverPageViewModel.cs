@@ -62,9 +62,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
       _sendertMember = localCommunityAccount?.LocalUserAddress;
       RejectCommand = new ButtonCommand(OnRejectLiveTalking, "Reject");
       AcceptCommand = new ButtonCommand(OnAcceptLiveTalking, "Accept");
-      // Hand mode is described as a speech invitation; every other mode is described as a video
+      // Speech mode is described as a speech invitation; every other mode is described as a video
       // invitation.
-      Description = liveTalkingInfo.LiveTalkingMode== LiveTalkingMode.Hand ? "InviteSpeech" : "InviteVideo";
+      Description = liveTalkingInfo.LiveTalkingMode== LiveTalkingMode.Speech ? "InviteSpeech" : "InviteVideo";
       _platformManager.MediaHelper.PlaySound();
     }
 

@@ -18,7 +18,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
     /// View model for the outgoing call screen. It rings while waiting and sends a cancel on close
     /// unless the call was accepted, started or cancelled by the other side.
     /// </summary>
-    internal class LiveTalkingSenderPageViewModel : ModalPageViewModel, ILiveTalkingSenderPageViewModel
+    internal class LiveTalkingSenderPageViewModel : ModalPageViewModel, IChatInitiatorPageViewModel
   {
     private readonly LocalTableMember _targetMember;
     private readonly AccountDetail _accountDetail;
@@ -56,8 +56,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
       // it is null, and SmallAvatar dereferences it without a check.
       _targetMember = localChatTable.TableMembers.FirstOrDefault(f => f.MemberId != _accountDetail.Id);
       CancelCommand = new ButtonCommand(OnCancelLiveTalking, "Cancel");
-      // Hand mode shows the speech waiting text; any other mode shows the video waiting text.
-      Description = liveTalkingMode == LiveTalkingMode.Hand ? "WaitingForSpeechAccepting" : "WaitingForVideoAccepting";
+      // Speech mode shows the speech waiting text; any other mode shows the video waiting text.
+      Description = liveTalkingMode == LiveTalkingMode.Speech ? "WaitingForSpeechAccepting" : "WaitingForVideoAccepting";
       SendLiveTalking();
     }
 

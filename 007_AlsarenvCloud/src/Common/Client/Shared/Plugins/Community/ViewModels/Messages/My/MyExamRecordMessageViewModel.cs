@@ -54,7 +54,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.Messa
             // and never resends or opens the record.
             if (liveTalkingManager.CurrentLiveTalking != null && PlatformManager.LoginSource == LoginSource.MobileDevice)
             {
-                var hint = liveTalkingManager.CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Audio ? "SpeechChatingInProgress" : "VideoChatingInProgress";
+                var hint = liveTalkingManager.CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Speech ? "SpeechChatingInProgress" : "VideoChatingInProgress";
                 uiManager.ShowHintMessage(hint);
             }
             else if (Status == MessageStatus.SendFail)

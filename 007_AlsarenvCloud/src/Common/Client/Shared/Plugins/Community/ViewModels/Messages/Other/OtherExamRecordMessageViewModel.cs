@@ -73,7 +73,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.Messa
             {
                 // The hint key depends on the call mode: audio gives the speech hint, anything
                 // else the video hint.
-                var msg = currentLiveTalkingManager.CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Audio ?
+                var msg = currentLiveTalkingManager.CurrentLiveTalking.LiveTalkingMode == LiveTalkingMode.Speech ?
                                 "SpeechChatingInProgress" : "VideoChatingInProgress";
                 uiManager.ShowHintMessage(msg);
             }
