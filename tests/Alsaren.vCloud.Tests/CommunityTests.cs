@@ -22,14 +22,14 @@ namespace Alsaren.vCloud.Tests
     public class CommunityTests
     {
         /// <summary>Logs in on the login page as a person does; the main page shows, then its Community tab.</summary>
-        static void LogIn(MobileApp app, string name, string password)
+        internal static void LogIn(MobileApp app, string name, string password)
         {
             app.LogInOnScreen(name, password);
             Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
         }
 
         /// <summary>Back to the main page's first tab, as the app starts, then logs off.</summary>
-        static async Task LogOff(MobileApp app)
+        internal static async Task LogOff(MobileApp app)
         {
             for (var i = 0; i < 3 && !app.Settle().Contains("button: Home"); i++)
                 app.Do("back");
@@ -39,7 +39,7 @@ namespace Alsaren.vCloud.Tests
         }
 
         /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
-        sealed class SecondPhone : IDisposable
+        internal sealed class SecondPhone : IDisposable
         {
             public ClientLeaf Leaf { get; }
             public LoginResult2 Login { get; }

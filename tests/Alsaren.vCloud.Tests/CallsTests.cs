@@ -1,0 +1,86 @@
+using System.Threading.Tasks;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client.Chat;
+using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
+using Alsaren.vCloud.Protocol.Messages.Live;
+using Xunit;
+using static Alsaren.vCloud.Tests.CommunityTests;
+
+namespace Alsaren.vCloud.Tests
+{
+    /// <summary>
+    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it.
+    /// </summary>
+    [Collection("Forms")]
+    public class CallsTests
+    {
+        /// <summary>Opens the chat with Maria Ionescu and starts a voice call; returns the call the nurse hears of.</summary>
+        static async Task<StartChatNotification> CallNurse(MobileApp app, SecondPhone nurse)
+        {
+            app.Do("tap", "button: Contacts");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "button: Send message");
+            app.Do("tap", "MoreFeature.png");
+            var ringing = nurse.NextAsync(StartChatNotification.Convert);
+            Assert.Contains("Waiting for the voice call to be accepted", app.Do("tap", "Voice call"));
+            var call = await ringing;
+            Assert.Equal("acc-doctor", call.InitiatorId);
+            Assert.Equal(LiveTalkingMode.Speech, call.Mode);
+            return call;
+        }
+
+        [Fact]
+        public async Task NurseAcceptsTheCallAndTheDoctorsHangUpEndsItOnBoth()
+        {
+            var app = MobileApp.Current;
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                var call = await CallNurse(app, nurse);
+                var accepted = nurse.Send(new AcceptChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, Source = LoginSource.MobileDevice },
+                    LiveChatResult.Convert);
+                Assert.Equal(LiveStates.OK, accepted.State);
+                Assert.Contains("End consultation", app.WaitFor("End consultation")); // the call, on the chat page
+
+                var hungUp = nurse.NextAsync(HangupNotification.Convert);
+                var record = nurse.NextAsync(m => ReceiveMessageNotification.Convert(m) is { } n && n.Content.Contains("TalkTime") ? n : null);
+                app.Do("tap", "End consultation");
+                app.Do("tap", "button: Yes");
+                await hungUp;
+                Assert.Equal(call.RoomId, (await record).TableId);
+                Assert.DoesNotContain("End consultation", app.WaitFor("Call duration"));
+                app.Do("back");
+                app.Do("back");
+            }
+            finally
+            {
+                await LogOff(app);
+            }
+        }
+
+        [Fact]
+        public async Task NurseRejectsTheCallAndTheDoctorsChatSaysSo()
+        {
+            var app = MobileApp.Current;
+            using var nurse = new SecondPhone(app, "nurse", "nurse123");
+            LogIn(app, "doctor", "doctor123");
+            try
+            {
+                var call = await CallNurse(app, nurse);
+                var rejected = nurse.Send(new RejectChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, LoginSource = LoginSource.MobileDevice },
+                    LiveChatResult.Convert);
+                Assert.Equal(LiveStates.OK, rejected.State);
+                var chat = app.WaitFor("The other person declined.");
+                Assert.Contains("The other person declined.", chat);
+                Assert.DoesNotContain("Waiting for the voice call", chat);
+                app.Do("back");
+                app.Do("back");
+            }
+            finally
+            {
+                await LogOff(app);
+            }
+        }
+    }
+}
