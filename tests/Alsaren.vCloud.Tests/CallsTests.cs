@@ -32,10 +32,8 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public async Task NurseAcceptsTheCallAndTheDoctorsHangUpEndsItOnBoth()
         {
-            var app = MobileApp.Current;
-            using var nurse = new SecondPhone(app, "nurse", "nurse123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            using var nurse = new SecondPhone(MobileApp.Current, "nurse", "nurse123");
+            await AsDoctor(async app =>
             {
                 var call = await CallNurse(app, nurse);
                 var accepted = nurse.Send(new AcceptChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, Source = LoginSource.MobileDevice },
@@ -50,22 +48,18 @@ namespace Alsaren.vCloud.Tests
                 await hungUp;
                 Assert.Equal(call.RoomId, (await record).TableId);
                 Assert.DoesNotContain("End consultation", app.WaitFor("Call duration"));
-                app.Do("back");
-                app.Do("back");
-            }
-            finally
+            }, app =>
             {
-                await LogOff(app);
-            }
+                app.Do("back");
+                app.Do("back");
+            });
         }
 
         [Fact]
         public async Task NurseRejectsTheCallAndTheDoctorsChatSaysSo()
         {
-            var app = MobileApp.Current;
-            using var nurse = new SecondPhone(app, "nurse", "nurse123");
-            LogIn(app, "doctor", "doctor123");
-            try
+            using var nurse = new SecondPhone(MobileApp.Current, "nurse", "nurse123");
+            await AsDoctor(async app =>
             {
                 var call = await CallNurse(app, nurse);
                 var rejected = nurse.Send(new RejectChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, LoginSource = LoginSource.MobileDevice },
@@ -74,13 +68,11 @@ namespace Alsaren.vCloud.Tests
                 var chat = app.WaitFor("The other person declined.");
                 Assert.Contains("The other person declined.", chat);
                 Assert.DoesNotContain("Waiting for the voice call", chat);
-                app.Do("back");
-                app.Do("back");
-            }
-            finally
+            }, app =>
             {
-                await LogOff(app);
-            }
+                app.Do("back");
+                app.Do("back");
+            });
         }
     }
 }
