@@ -22,7 +22,7 @@ namespace Alsaren.vCloud.Tests
     {
         /// <summary>Runs the job as doctor, logged in on the login page as a person does, from the main page's Community
         /// tab; after it, back to the main page's first tab, as the app starts, and logs off.</summary>
-        static Task AsDoctor(Func<MobileApp, Task> job, Action<MobileApp> putBack = null) => MobileApp.AsAccount("doctor", "doctor123", async app =>
+        internal static Task AsDoctor(Func<MobileApp, Task> job, Action<MobileApp> putBack = null) => MobileApp.AsAccount("doctor", "doctor123", async app =>
         {
             Assert.Contains("button: Contacts", app.Do("tap", "Community")); // its header: picture and title
             await job(app);
@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Tests
         });
 
         /// <summary>The second phone: a plain client leaf logged in with the protocol's messages.</summary>
-        sealed class SecondPhone : IDisposable
+        internal sealed class SecondPhone : IDisposable
         {
             public ClientLeaf Leaf { get; }
             public LoginResult2 Login { get; }
