@@ -87,14 +87,12 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         LocalStudy,
         Management,
         ManagerSite,
-        Mobile,
         MobilePC,
         Native,
         PC,
         Pad,
         Pc,
         PcSystem,
-        Phone,
         Remedical,
         RemoteClient,
         Server,
@@ -108,8 +106,11 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         Web,
         Windows,
         vCloud,
-        // The phone's name in the newer code (PlatformManager, UIManager); last, so the members above keep their values.
+        // The phone's names in the newer code (PlatformManager, UIManager, training, chat, live video); last, so that no
+        // member counts on from MobileDevice's value.
         Android = MobileDevice,
+        Mobile = MobileDevice,
+        Phone = MobileDevice,
     }
 
     /// <summary>
