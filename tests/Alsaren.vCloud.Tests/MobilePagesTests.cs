@@ -8,6 +8,7 @@ using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Mobile;
+using Alsaren.vCloud.Mobile.View.Pages;
 using Stubs.Host;
 using Stubs.Host.Mobile;
 using Xamarin.Forms;
@@ -44,8 +45,13 @@ namespace Alsaren.vCloud.Tests
                 {
                     try
                     {
-                        if (!(creator.Value() is Page))
+                        var page = creator.Value();
+                        if (!(page is Page))
                             failures.Add(creator.Key.Name + ": no page");
+                        // Disposed as the app disposes a page it closes, so that no page made here stays hooked to the
+                        // app's managers for later tests (one that never had a view model fails to unhook from it).
+                        try { (page as PrimaryContentPage)?.Dispose(); }
+                        catch (NullReferenceException) when (((Page)page).BindingContext == null) { }
                     }
                     catch (Exception e)
                     {
