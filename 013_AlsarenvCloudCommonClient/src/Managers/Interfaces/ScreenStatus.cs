@@ -15,16 +15,18 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         Portrait,
         LandscapeLeft,
         // Names Mobile's views use.
-        Normal,
         Full,
         FullScreen,
-        LandScape = Landscape,
-        Horizontal = Landscape,
-        Vertical = Portrait,
         Compress,
         WakeForScreen,
         LiveTalkingReceiverPageInvoking,
         ShareScreen,
         ZoomOutScreenWithRemoteScreen,
+        // Other names of the two orientations; last, so that no member counts on from them.
+        LandScape = Landscape,
+        Horizontal = Landscape,
+        Vertical = Portrait,
+        // The normal layout Mobile's pages go back to is portrait.
+        Normal = Portrait,
     }
 }
