@@ -1,5 +1,9 @@
+using System;
 using System.Threading.Tasks;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Live;
@@ -9,7 +13,8 @@ using static Alsaren.vCloud.Tests.CommunityTests;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it.
+    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
+    /// request to a logged-off account, which it finds at its next log-in.
     /// </summary>
     [Collection("Forms")]
     public class CallsTests
@@ -72,6 +77,29 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("back");
                 app.Do("back");
+            });
+        }
+
+        [Fact]
+        public async Task AFriendRequestToTheLoggedOffDoctorReachesHimAtLogIn()
+        {
+            using (var radiologist = new SecondPhone(MobileApp.Current, "radiologist", "radio123"))
+            {
+                var sent = radiologist.Send(new ApplyFriendRequest { Id = Guid.NewGuid().ToString("N"), Type = ApplyType.UserAddress, TargetId = "acc-doctor", Message = "I am Ion Rusu." },
+                    ResultMessage.Convert);
+                Assert.True(sent == CCR.OK);
+            }
+            await AsDoctor(async app =>
+            {
+                app.Do("tap", "button: Contacts");
+                Assert.Contains("I am Ion Rusu.", app.Do("tap", "New friends"));
+                Assert.Contains("Already added", app.Do("tap", "button: Accept"));
+                await Task.CompletedTask;
+            }, app =>
+            {
+                app.Do("back");
+                app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
+                app.Data.FindById("acc-radiologist").Friends.Clear();
             });
         }
     }

@@ -41,6 +41,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string SenderId { get; set; }
         public string TargetId { get; set; }
         public string Message { get; set; }
+        public bool Delivered { get; set; }
     }
 
     public static class CommunityHandlers
@@ -106,13 +107,27 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 var apply = new ApplyData
                 {
                     Id = request.Id ?? Guid.NewGuid().ToString("N"), SenderId = account.Id, TargetId = target.Id,
-                    Message = request.Message,
+                    Message = request.Message, Delivered = data.Sessions.Values.Contains(target.Id),
                 };
                 applies[apply.Id] = apply;
                 Push(server, data, target.Id, () => new ApplyFriendNotification
                 {
                     ApplyId = apply.Id, SenderId = apply.SenderId, TargetId = apply.TargetId, Message = apply.Message,
                 });
+                return CCR.OK;
+            });
+            // The applies not delivered by push (their target was logged off), as system messages
+            // "applyId;senderId;message"; the phone acknowledges those it has taken.
+            handlers.Register<GetSystemMessagesRequest>((request, leaf) => new GetSystemMessagesResult
+            {
+                SystemMessages = applies.Values.Where(a => a.TargetId == request.TargetUserId && !a.Delivered)
+                    .Select(a => new SystemMessage { Id = a.Id, Type = SystemMessageType.ApplyFriend, MessageContent = $"{a.Id};{a.SenderId};{a.Message}" })
+                    .ToList(),
+            });
+            handlers.Register<GetSystemMessagesReply>((request, leaf) =>
+            {
+                foreach (var id in request.MessageIds ?? new List<string>())
+                    if (applies.TryGetValue(id, out var apply) && apply.TargetId == request.UserId) apply.Delivered = true;
                 return CCR.OK;
             });
             // The target agrees: both become friends, and both hear of the other party.

@@ -762,8 +762,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     {
                         switch (systemMsg.Type)
                         {
-                            case SystemMessageType.FriendApply:
-                            case SystemMessageType.GroupApply:
+                            case SystemMessageType.ApplyFriend:
+                            case SystemMessageType.ApplyJoinGroup:
                                 ParseSystemApplyMessage(systemMsg);
                                 break;
                         }
@@ -935,7 +935,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     senderId = temp.Substring(0, index);
                     // Only a group apply carries the extra group id field. A friend apply takes
                     // everything after the sender id as its message, semicolons included.
-                    if (messageType == SystemMessageType.GroupApply)
+                    if (messageType == SystemMessageType.ApplyJoinGroup)
                     {
                         temp = temp.Substring(index + 1);
                         index = temp.IndexOf(';');
@@ -956,7 +956,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 {
                     var senderName = userAddressMessage.Name;
                     var smallHeadImage = userAddressMessage.SmallHeadImage;
-                    if (messageType == SystemMessageType.GroupApply)
+                    if (messageType == SystemMessageType.ApplyJoinGroup)
                     {
                         OnJoinGroupApplied(new ApplyJoinInGroupEventArgs(groupId, applyId, senderId, senderName, smallHeadImage, applyMessage));
                     }

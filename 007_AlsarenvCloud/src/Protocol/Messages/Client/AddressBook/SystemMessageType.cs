@@ -14,8 +14,5 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
         CreateGroup,
 
         DismissGroup,
-        // Values the newer client code names.
-        FriendApply,
-        GroupApply,
     }
 }
