@@ -14,7 +14,7 @@ namespace Alsaren.vCloud.Tests
 {
     /// <summary>
     /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
-    /// request to a logged-off account, which it finds at its next log-in.
+    /// request to a logged-off account, which it finds at its next log-in; deleting a friend.
     /// </summary>
     [Collection("Forms")]
     public class CallsTests
@@ -100,6 +100,26 @@ namespace Alsaren.vCloud.Tests
                 app.Do("back");
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
                 app.Data.FindById("acc-radiologist").Friends.Clear();
+            });
+        }
+
+        [Fact]
+        public async Task DoctorDeletesTheNurseWhoHearsOfItAndLeavesHisContacts()
+        {
+            using var nurse = new SecondPhone(MobileApp.Current, "nurse", "nurse123");
+            await AsDoctor(async app =>
+            {
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                var deleted = nurse.NextAsync(DeleteFriendNotification.Convert);
+                app.Do("tap", "Delete friend");
+                var contacts = app.Do("tap", "button: Yes");
+                Assert.Equal("acc-doctor", (await deleted).FriendId);
+                Assert.DoesNotContain("Maria Ionescu", contacts);
+            }, app =>
+            {
+                app.Data.FindById("acc-doctor").Friends.Add("acc-nurse");
+                app.Data.FindById("acc-nurse").Friends.Add("acc-doctor");
             });
         }
     }
