@@ -83,10 +83,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         CameraUserId = chatResult.CameraUserId,
                     };
 
-                    // The Signal protocol connects by integer room id and user sign. Other
+                    // The TRtc protocol connects by integer room id and user sign. Other
                     // protocols use URLs: this side pushes to its own URL and pulls the
                     // recipient's.
-                    if (chatInfo.LiveProtocol == LiveProtocol.Signal)
+                    if (chatInfo.LiveProtocol == LiveProtocol.TRtc)
                     {
                         chatInfo.IntegerRoomId = chatResult.IntegerRoomId;
                         chatInfo.UserSign = chatResult.UserSign;

@@ -180,9 +180,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 chatInfo.TerminalLivingStatus = e.TerminalLiveStatus;
                 chatInfo.CameraUserId = e.CameraUserId;
                 chatInfo.TerminalUserId = e.TerminalUserId;
-                // RTC calls need the integer room and signature, while other protocols use pull
+                // TRtc calls need the integer room and signature, while other protocols use pull
                 // and push URLs; the unused pair stays unset.
-                if (liveProtocol == LiveProtocol.RTC)
+                if (liveProtocol == LiveProtocol.TRtc)
                 {
                     chatInfo.IntegerRoomId = e.IntegerRoomId;
                     chatInfo.UserSign = e.UserSign;

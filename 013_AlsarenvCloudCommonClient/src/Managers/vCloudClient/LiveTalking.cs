@@ -201,10 +201,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                         FeatureSource = startChatNotification.FeatureSource,
                     };
 
-                    // RTC calls are joined by integer room and user signature. Every other
+                    // TRtc calls are joined by integer room and user signature. Every other
                     // protocol uses pull and push stream URLs, so only one of the two pairs is
                     // filled in on the event argument.
-                    if (liveProtocol == LiveProtocol.RTC)
+                    if (liveProtocol == LiveProtocol.TRtc)
                     {
                         chatInitiator.IntegerRoomId = startChatNotification.IntegerRoomId;
                         chatInitiator.UserSign = startChatNotification.UserSign;
@@ -463,7 +463,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 FeatureSource = startChatNotification.FeatureSource,
             };
 
-            if (liveProtocol == LiveProtocol.RTC)
+            if (liveProtocol == LiveProtocol.TRtc)
             {
                 chatInitiator.IntegerRoomId = startChatNotification.IntegerRoomId;
                 chatInitiator.UserSign = startChatNotification.UserSign;
