@@ -93,7 +93,8 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("tap", "button: Contacts");
                 Assert.Contains("I am Ion Rusu.", app.Do("tap", "New friends"));
-                Assert.Contains("Already added", app.Do("tap", "button: Accept"));
+                app.Do("tap", "button: Accept");
+                Assert.Contains("Already added", app.WaitFor("Already added"));
                 await Task.CompletedTask;
             }, app =>
             {
@@ -113,9 +114,9 @@ namespace Alsaren.vCloud.Tests
                 app.Do("tap", "Maria Ionescu");
                 var deleted = nurse.NextAsync(DeleteFriendNotification.Convert);
                 app.Do("tap", "Delete friend");
-                var contacts = app.Do("tap", "button: Yes");
+                app.Do("tap", "button: Yes");
                 Assert.Equal("acc-doctor", (await deleted).FriendId);
-                Assert.DoesNotContain("Maria Ionescu", contacts);
+                Assert.DoesNotContain("Maria Ionescu", app.WaitFor("New friends")); // the profile closes once deleted
             }, app =>
             {
                 app.Data.FindById("acc-doctor").Friends.Add("acc-nurse");
