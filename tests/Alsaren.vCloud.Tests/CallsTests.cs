@@ -1,5 +1,9 @@
+using System;
 using System.Threading.Tasks;
+using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Live;
@@ -9,7 +13,8 @@ using static Alsaren.vCloud.Tests.CommunityTests;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it.
+    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
+    /// request to a logged-off account, which it finds at its next log-in; deleting a friend.
     /// </summary>
     [Collection("Forms")]
     public class CallsTests
@@ -72,6 +77,50 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("back");
                 app.Do("back");
+            });
+        }
+
+        [Fact]
+        public async Task AFriendRequestToTheLoggedOffDoctorReachesHimAtLogIn()
+        {
+            using (var radiologist = new SecondPhone(MobileApp.Current, "radiologist", "radio123"))
+            {
+                var sent = radiologist.Send(new ApplyFriendRequest { Id = Guid.NewGuid().ToString("N"), Type = ApplyType.UserAddress, TargetId = "acc-doctor", Message = "I am Ion Rusu." },
+                    ResultMessage.Convert);
+                Assert.True(sent == CCR.OK);
+            }
+            await AsDoctor(async app =>
+            {
+                app.Do("tap", "button: Contacts");
+                Assert.Contains("I am Ion Rusu.", app.Do("tap", "New friends"));
+                app.Do("tap", "button: Accept");
+                Assert.Contains("Already added", app.WaitFor("Already added"));
+                await Task.CompletedTask;
+            }, app =>
+            {
+                app.Do("back");
+                app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
+                app.Data.FindById("acc-radiologist").Friends.Clear();
+            });
+        }
+
+        [Fact]
+        public async Task DoctorDeletesTheNurseWhoHearsOfItAndLeavesHisContacts()
+        {
+            using var nurse = new SecondPhone(MobileApp.Current, "nurse", "nurse123");
+            await AsDoctor(async app =>
+            {
+                app.Do("tap", "button: Contacts");
+                app.Do("tap", "Maria Ionescu");
+                var deleted = nurse.NextAsync(DeleteFriendNotification.Convert);
+                app.Do("tap", "Delete friend");
+                app.Do("tap", "button: Yes");
+                Assert.Equal("acc-doctor", (await deleted).FriendId);
+                Assert.DoesNotContain("Maria Ionescu", app.WaitFor("New friends")); // the profile closes once deleted
+            }, app =>
+            {
+                app.Data.FindById("acc-doctor").Friends.Add("acc-nurse");
+                app.Data.FindById("acc-nurse").Friends.Add("acc-doctor");
             });
         }
     }
