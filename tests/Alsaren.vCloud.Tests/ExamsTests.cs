@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Tests
     {
         const string Row = "Ultrasound room 1";
 
-        static async Task AsDoctor(Func<MobileApp, Task> job)
+        internal static async Task AsDoctor(Func<MobileApp, Task> job)
         {
             var app = MobileApp.Current;
             app.LogInOnScreen("doctor", "doctor123");
@@ -36,13 +36,13 @@ namespace Alsaren.vCloud.Tests
             }
         }
 
-        static int Rows(string screen) => Regex.Matches(screen, Regex.Escape(Row)).Count;
+        internal static int Rows(string screen) => Regex.Matches(screen, Regex.Escape(Row)).Count;
 
         // Taps the last item whose line contains the text (a page's title often repeats an item's text above it).
         static string TapLast(MobileApp app, string text) =>
             app.Do("tap " + Regex.Matches(app.Settle(), @"\[(\d+)\] [^\n]*" + Regex.Escape(text)).Last().Groups[1].Value);
 
-        static string Filter(MobileApp app, string menuImage)
+        internal static string Filter(MobileApp app, string menuImage)
         {
             app.Do("tap", "ShowMenu.png");
             return app.Do("tap", menuImage);
