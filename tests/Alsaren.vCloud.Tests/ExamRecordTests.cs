@@ -1,16 +1,44 @@
+using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 15: a record of doctor's Exams tab (term-01's records in start-data.json) finished and withdrawn from its
-    /// row's menu.
+    /// Issue 15: a record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
+    /// 320 x 240 whose area the stand-in server makes 16 cm wide), and finishing it from its row's menu.
     /// </summary>
     [Collection("Forms")]
     public class ExamRecordTests
     {
+        [Fact]
+        public Task LineMeasuredOnAnImageShowsItsLengthInCentimetres() => ExamsTests.AsDoctor(async app =>
+        {
+            ExamsTests.Filter(app, "Todo.png");
+            app.Do("tap", "Dumi");
+            var images = Regex.Matches(app.WaitFor("Female"), @"\[(\d+)\] image: picture").Select(m => m.Groups[1].Value).ToList();
+            app.Do("tap " + images[images.Count - 2]);
+            app.WaitFor("1/1");
+            var screen = app.Do("tap", "Measure");
+            Assert.Contains("1.Line:  0.000 cm", screen);
+
+            // The first cross stands at the frame's centre: a tap there sets it, a second tap sets the other end 4.8 cm
+            // right of it and 3.6 cm below (the frame, 16 cm wide, as the draw manager lays it on the canvas).
+            var canvas = Regex.Match(screen, @"\[(\d+)\] canvas").Groups[1].Value;
+            var frame = app.Manager<IDrawManager>().DrawingRect;
+            float x = frame.Left + frame.Width / 2, y = frame.Top + frame.Height / 2, perCm = frame.Width / 16;
+            app.Do(FormattableString.Invariant($"type {canvas} {x},{y}"));
+            screen = app.Do(FormattableString.Invariant($"type {canvas} {x + 4.8f * perCm},{y + 3.6f * perCm}"));
+            Assert.Contains("1.Line:  6.000 cm", screen);
+            app.Do("tap", "Exit");
+            app.Do("back");
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+
         [Fact]
         public Task RecordMarkedAsFinishedLeavesToDoAndWithdrawBringsItBack() => ExamsTests.AsDoctor(async app =>
         {

@@ -114,6 +114,7 @@ namespace Stubs.Host.Mobile
             };
             // The hold-to-talk button gets the recorder stand-in (HoldToTalkButtonRenderer's part).
             TextScreen.Views[typeof(Alsaren.vCloud.Mobile.View.Controls.Chat.HoldToTalkButton)] = HoldToTalk.Render;
+            TextScreen.Views[typeof(SkiaSharp.Views.Forms.SKCanvasView)] = CanvasTouch.Render;
             dataFolder = Path.GetFullPath(dataFolder);
             AppManager.FenritorFolder = Path.Combine(dataFolder, AppManager.FenritorFolderName);
             AppManager.DirectoryDcimFolder = Path.Combine(dataFolder, "DCIM");

@@ -158,6 +158,15 @@ namespace Stubs.Host
             var chain = Chain(Under).Concat(Popups).ToList();
             foreach (var page in chain)
                 page.IsPlatformEnabled = true;
+            // Each view on them has its renderer, and the pages the phone screen's size (1080 x 1920 at density 1), so
+            // their layouts give the views theirs.
+            foreach (var page in chain)
+            {
+                foreach (var visual in Descendants(page).OfType<VisualElement>())
+                    visual.IsPlatformEnabled = true;
+                if (page.Width <= 0)
+                    page.Layout(new Rectangle(0, 0, 1080, 1920));
+            }
             if (Application.Current?.MainPage is Page main)
                 main.IsPlatformEnabled = true;
             foreach (var gone in shown.Where(p => !chain.Contains(p)).Reverse())
@@ -167,6 +176,9 @@ namespace Stubs.Host
             foreach (var come in chain.Where(p => !before.Contains(p)))
                 come.SendAppearing();
         }
+
+        static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         string Build()
         {

@@ -1,13 +1,14 @@
 // stubs/Server — stand-in for the vCloud server: the Exams tab's requests (the record list with its filters and pages,
 // a record, its patient data and images, finishing and restoring a record, sharing it, image comments, quality
 // control), answered from the records of StartData. Each record image is a VID file (project's Vid2 classes, a picture
-// drawn with SkiaSharp) put into the stand-in storage over HTTP when the handlers are registered.
+// drawn with SkiaSharp and its measuring area) put into the stand-in storage over HTTP when the handlers are registered.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Common.Vid2;
+using Alsaren.vCloud.Common.Vid2.Visuals;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.Remedical;
@@ -193,7 +194,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                         {
                             var application = new AlsarenApplication(image.Application, image.Application, image.Application, "General", false);
                             vid.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, application, 30));
-                            for (var i = 0; i < frames.Count; i++) vid.AddImage(new AlsarenImage(i, 320, 240, frames[i]));
+                            for (var i = 0; i < frames.Count; i++) vid.AddImage(Frame(i, frames[i]));
                         }
 
                         http.Send(new HttpRequestMessage(HttpMethod.Put, url) { Content = new ByteArrayContent(System.IO.File.ReadAllBytes(file)) });
@@ -202,6 +203,16 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     }
                 }
             }
+        }
+
+        // A frame as a terminal stores it: the picture and its 2D visual, whose area is 16 cm wide and 12 cm deep.
+        private static AlsarenImage Frame(int index, byte[] picture)
+        {
+            var image = new AlsarenImage(index, 320, 240, picture);
+            var visual = new Alsaren2DVisual { DisplayMode = AlsarenDisplayMode.Normal };
+            visual.LogicalCoordinates.Add(AlsarenVisualAreaType.Base, new AlsarenLogicalCoordinate(false, false, new AlsarenRect(0, 0, 16, 12), AlsarenUnit.cm, AlsarenUnit.cm));
+            image.Visuals.Add(visual);
+            return image;
         }
 
         // A grey fan with the patient's name and the application: a JPEG of 320 x 240.

@@ -902,13 +902,14 @@ namespace Alsaren.vCloud.Protocol.Infrastructures
         ActivityVideo,
         Calc,
         Cine,
-        DigitalImage,
-        Passive,
         Picture,
         Raw,
         RawImage,
         Video,
         VideoId,
+        // A terminal's single image and its clip, as ExamData names them (measurable, the clip a movie).
+        DigitalImage = Image,
+        Passive = Cine,
     }
 
     public enum VideoImportance

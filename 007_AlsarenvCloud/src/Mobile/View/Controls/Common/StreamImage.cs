@@ -1,5 +1,6 @@
 using System;
 using Alsaren.IUS.Common.Log;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Vid2;
@@ -20,9 +21,19 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         public bool IsHidden { get => (bool)GetValue(IsHiddenProperty); set => SetValue(IsHiddenProperty, value); }
 
         /// <summary>
-        /// A frame can be drawn on once one is shown and the view has a size.
+        /// The platform renderer's answer: once a frame is shown, the draw manager's image rectangle follows the view's
+        /// size (in pixels), and the draw manager says whether the frame can be drawn on.
         /// </summary>
-        public bool GetCanDrawStatus() => Source != null && Width > 0 && Height > 0;
+        public bool GetCanDrawStatus()
+        {
+            if (Source == null)
+                return false;
+            var drawManager = AppManager.Instance.GetManager<IDrawManager>();
+            var scale = AppManager.Instance.GetManager<IPlatformManager>().Scale;
+            drawManager.ReAssignImageRect(PlayIndex, (int)(Height * scale), (int)(Width * scale));
+            drawManager.OnRefresh();
+            return drawManager.CanDraw;
+        }
 
         private void LoadFrame()
         {

@@ -8,14 +8,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
     /// The measure buttons of the image display (written for issue 6 from FeaturesViewModel and Mobile's
-    /// MeasureButtonsView): a straight line or a traced area is drawn through IDrawManager; undo / clear remove
-    /// measure shapes; save asks the owner to save the drawn frame; exit leaves measuring.
+    /// MeasureButtonsView): a straight line or a traced area is drawn through its DrawingViewModel, which lists the
+    /// measures (MeasureInfosView); undo / clear remove measure shapes; save asks the owner to save the drawn frame;
+    /// exit leaves measuring.
     /// </summary>
     public class MeasureViewModel : ImageBaseViewModel<IDrawingShape>
     {
         private bool _isLineSelected;
         private bool _isAreaSelected;
-        private int _shapeIndex;
+        private bool _isMeasuring;
 
         public MeasureViewModel()
         {
@@ -25,8 +26,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             ClearCommand = new ButtonCommand(o => DrawManager.UndoAll<IDrawingShape>(), "Clear");
             SaveCommand = new ButtonCommand(o => SaveSelected?.Invoke(this, EventArgs.Empty), "Save");
             ExitCommand = new ButtonCommand(o => Exit(), "Exit");
-            DrawManager.NextSameShapeStarted += OnNextSameShapeStarted;
         }
+
+        /// <summary>The measures drawn on the image, and the next one of a kind once one is finished.</summary>
+        public ImageDrawingViewModel DrawingViewModel { get; } = new ImageDrawingViewModel();
 
         /// <summary>The user leaves measuring.</summary>
         public event EventHandler ExitMeasure;
@@ -53,9 +56,16 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             set { if (_isAreaSelected != value) { _isAreaSelected = value; OnPropertyChanged(() => IsAreaSelected); } }
         }
 
+        public bool IsMeasuring
+        {
+            get => _isMeasuring;
+            set { if (_isMeasuring != value) { _isMeasuring = value; OnPropertyChanged(() => IsMeasuring); } }
+        }
+
         /// <summary>Measuring starts: a straight line is the first tool.</summary>
         public void OnMeasure()
         {
+            IsMeasuring = true;
             Select(typeof(StraightLine));
         }
 
@@ -66,21 +76,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             StartNewDrawingShape(shapeType);
         }
 
-        private void OnNextSameShapeStarted(object sender, Type shapeType)
-        {
-            if (shapeType == typeof(StraightLine) || shapeType == typeof(TraceArea))
-            {
-                StartNewDrawingShape(shapeType);
-            }
-        }
-
         protected override void CreateShape(Type type)
         {
-            _shapeIndex = DrawManager.Shapes.OfType<IDrawingShape>().Count() + 1;
-            ISimpleShape shape = type == typeof(TraceArea)
-                ? (ISimpleShape)new TraceArea(_shapeIndex, DrawManager.DrawingRect)
-                : new StraightLine(_shapeIndex, DrawManager.DrawingRect);
-            DrawManager.SetCurrentShape(shape);
+            DrawingViewModel.StartNewDrawingShape(type);
         }
 
         private void Exit()
@@ -88,12 +86,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             DrawManager.ClearCurrentShape<IDrawingShape>();
             IsLineSelected = false;
             IsAreaSelected = false;
+            IsMeasuring = false;
             ExitMeasure?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void DoDispose()
         {
-            DrawManager.NextSameShapeStarted -= OnNextSameShapeStarted;
+            DrawingViewModel.Dispose();
             base.DoDispose();
         }
     }
