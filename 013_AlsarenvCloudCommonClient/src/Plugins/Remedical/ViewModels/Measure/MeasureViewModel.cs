@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
