@@ -1082,9 +1082,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         protected override void DoDispose()
         {
-            // Row handlers are detached first, then the child view models are disposed and the
-            // manager events are removed.
-            foreach (var item in ExamRecords)
+            // Row handlers are detached first (from a copy of the rows: a search that ends meanwhile refills them off
+            // the dispatcher), then the child view models are disposed and the manager events are removed.
+            foreach (var item in ExamRecords.ToList())
             {
                 UnRegisterEventForSelectedRecord(item);
             }
