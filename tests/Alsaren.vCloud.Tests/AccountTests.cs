@@ -15,7 +15,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 13: the account's jobs through the Mobile app's login page, Me tab and managers against the stand-in
+    /// The account's jobs through the Mobile app's login page, Me tab and managers against the stand-in
     /// server: register, recover a password, the Me page's name, my info, change password, duplicate log-in.
     /// </summary>
     [Collection("Forms")]

@@ -13,7 +13,7 @@ using static Alsaren.vCloud.Tests.CommunityTests;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 14, calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
+    /// Calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
     /// request to a logged-off account, which it finds at its next log-in; deleting a friend.
     /// </summary>
     [Collection("Forms")]

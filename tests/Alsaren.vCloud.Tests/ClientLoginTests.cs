@@ -19,7 +19,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 6: the Mobile app, started as the host starts it, logs in through ILoginManager to the stand-in server with
+    /// The Mobile app, started as the host starts it, logs in through ILoginManager to the stand-in server with
     /// an account the server holds, and logs off again.
     /// </summary>
     [Collection("Forms")]

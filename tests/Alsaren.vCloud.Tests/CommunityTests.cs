@@ -15,7 +15,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 14: chat, contacts, friends, groups and calls, through the Mobile app's pages against the stand-in server.
+    /// Chat, contacts, friends, groups and calls, through the Mobile app's pages against the stand-in server.
     /// </summary>
     [Collection("Forms")]
     public class CommunityTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 15: a record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
+    /// A record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
     /// 320 x 240 whose area the stand-in server makes 16 cm wide), and finishing it from its row's menu.
     /// </summary>
     [Collection("Forms")]

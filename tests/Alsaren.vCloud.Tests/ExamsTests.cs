@@ -9,7 +9,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 15: doctor's Exams tab against the stand-in server's records of term-01 (start-data.json), their images in
+    /// Doctor's Exams tab against the stand-in server's records of term-01 (start-data.json), their images in
     /// the stand-in storage, the report template of reports.json and the embedded diagnosis terms.
     /// </summary>
     [Collection("Forms")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 16: a terminal's live video (its stream reached by the phone's player), remote control of a terminal on
+    /// A terminal's live video (its stream reached by the phone's player), remote control of a terminal on
     /// after-sales, and a live message in a chat, on the Mobile app as the host starts it.
     /// </summary>
     [Collection("Forms")]

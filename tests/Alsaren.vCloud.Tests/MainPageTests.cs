@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
-    /// <summary>Issue 11: the main page after a log-in, Home, a restart, the upgrade check.</summary>
+    /// <summary>The main page after a log-in, Home, a restart, the upgrade check.</summary>
     [Collection("Forms")]
     public class MainPageTests
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 16: the account's ultrasound terminals (Me > Ultrasound machines), their live video, assigning one by its
+    /// The account's ultrasound terminals (Me > Ultrasound machines), their live video, assigning one by its
     /// code, after-sales and scanning codes, on the Mobile app as the host starts it.
     /// </summary>
     [Collection("Forms")]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
-    /// <summary>Issue 12: the texts and resources the screens load (the language file, the regions, the images).</summary>
+    /// <summary>The texts and resources the screens load (the language file, the regions, the images).</summary>
     [Collection("Forms")]
     public class TextsTests
     {

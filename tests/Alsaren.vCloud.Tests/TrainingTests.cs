@@ -14,7 +14,7 @@ using Xunit;
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Issue 17: the Training tab of the Mobile app against the stand-in server's courses (start-data.json, all taught
+    /// The Training tab of the Mobile app against the stand-in server's courses (start-data.json, all taught
     /// by doctor), the nurse's sign-ups, and videos and orders (training-data.json).
     /// </summary>
     [Collection("Forms")]

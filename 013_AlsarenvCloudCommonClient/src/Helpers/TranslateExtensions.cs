@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 namespace Alsaren.IUS.Common.Utilities
 {
     /// <summary>
-    /// String forms of TranslateHelper that 013 calls as extensions (written for issue 6): Translate looks the key up
+    /// String forms of TranslateHelper that 013 calls as extensions: Translate looks the key up
     /// in the current language; GetKeyByValue turns a text this extension translated back into its key (texts it never
     /// produced are returned as they are, i.e. taken as keys already).
     /// </summary>

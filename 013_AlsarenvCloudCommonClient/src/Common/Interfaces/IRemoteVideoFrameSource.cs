@@ -5,7 +5,7 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 {
     /// <summary>
     /// A live play manager that also hands out the frames of remote RTC members, one event for all of them (the
-    /// older ILivePlayManager had this event; 013's does not). Written for issue 6: 007S's RemoteVideo / TerminalVideo
+    /// older ILivePlayManager had this event; 013's does not). 007S's RemoteVideo / TerminalVideo
     /// tiles read frames from it when the platform's ILivePlayManager implements it, and show nothing otherwise.
     /// </summary>
     public interface IRemoteVideoFrameSource

@@ -5,7 +5,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Managers.DataStatistics
 {
     /// <summary>
-    /// The statistics filter DataStatisticsManager keeps (written for issue 6): the assigned-terminals filter
+    /// The statistics filter DataStatisticsManager keeps: the assigned-terminals filter
     /// (organizations, terminals, time range, paging) plus the granularity of the statistics.
     /// </summary>
     internal class DataStatisticsFilter : AssignedTerminalsFilter, IDataStatisticsFilter

@@ -5,7 +5,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
-    /// Older names of manager calls that the taken 007S view models still use (written for issue 6; the managers
+    /// Older names of manager calls that the taken 007S view models still use (the managers
     /// themselves keep 013's names).
     /// </summary>
     public static class ManagerCompatibilityExtensions

@@ -2,7 +2,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
     /// One quality-control review of an exam image as ExamRecordManager builds it from the server's QC data (written
-    /// for issue 6 from that use): who reviewed, when, the opinion, the overall score and the five item scores in the
+    /// from that use): who reviewed, when, the opinion, the overall score and the five item scores in the
     /// server's fixed order (sharpness, marker, body mark, center image, positive lesion measurement).
     /// </summary>
     public class QCRecord

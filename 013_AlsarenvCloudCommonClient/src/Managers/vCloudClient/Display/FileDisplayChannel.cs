@@ -16,7 +16,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
 {
     /// <summary>
-    /// The images of one exam data item, read from its stored vid file (written for issue 6; Remedical.cs creates
+    /// The images of one exam data item, read from its stored vid file (Remedical.cs creates
     /// UFileDisplayChannel or AlsarenDisplayChannel). The file of the best quality the exam lists (High, else the first)
     /// is fetched once through DownloadHelper into the cache folder, named by its token, and then opened with
     /// AlsarenImageData; a file already in the cache is opened without downloading. Image requests before the file is

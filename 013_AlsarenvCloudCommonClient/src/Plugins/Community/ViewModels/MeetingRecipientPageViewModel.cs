@@ -15,7 +15,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
-    /// Modal page for an incoming meeting (consultation) call (written for issue 6 from its caller, MainPageViewModel,
+    /// Modal page for an incoming meeting (consultation) call (written from its caller, MainPageViewModel,
     /// which opens it on IMeetingLiveManager's start-meeting notice and accepts instant calls at once): Accept joins
     /// the meeting through MeetingRecipient.AcceptMeeting, Reject declines it; the page closes when the caller cancels.
     /// </summary>

@@ -3,7 +3,7 @@ using Alsaren.IUS.Common.Client.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 {
     /// <summary>
-    /// Download state shown on the remedical tab (written for issue 6; RemedicalTabViewModel only creates it):
+    /// Download state shown on the remedical tab (RemedicalTabViewModel only creates it):
     /// whether a download runs, its progress in percent and a text.
     /// </summary>
     public class DownloadStatusViewModel : ViewModel

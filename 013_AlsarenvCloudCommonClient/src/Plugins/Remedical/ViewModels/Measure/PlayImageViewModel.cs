@@ -4,7 +4,7 @@ using Alsaren.IUS.Common.Client.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
-    /// Playback state of a multi-frame image as the measure / comment features see it (written for issue 6 from
+    /// Playback state of a multi-frame image as the measure / comment features see it (written from
     /// FeaturesViewModel): the frame shown (PlayIndex, -1 when none), whether it plays, and play / pause commands.
     /// The display that owns the frames sets FrameCount and advances PlayIndex.
     /// </summary>
