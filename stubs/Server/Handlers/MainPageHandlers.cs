@@ -48,16 +48,20 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 : new GetAuthorizationResult { Authorization = Sign(request.FileName) });
 
             var home = JsonConvert.DeserializeObject<MainPageData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Handlers", "main-page.json")));
-            var banners = new Lazy<List<BannerInfoMessage>>(() => home.Banners.Select(b => new BannerInfoMessage
-            {
-                Id = b.Id, Name = b.Name, Sort = b.Sort, CreateTime = DateTime.UtcNow, BindingId = string.Empty,
-                ImageToken = Store(storageUrl, "frontpage_" + b.Id + ".png", Picture(b)),
-            }).ToList());
+            // The pictures are stored once; each answer gets messages of its own (sending a message fills it in place).
+            var bannerTokens = new Lazy<List<string>>(() => home.Banners.Select(b => Store(storageUrl, "frontpage_" + b.Id + ".png", Picture(b))).ToList());
             var publicityToken = new Lazy<string>(() => home.PublicityPicture == null ? string.Empty
                 : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture)));
             handlers.Register<GetUpgradeInfoRequest>((request, leaf) => UpgradeInfo(data, request, storageUrl));
             handlers.Register<GetVersionDescriptionRequest>((request, leaf) => VersionDescription(data, request));
-            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult { Banners = banners.Value });
+            handlers.Register<FindBannersRequest>((request, leaf) => new FindBannersResult
+            {
+                Banners = home.Banners.Select((b, i) => new BannerInfoMessage
+                {
+                    Id = b.Id, Name = b.Name, Sort = b.Sort, CreateTime = DateTime.UtcNow, BindingId = string.Empty,
+                    ImageToken = bannerTokens.Value[i],
+                }).ToList(),
+            });
             handlers.Register<FindHomePagePublicityInfoRequest>((request, leaf) => new HomePagePublicityInfoMessage
             {
                 ImageToken = publicityToken.Value, Text1 = data.Publicity?.Text1, Text2 = data.Publicity?.Text2,
