@@ -105,7 +105,7 @@ namespace Alsaren.vCloud.Stubs.Server
             }
             catch (Exception ex)
             {
-                Logger.WriteLineError($"Stand-in server: handler of tag {e.Message.Tag} failed: {ex}");
+                Console.WriteLine($"handler of tag {e.Message.Tag} failed: {ex}");
             }
         }
 
