@@ -1,8 +1,11 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
 using Alsaren.vCloud.Protocol.Messages.Client;
@@ -10,6 +13,8 @@ using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.Login;
 using Alsaren.vCloud.Protocol.Messages.Login;
+using Alsaren.vCloud.Stubs.Server;
+using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -43,11 +48,15 @@ namespace Alsaren.vCloud.Tests
 
             readonly string name, password;
 
-            public SecondPhone(MobileApp app, string name, string password)
+            public SecondPhone(MobileApp app, string name, string password) : this(app.Server, name, password)
+            {
+            }
+
+            public SecondPhone(StandInServer server, string name, string password)
             {
                 this.name = name;
                 this.password = password;
-                Leaf = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", app.Server.Port));
+                Leaf = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", server.Port));
                 Leaf.MessageArrived += (sender, e) => Pushed?.Invoke(this, e);
                 Login = LoginResult2.Convert(Raw(new ClientLoginRequest2 { Name = name, Password = password, Source = LoginSource.MobileDevice }));
                 Assert.Equal(LoginStatus.Success, Login.Status);
@@ -146,6 +155,35 @@ namespace Alsaren.vCloud.Tests
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
                 app.Data.FindById("acc-radiologist").Friends.Clear();
             });
+        }
+
+        /// <summary>Two phones log in at once to a server of their own and ask for the Home banners together, as their
+        /// main pages do: each gets them (the server's first answers of them go out at the same time), and one's friend
+        /// request is pushed to the other.</summary>
+        [Fact]
+        public async Task TwoPhonesLoggedInAtOnceBothGetTheBannersAndOnesFriendRequestReachesTheOther()
+        {
+            using var server = new StandInServer();
+            server.Start(0);
+            LoginHandlers.Register(server, StartData.Load(Path.Combine(AppContext.BaseDirectory, "Handlers", "start-data.json")), MobileApp.Current.Storage.Url);
+            var phones = await Task.WhenAll(Task.Run(() => new SecondPhone(server, "doctor", "doctor123")),
+                Task.Run(() => new SecondPhone(server, "radiologist", "radio123")));
+            using var doctor = phones[0];
+            using var radiologist = phones[1];
+
+            var banners = await Task.WhenAll(phones.SelectMany(phone => Enumerable.Repeat(phone, 2)).Select(phone =>
+            {
+                var frontPage = new FrontPage();
+                frontPage.Initialize(phone.Login.AccountId, phone.Leaf);
+                return frontPage.GetAllBannersAsync();
+            }));
+            Assert.All(banners, list => Assert.Equal(2, list?.Count));
+
+            var applied = radiologist.NextAsync(ApplyFriendNotification.Convert);
+            var sent = doctor.Send(new ApplyFriendRequest { Type = ApplyType.UserAddress, SenderId = "acc-doctor", TargetId = "acc-radiologist" },
+                ResultMessage.Convert);
+            Assert.True(sent == CCR.OK);
+            Assert.Equal("acc-doctor", (await applied).SenderId);
         }
 
         [Fact]
