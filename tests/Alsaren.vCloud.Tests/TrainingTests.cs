@@ -1,7 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
@@ -70,19 +71,22 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
-        public Task NurseEntersAStartedCoursesLiveClass() => AsNurse(async app =>
+        public Task NurseEntersAStartedCoursesLiveClassAndRaisesAHand() => AsNurse(async app =>
         {
-            var studentLive = app.Manager<ITrainingManager>().StudentLive;
+            var course = app.Data.Courses.Single(c => c.Id == "course-02");
             app.Do("tap", "Thyroid nodules live");
             Assert.Contains("=== CourseLivePage ===", app.Do("tap", "button: Enter course"));
-            for (var i = 0; i < 100 && studentLive.CurrentCourse == null; i++)
-                await Task.Delay(50);
-
-            Assert.Equal("course-02", studentLive.CurrentCourse.Id);
-            Assert.Equal("rtmp://live.vcloud.example/live/chan-02", studentLive.Screen.LiveUrl);
-            Assert.True(studentLive.Screen.IsLive); // the player stand-in plays the screen channel
+            var page = TerminalsTests.Shown<StudentCourseLivePageViewModel>(app);
+            TerminalsTests.Until(app, () => page.BigLiveViewModel?.LiveStatus == LiveStatus.Connected);
+            Assert.Equal(LiveStatus.Connected, page.BigLiveViewModel.LiveStatus); // the player reached the course's stream
             Assert.Contains(TrainingHandlers.Of(app.Data).Browses, b => b.UserId == "acc-nurse" && b.ItemId == "course-02");
+
+            Assert.Contains("button: Hang up", app.Do("tap", "button: Raise hand"));
+            Assert.Contains("acc-nurse", course.RaisedHandIds); // the teacher's in the course's conversation
+            app.Do("tap", "button: Hang up");
+            Assert.Empty(course.RaisedHandIds);
             app.Do("back");
+            await Task.CompletedTask;
         });
 
         [Fact]

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -46,10 +47,17 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
 
     public static class CommunityHandlers
     {
+        static readonly ConditionalWeakTable<StartData, ConcurrentDictionary<string, ChatTableData>> tables =
+            new ConditionalWeakTable<StartData, ConcurrentDictionary<string, ChatTableData>>();
+
+        /// <summary>The chat tables (one-to-one tables and groups, by id) that the handlers of <paramref name="data"/> keep.</summary>
+        public static ConcurrentDictionary<string, ChatTableData> ChatTablesOf(StartData data) =>
+            tables.GetValue(data, d => new ConcurrentDictionary<string, ChatTableData>());
+
         public static void Register(StandInServer server, StartData data)
         {
             var handlers = server.Handlers;
-            var chatTables = new ConcurrentDictionary<string, ChatTableData>();
+            var chatTables = ChatTablesOf(data);
             var messages = new List<ChatMessageData>();
             var applies = new ConcurrentDictionary<string, ApplyData>();
             // A group is a group chat table whose id is the group's id.

@@ -1,7 +1,7 @@
 // stubs/Server — stand-in for the vCloud server: the account's ultrasound terminals (assign one by its unique code,
 // find, rename/recover, remove) and their live video (enter and exit a terminal's live stream), from StartData. The
-// terminals' streams come from a stream server of their own: a listener on a free loopback port that the live
-// addresses handed out point at (its frames are raw: nothing to decode).
+// live streams (the terminals', the courses') come from the server's stream stand-in: a listener on a free loopback
+// port that the live addresses handed out point at (its frames are raw: nothing to decode).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -25,11 +26,18 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
     {
         /// <summary>Terminal id → account ids watching its live video now.</summary>
         static readonly ConcurrentDictionary<string, HashSet<string>> watchers = new ConcurrentDictionary<string, HashSet<string>>();
+        static readonly ConditionalWeakTable<StandInServer, IPEndPoint> streamServers = new ConditionalWeakTable<StandInServer, IPEndPoint>();
+
+        /// <summary>A live address of the data (rtmp://127.0.0.1/live/NAME) as the server's stream stand-in serves it.</summary>
+        public static string StreamUrl(StandInServer server, string liveUrl)
+        {
+            var streams = streamServers.GetValue(server, s => StartStreamServer());
+            return new UriBuilder(liveUrl) { Host = streams.Address.ToString(), Port = streams.Port }.Uri.ToString();
+        }
 
         public static void Register(StandInServer server, StartData data)
         {
             var handlers = server.Handlers;
-            var streams = StartStreamServer();
             handlers.Register<AssignUserTerminalByUniqueIdRequest2>((request, leaf) =>
             {
                 var account = LoginHandlers.AccountOf(data, request);
@@ -136,7 +144,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 return new EnterTerminalLiveResult
                 {
                     State = LiveStates.Success, IsMergeChannel = true, TerminalLiveEnabled = true,
-                    TerminalUrl = new UriBuilder(terminal.LiveUrl) { Host = streams.Address.ToString(), Port = streams.Port }.Uri.ToString(),
+                    TerminalUrl = StreamUrl(server, terminal.LiveUrl),
                     TerminalWidth = 1280, TerminalHeight = 720, CameraUrl = string.Empty, LiveProtocol = LiveProtocol.RTMP,
                     TerminalLiveStatus = LiveStates.Success,
                 };

@@ -1,7 +1,8 @@
 // stubs/Server — stand-in for the vCloud server: training. Courses (StartData.Courses) listed by the request's filters
-// and the account's sign-ups, sign-up and its cancelling, a course by id with its channel; video categories and videos
-// (Handlers/training-data.json); orders for paid courses and videos, which stay unpaid: no payment provider answers
-// here, only a caller of TrainingState.Pay (a test) marks one paid; the course agreement's address; browse records.
+// and the account's sign-ups, sign-up and its cancelling, a course by id with its channel and conversation, raised
+// hands in its live class; video categories and videos (Handlers/training-data.json); orders for paid courses and
+// videos, which stay unpaid: no payment provider answers here, only a caller of TrainingState.Pay (a test) marks one
+// paid; the course agreement's address; browse records.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,6 +14,7 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Alsaren.vCloud.Protocol.Messages.Client;
+using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Client.OrderForm;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
 using Alsaren.vCloud.Protocol.Messages.Client.Training.Video;
@@ -42,7 +44,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     && (string.IsNullOrEmpty(request.KeyWord) || c.Name.IndexOf(request.KeyWord, StringComparison.OrdinalIgnoreCase) >= 0));
                 return new GetCoursesSuccess3
                 {
-                    Courses = Page(courses, request.PageIndex, request.PageSize).Select(c => Course(data, c, account.Id)).ToList(),
+                    Courses = Page(courses, request.PageIndex, request.PageSize).Select(c => Course(server, data, c, account.Id)).ToList(),
                 };
             });
             handlers.Register<FindCourseByIdRequest1>((request, leaf) =>
@@ -50,7 +52,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 var account = LoginHandlers.AccountOf(data, request);
                 var course = data.Courses.FirstOrDefault(c => c.Id == request.CourseId);
                 if (account == null) return CCR.SessionUnauthenticated;
-                return course == null ? (Message)CCR.ApplyFailed : new FindCourseByIdResult1 { Course = Course(data, course, account.Id) };
+                return course == null ? (Message)CCR.ApplyFailed : new FindCourseByIdResult1 { Course = Course(server, data, course, account.Id) };
             });
             handlers.Register<SignUpCourseRequest>((request, leaf) => ChangeSignUp(data, request, request.CourseId, (account, course) =>
             {
@@ -133,6 +135,44 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     PaymentState = order.State,
                 };
             });
+            // A student raises a hand to the teacher of a started course, both in the course's conversation; the teacher
+            // hears of it. Hanging up lowers it (the teacher's lowers every hand).
+            handlers.Register<StartTrainningChatRequest>((request, leaf) =>
+            {
+                var account = LoginHandlers.AccountOf(data, request);
+                if (account == null) return CCR.SessionUnauthenticated;
+                var course = data.Courses.FirstOrDefault(c => c.Id == request.RoomId && c.State == CourseState.Started);
+                if (course == null) return new TrainningLiveChatResult { State = LiveStates.RoomNotExisting };
+                var members = Conversation(data, course).MemberIds;
+                if (!members.Contains(account.Id) || !members.Contains(request.RecipientId)) return new TrainningLiveChatResult { State = LiveStates.Refuse };
+                lock (course) course.RaisedHandIds.Add(account.Id);
+                Console.WriteLine($"course {course.Name}: {account.Name} raises a hand to {data.FindById(request.RecipientId)?.Name}");
+                CommunityHandlers.Push(server, data, request.RecipientId, () => new StartTrainningChatNotification
+                {
+                    RoomId = course.Id, InitiatorId = account.Id, InitiatorName = request.InitiatorName, Mode = request.Mode,
+                    TrainningRoleTypeInChatting = request.TrainningRoleType, RecipientTypeInChatting = request.TrainningRecipientRoleType,
+                });
+                return new TrainningLiveChatResult { State = LiveStates.Success };
+            });
+            handlers.Register<TrainningChatHangupRequest>((request, leaf) =>
+            {
+                var course = data.Courses.FirstOrDefault(c => c.Id == request.RoomId);
+                if (course == null) return new TrainningLiveChatResult { State = LiveStates.RoomNotExisting };
+                List<string> lowered;
+                lock (course)
+                {
+                    lowered = request.MemberToLeave == course.TeacherId ? course.RaisedHandIds.ToList()
+                        : course.RaisedHandIds.Where(id => id == request.MemberToLeave).ToList();
+                    course.RaisedHandIds.ExceptWith(lowered);
+                }
+                foreach (var id in lowered)
+                {
+                    Console.WriteLine($"course {course.Name}: {data.FindById(id)?.Name} lowers the hand");
+                    var other = id == request.MemberToLeave ? course.TeacherId : id;
+                    CommunityHandlers.Push(server, data, other, () => new TrainningChatHangupNotification { RoomId = course.Id, UserId = request.MemberToLeave });
+                }
+                return new TrainningLiveChatResult { State = LiveStates.Success };
+            });
             handlers.Register<GetAgreementUrlRequest>((request, leaf) => new GetAgreementUrlResult
             {
                 Url = storageUrl + "agreements/" + request.AgreementType + "-" + (request.Language ?? "en") + ".html",
@@ -179,7 +219,16 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         private static IEnumerable<T> Page<T>(IEnumerable<T> items, int pageIndex, int pageSize) =>
             pageSize > 0 ? items.Skip(pageIndex * pageSize).Take(pageSize) : items;
 
-        private static CourseMessage3 Course(StartData data, CourseData c, string viewerId)
+        // A course's conversation: a group chat table of its teacher and students, kept with the community's tables.
+        private static ChatTableData Conversation(StartData data, CourseData c)
+        {
+            var table = CommunityHandlers.ChatTablesOf(data).GetOrAdd(c.Id + "-chat",
+                id => new ChatTableData { Id = id, Name = c.Name, MasterId = c.TeacherId, IsGroup = true });
+            table.MemberIds = new[] { c.TeacherId }.Concat(c.StudentIds).ToList();
+            return table;
+        }
+
+        private static CourseMessage3 Course(StandInServer server, StartData data, CourseData c, string viewerId)
         {
             var teacher = data.FindById(c.TeacherId);
             return new CourseMessage3
@@ -189,13 +238,14 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 ApplyState = ApplyState.Passed, TeacherState = c.State == CourseState.Started ? TeacherState.OnLine : TeacherState.NotEnter,
                 CourseAvailability = c.Availability, Price = c.Price, CurrencyType = c.CurrencyType, CredentialCode = c.CredentialCode,
                 IsPaid = c.PaidUserIds.Contains(viewerId), MyCourseRole = c.StudentIds.Contains(viewerId) ? CourseRole.Student : CourseRole.None,
-                ConversationId = string.Empty, CourseNotice = string.Empty, LiveDataSourceType = LiveDataSourceType.VideoInputDevice,
+                ConversationId = Conversation(data, c).Id, CourseNotice = string.Empty, LiveDataSourceType = LiveDataSourceType.VideoInputDevice,
                 TeacherMessage = new TeacherMessage { TeacherId = c.TeacherId, TeacherName = teacher?.FullName, NickName = teacher?.NickName,
                     FullName = teacher?.FullName },
                 StudentIds = c.StudentIds.ToList(),
                 ChannelDatas = c.Channel == null ? new List<ChannelMessage>() : new List<ChannelMessage>
                 {
-                    new ChannelMessage { Id = c.Channel.Id, UpLoadUrl = c.Channel.UpLoadUrl, DownLoadUrl = c.Channel.DownLoadUrl,
+                    new ChannelMessage { Id = c.Channel.Id, UpLoadUrl = TerminalHandlers.StreamUrl(server, c.Channel.UpLoadUrl),
+                        DownLoadUrl = TerminalHandlers.StreamUrl(server, c.Channel.DownLoadUrl),
                         Description = ChannelDescription.DeskChannel, IsActive = c.State == CourseState.Started },
                 },
                 AssistantIds = new List<string>(), GuestIds = new List<string>(), MeetingMemberIds = new List<string>(),
@@ -259,6 +309,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         /// <summary>The accounts signed up for the course.</summary>
         public List<string> StudentIds { get; set; } = new List<string>();
         public List<string> PaidUserIds { get; set; } = new List<string>();
+        /// <summary>The students whose hand is raised in the live class.</summary>
+        [JsonIgnore] public HashSet<string> RaisedHandIds { get; } = new HashSet<string>();
     }
 
     public class ChannelData
