@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Tests
 {
     /// <summary>
     /// The Mobile app, started as the host starts it, logs in through ILoginManager to the stand-in server with
-    /// an account the server holds, and logs off again.
+    /// an account the server holds (a wrong password or an unknown account is refused), and logs off again.
     /// </summary>
     [Collection("Forms")]
     public class ClientLoginTests
@@ -29,6 +29,8 @@ namespace Alsaren.vCloud.Tests
         public async Task MobileClientLogsInThroughTheLoginManagerAndLogsOff()
         {
             var app = MobileApp.Current;
+            Assert.Equal(LoginStatus.WrongPassword, (await app.LogInAsync("doctor", "wrong")).LoginStatus);
+            Assert.Equal(LoginStatus.WrongAccount, (await app.LogInAsync("nobody", "doctor123")).LoginStatus);
             var result = await app.LogInAsync("doctor", "doctor123");
 
             Assert.Equal(LoginStatus.LoginSuccess, result.LoginStatus);

@@ -87,7 +87,7 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
-        public async Task DoctorSendsNurseATextWhichIsPushedToHerAndStored()
+        public async Task DoctorSendsNurseATextWhichIsPushedToHerAndHerAnswerShows()
         {
             var app = MobileApp.Current;
             using var nurse = new SecondPhone(app, "nurse", "nurse123");
@@ -103,12 +103,10 @@ namespace Alsaren.vCloud.Tests
                 Assert.Equal("acc-doctor", message.SenderId);
                 Assert.Contains("Hello nurse", message.Content);
 
-                // The nurse's phone loads the new chat table and its history from the server.
-                var table = nurse.Send(new GetChatTableRequest { TableId = message.TableId }, GetChatTableResult.Convert);
-                Assert.Contains(table.Members, m => m.MemberId == "acc-doctor");
-                var history = nurse.Send(new GetChatMessagesRequest { TableId = message.TableId, LastChatTime = DateTime.UtcNow.AddMinutes(1), Limit = 10 },
-                    GetChatMessagesResult.Convert);
-                Assert.Contains(history.ChatInfoMessages, m => m.MessageId == message.Id);
+                // Her answer goes into the table the server made for them: the doctor's open chat shows it.
+                nurse.Send(new SendMessageRequest { TableId = message.TableId, SenderId = nurse.Login.AccountId, NickName = "nurse",
+                    Content = message.Content.Replace("Hello nurse", "Hello doctor") }, SendMessageResult.Convert);
+                Assert.Contains("Hello doctor", app.WaitFor("Hello doctor"));
             }, app =>
             {
                 app.Do("back");

@@ -43,6 +43,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "switch: off"); // connect to term-01
             app.WaitFor("RemoteControl.png");
             Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
             var remote = TerminalsTests.Shown<RemoteServiceLiveViewModel>(app);
             // The terminal reports its panel: the keys the page's buttons look up.
             TerminalsTests.Until(app, () => remote.Modes.Any(m => m.Description == "M"));
@@ -59,7 +60,18 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task ALiveMessageInAChatOpensTheTerminalsVideoUntilItIsClosed() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
-            Assert.Contains("PlayLive.png", TerminalsTests.ShareRoom1WithMaria(app)); // the live message
+            // Shares term-01 into the chat with Maria: the chat's + > Live, the terminal picker's row.
+            app.Do("tap", "Community");
+            app.Do("tap", "button: Contacts");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "Send message");
+            app.Do("tap", "MoreFeature.png");
+            app.Do("tap", "Live\n");
+            app.WaitFor("Ultrasound room 1");
+            var chat = app.Do("tap", "Ultrasound room 1");
+            Assert.Contains("=== ChatTablePage ===", chat);
+            Assert.Contains("PlayLive.png", chat); // the live message with the terminal
+            Assert.Contains("Ultrasound room 1", chat);
             Assert.DoesNotContain("CloseVideo.png", app.Settle());
 
             app.Do("tap", "Tap to watch live");

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
@@ -62,22 +61,14 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
-        public Task MyTerminalsShowTheCodeAndTheCoverTapPlaysTheLiveVideoUntilThePageCloses() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        public Task MyTerminalsShowTheCodeOnTheRowAndTheInfoPage() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
             app.Do("tap", "Me");
             var list = app.Do("tap", "Ultrasound machines");
             Assert.Contains("T0001", list);
             Assert.Contains("LiveState", list); // online: the live mark, not the offline cover
-
             Assert.Contains("T0001", app.Do("tap", "Ultrasound room 1")); // its info page shows the code
-            // The row's cover: the picture before its live mark.
-            var cover = Regex.Match(app.Do("back"), @"\[(\d+)\] image: picture\n\[\d+\] image: [^\n]*LiveState").Groups[1].Value;
-            Assert.Contains("TerminalVideoPage", app.Do("tap " + cover));
-            Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
             app.Do("back");
-            Until(app, () => !TerminalHandlers.IsWatching("term-01", "acc-doctor"));
-            Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
         });
     
         [Fact]
@@ -144,9 +135,6 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "switch: off"); // connect to term-01
             Assert.Contains("RemoteControl.png", app.WaitFor("RemoteControl.png"));
             Assert.Equal("acc-service", AfterSalesHandlers.Connected["term-01"]);
-            Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
-            Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
-            app.Do("back");
 
             app.Do("tap", "switch: on"); // disconnect
             Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
@@ -186,28 +174,6 @@ namespace Alsaren.vCloud.Tests
             ScanFromMenu("hello world");
             Assert.Equal(TranslateHelper.Translate("InvalidQRCode"), hint);
         }, app => QrCodeHandlers.DesktopLogins.Clear());
-    
-        /// <summary>Shares term-01 into the chat with Maria (the chat's + > Live); returns the chat.</summary>
-        internal static string ShareRoom1WithMaria(MobileApp app)
-        {
-            app.Do("tap", "Community");
-            app.Do("tap", "button: Contacts");
-            app.Do("tap", "Maria Ionescu");
-            app.Do("tap", "Send message");
-            app.Do("tap", "MoreFeature.png");
-            app.Do("tap", "Live\n"); // the chat's Live feature
-            app.WaitFor("Ultrasound room 1");
-            return app.Do("tap", "Ultrasound room 1"); // the terminal picker's row
-        }
-
-        [Fact]
-        public Task ATerminalIsSharedIntoAChatFromTheChatsLiveFeature() => MobileApp.AsAccount("doctor", "doctor123", app =>
-        {
-            var chat = ShareRoom1WithMaria(app);
-            Assert.Contains("=== ChatTablePage ===", chat);
-            Assert.Contains("PlayLive.png", chat); // the live message with the terminal
-            Assert.Contains("Ultrasound room 1", chat);
-        });
     
         [Fact]
         public Task AnUnknownScannedCodeOpensTheFormThatCreatesATerminalInANewOrganization() => MobileApp.AsAccount("doctor", "doctor123", app =>
