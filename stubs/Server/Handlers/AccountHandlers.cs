@@ -1,6 +1,6 @@
 // stubs/Server — stand-in for the vCloud server: what the app loads for the logged-in account after login and on
-// its main tabs (account details with the licensed features that make the tabs, groups, contacts, system and
-// failed messages, storage and display servers), answered from StartData for the session's account.
+// its main tabs (account details with the licensed features that make the tabs, groups, contacts, failed
+// messages, storage and display servers), answered from StartData for the session's account.
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Transfer;
@@ -9,7 +9,6 @@ using Alsaren.vCloud.Protocol.Infrastructures.Storage;
 using Alsaren.vCloud.Protocol.Messages.Admin;
 using Alsaren.vCloud.Protocol.Messages.Client;
 using Alsaren.vCloud.Protocol.Messages.Client.Account;
-using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.Live;
 using Alsaren.vCloud.Protocol.Messages.Common;
@@ -36,10 +35,6 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             handlers.Register<FindScreenshotOrganizationRequest>((request, leaf) => new FindScreenshotOrganizationResult
             {
                 Organizations = new List<ScreenshotOrganizationMessage>(),
-            });
-            handlers.Register<GetSystemMessagesRequest>((request, leaf) => new GetSystemMessagesResult
-            {
-                SystemMessages = new List<SystemMessage>(),
             });
             handlers.Register<LoadFailedMessagesRequest>((request, leaf) => new LoadFailedMessagesResult
             {
