@@ -9,7 +9,8 @@ namespace Alsaren.vCloud.Tests
 {
     /// <summary>
     /// A record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
-    /// 320 x 240 whose area the stand-in server makes 16 cm wide), and finishing it from its row's menu.
+    /// 320 x 240 whose area the stand-in server makes 16 cm wide), finishing it from its row's menu, and a report
+    /// submitted with no image.
     /// </summary>
     [Collection("Forms")]
     public class ExamRecordTests
@@ -60,6 +61,24 @@ namespace Alsaren.vCloud.Tests
             Assert.DoesNotContain("Dumi", screen);
             Assert.Contains("Dumi", ExamsTests.Filter(app, "Todo.png"));
             await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task ReportWithNoImageAsksFirstAndCommitsOnlyOnYes() => ExamsTests.AsDoctor(async app =>
+        {
+            var reports = app.Manager<IvCloudClientManager>().Report;
+            var before = (await reports.NewGetReportsAsync("rec-001")).Count();
+            var menus = Regex.Matches(ExamsTests.Filter(app, "Todo.png"), @"\[(\d+)\] image: [^\n]*Images/Menu.png");
+            app.Do("tap " + menus[1].Groups[1].Value); // Pop's row (rec-001), the second newest
+            app.Do("tap", "button: Write report");
+            app.WaitFor("=== ReportDesignPage ===");
+
+            Assert.Contains("Continue without images?", app.Do("tap", "button: Submit"));
+            Assert.Contains("=== ReportDesignPage ===", app.Do("tap", "button: No"));
+            Assert.Equal(before, (await reports.NewGetReportsAsync("rec-001")).Count());
+            app.Do("tap", "button: Submit");
+            Assert.DoesNotContain("=== ReportDesignPage ===", app.Do("tap", "button: Yes"));
+            Assert.Equal(before + 1, (await reports.NewGetReportsAsync("rec-001")).Count());
         });
     }
 }

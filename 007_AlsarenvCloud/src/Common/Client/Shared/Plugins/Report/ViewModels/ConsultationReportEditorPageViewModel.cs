@@ -364,7 +364,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                     var elementValue = _reportInfo.ElementValues[ElementTag.ReportImages];
                     var isExist = elementValue != null;
 
-                    if (elementValue?.GetValue() is ImageListElementValue imageListElementValue)
+                    if (elementValue is ImageListElementValue imageListElementValue)
                     {
                         isExist = imageListElementValue.Value.Any();
                     }

@@ -527,7 +527,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                 {
                     var imagesEv = _reportInfo.ElementValues[ElementTag.ReportImages];
                     bool isExist = imagesEv != null;
-                    if (imagesEv?.GetValue() is ImageListElementValue imageList)
+                    if (imagesEv is ImageListElementValue imageList)
                     {
                         isExist = imageList.Value.Any();
                     }
