@@ -49,13 +49,21 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(content, DownloadHelper.GetFile(token).GetBytes());
         });
     
-        /// <summary>The login page's Terms of Use link (a span of its formatted text) opens the document page.</summary>
+        /// <summary>The login page's Terms of Use link (a span of its formatted text) opens the document page, whose web
+        /// view, after a log-in, loads the document from the home page domain the server named.</summary>
         [Fact]
-        public void TermsOfUseLinkOpensItsDocumentPage()
+        public async Task TermsOfUseLinkOpensItsDocumentFromTheHomePageDomain()
         {
             var app = MobileApp.Current;
+            app.LogInOnScreen("nurse", "nurse123");
+            await app.Manager<ILoginManager>().LogOffAsync();
             app.WaitFor("button: Log in");
-            Assert.Contains("=== UserDocumentPage ===", app.Do("tap", "link: Terms of Use"));
+            var page = app.Do("tap", "link: Terms of Use");
+            Assert.Contains("=== UserDocumentPage ===", page);
+            var address = System.Text.RegularExpressions.Regex.Match(page, @"web page: (\S+)").Groups[1].Value;
+            Assert.Equal(app.Storage.Url + "UsageProtocol", address);
+            using var web = new System.Net.Http.HttpClient();
+            Assert.Contains("<h1>Terms of Use</h1>", await web.GetStringAsync(address));
             Assert.Contains("button: Log in", app.Do("back"));
         }
     

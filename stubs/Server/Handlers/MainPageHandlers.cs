@@ -1,7 +1,8 @@
 // stubs/Server — stand-in for the vCloud server: what the Mobile app's main page asks for — the file storage that
 // uploads go to (the stand-in object storage, StorageServer) and the signature of each file put there; Home's banners
 // and publicity (Handlers/main-page.json: their pictures, drawn from their name and colour, are put in the storage when
-// first asked for; the publicity text is StartData's); the upgrade check (StartData.Upgrade: the version offered and
+// first asked for; the publicity text is StartData's); the Terms of Use and Privacy Policy pages (main-page.json, put
+// at the home page domain, the storage); the upgrade check (StartData.Upgrade: the version offered and
 // its description; the package, made up for that version, is put in the storage when first offered).
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,10 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 Id = b.Id, Name = b.Name, Sort = b.Sort, CreateTime = DateTime.UtcNow, BindingId = string.Empty,
                 ImageToken = Store(storageUrl, "frontpage_" + b.Id + ".png", Picture(b)),
             }).ToList());
+            // The home page domain (the storage) serves the account documents at their names: /UsageProtocol, /PrivacyPolicy.
+            using (var client = new HttpClient())
+                foreach (var document in home.Documents)
+                    client.PutAsync(storageUrl + document.Key, new StringContent(document.Value)).Result.EnsureSuccessStatusCode();
             var publicityToken = new Lazy<string>(() => home.PublicityPicture == null ? string.Empty
                 : Store(storageUrl, "frontpage_" + home.PublicityPicture.Id + ".png", Picture(home.PublicityPicture)));
             handlers.Register<GetUpgradeInfoRequest>((request, leaf) => UpgradeInfo(data, request, storageUrl));
@@ -124,6 +129,8 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
     {
         public List<PictureData> Banners { get; set; } = new List<PictureData>();
         public PictureData PublicityPicture { get; set; }
+        /// <summary>The account documents' pages (HTML) by name.</summary>
+        public Dictionary<string, string> Documents { get; set; } = new Dictionary<string, string>();
     }
 
     public class PictureData
