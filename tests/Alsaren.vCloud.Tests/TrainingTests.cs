@@ -54,6 +54,15 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task CourseRowsShowTheirStateAsText() => AsNurse(async app =>
+        {
+            var others = app.Do("tap", "Courses not signed up");
+            Assert.Matches(@"\] Started\n\[\d+\] Lung ultrasound in the ICU", others);
+            Assert.Matches(@"\] Not started\n\[\d+\] Basics of abdominal ultrasound", others);
+            await Task.CompletedTask;
+        });
+
+        [Fact]
         public Task SignUpIsRefusedForAStartedCourseAndAWrongInvitationCode() => AsNurse(async app =>
         {
             app.Do("tap", "Courses not signed up");
