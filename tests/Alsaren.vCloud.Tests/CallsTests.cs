@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -7,44 +8,57 @@ using Alsaren.vCloud.Protocol.Messages.Client.AddressBook;
 using Alsaren.vCloud.Protocol.Messages.Client.Chat;
 using Alsaren.vCloud.Protocol.Messages.Client.LiveTalking;
 using Alsaren.vCloud.Protocol.Messages.Live;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
+using Alsaren.vCloud.Push.Configuration;
+using Stubs.Host.Mobile;
 using Xunit;
 using static Alsaren.vCloud.Tests.CommunityTests;
 
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// Calls: a voice call from the chat page to a second phone, which accepts or rejects it; and a friend
+    /// Calls: a video or voice call from the chat page to a second phone, which accepts or rejects it; and a friend
     /// request to a logged-off account, which it finds at its next log-in; deleting a friend.
     /// </summary>
     [Collection("Forms")]
     public class CallsTests
     {
-        /// <summary>Opens the chat with Maria Ionescu and starts a voice call; returns the call the nurse hears of.</summary>
-        static async Task<StartChatNotification> CallNurse(MobileApp app, SecondPhone nurse)
+        /// <summary>Opens the chat with Maria Ionescu and starts a voice (or video) call; returns the call the nurse hears of.</summary>
+        static async Task<StartChatNotification> CallNurse(MobileApp app, SecondPhone nurse, LiveTalkingMode mode = LiveTalkingMode.Speech)
         {
+            var kind = mode == LiveTalkingMode.Video ? "video" : "voice";
             app.Do("tap", "button: Contacts");
             app.Do("tap", "Maria Ionescu");
             app.Do("tap", "button: Send message");
             app.Do("tap", "MoreFeature.png");
             var ringing = nurse.NextAsync(StartChatNotification.Convert);
-            Assert.Contains("Waiting for the voice call to be accepted", app.Do("tap", "Voice call"));
+            Assert.Contains($"Waiting for the {kind} call to be accepted", app.Do("tap", kind == "video" ? "Video call" : "Voice call"));
             var call = await ringing;
             Assert.Equal("acc-doctor", call.InitiatorId);
-            Assert.Equal(LiveTalkingMode.Speech, call.Mode);
+            Assert.Equal(mode, call.Mode);
             return call;
         }
 
         [Fact]
-        public async Task NurseAcceptsTheCallAndTheDoctorsHangUpEndsItOnBoth()
+        public async Task NurseAcceptsAVideoCallTheRoomConnectsThemAndTheDoctorsHangUpEndsItOnBoth()
         {
             using var nurse = new SecondPhone(MobileApp.Current, "nurse", "nurse123");
             await AsDoctor(async app =>
             {
-                var call = await CallNurse(app, nurse);
+                var call = await CallNurse(app, nurse, LiveTalkingMode.Video);
                 var accepted = nurse.Send(new AcceptChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, Source = LoginSource.MobileDevice },
                     LiveChatResult.Convert);
                 Assert.Equal(LiveStates.OK, accepted.State);
                 Assert.Contains("End consultation", app.WaitFor("End consultation")); // the call, on the chat page
+
+                // Her phone's room stand-in enters the call's room: the doctor's call page gets her camera.
+                var remote = ChatTablePageViewModel.ChatRoomViewModel.ChatMemberCollection.OfType<ChatRemoteMemberViewModel>().Single();
+                var camera = new TaskCompletionSource<VideoFrameData>(TaskCreationOptions.RunContinuationsAsynchronously);
+                remote.PreviewImageReceived += (sender, frame) => camera.TrySetResult(frame);
+                var room = new RtcRoom();
+                room.Enter(nurse.Login.AccountId, true, call.IntegerRoomId, call.Mode, call.UserSign, call.AppId);
+                Assert.True((await camera.Task.WaitAsync(TimeSpan.FromSeconds(10))).Width > 0);
+                room.Exit();
 
                 var hungUp = nurse.NextAsync(HangupNotification.Convert);
                 var record = nurse.NextAsync(m => ReceiveMessageNotification.Convert(m) is { } n && n.Content.Contains("TalkTime") ? n : null);

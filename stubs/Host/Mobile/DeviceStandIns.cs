@@ -4,13 +4,16 @@
 // the camera takes its pictures from files (the host's `camera FILE` command).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading.Tasks;
 using SkiaSharp;
 using Alsaren.IUS.Common.Client.Interfaces;
 using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Push.Configuration;
@@ -184,18 +187,14 @@ namespace Stubs.Host.Mobile
                     var address = new Uri(_url);
                     await connection.ConnectAsync(address.Host, address.Port > 0 ? address.Port : 1935);
                     var stream = connection.GetStream();
-                    var size = new byte[8];
                     while (true)
                     {
-                        await stream.ReadExactlyAsync(size);
-                        int width = BitConverter.ToInt32(size, 0), height = BitConverter.ToInt32(size, 4);
-                        var pixels = new byte[width * height * 4];
-                        await stream.ReadExactlyAsync(pixels);
+                        var frame = await ReadFrameAsync(stream);
                         if (!connected)
                             Report(connection, LiveStatus.Connected);
                         connected = true;
                         if (connection == _connection)
-                            VideoFrameReceived?.Invoke(this, new VideoFrameData(width, height, pixels, null));
+                            VideoFrameReceived?.Invoke(this, frame);
                     }
                 }
                 catch (Exception)
@@ -203,6 +202,17 @@ namespace Stubs.Host.Mobile
                     Report(connection, connected ? LiveStatus.Disconnected : LiveStatus.ConnectionFail);
                 }
             });
+        }
+
+        /// <summary>Reads a raw frame of the stream stand-ins: width, height, RGBA pixels.</summary>
+        internal static async Task<VideoFrameData> ReadFrameAsync(NetworkStream stream)
+        {
+            var size = new byte[8];
+            await stream.ReadExactlyAsync(size);
+            int width = BitConverter.ToInt32(size, 0), height = BitConverter.ToInt32(size, 4);
+            var pixels = new byte[width * height * 4];
+            await stream.ReadExactlyAsync(pixels);
+            return new VideoFrameData(width, height, pixels, null);
         }
 
         // Only the connection playing now reports.
@@ -246,8 +256,13 @@ namespace Stubs.Host.Mobile
         public void Dispose() { }
     }
 
+    // A call's room on the server's RTC service, on the server's host (the phone's server setting) at the port the server
+    // names as the call's app id: entering names the room and the signature; once the call's other member is in the
+    // room too, the service sends that member's id and, in a video call, its camera's raw frames, each reported as that
+    // member's remote frame; the room's end reports the member's leaving.
     public class RtcRoom : IRtcRoom
     {
+        private TcpClient _connection;
         public event EventHandler<VideoFrameData> LocalVideoFrameArrived;
         public event EventHandler<VideoFrameData> LocalVideoScreenFrameArrived;
         public event EventHandler<RemoteVideoFrameData> RemoteVideoFrameArrived;
@@ -255,10 +270,42 @@ namespace Stubs.Host.Mobile
         public event EventHandler<TRTCRoomErrorEnum> OnTRTCRoomEnterError;
         public event Action<string, int> RemoteUserLeaveRoomArrived;
         public event Action TryToReconnect;
-        public void Enter(string accountId, bool isChat, int integerRoomId, LiveTalkingMode mode, string userSign, int appId) { }
+
+        public void Enter(string accountId, bool isChat, int integerRoomId, LiveTalkingMode mode, string userSign, int appId)
+        {
+            var connection = _connection = new TcpClient();
+            Task.Run(async () =>
+            {
+                string other = null;
+                try
+                {
+                    var server = AppManager.Instance.GetManager<IClientServerConfigManager>().ServerConfig.DedaultServerUrl.ServerAddress;
+                    await connection.ConnectAsync(server.Split(':')[0], appId);
+                    var stream = connection.GetStream();
+                    await stream.WriteAsync(Encoding.UTF8.GetBytes($"{integerRoomId} {userSign}\n"));
+                    var id = new List<byte>();
+                    for (var b = stream.ReadByte(); b != '\n'; b = stream.ReadByte())
+                        id.Add(b >= 0 ? (byte)b : throw new EndOfStreamException());
+                    other = Encoding.UTF8.GetString(id.ToArray());
+                    while (true)
+                        RemoteVideoFrameArrived?.Invoke(this, new RemoteVideoFrameData(other) { Data = await LiveVideoPlayer.ReadFrameAsync(stream) });
+                }
+                catch (Exception) { }
+                if (other != null && connection == _connection)
+                    RemoteUserLeaveRoomArrived?.Invoke(other, 0);
+            });
+        }
+
         public void ShareScreen() { }
         public void EndShareScreen() { }
-        public void Exit() { }
+
+        public void Exit()
+        {
+            var connection = _connection;
+            _connection = null;
+            connection?.Dispose();
+        }
+
         public void ConnectRoom(uint roomId, string terminalId) { }
         public void SwitchCamera() { }
         public void Mute(string userId, bool isMute) { }

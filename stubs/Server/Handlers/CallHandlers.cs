@@ -1,11 +1,17 @@
 // stubs/Server — stand-in for the vCloud server: one-to-one voice and video calls of a chat table (the room). A call
 // is kept in memory from its start request until it is rejected, cancelled or hung up; the other party hears of each
 // step by push, and the end of a call is recorded in the table as a LIVETALKING: chat message (rejected, cancelled or
-// its talk time). The media run in the host's RTC room stand-in: the server hands out a room number and a signature,
-// and keeps each member's heartbeat on the live service, which is this server's own address.
+// its talk time). The media run in the host's RTC room stand-in: the server hands out a room number, a signature and,
+// as the call's app id, the port of its RTC service on its own host, where the room stand-ins of both members meet;
+// and it keeps each member's heartbeat on the live service, which is this server's own address.
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client;
@@ -34,6 +40,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             var calls = new ConcurrentDictionary<string, CallData>();
             var liveServiceUrl = "127.0.0.1:" + server.Port;
             var nextRoom = 1000;
+            var rtc = StartRtcService(data, calls);
             bool online(string accountId) => data.Sessions.Values.Contains(accountId);
             CallData callOf(string roomId, string memberId) =>
                 calls.TryGetValue(roomId ?? string.Empty, out var call) && (call.InitiatorId == memberId || call.RecipientId == memberId) ? call : null;
@@ -71,11 +78,12 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 {
                     LiveProtocol = LiveProtocol.TRtc, InitiatorId = account.Id, RoomId = call.RoomId, Mode = call.Mode,
                     FeatureSource = request.FeatureSource, IntegerRoomId = call.IntegerRoomId, UserSign = Sign(call.RecipientId, call),
+                    AppId = rtc.Port,
                 });
                 return new LiveChatResult1
                 {
                     State = LiveStates.OK, LiveProtocol = LiveProtocol.TRtc, IntegerRoomId = call.IntegerRoomId,
-                    UserSign = Sign(account.Id, call),
+                    UserSign = Sign(account.Id, call), AppId = rtc.Port,
                 };
             });
             handlers.Register<AcceptChatRequest>((request, leaf) =>
@@ -113,6 +121,58 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             // A member's heartbeat on the live service (its own link): alive while the call lasts.
             handlers.Register<LiveHeartRateRequest>((request, leaf) =>
                 callOf(request.RoomId, request.SubscriberId) != null ? CCR.OK : (Message)CCR.TableNotExits);
+        }
+
+        // The RTC service: a member's room stand-in connects and names its room and signature (a line); once the call's
+        // other member is in the room too, it is sent that member's id (a line) and, in a video call, that member's camera
+        // as raw frames (a plain picture every two seconds) until one of them leaves.
+        static IPEndPoint StartRtcService(StartData data, ConcurrentDictionary<string, CallData> calls)
+        {
+            var inRoom = new ConcurrentDictionary<(int, string), bool>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var member = await listener.AcceptTcpClientAsync();
+                    _ = Task.Run(async () =>
+                    {
+                        using (member)
+                        {
+                            var stream = member.GetStream();
+                            var words = (await new StreamReader(stream).ReadLineAsync() ?? string.Empty).Split(' ');
+                            var call = calls.Values.FirstOrDefault(c => words.Length == 2 && c.IntegerRoomId.ToString() == words[0]);
+                            var id = call == null ? null : new[] { call.InitiatorId, call.RecipientId }.FirstOrDefault(m => Sign(m, call) == words[1]);
+                            if (id == null) return;
+                            var other = id == call.InitiatorId ? call.RecipientId : call.InitiatorId;
+                            inRoom[(call.IntegerRoomId, id)] = true;
+                            Console.WriteLine($"rtc room {call.IntegerRoomId}: {data.FindById(id)?.Name} enters");
+                            var left = stream.CopyToAsync(Stream.Null); // ends when the member closes its side
+                            try
+                            {
+                                while (!left.IsCompleted && !inRoom.ContainsKey((call.IntegerRoomId, other)))
+                                    await Task.WhenAny(left, Task.Delay(200));
+                                if (!left.IsCompleted)
+                                {
+                                    await stream.WriteAsync(Encoding.UTF8.GetBytes(other + "\n"));
+                                    Console.WriteLine($"rtc room {call.IntegerRoomId}: {data.FindById(id)?.Name} connected to {data.FindById(other)?.Name}");
+                                }
+                                while (!left.IsCompleted && inRoom.ContainsKey((call.IntegerRoomId, other)))
+                                {
+                                    if (call.Mode == LiveTalkingMode.Video)
+                                        await stream.WriteAsync(TerminalHandlers.PlainFrame);
+                                    await Task.WhenAny(left, Task.Delay(2000));
+                                }
+                            }
+                            catch (IOException) { }
+                            inRoom.TryRemove((call.IntegerRoomId, id), out _);
+                            Console.WriteLine($"rtc room {call.IntegerRoomId}: {data.FindById(id)?.Name} leaves");
+                        }
+                    });
+                }
+            });
+            return (IPEndPoint)listener.LocalEndpoint;
         }
 
         // The member's signature for entering the room.

@@ -198,16 +198,24 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             };
         }
 
-        // Accepts players and sends each the terminal's picture as raw frames (width, height, RGBA pixels; a small
-        // plain frame every two seconds) until it leaves.
-        static IPEndPoint StartStreamServer()
+        /// <summary>A plain dark grey picture as a raw frame: width, height, RGBA pixels.</summary>
+        internal static readonly byte[] PlainFrame = MakePlainFrame(160, 90);
+
+        static byte[] MakePlainFrame(int width, int height)
         {
-            const int width = 160, height = 90;
             var frame = new byte[8 + width * height * 4];
             BitConverter.GetBytes(width).CopyTo(frame, 0);
             BitConverter.GetBytes(height).CopyTo(frame, 4);
             for (var i = 8; i < frame.Length; i += 4)
-                (frame[i], frame[i + 1], frame[i + 2], frame[i + 3]) = ((byte)0x20, (byte)0x20, (byte)0x20, (byte)0xFF); // dark grey
+                (frame[i], frame[i + 1], frame[i + 2], frame[i + 3]) = ((byte)0x20, (byte)0x20, (byte)0x20, (byte)0xFF);
+            return frame;
+        }
+
+        // Accepts players and sends each the terminal's picture as raw frames (width, height, RGBA pixels; a small
+        // plain frame every two seconds) until it leaves.
+        static IPEndPoint StartStreamServer()
+        {
+            var frame = PlainFrame;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Task.Run(async () =>
