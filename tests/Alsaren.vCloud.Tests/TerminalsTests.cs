@@ -196,6 +196,9 @@ namespace Alsaren.vCloud.Tests
             var terminal = app.Data.Terminals.Single(t => t.Name == "US-Room-9");
             Assert.Contains(terminal.Id, app.Data.FindByName("doctor").TerminalIds);
             Assert.Equal("Hill Clinic", app.Data.Organizations.Single(o => o.Id == terminal.OrganizationId).Name);
+            Assert.Contains(terminal.UniqueId, app.Settle()); // the code the server gave it, on its row
+            Assert.Contains(terminal.UniqueId, app.Do("tap", "Room 9")); // and on its info page
+            app.Do("back");
         }, app =>
         {
             PutBackTerminals(app);

@@ -1720,11 +1720,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                        info.OrganizationDescription, string.Empty, string.Empty, info.OrganizationName, string.Empty);
                     UpdateOrganizations(tempOrganization);
                     // The new terminal's creator is the current account and its creation time is
-                    // the local clock.
+                    // the local clock; its code is the one the server gave it, asked by its name.
                     TerminalInfo tempTerminal = new TerminalInfo(addTerminalResultInfo.TerminalId, info.TermianlDescription, false,
                         info.TerminalName, info.TerminalModel, addTerminalResultInfo.OrganizationId, info.OrganizationDescription,
                         addTerminalResultInfo.FileToken, info.OrganizationName,
                         _accountDetail.Id, info.SupportLive, DateTime.Now, info.IsRecommendedPoster);
+                    tempTerminal.UniqueId = await GetUniquedIdByTerminalNameAsync(info.TerminalName);
 
                     AddNewTerminal(tempTerminal);
                 }
@@ -1755,6 +1756,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                         info.TerminalName, info.TerminalModel, addTerminalResultInfo.OrganizationId, info.OrganizationDescription,
                         addTerminalResultInfo.FileToken, info.OrganizationName,
                         _accountDetail.Id, info.SupportLive, DateTime.Now, info.IsRecommendedPoster);
+                    tempTerminal.UniqueId = await GetUniquedIdByTerminalNameAsync(info.TerminalName);
 
                     AddNewTerminal(tempTerminal);
                 }
