@@ -23,6 +23,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public string Name { get; set; }
         public string MasterId { get; set; }
         public bool IsGroup { get; set; }
+        public bool IsCourse { get; set; }
         public List<string> MemberIds { get; set; } = new List<string>();
     }
 
@@ -60,9 +61,9 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             var chatTables = ChatTablesOf(data);
             var messages = new List<ChatMessageData>();
             var applies = new ConcurrentDictionary<string, ApplyData>();
-            // A group is a group chat table whose id is the group's id.
+            // A group is a group chat table whose id is the group's id (a course's conversation is none).
             IEnumerable<ChatTableData> groups(AccountData account) =>
-                chatTables.Values.Where(t => t.IsGroup && t.MemberIds.Contains(account.Id));
+                chatTables.Values.Where(t => t.IsGroup && !t.IsCourse && t.MemberIds.Contains(account.Id));
             // The account's friends and groups.
             handlers.Register<GetAllUserAddressRequest>((request, leaf) =>
             {
@@ -90,7 +91,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             });
             handlers.Register<FindGroupAddressesRequest>((request, leaf) => new FindGroupAddressesResult
             {
-                Addresses = chatTables.Values.Where(t => t.IsGroup && !string.IsNullOrEmpty(request.Keyword)
+                Addresses = chatTables.Values.Where(t => t.IsGroup && !t.IsCourse && !string.IsNullOrEmpty(request.Keyword)
                         && t.Name.Contains(request.Keyword, StringComparison.OrdinalIgnoreCase))
                     .Select(g => new GroupAddressMessage { Id = g.Id, Name = g.Name }).ToList(),
             });
@@ -302,7 +303,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 return new GetChatTableResult
                 {
                     TableId = table.Id, TableName = table.Name, MasterId = table.MasterId, IsGroup = table.IsGroup,
-                    Members = Members(data, table),
+                    IsCourse = table.IsCourse, Members = Members(data, table),
                 };
             });
             handlers.Register<GetChatTableByIdsRequest>((request, leaf) => new GetChatTableByIdsResult
@@ -311,7 +312,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                     .Select(table => new ChatTableMessage
                     {
                         TableId = table.Id, TableName = table.Name, MasterId = table.MasterId, IsGroup = table.IsGroup,
-                        Members = Members(data, table),
+                        IsCourse = table.IsCourse, Members = Members(data, table),
                     }).ToList(),
             });
             handlers.Register<SendMessageRequest>((request, leaf) =>

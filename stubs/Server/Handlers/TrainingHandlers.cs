@@ -223,7 +223,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         private static ChatTableData Conversation(StartData data, CourseData c)
         {
             var table = CommunityHandlers.ChatTablesOf(data).GetOrAdd(c.Id + "-chat",
-                id => new ChatTableData { Id = id, Name = c.Name, MasterId = c.TeacherId, IsGroup = true });
+                id => new ChatTableData { Id = id, Name = c.Name, MasterId = c.TeacherId, IsGroup = true, IsCourse = true });
             table.MemberIds = new[] { c.TeacherId }.Concat(c.StudentIds).ToList();
             return table;
         }

@@ -11,9 +11,9 @@ using Alsaren.vCloud.Common.Client.ViewModels.Community;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
-    /// The chat tab: a cell per chat table of the account, filtered by the search text on the
-    /// table name. Tables created or removed by the message manager come and go; Deleted is
-    /// raised after a cell's delete finished.
+    /// The chat tab: a cell per chat table of the account (a course's conversation is none),
+    /// filtered by the search text on the table name. Tables created or removed by the message
+    /// manager come and go; Deleted is raised after a cell's delete finished.
     /// </summary>
     public class ChatTabViewModel : CommunityViewModelBase
     {
@@ -40,7 +40,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             _messageManager = AppManager.Instance.GetManager<IMessageManager>();
             _messageManager.ChatTablesCreated += OnChatTablesCreated;
             _messageManager.ChatTableRemoved += OnChatTableRemoved;
-            OnChatTablesCreated(this, _messageManager.GetAllChatTables());
+            OnChatTablesCreated(this, _messageManager.GetAllChatTables().Where(t => !t.IsCourse));
         }
 
         private void OnChatTablesCreated(object sender, IEnumerable<LocalChatTable> chatTables)
