@@ -49,7 +49,9 @@ namespace Alsaren.vCloud.Tests
                 var accepted = nurse.Send(new AcceptChatRequest { RoomId = call.RoomId, RecipientId = nurse.Login.AccountId, Source = LoginSource.MobileDevice },
                     LiveChatResult.Convert);
                 Assert.Equal(LiveStates.OK, accepted.State);
-                Assert.Contains("End consultation", app.WaitFor("End consultation")); // the call, on the chat page
+                var talking = app.WaitFor("End consultation"); // the call, on the chat page
+                Assert.Contains("End consultation", talking);
+                Assert.DoesNotContain("Connecting to the live video...", talking); // the call's view covers the terminal panel
 
                 // Her phone's room stand-in enters the call's room: the doctor's call page gets her camera.
                 var remote = ChatTablePageViewModel.ChatRoomViewModel.ChatMemberCollection.OfType<ChatRemoteMemberViewModel>().Single();

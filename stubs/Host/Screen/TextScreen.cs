@@ -366,9 +366,18 @@ namespace Stubs.Host
 
         void AddChildren(View view, Action tap)
         {
-            foreach (var child in ((IElementController)view).LogicalChildren)
-                AddView(child, tap);
+            var children = ((IElementController)view).LogicalChildren;
+            for (int i = 0; i < children.Count; i++)
+                // A grid's child that a later, visible, opaque child filling its cells covers cell for cell is out of sight.
+                if (!(view is Grid && children.Skip(i + 1).OfType<View>().Any(over => Covers(over, (View)children[i]))))
+                    AddView(children[i], tap);
         }
+
+        static bool Covers(View over, View under) =>
+            over.IsVisible && over.Opacity >= 1 && !over.BackgroundColor.IsDefault && over.BackgroundColor.A >= 1
+            && over.HorizontalOptions.Alignment == LayoutAlignment.Fill && over.VerticalOptions.Alignment == LayoutAlignment.Fill
+            && Grid.GetRow(over) <= Grid.GetRow(under) && Grid.GetRow(over) + Grid.GetRowSpan(over) >= Grid.GetRow(under) + Grid.GetRowSpan(under)
+            && Grid.GetColumn(over) <= Grid.GetColumn(under) && Grid.GetColumn(over) + Grid.GetColumnSpan(over) >= Grid.GetColumn(under) + Grid.GetColumnSpan(under);
 
         void AddItem(ItemsView itemsView, object item)
         {
