@@ -52,6 +52,31 @@ namespace Alsaren.vCloud.Tests
             client.Close();
         }
 
+        /// <summary>The phone's connection check (an echo, whose result the server pushes) runs while a push is handled,
+        /// and the push's handler asks the server on the channel the echo freed, as the app's handlers do: both are
+        /// answered, so the phone does not go offline.</summary>
+        [Fact]
+        public async Task EchoDuringAPushWhoseHandlerAsksTheServerPassesAndTheAskIsAnswered()
+        {
+            using var server = new StandInServer();
+            server.Handlers.Register(Ping, (request, leaf) => Make("pong:" + TextOf(request)));
+            server.Start(0);
+            var client = new ClientLeaf(new LeafIdContext(), LeafMode.SelfKeeping, new TcpCreator("127.0.0.1", server.Port));
+            Task<bool> echo = null;
+            var asked = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            client.MessageArrived += (sender, message) =>
+            {
+                echo = Task.Run(client.Echo);
+                System.Threading.Thread.Sleep(300);
+                try { asked.TrySetResult(TextOf(client.Send(Make("ask")))); }
+                catch (Exception ex) { asked.TrySetException(ex); }
+            };
+            _ = Task.Run(() => server.Push(server.GetLeaf(client.Id), Make("news")));
+            Assert.Equal("pong:ask", await asked.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+            Assert.True(await echo);
+            client.Close();
+        }
+
         [Fact]
         public void SingleLeafGetsHandlerReply()
         {

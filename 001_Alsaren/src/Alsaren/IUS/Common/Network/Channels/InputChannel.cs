@@ -8,8 +8,8 @@ using Alsaren.IUS.Common.Network.Tcp;
 namespace Alsaren.IUS.Common.Network.Channels
 {
     /// <summary>
-    /// Receiving end of a channel: the receive loop reads header + buffer, raises BufferReceived (whose handlers
-    /// answer through Reply on the same thread) and reads the next one, until the connection ends.
+    /// Receiving end of a channel: the receive loop reads header + buffer, raises BufferReceived on a task of its own
+    /// (its handlers answer through Reply) and reads the next one, until the connection ends.
     /// </summary>
     public sealed class InputChannel : Channel
     {
@@ -44,12 +44,14 @@ namespace Alsaren.IUS.Common.Network.Channels
                 while (!IsClosed)
                 {
                     var buffer = await read().ConfigureAwait(false);
-                    BufferReceived?.Invoke(this, new BufferEventArgs(buffer));
+                    // A handler may go on after its reply (a server leaf pushes an echo's result and waits for the
+                    // client): the peer's next request on this channel is read and handled meanwhile.
+                    _ = Task.Run(() => Handle(buffer));
                 }
             }
             catch (Exception ex)
             {
-                // A lost connection ends the loop quietly; anything else (e.g. a failing message handler) is logged.
+                // A lost connection ends the loop quietly; anything else is logged.
                 if (NetworkException.Convert(ex) is NetworkException || ex is ObjectDisposedException)
                     Logger.WriteLineInfo($"{this} receive ended");
                 else if (!IsClosed)
@@ -57,6 +59,21 @@ namespace Alsaren.IUS.Common.Network.Channels
             }
             finally
             {
+                Close();
+            }
+        }
+
+        private void Handle(IBuffer buffer)
+        {
+            try
+            {
+                BufferReceived?.Invoke(this, new BufferEventArgs(buffer));
+            }
+            catch (Exception ex)
+            {
+                // A failing message handler ends the channel, as a failing read does.
+                if (!IsClosed)
+                    Logger.WriteLineError($"{this} receive failed: {ex}");
                 Close();
             }
         }
