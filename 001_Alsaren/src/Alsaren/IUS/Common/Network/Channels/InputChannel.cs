@@ -8,7 +8,7 @@ using Alsaren.IUS.Common.Network.Tcp;
 namespace Alsaren.IUS.Common.Network.Channels
 {
     /// <summary>
-    /// Receiving end of a channel: the receive loop reads header + buffer, raises BufferReceived on a task of its own
+    /// Receiving end of a channel: the receive loop reads header + buffer, raises BufferReceived on a thread of its own
     /// (its handlers answer through Reply) and reads the next one, until the connection ends.
     /// </summary>
     public sealed class InputChannel : Channel
@@ -45,8 +45,9 @@ namespace Alsaren.IUS.Common.Network.Channels
                 {
                     var buffer = await read().ConfigureAwait(false);
                     // A handler may go on after its reply (a server leaf pushes an echo's result and waits for the
-                    // client): the peer's next request on this channel is read and handled meanwhile.
-                    _ = Task.Run(() => Handle(buffer));
+                    // client): the peer's next request on this channel is read and handled meanwhile. Handlers block
+                    // on other exchanges, so each gets a thread of its own, not one of the pool's.
+                    new Thread(() => Handle(buffer)) { IsBackground = true, Name = ToString() }.Start();
                 }
             }
             catch (Exception ex)
