@@ -66,10 +66,13 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
             if (request.HttpMethod == "PUT" || request.HttpMethod == "POST")
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
-                using (var file = File.Create(path))
+                // Written aside, then moved in: servers started side by side from one build share the folder.
+                var written = path + "." + Guid.NewGuid().ToString("N");
+                using (var file = File.Create(written))
                 {
                     request.InputStream.CopyTo(file);
                 }
+                File.Move(written, path, true);
 
                 return;
             }
