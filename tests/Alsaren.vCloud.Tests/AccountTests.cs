@@ -140,6 +140,9 @@ namespace Alsaren.vCloud.Tests
         {
             app.Do("tap", "button: " + T("My"));
             Assert.Contains("Ana Pop", WaitFor(app, "Ana Pop"));
+            app.Do("tap 2"); // the avatar: My info, saved as it opens keeps the account's region
+            app.Do("tap", "button: " + T("Save"));
+            Assert.Equal("Romania||Cluj", app.Data.FindByName("doctor").Region);
             var accounts = app.Manager<IAccountManager>();
             Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));
             await app.Manager<ILoginManager>().LogOffAsync();
@@ -150,7 +153,7 @@ namespace Alsaren.vCloud.Tests
         }, app =>
         {
             var doctor = app.Data.FindByName("doctor");
-            (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Cluj", "Central Hospital", "Ultrasound");
+            (doctor.NickName, doctor.Region, doctor.Hospital, doctor.Department) = ("Dr. Ana Pop", "Romania||Cluj", "Central Hospital", "Ultrasound");
         });
 
         [Fact]
