@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Alsaren.vCloud.Stubs.Server.Portal;
+using Newtonsoft.Json.Linq;
 using Stubs.Host;
 using Stubs.Host.VCloud;
 using vCloud.Utils;
@@ -17,7 +18,8 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class VCloudAppTests : IDisposable
     {
-        readonly PortalServer portal = PortalServer.Start(Path.Combine(AppContext.BaseDirectory, "Portal", "portal.json"), 0);
+        static readonly string portalData = Path.Combine(AppContext.BaseDirectory, "Portal", "portal.json");
+        readonly PortalServer portal = PortalServer.Start(portalData, 0);
         readonly string data = Path.Combine(Path.GetTempPath(), "vcloud-test-" + Guid.NewGuid().ToString("N"));
         readonly UiLoop loop = new UiLoop();
         readonly TextScreen screen;
@@ -32,6 +34,7 @@ namespace Alsaren.vCloud.Tests
 
         public void Dispose()
         {
+            VCloudHelper.Instance.RemoteVersion = null;
             loop.Stop();
             portal.Dispose();
         }
@@ -101,6 +104,42 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("Giriş Yap", Do("tap", "Çıkış"));
             Session.SessionID = sid;
             Assert.False(new LoginHelper().CheckSession().Result);
+        }
+
+        // Started against a portal that offers a newer version, Update Now opens the version's address and quits the app,
+        // whether the update is offered (Kapat closes it) or forced (the only button).
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void UpdateNowOpensTheVersionsAddressAndQuits(bool force)
+        {
+            Screen();
+            var raised = JObject.Parse(File.ReadAllText(portalData));
+            raised["Version"] = "1.0.1";
+            raised["Force"] = force;
+            var file = Path.Combine(data, "portal.json");
+            File.WriteAllText(file, raised.ToString());
+            using var newer = PortalServer.Start(file, 0);
+            VCloudHelper.Instance.RemoteVersion = null;
+            loop.Invoke(() => VCloudStart.Run(loop, data, newer.Url));
+            var alert = Screen();
+            Assert.Contains(force ? "Önemli Güncelleme" : "Kapat", alert);
+            var number = Regex.Match(alert, @"\[(\d+)\] button: Şimdi Güncelle").Groups[1].Value;
+            var shown = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                loop.Invoke(() => screen.Execute("tap " + number));
+                for (var i = 0; i < 100 && !output.ToString().Contains("(the app quits)"); i++)
+                    Thread.Sleep(50);
+            }
+            finally
+            {
+                Console.SetOut(shown);
+            }
+            Assert.Contains("(the browser opens " + raised["Url"] + ")", output.ToString());
+            Assert.Contains("(the app quits)", output.ToString());
         }
     }
 }

@@ -94,7 +94,11 @@ namespace Stubs.Host
                 }), null, interval, Timeout.InfiniteTimeSpan);
             }
 
-            public void QuitApplication() => loop.Stop();
+            public void QuitApplication()
+            {
+                Console.WriteLine("(the app quits)");
+                loop.Stop();
+            }
 
             // A text screen has no pixels: views measure as one line of text.
             public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) =>

@@ -36,7 +36,8 @@ namespace Alsaren.vCloud.Stubs.Server.Portal
         public class Data
         {
             public int Port;
-            public string Version;
+            public string Version, Url;
+            public bool Force;
             public List<Account> Accounts = new List<Account>();
             public List<Notification> Notifications = new List<Notification>();
         }
@@ -136,7 +137,7 @@ namespace Alsaren.vCloud.Stubs.Server.Portal
                         Login(response, form);
                         return;
                     case "GET /api/version":
-                        Json(response, 200, new { success = true, mobileVersionInfo = new { platform = "android", version = data.Version, url = "", force = false, is_actual = true, product = request.QueryString["product"] } });
+                        Json(response, 200, new { success = true, mobileVersionInfo = new { platform = "android", version = data.Version, url = data.Url, force = data.Force, is_actual = true, product = request.QueryString["product"] } });
                         return;
                     case "GET /vcollab/index.html":
                         Page(response, account, request.Cookies["locale"]?.Value == "en-us");
