@@ -150,6 +150,16 @@ namespace Alsaren.vCloud.Tests
             var order = state.Orders.Values.Single(o => o.CommodityId == "course-03" && o.State == PaymentState.Unpaid);
             Assert.Equal(49, order.Amount);
 
+            // The agreement opens in its web view, on the page the server put in its storage.
+            app.Do("tap", "link: Payment service agreement");
+            var address = System.Text.RegularExpressions.Regex.Match(app.WaitFor("web page: "), @"web page: (\S+)").Groups[1].Value;
+            Assert.Equal(app.Storage.Url + "agreements/Course-English.html", address);
+            using var web = new System.Net.Http.HttpClient();
+            using var answer = await web.GetAsync(address);
+            Assert.Equal(System.Net.HttpStatusCode.OK, answer.StatusCode);
+            Assert.Contains("<h1>Payment service agreement</h1>", await answer.Content.ReadAsStringAsync());
+            app.Do("back");
+
             app.Do("tap", "check box: [ ]");
             Assert.Contains("Refresh payment result", app.Do("tap", "button: OK")); // the web view ended on the payment app's link
             Assert.Contains("(The order has not been paid.)", app.Do("tap", "Refresh payment result"));
@@ -157,7 +167,6 @@ namespace Alsaren.vCloud.Tests
 
             state.Pay(app.Data, order.Id); // what the payment provider reports once paid: the server tells the phone
             Assert.DoesNotContain("TrainingPayPopupPage", app.WaitFor("(Payment succeeded.)"));
-            await Task.CompletedTask;
         });
     }
 }

@@ -115,6 +115,7 @@ namespace Stubs.Host.Mobile
             // The hold-to-talk button gets the recorder stand-in (HoldToTalkButtonRenderer's part).
             TextScreen.Views[typeof(Alsaren.vCloud.Mobile.View.Controls.Chat.HoldToTalkButton)] = HoldToTalk.Render;
             TextScreen.Views[typeof(SkiaSharp.Views.Forms.SKCanvasView)] = CanvasTouch.Render;
+            TextScreen.Views[typeof(Alsaren.vCloud.Mobile.View.Controls.Common.PaymentWebView)] = PaymentWebViews.Render;
             dataFolder = Path.GetFullPath(dataFolder);
             AppManager.FenritorFolder = Path.Combine(dataFolder, AppManager.FenritorFolderName);
             AppManager.DirectoryDcimFolder = Path.Combine(dataFolder, "DCIM");
@@ -174,7 +175,7 @@ namespace Stubs.Host.Mobile
                 app.SetColorResource();
                 var mainPage = new MainPage();
                 app.MainPage = mainPage;
-                app.ModalPushed += (sender, e) => PaymentWebViews.Attach(e.Modal); // the payment web view's renderer
+                app.PageAppearing += (sender, page) => PaymentWebViews.Attach(page); // the payment web view's renderer
                 mainPage.CachePages();
             });
 

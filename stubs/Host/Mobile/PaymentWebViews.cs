@@ -1,8 +1,10 @@
 // Stands in for the Android head's PaymentWebViewRenderer (007_AlsarenvCloud/src/vCloud/Android/Renderers): when a page
-// holding a PaymentWebView is shown, the web view loads its Url with the Referer header and reports the page's events
-// as the renderer's WebViewClient does: OnPageStarted, then OnPageFinished once the page has loaded (http and https
-// are fetched from their site; a link of another scheme, a payment app's, ends on the web view's error page).
+// holding a PaymentWebView is shown (pushed or modal), the web view loads its Url with the Referer header and reports
+// the page's events as the renderer's WebViewClient does: OnPageStarted, then OnPageFinished once the page has loaded
+// (http and https are fetched from their site; a link of another scheme, a payment app's, ends on the web view's error
+// page). The text screen lists a shown web view as `web page: URL`.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Alsaren.IUS.Common.Log;
@@ -20,6 +22,9 @@ namespace Stubs.Host.Mobile
             foreach (var view in MobileStart.Descendants(page).OfType<PaymentWebView>())
                 Load(view);
         }
+
+        public static IEnumerable<ScreenItem> Render(View view) =>
+            new[] { new ScreenItem { Text = "web page: " + ((PaymentWebView)view).Url } };
 
         static async void Load(PaymentWebView view)
         {

@@ -2,12 +2,15 @@
 // and the account's sign-ups, sign-up and its cancelling, a course by id with its channel and conversation, raised
 // hands in its live class; video categories and videos (Handlers/training-data.json); orders for paid courses and
 // videos, which stay unpaid: no payment provider answers here, only a caller of TrainingState.Pay (a test) marks one
-// paid; the course agreement's address; browse records.
+// paid; the payment service agreements (training-data.json), each a page put in the storage when its address is
+// asked for; browse records.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Alsaren.IUS.Common.Transfer;
@@ -173,9 +176,16 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
                 }
                 return new TrainningLiveChatResult { State = LiveStates.Success };
             });
-            handlers.Register<GetAgreementUrlRequest>((request, leaf) => new GetAgreementUrlResult
+            // The agreement of the type asked, in the language asked where the data has it: its page is put in the storage.
+            handlers.Register<GetAgreementUrlRequest>((request, leaf) =>
             {
-                Url = storageUrl + "agreements/" + request.AgreementType + "-" + (request.Language ?? "en") + ".html",
+                var agreement = state.Agreements.Where(a => a.Type == request.AgreementType)
+                    .OrderByDescending(a => a.Language == request.Language).FirstOrDefault();
+                if (agreement == null) return CCR.ApplyFailed;
+                var url = storageUrl + "agreements/" + agreement.Type + "-" + agreement.Language + ".html";
+                using (var client = new HttpClient())
+                    client.PutAsync(url, new StringContent(agreement.Page())).Result.EnsureSuccessStatusCode();
+                return new GetAgreementUrlResult { Url = url };
             });
         }
 
@@ -258,6 +268,7 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
     {
         public List<VideoCategoryData> VideoCategories { get; set; } = new List<VideoCategoryData>();
         public List<VideoData> Videos { get; set; } = new List<VideoData>();
+        public List<AgreementData> Agreements { get; set; } = new List<AgreementData>();
         /// <summary>The site the payment pages are opened from.</summary>
         public string Referer { get; set; } = "pay.vcloud.example";
         [JsonIgnore] public ConcurrentDictionary<string, OrderData> Orders { get; } = new ConcurrentDictionary<string, OrderData>();
@@ -344,6 +355,20 @@ namespace Alsaren.vCloud.Stubs.Server.Handlers
         public float Price { get; set; }
         public CurrencyType CurrencyType { get; set; }
         public List<string> PaidUserIds { get; set; } = new List<string>();
+    }
+
+    public class AgreementData
+    {
+        /// <summary>What the agreement is for, as the app asks for it (Course).</summary>
+        public string Type { get; set; }
+        public string Language { get; set; }
+        public string Title { get; set; }
+        public List<string> Paragraphs { get; set; } = new List<string>();
+
+        /// <summary>The agreement as a plain web page: its title, then its paragraphs.</summary>
+        public string Page() => "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + WebUtility.HtmlEncode(Title)
+            + "</title></head><body><h1>" + WebUtility.HtmlEncode(Title) + "</h1>"
+            + string.Concat(Paragraphs.Select(p => "<p>" + WebUtility.HtmlEncode(p) + "</p>")) + "</body></html>";
     }
 
     public class OrderData
