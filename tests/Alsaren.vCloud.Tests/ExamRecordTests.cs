@@ -10,7 +10,7 @@ namespace Alsaren.vCloud.Tests
     /// <summary>
     /// A record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
     /// 320 x 240 whose area the stand-in server makes 16 cm wide), finishing it from its row's menu, and a report
-    /// submitted with no image.
+    /// saved, then opened from the record's list and submitted with no image.
     /// </summary>
     [Collection("Forms")]
     public class ExamRecordTests
@@ -73,12 +73,22 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "button: Write report");
             app.WaitFor("=== ReportDesignPage ===");
 
+            // Saved, the report is a local one that keeps the page's template; the record's list opens it again.
+            app.Do("tap", "button: Save");
+            Assert.NotNull(app.Manager<INewReportManager>().ReportInfos.Single().Template);
+            app.Do("tap " + menus[1].Groups[1].Value);
+            app.Do("tap", "button: Write report");
+            app.WaitFor("Local report");
+            app.Do("tap", "Local report");
+            app.WaitFor("=== ReportDesignPage ===");
+
             Assert.Contains("Continue without images?", app.Do("tap", "button: Submit"));
             Assert.Contains("=== ReportDesignPage ===", app.Do("tap", "button: No"));
             Assert.Equal(before, (await reports.NewGetReportsAsync("rec-001")).Count());
             app.Do("tap", "button: Submit");
             Assert.DoesNotContain("=== ReportDesignPage ===", app.Do("tap", "button: Yes"));
             Assert.Equal(before + 1, (await reports.NewGetReportsAsync("rec-001")).Count());
+            app.Do("back");
         });
     }
 }

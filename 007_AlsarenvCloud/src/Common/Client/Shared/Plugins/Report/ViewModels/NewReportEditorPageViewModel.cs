@@ -307,9 +307,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             ImagesSection.RemoteImages.PropertyChanged += RemoteImages_PropertyChanged;
 
             var pm = AppManager.Instance.GetManager<IPlatformManager>();
-            // On PC the template list and the block layout are built. On other sources only the
-            // description and summary text models are created, which assumes both tags exist in
-            // ElementValues. Because of this, OnSelectTermCompleted, which dereferences
+            // On PC the template list and the block layout are built. On other sources the report's
+            // own template is the selected one (Save writes the selection back to the report), and
+            // only the description and summary text models are created, which assumes both tags
+            // exist in ElementValues. Because of this, OnSelectTermCompleted, which dereferences
             // ReportDescription and ReportSummary, relies on the non-PC path.
             if (pm.LoginSource == Protocol.Infrastructures.LoginSource.PersonalComputer)
             {
@@ -326,6 +327,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
             else
             {
+                _selectedReportTemplate = _reportInfo.Template;
                 ReportDescription = new ReportTextViewModel(_reportInfo.ElementValues[ElementTag.ReportDescription] as TextElementValue);
                 ReportSummary = new ReportTextViewModel(_reportInfo.ElementValues[ElementTag.ReportSummary] as TextElementValue);
             }
