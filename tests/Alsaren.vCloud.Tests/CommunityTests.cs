@@ -233,7 +233,8 @@ namespace Alsaren.vCloud.Tests
                 app.Do("tap", "button: OK");
                 var message = await pushed;
                 Assert.StartsWith("IMAGE:", message.Content);
-                Assert.Contains("MyMessageTriangle.png", app.Settle());
+                // The doctor's own message whose content is the picture: its image item between the mark and the time.
+                Assert.Matches(@"MyMessageTriangle\.png\n\[\d+\] image: picture\n\[\d+\] \d{4}\.\d\d\.\d\d ", app.Settle());
                 app.Do("back");
                 app.Do("back");
             });

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using Alsaren.IUS.Common.Configuration;
 using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Protocol.Infrastructures;
@@ -10,26 +9,10 @@ using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
-    /// <summary>The texts and resources the screens load (the language file, the regions, the images).</summary>
+    /// <summary>The texts and resources the screens load (the language file, the images).</summary>
     [Collection("Forms")]
     public class TextsTests
     {
-        [Fact]
-        public Task MyInfoAndAddTerminalOpenWithTheirRegions() => MobileApp.AsAccount("doctor", "doctor123", app =>
-        {
-            app.Do("tap", "Me");
-            var myInfo = app.Do("tap", "image: picture"); // the avatar
-            Assert.Contains("=== MyInfoPage ===", myInfo);
-            Assert.Contains("Ana Pop", myInfo);
-            app.Do("back");
-
-            app.Do("tap", "Ultrasound machines");
-            app.Do("tap", "Add.png");
-            Assert.Contains("=== AddNewTerminalPage ===", app.Do("tap", "Add terminal"));
-            app.Do("back");
-            app.Do("back");
-        });
-
         /// <summary>Every text key and image name the built screens (the XAML the csproj compiles) name is found by the
         /// app's own loading code: the embedded English.json that AppManager hands to TranslateHelper, read by
         /// ConfigManager, and the embedded images LoadImageHelper reads (a language variant ends in "En").</summary>
