@@ -1,4 +1,4 @@
-// stubs/Server — stand-in for the vCloud server: the listener the first commit lacks. It accepts TCP links on a
+// stubs/Server — stand-in for the vCloud server: the listener. It accepts TCP links on a
 // loopback port, reads each client's handshake (ChannelContextCreator.CreateServerChannelContext), keeps one
 // ServerLeaf per client leaf id (a client's further channels join its leaf) and passes requests to Handlers.
 using System;

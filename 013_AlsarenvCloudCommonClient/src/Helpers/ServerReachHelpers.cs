@@ -6,7 +6,7 @@ using Alsaren.IUS.Common.Log;
 namespace Alsaren.vCloud.Common.Client.Helpers
 {
     /// <summary>
-    /// Reachability of a vCloud server given as "host:port" (port 80 when none is given). Written from
+    /// Reachability of a vCloud server given as "host:port" (port 80 when none is given). Used by
     /// ClientServerConfigManager (fastest of the Fenritor servers) and ServerAddressConfig (a custom server is only
     /// added when it answers).
     /// </summary>

@@ -3,8 +3,8 @@ using System;
 namespace Alsaren.vCloud.Common.Client.Managers
 {
     /// <summary>
-    /// Marks a page view model as the local implementation of a page contract (written from its one use
-    /// on ParticipantCourseLivePageViewModel): Key names the page, Contract is the I*PageViewModel it implements and
+    /// Marks a page view model as the local implementation of a page contract (used on
+    /// ParticipantCourseLivePageViewModel): Key names the page, Contract is the I*PageViewModel it implements and
     /// SharedPageKeyObject, when set, is the key under which one page instance is shared.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]

@@ -4,7 +4,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
 {
     /// <summary>
     /// Sending a chat message failed because the chat table no longer exists on the server (CCR.TableNotExits);
-    /// MessageManager marks the message ChatTableNotExisting. Written from MessageCenter / MessageManager.
+    /// MessageManager marks the message ChatTableNotExisting.
     /// </summary>
     public class ChatTableNotExistingException : Exception
     {

@@ -2,7 +2,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 {
     /// <summary>
     /// Words of the text protocol CoursePushLive speaks with the push app over its pipes ("Key=Value" lines and bare
-    /// commands). Written from CoursePushLive's use; each word is its own name.
+    /// commands). Each word is its own name.
     /// </summary>
     internal static class Constants
     {

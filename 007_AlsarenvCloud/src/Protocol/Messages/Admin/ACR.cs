@@ -4,8 +4,8 @@ using Alsaren.vCloud.Protocol.Messages.Common;
 namespace Alsaren.vCloud.Protocol.Messages.Admin
 {
     /// <summary>
-    /// Result codes of the admin requests the client's admin managers check (written
-    /// from 013's AdminClient / UserManager). ResultCode.Success is the common OK code;
+    /// Result codes of the admin requests the client's admin managers check
+    /// (013's AdminClient / UserManager). ResultCode.Success is the common OK code;
     /// ACR's failures take codes from their own range below the client CCR codes.
     /// </summary>
     public static class ResultCode

@@ -5,7 +5,7 @@ using Alsaren.vCloud.Protocol.Messages.RegisterAccount;
 namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount
 {
     /// <summary>
-    /// The e-mail tab of the register page (written from RegisterAccountPageViewModel): the user types
+    /// The e-mail tab of the register page (RegisterAccountPageViewModel): the user types
     /// an e-mail, asks for a verify code sent there, then registers with account name, password and code
     /// through IRegisterAccountManager.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
 {
     /// <summary>
-    /// One quality-control review of an exam image as ExamRecordManager builds it from the server's QC data (written
-    /// from that use): who reviewed, when, the opinion, the overall score and the five item scores in the
+    /// One quality-control review of an exam image as ExamRecordManager builds it from the server's QC data:
+    /// who reviewed, when, the opinion, the overall score and the five item scores in the
     /// server's fixed order (sharpness, marker, body mark, center image, positive lesion measurement).
     /// </summary>
     public class QCRecord

@@ -5,7 +5,7 @@ using Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
-    /// The trainee (agent) management page the main page opens from its menu (written from that caller):
+    /// The trainee (agent) management page the main page opens from its menu:
     /// it shows the agent's assessment, the exams and videos of DealerAssessmentPageViewModel.
     /// </summary>
     public class AgentManagementViewModel : BasePageViewModel, IAgentManagementViewModel

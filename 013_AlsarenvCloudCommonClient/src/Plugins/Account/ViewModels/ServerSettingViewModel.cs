@@ -10,7 +10,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
-    /// The server list of the server setting page and tab (written from ServerSettingPageViewModel,
+    /// The server list of the server setting page and tab (of ServerSettingPageViewModel,
     /// ServerSettingTabItemViewModel and Mobile's ServerSettingPage): lists IClientServerConfigManager's servers,
     /// adds / deletes custom ones and saves the selected one as the login server.
     /// </summary>

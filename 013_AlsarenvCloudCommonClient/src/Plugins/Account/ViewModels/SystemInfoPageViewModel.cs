@@ -6,7 +6,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Account.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
-    /// The "about" page of the app (written from its callers: the My page opens it, Mobile's SystemInfoPage
+    /// The "about" page of the app (the My page opens it, Mobile's SystemInfoPage
     /// shows VersionInfo, VersionInfoContent and Copyright): the program's version and copyright.
     /// </summary>
     public class SystemInfoPageViewModel : BasePageViewModel, ISystemInfoPageViewModel

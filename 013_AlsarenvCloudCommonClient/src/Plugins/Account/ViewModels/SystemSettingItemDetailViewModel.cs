@@ -13,7 +13,7 @@ using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 {
     /// <summary>
-    /// An entry of the settings page (written from SystemSettingPageViewModel, which builds the entries by
+    /// An entry of the settings page (SystemSettingPageViewModel builds the entries by
     /// key): it shows the translated key and, when tapped, opens the page of the key, clears the cache or logs off.
     /// </summary>
     public class SystemSettingItemDetailViewModel : ItemDetailBaseViewModel

@@ -3,7 +3,7 @@ using System.Text;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.Utilities
 {
     /// <summary>
-    /// Spells a name for sorting and grouping contacts (written from its callers, the address and group
+    /// Spells a name for sorting and grouping contacts (for the address and group
     /// cells): each common Chinese character becomes the initial letter of its pinyin, taken from the GB2312 order
     /// (its first-level characters are sorted by pinyin); other characters stay as they are.
     /// </summary>

@@ -11,7 +11,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Community.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
-    /// The page listing the user's groups (written from its callers: the community tab opens it, Mobile's
+    /// The page listing the user's groups (the community tab opens it, Mobile's
     /// GroupListPage shows Groups and IsBusy). It follows IGroupManager's group collection; a row's delete leaves or
     /// dismisses the group and keeps the page busy meanwhile.
     /// </summary>

@@ -16,8 +16,8 @@ using Alsaren.vCloud.Protocol.Messages.Live;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
-    /// Modal page for an outgoing meeting call or an invitation into a running meeting (written from its
-    /// callers: the friend chooser, the recipient's add-member button and the consultation record). The call starts
+    /// Modal page for an outgoing meeting call or an invitation into a running meeting (opened by
+    /// the friend chooser, the recipient's add-member button and the consultation record). The call starts
     /// in the constructor; the page closes itself when the call is accepted, rejected or fails, and Cancel withdraws it.
     /// </summary>
     public class MeetingInitiatorPageViewModel : ModalPageViewModel, IMeetingInitiatorPageViewModel

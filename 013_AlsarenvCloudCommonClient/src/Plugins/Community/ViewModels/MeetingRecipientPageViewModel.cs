@@ -15,8 +15,8 @@ using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 {
     /// <summary>
-    /// Modal page for an incoming meeting (consultation) call (written from its caller, MainPageViewModel,
-    /// which opens it on IMeetingLiveManager's start-meeting notice and accepts instant calls at once): Accept joins
+    /// Modal page for an incoming meeting (consultation) call (MainPageViewModel
+    /// opens it on IMeetingLiveManager's start-meeting notice and accepts instant calls at once): Accept joins
     /// the meeting through MeetingRecipient.AcceptMeeting, Reject declines it; the page closes when the caller cancels.
     /// </summary>
     public class MeetingRecipientPageViewModel : ModalPageViewModel, IMeetingRecipientPageViewModel

@@ -10,7 +10,7 @@ using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
 {
     /// <summary>
-    /// Follow-up visit form (written from its callers). Opened for a consultation record it adds a visit
+    /// Follow-up visit form. Opened for a consultation record it adds a visit
     /// through IRemoteDiagnosisManager.AddFollowUpVisitInfo; opened for an existing visit it shows that visit's time.
     /// </summary>
     public class AddFollowUpRecordViewModel : BasePageViewModel, IAddFollowUpRecordViewModel

@@ -11,7 +11,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 {
     /// <summary>
-    /// Camera check of the detection assistant (written beside MicTestItem and TerminalTestItem, for
+    /// Camera check of the detection assistant (beside MicTestItem and TerminalTestItem, in
     /// DetectionAssistantViewModel): it previews the chosen camera ("SystemCamera") while the test runs and the user
     /// judges the picture; stopping saves the choice.
     /// </summary>

@@ -6,7 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
-    /// The "mine" part of the assessment video page (written from TrainingAssessmentVideoManageViewModel
+    /// The "mine" part of the assessment video page (of TrainingAssessmentVideoManageViewModel
     /// and ExpertViewModel): three sub-lists, the videos this user paid for, the videos they posted and their income,
     /// one shown at a time. The paid videos are this list's own items, paged through ITeachingManager.FindPaidVideoRequest;
     /// the buttons can be replaced by the owner page.

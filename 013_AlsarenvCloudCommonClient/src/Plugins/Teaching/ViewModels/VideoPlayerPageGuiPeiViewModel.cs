@@ -7,7 +7,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
     /// <summary>
-    /// The player page of a regular-training (assessment) video (written from its caller, ShowVideoInfo):
+    /// The player page of a regular-training (assessment) video (ShowVideoInfo opens it):
     /// the training video player with the video's course document and playing limits; when the page reports the
     /// video watched to its end, it records that through ITeachingManager.AddFinishedVideoUserId and tells the list.
     /// </summary>

@@ -20,9 +20,9 @@ using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Other;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// The chat area of a course page for a member (written from its callers: the student / guest /
-    /// participant pages, CourseManagerChatViewModel which extends it for the teacher, and Mobile's TrainingChatView
-    /// and SendOnlyTextMessageView). Text chat of the course's chat table through IMessageManager; a student can
+    /// The chat area of a course page for a member (of the student / guest /
+    /// participant pages; CourseManagerChatViewModel extends it for the teacher; Mobile's TrainingChatView
+    /// and SendOnlyTextMessageView show it). Text chat of the course's chat table through IMessageManager; a student can
     /// raise / lower the hand through ITrainingManager's chat room.
     /// </summary>
     public class CourseMemberChatViewModel : BasePageViewModel

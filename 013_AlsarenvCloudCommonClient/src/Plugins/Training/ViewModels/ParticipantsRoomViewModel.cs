@@ -10,7 +10,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// The members of a small-class training meeting (written from ParticipantCourseLivePageViewModel):
+    /// The members of a small-class training meeting (of ParticipantCourseLivePageViewModel):
     /// mirrors ISmallClassTrainingManager.ParticipantMembers, marks whether this device shares its terminal, and is
     /// cleared when the meeting ends.
     /// </summary>

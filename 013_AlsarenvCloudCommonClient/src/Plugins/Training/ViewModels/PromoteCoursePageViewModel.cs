@@ -4,7 +4,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// The page that promotes a course to others (written from its caller, UsCourseViewModel, which opens
+    /// The page that promotes a course to others (UsCourseViewModel opens
     /// it for a course that may be promoted): it carries the course the page presents.
     /// </summary>
     public class PromoteCoursePageViewModel : BasePageViewModel, IPromoteCoursePageViewModel

@@ -3,7 +3,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// The live page of a course for a student (written from its callers: OtherCourseViewModel opens it,
+    /// The live page of a course for a student (OtherCourseViewModel opens it,
     /// Mobile's CourseLivePage shows it). Course, video and chat come from AbstractCourseStudentPageViewModel.
     /// </summary>
     public class StudentCourseLivePageViewModel : AbstractCourseStudentPageViewModel, IStudentCourseLivePageViewModel

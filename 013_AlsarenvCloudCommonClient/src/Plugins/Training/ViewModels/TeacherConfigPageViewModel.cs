@@ -9,7 +9,7 @@ using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// Device settings of a course live page (written from its callers, the teacher, guest and participant
+    /// Device settings of a course live page (of the teacher, guest and participant
     /// live pages): microphone, speaker, camera and terminal tabs, opened on the tab the caller picks. On closing it
     /// raises CameraChanged and reports whether a terminal is chosen.
     /// </summary>

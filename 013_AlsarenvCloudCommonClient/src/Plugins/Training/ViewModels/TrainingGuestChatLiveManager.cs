@@ -6,7 +6,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// A guest's side of a training chat with the teacher (written from GuestCourseLivePageViewModel):
+    /// A guest's side of a training chat with the teacher (for GuestCourseLivePageViewModel):
     /// relays the chat room's request / accept / push / disconnect events as the actions the page subscribes to and
     /// answers a request (accept with the screen size, or reject).
     /// </summary>

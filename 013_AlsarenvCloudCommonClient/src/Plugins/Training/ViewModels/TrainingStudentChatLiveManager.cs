@@ -5,7 +5,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// A student's side of a course chat (written from AbstractCourseStudentPageViewModel, which only
+    /// A student's side of a course chat (AbstractCourseStudentPageViewModel only
     /// hands it to the chat area and disposes it): a student never starts a training chat, it only leaves one
     /// (TrainingChatHangup of the base).
     /// </summary>

@@ -6,7 +6,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 {
     /// <summary>
-    /// The teacher's side of a training chat with a guest (written from TeacherCourseLivePageViewModel):
+    /// The teacher's side of a training chat with a guest (for TeacherCourseLivePageViewModel):
     /// invites a guest, relays accept / reject / push / disconnect from the chat room, and keeps the guest's frame size.
     /// </summary>
     public class TrainingTeacherChatLiveManager : TrainingChatLiveBase

@@ -25,7 +25,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Carotid
         public string MdlFileToken { get; set; }
 
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(CarotidTagId.CarotidAIMeasureImageToken)]
         public string CarotidAIMeasureImageToken { get; set; }
 

@@ -24,7 +24,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
         [MessageMember(ChatTagId.TableId)]
         public string TableId { get; set; }
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(ChatTagId.NickName)]
         public string NickName { get; set; }
 

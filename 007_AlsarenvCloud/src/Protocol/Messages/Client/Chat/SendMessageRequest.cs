@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Chat
         [MessageMember(ChatTagId.MessageContent)]
         public string Content { get; set; }
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(ChatTagId.NickName)]
         public string NickName { get; set; }
 

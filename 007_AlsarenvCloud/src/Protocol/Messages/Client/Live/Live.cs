@@ -318,7 +318,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live {
 		[MessageMember(LiveVideoTagId.TerminalLiveEnabled)] public bool TerminalLiveEnabled { get; set; }
 		[MessageMember(LiveVideoTagId.CameraLiveEnabled)] public bool CameraLiveEnabled { get; set; }
 
-		// Members the newer client reads; added here, on the one copy of this message.
+		// Members the newer client reads.
 		[MessageMember(LiveVideoTagId.State)]
 		public LiveStates State { get; set; }
 

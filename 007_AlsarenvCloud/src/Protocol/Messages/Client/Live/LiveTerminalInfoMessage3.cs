@@ -227,7 +227,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Live
         [MessageMember(LiveVideoTagId.IsSupportRtc)]
         public bool IsSupportRtc { get; set; }
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(LiveVideoTagId.UniquedId)]
         public string UniquedId { get; set; }
 

@@ -39,7 +39,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         #endregion
 
         #region Methods
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(RemoteDiagnosisTagsId.ElectronSignUrl)]
         public string ElectronSignUrl { get; set; }
 

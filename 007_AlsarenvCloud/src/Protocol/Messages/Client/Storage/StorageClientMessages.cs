@@ -5,7 +5,7 @@ using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.Storage;
 
 // Messages of the newer client protocol that the client layer sends and reads; members are those
-// its callers use.
+// the client uses.
 namespace Alsaren.vCloud.Protocol.Messages.Client.Storage
 {
     /// <summary>

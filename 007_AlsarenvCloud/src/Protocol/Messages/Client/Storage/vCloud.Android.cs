@@ -960,7 +960,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
 		/// </summary>
 		[MessageMember(RemoteDiagnosisTagsId.FirstName)]
 		string FirstName { get; set; }
-		// Members the newer client reads; added here, on the one copy of this message.
+		// Members the newer client reads.
 		[MessageMember(RemoteDiagnosisTagsId.ElectronSignUrl)]
 		public string ElectronSignUrl { get; set; }
 

@@ -15,7 +15,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CourseId { get; set; }
         [MessageListMember(TrainingTagId.StudnetSpeakingStateMessageList, TrainingTagId.StudnetSpeakingStateMessage)]
         public IEnumerable<StudnetSpeakingStateMessage> SundentSpeakingStates { get; set; }
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(TrainingTagId.IsAllNoSpeaking)]
         public bool IsAllNoSpeaking { get; set; }
 

@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         public string CourseId { get; set; }
         [MessageMember(TrainingTagId.ConversationId)]
         public string ConversationId { get; set; }
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(TrainingTagId.CredentialCode)]
         public string CredentialCode { get; set; }
 

@@ -18,7 +18,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
         [MessageListMember(TrainingTagId.Channels, TrainingTagId.ChannelMessage)]
         public IEnumerable<ChannelMessage> ChannelDatas { get; set; }
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(TrainingTagId.CredentialCode)]
         public string CredentialCode { get; set; }
 

@@ -125,7 +125,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		[MessageMember(TrainingTagId.TerminalId)]
 		public string TerminalId { set; get; }
 
-		// Members the newer client reads; added here, on the one copy of this message.
+		// Members the newer client reads.
 		[MessageMember(TrainingTagId.CourseAvailability)]
 		public CourseAvailability CourseAvailability { get; set; }
 

@@ -13,7 +13,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		public string CourseId { set; get; }
 
 
-		// Members the newer client reads; added here, on the one copy of this message.
+		// Members the newer client reads.
 		[MessageMember(TrainingTagId.StartIndex)]
 		public int StartIndex { get; set; }
 

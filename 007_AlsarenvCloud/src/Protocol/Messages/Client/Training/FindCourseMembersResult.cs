@@ -16,7 +16,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Training
 		[MessageListMember(TrainingTagId.Students, TrainingTagId.StudentMessage)]
 		public IReadOnlyList<StudentMessage> Students { set; get; }
 
-		// Members the newer client reads; added here, on the one copy of this message.
+		// Members the newer client reads.
 		[MessageListMember(TrainingTagId.CourseMembers, TrainingTagId.CourseMemberMessage)]
 		public IReadOnlyList<CourseMemberMessage> CourseMembers { get; set; }
 

@@ -9,8 +9,8 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
-    /// The display page opened on one image, cine or video of an exam for measuring (written from its
-    /// callers: ExamDataViewModel opens it, Mobile's AlsarenDisplayPage, ImagesDisplayView and PlayProgressBar show it).
+    /// The display page opened on one image, cine or video of an exam for measuring (ExamDataViewModel
+    /// opens it, Mobile's AlsarenDisplayPage, ImagesDisplayView and PlayProgressBar show it).
     /// It follows the display channel of IDisplayChannelManager: frames arriving, download progress and loading; it
     /// plays the frames while PlayViewModel.IsPlaying; the features (measure, comment, evaluate) work on the frame shown.
     /// </summary>

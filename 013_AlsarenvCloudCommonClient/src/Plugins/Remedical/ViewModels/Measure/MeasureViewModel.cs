@@ -6,7 +6,7 @@ using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
-    /// The measure buttons of the image display (written from FeaturesViewModel and Mobile's
+    /// The measure buttons of the image display (FeaturesViewModel's, shown in Mobile's
     /// MeasureButtonsView): a straight line or a traced area is drawn through its DrawingViewModel, which lists the
     /// measures (MeasureInfosView); undo / clear remove measure shapes; save asks the owner to save the drawn frame;
     /// exit leaves measuring.

@@ -4,8 +4,8 @@ using Alsaren.IUS.Common.Client.ViewModels;
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
-    /// Playback state of a multi-frame image as the measure / comment features see it (written from
-    /// FeaturesViewModel): the frame shown (PlayIndex, -1 when none), whether it plays, and play / pause commands.
+    /// Playback state of a multi-frame image as the measure / comment features see it
+    /// (FeaturesViewModel): the frame shown (PlayIndex, -1 when none), whether it plays, and play / pause commands.
     /// The display that owns the frames sets FrameCount and advances PlayIndex.
     /// </summary>
     public class PlayImageViewModel : ViewModel

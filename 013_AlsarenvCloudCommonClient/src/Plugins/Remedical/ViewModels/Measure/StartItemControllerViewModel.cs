@@ -1,7 +1,7 @@
 namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 {
     /// <summary>
-    /// Shows "1" (written beside EndItemControllerViewModel, for CrossGuiderControllerViewModel): choosing
+    /// Shows "1" (as EndItemControllerViewModel shows "2", for CrossGuiderControllerViewModel): choosing
     /// it moves the start guide of the shape; it is shown and selected when a new shape begins and hidden once the
     /// end guide is active.
     /// </summary>

@@ -46,8 +46,8 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.AIDiagnosis
         public EnumAbnormalLevelType AbnormalLevelType { get; set; }
         #endregion
 
-        // The older copy of this message (Messages/Client/Remedical/DetectedObjectInfoMessage.cs, same class
-        // tag) carried the label, box, outline and descriptions that DetectedObjectInfo reads; they live here now.
+        // The label, box, outline and descriptions that DetectedObjectInfo reads, as the older copy of this message
+        // (Messages/Client/Remedical/DetectedObjectInfoMessage.cs, same class tag, not compiled) declares them.
         [MessageMember(RemedicalTagId.Label)]
         public int Label { get; set; }
 

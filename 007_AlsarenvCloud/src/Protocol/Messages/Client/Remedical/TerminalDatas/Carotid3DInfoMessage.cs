@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
 
         #region Methods
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(RemedicalTagId.CarotidAIMeasureImageToken)]
         public string CarotidAIMeasureImageToken { get; set; }
 
@@ -74,7 +74,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminalDatas
 
         #region Methods
 
-        // Members the newer client reads; added here, on the one copy of this message.
+        // Members the newer client reads.
         [MessageMember(RemedicalTagId.CarotidAIMeasureImageToken)]
         public string CarotidAIMeasureImageToken { get; set; }
 

@@ -4,7 +4,7 @@ using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 // Messages of the newer client protocol that the client layer sends and reads; members are those
-// its callers use.
+// the client uses.
 namespace Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords
 {
     /// <summary>

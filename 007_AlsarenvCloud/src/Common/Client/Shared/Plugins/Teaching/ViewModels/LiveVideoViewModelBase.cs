@@ -18,8 +18,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
     /// VideoStatus, forwards frames to one registered callback and tracks full screen and collapsed
     /// panel state.
     /// </summary>
-    // Written against 007S's older ILiveVideoViewModel (ActivatorStatus); 013's interface is LiveStatus-based and
-    // nothing takes this class as that interface, so it is not declared here.
+    // Its members are those of 007S's older ILiveVideoViewModel (ActivatorStatus); 013's interface is LiveStatus-based
+    // and nothing takes this class as that interface, so the class does not declare it.
     public abstract class LiveVideoViewModelBase : ViewModel
     {
         #region Fields
