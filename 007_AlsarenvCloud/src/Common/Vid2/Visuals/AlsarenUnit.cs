@@ -15,6 +15,10 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// </summary>
         percent,
 
+        // The client logic's (013) names of cm and mm. Declared before them, ToString (a line's text) gives cm and mm.
+        Centimeter = cm,
+        Millimeter = mm,
+
         /// <summary>
         /// 厘米
         /// </summary>
@@ -309,9 +313,7 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
         /// 厘米二次方/平方米
         /// </summary>
         cm2m2=210,
-        // Members the client logic (013) uses.
-        Centimeter,
+        // A member the client logic (013) uses.
         Micrometer,
-        Millimeter,
     }
 }
