@@ -3,20 +3,21 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using SkiaSharp;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
 {
     /// <summary>
-    /// A record of doctor's Exams tab (term-01's records in start-data.json): a measure on its image (a frame of
-    /// 320 x 240 whose area the stand-in server makes 16 cm wide), finishing it from its row's menu, and a report
-    /// submitted with no image.
+    /// A record of doctor's Exams tab (term-01's records in start-data.json): measures on its image (a frame of
+    /// 320 x 240 whose area the stand-in server makes 16 cm wide) and the frame saved with them, finishing it from its
+    /// row's menu, and a report submitted with no image.
     /// </summary>
     [Collection("Forms")]
     public class ExamRecordTests
     {
         [Fact]
-        public Task LineMeasuredOnAnImageShowsItsLengthInCentimetres() => ExamsTests.AsDoctor(async app =>
+        public Task MeasuresOnAnImageShowTheirUnitsAndSaveKeepsTheFrameWithThem() => ExamsTests.AsDoctor(async app =>
         {
             ExamsTests.Filter(app, "Todo.png");
             app.Do("tap", "Dumi");
@@ -34,6 +35,22 @@ namespace Alsaren.vCloud.Tests
             app.Do(FormattableString.Invariant($"type {canvas} {x},{y}"));
             screen = app.Do(FormattableString.Invariant($"type {canvas} {x + 4.8f * perCm},{y + 3.6f * perCm}"));
             Assert.Contains("1.Line:  6.000 cm", screen);
+
+            // Save draws the line onto the frame and keeps it among the record's local images (Write report lists them).
+            var localImages = app.Manager<ILocalExamImageManager>();
+            Assert.Contains("Saved.", app.Do("tap", "Save"));
+            var saved = localImages.GetLocalExamImageByExamRecordId("rec-002").ToList();
+            using (var bitmap = SKBitmap.Decode(Assert.Single(saved).ImageBytes))
+                Assert.Contains(SKColors.Yellow, bitmap.Pixels); // the line's crosses and value
+            localImages.Delete(saved);
+
+            // A square of 6 cm a side traced from the first cross (its left side's middle) reads 36 cm².
+            app.Do("tap", "Trace area");
+            app.Do(FormattableString.Invariant($"type {canvas} {x},{y}"));
+            float left = x, right = x + 6 * perCm, top = y - 3 * perCm, bottom = y + 3 * perCm;
+            screen = app.Do(FormattableString.Invariant(
+                $"type {canvas} {x},{y} {left},{top} {right},{top} {right},{bottom} {left},{bottom} {x},{y}"));
+            Assert.Contains("2.Trace area: 36.000 cm²", screen);
             app.Do("tap", "Exit");
             app.Do("back");
             app.Do("back");

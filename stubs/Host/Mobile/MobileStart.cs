@@ -156,6 +156,7 @@ namespace Stubs.Host.Mobile
                     App.Density = 1;
                     AppManager.Instance.Initialize(PlatformManager);
                     NewVersion.Attach();
+                    MeasureImages.Attach(); // the measure image's renderer
                     PlatformManager.AppRootFolderPath = dataFolder;
                 }
                 catch (Exception e)

@@ -15,10 +15,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces
         /// </summary>
         End,
         Finished,
-        // Names Mobile's views use.
-        Select,
-        Draw,
-        Adjust,
-        Completed,
+        // Mobile's names of the stages above.
+        Select = Start,
+        Draw = Moving,
+        Adjust = End,
+        Completed = Finished,
     }
 }
