@@ -62,9 +62,9 @@ namespace Alsaren.vCloud.Tests
                 Assert.True((await camera.Task.WaitAsync(TimeSpan.FromSeconds(10))).Width > 0);
                 room.Exit();
 
+                app.Do("tap", "End consultation");
                 var hungUp = nurse.NextAsync(HangupNotification.Convert);
                 var record = nurse.NextAsync(m => ReceiveMessageNotification.Convert(m) is { } n && n.Content.Contains("TalkTime") ? n : null);
-                app.Do("tap", "End consultation");
                 app.Do("tap", "button: Yes");
                 await hungUp;
                 Assert.Equal(call.RoomId, (await record).TableId);
