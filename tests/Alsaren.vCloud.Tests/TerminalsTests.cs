@@ -192,11 +192,12 @@ namespace Alsaren.vCloud.Tests
             app.Do("type 7 Hill Clinic, Imaging");
             app.Do("tap 8"); // Confirm
             app.Do("tap 3"); // Submit
+            app.WaitFor("=== MyTerminalPage ==="); // the form, which shows the organization too, has closed
             Assert.Contains("Hill Clinic, Imaging", app.WaitFor("Hill Clinic, Imaging"));
             var terminal = app.Data.Terminals.Single(t => t.Name == "US-Room-9");
             Assert.Contains(terminal.Id, app.Data.FindByName("doctor").TerminalIds);
             Assert.Equal("Hill Clinic", app.Data.Organizations.Single(o => o.Id == terminal.OrganizationId).Name);
-            Assert.Contains(terminal.UniqueId, app.Settle()); // the code the server gave it, on its row
+            Assert.Contains(terminal.UniqueId, app.WaitFor(terminal.UniqueId)); // the code the server gave it, on its row
             Assert.Contains(terminal.UniqueId, app.Do("tap", "Room 9")); // and on its info page
             app.Do("back");
         }, app =>
