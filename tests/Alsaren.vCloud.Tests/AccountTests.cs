@@ -87,6 +87,7 @@ namespace Alsaren.vCloud.Tests
             try
             {
                 Assert.Contains("=== ServerSettingPage ===", app.Do("tap", "button: " + T("Server")));
+                WaitFor(app, "button: " + T("Add")); // the page's settings (its entry's binding, Add) come from a background task
                 app.Do("type", "entry: <>", address);
                 app.Do("tap", "button: " + T("Add"));
                 Assert.Contains(config.ServerUrls, s => s.ServerAddress == address);
@@ -141,7 +142,9 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "button: " + T("My"));
             Assert.Contains("Ana Pop", WaitFor(app, "Ana Pop"));
             app.Do("tap 2"); // the avatar: My info, saved as it opens keeps the account's region
+            TextScreen.Status = null;
             app.Do("tap", "button: " + T("Save"));
+            WaitFor(app, T("AlterUserInfoSueccess")); // Save sends the info and shows this once the server took it
             Assert.Equal("Romania||Cluj", app.Data.FindByName("doctor").Region);
             var accounts = app.Manager<IAccountManager>();
             Assert.True(await accounts.ChangeAccountInfoAsync("Dr. Ana", "RO||Cluj", "City Hospital", "Radiology"));

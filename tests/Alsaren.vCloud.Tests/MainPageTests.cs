@@ -132,6 +132,8 @@ namespace Alsaren.vCloud.Tests
                 app.Do("tap", "button: Confirm");
                 for (var i = 0; i < 100 && !System.IO.File.Exists(package); i++)
                     await Task.Delay(100);
+                // The download page closes on the upgrader's DownloadFinished, raised on its task after the package is moved in place.
+                TerminalsTests.Until(app, () => !app.Settle().Contains("DownloadNewVersionPage"));
                 Assert.DoesNotContain("DownloadNewVersionPage", app.Settle());
                 Assert.Equal(1080000, new System.IO.FileInfo(package).Length);
             }, app =>

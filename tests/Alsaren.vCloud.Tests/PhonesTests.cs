@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Plugins;
+using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
 
@@ -25,10 +28,18 @@ namespace Alsaren.vCloud.Tests
             return MobileApp.AsAccount("nurse", "nurse123", app =>
             {
                 app.Do("tap", "button: Training");
-                var first = app.Do("tap", "Courses not signed up"); // her 4 others, then Extra course 01 to 06
+                // Each look-up (the tab's first, a course tab's, Load more) runs in the background under IsBusy; a
+                // course tab tapped while busy is not switched to.
+                var training = (TrainingPageViewModel)ClientPluginContainer.AvailablePlugins.First(p => p.Type == PluginType.Training).ViewModel;
+                TerminalsTests.Until(app, () => !training.IsBusy);
+                app.Do("tap", "Courses not signed up");
+                TerminalsTests.Until(app, () => !training.IsBusy);
+                var first = app.Settle(); // her 4 others, then Extra course 01 to 06
                 Assert.Contains("Extra course 06", first);
                 Assert.DoesNotContain("Extra course 07", first);
-                Assert.Contains("Extra course 12", app.Do("tap", "button: Load more"));
+                app.Do("tap", "button: Load more");
+                TerminalsTests.Until(app, () => !training.IsBusy);
+                Assert.Contains("Extra course 12", app.Settle());
             }, app => courses.RemoveAll(c => c.Id.StartsWith("extra-course-")));
         }
     }
