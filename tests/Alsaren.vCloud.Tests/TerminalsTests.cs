@@ -95,6 +95,7 @@ namespace Alsaren.vCloud.Tests
             settings.NewTerminalName = "Doppler room";
             app.Loop.Invoke(() => settings.SubmitCommand.Execute(null));
             Assert.Contains("Doppler room", app.WaitFor("Doppler room"));
+            Until(app, () => app.Data.Terminals.First(t => t.Id == "term-02").Description == "Doppler room"); // Submit sends the name in the background; the entry shows it at once
             Assert.Equal("Doppler room", app.Data.Terminals.First(t => t.Id == "term-02").Description);
 
             var row = terminals.Terminals.First(t => t.TerminalUniqueCode == "T0002");
@@ -127,7 +128,8 @@ namespace Alsaren.vCloud.Tests
         {
             app.Do("tap", "Me");
             app.Do("tap", "Settings");
-            var list = app.Do("tap", "After-sales");
+            app.Do("tap", "After-sales");
+            var list = app.WaitFor("Installed 2025-03"); // the page asks the server for its terminals once it shows
             Assert.Contains("T0001", list);
             Assert.Contains("T0002", list);
             Assert.Contains("Installed 2025-03", list); // the terminal's remark

@@ -25,6 +25,7 @@ namespace Alsaren.vCloud.Tests
         {
             TextScreen.Status = null;
             app.Do("tap", "button: Training");
+            app.WaitFor("Thyroid nodules live"); // her signed-up course: the page's first search has ended (a tab tapped during it searches nothing)
             await job(app);
         }, app =>
         {
@@ -41,15 +42,19 @@ namespace Alsaren.vCloud.Tests
             var course = app.Data.Courses.Single(c => c.Id == "course-01");
             Assert.Contains("Thyroid nodules live", app.Settle()); // her course, on the first tap
             Assert.DoesNotContain(course.Name, app.Settle());
-            Assert.Contains(course.Name, app.Do("tap", "Courses not signed up"));
+            app.Do("tap", "Courses not signed up");
+            Assert.Contains(course.Name, app.WaitFor(course.Name)); // a tab's list comes from the server in the background
 
             app.Do("tap", course.Name);
             app.Do("tap", "button: Sign up");
+            TerminalsTests.Until(app, () => course.StudentIds.Contains("acc-nurse")); // the sign-up is sent in the background
             Assert.Contains("acc-nurse", course.StudentIds);
 
             app.Do("tap", "Signed-up courses");
+            app.WaitFor(course.Name); // the tab's list, from the server
             Assert.Contains("button: Cancel sign-up", app.Do("tap", course.Name));
             app.Do("tap", "button: Cancel sign-up");
+            TerminalsTests.Until(app, () => !course.StudentIds.Contains("acc-nurse"));
             Assert.DoesNotContain("acc-nurse", course.StudentIds);
             await Task.CompletedTask;
         });
@@ -57,7 +62,8 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task CourseRowsShowTheirStateAsText() => AsNurse(async app =>
         {
-            var others = app.Do("tap", "Courses not signed up");
+            app.Do("tap", "Courses not signed up");
+            var others = app.WaitFor("Basics of abdominal ultrasound"); // the tab's list, from the server
             Assert.Matches(@"\] Started\n\[\d+\] Lung ultrasound in the ICU", others);
             Assert.Matches(@"\] Not started\n\[\d+\] Basics of abdominal ultrasound", others);
             await Task.CompletedTask;
@@ -67,8 +73,10 @@ namespace Alsaren.vCloud.Tests
         public Task SignUpIsRefusedForAStartedCourseAndAWrongInvitationCode() => AsNurse(async app =>
         {
             app.Do("tap", "Courses not signed up");
+            app.WaitFor("Lung ultrasound in the ICU");
             app.Do("tap", "Lung ultrasound in the ICU");
-            Assert.Contains("(The course has already started.)", app.Do("tap", "button: Sign up"));
+            app.Do("tap", "button: Sign up");
+            Assert.Contains("(The course has already started.)", app.WaitFor("(The course has already started.)")); // the server's answer
             app.Do("back");
 
             app.Do("tap", "Obstetric scans for the team");
@@ -84,15 +92,18 @@ namespace Alsaren.vCloud.Tests
         {
             var course = app.Data.Courses.Single(c => c.Id == "course-02");
             app.Do("tap", "Thyroid nodules live");
-            Assert.Contains("=== CourseLivePage ===", app.Do("tap", "button: Enter course"));
+            app.Do("tap", "button: Enter course");
+            Assert.Contains("=== CourseLivePage ===", app.WaitFor("=== CourseLivePage ===")); // once the server has given the course's state
             var page = TerminalsTests.Shown<StudentCourseLivePageViewModel>(app);
             TerminalsTests.Until(app, () => page.BigLiveViewModel?.LiveStatus == LiveStatus.Connected);
             Assert.Equal(LiveStatus.Connected, page.BigLiveViewModel.LiveStatus); // the player reached the course's stream
+            TerminalsTests.Until(app, () => TrainingHandlers.Of(app.Data).Browses.Any(b => b.UserId == "acc-nurse" && b.ItemId == "course-02")); // sent once the course is joined
             Assert.Contains(TrainingHandlers.Of(app.Data).Browses, b => b.UserId == "acc-nurse" && b.ItemId == "course-02");
 
             Assert.Contains("button: Hang up", app.Do("tap", "button: Raise hand"));
             Assert.Contains("acc-nurse", course.RaisedHandIds); // the teacher's in the course's conversation
             app.Do("tap", "button: Hang up");
+            TerminalsTests.Until(app, () => course.RaisedHandIds.Count == 0); // the hang-up is sent from a background task
             Assert.Empty(course.RaisedHandIds);
             app.Do("back");
             await Task.CompletedTask;
@@ -101,11 +112,14 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task VideosListByCategoryAFreeOnePlaysAPaidOneOffersBuying() => AsNurse(async app =>
         {
-            var all = app.Do("tap", "Past videos");
+            app.Do("tap", "Past videos");
+            var all = app.WaitFor("Liver scanning step by step"); // the tab's list, from the server
             Assert.Contains("Liver scanning step by step", all);
             Assert.DoesNotContain("Department meeting", all); // private to doctor
 
-            var cardiac = app.Do("tap", "button: Cardiac");
+            app.Do("tap", "button: Cardiac");
+            TerminalsTests.Until(app, () => !app.Settle().Contains("Liver scanning step by step")); // the category's list, from the server
+            var cardiac = app.Settle();
             Assert.Contains("Parasternal long axis", cardiac);
             Assert.DoesNotContain("Liver scanning step by step", cardiac);
 
@@ -115,6 +129,7 @@ namespace Alsaren.vCloud.Tests
                 .Children.OfType<VideoPlayer>().Single());
             Assert.Equal(app.Storage.Url + "videos/video-03.mp4", player.Source);
             Assert.Equal(PlayerState.Playing, player.State);
+            TerminalsTests.Until(app, () => TrainingHandlers.Of(app.Data).Browses.Any(b => b.UserId == "acc-nurse" && b.ItemId == "video-03")); // the page sends it from a background task
             Assert.Contains(TrainingHandlers.Of(app.Data).Browses, b => b.UserId == "acc-nurse" && b.ItemId == "video-03");
             app.Do("back");
 
@@ -130,8 +145,10 @@ namespace Alsaren.vCloud.Tests
             }));
             try
             {
-                Assert.DoesNotContain("Extra video 01", app.Do("tap", "button: All videos")); // the oldest, on page 2
-                Assert.Contains("Extra video 01", app.Do("tap", "button: Load more"));
+                app.Do("tap", "button: All videos");
+                Assert.DoesNotContain("Extra video 01", app.WaitFor("Extra video 04")); // the oldest, on page 2; 04 ends page 1
+                app.Do("tap", "button: Load more");
+                Assert.Contains("Extra video 01", app.WaitFor("Extra video 01"));
             }
             finally
             {
@@ -145,8 +162,10 @@ namespace Alsaren.vCloud.Tests
         {
             var state = TrainingHandlers.Of(app.Data);
             app.Do("tap", "Courses not signed up");
+            app.WaitFor("Carotid Doppler masterclass");
             app.Do("tap", "Carotid Doppler masterclass");
-            Assert.Contains("button: OK (disabled)", app.Do("tap", "button: Buy now")); // until the agreement is ticked
+            app.Do("tap", "button: Buy now"); // the server makes the order, then the payment page opens
+            Assert.Contains("button: OK (disabled)", app.WaitFor("button: OK (disabled)")); // until the agreement is ticked
             var order = state.Orders.Values.Single(o => o.CommodityId == "course-03" && o.State == PaymentState.Unpaid);
             Assert.Equal(49, order.Amount);
 
@@ -162,7 +181,8 @@ namespace Alsaren.vCloud.Tests
 
             app.Do("tap", "check box: [ ]");
             Assert.Contains("Refresh payment result", app.Do("tap", "button: OK")); // the web view ended on the payment app's link
-            Assert.Contains("(The order has not been paid.)", app.Do("tap", "Refresh payment result"));
+            app.Do("tap", "Refresh payment result");
+            Assert.Contains("(The order has not been paid.)", app.WaitFor("(The order has not been paid.)")); // the server's answer
             Assert.Equal(PaymentState.Unpaid, order.State);
 
             state.Pay(app.Data, order.Id); // what the payment provider reports once paid: the server tells the phone
