@@ -28,11 +28,15 @@ namespace Alsaren.vCloud.Tests
         {
             var kind = mode == LiveTalkingMode.Video ? "video" : "voice";
             app.Do("tap", "button: Contacts");
+            app.WaitFor("Maria Ionescu"); // the contacts the log-in loads from the server in the background
             app.Do("tap", "Maria Ionescu");
             app.Do("tap", "button: Send message");
+            app.WaitFor("=== ChatTablePage ==="); // the chat opens once the server has made its table
             app.Do("tap", "MoreFeature.png");
             var ringing = nurse.NextAsync(StartChatNotification.Convert);
-            Assert.Contains($"Waiting for the {kind} call to be accepted", app.Do("tap", kind == "video" ? "Video call" : "Voice call"));
+            app.Do("tap", kind == "video" ? "Video call" : "Voice call");
+            // The waiting page opens once the server has taken the call (a request off the UI loop).
+            Assert.Contains($"Waiting for the {kind} call to be accepted", app.WaitFor($"Waiting for the {kind} call to be accepted"));
             var call = await ringing;
             Assert.Equal("acc-doctor", call.InitiatorId);
             Assert.Equal(mode, call.Mode);
@@ -108,7 +112,9 @@ namespace Alsaren.vCloud.Tests
             await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
-                Assert.Contains("I am Ion Rusu.", app.Do("tap", "New friends"));
+                app.Do("tap", "New friends");
+                // The page reads the stored requests in the background; the log-in's system messages store this one.
+                Assert.Contains("I am Ion Rusu.", app.WaitFor("I am Ion Rusu."));
                 app.Do("tap", "button: Accept");
                 Assert.Contains("Already added", app.WaitFor("Already added"));
                 await Task.CompletedTask;
@@ -127,6 +133,7 @@ namespace Alsaren.vCloud.Tests
             await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
+                app.WaitFor("Maria Ionescu"); // the contacts the log-in loads from the server in the background
                 app.Do("tap", "Maria Ionescu");
                 var deleted = nurse.NextAsync(DeleteFriendNotification.Convert);
                 app.Do("tap", "Delete friend");

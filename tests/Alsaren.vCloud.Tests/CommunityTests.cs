@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
@@ -103,8 +104,10 @@ namespace Alsaren.vCloud.Tests
             await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
+                app.WaitFor("Maria Ionescu"); // the contacts the log-in loads from the server in the background
                 app.Do("tap", "Maria Ionescu");
                 app.Do("tap", "button: Send message");
+                app.WaitFor("=== ChatTablePage ==="); // the chat opens once the server has made its table
                 var pushed = nurse.NextAsync(ReceiveMessageNotification.Convert);
                 app.Do("type", "entry:", "Hello nurse");
                 Assert.Contains("Hello nurse", app.Do("tap", "button: Send"));
@@ -132,7 +135,8 @@ namespace Alsaren.vCloud.Tests
             {
                 app.Do("tap", "ChatAdd.png");
                 app.Do("tap", "Friend request");
-                Assert.Contains("Ion Rusu", app.Do("type", "search:", "Rusu"));
+                app.Do("type", "search:", "Rusu");
+                Assert.Contains("Ion Rusu", app.WaitFor("Ion Rusu")); // the server's answer to the search
                 app.Do("tap", "Ion Rusu");
                 app.Do("tap", "button: Friend request");
                 var applied = radiologist.NextAsync(ApplyFriendNotification.Convert);
@@ -147,7 +151,8 @@ namespace Alsaren.vCloud.Tests
                 Assert.Equal("acc-doctor", (await befriended).OtherPartyId);
                 app.Do("back");
                 app.Do("back");
-                Assert.Contains("Ion Rusu", app.Do("tap", "button: Contacts"));
+                app.Do("tap", "button: Contacts");
+                Assert.Contains("Ion Rusu", app.WaitFor("Ion Rusu")); // the doctor's own push of the friendship adds him
             }, app =>
             {
                 app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
@@ -191,6 +196,8 @@ namespace Alsaren.vCloud.Tests
             using var nurse = new SecondPhone(app, "nurse", "nurse123");
             await AsDoctor(async app =>
             {
+                // The page offers the contacts that the log-in loads from the server in the background.
+                TerminalsTests.Until(app, () => app.Manager<IContactsManager>().ContactsAddresses.Any(c => c.Id == "acc-nurse"));
                 app.Do("tap", "ChatAdd.png");
                 app.Do("tap", "Start group chat");
                 app.Do("type", "entry:", "Ward 3");
@@ -198,12 +205,14 @@ namespace Alsaren.vCloud.Tests
                 var created = nurse.NextAsync(GroupCreatedNotification.Convert);
                 app.Do("tap", "button: OK");
                 var groupId = (await created).GroupId;
+                app.WaitFor("button: Contacts"); // the page closes on the server's answer, which adds the group to the doctor's list (her push may come first)
 
                 var exited = nurse.Send(new ExitGroupRequest { GroupId = groupId, MemberId = nurse.Login.AccountId }, ResultMessage.Convert);
                 Assert.True(exited == CCR.OK);
                 app.Do("tap", "button: Contacts");
                 app.Do("tap", "Group.png");
-                var info = app.Do("tap", "Ward 3");
+                app.Do("tap", "Ward 3");
+                var info = app.WaitFor("Ana Pop"); // the members come with the group's detail from the server
                 Assert.Contains("Ana Pop", info);
                 Assert.DoesNotContain("Maria Ionescu", info);
                 app.Do("back");
@@ -224,8 +233,10 @@ namespace Alsaren.vCloud.Tests
             await AsDoctor(async app =>
             {
                 app.Do("tap", "button: Contacts");
+                app.WaitFor("Maria Ionescu"); // the contacts the log-in loads from the server in the background
                 app.Do("tap", "Maria Ionescu");
                 app.Do("tap", "button: Send message");
+                app.WaitFor("=== ChatTablePage ==="); // the chat opens once the server has made its table
                 app.Do("tap", "MoreFeature.png");
                 app.Do("tap", "ChooseImageFeature.png");
                 app.Do("tap", "ward.png");
@@ -244,6 +255,7 @@ namespace Alsaren.vCloud.Tests
         public Task ContactSearchFindsByNameAndShowsNoneWithoutMatch() => AsDoctor(async app =>
         {
             app.Do("tap", "button: Contacts");
+            app.WaitFor("Maria Ionescu"); // the contacts the log-in loads from the server in the background
             Assert.Contains("Maria Ionescu", app.Do("type", "search:", "Maria"));
             Assert.DoesNotContain("Maria Ionescu", app.Do("type", "search:", "zzz"));
             Assert.Contains("Maria Ionescu", app.Do("type", "search:", ""));
