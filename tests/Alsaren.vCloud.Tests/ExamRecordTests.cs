@@ -65,7 +65,8 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("Dumi", app.Settle());
 
             app.Do("tap", "Images/Menu.png"); // Dumitru's row, the newest
-            var screen = app.Do("tap", "button: Mark as finished");
+            app.Do("tap", "button: Mark as finished");
+            var screen = ExamsTests.Listed(app); // the row leaves once the server has finished the record
             Assert.True(record.Finished);
             Assert.Equal(todo - 1, ExamsTests.Rows(screen));
             Assert.DoesNotContain("Dumi", screen);
@@ -73,7 +74,8 @@ namespace Alsaren.vCloud.Tests
             screen = ExamsTests.Filter(app, "Finish.png");
             Assert.Contains("Dumi", screen);
             app.Do("tap", "Images/Menu.png");
-            screen = app.Do("tap", "button: Withdraw");
+            app.Do("tap", "button: Withdraw");
+            screen = ExamsTests.Listed(app);
             Assert.False(record.Finished);
             Assert.DoesNotContain("Dumi", screen);
             Assert.Contains("Dumi", ExamsTests.Filter(app, "Todo.png"));
@@ -89,6 +91,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap " + menus[1].Groups[1].Value); // Pop's row (rec-001), the second newest
             app.Do("tap", "button: Write report");
             app.WaitFor("=== ReportDesignPage ===");
+            ExamsTests.ReportLoaded(app);
 
             // Saved, the report is a local one that keeps the page's template; the record's list opens it again.
             app.Do("tap", "button: Save");
@@ -98,12 +101,15 @@ namespace Alsaren.vCloud.Tests
             app.WaitFor("Local report");
             app.Do("tap", "Local report");
             app.WaitFor("=== ReportDesignPage ===");
+            ExamsTests.ReportLoaded(app);
 
             Assert.Contains("Continue without images?", app.Do("tap", "button: Submit"));
             Assert.Contains("=== ReportDesignPage ===", app.Do("tap", "button: No"));
             Assert.Equal(before, (await reports.NewGetReportsAsync("rec-001")).Count());
             app.Do("tap", "button: Submit");
             Assert.DoesNotContain("=== ReportDesignPage ===", app.Do("tap", "button: Yes"));
+            // Yes only queues the report on the report uploader, which commits it to the server on a thread of its own.
+            TerminalsTests.Until(app, () => Task.Run(() => reports.NewGetReportsAsync("rec-001")).Result.Count() > before);
             Assert.Equal(before + 1, (await reports.NewGetReportsAsync("rec-001")).Count());
             app.Do("back");
         });

@@ -3,6 +3,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Common.Vid2;
 using Xunit;
 
@@ -37,8 +40,18 @@ namespace Alsaren.vCloud.Tests
         internal static string Filter(MobileApp app, string menuImage)
         {
             app.Do("tap", "ShowMenu.png");
-            return app.Do("tap", menuImage);
+            app.Do("tap", menuImage);
+            return Listed(app);
         }
+
+        // The tab asks the server for its rows (a filter, Load more, finishing or withdrawing a record) and shows
+        // "(refreshing …)" until the answer is in; the rows on the screen are the answer once it no longer does.
+        internal static string Listed(MobileApp app) => app.WaitFor("(pull down to refresh)");
+
+        // The report page fetches the record's report data on a worker thread once it shows; Save, Submit and the
+        // image picker refuse while it is busy.
+        internal static void ReportLoaded(MobileApp app) =>
+            TerminalsTests.Until(app, () => !TerminalsTests.Shown<NewReportEditorPageViewModel>(app).IsBusy);
 
         [Fact]
         public Task TabListsAPageLoadsMoreAndNarrowsByStateAndDate() => AsDoctor(async app =>
@@ -47,7 +60,8 @@ namespace Alsaren.vCloud.Tests
             var records = app.Data.Records.Where(r => r.TerminalId == "term-01"
                 && r.CreateTime.ToLocalTime() >= DateTime.Today.AddDays(-30)).ToList();
             Assert.Equal(Math.Min(20, records.Count), Rows(app.Settle()));
-            Assert.Equal(records.Count, Rows(app.Do("tap", "button: Load more")));
+            app.Do("tap", "button: Load more");
+            Assert.Equal(records.Count, Rows(Listed(app)));
 
             Assert.Equal(records.Count(r => !r.Finished), Rows(Filter(app, "Todo.png")));
             Assert.Equal(records.Count(r => r.Finished), Rows(Filter(app, "Finish.png")));
@@ -55,7 +69,8 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "button: Filter");
             app.Do("type", "date: ", "2026-12-01");
             app.Do("type", "date: " + DateTime.Today.ToString("yyyy-MM-dd"), "2026-12-05");
-            var screen = app.Do("tap", "button: OK");
+            app.Do("tap", "button: OK");
+            var screen = Listed(app);
             var expected = app.Data.Records.Where(r => r.TerminalId == "term-01" && r.Finished && r.CreateTime.ToLocalTime().Date >= new DateTime(2026, 12, 1)
                 && r.CreateTime.ToLocalTime().Date <= new DateTime(2026, 12, 5)).ToList();
             Assert.NotEmpty(expected);
@@ -90,6 +105,7 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "Images/Menu.png");
             app.Do("tap", "button: Write report");
             Assert.Contains("=== ReportDesignPage ===", app.WaitFor("=== ReportDesignPage ==="));
+            ReportLoaded(app);
 
             app.Do("tap", "button: Select term");
             TapLast(app, "Abdomen");
@@ -101,16 +117,23 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "switch: off");
             Assert.Contains("check box: [x]", app.Do("tap", "button: Finish"));
             app.Do("tap", "button: Submit");
+            // Submit only queues the report on the report uploader, which commits it to the server on a thread of its
+            // own; Write report opens the record's list once the server lists a report on it.
+            var client = app.Manager<IvCloudClientManager>().Report;
+            TerminalsTests.Until(app, () => Task.Run(() => client.NewGetReportsAsync("rec-002")).Result.Any());
 
             app.Do("tap", "Images/Menu.png");
-            var reports = app.Do("tap", "button: Write report");
+            app.Do("tap", "button: Write report");
+            var reports = app.WaitFor("=== ReportsPage ===");
             Assert.Contains("=== ReportsPage ===", reports);
             Assert.Contains("Ana Pop", reports);
             app.Do("tap", "button: Finish"); // the record, so that its report opens in preview
+            Listed(app); // the page closes once the server has finished the record
             Assert.True(app.Data.Records.Single(r => r.Id == "rec-002").Finished);
 
             Filter(app, "Finish.png");
             app.Do("tap", "Dumi");
+            app.WaitFor("Ana Pop"); // the record's reports, as the server lists them
             var preview = app.Do("tap", "Ana Pop");
             Assert.Contains("=== PreviewReportPage ===", preview);
             Assert.Contains("Hepatic steatosis.", preview);
@@ -123,11 +146,18 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task RecordForwardedToNurseIsAChatMessageThatOpensTheRecord() => AsDoctor(async app =>
         {
+            // The record's message goes to the server from the message manager's send queue; it opens the record once sent.
+            var messages = app.Manager<IMessageManager>();
+            var sent = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            EventHandler<MessageData> handler = (sender, e) => { if (e.Status == MessageStatus.SendSuccess) sent.TrySetResult(true); };
+            messages.MessageSended += handler;
             Filter(app, "Todo.png");
             app.Do("tap", "Images/Menu.png");
             app.Do("tap", "button: Forward");
             app.Do("tap", "check box: [ ]"); // Maria Ionescu
             Assert.DoesNotContain("ShareExamRecordToFriendsPage", app.Do("tap", "button: Finish"));
+            try { await sent.Task.WaitAsync(TimeSpan.FromSeconds(20)); }
+            finally { messages.MessageSended -= handler; }
 
             // The chat with her holds the record's message (what her phone gets); it opens the record.
             app.Do("tap", "Community");

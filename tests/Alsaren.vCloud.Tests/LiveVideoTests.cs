@@ -43,10 +43,12 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "switch: off"); // connect to term-01
             app.WaitFor("RemoteControl.png");
             Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+            // The page asks for the terminal's live video on a worker thread once it shows.
+            TerminalsTests.Until(app, () => TerminalHandlers.IsWatching("term-01", "acc-service"));
             Assert.True(TerminalHandlers.IsWatching("term-01", "acc-service"));
             var remote = TerminalsTests.Shown<RemoteServiceLiveViewModel>(app);
-            // The terminal reports its panel: the keys the page's buttons look up.
-            TerminalsTests.Until(app, () => remote.Modes.Any(m => m.Description == "M"));
+            // The terminal reports its panel: the keys the page's buttons look up (added one by one, Freeze last).
+            TerminalsTests.Until(app, () => remote.Modes.Any(m => m.Description == "Freeze"));
             Assert.Equal(new[] { "Harmonic", "B", "M", "CF", "PW", "Freeze" }, remote.Modes.Select(m => m.Description));
             Assert.Equal("Checked", remote.Modes.Single(m => m.Description == "B").DisplayValue);
 
