@@ -90,11 +90,17 @@ namespace Stubs.Host
                     listener.Subscribe(this);
             }
 
+            // The requests whose start this loop saw: one already running when the loop was made ends uncounted.
+            readonly ConcurrentDictionary<object, bool> started = new ConcurrentDictionary<object, bool>();
+
             public void OnNext(KeyValuePair<string, object> e)
             {
-                if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                var request = e.Value?.GetType().GetProperty("Request")?.GetValue(e.Value);
+                if (request == null)
+                    return;
+                if (e.Key == "System.Net.Http.HttpRequestOut.Start" && started.TryAdd(request, true))
                     Interlocked.Increment(ref loop.requests);
-                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop" && started.TryRemove(request, out _))
                 {
                     Interlocked.Exchange(ref loop.lastWork, Stopwatch.GetTimestamp());
                     Interlocked.Decrement(ref loop.requests);
