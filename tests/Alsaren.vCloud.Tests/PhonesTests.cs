@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers;
-using Alsaren.vCloud.Common.Client.Plugins;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
