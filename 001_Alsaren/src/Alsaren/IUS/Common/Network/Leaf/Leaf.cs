@@ -27,6 +27,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         private readonly ManualResetEvent _echoEvent = new ManualResetEvent(true);
 
+        private readonly ManualResetEvent _echoResultEvent = new ManualResetEvent(false);
+
+        private readonly object _echoLock = new object();
+
         private readonly ChannelCollection _channelCollection = new ChannelCollection();
 
         private bool _isClosed;
@@ -268,8 +272,13 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         protected string BeginEcho()
         {
-            _echoEvent.WaitOne();
-            _echoEvent.Reset();
+            lock (_echoLock)
+            {
+                _echoEvent.WaitOne();
+                _echoEvent.Reset();
+            }
+
+            _echoResultEvent.Reset();
             
             _echoToken = IdHelper.Generate<string>();
 
@@ -280,14 +289,15 @@ namespace Alsaren.IUS.Common.Network.Leaf
         {
             // Waits up to 10 s for OnEchoResultReceived to see the matching token; returns false
             // on timeout.
-            return _echoEvent.WaitOne(10000);
+            return _echoResultEvent.WaitOne(10000);
         }
 
         protected void ReleaseEcho()
         {
-            // Clears the token so late results no longer match, then frees the slot for the next
-            // BeginEcho.
+            // Clears the token so late results no longer match, releases a waiting EndEcho, then
+            // frees the slot for the next BeginEcho.
             _echoToken = string.Empty;
+            _echoResultEvent.Set();
             _echoEvent.Set();
         }
         
@@ -295,7 +305,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         {
             if (echoToken == _echoToken)
             {
-                _echoEvent.Set();
+                _echoResultEvent.Set();
             }
         }
 
