@@ -174,7 +174,7 @@ namespace Alsaren.IUS.Common.Transfer
                 var properties = messageType.GetProperties();
                 foreach (var property in properties)
                 {
-                    foreach (var claaAttibute in property.GetCustomAttributes().Cast<CustomMessageAttribute>())
+                    foreach (var claaAttibute in property.GetCustomAttributes().OfType<CustomMessageAttribute>())
                     {
                         var property2 = GetMessagePropertyValue(dcmMessage, claaAttibute, property);
                         if (property2 != null)
