@@ -100,9 +100,12 @@ namespace Alsaren.IUS.Common.Transfer
                             }
 
                             // Messages beyond the limit are dropped without being reset.
-                            if (m.Count < max)
+                            lock (_getMessageLock)
                             {
-                                m.Add(RevertToMessage(message));
+                                if (m.Count < max)
+                                {
+                                    m.Add(RevertToMessage(message));
+                                }
                             }
 
                             return m;
