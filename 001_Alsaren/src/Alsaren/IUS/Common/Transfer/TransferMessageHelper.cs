@@ -238,11 +238,10 @@ namespace Alsaren.IUS.Common.Transfer
                 }
 
                 // The element is read before SetTagAndElement, so the dictionary being filled is
-                // the message's existing element. A null element makes the Value access below
-                // throw.
-                var dictionaryElement = (DictionaryElement)(dictionaryMessage.Element);
+                // the message's existing element, or a new one set on the message when none exists.
+                var dictionaryElement = (DictionaryElement)(dictionaryMessage.Element ?? new DictionaryElement());
 
-                message.SetTagAndElement(tag, message.Element ?? new DictionaryElement());
+                message.SetTagAndElement(tag, dictionaryElement);
                 var properties = message.GetType().GetProperties();
 
                 foreach (var property in properties)
