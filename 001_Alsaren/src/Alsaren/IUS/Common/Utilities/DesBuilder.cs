@@ -63,11 +63,11 @@ namespace Alsaren.IUS.Common.Utilities
 
             try
             {
-                value = value.Substring(1, value.Length - 2);//去掉{}
+                string cipherText = value.Substring(1, value.Length - 2);//去掉{}
                 Byte[] keyArray = Encoding.UTF8.GetBytes(EncryptKey);
                 Byte[] iv = Keys;//加密向量
 
-                Byte[] buffer = Convert.FromBase64String(value);
+                Byte[] buffer = Convert.FromBase64String(cipherText);
 
                 var provider = new DESCryptoServiceProvider();
 
