@@ -242,7 +242,8 @@ namespace Alsaren.IUS.Common.Utilities.Executors
 
                 // StopExecuting and Dispose wait while holding WorkersLocker, so this chain could
                 // not reach the lock below. Signalling here lets them continue.
-                if (_closed)
+                var closed = _closed;
+                if (closed)
                 {
                     _executingStatus.Set();
                 }
@@ -250,7 +251,7 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                 lock (WorkersLocker)
                 {
                     // Stops when nothing is pending, when closed, or when the job returned false.
-                    if (WorkerCount > 0 && !_closed && success)
+                    if (WorkerCount > 0 && !closed && !_closed && success)
                     {
                         if (_executeDelayTime != TimeSpan.MinValue)
                         {
@@ -259,7 +260,7 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                         }
                         DoExecute();
                     }
-                    else
+                    else if (!closed)
                     {
                         _executingStatus.Set();
                     }
@@ -269,7 +270,7 @@ namespace Alsaren.IUS.Common.Utilities.Executors
 
         /// <summary>
         /// Waits for the running job, then runs every pending job inline on the caller's thread,
-        /// ignoring results. The jobs stay in the collection.
+        /// ignoring results, then removes them from the collection.
         /// </summary>
         public void Close()
         {
@@ -281,6 +282,7 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                 {
                     worker?.Run();
                 }
+                CancelWorkers();
             }
         }
 
