@@ -219,7 +219,7 @@ namespace Alsaren.IUS.Common.Utilities
 
             // Empty keys are ignored. Writes go to the "Languages" section, the one Translate
             // reads.
-            if (!string.IsNullOrEmpty(key))
+            if (!string.IsNullOrEmpty(key) && _languageManager != null)
             {
                 ((IConfigUpdater)_languageManager).SetValue("Languages", key, value);
             }
