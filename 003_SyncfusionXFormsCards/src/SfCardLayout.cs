@@ -116,7 +116,7 @@ namespace Syncfusion.XForms.Cards
 
             // Directions are normalised so that "right" means toward SwipeDirection.
             var swipeRight = SwipeDirection == CardSwipeDirection.Right ? isSwipedRight : !isSwipedRight;
-            var newCardViewIndex = VisibleCardIndex + (swipeRight ? 1 : -1);
+            var newCardViewIndex = VisibleCardIndex + (swipeRight ? -1 : 1);
             visibleCardIndexChangingEventArgs = new VisibleCardIndexChangingEventArgs()
             {
                 OldCard = visibleCard,
