@@ -56,9 +56,8 @@ namespace Syncfusion.XForms.Android.Cards
                             // multiplied by this, so it has to be set before any holder is built.
                             if (density == 0 && nativeView.Context != null)
                                 density = nativeView.Context.Resources.DisplayMetrics.Density;
-                            // Only these flag combinations create a new animator; fading alone or
-                            // no flags leaves the previous animator in place, and it is added to
-                            // the list again.
+                            // Each flag combination creates a new animator; args with no flags
+                            // are skipped.
                             if(animationArgs1.AllowTranslation && animationArgs1.AllowScaling && animationArgs1.AllowFading)
                             {
                                 objectAnimator = ObjectAnimator.OfPropertyValuesHolder(nativeView, GetTranslationHolder(cardView1),GetScaleXHolder(cardView1), GetScaleYHolder(cardView1),GetAlphaHolder(cardView1));
@@ -87,6 +86,14 @@ namespace Syncfusion.XForms.Android.Cards
                             else if(animationArgs1.AllowScaling)
                             {
                                 objectAnimator = ObjectAnimator.OfPropertyValuesHolder(nativeView,GetScaleXHolder(cardView1), GetScaleYHolder(cardView1));
+                            }
+                            else if (animationArgs1.AllowFading)
+                            {
+                                objectAnimator = ObjectAnimator.OfPropertyValuesHolder(nativeView, GetAlphaHolder(cardView1));
+                            }
+                            else
+                            {
+                                continue;
                             }
                             // Duration is in milliseconds; a fractional value is truncated by the
                             // cast.
