@@ -109,6 +109,7 @@ namespace Syncfusion.XForms.Android.Cards
                     cardView.Swipe(diffX, false, false, isSwipedRight);
                     break;
                 case MotionEventActions.Up:
+                case MotionEventActions.Cancel:
                     // At least 400 pixels per second on release counts as a fling.
                     cardView.Swipe((e.RawX - touchDownX) / density, true, System.Math.Abs(velocityOfX) >= 400, isSwipedRight);
                     // Reset so a stale velocity from this gesture can't mark the next release as a
