@@ -139,6 +139,11 @@ namespace vCloud
                 {
                     attachmentView.IsVisible = false;
                 });
+                var oldLayout = attachmentView.Parent as Layout<View>;
+                if (oldLayout != null)
+                {
+                    oldLayout.Children.Remove(attachmentView);
+                }
                 mainGrid.Children.Add(attachmentView);
             }
         }
