@@ -114,12 +114,12 @@ namespace vCloud.Utils
             serviceClient = new ServiceClient();
 
 
-            // Values are concatenated without URL encoding, so names containing spaces, '&' or '='
+            // The user's name and surname are escaped, so spaces, '&' or '=' in them do not
             // change the query the live app receives.
             string meetingUrl = "rauntlivescheme://openWithNonceToken?meetingID=" + parsedData.meetingId
                                + "&token=" + token + "&username="
-                               + Session.CurrentUser.Name + "&userSurname="
-                               + Session.CurrentUser.Surname + "&owner="
+                               + Uri.EscapeDataString(Session.CurrentUser.Name ?? string.Empty) + "&userSurname="
+                               + Uri.EscapeDataString(Session.CurrentUser.Surname ?? string.Empty) + "&owner="
                                + parsedData.owner;
 
 
@@ -237,19 +237,18 @@ namespace vCloud.Utils
 
 		public async Task HandleVersioning()
 		{
-			// String.Compare is ordinal, so versions are compared character by character, not
-			// numerically: "1.10" sorts before "1.9". Only the sign of the result is reliable; the
-			// magnitude is implementation-defined.
-			Int64 compResult = String.Compare(RemoteVersion.mobileVersionInfo.version, DependencyService.Get<IAppPackageInfo>().GetAppVersion(), StringComparison.Ordinal);
+			// Versions are compared numerically segment by segment: "1.10" is newer than "1.9". The
+			// result is the difference of the first differing segment.
+			Int64 compResult = CompareVersionStrings(RemoteVersion.mobileVersionInfo.version, DependencyService.Get<IAppPackageInfo>().GetAppVersion());
 
-			// Forces the update when the ordinal difference is greater than one, regardless of the
+			// Forces the update when the version difference is greater than one, regardless of the
 			// force flag sent by the server.
 			if (compResult > 1)
 			{
 				RemoteVersion.mobileVersionInfo.force = true;
 			}
 
-			// A positive result means the remote version string sorts after the installed one;
+			// A positive result means the remote version is newer than the installed one;
 			// equal or older versions show no prompt.
 			if (compResult > 0)//site newer than app
 			{
@@ -289,6 +288,30 @@ namespace vCloud.Utils
 			}
 		}
 
+
+		private static long CompareVersionStrings(string a, string b)
+		{
+			if (a == null || b == null)
+				return String.Compare(a, b, StringComparison.Ordinal);
+			string[] x = a.Split('.');
+			string[] y = b.Split('.');
+			for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+			{
+				string sx = i < x.Length ? x[i] : "0";
+				string sy = i < y.Length ? y[i] : "0";
+				long nx, ny;
+				if (long.TryParse(sx, out nx) && long.TryParse(sy, out ny))
+				{
+					if (nx != ny) return nx - ny;
+				}
+				else
+				{
+					int c = String.Compare(sx, sy, StringComparison.Ordinal);
+					if (c != 0) return c;
+				}
+			}
+			return 0;
+		}
 
 		/// <summary>
 		/// Returns false instead of throwing when the permission plugin fails.
