@@ -168,7 +168,7 @@ namespace vCloud.Pages
 
             // Portrait hides the overlay and landscape shows it at half opacity. Any other
             // orientation leaves the previous opacity unchanged.
-            if (orientation == DeviceOrientations.Portrait || orientation == DeviceOrientations.PortraitUpsideDown)
+            if (orientation == DeviceOrientations.Portrait || orientation == DeviceOrientations.PortraitFlipped)
             {
                 GridOpacity = 0;
             }
