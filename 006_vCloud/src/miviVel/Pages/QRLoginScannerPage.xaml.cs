@@ -192,9 +192,12 @@ namespace vCloud.Pages
             }
 
             // Unsubscribe before nulling the view so no further scan results reach the handler.
-            scannerView.OnScanResult -= ScanPage_OnScanResult;
-            scannerView.IsScanning = false;
-            scannerView = null;
+            if (scannerView != null)
+            {
+                scannerView.OnScanResult -= ScanPage_OnScanResult;
+                scannerView.IsScanning = false;
+                scannerView = null;
+            }
             if (Device.RuntimePlatform == Device.Android)
             {
                 DependencyService.Get<ICameraUtil>().TryReleaseCamera();
