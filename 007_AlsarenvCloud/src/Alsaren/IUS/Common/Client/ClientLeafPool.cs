@@ -78,7 +78,8 @@ namespace Alsaren.IUS.Common.Client
 
             ~ClientLeafProxy()
             {
-                DoDispose();
+                // 终结器线程上不将连接归还到池中
+                _disposed = true;
             }
 
             public Message Send(Message message, int timeout = 0)
