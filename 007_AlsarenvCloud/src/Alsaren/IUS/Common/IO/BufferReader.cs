@@ -90,18 +90,26 @@ namespace Alsaren.IUS.Common.IO
                 {
                     var cacheStream = new CacheStream(IoCache.CreateCache());
                     var largeBuffer = new CompositCacheBuffer(cacheStream);
-                    while (bufferSize > LargeSize)
+                    try
                     {
-                        byte[] buffer = ReadBinary(LargeSize);
-                        largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
-                        bufferSize -= LargeSize;
-                    }
+                        while (bufferSize > LargeSize)
+                        {
+                            byte[] buffer = ReadBinary(LargeSize);
+                            largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                            bufferSize -= LargeSize;
+                        }
 
-                    //Last block.
-                    if (bufferSize > 0)
+                        //Last block.
+                        if (bufferSize > 0)
+                        {
+                            byte[] buffer = ReadBinary(bufferSize);
+                            largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                        }
+                    }
+                    catch
                     {
-                        byte[] buffer = ReadBinary(bufferSize);
-                        largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                        cacheStream.Dispose();
+                        throw;
                     }
 
                     CacheStreamManager.Register(cacheStream);
