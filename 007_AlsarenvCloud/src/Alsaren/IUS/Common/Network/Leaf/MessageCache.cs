@@ -80,7 +80,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 var caches = _caches.ToArray();
                 foreach (var messageCacheItem in caches)
                 {
-                    if ((DateTime.Now.Ticks - messageCacheItem.CreateTicks) > Timeout)
+                    if ((DateTime.Now.Ticks - messageCacheItem.CreateTicks) > Timeout * TimeSpan.TicksPerMillisecond)
                     {
                         _caches.Remove(messageCacheItem);
                     }
