@@ -204,7 +204,9 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 return new SerializableParameter
                 {
                     Name = key,
-                    Value = jValue.Value<int>()
+                    Value = jValue.Value<long>() > int.MaxValue || jValue.Value<long>() < int.MinValue
+                        ? (object) jValue.Value<long>()
+                        : jValue.Value<int>()
                 };
             }
 
