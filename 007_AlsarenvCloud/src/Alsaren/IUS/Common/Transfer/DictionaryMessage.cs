@@ -185,7 +185,7 @@ namespace Alsaren.IUS.Common.Transfer
                 foreach (var propertyInfo in propertyInfos)
                 {
                     var customMessageAttributes = propertyInfo.GetCustomAttributes()
-                        .Cast<CustomMessageAttribute>();
+                        .OfType<CustomMessageAttribute>();
                     foreach (var customMessageAttribute in customMessageAttributes)
                     {
                         var propertyValue = GetMessagePropertyValue(dictionaryMessage, customMessageAttribute,
