@@ -106,6 +106,8 @@ namespace Alsaren.IUS.Common.Transfer
                 {
                     Type messageType = message.GetType();
                     // The first message recovered for a type is always stored, whatever the cap.
+                    lock (_getMessageLock)
+                    {
                     AvailableMessagePool.AddOrUpdate(messageType, s => new List<Message>() { RevertToMessage(message) },
                         (s, m) =>
                         {
@@ -127,6 +129,7 @@ namespace Alsaren.IUS.Common.Transfer
 
                             return m;
                         });
+                    }
                 }
                 catch (Exception ex1)
                 {
