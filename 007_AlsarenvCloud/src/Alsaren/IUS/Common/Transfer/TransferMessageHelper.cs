@@ -126,10 +126,10 @@ namespace Alsaren.IUS.Common.Transfer
 
         private static void RegisterTagbyPropertyInfo(PropertyInfo propertyinfo, List<string> sameRegisterList)
         {
-            // Every attribute on a property of a message type must derive from
-            // CustomMessageAttribute, or Cast throws InvalidCastException.
+            // Attributes on a property of a message type that do not derive from
+            // CustomMessageAttribute are skipped.
             IEnumerable<CustomMessageAttribute> attributes =
-                propertyinfo.GetCustomAttributes().Cast<CustomMessageAttribute>();
+                propertyinfo.GetCustomAttributes().OfType<CustomMessageAttribute>();
 
             foreach (CustomMessageAttribute attribute in attributes)
             {
@@ -240,13 +240,13 @@ namespace Alsaren.IUS.Common.Transfer
                     MessageTag messageTag = GetMessageTagByType(message.GetType());
                     if (messageTag != null)
                     {
-                        DictionaryElement messageElement = (DictionaryElement)replyDictMsg.Element;
                         message.SetTagAndElement(messageTag, message.Element ?? new DictionaryElement());
+                        DictionaryElement messageElement = (DictionaryElement)replyDictMsg.Element;
                         PropertyInfo[] properties = message.GetType().GetProperties();
                         foreach (PropertyInfo propertyInfo in properties)
                         {
                             IEnumerable<CustomMessageAttribute> attributes =
-                                propertyInfo.GetCustomAttributes().Cast<CustomMessageAttribute>();
+                                propertyInfo.GetCustomAttributes().OfType<CustomMessageAttribute>();
                             foreach (CustomMessageAttribute attribute in attributes)
                             {
                                 // Every tagged property's id must already be registered. Otherwise
