@@ -170,8 +170,8 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
         }
 
         /// <summary>
-        /// Collects leading digits and dots, for example 42,"x" gives 42. A minus sign stops the
-        /// scan, so negative numbers give an empty string and fail to parse.
+        /// Collects leading digits and dots, for example 42,"x" gives 42. A minus sign is kept
+        /// only as the first character, so -5 gives -5.
         /// </summary>
         private static string GetNumberValue(string value)
         {
@@ -182,7 +182,7 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
             {
                 var character = value[i];
                 // The range from '/' to ':' exclusive is exactly the digits 0 to 9.
-                if ('/' < character && character < ':' || character == '.')
+                if ('/' < character && character < ':' || character == '.' || (character == '-' && i == 0))
                 {
                     builderReturnValue.Append(character);
                 }
