@@ -10,10 +10,9 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
     public class ConvertSerislizableParameterToParameter
     {
         /// <summary>
-        /// Static, so every instance shares one dictionary and each constructor call replaces it
-        /// for all of them.
+        /// Owned by this instance and rebuilt on each call to GetAllSectionParameters.
         /// </summary>
-        protected static Dictionary<string, IParameter> Parameters;
+        protected Dictionary<string, IParameter> Parameters;
 
         /// <summary>
         /// Keyed by the exact runtime type of a serialized value; a subclass or any other numeric
@@ -37,13 +36,13 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
         }
 
         /// <summary>
-        /// Adds the parameters of every section to the shared dictionary, keyed by parameter name
-        /// only, and returns that same dictionary.
+        /// Adds the parameters of every section to a new dictionary, keyed by parameter name
+        /// only, and returns that dictionary.
         /// </summary>
         public Dictionary<string, IParameter> GetAllSectionParameters(List<ISerializableParameterSection> sections)
         {
-            // An empty list returns the shared dictionary unchanged, including anything an earlier
-            // call put in it.
+            Parameters = new Dictionary<string, IParameter>();
+            // An empty list returns an empty dictionary.
             if (!sections.Any()) return Parameters;
             foreach (var item in sections)
             {
