@@ -43,6 +43,7 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
             var sectionSb = new StringBuilder();
             // Section headers always use one indent level, whatever fillStr holds.
             sectionSb.AppendLine($"{_emptyStr}\"{section.Name}\": {{");
+            var headerLength = sectionSb.Length;
             foreach (var parameter in section.Parameters)
             {
                 if (parameter == null)
@@ -51,9 +52,12 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
                 }
                 sectionSb.AppendLine(WriteParameterFormat(parameter, fillStr + _emptyStr));
             }
-            // Drops the comma after the last parameter; a section with no written parameters loses
-            // the comma of its own header instead.
-            sectionSb.Remove(sectionSb.ToString().LastIndexOf(','), 1);
+            // Drops the comma after the last parameter; a section with no written parameters has
+            // none to drop.
+            if (sectionSb.Length > headerLength)
+            {
+                sectionSb.Remove(sectionSb.ToString().LastIndexOf(','), 1);
+            }
             sectionSb.AppendLine($"{fillStr}}},");
             return sectionSb.ToString();
         }
@@ -145,7 +149,10 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
                 }
 
             }
-            sb.Remove(sb.ToString().LastIndexOf(','), 1);
+            if (sb.Length > 0)
+            {
+                sb.Remove(sb.ToString().LastIndexOf(','), 1);
+            }
             return sb.ToString();
         }
 
@@ -182,7 +189,10 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
                     {
                         fieldString.AppendLine($"{(fillStr+_emptyStr)}\"{item.ToString()}\",");
                     }
-                    fieldString.Remove(fieldString.ToString().LastIndexOf(','), 1);
+                    if (((List<object>) o).Count > 0)
+                    {
+                        fieldString.Remove(fieldString.ToString().LastIndexOf(','), 1);
+                    }
                     fieldString.AppendLine($"{fillStr}],");
                 }
                 else
