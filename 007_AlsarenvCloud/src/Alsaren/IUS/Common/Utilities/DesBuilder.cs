@@ -49,10 +49,10 @@ namespace Alsaren.IUS.Common.Utilities
                 return string.Empty;
             try
             {
-                value = value.Substring(1, value.Length - 2);
+                var inner = value.Substring(1, value.Length - 2);
                 var encryptedKey = Encoding.UTF8.GetBytes(EncryptKey);
                 var keys = Keys;
-                var bytes = Convert.FromBase64String(value);
+                var bytes = Convert.FromBase64String(inner);
                 var dcsp = new DESCryptoServiceProvider();
                 using (var mStream = new MemoryStream())
                 {
