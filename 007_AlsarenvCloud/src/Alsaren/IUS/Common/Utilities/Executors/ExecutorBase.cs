@@ -90,27 +90,37 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                 }
                 // Runs outside the lock so Add can enqueue during a long job. An empty queue
                 // counts as success.
-                bool success = worker?.Run() ?? true;
-                if (this._closed)
+                bool success;
+                try
+                {
+                    success = worker?.Run() ?? true;
+                }
+                catch (Exception)
+                {
+                    success = false;
+                }
+                bool closed = this._closed;
+                if (closed)
                 {
                     this._executingStatus.Set(); // 释放阀门 
                 }
 
+                bool doContinue;
                 lock (WorkersLocker)
                 {
                     // A false result ends the chain but leaves the remaining workers queued until
                     // the next Add restarts it.
-                    var doContinue = (this.WorkerCount > 0 && !this._closed) && (success);
-                    if (doContinue)
-                    {
-                        if (this._executeDelayTime != TimeSpan.MinValue)
-                            this._delayManualResetEvent.WaitOne(this._executeDelayTime);
-                        this.DoExecute();
-                    }
-                    else
+                    doContinue = (this.WorkerCount > 0 && !closed) && (success);
+                    if (!doContinue && !closed)
                     {
                         this._executingStatus.Set(); // 释放阀门 
                     }
+                }
+                if (doContinue)
+                {
+                    if (this._executeDelayTime != TimeSpan.MinValue)
+                        this._delayManualResetEvent.WaitOne(this._executeDelayTime);
+                    this.DoExecute();
                 }
             });
         }
@@ -120,15 +130,14 @@ namespace Alsaren.IUS.Common.Utilities.Executors
         public void Close()
         {
             // Waits for the current item first. The remaining workers then run inline on the
-            // caller's thread under the lock and are not removed from the queue.
+            // caller's thread under the lock, each taken from the queue as it runs.
             this.StopExecuting();
 
             lock (this.WorkersLocker)
             {
-                var workers = this.GetWorkers();
-                foreach (var worker in workers)
+                while (this.WorkerCount > 0)
                 {
-                    worker?.Run();
+                    this.TakeWorker()?.Run();
                 }
             }
         }
@@ -174,9 +183,9 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                     this._closed = false;
                     return;
                 }
-
-                this._executingStatus.Wait();
             }
+
+            this._executingStatus.Wait();
 
             this._closed = false;
         }
