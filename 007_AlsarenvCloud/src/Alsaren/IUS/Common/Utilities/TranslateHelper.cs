@@ -177,7 +177,7 @@ namespace Alsaren.IUS.Common.Utilities
             }
 
             if (!string.IsNullOrEmpty(key))
-                ((IConfigUpdater)_languageManager).SetValue("Languages", key, value);
+                ((IConfigUpdater)_languageManager)?.SetValue("Languages", key, value);
         }
 
         public static string Translate(string key)
