@@ -44,9 +44,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
 
         public override string ToArguments()
         {
-            // The leading space lets this be appended to other arguments; values are inserted
-            // unquoted, and a null Pid or PineName becomes an empty value.
-            return $" /p:m={GetModeString()} /p:adp={AudioDevicePath} /p:pid={Pid} /p:pinename={PineName}";
+            // The leading space lets this be appended to other arguments; values other than the
+            // audio device path are inserted unquoted, and a null Pid or PineName becomes an empty value.
+            return $" /p:m={GetModeString()} /p:adp=\"{AudioDevicePath}\" /p:pid={Pid} /p:pinename={PineName}";
         }
     }
 
@@ -65,8 +65,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Common.Interfaces
 
         public override string ToArguments()
         {
-            // Only the video device path is quoted; vr takes DeviceResolution.ToString().
-            return $" /p:m={GetModeString()} /p:vr={DeviceResolution} /p:adp={AudioDevicePath}" +
+            // Only the video and audio device paths are quoted; vr takes DeviceResolution.ToString().
+            return $" /p:m={GetModeString()} /p:vr={DeviceResolution} /p:adp=\"{AudioDevicePath}\"" +
                    $" /p:pid={Pid} /p:pinename={PineName} /p:vdp=\"{VideoDevicePath}\"";
         }
     }
