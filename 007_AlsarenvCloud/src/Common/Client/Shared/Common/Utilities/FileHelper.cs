@@ -123,10 +123,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Common.Utilities
         /// <returns></returns>
         public static bool HasExceededMaxFileSize(string filePath, int maxFileSize = 4)
         {
-            long fileSize = GetFileSize(filePath);
-            // Compares truncated megabytes, so with the default of 4 this is true only from 5 MB
-            // upward; a 4.9 MB file returns false.
-            return fileSize > maxFileSize;
+            long fileSize = new FileInfo(filePath).Length;
+            // Compares in bytes, so with the default of 4 any file larger than exactly 4 MB
+            // returns true.
+            return fileSize > maxFileSize * 1048576L;
         }
     }
 }
