@@ -377,6 +377,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Common.ViewModels
                 else
                 {
                     LoadDataAfterAutoLogin(lastLoginProfile);
+                    contiueAction();
                     _vCloudClientManager.Upgrader.StartCheckNewVersion(false);
                 }
 
