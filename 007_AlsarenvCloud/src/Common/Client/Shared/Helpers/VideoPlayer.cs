@@ -106,8 +106,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             // divide by zero.
             TotalTime = (float)ImageCount / FrameRate;
             _basePosition = _stream.Position;
-            // Reads the first frame only to measure its stored size; seeking assumes every frame
-            // takes this many bytes.
+            // Reads the first frame only to measure its stored size.
             _reader.ReadBytes();
             _imageLength = _stream.Position - _basePosition;
             // Rewinds to the first frame so playback starts at frame zero.
@@ -128,6 +127,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             else
             {
                 _currentIndex = 0;
+                _stream.Position = _basePosition;
                 _timer = new Timer();
                 // Integer division: at 30 fps the interval is 33 ms, so playback runs a little
                 // faster than the recorded rate.
@@ -164,13 +164,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
         /// 移动到指定的暂停帧
         /// </summary>
         public void Move(int index) {
-            // Throws if Start has not been called, because the timer is null.
-            _timer.Stop();
+            // Leaves the timer alone if Start has not been called, because the timer is null.
+            _timer?.Stop();
             _currentIndex = index;
-            // Example: with 1 000-byte frames, index 5 seeks to the base position plus 5 000
-            // bytes.
-            _stream.Position = _basePosition + (long)index * _imageLength;
-            _timer.Start();
+            // Skips the length-prefixed frames before the index, since stored frames differ in
+            // size.
+            _stream.Position = _basePosition;
+            for (int i = 0; i < index; i++)
+            {
+                _reader.ReadBytes();
+            }
+            _timer?.Start();
         }
 
         #region IDisposable members
@@ -180,6 +184,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
         /// </summary>
         public void Dispose()
         {
+            Stop();
+            _stream?.Dispose();
             if (_memoryStream != null)
             {
                 _memoryStream.Close();
@@ -204,12 +210,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             {
             try
             {
-                // At the end the handler is removed and the timer stopped, but the timer is not
-                // cleared, so a later Start resumes a timer with no handler.
+                // At the end the timer is stopped and cleared, so a later Start plays again from
+                // the first frame.
                 if (_currentIndex >= ImageCount)
                 {
-                    _timer.Elapsed -= OnElapsed;
-                    _timer.Stop();
+                    Stop();
                     this.PlayEnded?.Invoke(this, EventArgs.Empty);
                     return;
                 }
@@ -231,14 +236,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
 
                 this.VideoFrameDataChanged?.Invoke(this, new VideoFrameData(_width, _height, rgbData, null));
 
-                // The index advances only after a frame decodes, so a failed frame is logged and
-                // its bytes are still consumed.
+                // The index advances after a frame decodes; a failed frame is logged and still
+                // counted, since its bytes are consumed.
                 _currentIndex++;
                 }
             }
             catch (Exception ex)
             {
                 Logger.WriteLineError($"Play video error:{ex}");
+                _currentIndex++;
             }
             }
 
