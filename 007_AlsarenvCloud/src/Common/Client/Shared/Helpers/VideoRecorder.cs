@@ -31,6 +31,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
         private int _imageWidth;
         private int _imageHeight;
         private CancellationTokenSource _tokenSource;
+        private Task _saveTask;
         private int _imageCount = 0;
         private object _locker = new object();
         private long _imageCountPosition = 0;
@@ -77,19 +78,26 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             if(_tokenSource != null && _tokenSource.IsCancellationRequested)
                 _tokenSource.Dispose();
             _tokenSource = new CancellationTokenSource();
-            Task.Run(() =>
+            _saveTask = Task.Run(() =>
             {
                 while (!_tokenSource.IsCancellationRequested)
                 {
-                    // Take blocks until a frame arrives, so cancelling the token alone does not
-                    // wake this loop.
-                    var data = _collection.Take();
-                    var bitmap = ConvertToBitmap(data.Data,data.Width,data.Height);
-                    byte[] srcData = Compress(bitmap);
-                    // The writer is used from this task while Dispose writes the count from
-                    // another thread, without a shared lock.
-                    _writer.WriteBytes(srcData);
-                    _imageCount++;
+                    // TryTake blocks until a frame arrives and returns false once adding is
+                    // complete and the queue is empty.
+                    VideoFrameData data;
+                    if (!_collection.TryTake(out data, Timeout.Infinite)) break;
+                    try
+                    {
+                        var bitmap = ConvertToBitmap(data.Data,data.Width,data.Height);
+                        byte[] srcData = Compress(bitmap);
+                        // Dispose waits for this task to finish before writing the count.
+                        _writer.WriteBytes(srcData);
+                        _imageCount++;
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Trace.TraceError(ex.ToString());
+                    }
                     Thread.Sleep(1);
 
                 }
@@ -123,6 +131,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             {
                 if (!_isDisposed)
                 {
+                    _collection.CompleteAdding();
+                    _saveTask?.Wait();
                     // Pending frame bytes are flushed before seeking back, so the count rewrite
                     // does not mix with frame data.
                     _stream.Flush();
