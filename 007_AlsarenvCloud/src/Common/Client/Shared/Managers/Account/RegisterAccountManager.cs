@@ -36,7 +36,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
             // The default depends on an exact match with "Chinese". Any other language value,
             // including a differently spelled one, selects e-mail.
             CurrentRegistCategory = TranslateHelper.CurrentLanguage == "Chinese"
-                                        ? CurrentRegistCategory.Phone
+                                        ? CurrentRegistCategory.Mobile
                                         : CurrentRegistCategory.Email;
         }
 
