@@ -258,7 +258,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.AfterSales
 
         public void ClearCache()
         {
-            _patchs = null;
+            _patchs = new List<PatchInfo>();
         }
     }
 
