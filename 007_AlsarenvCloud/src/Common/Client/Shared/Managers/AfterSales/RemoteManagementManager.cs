@@ -433,9 +433,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.AfterSales
             // Matches against SerialNumber, or against Name when the serial number is null or
             // empty.
             var name = string.IsNullOrEmpty(terminal.SerialNumber) ? terminal.Name : terminal.SerialNumber;
-            // The terminal fields are lowercased but the keyword is used as given, so a keyword
-            // containing upper-case letters only matches RemarkInfo, which is compared as stored.
+            // The terminal fields and the keyword are lowercased, so matching ignores case.
             // A null field here throws.
+            keyword = keyword?.ToLower();
             var contain = terminal.Description.ToLower().Contains(keyword)
                               || terminal.Model.ToLower().Contains(keyword)
                               || terminal.AppVersion.ToLower().Contains(keyword)
