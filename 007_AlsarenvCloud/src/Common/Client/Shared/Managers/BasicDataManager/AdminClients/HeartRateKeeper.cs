@@ -43,11 +43,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminCli
         public void Start()
         {
             _stopped = false;
+            _waitEvent.Reset();
             DoHeartRate();
         }
 
         /// <summary>
-        /// The event is never reset, so after Stop any new loop would no longer wait between beats.
+        /// Start resets the event, so a loop started after Stop still waits between beats.
         /// </summary>
         public void Stop()
         {
