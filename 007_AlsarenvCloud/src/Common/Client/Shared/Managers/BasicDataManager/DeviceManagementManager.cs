@@ -32,10 +32,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
         {
             try
             {
-                // Started without awaiting, so user and organization cleanup runs alongside the
-                // removal; its exceptions are not observed and never reach the catch below.
-                Task.Run(() => DeleteUserRelationToDeletedTerminal(id));
-                return AdminClient.TerminalManager.RemoveTerminal(new[] {id});
+                var orgId = AdminClient.TerminalManager.FindAllTerminals().FirstOrDefault(x => x.Id == id)?.Organization?.Id;
+                var removed = AdminClient.TerminalManager.RemoveTerminal(new[] {id});
+                // Started without awaiting once the removal succeeds; its exceptions are not
+                // observed and never reach the catch below.
+                if (removed)
+                {
+                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId));
+                }
+                return removed;
             }
             catch (Exception ex)
             {
@@ -97,7 +102,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
         /// Removes the deleted terminal from every user's assignment list, then removes the
         /// organization of that terminal.
         /// </summary>
-        private void DeleteUserRelationToDeletedTerminal(string id)
+        private void DeleteUserRelationToDeletedTerminal(string id, string orgId)
         {
             var devices = AdminClient.TerminalManager.FindAllTerminals();
             // Only the first page of 150 users is visited; users beyond that keep their link to
@@ -123,9 +128,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
                 AdminClient.UserManager.AssignUserTerminals(user.Id, newIdsList, newOrgIdsList);
             }
 
-            // The terminal list was read before removal, so the organization id is still found; if
-            // it is not, null is passed on.
-            var orgId = devices.FirstOrDefault(x => x.Id == id)?.Organization?.Id;
+            // The organization id was read before removal; if it was not found, null is passed on.
             AdminClient.OrganizationManager.RemoveOrganizations(new[] { orgId });
         }
 
