@@ -91,11 +91,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
 
         public async Task<UserInfoStatus> Update(NewUserInfoModel userInfoViewModel)
         {
-            // The role is always sent as Student, whatever RoleType the model holds; exceptions
+            // The role is sent as the RoleType the model holds; exceptions
             // reach the caller.
             return await Task.Run(() => AdminClient.UserManager.ModifyUser(userInfoViewModel.Id,
                 userInfoViewModel.Name, userInfoViewModel.FullName, userInfoViewModel.Phone,
-                userInfoViewModel.Email, userInfoViewModel.UserPermission, RoleType.Student));
+                userInfoViewModel.Email, userInfoViewModel.UserPermission, userInfoViewModel.RoleType));
         }
 
         /// <summary>
