@@ -24,8 +24,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure
                 //如果刚画完Area，再画,会重置Feature      
                 switch (args.MouseActionEnum)
                 {
-                    case MouseActionEnum.MouseDown:
                     case MouseActionEnum.MouseUp:
+                        // Releasing the click that closed the area keeps the finished area.
+                        break;
+                    case MouseActionEnum.MouseDown:
                         if (Feature != null)
                         {
                             ((AreaFeature)Feature).AutoFinished -= OnAreaAutoFinished;
