@@ -78,9 +78,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Carotid.CarotidMeasure
             }
             else
             {
-                // Equal lengths give 100, including when both are zero, which avoids dividing by
+                // Equal lengths give 0, including when both are zero, which avoids dividing by
                 // zero.
-                feature.ResultValue = 100;
+                feature.ResultValue = 0;
             }
         }
 
