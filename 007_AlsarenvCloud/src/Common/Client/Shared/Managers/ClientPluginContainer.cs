@@ -116,6 +116,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
                     if (plugin != null)
                     {
                         _availablePlugins.Remove(plugin);
+                        plugin.Dispose();
                     }
                 }
             }
