@@ -196,8 +196,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 if (joinGroupResult)
                 {
                     // The accepted sender is only recorded when the group's member list is cached;
-                    // otherwise the request is stored as rejected and false is returned even
-                    // though the server reported success.
+                    // otherwise the request is still stored as accepted and true is returned.
                     if (applyJoinGroupInfo.GroupId != null && GroupMembers.ContainsKey(applyJoinGroupInfo.GroupId))
                     {
                         var localTableMember = new LocalTableMember
@@ -219,9 +218,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                     }
                     else
                     {
-                        applyJoinGroupInfo.ApplyStatus = ApplyStatus.Reject;
+                        applyJoinGroupInfo.ApplyStatus = ApplyStatus.Accept;
                         LocalDataManager.Store(applyJoinGroupInfo);
-                        joinGroupResult = false;
                     }
                 }
             }
@@ -494,7 +492,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                         m => localTableMembers.All(t => t.MemberId != m.MemberId)).ToList();
 
                 // Members with no stored row at all are inserted; members whose stored row is
-                // flagged as removed are not re-stored here.
+                // flagged as removed have the flag cleared and are stored again below.
                 var addLocalTableMembers =
                     localTableMembers.Where(x => oldLocalTableMembers.All(t => t.MemberId != x.MemberId)).ToList();
 
@@ -504,6 +502,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
                 }
                 LocalDataManager.StoreMany(deletedLocalTableMembers);
                 LocalDataManager.StoreMany(addLocalTableMembers);
+
+                var reAddedLocalTableMembers =
+                    oldLocalTableMembers.Where(
+                        m => m.IsRemoved && localTableMembers.Any(t => t.MemberId == m.MemberId)).ToList();
+                reAddedLocalTableMembers.ForEach(m => m.IsRemoved = false);
+                LocalDataManager.StoreMany(reAddedLocalTableMembers);
 
                 var allNewTableMembers = LocalDataManager.GetMany<LocalTableMember>(m => m.TableId == groupId && !m.IsRemoved).ToList();
 
@@ -558,15 +562,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
                     foreach (var info in existedLocalApplyJoinGroupInfos)
                     {
-                        // Deletes join requests whose sender is a member of this group, in any
-                        // group, not just requests for this group.
-                        if (localTableMemberList.Any(d => d.MemberId == info.SenderId))
+                        // Deletes join requests for this group only.
+                        if (info.GroupId == existingGroup.Id)
                         {
                             LocalDataManager.Delete<LocalApplyJoinGroupInfo>(info.Id);
                         }
                     }    
                 }
-                // The cached member list is dropped last because the loop above reads it.
+                // The cached member list is dropped last.
                 GroupMembers.Remove(existingGroup.Id);
             }
         }
