@@ -364,15 +364,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 		/// </summary>
 		private void OnCancelLiveTalkingReceived(object sender, CancelLiveTalkingEventArgs e)
 		{
-			StopLiveTalkingHeartrateKeeper();
 			lock (_currentLiveTalkingLocker)
 			{
 				try
 				{
-					// Streams are stopped only when the cancel matches the current chat table, but
-					// the finally block clears the current call for any cancel.
+					// Heartbeat and streams are stopped and the current call cleared only when the
+					// cancel matches the current chat table.
 					if (CurrentLiveTalking != null && CurrentLiveTalking.ChatTableId == e.ChatTableId)
 					{
+						StopLiveTalkingHeartrateKeeper();
 						// 停止视讯的流
 						StopLives();
 						CurrentLiveTalking = null;
@@ -385,7 +385,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 				}
 				finally
 				{
-					CurrentLiveTalking = null;
+					if (CurrentLiveTalking != null && CurrentLiveTalking.ChatTableId == e.ChatTableId)
+						CurrentLiveTalking = null;
 				}
 			}
 		}
