@@ -152,6 +152,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         // Four bytes per pixel, e.g. 640x480 gives 1,228,800 bytes.
                         int terminalBytes = terminalWidth * terminalHeight * 4;
                         int cameraBytes = cameraWidth * cameraHeight * 4;
+                        _liveDataBytes.CameraWidth = cameraWidth;
+                        _liveDataBytes.CameraHeight = cameraHeight;
                         _liveDataBytes.Update(e.Data, terminalBytes, cameraBytes, terminalWidth, terminalHeight, donatedImageWidth);
 
                         var terminalBytesc = _liveDataBytes.TerminalData;
@@ -289,6 +291,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             private byte[] _cameraData;
             public object TempBitmap { get; set; }
 
+            public int CameraWidth { get; set; }
+
+            public int CameraHeight { get; set; }
+
             public void Update(byte[] source, int terminalBytes, int cameraBytes, int terminalWidth, int terminalHeight, int realWidth)
             {
                 if (_terminalData == null)
@@ -314,9 +320,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     Array.Resize(ref _cameraData, cameraBytes);
                 }
 
-                // The camera is read as one block that starts right after the terminal rows, at
-                // full picture width; its rows are not re-strided.
-                Array.Copy(source, realWidth * terminalHeight * 4, _cameraData, 0, cameraBytes);
+                // The camera starts right after the terminal rows at the left edge: each row is read
+                // at the full picture width stride and takes CameraWidth*4 bytes.
+                Parallel.For(0, CameraHeight, (row) => { Array.Copy(source, (terminalHeight + row) * realWidth * 4, _cameraData, row * CameraWidth * 4, CameraWidth * 4); });
             }
 
             ~TerminalLiveDataBytes()
