@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
             else
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                string[] array = ValuesMapString.Split(';');
+                string[] array = ValuesMapString.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string text in array)
                 {
                     // A segment that does not split into exactly two parts, such as "A:1:2", keeps
