@@ -72,8 +72,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
         /// <returns>执行任务返回的状态</returns>
         public override async Task<RmTerminalStatus> TaskReconnect()
         {
-            // A reconnect runs the whole connect again, but _connectTimeOut is not reset, so a
-            // second attempt has whatever seconds are left over.
+            // A reconnect runs the whole connect again, with _connectTimeOut reset so the second
+            // attempt gets the full wait.
+            _connectTimeOut = 10;
             return await Excute();
         }
 
