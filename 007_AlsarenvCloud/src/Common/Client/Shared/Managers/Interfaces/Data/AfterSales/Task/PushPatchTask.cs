@@ -82,6 +82,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
             catch (Exception ex)
             {
                 RemoteManager.ProcessChanged -= OnProcessChanged;
+                StopCheckResponseTime();
 
                 TaskStatus = new TaskStatusInfo(Alsaren.vCloud.Protocol.Infrastructures.TaskType.PushPatch, Protocol.Infrastructures.TaskStatus.Failed, Protocol.Infrastructures.DetailType.PushPatchError);
                 Logger.WriteLineError($"Execute PushPatchTask error:{ex}");
@@ -115,14 +116,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
                 {
                     // A cancel that was under way when the link dropped is completed instead of
                     // resuming the push.
-                    if (TaskStatus.TaskStatus == Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Canceling)
+                    if (TaskStatus?.TaskStatus == Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Canceling)
                     {
                         await Cancel();
                         return status;
                     }
 
-                    if (TaskStatus.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished &&
-                        TaskStatus.TaskStatus != Protocol.Infrastructures.TaskStatus.Canceled)
+                    if (TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished &&
+                        TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Canceled)
                     {
                         // Restarts the no-response watch from zero before sending the push again.
                         StopCheckResponseTime();
