@@ -202,13 +202,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
 
                 if (e.Failed)
                 {
-                    // The task type reported here is UpdatePrinterSetting, while Excute and Cancel
-                    // report UpdateMonitorRGB.
-                    TaskStatus = new TaskStatusInfo(TaskType.UpdatePrinterSetting, Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Failed, _detailType);
+                    // The task type reported here is UpdateMonitorRGB, as in Excute and Cancel.
+                    TaskStatus = new TaskStatusInfo(TaskType.UpdateMonitorRGB, Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Failed, _detailType);
                 }
                 else
                 {
-                    TaskStatus = new TaskStatusInfo(TaskType.UpdatePrinterSetting, Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Finished, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.UpdateMonitorRGB, Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Finished, _detailType);
                 }
             }
             catch (Exception ex)
