@@ -16,15 +16,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
 
         public bool Contains(string keyword)
         {
-            return Country.ToLower().Contains(keyword) || Province.ToLower().Contains(keyword) || AgentName.ToLower().Contains(keyword)
-                   || HospitalName.ToLower().Contains(keyword) || OtherRemark.ToLower().Contains(keyword);
+            return Country?.ToLower().Contains(keyword) == true || Province?.ToLower().Contains(keyword) == true || AgentName?.ToLower().Contains(keyword) == true
+                   || HospitalName?.ToLower().Contains(keyword) == true || OtherRemark?.ToLower().Contains(keyword) == true;
         }
 
         public string DisplayName
         {
             get
             {
-                var list = new List<string> { Country.Trim(), Province.Trim(), AgentName.Trim(), HospitalName.Trim(), OtherRemark.Trim() };
+                var list = new List<string> { Country?.Trim(), Province?.Trim(), AgentName?.Trim(), HospitalName?.Trim(), OtherRemark?.Trim() };
                 list.RemoveAll(x => string.IsNullOrEmpty(x));
                 return string.Join("-", list);
             }
