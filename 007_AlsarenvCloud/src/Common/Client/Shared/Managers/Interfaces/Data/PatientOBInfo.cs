@@ -20,8 +20,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
         [DataMember] public int? GestationalAgeOrigin { get; set; }
 
         /// <summary>
-        /// Hides the base Clone. It copies the OB fields and LMP; AB, Ectopic, Gravida and Para are
-        /// left at their defaults.
+        /// Hides the base Clone. It copies the OB fields together with LMP, AB, Ectopic, Gravida and Para.
         /// </summary>
         public PatientOBInfo Clone()
         {
@@ -32,7 +31,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
                 EstimateDueDate = this.EstimateDueDate,
                 GestationalAge = this.GestationalAge,
                 GestationalAgeOrigin = this.GestationalAgeOrigin,
-                LMP = this.LMP
+                LMP = this.LMP,
+                AB = this.AB,
+                Ectopic = this.Ectopic,
+                Gravida = this.Gravida,
+                Para = this.Para
             };
         }
     }
