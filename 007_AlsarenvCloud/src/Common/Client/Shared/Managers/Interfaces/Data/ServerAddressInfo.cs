@@ -100,7 +100,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
                     ServerUrls.Add(item);
                 }
             }
-            DedaultServerUrl = ServerUrls.FirstOrDefault(x => x.ServerName == _parameter.Value);
+            DedaultServerUrl = ServerUrls.FirstOrDefault(x => x.ServerName == _parameter.Value) ?? DedaultServerUrl;
         }
 
         /// <summary>
