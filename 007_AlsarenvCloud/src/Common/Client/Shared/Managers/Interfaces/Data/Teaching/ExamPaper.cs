@@ -28,8 +28,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching
         }
 
         /// <summary>
-        /// Subjects are compared in order and only up to the shorter list, so papers of 3 and 2
-        /// subjects whose first 2 match compare equal.
+        /// Subjects are compared in order, and papers with different subject counts differ.
         /// </summary>
         public bool Equals(ExamPaper info)
         {
@@ -41,8 +40,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching
             {
                 return true;
             }
-            // True until a subject at the same position differs.
-            var isCoincont = true;
+            // True while counts match and until a subject at the same position differs.
+            var isCoincont = ExamSubjects.Count == info.ExamSubjects.Count;
             var count = Math.Min(ExamSubjects.Count, info.ExamSubjects.Count);
             for (int i = 0; i < count; i++)
             {
@@ -73,7 +72,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching
         public List<ExamSubjectItem> Items { get; set; }
 
         /// <summary>
-        /// Items are compared by position and only up to the shorter list; ExamSubjectItem uses
+        /// Items are compared by position and lists of different lengths differ; ExamSubjectItem uses
         /// reference equality, so separate but equal items differ.
         /// </summary>
         public bool Equals(ExamSubject info)
@@ -87,7 +86,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Teaching
                 return true;
             }
 
-            var isCoincont = true;
+            var isCoincont = Items.Count == info.Items.Count;
             var count = Math.Min(Items.Count, info.Items.Count);
             for (int i = 0; i < count; i++)
             {
