@@ -119,8 +119,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.Training
         {
             if (isAdd)
             {
-                // Deadline.MaxValue cannot take AddMinutes(15) and would throw here, so this step
-                // needs a real deadline to be set first.
+                // Deadline.MaxValue cannot take AddMinutes(15), so without a real deadline this
+                // step does nothing.
+                if (Deadline > DateTime.MaxValue.AddMinutes(-15))
+                {
+                    return;
+                }
                 var deadline = Deadline.AddMinutes(15);
                 // A later deadline is kept only while it is still before StarTime; otherwise the
                 // call does nothing.
