@@ -44,6 +44,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
             return Equals((UserProfile)obj);
         }
 
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                return ((UserName != null ? UserName.GetHashCode() : 0) * 397) ^ (Password != null ? Password.GetHashCode() : 0);
+            }
+        }
+
         /// <summary>
         /// Static Equals lets these operators accept null on either side.
         /// </summary>
