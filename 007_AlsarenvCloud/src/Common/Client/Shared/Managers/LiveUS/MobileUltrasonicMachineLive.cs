@@ -21,8 +21,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS
     public class MobileUltrasonicMachineLive : UltrasonicMachineLive
     {
         /// <summary>
-        /// Only one player is tracked; a new RequestLive replaces it without closing the previous
-        /// one.
+        /// Only one player is tracked; a new RequestLive closes the previous one before replacing
+        /// it.
         /// </summary>
         private IUsLivePlayer _currentUsLivePlayer;
         /// <summary>
@@ -115,6 +115,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS
         /// <returns></returns>
         public override IUsLivePlayer RequestLive(TerminalInfo terminalInfo, FeatureSource featureSource = FeatureSource.Live, string messageId = "", string roomId ="")
         {
+            CloseLive();
+
             if (featureSource == FeatureSource.Default || featureSource == FeatureSource.Live)
             {
                 AutoPlayAudioQueue.Instance.Start();
