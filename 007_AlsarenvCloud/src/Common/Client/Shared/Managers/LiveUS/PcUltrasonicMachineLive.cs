@@ -340,7 +340,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS
                 }
             }
             else if (featureSource == FeatureSource.Service || featureSource == FeatureSource.Training ||
-                     featureSource == FeatureSource.Default)
+                     featureSource == FeatureSource.Default || featureSource == FeatureSource.Community)
             {
                 // The other-module list is matched on source as well as id, so one device can be
                 // held by several modules and each is released separately.
@@ -352,8 +352,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.LiveUS
                 }
             }
 
-            // The server stream is closed only when no module still holds this terminal; a
-            // Community player is never removed here, so it keeps the stream open.
+            // The server stream is closed only when no module still holds this terminal.
             if (!_liveUses.Any(x=>x.Terminal.Id==terminalId) && !_liveUsesOnOtherModuel.Any(x=>x.Terminal.Id==terminalId))
             {
                 CloudClientManager.Live.CloseLiveVideo(terminalId);
