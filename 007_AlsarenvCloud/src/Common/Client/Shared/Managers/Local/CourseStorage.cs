@@ -92,7 +92,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
         }
 
         /// <summary>
-        /// Reads every file in the folder as an image, including the extension JSON file, and the
+        /// Reads every file in the folder as an image, except the extension JSON file, and the
         /// result is only non-null when T is CourseImageData.
         /// </summary>
         public override System.Collections.Generic.IEnumerable<T> GetAll<T>()
@@ -103,6 +103,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
 
             foreach (var file in files)
             {
+                if (file.Name == CourseExtension)
+                {
+                    continue;
+                }
+
                 var data = File.ReadAllBytes(file.FullName);
                 var image = new CourseImageData()
                 {
