@@ -313,8 +313,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
         public void DeleteAll<T>() where T : class, IStorage
         {
             var type = typeof(T);
-            // DeleteAll clears only one side: a type that is both file and database backed has
-            // just its files removed and its database rows kept.
+            // A type that is both file and database backed has its files and its database rows
+            // removed.
             if (typeof(IFileStorage).IsAssignableFrom(type))
             {
                 if (_fileStorages.ContainsKey(type))
@@ -326,7 +326,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                     throw new NotSupportedException("Delete single storage item failed: Not support storage type.");
                 }
             }
-            else if (typeof(ILocalDbStorage).IsAssignableFrom(type))
+            if (typeof(ILocalDbStorage).IsAssignableFrom(type))
             {
                 _dbStorage.DeleteAll<T>();
             }
