@@ -92,10 +92,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
             }
             else
             {
-                if (rememberPassword)
-                {
-                    profile.AccountPassord = password;
-                }
+                profile.AccountPassord = rememberPassword ? password : string.Empty;
 
                 profile.ProcessId = processId;
                 profile.IsRememberPassword = rememberPassword;
