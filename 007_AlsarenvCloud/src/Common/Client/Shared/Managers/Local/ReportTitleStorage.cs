@@ -97,7 +97,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                     var line = reader.ReadLine();
                     while (!string.IsNullOrEmpty(line))
                     {
-                        var splited = line.Split(Split);
+                        var splited = line.Split(new[] { Split }, 2);
                         if (splited.Length == 2)
                         {
                             titles.Add(new ReportTitle { OrganizationName = splited[0], Title = splited[1] });
