@@ -102,6 +102,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
                     {
                         if (process != null)
                         {
+                            LocalServerStarted?.Invoke(this, new EventArgs());
                             Logger.WriteLineInfo("Begin write serverInfo");
                             // ReadToEnd blocks this background task until the server process
                             // closes its stdout.
@@ -112,6 +113,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
                 else
                 {
                     Process.Start(_startInfo);
+                    LocalServerStarted?.Invoke(this, new EventArgs());
                 }
                 Logger.WriteLineInfo("Local server started.");
             }
