@@ -306,9 +306,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical
                         {
                             CurrentDisplayChannel = openInstance;
                         }
+                        else
+                        {
+                            _currentChannelArgs = null;
+                        }
                     }
-                    // The request is marked created even when the channel did not connect, so
-                    // repeats of it are still dropped until the channel is closed.
+                    // The request is marked created only when the channel connected; otherwise
+                    // the args were cleared so the same request can be made again.
                     if (_currentChannelArgs != null)
                     {
                         _currentChannelArgs.ChannelCreated = true;
