@@ -159,9 +159,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical
 
                 if (hasCarotidInfoDatas.Any())
                 {
-                    // The event is invoked without a null check, so it throws when nobody has
-                    // subscribed.
-                    ExamDataCarotidInfoChanged.Invoke(this, hasCarotidInfoDatas);
+                    // The event is invoked only when a handler has subscribed.
+                    ExamDataCarotidInfoChanged?.Invoke(this, hasCarotidInfoDatas);
 
                     var hasCarotidInfos = hasCarotidInfoDatas.Where(m => m.CarotidInfo is not null).Select(m => m.CarotidInfo.Carotid3DTokens).ToList();
                     if (hasCarotidInfos.Any())
