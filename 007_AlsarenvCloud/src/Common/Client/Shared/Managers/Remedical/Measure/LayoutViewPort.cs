@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Alsaren.IUS.Common.Configuration;
 using Alsaren.vCloud.Common.Vid2.Visuals;
 
@@ -27,17 +28,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical.Measure
                 switch (keyValuePair.Key)
                 {
                     case "l":
-                        // double.Parse uses the current culture and throws on malformed text.
-                        Left = double.Parse(keyValuePair.Value);
+                        // double.Parse uses the invariant culture and throws on malformed text.
+                        Left = double.Parse(keyValuePair.Value, CultureInfo.InvariantCulture);
                         break;
                     case "r":
-                        Right = double.Parse(keyValuePair.Value);
+                        Right = double.Parse(keyValuePair.Value, CultureInfo.InvariantCulture);
                         break;
                     case "t":
-                        Top = double.Parse(keyValuePair.Value);
+                        Top = double.Parse(keyValuePair.Value, CultureInfo.InvariantCulture);
                         break;
                     case "b":
-                        Bottom = double.Parse(keyValuePair.Value);
+                        Bottom = double.Parse(keyValuePair.Value, CultureInfo.InvariantCulture);
                         break;
                     case "format":
                         // Enum.Parse is case-sensitive here and throws on an unknown name.
