@@ -62,7 +62,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical
                                 break;
                             case AlsarenDisplayMode.SideBySide14BOther:
                                 imageWidth = (imageWidth / 3) * 2;
-                                logicRegionWidth = (logicRegionWidth / 2) * 2;
+                                logicRegionWidth = (logicRegionWidth / 3) * 2;
                                 break;
                             case AlsarenDisplayMode.FullOther:
                                 // Zero size makes the caller turn drawing off, since it requires
