@@ -564,9 +564,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis
                     _consultationRecords.Remove(record);
                 }
 
-                // True is returned even when the server reports failure, so callers cannot tell an
-                // unsuccessful delete from a successful one; only exceptions give false.
-                return true;
+                // The server's result is returned, so callers can tell an unsuccessful delete from
+                // a successful one; exceptions also give false.
+                return success;
             }
             catch (Exception e)
             {
@@ -610,8 +610,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis
                     }
                 }
 
-                // As with delete, a false result from the server still returns true.
-                return true;
+                // As with delete, the server's result is returned.
+                return success;
             }
             catch (Exception e)
             {
