@@ -41,6 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis
         private int _count = 0;
         private VideoRecorder _videoRecorder;
         private bool _isRecording;
+        private readonly object _imageSaveLock = new object();
         #endregion
 
         #region Public Static Properties
@@ -310,6 +311,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis
             //后台任务保存图像
             Task.Run(() =>
             {
+                lock (_imageSaveLock)
                 try
                 {
                     string recordId = _remoteDiagnosisManager.CurrentConsultationRecordId;
@@ -319,12 +321,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.RemoteDiagnosis
                         Directory.CreateDirectory(folder);
                     }
                     string[] imgPaths = Directory.GetFiles(folder);
-                    // The sequence number is the file count plus one; it goes by files of any
-                    // date, so numbering does not restart each day.
+                    // The sequence number starts at the file count plus one and moves past any
+                    // name already taken; it goes by files of any date, so numbering does not restart each day.
                     var imageId = (imgPaths.Length + 1);
                     // For example, the third image saved on a day gets "yyyyMMdd" plus "03";
                     // counts above 99 simply give more digits.
                     string imageIdStr = DateTime.Now.ToString("yyyyMMdd") + imageId.ToString("D2");
+                    while (File.Exists(Path.Combine(folder, imageIdStr + ".bmp")))
+                    {
+                        imageId++;
+                        imageIdStr = DateTime.Now.ToString("yyyyMMdd") + imageId.ToString("D2");
+                    }
                     string storageName = imageIdStr + ".bmp";
                     string storagePath = Path.Combine(folder, storageName);
 
