@@ -42,13 +42,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                     .ToList();
                 int i = 1;
                 // Only objects with at least one description count here. Objects whose
-                // Descriptions is null are not counted, yet the loop below still processes them.
+                // Descriptions is null are not counted, and the loop below skips them.
                 int totalDescriptionObjectCount = detectedObjects.Count(a => a.Descriptions != null && a.Descriptions.Count() > 0);
                 foreach (DetectedObjectInfo detectedObjectInfo in detectedObjects)
                 {
-                    // This skips only an empty, non-null list. Skipped objects do not advance i,
+                    // This skips a null or empty list. Skipped objects do not advance i,
                     // so the numbers shown stay consecutive.
-                    if (detectedObjectInfo.Descriptions != null && detectedObjectInfo.Descriptions.Count() == 0)
+                    if (detectedObjectInfo.Descriptions == null || detectedObjectInfo.Descriptions.Count() == 0)
                         continue;
                     // The default title is a single space, so joined lines still have a separator
                     // when no lesion number is shown.
@@ -352,7 +352,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 var cmVerticalLength = ConvertPxTocm(aiLesionSizeInfo.VerticalLengthInPixel);
                 // For example, 350 px by 200 px at 0.01 gives "3.5cm x 2cm". Because the vertical
                 // length is smaller, the marker is "<1".
-                string size = $"{cmHorizontalLength}cm x {cmVerticalLength}cm";
+                string size = cmHorizontalLength == 0 && cmVerticalLength == 0 ? "0X0cm" : $"{cmHorizontalLength}cm x {cmVerticalLength}cm";
                 // The marker compares vertical with horizontal: ">1" means taller than wide, "<1"
                 // means wider than tall, and "=1" means equal after rounding.
                 string number = "=1";
