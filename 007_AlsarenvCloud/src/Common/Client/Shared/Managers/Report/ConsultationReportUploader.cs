@@ -29,6 +29,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
         private readonly IList<ConsultationReportUploadInfo> _entities;
 
+        private readonly object _entitiesLock = new object();
+
         private bool _cleanReportCache;
 
         private readonly SequenceExecutor<ConsultationReportUploadInfo> _sequenceExecutor = new SequenceExecutor<ConsultationReportUploadInfo>("ReportUploadQueue");
@@ -58,7 +60,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         /// <returns></returns>
         public ConsultationReportUploadInfo GetUploadInfo(string consultationRecordId)
         {
-            return _entities.FirstOrDefault((e => e.Id == consultationRecordId));
+            lock (_entitiesLock)
+            {
+                return _entities.FirstOrDefault((e => e.Id == consultationRecordId));
+            }
         }
 
         /// <summary>
@@ -67,10 +72,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         /// <param name="id"></param>
         public void DeleteUploadInfo(string id)
         {
-            ConsultationReportUploadInfo uploadInfo = GetUploadInfo(id);
-            if (uploadInfo != null)
+            lock (_entitiesLock)
             {
-                _entities.Remove(uploadInfo);
+                ConsultationReportUploadInfo uploadInfo = GetUploadInfo(id);
+                if (uploadInfo != null)
+                {
+                    _entities.Remove(uploadInfo);
+                }
             }
             // The local entry is deleted even when no in-memory entry exists.
             _localDataManager.Delete<ConsultationReportUploadInfo>(id);
@@ -88,11 +96,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 // starting the task, not errors raised while loading.
                 Task.Factory.StartNew(() =>
                 {
-                    _entities.Clear();
-                    //Load entities from local
-                    var entities = _localDataManager.GetAll<ConsultationReportUploadInfo>();
-                    foreach (var entity in entities)
-                        _entities.Add(entity);
+                    lock (_entitiesLock)
+                    {
+                        _entities.Clear();
+                        //Load entities from local
+                        var entities = _localDataManager.GetAll<ConsultationReportUploadInfo>();
+                        foreach (var entity in entities)
+                            _entities.Add(entity);
+                    }
                 });
             }
             catch (Exception ex)
@@ -120,7 +131,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
         public void Retry(string consultationRecordId)
         {
-            ConsultationReportUploadInfo uploadInfo = _entities.FirstOrDefault(e => e.Id == consultationRecordId);
+            ConsultationReportUploadInfo uploadInfo = GetUploadInfo(consultationRecordId);
             // Only records with a stored upload-info entry can be retried, which means uploads
             // that failed before.
             if (uploadInfo == null)
@@ -193,21 +204,24 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 // On failure, any earlier entry for the same id is replaced in memory and in local
                 // storage. This keeps one entry per consultation record id, and Retry and
                 // InitializeUploadInfos can find it later.
-                ConsultationReportUploadInfo storedInfo = GetUploadInfo(record.Id);
-                if (uploadInfo.UploadState == UploadState.ReportUploadFailed)
+                lock (_entitiesLock)
                 {
-                    record.State = ConsultationState.ReportUploadFailed;
-                    if (storedInfo == null)
+                    ConsultationReportUploadInfo storedInfo = GetUploadInfo(record.Id);
+                    if (uploadInfo.UploadState == UploadState.ReportUploadFailed)
                     {
-                        _entities.Add(uploadInfo);
+                        record.State = ConsultationState.ReportUploadFailed;
+                        if (storedInfo == null)
+                        {
+                            _entities.Add(uploadInfo);
+                        }
+                        else
+                        {
+                            _localDataManager.Delete<ConsultationReportUploadInfo>(storedInfo.Id);
+                            _entities.Remove(storedInfo);
+                            _entities.Add(uploadInfo);
+                        }
+                        _localDataManager.Store(uploadInfo);
                     }
-                    else
-                    {
-                        _localDataManager.Delete<ConsultationReportUploadInfo>(storedInfo.Id);
-                        _entities.Remove(storedInfo);
-                        _entities.Add(uploadInfo);
-                    }
-                    _localDataManager.Store(uploadInfo);
                 }
                 Logger.WriteLineInfo("AddConsultationReportToServer end: consultationRecordId:" + consultationRecordId + " ");
             }
