@@ -30,6 +30,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         /// any entry with the same id.
         /// </summary>
         private readonly IList<UploadInfo> Entities;
+        private readonly object _entitiesLock = new object();
         private readonly SequenceExecutor<UploadInfo> _sequenceExecutor = new SequenceExecutor<UploadInfo>("ReportUploadQueue");
         /// <summary>
         /// Shared by every queued upload and read when each upload finishes, so a later Upload call
@@ -60,11 +61,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
             {
                 Task.Factory.StartNew(() =>
                 {
-                    Entities.Clear();
                     var allreports = _localDataManager.GetAll<UploadInfo>().ToList();
-                    foreach (var report in allreports)
+                    lock (_entitiesLock)
                     {
-                        Entities.Add(report);
+                        Entities.Clear();
+                        foreach (var report in allreports)
+                        {
+                            Entities.Add(report);
+                        }
                     }
 
                     ImageMappingManager.SetUserId(_localDataManager.AccountId);
@@ -86,7 +90,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
         public UploadInfo GetUploadInfoByRecordId(string recordId)
         {
-            return Entities.FirstOrDefault(e => e.GetExamRecordId() == recordId);
+            lock (_entitiesLock)
+            {
+                return Entities.FirstOrDefault(e => e.GetExamRecordId() == recordId);
+            }
         }
 
         /// <summary>
@@ -274,12 +281,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
         private void AddOrUpdateCacheUploadInfo(UploadInfo uploadInfo)
         {
-            var temp = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
-            if (temp != null)
+            lock (_entitiesLock)
             {
-                Entities.Remove(temp);
+                var temp = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
+                if (temp != null)
+                {
+                    Entities.Remove(temp);
+                }
+                Entities.Add(uploadInfo);
             }
-            Entities.Add(uploadInfo);
         }
 
         /// <summary>
