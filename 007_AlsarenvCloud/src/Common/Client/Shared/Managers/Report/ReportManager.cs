@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Log;
@@ -31,6 +32,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         private readonly ISystemManager _systemManager;
         private readonly ReportEditor _reportEditor;
         private ReportUploader _reportUploader;
+        private readonly SemaphoreSlim _reloadLock = new SemaphoreSlim(1, 1);
 
         public ReportManager()
         {
@@ -122,7 +124,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
             // exceptions from the reload are not observed here.
             Task.Run(async () =>
             {
-                await GetReortInfosAsync();
+                await _reloadLock.WaitAsync();
+                try
+                {
+                    await GetReortInfosAsync();
+                }
+                finally
+                {
+                    _reloadLock.Release();
+                }
             });
         }
 
