@@ -46,11 +46,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
             {
                 Task.Factory.StartNew(() =>
                 {
-                    Entities.Clear();
-                    List<UploadInfo> uploadInfoes = _localDataManager.GetAll<UploadInfo>().ToList();
-                    foreach (UploadInfo uploadInfo in uploadInfoes)
+                    lock (Entities)
                     {
-                        Entities.Add(uploadInfo);
+                        Entities.Clear();
+                        List<UploadInfo> uploadInfoes = _localDataManager.GetAll<UploadInfo>().ToList();
+                        foreach (UploadInfo uploadInfo in uploadInfoes)
+                        {
+                            Entities.Add(uploadInfo);
+                        }
                     }
                     //解决Android平台治疗系统登陆后，再退出登陆，再使用另一个账号登陆结果上传图片信息混淆问题
                     ImageMappingManager.SetUserId(_localDataManager.AccountId);
@@ -78,7 +81,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
         public UploadInfo GetUploadInfoByRecordId(string recordId)
         {
-            return Entities.FirstOrDefault(e => e.ReportInfo.RecordId == recordId);
+            lock (Entities)
+            {
+                return Entities.FirstOrDefault(e => e.ReportInfo.RecordId == recordId);
+            }
         }
 
         /// <summary>
@@ -216,12 +222,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         private void StoreReport(UploadInfo uploadInfo)
         {
             // Replaces any entry with the same RecordId so the list never holds duplicates.
-            UploadInfo existedEntity = Entities.FirstOrDefault(e => e.ReportInfo.RecordId == uploadInfo.ReportInfo.RecordId);
-            if (existedEntity != null)
+            lock (Entities)
             {
-                Entities.Remove(existedEntity);
+                UploadInfo existedEntity = Entities.FirstOrDefault(e => e.ReportInfo.RecordId == uploadInfo.ReportInfo.RecordId);
+                if (existedEntity != null)
+                {
+                    Entities.Remove(existedEntity);
+                }
+                Entities.Add(uploadInfo);
             }
-            Entities.Add(uploadInfo);
         }
 
         public void Delete(IEnumerable<UploadInfo> uploadInfoes)
@@ -232,12 +241,19 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 {
                     // Only uploads already in Entities are deleted; unknown ones are skipped. A
                     // failure on one item is logged and the loop continues.
-                    UploadInfo uploadInfoInDb = Entities.FirstOrDefault(q => q.ReportInfo.RecordId == uploadInfo.ReportInfo.RecordId);
+                    UploadInfo uploadInfoInDb;
+                    lock (Entities)
+                    {
+                        uploadInfoInDb = Entities.FirstOrDefault(q => q.ReportInfo.RecordId == uploadInfo.ReportInfo.RecordId);
+                    }
                     if (uploadInfoInDb == null)
                         continue;
                     _localDataManager.Delete(uploadInfo);
                     OnUploadCollectionChanged(null, new List<UploadInfo> { uploadInfo });
-                    Entities.Remove(uploadInfoInDb);
+                    lock (Entities)
+                    {
+                        Entities.Remove(uploadInfoInDb);
+                    }
                 }
                 catch (Exception exception)
                 {
