@@ -48,7 +48,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 		public bool IsCustom { get; set; }
 
 		/// <summary>
-		/// Deep copy that keeps Id and IsCustom. MainBodyStyles and Sections must not be null, or
+		/// Deep copy that keeps Id and IsCustom. A null MainBodyStyles stays null; Sections must not be null, or
 		/// Select throws.
 		/// </summary>
 		public ReportTemplateInfo Clone()
@@ -57,7 +57,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate.Sections
 			{
 				Id = Id,
 				IsCustom = IsCustom,
-				MainBodyStyles = MainBodyStyles.Select(s => s.Clone()).ToList(),
+				MainBodyStyles = MainBodyStyles?.Select(s => s.Clone()).ToList(),
 				Name = Name,
 				Sections = Sections.Select(s => s.Clone()).ToList(),
 				ShowSectionTitleBackground = ShowSectionTitleBackground,
