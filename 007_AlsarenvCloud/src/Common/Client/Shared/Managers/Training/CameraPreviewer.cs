@@ -115,8 +115,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
 
         protected override void OnCurrentDataSourceInfoChanged(LiveDataSourceInfo e)
         {
-            // Throws when the selection is null, as with an empty camera list, because the id is
-            // read before any check.
+            // A null selection, as with an empty camera list, keeps the saved camera id.
+            if (e == null)
+            {
+                base.OnCurrentDataSourceInfoChanged(e);
+                return;
+            }
             string id = e.Id;
             // Saving the id here keeps the chosen camera for the next RefreshDataSource.
             _cameraParameter.Value = id;
