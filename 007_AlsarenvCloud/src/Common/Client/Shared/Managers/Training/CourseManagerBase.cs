@@ -19,6 +19,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
     {
         private readonly object _locker = new object();
         private readonly object _getPosterLocker = new object();
+        private readonly object _posterCacheLocker = new object();
         protected readonly ILocalDataManager LocalDataManager;
         protected readonly IvCloudClientManager VCloudClientManager;
         protected readonly IMessageManager MessageManager;
@@ -222,7 +223,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             // Reads only the local cache and never fetches, so it can run on the UI path. Anything
             // other than a cached non-null image falls back to the default poster.
             var imageId = SplitToken(imageToken, out _);
-            lock (_getPosterLocker)
+            lock (_posterCacheLocker)
             {
                 if (!string.IsNullOrEmpty(imageId))
                 {
@@ -256,8 +257,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
         /// <summary>
         /// Cache first, then storage, then the default poster. The lock is held across the network
-        /// fetch, so concurrent poster requests, including GetLocalPoster and CheckImageExist, wait
-        /// for each other. This stops two callers fetching and storing the same image at once.
+        /// fetch, so concurrent poster requests, including CheckImageExist, wait for each other.
+        /// This stops two callers fetching and storing the same image at once.
         /// </summary>
         public byte[] GetCoursePoster(string imageToken)
         {
@@ -290,7 +291,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                                 Id = imageId,
                                 ImageDatas = imageData
                             };
-                            LocalDataManager.Store(image);
+                            lock (_posterCacheLocker)
+                            {
+                                LocalDataManager.Store(image);
+                            }
                             return imageData;
                         }
                     }
