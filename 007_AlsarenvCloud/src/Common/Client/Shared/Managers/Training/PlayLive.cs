@@ -57,14 +57,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
 
         protected override void OnIsLiveChanged()
         {
-            if (IsLive)
+            // Without a URL no player is created, but base.OnIsLiveChanged still runs
+            // below.
+            if (IsLive && !string.IsNullOrEmpty(LiveUrl))
             {
                 try
                 {
-                    // Without a URL no player is created, but base.OnIsLiveChanged still runs
-                    // below.
-                    if (string.IsNullOrEmpty(LiveUrl))
-                        return;
                     if (Player == null)
                     {
                         // The player is created once and reused; later URL changes go through
