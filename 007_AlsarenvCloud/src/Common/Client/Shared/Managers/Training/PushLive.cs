@@ -163,6 +163,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
         {
             // Requires SetPushConfiguration first; a null configuration fails at the PushMode
             // check below.
+            if (_livePusher != null)
+            {
+                _livePusher.PreviewImageReceived -= OnPreviewImageReceived;
+                _livePusher.Dispose();
+            }
             _livePusher = PlatformManager.PushHelper.CreatePusher(_pushConfiguration, LiveUrl);
             if (ShowVideoState)
             {
@@ -249,6 +254,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                         // live.
                         _livePusher = PlatformManager.PushHelper.CreatePusher(_pushConfiguration, LiveUrl);
                     }
+                    _livePusher.PreviewImageReceived -= OnPreviewImageReceived;
                     _livePusher.PreviewImageReceived += OnPreviewImageReceived;
                     _livePusher.EnablePreview = true;
                 }
