@@ -210,8 +210,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
 				var mutePolicy = live == Screen
 					? _mutePolicies[LiveMode.Screen]
 					: live == Camera ? _mutePolicies[LiveMode.Camera] : _mutePolicies[LiveMode.Terminal];
-				// The argument is always true here because IsLive was checked false just above.
-				var liveDevice = mutePolicy.NeedAtachAudio(!live.IsLive);
+				// Hand-over runs only when the stopped stream was the one carrying the microphone.
+				var liveDevice = mutePolicy.NeedAtachAudio(!live.IsMute);
 				switch (liveDevice)
 				{
 					case LiveDeivce.Screen:
