@@ -219,9 +219,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                         localCourse.TeacherId = LocalDataManager.AccountId;
                         StoreCourse(localCourse);
                         _appliedCourses.Add(localCourse);
-                        // Only the new course is passed, so its start reminder is scheduled
-                        // without rebuilding the list.
-                        _courseStartRemind.ChangeNeedRemindCourses(new List<LocalCourse> { localCourse });
+                        // The full applied list is passed, so the new course is scheduled and the
+                        // other courses keep their start reminders.
+                        _courseStartRemind.ChangeNeedRemindCourses(_appliedCourses);
                         return CourseResult.Success;
                     }
                     return courseResult.Result;
@@ -281,10 +281,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                 var existingCourse = _appliedCourses.FirstOrDefault(m => m.Id == localCourse.Id);
                 if (existingCourse != null)
                 {
-                    // The upload branch is entered only when the existing course already had a
-                    // poster. A poster added to a course that had none is sent to the server
-                    // unchanged.
-                    if (!string.IsNullOrEmpty(existingCourse.Poster))
+                    // The upload branch is entered whenever the updated course has a poster.
+                    if (!string.IsNullOrEmpty(localCourse.Poster))
                     {
                         var url = VCloudClientManager.Teaching.GetStorageUrl();
                         if (string.IsNullOrWhiteSpace(url))
