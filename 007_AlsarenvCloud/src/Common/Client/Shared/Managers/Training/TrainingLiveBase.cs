@@ -27,10 +27,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                 {
                     return;
                 }
-                // A different instance with the same Id counts as the same course, so a refreshed
-                // course object does not restart its streams.
+                // A different instance with the same Id counts as the same course: its streams are
+                // kept, and only the refreshed URLs and live flags are applied.
                 if (_currentCourse != null && value != null && _currentCourse.Id == value.Id)
                 {
+                    _currentCourse = value;
+                    ChangeUrls();
                     return;
                 }
                 // The changing hook must run while _currentCourse still holds the old course,
