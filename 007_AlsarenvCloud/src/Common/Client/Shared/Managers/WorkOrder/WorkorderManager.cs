@@ -82,9 +82,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.WorkOrder
 
         public async Task GetMoreWorkOrdersAsync()
         {
-            // The start index is the number of items held, e.g. 20 items asks from index 20; the
-            // result still replaces the list rather than appending.
-            WorkOrderFilter.StartIndex = WorkOrders.Count;
+            // The start index moves past the page held, e.g. from 0 with 20 items to 20, then 40;
+            // the result still replaces the list with just the next page.
+            WorkOrderFilter.StartIndex += WorkOrders.Count;
             await LoadWorkOrderAsync();
         }
 
@@ -138,9 +138,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.WorkOrder
             string terminalId = workOrder.TerminalId;
             string docterId = workOrder.DoctorId;
             List<string> packageIds = workOrder.Packages.Select(x => x.Id).ToList();
-            // The caller's appointment time is overwritten with tomorrow before sending, and the
-            // local list is not changed.
-            workOrder.AppointmentTime = DateTime.Today.AddDays(1);
+            // The caller's appointment time is sent as is, and the local list is not changed.
             DateTime appointmentTime = workOrder.AppointmentTime;
             string identityCardId = workOrder.IdentityCardId;
             string firstName = workOrder.FirstName;
