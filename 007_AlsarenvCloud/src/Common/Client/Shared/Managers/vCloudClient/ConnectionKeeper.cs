@@ -13,6 +13,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
         private ClientLeaf _clientLeaf;
         public event EventHandler Offlined;
         private volatile bool _stopped;
+        private int _generation;
         public ConnectionKeeper(ClientLeaf clientLeaf)
         {
             _clientLeaf = clientLeaf;
@@ -20,6 +21,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
         public void Start()
         {
             _stopped = false;
+            var generation = Interlocked.Increment(ref _generation);
             // Start resets the interval to 5 and clears the event so that an earlier Stop does not
             // cut the first wait short.
             _chechInterminal = 5;
@@ -27,7 +29,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             Task.Run(async () =>
             {
                 await Task.Delay(5000);
-                DoCheck();
+                if (!_stopped && generation == Volatile.Read(ref _generation))
+                    DoCheck(generation);
             });
         }
         public void Stop()
@@ -35,7 +38,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             _stopped = true;
             _waitEvent.Set();
         }
-        private void ExecuteDoCheck()
+        private void ExecuteDoCheck(int generation)
         {
             try
             {
@@ -44,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                 {
                     if (_clientLeaf.Online)
                         _clientLeaf.Close();
-                    if (!_stopped)
+                    if (!_stopped && generation == Volatile.Read(ref _generation))
                     {
                         // The interval doubles as a flag: it is 1 only after a failure, so the
                         // warning is logged once per outage while the offline event fires on every
@@ -60,24 +63,24 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             {
                 Logger.WriteLineError($"Connect to server error:{ex}");
             }
-            if (!_stopped)
+            if (!_stopped && generation == Volatile.Read(ref _generation))
             {
                 // Sleeps the current interval in seconds: 5 while echoes succeed, 1 after the
                 // first failure. Stop sets the event, so the wait ends at once instead of running
                 // out the interval.
                 _waitEvent.WaitOne(TimeSpan.FromSeconds(_chechInterminal));
-                if (!_stopped)
+                if (!_stopped && generation == Volatile.Read(ref _generation))
                 {
                     // Each check queues the next on a fresh task rather than looping, so one chain
                     // runs per Start.
-                    DoCheck();
+                    DoCheck(generation);
                 }
             }
         }
 
-        private void DoCheck()
+        private void DoCheck(int generation)
         {
-            Task.Run(() => ExecuteDoCheck());
+            Task.Run(() => ExecuteDoCheck(generation));
         }
         private void OnOfflined()
         {
