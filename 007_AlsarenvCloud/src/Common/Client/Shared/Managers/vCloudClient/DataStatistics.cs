@@ -260,7 +260,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             // be readable as a date there.
             lineData = lineData.Select(r => new ChartModel()
             {
-                Xdata = GetWeekOfYear(Convert.ToDateTime(r.Xdata)).ToString(),
+                Xdata = GetWeekOfYear(WeekLabelDate(Convert.ToDateTime(r.Xdata), dataStatisticsFilter.StartTime)).ToString(),
                 Ydata = r.Ydata,
                 ChartLabel = r.ChartLabel
             }).
@@ -271,9 +271,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     Ydata = r.Sum(s => s.Ydata),
                     ChartLabel = r.Key.ChartLabel
                 }).ToList();
-            // This is the number of week labels minus one. It is taken as the difference of the
-            // week-of-year numbers of the end and start dates.
-            int HaveIncludeData = GetWeekOfYear(dataStatisticsFilter.EndTime) - GetWeekOfYear(dataStatisticsFilter.StartTime);
+            // This is the number of week labels minus one. It counts the Monday-based weeks from
+            // the start date's week to the end date's week.
+            int HaveIncludeData = (dataStatisticsFilter.EndTime.Date - dataStatisticsFilter.StartTime.Date.AddDays(-(((int)dataStatisticsFilter.StartTime.DayOfWeek + 6) % 7))).Days / 7;
             // DayOfWeek counts Sunday as 0, but weeks here start on Monday. So a Wednesday start
             // (3) makes the first label run from the start date to start + 4 days, which is the
             // Sunday.
@@ -320,7 +320,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     }
                 }
                 //按条件获取数据
-                var linedata1 = lineData.Where(r => r.Xdata == (GetWeekOfYear(dataStatisticsFilter.StartTime) + i).ToString() + TranslateHelper.Translate("Week"));
+                int weekNo = GetWeekOfYear(i == 0 ? dataStatisticsFilter.StartTime : dataStatisticsFilter.StartTime.AddDays(7 * i + 1 - StartTimeOfWeek));
+                var linedata1 = lineData.Where(r => r.Xdata == weekNo.ToString() + TranslateHelper.Translate("Week"));
                 if (topFive.Count > 0)
                 {
                     foreach (var item in topFive)
@@ -330,7 +331,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                         {
                             lineData.Add(new ChartModel
                             {
-                                Xdata = (GetWeekOfYear(dataStatisticsFilter.StartTime) + i).ToString() + TranslateHelper.Translate("Week") + "(" + timeDescribe + ")",
+                                Xdata = weekNo.ToString() + TranslateHelper.Translate("Week") + "(" + timeDescribe + ")",
                                 Ydata = 0,
                                 ChartLabel = item
                             });
@@ -345,7 +346,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 {
                     lineData.Add(new ChartModel
                     {
-                        Xdata = (GetWeekOfYear(dataStatisticsFilter.StartTime) + i).ToString() + TranslateHelper.Translate("Week") + "(" + timeDescribe + ")",
+                        Xdata = weekNo.ToString() + TranslateHelper.Translate("Week") + "(" + timeDescribe + ")",
                         Ydata = 0,
                         ChartLabel = ""
                     });
@@ -427,6 +428,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 }
             }
             return lineData;
+        }
+
+        /// <summary>
+        /// The day whose week number labels the week of the given day: its Monday, or the start
+        /// date when that Monday lies before it, so a week that spans New Year keeps one label.
+        /// </summary>
+        private static DateTime WeekLabelDate(DateTime day, DateTime startTime)
+        {
+            var monday = day.Date.AddDays(-(((int)day.DayOfWeek + 6) % 7));
+            return monday < startTime.Date ? startTime.Date : monday;
         }
 
         private static int GetWeekOfYear(DateTime dt)
