@@ -113,9 +113,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                     _stream.Dispose();
                     throw new InvalidDataException("Image count is zero.");
                 }
-                // This reads right after the index table. Whatever int sits at the current stream
-                // position is taken as the extended-data length.
-                extendedData = GetExtendedData();
+                // Extended data is written right after the basic data. When none was written, the
+                // first image data starts there instead and the cache has no extended data.
+                long extendedDataPosition = _stream.Position;
+                if (!Array.Exists(_imageDataIndexes, x => x.Size > 0 && x.Position == extendedDataPosition))
+                {
+                    extendedData = GetExtendedData();
+                }
             }
         }
 
