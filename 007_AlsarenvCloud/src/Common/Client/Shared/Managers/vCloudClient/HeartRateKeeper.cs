@@ -34,6 +34,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
         {
             // Each call starts another loop task; calling it again without Stop runs parallel
             // loops.
+            _waitEvent.Reset();
             _stopped = false;
             DoHeartRate();
         }
@@ -85,8 +86,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                         }
                     }
                     // The interval is in minutes: a heart rate of 2 waits up to two minutes
-                    // between messages. The event is never reset, so after Stop later waits return
-                    // at once.
+                    // between messages. The event stays set after Stop until the next Start resets
+                    // it.
                     _waitEvent.WaitOne(TimeSpan.FromMinutes(_heartRate));
 
                 }
