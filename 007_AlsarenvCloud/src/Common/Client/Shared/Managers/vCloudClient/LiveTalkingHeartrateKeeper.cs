@@ -25,8 +25,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         /// </summary>
         private volatile bool _stopped;
         /// <summary>
-        /// Lets Stop wake the loop at once instead of waiting out the interval. It is never reset,
-        /// so after Stop a second Start would loop without any delay.
+        /// Lets Stop wake the loop at once instead of waiting out the interval. Start resets it,
+        /// so a later Start waits out the interval again.
         /// </summary>
         private readonly ManualResetEvent _waitEvent = new ManualResetEvent(false);
         /// <summary>
@@ -44,6 +44,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         public void Start()
         {
             _stopped = false;
+            _waitEvent.Reset();
             DoHeartRate();
         }
 
