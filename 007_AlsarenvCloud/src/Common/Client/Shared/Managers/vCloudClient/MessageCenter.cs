@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                         {
                             if (chatMessage is LiveTalkingChatMessage liveTalkingChatMessage)
                             {
-                                if (_platformManager.OSType == OSType.IOS) return;
+                                if (_platformManager.OSType == OSType.IOS) { messageIds.Add(messageId); continue; }
                                 if (liveTalkingChatMessage.IsStartLiveTalkingRequest)
                                 {
                                     StartLiveTalkingReceived?.Invoke(this, liveTalkingChatMessage.ParseLiveTalkingMessage());
@@ -129,7 +129,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                             else if (chatMessage is RTCLiveTalkingChatMessage rtcliveTalkingChatMessage)
                             {
                                 //different with the other module
-                                if (_platformManager.OSType == OSType.IOS) return;
+                                if (_platformManager.OSType == OSType.IOS) { messageIds.Add(messageId); continue; }
                                 chatMessages.Add(chatMessage);
                             }
                             else
@@ -686,6 +686,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                 if (message != null)
                 {
                     var chatMessagesResult = GetChatMessagesResult.Convert(message);
+                    if (chatMessagesResult == null) return messages;
                     // Messages sent by this account are dropped, so the returned history holds
                     // only other members' messages.
                     foreach (var info in chatMessagesResult.ChatInfoMessages.Where(c => c.SenderId != _accountId))
