@@ -29,8 +29,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             {
                
                 var splitText = content.Split(':');
-                // Needs at least three colon-separated parts; a shorter content throws instead of
-                // returning false.
+                // Needs at least three colon-separated parts; a shorter content returns false.
+                if (splitText.Length < 3)
+                    return false;
                 result = splitText[2];
                 // Received states are reworded from the other side's view, so a peer's "Rejected"
                 // shows as "OtherRejected"; sent states keep their own wording.
@@ -73,6 +74,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                 var splitText = content.Split(':');
                 if (splitText.Length >= 3)
                     return splitText[1] == LiveTalkingMode.Speech.ToString();
+                return false;
             }
             // Takes the text before the character preceding "TalkTime" and expects exactly
             // "prefix:mode", so "LIVETALKING:Speech TalkTime 12" counts as speech.
@@ -94,6 +96,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             if (index == -1)
             {
                 var splitText = content.Split(':');
+                if (splitText.Length < 3)
+                    return false;
                 result = splitText[2];
                 if (content.StartsWith(MessageContentKey.RTCLiveTalkingMessagePrefix))
                 {
@@ -132,9 +136,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                 var splitText = content.Split(':');
                 if (splitText.Length >= 3)
                     return splitText[1] == LiveTalkingMode.Speech.ToString();
+                return false;
             }
-            // Reached also when no "TalkTime" was found and there are fewer than three parts;
-            // index is then -1 and Substring gets -2.
+            // Reached only when "TalkTime" was found.
             var resultString = content.Substring(0, index - 1);
             var resultArray = resultString.Split(':');
             return resultArray.Length == 2 && resultArray[1] == LiveTalkingMode.Speech.ToString();
