@@ -854,8 +854,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                     Id = commentMsg.Id,
                     Score = commentMsg.Score.GetValueOrDefault(),
                     Content = commentMsg.Description,
-                    CreateTime = commentMsg.CreateTime,
-                    ModifyTime = commentMsg.ModifyTime,
+                    CreateTime = commentMsg.CreateTime.ToLocalTime(),
+                    ModifyTime = commentMsg.ModifyTime.ToLocalTime(),
                     CreatorId = commentMsg.User.Id
                 };
             }
@@ -887,9 +887,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             {
                 request.CommentId = examDataCommentId;
                 var msgResult = await _clientLeaf.SendAsync(request, 10000);
-                // This throws only when no reply comes back. The content of the reply is not
-                // checked.
+                // This throws when no reply comes back or when the reply is a result other than
+                // OK.
                 if (msgResult == null)
+                {
+                    throw new InvalidOperationException("DeleteExamDataComment");
+                }
+
+                var resultMessage = ResultMessage.Convert(msgResult);
+                if (resultMessage != null && CCR.OK != resultMessage)
                 {
                     throw new InvalidOperationException("DeleteExamDataComment");
                 }
