@@ -395,7 +395,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                                     AppointmentTime = appointmentMessage.AppointmentTime.ToLocalTime(),
                                     CheckPoint = appointmentMessage.CheckPoint,
                                     State = appointmentMessage.State,
-                                    CreateTime = appointmentMessage.CreateTime,
+                                    CreateTime = appointmentMessage.CreateTime.ToLocalTime(),
                                     DeviceModel = appointmentMessage.DeviceModel,
                                     TerminalInfo = new TerminalInfo { Id = terminalInfo?.Id, Name = terminalInfo?.Name, Model = terminalInfo?.Model },
                                 });
