@@ -195,12 +195,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
         /// </summary>
         public string StoreFile(byte[] imageBytes)
         {
+            ClientLeaf storageLeaf = null;
             try
             {
                 var storageServerUrl = _recportUrlsCache.GetServerInfo(ReportServerType.DefaultStorageServer);
                 // Each store opens its own single-mode leaf to the storage server instead of using
-                // the main client leaf.
-                var storageLeaf = LeafCreator(storageServerUrl);
+                // the main client leaf, and closes it when done.
+                storageLeaf = LeafCreator(storageServerUrl);
                 using (var stream = new MemoryStream(imageBytes))
                 {
                     // The cast to int assumes the array fits in int range, and that always holds
@@ -228,6 +229,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             {
                 Logger.WriteLineError(string.Format("Store file failed: error:{0}", ex));
             }
+            finally
+            {
+                storageLeaf?.Close();
+            }
             return null;
         }
 
@@ -237,10 +242,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
         /// </summary>
         public async Task<string> StoreFileAsync(byte[] imageBytes)
         {
+            ClientLeaf storageLeaf = null;
             try
             {
                 var storageServerUrl = _recportUrlsCache.GetServerInfo(ReportServerType.DefaultStorageServer);
-                var storageLeaf = LeafCreator(storageServerUrl);
+                storageLeaf = LeafCreator(storageServerUrl);
                 using (var stream = new MemoryStream(imageBytes))
                 {
                     var size = (int)stream.Length;
@@ -263,6 +269,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
             catch (Exception ex)
             {
                 Logger.WriteLineError(string.Format("Store file failed: error:{0}", ex));
+            }
+            finally
+            {
+                storageLeaf?.Close();
             }
             return null;
         }
