@@ -463,8 +463,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                                 {
                                     downloadCompleted = true;
                                 }
+                                else if (stream.Length <= filePosition)
+                                {
+                                    throw new Exception("No data received for download client package file");
+                                }
 
                                 progress?.Invoke((double)stream.Length / result.FileSize);
+                            }
+                            else
+                            {
+                                throw new Exception("Invalid reply for download client package file");
                             }
                         }
                     }
@@ -532,6 +540,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                     }
                     else
                     {
+                        File.Delete(downloadFile);
                         throw new InvalidDataException("Package is broken.");
                     }
                 }
