@@ -494,6 +494,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                                 if (Leaf.Mode == LeafMode.Dual)
                                 {
                                     // A heartbeat is started only in Dual mode.
+                                    _heartRateKeeper?.Stop();
                                     _heartRateKeeper = new HeartRateKeeper(_sessionId, Leaf, HeartRateTime);
                                     _heartRateKeeper.Start();
                                 }
@@ -741,6 +742,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                                     Logger.WriteLineInfo("Visitor Login Success " + accountId);
                                     if (Leaf.Mode == LeafMode.Dual)
                                     {
+                                        _heartRateKeeper?.Stop();
                                         _heartRateKeeper = new HeartRateKeeper(_sessionId, Leaf, HeartRateTime);
                                         _heartRateKeeper.Start();
                                     }
