@@ -594,11 +594,23 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
                 // picker.
                 if (_isRegionChanged)
                 {
-                    IsBusy = true;
-                    var result = await _accountManager.GetOrganizationInfosAsync(_selectedCountry, _selectedProvince, _selectedCity);
-                    this._organizations = result.ToList();
-                    _isRegionChanged = false;
-                    IsBusy = false;
+                    try
+                    {
+                        IsBusy = true;
+                        var result = await _accountManager.GetOrganizationInfosAsync(_selectedCountry, _selectedProvince, _selectedCity);
+                        this._organizations = result.ToList();
+                        _isRegionChanged = false;
+                    }
+                    catch (Exception e)
+                    {
+                        this._uiManager.ShowHintMessage("CanNotGetOrganiztionList");
+                        Logger.WriteLineError($"CanNotGetOrganiztionList ex:{e}");
+                        return;
+                    }
+                    finally
+                    {
+                        IsBusy = false;
+                    }
                 }
 
                 // Unsubscribing before replacing the picker view model keeps an earlier picker
@@ -914,8 +926,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
         {
             try
             {
-                // A blank name does nothing. Busy is cleared right after the await, because there
-                // is no finally block here.
+                // A blank name does nothing. Busy is cleared right after the await, or in the
+                // catch block when the request throws.
                 if (!string.IsNullOrWhiteSpace(_terminalName))
                 {
                     if (CheckAssignTerminal())
@@ -946,6 +958,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
             catch (Exception e)
             {
                 Logger.WriteLineError($"Search terminal exist Failed, ex:{e}");
+                IsBusy = false;
             }
         }
 
@@ -964,12 +977,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
                 }
                 else
                 {
-                    this.Cities = RegionHelper.GetOtherCountryCities(_selectedCountry).ToList();
-                    this.OnPropertyChanged(() => Cities);
-                    this.SelectedCity = this.Cities.FirstOrDefault();
                     // The field is set directly because the setter skips empty values. This leaves
                     // the province blank, so foreign regions are sent without a province.
                     _selectedProvince = string.Empty;
+                    this.Cities = RegionHelper.GetOtherCountryCities(_selectedCountry).ToList();
+                    this.OnPropertyChanged(() => Cities);
+                    this.SelectedCity = this.Cities.FirstOrDefault();
                     IsForeign = true;
                 }
             }
