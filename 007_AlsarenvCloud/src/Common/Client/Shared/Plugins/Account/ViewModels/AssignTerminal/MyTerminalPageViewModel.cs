@@ -117,8 +117,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
         private void OnTerminalInfoChanged(object sender, TerminalInfoChangedArgs e)
         {
             // _terminalInfos is still null if this fires before the first TerminalsChanged, and
-            // FirstOrDefault would then throw.
-            var terminalInfo = _terminalInfos.FirstOrDefault(t => t.Id == e.TerminalId);
+            // the change is then ignored.
+            var terminalInfo = _terminalInfos?.FirstOrDefault(t => t.Id == e.TerminalId);
             if (terminalInfo != null)
             {
                 terminalInfo.Description = e.Description;
@@ -325,7 +325,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
         /// </summary>
         private bool CheckAssignTerminal(string uniqueId)
         {
-            TerminalInfo terminalInfo = _terminalInfos.Find(x => x.UniqueId?.ToLower() == uniqueId.ToLower());
+            TerminalInfo terminalInfo = _terminalInfos?.Find(x => x.UniqueId?.ToLower() == uniqueId.ToLower());
             if (terminalInfo != null)
             {
                 return true;
