@@ -371,6 +371,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
                     }
                 }
             }
+            catch (Exception)
+            {
+                _uiManager.ShowHintMessage("AlterUserInfoFail");
+            }
             finally
             {
                 IsBusy = false;
