@@ -63,9 +63,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
 
         protected override void DoDispose()
         {
-            // Throws if the page is disposed before the background load has assigned
-            // ServerSetting.
-            ServerSetting.ServerChanged -= OnServerChanged;
+            // ServerSetting is still null if the page is disposed before the background load has
+            // assigned it.
+            ServerSettingViewModel serverSetting = ServerSetting;
+            if (serverSetting != null)
+                serverSetting.ServerChanged -= OnServerChanged;
             base.DoDispose();
         }
     }
