@@ -183,6 +183,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels.Acti
         private void DelayAction()
         {
             StopDelayAction();
+            _lockedByMe = false;
             TaskHelper.ExecuteLocked = false;
             object arg = null;
             if (ClickTimes > 0)
