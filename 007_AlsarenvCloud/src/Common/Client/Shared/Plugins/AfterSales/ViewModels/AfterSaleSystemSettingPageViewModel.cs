@@ -230,6 +230,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
                         await ExecuteCommand(actionType, content);
                     }
+                    else
+                    {
+                        this.IsSaveAndExit = false;
+                    }
                 }
             }
             catch (Exception e)
