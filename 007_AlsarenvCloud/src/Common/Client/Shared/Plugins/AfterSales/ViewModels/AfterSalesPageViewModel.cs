@@ -164,6 +164,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
           }
         });
       }
+      catch (Exception ex)
+      {
+        Logger.WriteLineError($"AfterSalesPageViewModel OnSearchMore error: {ex}");
+      }
       finally
       {
         IsBusy = false;
