@@ -52,7 +52,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
         /// <summary>
         /// Cached on first read: visible when it can execute or any descendant is visible. The
-        /// cache is never cleared, so later Update calls reuse the first result.
+        /// cache is cleared on every Update, so each Update recomputes the result.
         /// </summary>
         public bool DefaultIsVisible
         {
@@ -172,6 +172,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
             Path = apiInfo.GetPath();
             // Runs last because DefaultIsVisible reads Children and CanExecute, which must already
             // be set.
+            _defaultIsVisible = null;
             IsVisible = DefaultIsVisible;
         }
 
