@@ -159,15 +159,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 IsBusy = true;
                 var uiManager = AppManager.Instance.GetManager<IUIManager>();
 
-                // Every field is trimmed, so each one must be non-null or the submit throws and is
-                // only logged.
+                // Every non-null field is trimmed; a null field is kept as null.
                 var remarkInfo = new TerminalRemark()
                 {
-                    Country = _country.Trim(),
-                    Province = _province.Trim(),
-                    AgentName = _agentName.Trim(),
-                    HospitalName = _hospitalName.Trim(),
-                    OtherRemark = _otherRemark.Trim()
+                    Country = _country?.Trim(),
+                    Province = _province?.Trim(),
+                    AgentName = _agentName?.Trim(),
+                    HospitalName = _hospitalName?.Trim(),
+                    OtherRemark = _otherRemark?.Trim()
                 };
                 var manager = AppManager.Instance.GetManager<IRemoteManagementManager>();
                 bool result = await manager.UpdateTerminalRemarkAsync(_id, remarkInfo);
