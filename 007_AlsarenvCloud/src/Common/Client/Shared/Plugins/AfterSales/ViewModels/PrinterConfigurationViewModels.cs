@@ -269,6 +269,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 // entered by hand first.
                 if (AddPrinterViewModel.IsNormalSearchType)
                 {
+                    PrinterTcpipViewModel?.Reset();
                     ShowSearchPrinterView();
                 }
                 else
