@@ -332,6 +332,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                     if (SelectedProbe.SelectedApplication == null || SelectedProbe.SelectedApplication.IsHidden)
                     {
                         _uiManager.ShowHintMessage("InvalidSelectedApplicationMsg");
+                        IsSaveAndExit = false;
                         return;
                     }
 
@@ -552,7 +553,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                     // Probes are matched by Name. Probes missing from the response are removed,
                     // and existing ones are updated in place, so their view models and bindings
                     // are kept.
-                    IEnumerable<ProbeViewModel> removedProbes = Probes.Where(a => probes.All(p => p.Name != a.Name));
+                    IEnumerable<ProbeViewModel> removedProbes = Probes.Where(a => probes.All(p => p.Name != a.Name)).ToList();
                     foreach (ProbeViewModel removedProbe in removedProbes)
                     {
                         _platformManager.MainDispatcher.Invoke(() => { Probes.Remove(removedProbe); });
