@@ -163,6 +163,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
         {
             // Reloads the baseline, which drops unsaved additions and removals. The baseline is
             // cloned again inside, so later edits never touch it.
+            _addedApplicationViewModel = null;
             Update(_oldProbeSettingInfo);
         }
 
