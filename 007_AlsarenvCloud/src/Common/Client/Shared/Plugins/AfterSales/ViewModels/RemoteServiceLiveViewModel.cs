@@ -410,8 +410,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
         private async void OnGetScreenShot(object obj)
         {
-            // The guard flag stops overlapping screenshot requests. It is cleared only by the
-            // screenshot task's state change, not by an exception.
+            // The guard flag stops overlapping screenshot requests. It is cleared by the
+            // screenshot task's state change or by an exception.
             if (!CheckServerStatus() || !IsConnected || _isGetingScreenShot)
                 return;
 
@@ -423,6 +423,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
             catch (Exception ex)
             {
                 Logger.WriteLineError($"Execute GetTerminalScreenShot error:{ex}");
+                _isGetingScreenShot = false;
                 _uiManager.ShowHintMessage("GetScreenshotError");
             }
         }
@@ -660,8 +661,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 _selectedApplicationItemViewModel?.DoProcessAction();
                 await ExecuteProbeApplicationApiCommand(path, args);
                 // After changing a probe or application, a full API refresh is requested, because
-                // the available modes depend on that selection. int.MaxValue is passed as the loop
-                // count.
+                // the available modes depend on that selection. int.MaxValue is passed as the
+                // argument, the value ExecuteApiTask also sends for a null argument, with one loop.
                 await ExecuteApiCommand(null, int.MaxValue);
             }
             catch (Exception ex)
@@ -783,7 +784,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 // added, and existing ones are updated in place, so bound items keep their
                 // identity.
                 IEnumerable<ProbeViewModel> removedProbes =
-                    Probes.Where(a => probes.All(p => p.Name != a.Name));
+                    Probes.Where(a => probes.All(p => p.Name != a.Name)).ToList();
                 foreach (ProbeViewModel removedApplication in removedProbes)
                 {
                     _platformManager.MainDispatcher.Invoke(() => { Probes.Remove(removedApplication); });
@@ -867,7 +868,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
             if (Modes.Any(m => m.Is3D4DChecked()))
             {
                 _platformManager.MainDispatcher.Invoke(() => { NotSupportMsg = "3D4DNotSupportRemotServiceMsg"; });
-                if (!freezeApi.CanExecute)
+                if (freezeApi != null && !freezeApi.CanExecute)
                 {
                     Thread.Sleep(2000);
                     RefreshCommand.Execute(null);
@@ -973,7 +974,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
                 if (_getScreenshotTask != null)
                 {
-                    if (!CheckServerStatus() || !IsConnected)
+                    if (CheckServerStatus() && IsConnected)
                     {
                         await _getScreenshotTask.Cancel();
                     }
