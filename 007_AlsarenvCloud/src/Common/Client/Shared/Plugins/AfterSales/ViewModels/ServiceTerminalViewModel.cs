@@ -368,7 +368,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
         public async void BulkDisconnect()
         {
-            await Disconnect();
+            try
+            {
+                await Disconnect();
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Disconnect terminal error:{ex}");
+            }
         }
 
         /// <summary>
