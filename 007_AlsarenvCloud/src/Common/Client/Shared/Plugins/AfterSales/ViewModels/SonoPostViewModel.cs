@@ -110,17 +110,25 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
         private async void OnDateRangeSelected(object sender, SelectDateArgs e)
         {
             SetTaskInitState();
-            if (_task != null)
-                _task.StateChanged -= OnStateChanged;
-            Working = true;
-            CancelCommand.IsVisible = true;
-            // The task gets the chosen From and To dates and the download folder given to the
-            // constructor.
-            _task = new Managers.Interfaces.Data.AfterSales.Task.GetFileTask(Terminal, e.From, e.To, _downloadFolder, 100);
-            _task.StateChanged += OnStateChanged;
-            TaskDetailType = DetailType.PropareLogFile;
-            _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
-            await _task.Excute();
+            try
+            {
+                if (_task != null)
+                    _task.StateChanged -= OnStateChanged;
+                Working = true;
+                CancelCommand.IsVisible = true;
+                // The task gets the chosen From and To dates and the download folder given to the
+                // constructor.
+                _task = new Managers.Interfaces.Data.AfterSales.Task.GetFileTask(Terminal, e.From, e.To, _downloadFolder, 100);
+                _task.StateChanged += OnStateChanged;
+                TaskDetailType = DetailType.PropareLogFile;
+                _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
+                await _task.Excute();
+            }
+            catch (Exception ex)
+            {
+                Working = false;
+                Logger.WriteLineError(string.Format("Get log error:{0}", ex));
+            }
         }
         /// <summary>
         /// 推送打补丁处理方法
