@@ -163,25 +163,32 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
         }
 
         /// <summary>
-        /// Unlike the patch path there is no try/catch, so an exception from Excute is not caught
-        /// here and Working stays true.
+        /// As on the patch path, an exception from Excute is caught here and Working is reset.
         /// </summary>
         private async void OnDateRangeSelected(object sender, SelectDateArgs e)
         {
             this.SetTaskInitState();
-            if (_task != null)
+            try
             {
-                _task.StateChanged -= this.OnStateChanged;
+                if (_task != null)
+                {
+                    _task.StateChanged -= this.OnStateChanged;
+                }
+                base.Working = true;
+                this.CancelCommand.IsVisible = true;
+                // Start and end come from the picker in UTC; the files go to the download folder given
+                // to this row.
+                _task = new GetFileTask(this.Terminal, e.From, e.To, _downloadFolder, 0);
+                _task.StateChanged += this.OnStateChanged;
+                base.TaskDetailType = Protocol.Infrastructures.DetailType.PropareLogFile;
+                _remoteManagementManager.AddOrUpdateWorkTerminal(this.Terminal);
+                await _task.Excute();
             }
-            base.Working = true;
-            this.CancelCommand.IsVisible = true;
-            // Start and end come from the picker in UTC; the files go to the download folder given
-            // to this row.
-            _task = new GetFileTask(this.Terminal, e.From, e.To, _downloadFolder, 0);
-            _task.StateChanged += this.OnStateChanged;
-            base.TaskDetailType = Protocol.Infrastructures.DetailType.PropareLogFile;
-            _remoteManagementManager.AddOrUpdateWorkTerminal(this.Terminal);
-            await _task.Excute();
+            catch (Exception ex)
+            {
+                base.Working = false;
+                Logger.WriteLineError($"Get log error:{ex}");
+            }
         }
 
         protected override void OnTaskDetailTypeChanged()
