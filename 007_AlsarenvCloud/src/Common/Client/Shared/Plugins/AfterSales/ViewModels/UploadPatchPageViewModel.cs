@@ -407,6 +407,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                     _uiManager.ShowHintMessage("UploadPatchSuccess");
                     OnClosedRequest();
                 }
+                else
+                {
+                    StartCommand.IsVisible = true;
+                    CancelCommand.IsVisible = false;
+                    UploadStart = false;
+                }
             }
             catch (Exception)
             {
