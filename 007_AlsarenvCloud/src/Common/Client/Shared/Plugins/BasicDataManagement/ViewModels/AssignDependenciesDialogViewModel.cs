@@ -17,8 +17,8 @@ using Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.Models;
 namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewModels
 {
     /// <summary>
-    /// Assigns devices (or features, when the title is "AssignFeature") to one user; checked items
-    /// form the full new assignment.
+    /// Assigns devices (or features, when the title is "AssignFeature") to one user; checked items,
+    /// with the user's devices that the dialog does not list, form the full new assignment.
     /// </summary>
     public class AssignDependenciesDialogViewModel : BasicDataManagementDialogBase, IAssignDependenciesDialogViewModel
     {
@@ -27,6 +27,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
         private IUserManagementManger _userManager;
         private IPlatformManager _platformManager;
         private IDeviceManagementManager _deviceManager;
+        private string[] _unlistedTerminalIds = new string[0];
 
         public ObservableCollection<DependenciesDto> Dependencies { get; private set; }
         
@@ -108,6 +109,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
             {
                 _platformManager.MainDispatcher.Invoke(async () =>
                 {
+                    try
+                    {
                     // In feature mode no items are loaded here, so the list stays empty.
                     if (!IsAssignFeature)
                     {
@@ -130,10 +133,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
                                 Logger.WriteLineError(string.Format("Assign terminal errot happen{0}", e));
                             }
                         }
+                        _unlistedTerminalIds = currentUserDevices.TerminalIds.Where(id => !Dependencies.Any(d => d.Id == id)).ToArray();
                     }
                     DataUpdated?.Invoke(this, new EventArgs());
                     OnPropertyChanged(() => Dependencies);
                     OnPropertyChanged(() => IsSelectAll);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.WriteLineError(string.Format("Load dependencies error happen{0}", e));
+                    }
                 });
             });
         }
@@ -155,7 +164,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
             }
             else
             {
-                if (Dependencies.Any(c => c.IsChanged) && _userManager.AssignUserDevices(_userId, Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id)))
+                if (Dependencies.Any(c => c.IsChanged) && _userManager.AssignUserDevices(_userId, Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id).Concat(_unlistedTerminalIds)))
                 {
                     UiManager.ShowHintMessage("AssignDeviceSuccessfully");
                     var terminals = "";
