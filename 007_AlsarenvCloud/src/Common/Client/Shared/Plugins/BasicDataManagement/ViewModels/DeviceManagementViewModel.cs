@@ -136,11 +136,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
                     }
                     // A short page means the end was reached; e.g. 30 of 30 allows another load,
                     // 12 of 30 stops.
-                    CanRefresh = models.Count() == PageSize;
+                    CanRefresh = queryData.Count == PageSize;
                     TerminalViewModels.AddRange(models);
-                    // The next page number follows from rows held: 60 rows with PageSize 30 gives
-                    // 2. It stays 0 only when fewer than one full page is loaded.
-                    PageIndex = TerminalViewModels.Count / PageSize;
+                    // The next page number follows from rows fetched: a full page advances it by
+                    // one. It stays 0 only when the first fetched page is not full.
+                    PageIndex = CanRefresh ? PageIndex + 1 : PageIndex;
                     // The refresh event fires only when the first page is not full, i.e. the whole
                     // result fits in one page.
                     if (PageIndex == 0)
