@@ -80,8 +80,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
             // local and all remote boards.
             if (e == ChatSubscriberId)
             {
-                MyInteractiveBoard.UpdateLocalData(string.Empty);
-                OtherInteractiveBoards?.Clear();
+                PlatformManager.MainDispatcher.Invoke(() =>
+                {
+                    MyInteractiveBoard.UpdateLocalData(string.Empty);
+                    OtherInteractiveBoards?.Clear();
+                });
             }
         }
 
@@ -127,6 +130,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.CartSystem
             MyInteractiveBoard.JsonDataChanged -= OnMyInteractiveBoardJsonDataChanged;
             _rtcChatManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
             _rtcChatManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
+            base.DoDispose();
         }
 
         public void ClearInteractiveBoard()
