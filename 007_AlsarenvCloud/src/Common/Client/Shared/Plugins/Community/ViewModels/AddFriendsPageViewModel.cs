@@ -180,6 +180,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 var userAddressList = await _contactsManager.SearchUserAddress(accountName);
                 userAddress = userAddressList.FirstOrDefault(x => x.Id == accountId);
             }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"Scan account qrcode search error : {e}");
+                return;
+            }
             finally
             {
                 IsBusy = false;
@@ -262,7 +267,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 {
                     IsBusy = true;
                     var result = await messageManager.CreateOneToOneChatAsync(SelectedAddress.GetAddress() as LocalUserAddress);
-                    // An exception from the create call skips this reset, leaving IsBusy true.
+                    // An exception from the create call skips this reset; the catch clears IsBusy.
                     IsBusy = false;
 
                     switch (result.CreateChatTableStatus)
@@ -293,6 +298,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 Logger.WriteLineError($"On SendMessage in addfriendPageView error : {e}");
             }
         }
@@ -334,8 +340,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 {
                     result = await _contactsManager.ApplyContactAsync(SelectedAddress.Id, verifyMessage);
                 }
-                // IsBusy is cleared only on the normal path; an exception from either apply call
-                // leaves it true.
+                // IsBusy is cleared here on the normal path; an exception from either apply call
+                // is cleared in the catch.
                 IsBusy = false;
                 // Starts as the failure text so any result the switch does not handle still shows
                 // "ApplyFail".
@@ -391,6 +397,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             }
             catch (Exception e)
             {
+                IsBusy = false;
+                _uiManager.ShowHintMessage(TranslateHelper.Translate("ApplyFail"));
                 Logger.WriteLineError($" ApplyResult friends or group error : {e}");
             }
             
@@ -504,14 +512,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 SearchResult = new ObservableCollection<IAddressViewModel>(_addressViewModels);
                 OnPropertyChanged(() => SearchResult);
 
-                // These two lines run only on success. If either search throws, the catch logs it
-                // and IsLoading stays true and the search bar stays disabled, so every later
-                // search returns early at the IsLoading check.
+                // These two lines run on success. If either search throws, the catch logs it
+                // and resets IsLoading and the search bar so later searches still run.
                 IsLoading = false;
                 SearchViewModel.IsEnabled = true;
             }
             catch (Exception e)
             {
+                IsLoading = false;
+                SearchViewModel.IsEnabled = true;
                 Logger.WriteLineError($"Search friends error : {e}");
             }
         }
