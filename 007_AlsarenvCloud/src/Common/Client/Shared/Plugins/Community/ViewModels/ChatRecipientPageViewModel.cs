@@ -108,7 +108,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 }
             });
             // Fire-and-forget. On a cart system a remote-diagnosis call starts the device stream
-            // while ringing, and Reject stops it again.
+            // while ringing, and every close but a successful accept stops it again.
             PlayVBoxTerminal();
         }
 
@@ -217,6 +217,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 {
                     Logger.WriteLineError($"Accept rtc faild exit chat  error:{e}");
                 }
+
+                await StopVBoxTerminalAsync();
             }
 
             // Marked active before closing so OnClosedRequest does not reject a call that was just
@@ -289,6 +291,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
             // reject is sent back for a room that is gone.
             _isActiveClosed = true;
             Logger.WriteLineInfo(" Chat Recipient call disconnceted");
+            _ = StopVBoxTerminalAsync();
             OnClosedRequest();
         }
 
@@ -305,6 +308,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 ReleaseResource();
                 if (!_isActiveClosed)
                 {
+                    await StopVBoxTerminalAsync();
                     await Task.Run(() => { _rtcChaLiveManager.RejectChat(_chatInitiatorInfo.RoomId); });
                 }
             }
@@ -320,10 +324,33 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
 
         private async void PlayVBoxTerminal()
         {
-            if (_clientConfigurationManager.IsCartSystemVersion && _chatInitiatorInfo is RemoteDiagnosisChatInitiatorInfo)
+            try
             {
-                var vBoxControlManager = AppManager.Instance.GetManager<IVBoxControlManager>();
-                await vBoxControlManager.RequestPlayVBoxAsync();
+                if (_clientConfigurationManager.IsCartSystemVersion && _chatInitiatorInfo is RemoteDiagnosisChatInitiatorInfo)
+                {
+                    var vBoxControlManager = AppManager.Instance.GetManager<IVBoxControlManager>();
+                    await vBoxControlManager.RequestPlayVBoxAsync();
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($" Play VBox terminal error:{e}");
+            }
+        }
+
+        private async Task StopVBoxTerminalAsync()
+        {
+            try
+            {
+                if (_clientConfigurationManager.IsCartSystemVersion && _chatInitiatorInfo is RemoteDiagnosisChatInitiatorInfo)
+                {
+                    var vBoxControlManager = AppManager.Instance.GetManager<IVBoxControlManager>();
+                    await vBoxControlManager.StopVBoxLiveAsync();
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($" Stop VBox terminal error:{e}");
             }
         }
     }
