@@ -189,14 +189,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 			var nowDateTime = new TimeSpan(DateTime.Now.Ticks);
 
 			var tickDataTime = cellDateTime.Subtract(nowDateTime).Duration();
-			// A gap over 7 whole days shows the date. 2 to 7 days shows the translated weekday,
-			// for example 3 days 2 hours gives "Days == 3", so a weekday. Up to 1 day with an
-			// earlier calendar date shows "Yesterday". Anything else shows the time of day.
+			// A gap over 7 whole days shows the date. 2 to 7 days, or a date before yesterday,
+			// shows the translated weekday, for example 3 days 2 hours gives "Days == 3", so a
+			// weekday. Up to 1 day with yesterday's calendar date shows "Yesterday". Anything else
+			// shows the time of day.
 			if (tickDataTime.Days > 7)
 			{
 				LatestTime = dateTime.ToString("yyyy/MM/dd");
 			}
-			else if (tickDataTime.Days <= 7 && tickDataTime.Days > 1)
+			else if (tickDataTime.Days <= 7 && (tickDataTime.Days > 1 || dateTime.Date < DateTime.Now.Date.AddDays(-1)))
 			{
 				var weekDay = dateTime.DayOfWeek.ToString();
 				LatestTime = TranslateHelper.Translate(weekDay);
