@@ -211,6 +211,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
             if (result != null)
             {
                 UsDualChannelPlayer = new UsDualChannelPlayerViewModel(result, null, false);
+                IsCartPlayer = false;
             }
             // Clears the handoff data even when the request returned null, so the same live is
             // never replayed on a later call.
