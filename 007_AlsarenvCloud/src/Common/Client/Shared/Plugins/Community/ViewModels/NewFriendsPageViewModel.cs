@@ -170,9 +170,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 return;
             }
 
-            // A friend request is matched on sender alone, so any existing cell from that sender,
-            // group request or not, blocks a new friend cell.
-            if (!AllApplyFriends.Any(f => f.SenderId == friend.SenderId))
+            // A friend request is matched on sender among friend cells only, so an existing group
+            // request from that sender does not block a new friend cell.
+            if (!AllApplyFriends.Any(f => f.GroupId == null && f.SenderId == friend.SenderId))
             {
                 AllApplyFriends.Add(friend);
             }
