@@ -348,6 +348,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                         // here by subscriber id apart from the member list.
                         if (CartMemberLive != null && chatVideo.ChatSubscriberId == CartMemberLive.ChatSubscriberId)
                         {
+                            CartMemberLive.Dispose();
                             CartMemberLive = null;
                         }
                         IRTCChatMemberViewModel chatMemberViewModel =
@@ -659,6 +660,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                     chatMemberViewModel.Dispose();
                 }
 
+                CartMemberLive?.Dispose();
                 IsVisible = false;
                 // The handler is removed before stopping, so a tick already queued cannot update
                 // the time after disposal.
