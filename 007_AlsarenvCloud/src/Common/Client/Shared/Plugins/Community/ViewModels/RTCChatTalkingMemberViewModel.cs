@@ -154,8 +154,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
         {
             if (e == ChatSubscriberId)
             {
-                MyInteractiveBoard.UpdateLocalData(string.Empty);
-                OtherInteractiveBoards?.Clear();
+                _platformManager.MainDispatcher.Invoke(() =>
+                {
+                    MyInteractiveBoard.UpdateLocalData(string.Empty);
+                    OtherInteractiveBoards?.Clear();
+                });
             }
         }
 
@@ -190,7 +193,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
             if (_members != null && _members.Any())
             {
                 Task.Run(() =>
-                    _rtcChatManager.SendMyInteractiveBoardData(_members.Select(x=>x.Id).ToList(), ChatSubscriberId, e));
+                    _rtcChatManager.SendMyInteractiveBoardData(_members.Select(x=>x.MemberId).ToList(), ChatSubscriberId, e));
             }
         }
 
@@ -231,7 +234,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 case LiveStatus.Connected:
                     _platformManager.MainDispatcher.Invoke(() =>
                     {
-                        IsBusy = true;
+                        IsBusy = false;
                     });
                     break;
             }
