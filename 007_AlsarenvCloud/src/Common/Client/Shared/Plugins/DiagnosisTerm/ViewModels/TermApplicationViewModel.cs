@@ -260,9 +260,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.DiagnosisTerm.ViewModels
 
 
             var item = new TermItemViewModel(itemInfo, this);
-            // The new item goes to the front of TermItems but not into ShowItems, so it is not
-            // displayed until the next filter pass.
+            // The new item goes to the front of both TermItems and ShowItems.
             TermItems.Insert(0, item);
+            ShowItems.Insert(0, item);
             // The summary is compared against the shown summaries only, so a summary hidden by the
             // filter can be added a second time.
             if (ShowItemSummaries.All(q => q.Summary != itemInfo.Summary))
