@@ -65,8 +65,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Guide.ViewModels
                 {
                     _ignore = value;
                     OnPropertyChanged(() => Ignore);
-                    _ingoreGuide.Value = _ignore;
-                    _systemManager.SaveUserSetting();
+                    if (_ingoreGuide != null)
+                    {
+                        _ingoreGuide.Value = _ignore;
+                        _systemManager.SaveUserSetting();
+                    }
                 }
             }
         }
