@@ -118,11 +118,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 if (platformManager.OSType == OSType.Android || platformManager.OSType == OSType.IOS)
                 {
                     var viewModel = viewModels.FirstOrDefault(t => t.CurrentTerminalInfo.Id == terminalId);
-                    Terminals.Add(viewModel);
+                    if (viewModel != null)
+                    {
+                        Terminals.Add(viewModel);
+                    }
                     foreach (var terminal in viewModels)
                     {
                         // Skips the terminal already added first, so it does not appear twice.
-                        if (viewModel.Id != terminal.Id)
+                        if (viewModel == null || viewModel.Id != terminal.Id)
                         {
                             Terminals.Add(terminal);
                         }
