@@ -94,6 +94,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
         /// </summary>
         protected virtual void OnTerminalsChanged(object sender, int pageIndex)
         {
+            var isRefreshing = IsTerminalRefreshing;
             PlatformManager.MainDispatcher(() =>
             {
                 try
@@ -101,7 +102,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
                     this.IsBusy = true;
                     // The clear is queued on the main dispatcher ahead of the Add calls queued
                     // below, so a refresh replaces the list rather than appending to it.
-                    if (IsTerminalRefreshing)
+                    if (isRefreshing)
                     {
                         Terminals.Clear();
                         PageIndex = 1;
@@ -116,9 +117,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
             {
                 var usedTerminals = LiveUsManager.Terminals.OrderByDescending(f=> f.IsOnline && (f.TerminalLiveEnabled || f.CameraLiveEnabled)).ThenByDescending(m => m.CreateTime).Skip((pageIndex-1) * PageSize).Take(PageSize).ToList();
                 // Ids are read from Terminals off the main thread before the queued clear may have
-                // run. Entries already shown are skipped, so one terminal is never added twice.
+                // run. Outside a refresh, entries already shown are skipped, so one terminal is
+                // never added twice.
                 var terminalIds = Terminals.Select(c => c.Id).ToList();
-                var newUsedTerminals = usedTerminals.Where(c => !terminalIds.Contains(c.Id)).ToList();
+                var newUsedTerminals = usedTerminals.Where(c => isRefreshing || !terminalIds.Contains(c.Id)).ToList();
                 foreach (var terminal in newUsedTerminals)
                 {
                     PlatformManager.MainDispatcher(() =>
@@ -244,7 +246,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
         protected void OnExecuteRefreshTerminalsCommand(object obj)
         {
             // Set before the task starts, so CanRefresh and OnShowMore block at once. It is
-            // cleared by FinishUpdateTerminals when the manager reports changes.
+            // cleared by FinishUpdateTerminals when the manager reports changes, or when the
+            // refresh fails or runs in a cart-system build.
             IsTerminalRefreshing = true;
             Task.Run(async () =>
             {
@@ -255,6 +258,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
                         IsBusy = true;
                     });
                     var success = await RefreshTerminalsAsync(true);
+                    if (!success || ClientConfigurationManager.IsCartSystemVersion)
+                    {
+                        FinishUpdateTerminals();
+                    }
                     if (!success)
                     {
                         _uiManager.ShowHintMessage("CanNotGetUSListFromServer");
@@ -262,6 +269,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
                 }
                 catch (Exception ex)
                 {
+                    FinishUpdateTerminals();
                     Logger.WriteLineError($"OnExecuteRefreshTerminalsCommand ex:{ex}");
                 }
                 finally
