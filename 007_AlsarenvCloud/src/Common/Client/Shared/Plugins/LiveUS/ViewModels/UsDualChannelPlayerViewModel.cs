@@ -235,10 +235,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
 
         protected override void DoDispose()
         {
-            // Only the refresh handler and the local board handler are detached here; the board
-            // arrival handlers are detached in OnLiveChanging when leaving live.
+            // The refresh handler, the local board handler and the board arrival handlers are
+            // detached here; the board handlers are also detached in OnLiveChanging when leaving live.
             _rtcChatManager.RefreshStatusChanged -= OnRefreshStatusChanged;
             MyInteractiveBoard.JsonDataChanged -= MyInteractiveBoard_JsonDataChanged;
+            _rtcChatManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
+            _rtcChatManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
             base.DoDispose();
         }
 
@@ -318,13 +320,19 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
 
         protected override void OnLiveChanged()
         {
-            // The base attaches the terminal stream handlers, then the camera handlers are
+            // The base attaches the terminal stream handlers, then the camera and board handlers are
             // attached here, only when becoming live.
             base.OnLiveChanged();
             if (IsLive)
             {
                 LivePlayer.CameraFrameDataReceived += OnCameraFrameDataReceived;
                 LivePlayer.CameraVideoStatusChanged += OnCameraVideoStatusChanged;
+                MyInteractiveBoard.JsonDataChanged -= MyInteractiveBoard_JsonDataChanged;
+                MyInteractiveBoard.JsonDataChanged += MyInteractiveBoard_JsonDataChanged;
+                _rtcChatManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
+                _rtcChatManager.InteractiveBoardInfoArrived += OnInteractiveBoardInfoArrived;
+                _rtcChatManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
+                _rtcChatManager.ClearInteractiveBoardArrived += OnClearInteractiveBoardArrived;
             }
         }
 
