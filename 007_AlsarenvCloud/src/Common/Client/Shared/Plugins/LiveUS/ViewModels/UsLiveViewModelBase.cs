@@ -229,6 +229,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
 
             if (!string.IsNullOrEmpty(newUrl))
             {
+                ClosePlayer();
                 PlayVideo(newUrl);                
             }
             else
