@@ -66,8 +66,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             ImageGradeCommand = new ButtonCommand(OnExecuteGrade, "Grade");
             ChannelManager = AppManager.Instance.GetManager<IDisplayChannelManager>();
             // The manager comes from the app-wide manager lookup, and its event keeps this view
-            // model reachable. The finalizer's unsubscribe therefore cannot run while the
-            // subscription is still in place.
+            // model reachable until DoDispose unsubscribes.
             ChannelManager.IsLoagingStateChanged += OnIsLoagingStateChanged;
 
             List<ImageQuality> qualityList = new List<ImageQuality>();
@@ -151,6 +150,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         protected override void DoDispose()
         {
+            ChannelManager.IsLoagingStateChanged -= OnIsLoagingStateChanged;
             base.DoDispose();
             ExamDatasViewModel?.Dispose();
         }
@@ -282,8 +282,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         public void RemoveExamData(ExamData examData)
         {
-            // Carotid removal runs only while this group is visible. Otherwise the lookup falls
-            // back to the flat ExamDatas list.
+            // Carotid removal runs only while this group is visible: the hidden group of an
+            // ungrouped list holds every item, carotid or not, in the flat ExamDatas list.
             if (examData.CarotidInfo != null && this.IsVisible)
             {
                 var group = ChildGroups.FirstOrDefault(x => string.Compare(x.Description, examData.CarotidInfo.CarotidScanType.ToString(), StringComparison.OrdinalIgnoreCase) == 0);
