@@ -73,6 +73,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels.Carot
 
         private void OnExecuteDoubleClickImage(object parameter)
         {
+            if (!CanOpen3D(parameter)) return;
             OnExecute3DOpen(parameter);
         }
 
