@@ -225,6 +225,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels.Measu
 			// Each item is added on the main dispatcher, and this thread waits until that add has
 			// run, so Comments is filled one item at a time and in order.
 			var resetEvent = new ManualResetEvent(true);
+			_platformManager.MainDispatcher.Invoke(() => Comments.Clear());
 			for (int i = 0; i < items.Count; i++)
 			{
 				resetEvent.Reset();
