@@ -51,7 +51,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             AIDiagnosises.Clear();
             if (dicDescription != null && dicDescription.Count > 0)
             {
-                IsVisible = true;
+                IsVisible = _showAIDiagnosis;
                 foreach (var item in dicDescription)
                 {
                     var detectedObjectInfo = item.Value;
