@@ -100,9 +100,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
             }
             else
             {
-                // Terminals may be null here, and InitTerminals enumerates its argument without a
-                // null check.
-                InitTerminals(_accountManager.Terminals?.ToList());
+                // Terminals may be null here, and then an empty list is offered.
+                InitTerminals(_accountManager.Terminals?.ToList() ?? new List<Managers.Interfaces.Data.TerminalInfo>());
             }
         }
 
