@@ -135,9 +135,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
                 if (_selectedHospital != value)
                 {
                     _selectedHospital = value;
-                    // The hospital Id is passed as the event sender; setting this to null would
-                    // throw here when a handler is attached.
-                    HospitalChanged?.Invoke(_selectedHospital.HospitalId, null);
+                    // The hospital Id is passed as the event sender; it is null when the
+                    // selection is cleared.
+                    HospitalChanged?.Invoke(_selectedHospital?.HospitalId, null);
                     OnPropertyChanged(() => SelectedHospital);
                 }
             }
