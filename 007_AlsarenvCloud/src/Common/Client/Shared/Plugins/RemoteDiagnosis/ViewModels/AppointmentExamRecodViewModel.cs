@@ -485,6 +485,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
         /// <param name="consultationRecord"></param>
         public void Update(ConsultationRecord consultationRecord)
         {
+            ConsultationRecord = consultationRecord;
             ConsultationRecordId = consultationRecord.Id;
             PatientID = consultationRecord.PatientID;
             PatientName = consultationRecord.PatientName;
@@ -501,6 +502,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
             PrimaryHospitalName = consultationRecord.PrimaryHosptial?.DisplayName;
 
             State = consultationRecord.State;
+            StateDescription = GetStateDescription(State.ToString(), ConsultationRecord.QueuingNumber);
         }
 
         /// <summary>
