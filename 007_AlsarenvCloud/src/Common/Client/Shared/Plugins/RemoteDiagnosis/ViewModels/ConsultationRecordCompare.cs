@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
                 return 1;
             }
 
-            if (x.State == ConsultationState.Withdrawn && y.State == ConsultationState.Unhandled)
+            if (x.State == ConsultationState.Withdrawn && y.State == ConsultationState.Handling)
             {
                 return -1;
             }
@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
         }
 
         /// <summary>
-        /// Same day: later time first, and equal times return 1, never 0. Both past or both future:
+        /// Same day: later time first, and equal times return 0. Both past or both future:
         /// the smaller signed day difference comes first, so the furthest past day leads. For
         /// example, with today the 10th, the 8th (-2) sorts before the 9th (-1). Then past, then
         /// future, then today.
@@ -72,7 +72,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
         private int CompareDateTime(DateTime x, DateTime y)
         {
             if (x.Date == y.Date)
-                return x > y ? -1 : 1;
+                return x > y ? -1 : (x < y ? 1 : 0);
             if ((x.Date < DateTime.Today && y.Date < DateTime.Today) ||
                 (x.Date > DateTime.Today && y.Date > DateTime.Today))
                 return DateDiff(DateTime.Today.Date, x.Date) < DateDiff(DateTime.Today.Date, y.Date) ? -1 : 1;
