@@ -148,6 +148,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                         UserRole = Role.Admin;
                         break;
                     case ConsultationRoleType.Doctor:
+                        ExportCommand.IsVisible = false;
                         // A doctor whose hospital has superior hospitals books appointments;
                         // otherwise the doctor is treated as an expert.
                         if (currentAccount.HospitalInfo.SuperiorHospitals != null &&
