@@ -84,9 +84,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
 				if (this._selectedReportTemplate != value)
 				{
 					this._selectedReportTemplate = value;
-					// Only Width follows the new template; Height and Padding keep the values from
-					// SetReportInfo. ReportInfo must already be set, or this throws.
+					// Height, Width and Padding follow the new template.
+					// ReportInfo must already be set, or this throws.
+					this.Height = this._selectedReportTemplate.PageSize.Height;
 					this.Width = this._selectedReportTemplate.PageSize.Width;
+					this.Padding = this._selectedReportTemplate.PagePadding;
 					this.ReportInfo.Template = this._selectedReportTemplate;
 					this.InitializeBlocks(this._selectedReportTemplate);
 					// After a template switch the patient gender text is cleared so the user
