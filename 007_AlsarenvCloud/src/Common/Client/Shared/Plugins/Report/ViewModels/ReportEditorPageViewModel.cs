@@ -191,8 +191,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
         private void Save(object args)
         {
             var reportInfo = GetReportInfo();
-            // GetReportInfo may return null after an error, and that null is passed on here
-            // unchecked.
+            // GetReportInfo may return null after an error, and then nothing is saved and the
+            // page stays open.
+            if (reportInfo == null)
+                return;
             _reportEditor.Save(reportInfo);
             _uiManager.ShowHintMessage("SaveSuccess");
             this._isNew = false;
@@ -427,6 +429,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
                 // report.
                 var terminalDataIds = ReportViewModel.SelectedExamDatas.Select(d => d.Id).ToList();  
                 var reportInfo = GetReportInfo();
+                if (reportInfo == null)
+                    return;
                 _reportManager.ReportUploader.Upload(terminalDataIds, reportInfo);
                 
                 OnClosedRequest();
