@@ -131,7 +131,7 @@ namespace Alsaren.IUS.Common.Transfer
         {
             // Property tags whose id is already registered are skipped, so the first property to
             // claim an id decides its TransferType.
-            foreach (var customAttribute in from CustomMessageAttribute customAttribute in propertyinfo.GetCustomAttributes()
+            foreach (var customAttribute in from customAttribute in propertyinfo.GetCustomAttributes().OfType<CustomMessageAttribute>()
                                             let actualPropertyType = propertyinfo.PropertyType
                                             where !MessageTag.ContainTag(customAttribute.TagId)
                                             select customAttribute)
@@ -246,9 +246,8 @@ namespace Alsaren.IUS.Common.Transfer
 
                 foreach (var property in properties)
                 {
-                    // The Cast throws if a property carries any attribute that is not a
-                    // CustomMessageAttribute.
-                    foreach (var claaAttibute in property.GetCustomAttributes().Cast<CustomMessageAttribute>())
+                    // Attributes that are not a CustomMessageAttribute are skipped.
+                    foreach (var claaAttibute in property.GetCustomAttributes().OfType<CustomMessageAttribute>())
                     {
                         var messageTag = MessageTag.GetRegisteredTag(claaAttibute.TagId);
                         if (messageTag == null)
