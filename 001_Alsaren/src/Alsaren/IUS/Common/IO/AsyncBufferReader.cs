@@ -65,17 +65,25 @@ namespace Alsaren.IUS.Common.IO
                 {
                     var cacheStream = new CacheStream(IoCache.CreateCache());
                     var buffer = new CompositCacheBuffer(cacheStream);
-                    while (bufferSize > LargeSize)
+                    try
                     {
-                        byte[] data = await ReadBinaryAsync(LargeSize).ConfigureAwait(false);
-                        buffer.Add(new CacheBuffer(cacheStream, data));
-                        bufferSize -= LargeSize;
-                    }
+                        while (bufferSize > LargeSize)
+                        {
+                            byte[] data = await ReadBinaryAsync(LargeSize).ConfigureAwait(false);
+                            buffer.Add(new CacheBuffer(cacheStream, data));
+                            bufferSize -= LargeSize;
+                        }
 
-                    if (bufferSize > 0)
+                        if (bufferSize > 0)
+                        {
+                            byte[] data = await ReadBinaryAsync(bufferSize).ConfigureAwait(false);
+                            buffer.Add(new CacheBuffer(cacheStream, data));
+                        }
+                    }
+                    catch
                     {
-                        byte[] data = await ReadBinaryAsync(bufferSize).ConfigureAwait(false);
-                        buffer.Add(new CacheBuffer(cacheStream, data));
+                        cacheStream.Dispose();
+                        throw;
                     }
                     CacheStreamManager.Register(cacheStream);
                     value = buffer;

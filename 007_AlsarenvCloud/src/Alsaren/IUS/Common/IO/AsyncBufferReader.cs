@@ -89,18 +89,26 @@ namespace Alsaren.IUS.Common.IO
                 {
                     var cacheStream = new CacheStream(IoCache.CreateCache());
                     var largeBuffer = new CompositCacheBuffer(cacheStream);
-                    while (bufferSize > LargeSize)
+                    try
                     {
-                        byte[] buffer = await ReadBinaryAsync(LargeSize).ConfigureAwait(false);
-                        largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
-                        bufferSize -= LargeSize;
-                    }
+                        while (bufferSize > LargeSize)
+                        {
+                            byte[] buffer = await ReadBinaryAsync(LargeSize).ConfigureAwait(false);
+                            largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                            bufferSize -= LargeSize;
+                        }
 
-                    //Last block.
-                    if (bufferSize > 0)
+                        //Last block.
+                        if (bufferSize > 0)
+                        {
+                            byte[] buffer = await ReadBinaryAsync(bufferSize).ConfigureAwait(false);
+                            largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                        }
+                    }
+                    catch
                     {
-                        byte[] buffer = await ReadBinaryAsync(bufferSize).ConfigureAwait(false);
-                        largeBuffer.Add(new CacheBuffer(cacheStream, buffer));
+                        cacheStream.Dispose();
+                        throw;
                     }
 
                     CacheStreamManager.Register(cacheStream);
