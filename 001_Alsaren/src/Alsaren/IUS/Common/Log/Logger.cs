@@ -37,7 +37,7 @@ namespace Alsaren.IUS.Common.Log
 
         public static void WriteUserOperationLog(string msg, string accountName = "")
         {
-            if (string.IsNullOrEmpty(_accountName) && !string.IsNullOrEmpty(accountName))
+            if (!string.IsNullOrEmpty(accountName))
             {
                 _accountName = accountName;
             }
