@@ -17,7 +17,7 @@ namespace Alsaren.IUS.Common
 
         public int Count => Items.Count;
 
-        bool ICollection<T>.IsReadOnly => true;
+        bool ICollection<T>.IsReadOnly => false;
 
         T IList<T>.this[int index]
         {
