@@ -72,7 +72,7 @@ namespace Alsaren.vCloud.Common.Client.Common.Controls
 
         bool ICollection<T>.IsReadOnly
         {
-            get { return true; }
+            get { return false; }
         }
 
 
