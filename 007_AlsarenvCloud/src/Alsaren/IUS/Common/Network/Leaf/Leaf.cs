@@ -28,6 +28,8 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// runs at a time.
         /// </summary>
         private readonly ManualResetEvent _echoEvent = new ManualResetEvent(true);
+        private readonly ManualResetEvent _echoResultEvent = new ManualResetEvent(false);
+        private readonly object _echoLock = new object();
         private readonly ChannelCollection _channelCollection = new ChannelCollection();
 
         public event EventHandler OnlineChanged;
@@ -237,20 +239,25 @@ namespace Alsaren.IUS.Common.Network.Leaf
         protected string BeginEcho()
         {
             // Waits for any echo in progress to finish before starting one.
-            _echoEvent.WaitOne();
-            _echoEvent.Reset();
+            lock (_echoLock)
+            {
+                _echoEvent.WaitOne();
+                _echoEvent.Reset();
+            }
+            _echoResultEvent.Reset();
             _echoToken = IdHelper.Generate<string>();
             return _echoToken;
         }
 
         protected bool EndEcho()
         {
-            return _echoEvent.WaitOne(10000);
+            return _echoResultEvent.WaitOne(10000);
         }
 
         protected void ReleaseEcho()
         {
             _echoToken = string.Empty;
+            _echoResultEvent.Set();
             _echoEvent.Set();
         }
 
@@ -258,7 +265,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         {
             if (echoToken == _echoToken)
             {
-                _echoEvent.Set();
+                _echoResultEvent.Set();
             }
         }
 
