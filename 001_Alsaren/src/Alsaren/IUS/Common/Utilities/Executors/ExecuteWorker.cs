@@ -236,8 +236,16 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                 }
 
                 // The job runs outside the lock so that Add and ActivateWorker are not blocked by
-                // it. An empty take counts as success.
-                var success = worker?.Run() ?? true;
+                // it. An empty take counts as success, a job that throws as failure.
+                bool success;
+                try
+                {
+                    success = worker?.Run() ?? true;
+                }
+                catch (Exception)
+                {
+                    success = false;
+                }
 
 
                 // StopExecuting and Dispose wait while holding WorkersLocker, so this chain could
