@@ -248,8 +248,8 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                 }
 
 
-                // StopExecuting and Dispose wait while holding WorkersLocker, so this chain could
-                // not reach the lock below. Signalling here lets them continue.
+                // Dispose waits while holding WorkersLocker, so this chain could not reach the
+                // lock below. Signalling here lets it and StopExecuting continue.
                 var closed = _closed;
                 if (closed)
                 {
@@ -323,8 +323,8 @@ namespace Alsaren.IUS.Common.Utilities.Executors
 
         /// <summary>
         /// _closed makes the chain stop after its current job. Only pending jobs are counted, and
-        /// with none it returns at once. Otherwise it waits without timeout while holding
-        /// WorkersLocker, then reopens the executor.
+        /// with none it returns at once. Otherwise it waits without timeout, outside WorkersLocker
+        /// so the chain can take it, then reopens the executor.
         /// </summary>
         protected void StopExecuting()
         {
@@ -336,8 +336,8 @@ namespace Alsaren.IUS.Common.Utilities.Executors
                     _closed = false;
                     return;
                 }
-                _executingStatus.Wait();
             }
+            _executingStatus.Wait();
             _closed = false;
         }
 
