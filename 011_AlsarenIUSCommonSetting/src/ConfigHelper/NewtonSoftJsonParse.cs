@@ -216,12 +216,13 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
         {
             if (jValue.Type == JTokenType.Integer)
             {
-                // Every integer becomes an int, so a value above int.MaxValue throws unless it is
-                // written as a range object.
+                // An integer that fits in an int becomes an int, a larger one a long.
                 return new SerializableParameter()
                 {
                     Name = key,
-                    Value = jValue.Value<int>()
+                    Value = jValue.Value<long>() > int.MaxValue || jValue.Value<long>() < int.MinValue
+                        ? (object) jValue.Value<long>()
+                        : jValue.Value<int>()
                 };
             }
 
