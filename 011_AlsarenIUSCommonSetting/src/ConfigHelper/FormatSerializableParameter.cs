@@ -64,6 +64,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             // Section names are written as they are, with no quote escaping, so a name holding a
             // quote breaks the output.
             sectionFormat.AppendLine(this._emptyStr + "\"" + section.Name +"\": {");
+            var headerLength = sectionFormat.Length;
            
             foreach (ISerializableParameter parameter in section.Parameters)
             {
@@ -76,8 +77,11 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             }
 
             // Takes the comma off the last parameter line; a section with no non-null parameters
-            // has no comma here and throws.
-            sectionFormat.Remove(sectionFormat.ToString().LastIndexOf(','), 1);
+            // has none to take off.
+            if (sectionFormat.Length > headerLength)
+            {
+                sectionFormat.Remove(sectionFormat.ToString().LastIndexOf(','), 1);
+            }
             sectionFormat.AppendLine(fillStr + "},");
             return sectionFormat.ToString();
         }
@@ -202,8 +206,8 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
         }
 
         /// <summary>
-        /// Items with a null name or value are skipped; if every item is skipped, LastIndexOf
-        /// returns -1 and Remove throws.
+        /// Items with a null name or value are skipped; if every item is skipped, nothing is
+        /// written.
         /// </summary>
         private string ListParameterFormatString(List<SerializableParameter> items, string fillStr)
         {
@@ -219,7 +223,10 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                 itemsStr.AppendLine(itemStr);
             }
 
-            itemsStr.Remove(itemsStr.ToString().LastIndexOf(','), 1);
+            if (itemsStr.Length > 0)
+            {
+                itemsStr.Remove(itemsStr.ToString().LastIndexOf(','), 1);
+            }
             return itemsStr.ToString();
         }
 
@@ -260,9 +267,8 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                         rangeStr.AppendLine(fillStr + this._emptyStr + "\"" + listitem + "\",");
                     }
 
-                    // Contains checks the whole builder, so with an empty list this strips the
-                    // comma of the previous property line.
-                    if (rangeStr.ToString().Contains(","))
+                    // Only a written item leaves a comma to strip.
+                    if (((List<object>) value).Count > 0)
                     {
                         rangeStr.Remove(rangeStr.ToString().LastIndexOf(','), 1);
                     }
