@@ -94,7 +94,7 @@ namespace Alsaren.IUS.Common.Utilities
 
         public static bool HasExceededMaxFileSize(string filePath, int maxFileSize = 4)
         {
-            return GetFileSize(filePath) > maxFileSize;
+            return new FileInfo(filePath).Length > (long)maxFileSize * 1024 * 1024;
         }
 
         /// <summary>
