@@ -52,6 +52,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             // Uses _emptyStr rather than fillStr for the opening line; both are one indent at the
             // only call site.
             formatBuilder.AppendLine(_emptyStr + "\"" + section.Name + "\": {");
+            var headerLength = formatBuilder.Length;
 
             foreach (var parameter in section.Parameters)
             {
@@ -63,9 +64,11 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             }
 
             // Removes the last comma written by the parameters so the final entry has none; a
-            // section with no written parameters instead loses the comma of its opening line or
-            // throws if none exists.
-            formatBuilder.Remove(formatBuilder.ToString().LastIndexOf(','), 1);
+            // section with no written parameters has none to remove.
+            if (formatBuilder.Length > headerLength)
+            {
+                formatBuilder.Remove(formatBuilder.ToString().LastIndexOf(','), 1);
+            }
 
             formatBuilder.AppendLine(fillStr + "},");
             return formatBuilder.ToString();
@@ -202,8 +205,11 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                     formatBuilder.AppendLine(itemStr);
                 }
             }
-            // With no written entries LastIndexOf returns -1 and Remove throws.
-            formatBuilder.Remove(formatBuilder.ToString().LastIndexOf(','), 1);
+            // With no written entries there is no comma to remove.
+            if (formatBuilder.Length > 0)
+            {
+                formatBuilder.Remove(formatBuilder.ToString().LastIndexOf(','), 1);
+            }
             return formatBuilder.ToString();
         }
 
@@ -239,9 +245,8 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                     {
                         formatBuilder.AppendLine($"{fillStr + _emptyStr}\"{listValue.ToString()}\",");
                     }
-                    // Checks the whole builder, so an empty list removes the comma of an earlier
-                    // property line instead.
-                    if (formatBuilder.ToString().Contains(","))
+                    // Only a written item leaves a comma to strip.
+                    if (((List<object>)value).Count > 0)
                     {
                         formatBuilder.Remove(formatBuilder.ToString().LastIndexOf(','), 1);
                     }
