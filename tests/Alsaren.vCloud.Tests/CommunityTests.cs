@@ -261,5 +261,19 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("Maria Ionescu", app.Do("type", "search:", ""));
             await Task.CompletedTask;
         });
+
+        /// <summary>The queues that send and receive chat data run their jobs on a SequenceExecutor: a job that
+        /// throws ends the run as a failed job, and the next job added still runs.</summary>
+        [Fact]
+        public async Task ExecutorRunsTheNextJobAfterOneThatThrows()
+        {
+            var executor = new Alsaren.IUS.Common.Utilities.Executors.SequenceExecutor<string>("Test queue");
+            executor.Add(_ => throw new IOException("download failed"), "first");
+            for (var i = 0; i < 100 && executor.GetExecutingStatus(); i++)
+                await Task.Delay(50);
+            var ran = new TaskCompletionSource<string>();
+            executor.Add(name => ran.TrySetResult(name), "second");
+            Assert.Equal("second", await ran.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
     }
 }
