@@ -220,5 +220,18 @@ namespace Alsaren.vCloud.Tests
                 app.Settle();
             }
         }
+
+        /// <summary>A user's phone that the server sends in clear text is kept as it is; an encrypted one is
+        /// decrypted.</summary>
+        [Fact]
+        public void UserPhoneInClearTextStaysAsItIs()
+        {
+            var plain = new Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models.UserModel(
+                new Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.UserInfo { Phone = "0700000001" });
+            Assert.Equal("0700000001", plain.Phone);
+            var encrypted = new Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.Models.UserModel(
+                new Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.UserInfo { Phone = DesBuilder.Encrypt("0700000001") });
+            Assert.Equal("0700000001", encrypted.Phone);
+        }
     }
 }
