@@ -218,9 +218,12 @@ namespace vCloud.Pages
                 // Unsubscribe before stopping so no late result navigates after teardown. From
                 // here on scannerView is null, which the null checks in
                 // CustomTabbedPage_CurrentPageChanged rely on.
-                scannerView.OnScanResult -= ScanPage_OnScanResult;
-                scannerView.IsScanning = false;
-                scannerView = null;
+                if (scannerView != null)
+                {
+                    scannerView.OnScanResult -= ScanPage_OnScanResult;
+                    scannerView.IsScanning = false;
+                    scannerView = null;
+                }
 
                 if (Xamarin.Forms.Device.RuntimePlatform == "Android")
                 {
