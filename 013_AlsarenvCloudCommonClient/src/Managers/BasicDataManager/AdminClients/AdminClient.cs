@@ -202,14 +202,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
         public void Start()
         {
             _stopped = false;
+            _waitEvent.Reset();
             DoHeartRate();
         }
 
         public void Stop()
         {
             _stopped = true;
-            // Setting the event ends the current wait at once. It is never reset, so a Start after
-            // Stop would send heartbeats with no delay.
+            // Setting the event ends the current wait at once. Start resets it, so a loop started
+            // after Stop still waits between heartbeats.
             _waitEvent.Set();
         }
 
