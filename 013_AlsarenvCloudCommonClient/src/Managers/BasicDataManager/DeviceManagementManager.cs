@@ -37,13 +37,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
         {
             try
             {
-                // The relation cleanup is started without awaiting, so it runs in parallel with
-                // the removal below and any exception it throws is not seen by the catch block
-                // here.
-                Task.Run(() => DeleteUserRelationToDeletedTerminal(id));
+                var orgId = AdminClient.TerminalManager.FindAllTerminals().FirstOrDefault(x => x.Id == id)?.Organization?.Id;
+                var removed = AdminClient.TerminalManager.RemoveTerminal(new[] { id });
+                // The relation cleanup is started without awaiting once the removal succeeds, and
+                // any exception it throws is not seen by the catch block here.
+                if (removed)
+                {
+                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId));
+                }
                 // The result reflects only the server's removal of the terminal, not whether the
                 // user relations were cleaned up.
-                return AdminClient.TerminalManager.RemoveTerminal(new[] { id });
+                return removed;
             }
             catch (Exception e)
             {
@@ -69,7 +73,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
         /// Rebuilds every user's device list without the deleted terminal, then removes that
         /// terminal's organization.
         /// </summary>
-        private void DeleteUserRelationToDeletedTerminal(string id)
+        private void DeleteUserRelationToDeletedTerminal(string id, string orgId)
         {
             var terminals = AdminClient.TerminalManager.FindAllTerminals();
             // Only the first page of up to 150 users is read, so users past that page keep their
@@ -97,11 +101,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
                 AdminClient.UserManager.AssignUserTerminals(user.Id, organization, devices);
             }
 
-            // The terminal list was fetched before the removal, so the deleted terminal's
-            // organization can still be found here; if it is absent the array passed on holds
-            // null.
-            var removeOrganization = terminals.FirstOrDefault(x => x.Id == id)?.Organization?.Id;
-            AdminClient.OrganizationManager.RemoveOrganizations(new[] { removeOrganization });
+            // The organization id was read before the removal; if it was not found the array
+            // passed on holds null.
+            AdminClient.OrganizationManager.RemoveOrganizations(new[] { orgId });
         }
 
         public bool ResetPassword(string id, string newPassword)
