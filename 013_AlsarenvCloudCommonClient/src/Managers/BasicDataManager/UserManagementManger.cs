@@ -93,15 +93,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
 
         public async Task<UserInfoStatus> Update(NewUserInfoModel userInfoViewModel)
         {
-            // The role is always sent as the default RoleType value, whatever role the view model
-            // holds.
+            // The role is sent as the RoleType the model holds.
             return await Task.Run(() => AdminClient.UserManager.ModifyUser(userInfoViewModel.Id,
               userInfoViewModel.Name,
               userInfoViewModel.FullName,
               userInfoViewModel.Phone,
               userInfoViewModel.Email,
               userInfoViewModel.UserPermission,
-              default(RoleType)));
+              userInfoViewModel.RoleType));
         }
 
         protected override IPagedEntities<IEntity> GetPagedEntities(int pageIndex, int pageSize, string queryString)
