@@ -42,7 +42,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
             var result2 = (StraightLineFeature) featureValue.AutoMeasureResultFeatures[1];
 
             // Reduction as a percent of the larger diameter, e.g. 8 and 6 give (8-6)/8*100 = 25.
-            // Equal diameters are set to 100.
+            // Equal diameters give 0, including when both are zero.
             if(result1.ResultValue > result2.ResultValue)
             {
                 featureValue.ResultValue = (result1.ResultValue - result2.ResultValue) / result1.ResultValue * 100;
@@ -53,7 +53,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
             }
             else
             {
-                featureValue.ResultValue = 100;
+                featureValue.ResultValue = 0;
             }
         }
 
