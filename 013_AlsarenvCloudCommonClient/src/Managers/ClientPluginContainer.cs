@@ -165,6 +165,7 @@ namespace Alsaren.vCloud.Common.Client.Managers
                     {
 
                         _availablePlugins.Remove(pluginForRemoved);
+                        pluginForRemoved.Dispose();
                     }
                 }
             }
