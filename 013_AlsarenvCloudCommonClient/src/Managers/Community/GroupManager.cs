@@ -218,9 +218,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 joinGroupResult = acceptApplyEnum == AcceptApplyEnum.Success;
                 if (joinGroupResult)
                 {
-                    // The request is treated as accepted only if this group's members are loaded;
-                    // otherwise it is marked Reject and false is returned even though the server
-                    // reported success.
+                    // The sender is added to the members only if this group's members are loaded;
+                    // otherwise the request is still marked Accept and true is returned.
                     if (applyJoinGroupInfo.GroupId != null && this.GroupMembers.ContainsKey(applyJoinGroupInfo.GroupId))
                     {
                         LocalTableMember localTableMember = new LocalTableMember()
@@ -249,10 +248,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     }
                     else
                     {
-                        applyJoinGroupInfo.ApplyStatus = ApplyStatus.Reject;
+                        applyJoinGroupInfo.ApplyStatus = ApplyStatus.Accept;
                         LocalDataManager
                             .Store<LocalApplyJoinGroupInfo>(applyJoinGroupInfo);
-                        joinGroupResult = false;
                     }
                 }
             }
@@ -573,10 +571,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 }
 
                 LocalDataManager.StoreMany(deleteMembers);
-                // New members are stored as the caller's objects; rows that exist on both sides
-                // are not written here, so a returning member whose row was flagged IsRemoved
-                // keeps that flag.
+                // New members are stored as the caller's objects; a returning member whose row was
+                // flagged IsRemoved has the flag cleared and is stored again.
                 LocalDataManager.StoreMany(newMembers);
+
+                var returningMembers = oldLocalTableMembers
+                    .Where(m => m.IsRemoved && localTableMembers.Any(t => t.MemberId == m.MemberId)).ToList();
+                returningMembers.ForEach(m => m.IsRemoved = false);
+                LocalDataManager.StoreMany(returningMembers);
 
                 // Picks cached, non-removed rows whose name differs from the incoming list; only
                 // these are renamed and passed to GroupMembersChanged, so the event's list is
@@ -629,11 +631,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 List<LocalTableMember> groupMemberList;
                 if (this.GroupMembers.TryGetValue(existingGroup.Id, out groupMemberList))
                 {
-                    // Join requests are matched only by the senders who are in the in-memory
-                    // member list.
+                    // Only join requests for this group are deleted.
                     foreach (var info in LocalDataManager.GetAll<LocalApplyJoinGroupInfo>().ToList())
                     {
-                        if (groupMemberList.Any((LocalTableMember d) => d.MemberId == info.SenderId))
+                        if (info.GroupId == existingGroup.Id)
                         {
                             LocalDataManager.Delete<LocalApplyJoinGroupInfo>(info.Id);
                         }
