@@ -71,19 +71,28 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                         // Blocks until a frame arrives; cancellation throws
                         // OperationCanceledException and leaves the loop.
                         var data = _collection.Take(_tokenSource.Token);
-                        var sourcePtr = Marshal.AllocHGlobal(data.Data.Length);
-                        Marshal.Copy(data.Data, 0, sourcePtr, data.Data.Length);
-                        var srcImg = ConvertToBitmap(sourcePtr, data.Width, data.Height);
-                        var destImg = Compress(srcImg);
-                        if (destImg.Length != 0)
+                        // A frame that fails to convert or compress is logged and dropped; the
+                        // following frames are still saved.
+                        try
                         {
-                            _writer.WriteBytes(destImg);
+                            var sourcePtr = Marshal.AllocHGlobal(data.Data.Length);
+                            Marshal.Copy(data.Data, 0, sourcePtr, data.Data.Length);
+                            var srcImg = ConvertToBitmap(sourcePtr, data.Width, data.Height);
+                            var destImg = Compress(srcImg);
+                            if (destImg.Length != 0)
+                            {
+                                _writer.WriteBytes(destImg);
+                            }
+                            data.Dispose();
+                            // Counted even when compression produced no bytes, so the stored count can
+                            // exceed the frames written.
+                            _imageCount++;
+                            Marshal.FreeHGlobal(sourcePtr);
                         }
-                        data.Dispose();
-                        // Counted even when compression produced no bytes, so the stored count can
-                        // exceed the frames written.
-                        _imageCount++;
-                        Marshal.FreeHGlobal(sourcePtr);
+                        catch (Exception ex)
+                        {
+                            Logger.WriteLineError($"SaveImageThread frame error:{ex}");
+                        }
                         System.Threading.Thread.Sleep(10);
                     }
                     Logger.WriteLineInfo("Finish Recorder");
@@ -167,7 +176,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
 
         /// <summary>
         /// Frame size may not change during a recording: a different size throws, and the save task
-        /// stops and releases the file.
+        /// drops that frame.
         /// </summary>
         private byte[] Compress(SKBitmap srcImg)
         {
