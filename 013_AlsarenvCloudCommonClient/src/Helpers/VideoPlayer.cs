@@ -81,8 +81,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             // Integer division: 95 frames at 10 fps gives 9, not 9.5; a zero frame rate throws.
             TotalTime = ImageCount / FrameRate;
             _basePosition = _stream.Position;
-            // Reads the first frame only to measure its length; seeking assumes every frame block
-            // has that same length.
+            // Reads the first frame only to measure its length.
             _reader.ReadBytes();
             _imageLength = _stream.Position - _basePosition;
             _stream.Position = _basePosition;
@@ -97,6 +96,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             else
             {
                 _currentIndex = 0;
+                _stream.Position = _basePosition;
                 _timer = new Timer();
                 // Integer milliseconds: 30 fps gives 33 ms, so playback runs slightly faster than
                 // the recorded rate.
@@ -130,19 +130,31 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         }
 
         /// <summary>
-        /// Seeks with the fixed frame length measured in the constructor; throws if playback was
-        /// never started.
+        /// Leaves the timer alone if playback was never started.
         /// </summary>
         public void Move(int index)
         {
-            _timer.Stop();
+            _timer?.Stop();
             _currentIndex = index;
-            _stream.Position = _basePosition + index * _imageLength;
-            _timer.Start();
+            SeekFrame(index);
+            _timer?.Start();
+        }
+
+        /// <summary>
+        /// Skips the length-prefixed frames before the index, since stored frames differ in size.
+        /// </summary>
+        private void SeekFrame(int index)
+        {
+            _stream.Position = _basePosition;
+            for (int i = 0; i < index; i++)
+            {
+                _reader.ReadBytes();
+            }
         }
 
         public void Dispose()
         {
+            Stop();
             _stream?.Dispose();
         }
 
@@ -152,10 +164,11 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             {
                 try
                 {
+                    // At the end the timer is stopped and cleared, so a later Start plays again
+                    // from the first frame.
                     if (_currentIndex >= ImageCount)
                     {
-                        _timer.Elapsed -= OnElapsed;
-                        _timer.Stop();
+                        Stop();
                         PlayEnded?.Invoke(this, EventArgs.Empty);
                         return;
                     }
@@ -174,6 +187,8 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                 catch (Exception ex)
                 {
                     Logger.WriteLineError($"Play video error:{ex}");
+                    // A failed frame is still counted, since its bytes are consumed.
+                    _currentIndex++;
                 }
             }
         }
@@ -208,7 +223,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         {
             try
             {
-                _stream.Position = _basePosition + index * _imageLength;
+                SeekFrame(index);
                 var data = _reader.ReadBytes();
                 if (data.Length != 0)
                 {
