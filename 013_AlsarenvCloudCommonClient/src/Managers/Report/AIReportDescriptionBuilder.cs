@@ -420,7 +420,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 			var lesionSize = Newtonsoft.Json.JsonConvert.DeserializeObject<AILesionSizeInfo>(sizeDescription.Description);
 			var horizontalLengthInCm = ConvertPxTocm(lesionSize.HorizontalLengthInPixel);
 			var verticalLengthInCm = ConvertPxTocm(lesionSize.VerticalLengthInPixel);
-			string lesionSizeStr = $"{horizontalLengthInCm}cm x {verticalLengthInCm}cm";
+			string lesionSizeStr = horizontalLengthInCm == 0 && verticalLengthInCm == 0 ? "0X0cm" : $"{horizontalLengthInCm}cm x {verticalLengthInCm}cm";
 			string relation = "=1";
 
 			if (verticalLengthInCm > horizontalLengthInCm)
