@@ -30,6 +30,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             new SequenceExecutor<ConsultationReportUploadInfo>("ReportUploadQueue");
 
         private readonly IList<ConsultationReportUploadInfo> _entities;
+        private readonly object _entitiesLock = new object();
         /// <summary>
         /// Shared by every queued upload, so the value set by the latest Upload or Retry call is
         /// the one a running upload reads.
@@ -51,14 +52,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 
         public ConsultationReportUploadInfo GetUploadInfo(string consultationRecordId)
         {
-            return _entities.FirstOrDefault(e => e.Id == consultationRecordId);
+            lock (_entitiesLock)
+            {
+                return _entities.FirstOrDefault(e => e.Id == consultationRecordId);
+            }
         }
 
         public void DeleteUploadInfo(string id)
         {
-            var uploadInfo = GetUploadInfo(id);
-            if (uploadInfo != null)
-                _entities.Remove(uploadInfo);
+            lock (_entitiesLock)
+            {
+                var uploadInfo = GetUploadInfo(id);
+                if (uploadInfo != null)
+                    _entities.Remove(uploadInfo);
+            }
             // Deletes the stored copy even when no in-memory entry matched, so a record loaded
             // only from disk is still cleared.
             _localDataManager.Delete<ConsultationReportUploadInfo>(id);
@@ -72,10 +79,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 // catch, and GetUploadInfo may see an empty list until it finishes.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    _entities.Clear();
-                    foreach (var s in _localDataManager.GetAll<ConsultationReportUploadInfo>())
+                    lock (_entitiesLock)
                     {
-                        _entities.Add(s);
+                        _entities.Clear();
+                        foreach (var s in _localDataManager.GetAll<ConsultationReportUploadInfo>())
+                        {
+                            _entities.Add(s);
+                        }
                     }
                 });
             }
@@ -99,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         {
             // Only uploads that failed earlier can be retried; any other id returns without doing
             // anything.
-            var uploadInfo = _entities.FirstOrDefault(e => e.Id == consultationRecordId);
+            var uploadInfo = GetUploadInfo(consultationRecordId);
             if (uploadInfo == null)
                 return;
 
@@ -178,20 +188,23 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             {
                 // On failure the old entry is replaced and stored again, so the list and disk keep
                 // one entry per consultation record id.
-                var oldInfo = GetUploadInfo(consultationRecord.Id);
-                if (uploadInfo.UploadState == UploadState.ReportUploadFailed)
+                lock (_entitiesLock)
                 {
-                    consultationRecord.State = ConsultationState.ReportUploadFailed;
-                    if (oldInfo == null)
-                        _entities.Add(uploadInfo);
-                    else
+                    var oldInfo = GetUploadInfo(consultationRecord.Id);
+                    if (uploadInfo.UploadState == UploadState.ReportUploadFailed)
                     {
-                        _localDataManager.Delete<ConsultationReportUploadInfo>(oldInfo.Id);
-                        _entities.Remove(oldInfo);
-                        _entities.Add(uploadInfo);
-                    }
+                        consultationRecord.State = ConsultationState.ReportUploadFailed;
+                        if (oldInfo == null)
+                            _entities.Add(uploadInfo);
+                        else
+                        {
+                            _localDataManager.Delete<ConsultationReportUploadInfo>(oldInfo.Id);
+                            _entities.Remove(oldInfo);
+                            _entities.Add(uploadInfo);
+                        }
 
-                    _localDataManager.Store(uploadInfo);
+                        _localDataManager.Store(uploadInfo);
+                    }
                 }
 
                 Logger.WriteLineInfo("AddConsultationReportToServer end: consultationRecordId:" + consultRecordId + " ");
