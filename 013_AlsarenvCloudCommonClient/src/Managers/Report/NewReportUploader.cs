@@ -42,6 +42,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         /// AddOrUpdateCacheUploadInfo enforces by replacing any entry with the same id.
         /// </summary>
         private readonly IList<UploadInfo> Entities;
+        private readonly object _entitiesLock = new object();
 
         public NewReportUploader(INewReportManager reportManager)
         {
@@ -64,11 +65,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 {
                     // Clearing first means a second call replaces the cache with the stored
                     // entries instead of appending duplicates.
-                    Entities.Clear();
                     var data = _localDataManager.GetAll<UploadInfo>().ToList();
-                    foreach (var d in data)
+                    lock (_entitiesLock)
                     {
-                        Entities.Add(d);
+                        Entities.Clear();
+                        foreach (var d in data)
+                        {
+                            Entities.Add(d);
+                        }
                     }
                     ImageMappingManager.SetUserId(_localDataManager.AccountId);
                 }
@@ -90,7 +94,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 
         public UploadInfo GetUploadInfoByRecordId(string recordId)
         {
-            return Entities.FirstOrDefault(e => e.GetExamRecordId() == recordId);
+            lock (_entitiesLock)
+            {
+                return Entities.FirstOrDefault(e => e.GetExamRecordId() == recordId);
+            }
         }
 
         /// <summary>
@@ -415,12 +422,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 
         private void AddOrUpdateCacheUploadInfo(UploadInfo uploadInfo)
         {
-            var cachenInfo = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
-            if (cachenInfo != null)
+            lock (_entitiesLock)
             {
-                Entities.Remove(cachenInfo);
+                var cachenInfo = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
+                if (cachenInfo != null)
+                {
+                    Entities.Remove(cachenInfo);
+                }
+                Entities.Add(uploadInfo);
             }
-            Entities.Add(uploadInfo);
         }
 
         /// <summary>
