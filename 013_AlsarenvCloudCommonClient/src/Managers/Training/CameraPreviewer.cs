@@ -120,6 +120,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
         protected override void OnCurrentDataSourceInfoChanged(LiveDataSourceInfo e)
         {
+            // A null selection, as with an empty camera list, keeps the saved camera id.
+            if (e is null)
+            {
+                base.OnCurrentDataSourceInfoChanged(e);
+                return;
+            }
             var id = e.Id;
             // Writing the id back makes the next refresh select the same camera.
             _cameraParameter.Value = id;
