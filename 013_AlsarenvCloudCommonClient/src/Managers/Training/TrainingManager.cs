@@ -44,6 +44,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
         private readonly IAccountManager _accountManager;
         private readonly object _getPosterLocker = new object();
+        private readonly object _posterCacheLocker = new object();
         private readonly SequenceExecutor<LocalCourse> _downLoadCoursePosters =
             new SequenceExecutor<LocalCourse>("DownLoadCoursePosters");
 
@@ -709,7 +710,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         public byte[] GetLocalPoster(string imageToken, bool needDefault=true)
         {
            string tokenId = TokenConvertHelper.GetFileTokenValue(imageToken);
-            lock (_getPosterLocker)
+            lock (_posterCacheLocker)
             {
                 if (!string.IsNullOrEmpty(tokenId))
                 {
@@ -798,7 +799,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                                 Id = tokenId,
                                 ImageDatas = datas
                             };
-                            _localDataManager.Store(data);
+                            lock (_posterCacheLocker)
+                            {
+                                _localDataManager.Store(data);
+                            }
                         }
                         // Once a download was attempted without an exception, the result is
                         // returned as-is, even when empty, so the default poster is not used on
