@@ -90,16 +90,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
         protected override void OnIsLiveChanged()
         {
-            if (IsLive)
+            // Setting IsLive with no URL creates no player, but the base change notification
+            // still runs.
+            if (IsLive && !string.IsNullOrEmpty(LiveUrl))
             {
                 try
                 {
-                    // Setting IsLive with no URL creates no player, but the base change
-                    // notification still runs.
-                    if (string.IsNullOrEmpty(LiveUrl))
-                    {
-                        return;
-                    }
                     if (Player == null)
                     {
                         Player = PlatformManager.LivePlayManager.ApplyPlayer(LiveUrl);
