@@ -69,6 +69,12 @@ public class PushLive : LiveBase
   /// </summary>
   protected virtual void Start()
   {
+    if (_livePusher != null)
+    {
+      _livePusher.PreviewImageReceived -= OnPreviewImageReceived;
+      _livePusher.Dispose();
+    }
+
     _livePusher = PlatformManager.PushHelper.CreatePusher(_pushConfiguration, LiveUrl);
     if (ShowVideoState)
     {
@@ -120,6 +126,7 @@ public class PushLive : LiveBase
           _livePusher = PlatformManager.PushHelper.CreatePusher(_pushConfiguration, LiveUrl);
         }
 
+        _livePusher.PreviewImageReceived -= OnPreviewImageReceived;
         _livePusher.PreviewImageReceived += OnPreviewImageReceived;
 
         _livePusher.EnablePreview = true;
