@@ -32,9 +32,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 if (_currentCourse != value)
                 {
                     // A different instance with the same Id is treated as the same course, so the
-                    // chat room is not told and the stream is not restarted.
+                    // chat room is not told and the stream is kept; only the refreshed URL and
+                    // live flag are applied.
                     if (_currentCourse!=null && value!=null && _currentCourse.Id==value.Id)
                     {
+                        _currentCourse = value;
+                        ChangeUrls();
                         return;
                     }
                     AppManager.Instance.GetManager<ITrainingManager>().TrainingChatRoom.CurrentCourse = value;
