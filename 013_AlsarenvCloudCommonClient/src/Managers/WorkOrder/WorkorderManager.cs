@@ -84,12 +84,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.WorkOrder
 
         public async Task GetMoreWorkOrdersAsync()
         {
-            // Paging continues from the number already held, e.g. 20 loaded orders request
-            // StartIndex 20.
-            WorkOrderFilter.StartIndex = WorkOrders.Count;
+            // Paging moves past the page held, e.g. from 0 with 20 loaded orders to StartIndex 20,
+            // then 40.
+            WorkOrderFilter.StartIndex += WorkOrders.Count;
 
-            // LoadWorkOrderAsync clears the list, so after this call only the next page is held
-            // and Count no longer counts earlier pages.
+            // LoadWorkOrderAsync clears the list, so after this call only the next page is held.
             await LoadWorkOrderAsync();
         }
 
