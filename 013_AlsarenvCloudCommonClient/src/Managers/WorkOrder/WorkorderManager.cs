@@ -146,8 +146,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.WorkOrder
             var doctorId = workOrder.DoctorId;
             var packageIds = workOrder.Packages.Select(x => x.Id).ToList();
 
-            //设置预约时间
-            workOrder.AppointmentTime = DateTime.Today.AddDays(1);
+            // The stored appointment time is sent as is.
             var appointmentTime = workOrder.AppointmentTime;
 
             var es = workOrder.IdentityCardId;
