@@ -409,7 +409,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 		/// </summary>
 		private static Tuple<string, string> GetLesionSizeDescription(DetectedObjectInfo detectedObjectInfo)
 		{
-			var sizeDescription = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
+			var sizeDescription = detectedObjectInfo.Descriptions?.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
 			if (sizeDescription == null || string.IsNullOrEmpty(sizeDescription.Description))
 			{
 				return null;
@@ -444,12 +444,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 		}
 
 		/// <summary>
-		/// Returns the first description of the given type, or an empty string when none exists. A
-		/// null Descriptions list throws.
+		/// Returns the first description of the given type, or an empty string when none exists or
+		/// the Descriptions list is null.
 		/// </summary>
 		private static string GetDescriptionValue(DetectedObjectInfo detectedObjectInfo, EnumDescriptionType descriptionType)
 		{
-			var description = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == descriptionType);
+			var description = detectedObjectInfo.Descriptions?.FirstOrDefault(d => d.DescriptionType == descriptionType);
 			if (description != null)
 			{
 				return description.Description;
