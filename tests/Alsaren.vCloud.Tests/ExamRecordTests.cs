@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Report;
+using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 using SkiaSharp;
 using Xunit;
 
@@ -11,7 +16,8 @@ namespace Alsaren.vCloud.Tests
     /// <summary>
     /// A record of doctor's Exams tab (term-01's records in start-data.json): measures on its image (a frame of
     /// 320 x 240 whose area the stand-in server makes 16 cm wide) and the frame saved with them, finishing it from its
-    /// row's menu, and a report saved, then opened from the record's list and submitted with no image.
+    /// row's menu, and a report saved, then opened from the record's list and submitted with no image; the AI
+    /// wording a report gets for a lesion.
     /// </summary>
     [Collection("Forms")]
     public class ExamRecordTests
@@ -113,5 +119,34 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(before + 1, (await reports.NewGetReportsAsync("rec-001")).Count());
             app.Do("back");
         });
+
+        [Fact]
+        public void AILipomaOfZeroSizeGetsThePlainWording()
+        {
+            MobileApp.Current.Settle(); // the app's English texts
+            var lipoma = new DetectedObjectInfo(AILabelEnum.Lipoma, 0.9f, null, new List<VcloudPoint>())
+            {
+                Descriptions = new List<AIDiagnosisDescriptionInfo>
+                {
+                    new AIDiagnosisDescriptionInfo
+                    {
+                        DescriptionType = EnumDescriptionType.LesionSize,
+                        Description = "{\"HorizontalLengthInPixel\":0,\"VerticalLengthInPixel\":0}"
+                    }
+                }
+            };
+            var result = new AIDiagResultInfo
+            {
+                AIDiagResult = new AIDiagResultPerImgInfo
+                {
+                    OrganDiagResults = new[] { new AIDiagResultPerOrganInfo { DetectedObjects = new[] { lipoma } } }
+                }
+            };
+
+            var text = Regex.Replace(AIReportDescriptionBuilder.GetLesionDescription(result, 1, 0.05,
+                new BreastImageLocationInfo("Left", "Left")).Description, @"\s+", " ");
+            Assert.Contains("A lipoma is seen in the", text);
+            Assert.DoesNotContain("0cm x 0cm", text);
+        }
     }
 }
