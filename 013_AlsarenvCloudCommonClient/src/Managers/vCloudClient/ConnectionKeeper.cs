@@ -15,6 +15,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         private int _chechInterminal = 5;
         private readonly ManualResetEvent _waitEvent = new ManualResetEvent(false);
         private volatile bool _stopped;
+        private int _generation;
         public event EventHandler Offlined;
 
         public ConnectionKeeper(ClientLeaf clientLeaf)
@@ -30,12 +31,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             // Start resets the interval and stop flag, then makes the first check after a 5 second
             // delay.
             _stopped = false;
+            var generation = Interlocked.Increment(ref _generation);
             _chechInterminal = 5;
             _waitEvent.Reset();
             Task.Run(async () =>
             {
                 await Task.Delay(5000);
-                DoCheck();
+                if (!_stopped && generation == Volatile.Read(ref _generation))
+                    DoCheck(generation);
             });
         }
 
@@ -48,7 +51,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             _waitEvent.Set();
         }
 
-        private void ExecuteDoCheck()
+        private void ExecuteDoCheck(int generation)
         {
             try
             {
@@ -60,7 +63,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     }
                     // After Stop, a failed echo still closes the link but neither logs nor raises
                     // Offlined.
-                    if (!_stopped)
+                    if (!_stopped && generation == Volatile.Read(ref _generation))
                     {
                         if (_chechInterminal != 1)
                         {
@@ -78,23 +81,23 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             {
                 Logger.WriteLineError(string.Format("Connect to server error:{0}",ex));
             }
-            if (!_stopped)
+            if (!_stopped && generation == Volatile.Read(ref _generation))
             {
                 // Sleeps the interval in seconds, but Stop sets the event so the wait ends at once
-                // and no further check is scheduled.
+                // and no further check is scheduled. A chain from an earlier Start also ends here.
                 _waitEvent.WaitOne(TimeSpan.FromSeconds(_chechInterminal));
-                if (!_stopped)
+                if (!_stopped && generation == Volatile.Read(ref _generation))
                 {
-                    DoCheck();
+                    DoCheck(generation);
                 }
             }
         }
 
-        private void DoCheck()
+        private void DoCheck(int generation)
         {
             // Each check runs on a fresh pool task, so the chain of checks never deepens the
             // stack.
-            Task.Run(new Action(ExecuteDoCheck));
+            Task.Run(() => ExecuteDoCheck(generation));
         }
 
         private void OnOfflined()
