@@ -22,8 +22,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         private volatile bool _stopped;
         /// <summary>
         /// Shared by Stop and the loop wait, so setting it wakes a sleeping loop at once instead of
-        /// waiting out the full interval. It is never reset, so once Stop has run, every later wait
-        /// returns immediately.
+        /// waiting out the full interval. Start resets it, so a later Start waits out the interval
+        /// again.
         /// </summary>
         private readonly ManualResetEvent _waitEvent = new ManualResetEvent(false);
         /// <summary>
@@ -51,6 +51,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         {
             // Clearing the flag lets a keeper that was stopped run again. Calling Start twice
             // without Stop starts a second loop that sends heartbeats alongside the first.
+            _waitEvent.Reset();
             _stopped = false;
             DoHeartRate();
         }
