@@ -100,10 +100,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                             {
                                 if (_platformManager.OSType == OSType.IOS)
                                 {
-                                    // On iOS a live-talking message ends the whole method at this
-                                    // point. No message is raised and nothing is cleared for this
-                                    // call, including messages already collected.
-                                    return;
+                                    // On iOS a live-talking message is skipped; its id is still
+                                    // cleared and the other messages go on.
+                                    messageIds.Add(messageId);
+                                    continue;
                                 }
                                 // Start and accept requests for live talking are dropped from the
                                 // replay, but their ids are still cleared below.
@@ -116,9 +116,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                             {
                                 if (_platformManager.OSType == OSType.IOS)
                                 {
-                                    // Same early exit on iOS for RTC live-talking messages. The
-                                    // collected messages are not raised and no ids are cleared.
-                                    return;
+                                    // RTC live-talking messages are skipped on iOS the same way.
+                                    messageIds.Add(messageId);
+                                    continue;
                                 }
                                 chatMessages.Add(chatMessage);
                             }
