@@ -155,10 +155,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             if (last == -1)
             {
 
-                // Without a duration the content must have at least three colon-separated parts,
-                // because sp[2] is read without a length check. For example,
+                // Without a duration the content must have at least three colon-separated parts;
+                // a shorter content returns false. For example,
                 // "LIVETALKING:Speech:Rejected" gives sp[2] = "Rejected".
                 string[] sp = content.Split(':');
+                if (sp.Length < 3)
+                    return false;
                 result = sp[2];
                 // Only the received form (LIVETALKING:) is rewritten into the Other* outcomes,
                 // because those states describe what the other party did. The SENDLIVETALKING:
@@ -242,9 +244,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             if (last == -1)
             {
 
-                // This has the same three-part requirement as the non-RTC parser: sp[2] is read
-                // unchecked.
+                // This has the same three-part requirement as the non-RTC parser.
                 string[] sp = content.Split(':');
+                if (sp.Length < 3)
+                    return false;
                 result = sp[2];
                 // Only the received RTCLIVETALKING: form is mapped to Other* outcomes. Note that
                 // the check for "LIVETALKING:" would not match here, because this prefix starts
