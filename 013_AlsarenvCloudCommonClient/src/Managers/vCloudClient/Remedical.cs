@@ -1075,8 +1075,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     Id = message.Id,
                     Score = message.Score.GetValueOrDefault(),
                     Content = message.Description,
-                    CreateTime = message.CreateTime,
-                    ModifyTime = message.ModifyTime,
+                    CreateTime = message.CreateTime.ToLocalTime(),
+                    ModifyTime = message.ModifyTime.ToLocalTime(),
                     CreatorId = message.User.Id
                 };
             }
