@@ -1099,7 +1099,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         }
 
         /// <summary>
-        /// Any non-null reply counts as success, because the result type is not checked.
+        /// Throws when no reply comes back or when the reply is a result other than OK.
         /// </summary>
         public async Task DeleteExamDataCommentAsync(string examDataCommentId)
         {
@@ -1108,6 +1108,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 request.CommentId = examDataCommentId;
                 var result = await _clientLeaf.SendAsync(request);
                 if (result == null)
+                {
+                    throw new InvalidOperationException("DeleteExamDataComment");
+                }
+                var resultMessage = ResultMessage.Convert(result);
+                if (resultMessage != null && CCR.OK != resultMessage)
                 {
                     throw new InvalidOperationException("DeleteExamDataComment");
                 }
