@@ -462,8 +462,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     if (msg != null)
                     {
                         // The reply is read as FindAppointmentsResult, not as the newer result
-                        // type used by FindAppointments. Fewer fields are mapped, and only
-                        // AppointmentTime is converted to local time.
+                        // type used by FindAppointments. Fewer fields are mapped; AppointmentTime
+                        // and CreateTime are converted to local time.
                         var message = FindAppointmentsResult.Convert(msg);
                         if (message != null)
                         {
@@ -509,7 +509,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                     AppointmentTime = item.AppointmentTime.ToLocalTime(),
                                     CheckPoint = item.CheckPoint,
                                     State = item.State,
-                                    CreateTime = item.CreateTime,
+                                    CreateTime = item.CreateTime.ToLocalTime(),
                                     DeviceModel = item.DeviceModel,
                                     TerminalInfo = new TerminalInfo
                                     {
