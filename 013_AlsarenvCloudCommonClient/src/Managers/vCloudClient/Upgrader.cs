@@ -420,10 +420,18 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                 {
                                     downloadOver = true;
                                 }
+                                else if (fileStream.Length <= startPosition)
+                                {
+                                    throw new Exception("No data received for download client package file");
+                                }
                                 if (progress != null)
                                 {
                                     progress((double)fileStream.Length / downloadResult.FileSize);
                                 }
+                            }
+                            else
+                            {
+                                throw new Exception("Invalid reply for download client package file");
                             }
                         }
                     }
