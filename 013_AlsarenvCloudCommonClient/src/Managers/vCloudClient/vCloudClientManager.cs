@@ -555,6 +555,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                     // The heartbeat runs only for self-keeping leaves, and it
                                     // carries this session id with HeartRateTime as the interval
                                     // argument.
+                                    _heartRateKeeper?.Stop();
                                     _heartRateKeeper = new HeartRateKeeper(_sessionId, Leaf, HeartRateTime);
                                     _heartRateKeeper.Start();
                                 }
@@ -797,6 +798,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                     Logger.WriteLineInfo("Visitor Login Success " + accountId);
                                     if (Leaf.Mode == LeafMode.SelfKeeping)
                                     {
+                                        _heartRateKeeper?.Stop();
                                         _heartRateKeeper = new HeartRateKeeper(_sessionId, Leaf, HeartRateTime);
                                         _heartRateKeeper.Start();
                                     }
