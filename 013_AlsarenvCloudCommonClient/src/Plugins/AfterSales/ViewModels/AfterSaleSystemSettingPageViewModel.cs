@@ -220,6 +220,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 // One invalid page blocks the whole save, and nothing is sent.
                 if (ListPages.Any(p => !p.IsValid()))
                 {
+                    IsSaveAndExit = false;
                     return;
                 }
                 
