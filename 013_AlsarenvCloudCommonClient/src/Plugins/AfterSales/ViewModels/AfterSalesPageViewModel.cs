@@ -227,6 +227,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                         }
                     });
             }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"AfterSalesPageViewModel OnSearchMore error: {ex}");
+            }
             finally
             {
                 this.IsBusy = false;
