@@ -63,8 +63,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         {
             get
             {
-                // Cached on first read and never reset, so a later Update that changes CanExecute
-                // or Children keeps the first result.
+                // Cached on first read; every Update clears the cache, so each Update recomputes
+                // the result.
                 if (!_defaultIsVisible.HasValue)
                 {
                     // A node is visible by default when any descendant is visible by default;
@@ -201,6 +201,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 
             // Runs last because DefaultIsVisible reads Children and CanExecute, which are set
             // above.
+            _defaultIsVisible = null;
             IsVisible = DefaultIsVisible;
         }
 
