@@ -124,15 +124,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 IsBusy = true;
                 var uiManager = AppManager.Instance.GetManager<IUIManager>();
 
-                // Each field is trimmed before it is sent. A null field would throw here, and that
-                // exception ends in the catch block below, which only logs it.
+                // Each non-null field is trimmed before it is sent; a null field is sent as null.
                 var remarkInfo = new TerminalRemark
                 {
-                    Country = _country.Trim(),
-                    Province = _province.Trim(),
-                    AgentName = _agentName.Trim(),
-                    HospitalName = _hospitalName.Trim(),
-                    OtherRemark = _otherRemark.Trim()
+                    Country = _country?.Trim(),
+                    Province = _province?.Trim(),
+                    AgentName = _agentName?.Trim(),
+                    HospitalName = _hospitalName?.Trim(),
+                    OtherRemark = _otherRemark?.Trim()
                 };
 
                 bool updateResult = await AppManager.Instance.GetManager<IRemoteManagementManager>()
