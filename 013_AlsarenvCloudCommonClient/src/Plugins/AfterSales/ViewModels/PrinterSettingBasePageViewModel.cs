@@ -153,6 +153,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             {
                 if (AddPrinterViewModel.IsNormalSearchType)
                 {
+                    PrinterTcpipViewModel?.Reset();
                     ShowSearchPrinterView();
                 }
                 else
