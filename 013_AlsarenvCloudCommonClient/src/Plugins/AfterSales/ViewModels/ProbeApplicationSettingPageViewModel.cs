@@ -338,6 +338,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 if (SelectedProbe.SelectedApplication == null || SelectedProbe.SelectedApplication.IsHidden)
                 {
                     _uiManager.ShowHintMessage("InvalidSelectedApplicationMsg");
+                    IsSaveAndExit = false;
                     return;
                 }
 
