@@ -146,6 +146,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// </summary>
         public void Reset()
         {
+            _addedApplicationViewModel = null;
             Update(_oldProbeSettingInfo);
         }
 
