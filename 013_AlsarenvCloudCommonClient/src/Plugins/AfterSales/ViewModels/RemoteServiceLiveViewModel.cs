@@ -389,6 +389,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             catch (Exception ex)
             {
                 Logger.WriteLineError($"Execute GetTerminalScreenShot error:{ex}");
+                _isGetingScreenShot = false;
                 _uiManager.ShowHintMessage("GetScreenshotError");
             }
         }
@@ -723,8 +724,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             var processedScreenshotTask = sender as GetScreenshotTask;
             if (processedScreenshotTask != null)
             {
-                // The re-entrancy flag set in OnGetScreenShot is cleared only here, so a
-                // screenshot task that never reports a state blocks further screenshots.
+                // The re-entrancy flag set in OnGetScreenShot is cleared here, or there when the
+                // request throws, so a screenshot task that never reports a state blocks further
+                // screenshots.
                 _isGetingScreenShot = false;
                 if (processedScreenshotTask.TaskStatus.TaskStatus == Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Successes)
                 {
