@@ -854,7 +854,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             if (Modes.Any(m => m.Is3D4DChecked()))
             {
                 _platformManager.MainDispatcher.Invoke(new Action(() => NotSupportMsg = "3D4DNotSupportRemotServiceMsg"));
-                if (!freezeApi.CanExecute)
+                if (freezeApi != null && !freezeApi.CanExecute)
                 {
                     Thread.Sleep(2000);
                     RefreshCommand.Execute(null);
