@@ -1044,7 +1044,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 
                 if (_getScreenshotTask != null && !_getScreenshotTask.IsFinished())
                 {
-                    if (!CheckServerStatus() || !IsConnected)
+                    if (CheckServerStatus() && IsConnected)
                     {
                         await _getScreenshotTask.Cancel();
                     }
