@@ -363,7 +363,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
 
         public async void BulkDisconnect()
         {
-            await Disconnect();
+            try
+            {
+                await Disconnect();
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Disconnect terminal error:{ex}");
+            }
         }
 
         public async void Reconnect()
