@@ -131,18 +131,26 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         private async void OnDateRangeSelected(object sender, SelectDateArgs e)
         {
             SetTaskInitState();
-            //2018-7-12 获取文件也同样 订阅一次上次订阅的事件，先移除
-            if (_task != null)
-                _task.StateChanged -= OnStateChanged;
+            try
+            {
+                //2018-7-12 获取文件也同样 订阅一次上次订阅的事件，先移除
+                if (_task != null)
+                    _task.StateChanged -= OnStateChanged;
 
-            Working = true;
-            CancelCommand.IsVisible = true;
-            _task = new GetFileTask(Terminal, e.From, e.To, _downloadFolder, 100);
-            _task.StateChanged += OnStateChanged;
-            TaskDetailType = DetailType.ExecutingGetFile;
+                Working = true;
+                CancelCommand.IsVisible = true;
+                _task = new GetFileTask(Terminal, e.From, e.To, _downloadFolder, 100);
+                _task.StateChanged += OnStateChanged;
+                TaskDetailType = DetailType.ExecutingGetFile;
 
-            _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
-            await _task.Excute();
+                _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
+                await _task.Excute();
+            }
+            catch (Exception ex)
+            {
+                Working = false;
+                Logger.WriteLineError($"Get log error:{ex}");
+            }
         }
         /// <summary>
         /// Uses the same guards as OnGetLog: a cancel in progress is checked first, then Working.
