@@ -259,26 +259,33 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         }
 
         /// <summary>
-        /// Unlike OnSelectedPatch this has no try/catch, so an exception from Excute leaves Working
-        /// true and escapes an async void.
+        /// As in OnSelectedPatch, an exception from Excute is logged and Working is reset.
         /// </summary>
         private async void OnDateRangeSelected(object sender, SelectDateArgs e)
         {
             SetTaskInitState();
-            if (_task != null)
+            try
             {
-                _task.StateChanged -= OnStateChanged;
-            }
+                if (_task != null)
+                {
+                    _task.StateChanged -= OnStateChanged;
+                }
 
-            Working = true;
-            CancelCommand.IsVisible = true;
-            // Logs for e.From to e.To are saved under the download folder passed to the
-            // constructor.
-            _task = new GetFileTask(Terminal, e.From, e.To, _downloadFolder);
-            _task.StateChanged += OnStateChanged;
-            TaskDetailType = DetailType.RequestLog;
-            _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
-            await _task.Excute();
+                Working = true;
+                CancelCommand.IsVisible = true;
+                // Logs for e.From to e.To are saved under the download folder passed to the
+                // constructor.
+                _task = new GetFileTask(Terminal, e.From, e.To, _downloadFolder);
+                _task.StateChanged += OnStateChanged;
+                TaskDetailType = DetailType.RequestLog;
+                _remoteManagementManager.AddOrUpdateWorkTerminal(Terminal);
+                await _task.Excute();
+            }
+            catch (global::System.Exception ex)
+            {
+                Working = false;
+                Logger.WriteLineError(string.Format("Get log error:{0}", ex));
+            }
         }
 
         protected override void OnTaskDetailTypeChanged()
