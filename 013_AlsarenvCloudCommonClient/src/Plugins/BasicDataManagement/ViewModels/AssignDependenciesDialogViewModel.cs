@@ -144,6 +144,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                 // the view must be changed on the UI thread.
                 _platformManager.MainDispatcher.Invoke(async () =>
                 {
+                    try
+                    {
                     // In feature mode no rows are loaded here, but the update event and change
                     // notifications below still fire.
                     if (!IsAssignFeature)
@@ -182,6 +184,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                     DataUpdated?.Invoke(this, new EventArgs());
                     OnPropertyChanged(() => Dependencies);
                     OnPropertyChanged(() => IsSelectAll);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.WriteLineError($"Load dependencies error happen{e}");
+                    }
                 });
             });
         }
