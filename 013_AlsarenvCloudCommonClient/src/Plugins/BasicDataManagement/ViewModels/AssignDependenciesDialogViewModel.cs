@@ -51,6 +51,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
         private IDeviceManagementManager _deviceManager;
 
         /// <summary>
+        /// Terminals the user holds that the dialog does not list; they are kept on submit.
+        /// </summary>
+        private string[] _unlistedTerminalIds = new string[0];
+
+        /// <summary>
         /// Gets a value indicating whether this instance is assign feature.
         /// </summary>
         /// <value><c>true</c> if this instance is assign feature; otherwise, <c>false</c>.</value>
@@ -178,6 +183,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                                 Logger.WriteLineError($"Assign terminal errot happen{e}");
                             }
                         }
+                        _unlistedTerminalIds = user.TerminalIds.Where(id => !Dependencies.Any(d => d.Id == id)).ToArray();
                     }
 
                     // Raised after the rows are in place so listeners read a filled list.
@@ -217,8 +223,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                 if (Dependencies.Any(c => c.IsChanged))
                 {
                     // The full ticked set is sent, so unticking a row removes that terminal from
-                    // the user.
-                    var terminalViewModels = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id);
+                    // the user; the user's terminals that are not listed are sent as well.
+                    var terminalViewModels = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id).Concat(_unlistedTerminalIds);
                     if (_userManager.AssignUserDevices(_userId, terminalViewModels))
                     {
                         UiManager.ShowHintMessage("AssignDeviceSuccessfully");
