@@ -217,17 +217,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                            IsBusy = false; CanRefresh = true;
                            return;
                        }
-                       // A page is treated as full only when exactly PageSize rows remain after
+                       // A page is treated as full when the server returned PageSize rows, before
                        // filtering; a short page stops further loading.
-                       CanRefresh = devices.Count() == PageSize;
+                       CanRefresh = terminalList.Count == PageSize;
                        this.TerminalViewModels.AddRange(devices);
-                       // The next page index comes from the row count, so 30 rows with a page size
-                       // of 30 gives page 1 and 45 rows gives page 1 again.
-                       PageIndex = this.TerminalViewModels.Count / PageSize;
+                       // A full fetched page advances the next page index by one; a short one
+                       // leaves it.
+                       PageIndex = CanRefresh ? PageIndex + 1 : PageIndex;
                        if (PageIndex == 0)
                        {
-                           // The refresh event fires only while fewer than PageSize rows are
-                           // shown, such as on a short first load.
+                           // The refresh event fires only while the first fetched page was not
+                           // full, such as on a short first load.
                            this.OnExamRecordRefresh();
                        }
                    }
