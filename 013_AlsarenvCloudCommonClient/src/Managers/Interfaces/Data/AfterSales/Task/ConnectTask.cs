@@ -16,8 +16,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
         private readonly ManualResetEvent _waitEvent=new ManualResetEvent(false);
 
         /// <summary>
-        /// Counts down once per second in the watchdog and is never reset, so a reconnect keeps
-        /// whatever time remains.
+        /// Counts down once per second in the watchdog; a reconnect resets it to the full wait.
         /// </summary>
         private int _connectTimeOut = 10;
 
@@ -54,11 +53,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
         }
 
         /// <summary>
-        /// Reuses the same instance, so it runs with the remaining countdown and the same wait
-        /// event.
+        /// Reuses the same instance and wait event, with the countdown reset to the full wait.
         /// </summary>
         public override async Task<RmTerminalStatus> TaskReconnect()
         {
+            _connectTimeOut = 10;
             return await Excute();
         }
 
