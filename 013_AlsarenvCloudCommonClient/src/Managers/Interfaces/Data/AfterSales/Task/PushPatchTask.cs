@@ -82,6 +82,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             catch (Exception ex)
             {
                 RemoteManager.ProcessChanged -= OnProcessChanged;
+                StopCheckResponseTime();
                 TaskStatus = new TaskStatusInfo(TaskType.PushPatch, Protocol.Infrastructures.TaskStatus.Abnormal, DetailType.PushPatch);
                 Logger.WriteLineError(string.Format("Execute PushPatchTask error:{0}", ex));
                 return RmTerminalStatus.UnknownError;
@@ -115,13 +116,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
 
                 if (result == RmTerminalStatus.Success)
                 {
-                    if (TaskStatus.TaskStatus == Protocol.Infrastructures.TaskStatus.Cancelling)
+                    if (TaskStatus?.TaskStatus == Protocol.Infrastructures.TaskStatus.Cancelling)
                     {
                         await Cancel();
                         return result;
                     }
 
-                    if (TaskStatus.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished && TaskStatus.TaskStatus != Protocol.Infrastructures.TaskStatus.Cancelled)
+                    if (TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished && TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Cancelled)
                     {
                         StopCheckResponseTime();
                         CheckResponse();
