@@ -145,11 +145,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
 
                 if (e.Failed)
                 {
-                    TaskStatus = new TaskStatusInfo(TaskType.bioxAPPCrash, Protocol.Infrastructures.TaskStatus.Abnormal, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.UpdateMonitorRGB, Protocol.Infrastructures.TaskStatus.Abnormal, _detailType);
                 }
                 else
                 {
-                    TaskStatus = new TaskStatusInfo(TaskType.bioxAPPCrash, Protocol.Infrastructures.TaskStatus.Finished, _detailType);
+                    TaskStatus = new TaskStatusInfo(TaskType.UpdateMonitorRGB, Protocol.Infrastructures.TaskStatus.Finished, _detailType);
                 }
             }
             catch (Exception ex)
