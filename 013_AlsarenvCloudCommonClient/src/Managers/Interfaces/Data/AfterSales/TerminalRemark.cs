@@ -1,8 +1,8 @@
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
 {
     /// <summary>
-    /// Free-text remarks about a terminal's location and owner; every field must be non-null before
-    /// Contains or DisplayName is used.
+    /// Free-text remarks about a terminal's location and owner; a field left null is skipped by
+    /// Contains and DisplayName.
     /// </summary>
     public class TerminalRemark
     {
@@ -21,7 +21,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
         /// </summary>
         public bool Contains(string keyword)
         {
-            return Country.ToLower().Contains(keyword) || Province.ToLower().Contains(keyword) || AgentName.ToLower().Contains(keyword) || HospitalName.ToLower().Contains(keyword) || OtherRemark.ToLower().Contains(keyword);
+            return Country?.ToLower().Contains(keyword) == true || Province?.ToLower().Contains(keyword) == true || AgentName?.ToLower().Contains(keyword) == true || HospitalName?.ToLower().Contains(keyword) == true || OtherRemark?.ToLower().Contains(keyword) == true;
         }
 
         public string DisplayName
@@ -31,7 +31,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
                 // Trimmed fields are joined with '-' after empties are dropped, e.g. "CN", "", "A"
                 // gives "CN-A".
                 var val = new System.Collections.Generic.List<string>() {
-                    this.Country.Trim(), this.Province.Trim(), this.AgentName.Trim(), this.HospitalName.Trim(), this.OtherRemark.Trim() };
+                    this.Country?.Trim(), this.Province?.Trim(), this.AgentName?.Trim(), this.HospitalName?.Trim(), this.OtherRemark?.Trim() };
                 val.RemoveAll(x => string.IsNullOrEmpty(x));
                 return string.Join("-",val);
             }
