@@ -128,7 +128,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
         public int? GestationalAgeOrigin { get; set; }
 
         /// <summary>
-        /// Hides the base Clone through "new". The copy sets the obstetric fields plus LMP only.
+        /// Hides the base Clone through "new". The copy sets the obstetric fields plus the inherited
+        /// LMP, AB, Ectopic, Gravida and Para.
         /// </summary>
         public new PatientOBInfo Clone()
         {
@@ -139,7 +140,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
                 EstimateDueDate = EstimateDueDate,
                 GestationalAge = GestationalAge,
                 GestationalAgeOrigin = GestationalAgeOrigin,
-                LMP = LMP
+                LMP = LMP,
+                AB = AB,
+                Ectopic = Ectopic,
+                Gravida = Gravida,
+                Para = Para
             };
         }
 
