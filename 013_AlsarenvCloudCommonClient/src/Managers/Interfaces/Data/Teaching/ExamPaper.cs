@@ -5,7 +5,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Attribute;
 namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching
 {
     /// <summary>
-    /// Equality ignores extra trailing subjects; GetHashCode is not overridden.
+    /// Papers with different subject counts differ; GetHashCode is not overridden.
     /// </summary>
     public class ExamPaper : LocalDbModelBase, IEquatable<ExamPaper>
     {
@@ -42,9 +42,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching
             if (object.ReferenceEquals(this, info))
                 return true;
 
-            var result = true;
-            // Only the shared prefix of subjects is compared, so papers with 2 and 3 identical
-            // leading subjects count as equal.
+            // Subjects are compared in order, and papers with different subject counts differ.
+            var result = this.ExamSubjects.Count == info.ExamSubjects.Count;
             var minCount = Math.Min(this.ExamSubjects.Count, info.ExamSubjects.Count);
             for (int i = 0; i < minCount; i++)
             {

@@ -26,7 +26,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Teaching
             if (object.ReferenceEquals(this, info))
                 return true;
 
-            var result = true;
+            var result = this.Items.Count == info.Items.Count;
             var minCount = Math.Min(this.Items.Count, info.Items.Count);
             for (int i = 0; i < minCount; i++)
             {
