@@ -104,7 +104,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS {
           _closePlayerExecuter.Add(OnClosePlayExecute, removedLive);
         }
       } else if (featureSource == FeatureSource.Operating || featureSource == FeatureSource.Training 
-                                                          || featureSource == FeatureSource.RtcChat || featureSource == FeatureSource.Insight) {
+                                                          || featureSource == FeatureSource.RtcChat || featureSource == FeatureSource.Insight
+                                                          || featureSource == FeatureSource.Community) {
         // In Operation
         // 不一定是播放中的手术socket key, 但可以通过当前播放器的内容识别
         var removedOperating = _liveUsesOnOtherModuel.FirstOrDefault(x => x.FeatureSource == featureSource && x.Terminal.Id == terminalId);
