@@ -415,9 +415,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 if (_fileStorages.ContainsKey(type))
                 {
                     _fileStorages[type].DeleteAll<T>();
-                    // For a type mapped as both file and database storage, only the files are
-                    // cleared. This return skips the database DeleteAll.
-                    return;
                 }
                 else
                 {
