@@ -55,8 +55,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
             }
             else
             {
-                if (rememberPassword)
-                    accoundProfile.AccountPassord = password;
+                accoundProfile.AccountPassord = rememberPassword ? password : string.Empty;
 
                 accoundProfile.AccountId = accountId;
                 accoundProfile.ProcessId = processId;
