@@ -111,9 +111,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                     // line are never loaded.
                     while (!string.IsNullOrEmpty(line))
                     {
-                        var datas = line.Split(Split);
-                        // Lines that do not split into exactly two fields are skipped, for example
-                        // "OrgA&Title&Extra" gives three fields and is dropped.
+                        var datas = line.Split(new[] { Split }, 2);
+                        // A line splits at its first '&' only, so "OrgA&Title&Extra" gives "OrgA"
+                        // and "Title&Extra"; a line without '&' is skipped.
                         if(datas.Length == 2)
                         {
                             titles.Add(new ReportTitle { OrganizationName = datas[0], Title = datas[1]});
