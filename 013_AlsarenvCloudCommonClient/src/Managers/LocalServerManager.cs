@@ -89,6 +89,7 @@ namespace Alsaren.vCloud.Common.Client.Managers
                     {
                         if (serverProcess != null)
                         {
+                            LocalServerStarted?.Invoke(this, new EventArgs());
                             Logger.WriteLineInfo("Begin write serverInfo");
                             // ReadToEnd blocks until the server closes its output, which normally
                             // means until it exits. The "Local server started." line below is only
@@ -97,7 +98,11 @@ namespace Alsaren.vCloud.Common.Client.Managers
                         }
                     }
                 }
-                else Process.Start(_startInfo);
+                else
+                {
+                    Process.Start(_startInfo);
+                    LocalServerStarted?.Invoke(this, new EventArgs());
+                }
                 Logger.WriteLineInfo("Local server started.");
             }
             catch (Exception e)
