@@ -332,7 +332,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                             _vCloudClientManager.Remedical.CreateDisplayChannel(examData, displayCachePath);
                         // Shares the lock with the close methods, so opening and closing never
                         // interleave on the current channel. A channel that is null or not
-                        // connected is never made current.
+                        // connected is never made current, and its args are cleared so the same
+                        // exam data can be requested again.
                         lock (_channelLocker)
                         {
                             if (displayChannel != null && displayChannel.IsConnected)
@@ -342,6 +343,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                                 {
                                     _currentChannelArgs.ChannelCreated = true;
                                 }
+                            }
+                            else
+                            {
+                                _currentChannelArgs = null;
                             }
                         }
                     }
