@@ -268,9 +268,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			}
 			if (list.Any<ExamData>())
 			{
-				// Invoked without a null check, so a list of changed items with no subscriber
-				// throws a NullReferenceException.
-				this.ExamDataCarotidInfoChanged(this, list);
+				// Invoked only when a handler has subscribed.
+				this.ExamDataCarotidInfoChanged?.Invoke(this, list);
 				List<Carotid3DTokensInfo> list2 = (from m in list
 				where m.CarotidInfo != null
 				select m.CarotidInfo.Carotid3DTokens).ToList<Carotid3DTokensInfo>();
