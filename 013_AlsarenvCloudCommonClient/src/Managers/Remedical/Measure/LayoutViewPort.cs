@@ -1,3 +1,4 @@
+using System.Globalization;
 using Alsaren.IUS.Common.Configuration;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Vid2.Visuals;
@@ -17,20 +18,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
                 switch (item.Key)
                 {
                     case "l":
-                        // double.Parse follows the current culture and throws on malformed text.
-                        Left = double.Parse(item.Value);
+                        // double.Parse uses the invariant culture and throws on malformed text.
+                        Left = double.Parse(item.Value, CultureInfo.InvariantCulture);
                         break;
 
                     case "r":
-                        Right = double.Parse(item.Value);
+                        Right = double.Parse(item.Value, CultureInfo.InvariantCulture);
                         break;
 
                     case "t":
-                        Top = double.Parse(item.Value);
+                        Top = double.Parse(item.Value, CultureInfo.InvariantCulture);
                         break;
 
                     case "b":
-                        Bottom = double.Parse(item.Value);
+                        Bottom = double.Parse(item.Value, CultureInfo.InvariantCulture);
                         break;
 
                     case "format":
