@@ -688,7 +688,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                         RaiseConsultationRecordUpdated(consultationRecord);
                     }
                 }
-                return true;
+                return result;
             }
             catch (Exception e)
             {
