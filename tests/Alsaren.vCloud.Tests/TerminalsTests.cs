@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
 using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
@@ -142,6 +143,24 @@ namespace Alsaren.vCloud.Tests
             Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
             Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
         }, app => AfterSalesHandlers.Connected.Clear());
+
+        [Fact]
+        public void ATerminalRemarkWithoutAnOtherRemarkShowsAndMatchesItsOtherFields()
+        {
+            // A terminal sent without an other remark leaves that field null.
+            var remark = new TerminalRemark { Country = "Romania", Province = "Cluj", AgentName = "MedServ Cluj", HospitalName = "Central Hospital" };
+            Assert.Equal("Romania-Cluj-MedServ Cluj-Central Hospital", remark.DisplayName);
+            Assert.True(remark.Contains("central"));
+        }
+
+        [Fact]
+        public void ARemoteControlKeysValuesEndingInASemicolonGiveEachOfItsActions()
+        {
+            var key = new ApiInfo { ValuesMapString = "Increase:1;Decrease:-1;" };
+            key.ChangeValuesMapStringToValuesMap();
+            Assert.Equal(new[] { "Increase", "Decrease" }, key.ValuesMap.Keys);
+            Assert.Equal(-1, key.ValuesMap["Decrease"]);
+        }
     
         [Fact]
         public Task TheMainPagesScanOpensAFriendApprovesADesktopJoinsAClassAndHintsAtOtherCodes() => MobileApp.AsAccount("doctor", "doctor123", app =>
