@@ -120,7 +120,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
         /// <summary>
         /// Skips duplicates: group rows are matched by group and sender, friend rows by sender
-        /// only, so a second request from the same person is dropped.
+        /// among friend rows, so a second friend request from the same person is dropped while
+        /// a group request from them does not hide it.
         /// </summary>
         private void AddFriends(INewFriendCellViewModel friend)
         {
@@ -138,7 +139,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             }
             else
             {
-                if (!AllApplyFriends.Any(f => f.SenderId == friend.SenderId))
+                if (!AllApplyFriends.Any(f => f.GroupId == null && f.SenderId == friend.SenderId))
                 {
                     _platformManager.MainDispatcher.Invoke(() =>
                     {
