@@ -361,9 +361,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
                     _termManager.SaveChanged();
                     // 更新当前术语列表
                     TermItemViewModel item = new TermItemViewModel(itemInfo, this);
-                    // The new item goes into TermItems but not ShowItems, so it appears only after
-                    // the next filter refresh.
+                    // The new item goes to the front of both TermItems and ShowItems.
                     TermItems.Insert(0, item);
+                    ShowItems.Insert(0, item);
 
 
                     // The summary row is added only if no visible summary row already has that
