@@ -61,8 +61,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Guide.ViewModels
                 {
                     _ignore = value;
                     OnPropertyChanged(()=>_ignore);
-                    _ingoreGuide.Value = _ignore;
-                    _systemManager.SaveUserSetting();
+                    if (_ingoreGuide != null)
+                    {
+                        _ingoreGuide.Value = _ignore;
+                        _systemManager.SaveUserSetting();
+                    }
                 }
             }
         }
@@ -149,8 +152,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Guide.ViewModels
             _systemManager = AppManager.Instance.GetManager<ISystemManager>();
             _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             _ingoreGuide = _systemManager.GetParameter<BoolParameter>("IgnoreGuide");
-            // A missing parameter counts as false. If the parameter is null, any later change to
-            // Ignore would fail on the dereference.
+            // A missing parameter counts as false, and a later change to Ignore is then not
+            // stored.
             Ignore = _ingoreGuide != null && _ingoreGuide.Value;
 
             NextCommand = new ButtonCommand(OnNextStep,"Next");
