@@ -278,7 +278,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
         protected void OnExecuteRefreshTerminalsCommand(object obj)
         {
             // Set before the background work so that the next TerminalsChanged clears the list
-            // instead of appending.
+            // instead of appending; a failed refresh clears it again.
             IsTerminalRefreshing = true;
             Task.Run(async () =>
             {
@@ -290,6 +290,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                     });
                     if (!await RefreshTerminalsAsync(true))
                     {
+                        FinishUpdateTerminals();
                         _uiManager.ShowHintMessage("CanNotGetUSListFromServer");
                     }
                 }
@@ -325,6 +326,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 IsTerminalRefreshing = true;
                 if (!await RefreshTerminalsAsync(true))
                 {
+                    FinishUpdateTerminals();
                     if (showHint)
                     {
                         _uiManager.ShowHintMessage("CanNotGetUSListFromServer");
