@@ -299,6 +299,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
                 IsBusy = true;
                 IsTerminalRefreshing = true;
                 var success = await RefreshTerminalsAsync(true);
+                if (!success || ClientConfigurationManager.IsCartSystemVersion)
+                {
+                    FinishUpdateTerminals();
+                }
                 if (!success)
                 {
                     if (showHint)
