@@ -205,6 +205,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
         protected override void DoDispose()
         {
             MyInteractiveBoard.JsonDataChanged -= MyInteractiveBoard_JsonDataChanged;
+            _rtcChatManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
+            _rtcChatManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
             base.DoDispose();
         }
 
@@ -232,11 +234,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
         {
             base.OnLiveChanged();
             // Camera handlers are attached only while live, so frames reach
-            // CameraFrameDataReceived just during a session.
+            // CameraFrameDataReceived just during a session; the board handlers detached on
+            // leaving live are attached again.
             if (IsLive)
             {
                 LivePlayer.CameraFrameDataReceived += OnCameraFrameDataReceived;
                 LivePlayer.CameraVideoStatusChanged += OnCameraVideoStatusChanged;
+                MyInteractiveBoard.JsonDataChanged -= MyInteractiveBoard_JsonDataChanged;
+                MyInteractiveBoard.JsonDataChanged += MyInteractiveBoard_JsonDataChanged;
+                _rtcChatManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
+                _rtcChatManager.InteractiveBoardInfoArrived += OnInteractiveBoardInfoArrived;
+                _rtcChatManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
+                _rtcChatManager.ClearInteractiveBoardArrived += OnClearInteractiveBoardArrived;
             }
         }
 
