@@ -445,8 +445,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         {
             if (e == ChatSubscriberId)
             {
-                MyInteractiveBoard.UpdateLocalData(string.Empty);
-                OtherInteractiveBoards?.Clear();
+                PlatformManager.MainDispatcher.Invoke(() =>
+                {
+                    MyInteractiveBoard.UpdateLocalData(string.Empty);
+                    OtherInteractiveBoards?.Clear();
+                });
             }
         }
 
