@@ -495,7 +495,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 {
                     SendInteractiveBoardData sendInteractiveBoardData = new SendInteractiveBoardData()
                     {
-                        UserIds = localTableMembers.Select(x => x.Id).ToList(),
+                        UserIds = localTableMembers.Select(x => x.MemberId).ToList(),
                         ChatSubscriberId = ChatSubscriberId,
                         JsonData = e
                     };
