@@ -236,6 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 Logger.WriteLineInfo(string.Format("OnLiveUrlChanging,{0},{1}", GetType(), ChannelDescription.ToString()));
                 if (!string.IsNullOrEmpty(newUrl))
                 {
+                    ClosePlayer();
                     PlayVideo(newUrl);
                 }
                 else
