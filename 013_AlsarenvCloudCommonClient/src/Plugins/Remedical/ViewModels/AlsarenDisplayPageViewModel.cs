@@ -330,6 +330,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         protected override void DoDispose()
         {
+            ChannelManager.IsLoagingStateChanged -= OnIsLoagingStateChanged;
+            ChannelManager.SaveLocalImage -= OnSaveLocalImage;
             base.DoDispose();
             // May be null, since the constructor's argument defaults to null. It is disposed after
             // the base cleanup.
