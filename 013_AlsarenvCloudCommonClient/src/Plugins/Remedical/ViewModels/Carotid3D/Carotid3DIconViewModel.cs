@@ -91,6 +91,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Carotid3D
 
         private void OnExecuteDoubleClickImage(object parameter)
         {
+            if (!CanOpen3D(parameter)) return;
             OnExecute3DOpen(parameter);
         }
 
