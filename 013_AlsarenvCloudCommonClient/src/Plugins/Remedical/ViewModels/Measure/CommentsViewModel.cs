@@ -159,8 +159,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 
         /// <summary>
         /// Returns without change when there is no probe or the application has no preset items.
-        /// Items are appended, so each channel change adds to Comments without removing earlier
-        /// entries.
+        /// Otherwise the items replace the presets in Comments.
         /// </summary>
         private void AssignDefaultComments()
         {
@@ -243,6 +242,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         private void CreateCommentGroups(IList<string> items)
         {
             var handler = new ManualResetEvent(true);
+            _platformManager.MainDispatcher.Invoke(() => Comments.Clear());
             for (int i = 0; i < items.Count; i++)
             {
                 handler.Reset();
