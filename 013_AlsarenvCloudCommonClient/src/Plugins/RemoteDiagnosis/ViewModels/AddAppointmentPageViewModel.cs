@@ -109,8 +109,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             this.Record.AppointDateChanged += this.OnAppointDateChanged;
             this.InitInspectionItems();
             this.InitHospital();
-            // Virtual devices are excluded from the terminal list.
-            var terminalInfos = _accountManager.Terminals.Where(x => !x.IsVirtualDevice).ToList();
+            // Virtual devices are excluded from the terminal list; no terminal list gives an empty one.
+            var terminalInfos = _accountManager.Terminals?.Where(x => !x.IsVirtualDevice).ToList() ?? new List<TerminalInfo>();
             this.InitTerminals(terminalInfos);
         }
         /// <summary>
