@@ -48,18 +48,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         /// <param name="y">申请2</param>
         private int CompareDateTime(DateTime x, DateTime y)
         {
-            // On the same day, the earlier or equal time returns 1, which sorts it after the later
-            // one. Equal times never return 0.
+            // On the same day, the earlier time returns 1, which sorts it after the later one.
+            // Equal times return 0.
             if (x.Date == y.Date)
             {
-                if (x <= y)
+                if (x < y)
                 {
                     return 1;
                 }
-                else
+                else if (x > y)
                 {
                     return -1;
                 }
+                return 0;
             }
             //当会诊时间日期不同且x与y的时间都比今天小或者都比今天大，对其进行排序
             else if ((x.Date < DateTime.Today && y.Date < DateTime.Today) || (x.Date > DateTime.Today && y.Date > DateTime.Today))
