@@ -84,9 +84,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                 {
                     _selectedReportTemplate = value;
 
-                    // Height and Padding are only taken in SetReportInfo, so a template switch
-                    // updates the width alone.
+                    // The page size and padding follow the new template.
+                    Height = _selectedReportTemplate.PageSize.Height;
                     Width = _selectedReportTemplate.PageSize.Width;
+                    Padding = _selectedReportTemplate.PagePadding;
 
                     // The report must point at the new template before InitializeBlocks runs,
                     // because the block view models are created against ReportInfo.
