@@ -5,7 +5,10 @@ using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.IUS.Common.Transfer;
+using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages;
@@ -275,5 +278,40 @@ namespace Alsaren.vCloud.Tests
             executor.Add(name => ran.TrySetResult(name), "second");
             Assert.Equal("second", await ran.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
+
+        [Fact]
+        public Task AChatsLastMessageFromTheDayBeforeYesterdayShowsItsWeekday() => AsDoctor(async app =>
+        {
+            app.Do("tap", "button: Contacts");
+            app.WaitFor("Maria Ionescu");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "button: Send message");
+            app.WaitFor("=== ChatTablePage ===");
+            app.Do("type", "entry:", "Did you see the scan?");
+            app.Do("tap", "button: Send");
+            var data = app.Manager<ILocalDataManager>();
+            var tableId = data.GetMany<LocalMessage>(m => m.Content.Contains("Did you see the scan?")).Single().TableId;
+            var messages = data.GetMany<LocalMessage>(m => m.TableId == tableId).ToList();
+            var sentAt = messages.ToDictionary(m => m.Id, m => m.UpdateTime);
+            // The chat's messages were sent by 23:59:59 on the day before yesterday: one whole day and some hours ago.
+            var dayBeforeYesterday = DateTime.Today.AddDays(-1).AddSeconds(-1);
+            messages.ForEach(m => { m.UpdateTime = dayBeforeYesterday.ToUniversalTime(); data.Store(m); });
+            try
+            {
+                var table = data.Get<LocalChatTable>(tableId);
+                ChatTabCellViewModel cell = null;
+                app.Loop.Invoke(() => cell = new ChatTabCellViewModel(table, () => { }, () => { }));
+                Assert.Equal(TranslateHelper.Translate(dayBeforeYesterday.DayOfWeek.ToString()), cell.LatestTime);
+            }
+            finally
+            {
+                messages.ForEach(m => { m.UpdateTime = sentAt[m.Id]; data.Store(m); });
+            }
+            await Task.CompletedTask;
+        }, app =>
+        {
+            app.Do("back");
+            app.Do("back");
+        });
     }
 }
