@@ -37,7 +37,6 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         private int _currentIndex;
         private bool _isPlaying;
         private long _basePosition;
-        private long _imageLength;
         private byte[] _imageData;
         private object _locker = new object();
         
@@ -81,10 +80,6 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             // Integer division: 95 frames at 10 fps gives 9, not 9.5; a zero frame rate throws.
             TotalTime = ImageCount / FrameRate;
             _basePosition = _stream.Position;
-            // Reads the first frame only to measure its length.
-            _reader.ReadBytes();
-            _imageLength = _stream.Position - _basePosition;
-            _stream.Position = _basePosition;
         }
 
         public void Start()

@@ -24,7 +24,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
         private Timer _timer;
         private bool _isPlaying;
         private long _basePosition;
-        private long _imageLength;
         /// <summary>
         /// Gets or sets the frame rate.
         /// </summary>
@@ -106,11 +105,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
             // divide by zero.
             TotalTime = (float)ImageCount / FrameRate;
             _basePosition = _stream.Position;
-            // Reads the first frame only to measure its stored size.
-            _reader.ReadBytes();
-            _imageLength = _stream.Position - _basePosition;
-            // Rewinds to the first frame so playback starts at frame zero.
-            _stream.Position = _basePosition;
             _memoryStream = new MemoryStream();
         }
         /// <summary>
