@@ -94,10 +94,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
 
                         if (removed != null)
                         {
-                            // The report image is matched by Name against ExamRecordId, and it is
+                            // The report image is matched by ExamDataId against ExamRecordId, and it is
                             // dropped before the view item so the report never keeps an image for
                             // an exam that is gone.
-                            var imageInfo = _reportData.Images.FirstOrDefault(i => i.Name == item.ExamRecordId);
+                            var imageInfo = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
                             if (imageInfo != null)
                             {
                                 _reportData.Images.Remove(imageInfo);
@@ -177,6 +177,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
         {
             IsGrouping = IssGroupbyApplication.Value;
             Groups.Clear();
+            var replayedIds = ExamDataManager.ExamDatas.Select(e => e.ExamRecordId).ToList();
+            foreach (var staleImage in _reportData.Images.Where(i => i.Type == ImageType.Remote && replayedIds.Contains(i.ExamDataId)).ToList())
+            {
+                _reportData.Images.Remove(staleImage);
+            }
             // Passing null as removed items skips the removal pass, so only the additions run.
             OnExamDataCollectionChanged(null, new CollectionChangedArgs<ExamData>(null, ExamDataManager.ExamDatas));
         }
