@@ -61,9 +61,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
 
         private void SetDefaultReportTemplate(object obj)
         {
-            // The hint shows whether the manager reported success when storing the selected
-            // template's name as the default.
-            _uiManager.ShowHintMessage(_reportTemplateManager.SetDefaultReportTemplate(SelectedTemplate.Name) ? 
+            // The hint shows failure when no template is selected; otherwise it shows whether the
+            // manager reported success when storing the selected template's name as the default.
+            _uiManager.ShowHintMessage(SelectedTemplate != null && _reportTemplateManager.SetDefaultReportTemplate(SelectedTemplate.Name) ? 
                 "DefaultTemplateSetSuccessful" : "DefaultTemplateSetFailed");
         }
 
