@@ -131,9 +131,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
             }
             else
             {
-                // If no item has the stored name, SelectedItem becomes null, and
-                // UpdateTemplateInfo would then dereference null.
-                SelectedItem = ItemsSource.FirstOrDefault(s => s.Name == digitalSignatureInfo.DigitalSignatue);
+                // If no item has the stored name, the first entry ("no signature") is selected
+                // instead.
+                SelectedItem = ItemsSource.FirstOrDefault(s => s.Name == digitalSignatureInfo.DigitalSignatue)
+                    ?? ItemsSource.FirstOrDefault();
                 Index = digitalSignatureInfo.Index;
             }
 
