@@ -109,16 +109,21 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
                 }
                 patientInfoSection.PatientInfos.ForEach(i =>
                 {
-                    // Matching is by type only, so every UserDefined entry in the template selects
-                    // the first UserDefined item here; stored user-defined names are not
-                    // recreated.
-                    var item = PatientInfos.FirstOrDefault(f => f.PatientInfoType == i.PatientInfoType);
+                    // Built-in items match by type; UserDefined entries also match by name and are
+                    // recreated here when missing.
+                    var item = PatientInfos.FirstOrDefault(f => f.PatientInfoType == i.PatientInfoType && (i.PatientInfoType != PatientInfoType.UserDefined || f.Name == i.Name));
+                    if (item == null && i.PatientInfoType == PatientInfoType.UserDefined)
+                    {
+                        item = new PatientInfoItemViewModel(i.Name, PatientInfoType.UserDefined);
+                        item.PropertyChanged += OnPatientInfoItemPropertyChanged;
+                        PatientInfos.Add(item);
+                    }
                     if (item != null) item.IsSelected = true;
                 });
 
-                // Items whose type is absent from the stored section are cleared, so leftovers
+                // Items absent from the stored section are cleared, so leftovers
                 // from a previous template do not stay selected.
-                foreach (var item in PatientInfos.Where(i => patientInfoSection.PatientInfos.All(p => p.PatientInfoType != i.PatientInfoType)))
+                foreach (var item in PatientInfos.Where(i => patientInfoSection.PatientInfos.All(p => p.PatientInfoType != i.PatientInfoType || (i.PatientInfoType == PatientInfoType.UserDefined && p.Name != i.Name))))
                 {
                     item.IsSelected = false;
                 }
