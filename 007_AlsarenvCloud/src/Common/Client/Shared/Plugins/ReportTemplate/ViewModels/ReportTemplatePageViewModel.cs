@@ -161,9 +161,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
         public ICommand DeleteTemplateCommand { get; }
 
         /// <summary>
-        /// The last entry has no leading dot, so a ".jpeg" file extension will not match it.
+        /// Image file extensions, each with a leading dot, copied along with template files on import.
         /// </summary>
-        private readonly IEnumerable<string> _imageExtensions = new List<string> { ".bmp", ".jpg", ".png", "jpeg" };
+        private readonly IEnumerable<string> _imageExtensions = new List<string> { ".bmp", ".jpg", ".png", ".jpeg" };
 
         public ReportTemplatePageViewModel()
         {
