@@ -45,7 +45,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
                     reportSection.Name = null;
             }
             else
-                ReportTemplateInfo.Sections.RemoveAll(t => t.SectionType == SectionType);
+                ReportTemplateInfo.Sections.RemoveAll(t => t.SectionType == SectionType && t.Index == Index);
         }
     }
 }
