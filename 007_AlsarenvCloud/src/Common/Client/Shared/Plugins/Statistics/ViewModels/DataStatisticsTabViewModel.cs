@@ -128,9 +128,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Statistics.ViewModels
                             {
                                 _remedicalHomeStatisticsViweModel = new RemedicalHomeStatisticsViweModel();
                             }
-                            // The Remedical view model is added again without checking whether it
-                            // is already present in the list.
-                            TabItems.Add(_remedicalHomeStatisticsViweModel);
+                            // The Remedical view model is added only when it is not already
+                            // present in the list.
+                            if (!TabItems.Contains(_remedicalHomeStatisticsViweModel))
+                                TabItems.Add(_remedicalHomeStatisticsViweModel);
                         });
                     }
                 }
