@@ -49,11 +49,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
             _accountManager = AppManager.Instance.GetManager<IAccountManager>();
             _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             _systemManager.AccountSettingLoaded += OnAccountSettingLoaded;
+            // _cameraParameter is set in every instance, so CameraOptionViewModel always receives it.
+            _cameraParameter = _systemManager.GetParameter<StringParameter>("SystemCamera");
             if (CameraPreviewer == null)
             {
-                // _cameraParameter is only set in the instance that creates the previewer. Any
-                // later instance keeps it null, and CameraOptionViewModel receives that null.
-                _cameraParameter = _systemManager.GetParameter<StringParameter>("SystemCamera");
                 var liveTalkingManager = AppManager.Instance.GetManager<ILiveTalkingManager>();
                 CameraPreviewer = new CameraPreviewer(liveTalkingManager.CameraPreviewLive, _cameraParameter);
             }
@@ -85,7 +84,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                 });
             }
             var add = e.AddedItems.FirstOrDefault(c => c.Type == PluginType.Community);
-            if (add != null)
+            if (add != null && !_clientConfigureManager.IsAllInOneVersion)
             {
                 if (_systemDeviceInfoViewModel == null)
                 {
@@ -129,7 +128,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
             LoadParameters();
             Alsaren.IUS.Common.Log.Logger.WriteLineInfo("End SystemSettingViewModel OnLogin ");
             // The plugin handler is attached only after the tabs exist, so plugin changes cannot
-            // touch an empty TabItems. Each load adds a new subscription.
+            // touch an empty TabItems. Any earlier subscription is removed first, so only one remains.
+            ClientPluginContainer.PluginCollectionChanged -= OnPluginCollectionChanged;
             ClientPluginContainer.PluginCollectionChanged += OnPluginCollectionChanged;
         }
 
@@ -139,6 +139,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
             // of tabs follows the first appearance of each section in Parameters.
             _platformManager.MainDispatcher.Invoke(() =>
             {
+                TabItems.Clear();
                 var sectionNames = _systemManager.Parameters.Select(x => x.Section).Distinct();
                 // Generat Setting View
                 foreach (var sectionName in sectionNames)
