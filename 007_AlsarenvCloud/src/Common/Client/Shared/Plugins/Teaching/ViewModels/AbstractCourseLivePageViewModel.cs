@@ -187,8 +187,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             CancelForbidSpeakingForAllCommand = new ButtonCommand(CancelFobidSpeakingForAll, "CancelNoSpeaking");
 
             // Initialize is async void and returns at its first await, so the event handlers below
-            // are attached before the course info arrives; handlers firing early read Members
-            // while it is still null.
+            // are attached before the course info arrives; handlers firing early find no members
+            // and skip the update.
             Initialize();
 
             // These subscriptions keep this view model reachable from TeachingManager until
@@ -212,10 +212,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             // Events arrive for every course; only those matching this course's id are applied.
             if (e.CourseId == CourseId)
             {
-                // Searches the filtered Members, so a member hidden by the current search is not
-                // updated here; the shared member view model is the same object in _allMembers, so
-                // it is updated when visible.
-                var member = Members.FirstOrDefault(m => m.Id == e.StudentId);
+                // Searches the full member list, so a member hidden by the current search is still
+                // updated; the filtered Members share the same member view model objects.
+                var member = _allMembers?.FirstOrDefault(m => m.Id == e.StudentId);
 
                 if (member != null)
                 {
@@ -234,7 +233,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             if (e.CourseId == CourseId)
             {
 
-                var member = Members.FirstOrDefault(m => m.Id == e.StudentId);
+                var member = _allMembers?.FirstOrDefault(m => m.Id == e.StudentId);
 
                 if (member != null)
                 {
@@ -249,11 +248,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         {
             if (e.CourseId == CourseId)
             {
-                // Applies a bulk mute state; students in the event with no matching visible member
+                // Applies a bulk mute state; students in the event with no matching member
                 // are skipped.
                 foreach (var studentState in e.StudentSpeakingStates)
                 {
-                    var member = Members.FirstOrDefault(s => s.Id == studentState.StudentId);
+                    var member = _allMembers?.FirstOrDefault(s => s.Id == studentState.StudentId);
 
                     if (member != null)
                     {
