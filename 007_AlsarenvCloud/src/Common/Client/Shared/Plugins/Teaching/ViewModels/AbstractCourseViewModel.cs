@@ -321,7 +321,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             }
             else
             {
-                PosterBytes = await TeachingManager.GetCoursePosterAsync(Course.Poster);
+                try
+                {
+                    PosterBytes = await TeachingManager.GetCoursePosterAsync(Course.Poster);
+                }
+                catch (Exception e)
+                {
+                    Logger.WriteLineError($"Initialize poster error:{e}");
+                }
             }
             var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             // The notification is posted on the main dispatcher because the await may resume on
