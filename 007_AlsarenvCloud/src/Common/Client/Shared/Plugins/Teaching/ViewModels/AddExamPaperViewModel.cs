@@ -140,9 +140,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
                 _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate(nameof(Texts.ExamContainsOneSubjectHint))));
                 return;
             }
-            // Blank subject names are grouped too, so a duplicate group with a blank key is let
-            // through.
-            var duplicatedSubject = Record.ExamSubjects.GroupBy(a=>a.Subject).FirstOrDefault(x => x.Count() > 1);
+            // Groups with a blank name are skipped, so a named duplicate is found even after
+            // repeated blank subjects.
+            var duplicatedSubject = Record.ExamSubjects.GroupBy(a=>a.Subject).FirstOrDefault(x => x.Count() > 1 && !string.IsNullOrWhiteSpace(x.Key));
             if (duplicatedSubject != null && !string.IsNullOrWhiteSpace(duplicatedSubject.Key))
             {
                 _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate(nameof(Texts.DuplicatedSubjectExistHint))));
@@ -150,7 +150,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             }
             foreach (var subject in Record.ExamSubjects)
             {
-                var duplicatedItem = subject.Items.GroupBy(a => a.Name).FirstOrDefault(x => x.Count() > 1);
+                var duplicatedItem = subject.Items.GroupBy(a => a.Name).FirstOrDefault(x => x.Count() > 1 && !string.IsNullOrWhiteSpace(x.Key));
                 if (duplicatedItem != null && !string.IsNullOrWhiteSpace(duplicatedItem.Key))
                 {
                     _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate(nameof(Texts.DuplicatedSubjectItemExistHint)), subject.SubjectIndex));
