@@ -323,8 +323,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             var newTerminals = _liveUsManager.Terminals?.OrderByDescending(m=>m.IsOnline).ThenByDescending(m=>m.CreateTime).ToList();
             if (newTerminals == null || !newTerminals.Any())
             {
-                // Cleared outside the dispatcher, unlike the update path below.
-                Terminals.Clear();
+                // Cleared on the dispatcher, like the update path below.
+                PlatformManager.MainDispatcher.Invoke(() => Terminals.Clear());
                 return;
             }
             PlatformManager.MainDispatcher.Invoke(() =>
