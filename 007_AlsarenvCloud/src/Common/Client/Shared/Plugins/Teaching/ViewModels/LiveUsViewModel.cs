@@ -28,6 +28,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         /// Starts unsignalled; set when the terminal URL arrives and reset on each terminal change.
         /// </summary>
         private readonly AutoResetEvent _waitLive = new AutoResetEvent(false);
+        /// <summary>
+        /// Incremented on each terminal change so only the latest wait reports a timeout.
+        /// </summary>
+        private int _changeVersion;
         #endregion
 
         #region Ctro
@@ -97,6 +101,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
                 // A null terminal leaves the current stream untouched.
                 if (terminal == null) return;
                 // Reset before the request so an earlier URL cannot satisfy this wait.
+                var version = Interlocked.Increment(ref _changeVersion);
                 _waitLive.Reset();
                 CloseVideoPlayer();
                 _currentTerminal = terminal;
@@ -116,6 +121,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
                     if (_waitLive != null)
                     {
                         var result = _waitLive.WaitOne(15000);
+                        if (version != Volatile.Read(ref _changeVersion))
+                        {
+                            // A newer change is waiting; hand the signal on to it.
+                            if (result) _waitLive.Set();
+                            return;
+                        }
                         if (!result)
                         {
                             Logger.WriteLineInfo($"US course ChangeTerminalAsync timeout, terminal id[{terminal?.Id}]");
