@@ -134,8 +134,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             if (e.CourseId != Id)
                 return;
             var isSignedUp = e.IsSignedUp;
-            // EnterCourseCommand and IsSignedUp are left as they are; only the sign-up buttons
-            // follow the event.
+            // IsSignedUp and the sign-up buttons follow the event; EnterCourseCommand is left as
+            // it is.
+            IsSignedUp = isSignedUp;
             SignUpCommand.IsVisible = !isSignedUp;
             CancelSignUpCommand.IsVisible = isSignedUp;
         }
@@ -227,9 +228,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
 
         private void UpdateCommandVisibility()
         {
-            // SignUpCommand visibility stands for not signed up: signed-out courses only recheck
-            // sign-up, signed-up ones recheck cancel and enter.
-            if (SignUpCommand.IsVisible)
+            // IsSignedUp decides the branch: signed-out courses only recheck sign-up, signed-up
+            // ones recheck cancel and enter.
+            if (!IsSignedUp)
             {
                 SignUpCommand.IsVisible = State == CourseState.NotStarted && DateTime.Now <= Course.Deadline;
             }
