@@ -76,9 +76,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
 
         protected override async Task InitializeAfterGetCourseInfo()
         {
-            // Not awaited, so the base initialization may still be running when the channels are
-            // fetched below.
-            base.InitializeAfterGetCourseInfo();
+            // Awaited, so the base initialization has finished before the channels are fetched
+            // below.
+            await base.InitializeAfterGetCourseInfo();
 
             // If the account is not among the students, the assistant flag and chat permission
             // keep their defaults.
