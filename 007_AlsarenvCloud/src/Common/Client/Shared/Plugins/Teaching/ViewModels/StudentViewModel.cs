@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Alsaren.IUS.Common.Client.ViewModels;
+using Alsaren.IUS.Common.Log;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
@@ -61,11 +63,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         }
 
 		/// <summary>
-		/// async void: a failure in GetUserClasses is not caught, and IsBusy then stays true.
+		/// async void: failures are caught here so that IsBusy is always reset.
 		/// </summary>
 		public override async void InitData()
 		{
             IsBusy = true;
+            try
+            {
             var teachingManager = AppManager.Instance.GetManager<ITeachingManager>();
             var joinClass = await teachingManager.GetUserClasses();
             // IsJoinClass is true once the student belongs to at least one class.
@@ -73,7 +77,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 			// Only the selected tab loads here; the other tabs are left untouched.
 			_selectedTabItem.InitData();
 			base.InitData();
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"Get user classes ex:{e}");
+            }
+            finally
+            {
             IsBusy = false;
+            }
 		}
 	}
 }
