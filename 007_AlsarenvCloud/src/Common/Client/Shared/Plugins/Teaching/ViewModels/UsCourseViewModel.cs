@@ -43,9 +43,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             get { return this.Course.Price; }
             set
             {
-                // Changes of 0.1 or less are ignored, so setting 10.05 over 10.0 keeps the old
-                // price and raises no notification.
-                if (Math.Abs(this.Course.Price - value) > 0.1)
+                // Setting the same price again keeps the old price and raises no notification.
+                if (this.Course.Price != value)
                 {
                     this.Course.Price = value;
                     this.OnPropertyChanged(() => this.Price);
