@@ -338,10 +338,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 // added. For example, a start of the 3rd at any time with hour 14 and minute 35
                 // gives the 3rd at 14:35.
                 Course.StarTime = StartTime.Date.AddHours(SelectedHour).AddMinutes(SelectedMinute);
+                Course.Deadline = Deadline.Date.AddHours(SelectedDeadLineHour).AddMinutes(SelectedDeadLineMinute);
                 Course.Poster = Poster;
                 IsBusy = true;
-                // The request is sent only when the last result is Success. After a failure, later
-                // submits send nothing until SubmitResult is reset.
+                // The request is sent only when the last result is Success. After a failure the
+                // result is reset in the finally block, so a later submit sends again.
                 if (SubmitResult == CourseResult.Success)
                 {
                     if (IsNew)
@@ -377,6 +378,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 uiManager.ShowHintMessage(SubmitResult == CourseResult.Success
                     ? "SubmitApplyCourseSuccessed"
                     : SubmitResult.ToString());
+                _submitResult = CourseResult.Success;
             }
         }
     }
