@@ -197,15 +197,25 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         }
 
         /// <summary>
-        /// This method has no try/finally. If the URL fetch throws, IsBusy stays true.
+        /// Exceptions are only logged and IsBusy is always reset.
         /// </summary>
         protected async void ShowServiceAgreement(object obj)
         {
             IsBusy = true;
-            var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
-            var url = await trainingManager.GetCourseAgreementUrl();
-            _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
-            IsBusy = false;
+            try
+            {
+                var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
+                var url = await trainingManager.GetCourseAgreementUrl();
+                _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"Show service agreement error:{e}");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         #endregion CTORs
