@@ -170,15 +170,25 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         }
 
         /// <summary>
-        /// If the URL fetch throws, IsBusy is never reset.
+        /// If the URL fetch throws, the error is logged and IsBusy is reset.
         /// </summary>
         protected async void ShowServiceAgreement(object obj)
         {
             IsBusy = true;
-            var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
-            var url = await trainingManager.GetCourseAgreementUrl();
-            _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
-            IsBusy = false;
+            try
+            {
+                var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
+                var url = await trainingManager.GetCourseAgreementUrl();
+                _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"Show service agreement error:{e}");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         private void OnOrderFormPaySuccessed(object sender, OrderFormPaySuccessedArgs e)
