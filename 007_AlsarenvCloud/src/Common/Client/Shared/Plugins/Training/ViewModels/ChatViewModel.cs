@@ -38,6 +38,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         private bool _hasNewMessage;
         private readonly ManualResetEvent _waitEvent = new ManualResetEvent(false);
         private readonly ManualResetEvent _forbiddenWaitEvent = new ManualResetEvent(false);
+        private int _pollGeneration;
         private bool _isExtendChatViewVisible;
         public event EventHandler SendMessageFrequentEvent;
 
@@ -96,6 +97,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
             }
             var r = new Random();
             var numbers = new List<int>() { 5, 10, 5, 10, 5 };
+            var generation = Interlocked.Increment(ref _pollGeneration);
             Task.Run(() =>
             {
                 do
@@ -146,11 +148,18 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                                     // A message may already be present from the local store or
                                     // from the collection-changed event, so duplicates by Id are
                                     // skipped.
-                                    var existMessage = Messages.FirstOrDefault(m => m.MessageId == message.Id);
-                                    if (existMessage == null)
+                                    try
                                     {
-                                        var chatMessageBaseViewModel = CreateMessage(message);
-                                        AddMessage(chatMessageBaseViewModel);
+                                        var existMessage = Messages.FirstOrDefault(m => m.MessageId == message.Id);
+                                        if (existMessage == null)
+                                        {
+                                            var chatMessageBaseViewModel = CreateMessage(message);
+                                            AddMessage(chatMessageBaseViewModel);
+                                        }
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        Logger.WriteLineError($"Handle message from server error:{ex}");
                                     }
                                 }
                             }
@@ -178,7 +187,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                         Thread.Sleep(1000 * maxSplit);
                         Logger.WriteLineError($"Get messages from server error:{e}");
                     }
-                } while (!_waitEvent.WaitOne(5));
+                } while (generation == Volatile.Read(ref _pollGeneration) && !_waitEvent.WaitOne(5));
             });
         }
         public async Task InitLocalMessage()
