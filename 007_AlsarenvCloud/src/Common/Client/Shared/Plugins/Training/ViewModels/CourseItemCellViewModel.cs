@@ -74,9 +74,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                     }
 
                     if (detail.CourseDetailItemType == CourseDetailItemType.StarTime) {
-                        // Unlike the constructor, no local-time conversion is applied here, so the
-                        // value is formatted as received.
-                        StartTime = detail.GetValue<DateTime>().ToString(DateTimeFormat);
+                        // As in the constructor, the value is converted to local time for display.
+                        StartTime = detail.GetValue<DateTime>().ToLocalTime().ToString(DateTimeFormat);
                     }
                 }
             }
