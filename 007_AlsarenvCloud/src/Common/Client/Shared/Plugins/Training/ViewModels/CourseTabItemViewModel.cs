@@ -103,6 +103,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                                 PlatformManager.MainDispatcher.BeginInvoke(() =>
                                 {
                                     existCourse.State = courseState;
+                                    // Re-insert so the course moves to its new state group.
+                                    if (Courses.Remove(existCourse))
+                                    {
+                                        AddCourse(existCourse);
+                                        if (!Courses.Contains(existCourse))
+                                        {
+                                            Courses.Add(existCourse);
+                                        }
+                                    }
                                 });
                             }
                         }
