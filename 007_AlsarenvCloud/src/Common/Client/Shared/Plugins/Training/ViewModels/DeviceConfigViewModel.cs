@@ -89,6 +89,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
               {
                   IsIntroduceVisibile = false;
                   SelectedSettingViewModel = AudioSettingViewModel;
+                  PreviousConfigCommand.IsVisible = false;
+                  NextConfigCommand.Description = "Next";
                   // Mic playback for training starts whether the user walks through the wizard or
                   // skips it.
                   _deviceManager.StartPlayMic(MicPlaySource.Training);
