@@ -433,6 +433,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         {
             try
             {
+                CurrentCourse = null;
                 foreach (var item in Lives)
                 {
                     item.Dispose();
