@@ -262,8 +262,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                 Logger.WriteLineInfo($"OnLiveUrlChanging,{GetType()},{ChannelDescription.ToString()}");
                 if (!string.IsNullOrEmpty(newUrl))
                 {
-                    // The current player is not closed first; a new one replaces _player, and its
-                    // predecessor keeps its subscriptions.
+                    // The current player is closed first, then a new one replaces _player.
+                    ClosePlayer();
                     PlayVideo(newUrl);
                 }
                 else
