@@ -132,6 +132,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
             if (e.StudentId != _accountId) return;
             if (e.CourseId != Id) return;
             var isSignedUp = e.IsSignedUp;
+            IsSignedUp = isSignedUp;
             // Only the sign-up and cancel buttons are toggled here; the enter button is left as it
             // is.
             SignUpCommand.IsVisible = !isSignedUp;
@@ -264,12 +265,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         }
 
         /// <summary>
-        /// Whether SignUpCommand is visible is used to tell whether the user is signed up, which is
-        /// why only that button's rule runs in the first branch.
+        /// The stored sign-up flag tells whether the user is signed up, which is why only the
+        /// sign-up button's rule runs in the first branch.
         /// </summary>
         private void UpdateCommandVisibility()
         {
-            if (SignUpCommand.IsVisible)
+            if (!_isSignedUp)
             {
                 SignUpCommand.IsVisible = State == CourseState.NotStarted && DateTime.Now <= Course.Deadline;
             }
@@ -284,9 +285,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         {
             try
             {
-                // A visible sign-up button means the user is not signed up, so entering is skipped
-                // with no message.
-                if (SignUpCommand.IsVisible) return;
+                // A user who is not signed up cannot enter, so entering is skipped with no
+                // message.
+                if (!_isSignedUp) return;
                 if (!VCloudClientManager.IsConnected)
                 {
                     UiManager.ShowHintMessage("NetworkDisconnection");
