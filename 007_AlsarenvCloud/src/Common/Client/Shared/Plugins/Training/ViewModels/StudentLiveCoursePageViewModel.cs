@@ -182,6 +182,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                 this.ChatArea?.Dispose();
 
                 this._model.CurrentCourseChanged -= this.OnCurrentCourseChanged;
+                this.TrainingManager.CourseDetailUpdated -= this.OnCourseDetailUpdated;
                 // Not awaited, so DoDispose returns before the course is actually cleared.
                 Task.Run(() =>
                 {
