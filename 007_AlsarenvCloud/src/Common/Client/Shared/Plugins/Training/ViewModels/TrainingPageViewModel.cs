@@ -333,29 +333,35 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             if (!this.IsBusy)
             {
                 this.IsBusy = true;
-
-
-                if (this.TabItems.FirstOrDefault(x => x.GetType().Equals(typeof(PastVideoTabItemViewModel))) is PastVideoTabItemViewModel pastVideoTabItemViewModel)
+                try
                 {
-                    foreach (var category in pastVideoTabItemViewModel.Categories)
+                    if (this.TabItems.FirstOrDefault(x => x.GetType().Equals(typeof(PastVideoTabItemViewModel))) is PastVideoTabItemViewModel pastVideoTabItemViewModel)
                     {
-                        category.IsSelected = category.Id == categoryId;
+                        foreach (var category in pastVideoTabItemViewModel.Categories)
+                        {
+                            category.IsSelected = category.Id == categoryId;
+                        }
                     }
+
+                    await Task.Run(() =>
+                    {
+                        var isSuccess = this._trainingManager.HistoryVideo.RefreshVideos(false,
+                            this.SearchViewModel.SearchBarText,
+                            categoryId);
+                        if (!isSuccess)
+                        {
+                            this._uiManager.ShowHintMessage("NetworkDisconnection");
+                        }
+                    });
                 }
-
-                await Task.Run(() =>
+                catch (Exception e)
                 {
-                    var isSuccess = this._trainingManager.HistoryVideo.RefreshVideos(false,
-                        this.SearchViewModel.SearchBarText,
-                        categoryId);
-                    if (!isSuccess)
-                    {
-                        this._uiManager.ShowHintMessage("NetworkDisconnection");
-                    }
-                });
-
-
-                this.IsBusy = false;
+                    Logger.WriteLineError($"OnVideoCategoryChanged ex:{e}");
+                }
+                finally
+                {
+                    this.IsBusy = false;
+                }
             }
         }
 
