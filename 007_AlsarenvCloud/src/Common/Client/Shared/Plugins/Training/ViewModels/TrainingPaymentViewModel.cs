@@ -216,16 +216,26 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         }
 
         /// <summary>
-        /// async void, so an exception from fetching the URL is not returned to the caller, and
-        /// IsBusy stays true because the reset at the end is skipped.
+        /// async void, so an exception from fetching the URL is caught here rather than returned
+        /// to the caller, and IsBusy is reset in every case.
         /// </summary>
         protected async void ShowServiceAgreement(object obj)
         {
             IsBusy = true;
-            var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
-            var url = await trainingManager.GetCourseAgreementUrl();
-            _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
-            IsBusy = false;
+            try
+            {
+                var trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
+                var url = await trainingManager.GetCourseAgreementUrl();
+                _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
+            }
+            catch (Exception)
+            {
+                // The agreement page is simply not shown when its link cannot be fetched.
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         private void OnOrderFormPaySuccessed(object sender, OrderFormPaySuccessedArgs e)
