@@ -242,14 +242,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
                     {
                         IsBusy = true;
                         await TrainingManager.DeleteCourseAsync(Course.Id);
-                        // IsBusy is not cleared when the delete throws; the catch block only
-                        // reports and logs the error.
+                        // IsBusy is cleared here on success; the catch block clears it when the
+                        // delete throws.
                         IsBusy = false;
                     }
                 }
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 UiManager.ShowHintMessage("DeleteCourseFailed");
                 Logger.WriteLineError(string.Format("Delete course error {0}", ex));
             }
