@@ -37,13 +37,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 
         public string SourceName
         {
-            get => _filter.PatientIdentityCardId;
+            get => _filter.SourceName;
             set
             {
-                if (_filter.PatientIdentityCardId != value)
+                if (_filter.SourceName != value)
                 {
-                    _filter.PatientIdentityCardId = value;
-                    OnPropertyChanged(() => PatientIdentityCardId);
+                    _filter.SourceName = value;
+                    OnPropertyChanged(() => SourceName);
                 }
             }
         }
