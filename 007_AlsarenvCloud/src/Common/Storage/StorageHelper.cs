@@ -41,8 +41,9 @@ namespace Alsaren.vCloud.Common.Storage
 
         /// <summary>
         /// Upload records kept across calls and keyed by MD5, so a later UploadFileAsync of the
-        /// same content resumes from the server's last FilePosition. Shared by all callers, and
-        /// entries are never removed here.
+        /// same content resumes from the server's last FilePosition. Shared by all callers. An
+        /// entry is held out of the list while an upload uses it, and is dropped once a file
+        /// token has been returned.
         /// </summary>
         private static readonly List<IUploadStorageFileInfo> UploadStorageFileInfoList = new List<IUploadStorageFileInfo>();
 
@@ -783,7 +784,15 @@ namespace Alsaren.vCloud.Common.Storage
             var md5 = MD5.GetHashString(stream);
             // Matching by content hash lets a retry of identical bytes reuse the Id, CacheFileName
             // and FilePosition from a failed attempt.
-            var currentUploadFileInfo = UploadStorageFileInfoList.FirstOrDefault(v => v.MD5 == md5);
+            IUploadStorageFileInfo currentUploadFileInfo;
+            lock (UploadStorageFileInfoList)
+            {
+                currentUploadFileInfo = UploadStorageFileInfoList.FirstOrDefault(v => v.MD5 == md5);
+                if (currentUploadFileInfo != null)
+                {
+                    UploadStorageFileInfoList.Remove(currentUploadFileInfo);
+                }
+            }
             if (currentUploadFileInfo == null)
             {
                 currentUploadFileInfo = new UploadStorageFileInfo
@@ -794,44 +803,58 @@ namespace Alsaren.vCloud.Common.Storage
                     Id = string.Empty,
                     MD5 = md5
                 };
-                UploadStorageFileInfoList.Add(currentUploadFileInfo);
             }
-            // Refreshed for reused records, so FileSize always matches the current stream.
-            currentUploadFileInfo.FileSize = fileSize;
-            while (fileSize > currentUploadFileInfo.FilePosition + 1)
+            var uploaded = false;
+            try
             {
-                if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
+                // Refreshed for reused records, so FileSize always matches the current stream.
+                currentUploadFileInfo.FileSize = fileSize;
+                while (fileSize > currentUploadFileInfo.FilePosition + 1)
                 {
-                    return null;
-                }
-                var token = storageLeaf.ApplyToken();
-
-                var uploadFileRequest = CreateUploadRequest(stream, accountId, currentUploadFileInfo, fileSize);
-                var result = await storageLeaf.SendAsync(token, uploadFileRequest, 10000);
-                var storeFileResult = UploadStoreFileResult.Convert(result);
-                if (storeFileResult != null)
-                {
-                    var storeFileInfoMessage = storeFileResult.ClientUploadStorageFileInfoMessage;
-                    currentUploadFileInfo.Id = storeFileInfoMessage.Id;
-                    currentUploadFileInfo.FileToken = storeFileInfoMessage.FileToken;
-                    currentUploadFileInfo.CacheFileName = storeFileInfoMessage.CacheFileName;
-                    currentUploadFileInfo.FilePosition = storeFileInfoMessage.FilePosition;
-
-                    if (!string.IsNullOrEmpty(currentUploadFileInfo.FileToken))
+                    if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     {
-                        progress?.Invoke(1);
-                        return currentUploadFileInfo.FileToken;
+                        return null;
                     }
-                    progress?.Invoke((double)currentUploadFileInfo.FilePosition / fileSize);
-                    continue;
-                }
-                else
-                {
-                    throw new InvalidOperationException("Store file error");
-                }
+                    var token = storageLeaf.ApplyToken();
 
+                    var uploadFileRequest = CreateUploadRequest(stream, accountId, currentUploadFileInfo, fileSize);
+                    var result = await storageLeaf.SendAsync(token, uploadFileRequest, 10000);
+                    var storeFileResult = UploadStoreFileResult.Convert(result);
+                    if (storeFileResult != null)
+                    {
+                        var storeFileInfoMessage = storeFileResult.ClientUploadStorageFileInfoMessage;
+                        currentUploadFileInfo.Id = storeFileInfoMessage.Id;
+                        currentUploadFileInfo.FileToken = storeFileInfoMessage.FileToken;
+                        currentUploadFileInfo.CacheFileName = storeFileInfoMessage.CacheFileName;
+                        currentUploadFileInfo.FilePosition = storeFileInfoMessage.FilePosition;
+
+                        if (!string.IsNullOrEmpty(currentUploadFileInfo.FileToken))
+                        {
+                            uploaded = true;
+                            progress?.Invoke(1);
+                            return currentUploadFileInfo.FileToken;
+                        }
+                        progress?.Invoke((double)currentUploadFileInfo.FilePosition / fileSize);
+                        continue;
+                    }
+                    else
+                    {
+                        throw new InvalidOperationException("Store file error");
+                    }
+
+                }
+                return currentUploadFileInfo.FileToken;
             }
-            return currentUploadFileInfo.FileToken;
+            finally
+            {
+                if (!uploaded)
+                {
+                    lock (UploadStorageFileInfoList)
+                    {
+                        UploadStorageFileInfoList.Add(currentUploadFileInfo);
+                    }
+                }
+            }
         }
 
         /// <summary> 生成单笔上传请求</summary>
