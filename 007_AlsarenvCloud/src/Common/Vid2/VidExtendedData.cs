@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -58,9 +59,8 @@ namespace Alsaren.vCloud.Common.Vid2
                     var keyString = $"{vidTag.Group},{vidTag.Element},{valueElement.Type}";
                     writer.WriteString(keyString);
 
-                    // The value is formatted with the current culture; a reader under another
-                    // culture may fail to parse doubles.
-                    var valueString = $"{valueElement.GetValue()}";
+                    // The value is formatted with the invariant culture so any reader can parse it.
+                    var valueString = Convert.ToString(valueElement.GetValue(), CultureInfo.InvariantCulture);
                     writer.WriteString(valueString);
                 }
                 return stream.ToArray();
@@ -115,10 +115,10 @@ namespace Alsaren.vCloud.Common.Vid2
                                         vidValue = new VidStringValueElement(valueString);
                                         break;
                                     case ValueType.Double:
-                                        vidValue = new VidDoubleValueElement(double.Parse(valueString));
+                                        vidValue = new VidDoubleValueElement(double.Parse(valueString, CultureInfo.InvariantCulture));
                                         break;
                                     case ValueType.Float:
-                                        vidValue = new VidFloatValueElement(float.Parse(valueString));
+                                        vidValue = new VidFloatValueElement(float.Parse(valueString, CultureInfo.InvariantCulture));
                                         break;
                                     case ValueType.Integer:
                                         vidValue = new VidIntegerValueElement(int.Parse(valueString));
@@ -146,9 +146,10 @@ namespace Alsaren.vCloud.Common.Vid2
                                         // and is still added.
                                         break;
                                 }
-                                // A read Vid,Version entry is a new tag instance, so it sits
-                                // beside the constructor's version entry instead of replacing it.
-                                obj?.Add(vidTag, vidValue);
+                                // A read Vid,Version entry is skipped, since the constructor
+                                // already added the version entry.
+                                if (vidTag.Group != VersionTag.Group || vidTag.Element != VersionTag.Element)
+                                    obj?.Add(vidTag, vidValue);
                             }
 
                             return obj;
