@@ -48,6 +48,14 @@ namespace Alsaren.vCloud.Common.Vid2.Visuals
 
         public static bool operator ==(AlsarenRect rect1, AlsarenRect rect2)
         {
+            if (ReferenceEquals(rect1, rect2))
+            {
+                return true;
+            }
+            if (ReferenceEquals(rect1, null) || ReferenceEquals(rect2, null))
+            {
+                return false;
+            }
             // Compares all four edges with exact double equality.
             return rect1.Left == rect2.Left &&
                    rect1.Right == rect2.Right &&
