@@ -29,14 +29,15 @@ namespace Alsaren.vCloud.Mobile
                 }
                 else
                 {
-                    // When positiveText is set, it is still ignored; negativeText or "OK" labels
-                    // the accept button, and "Cancel" is added.
-                    string buttonText = string.IsNullOrEmpty(negativeText) ? "OK" : negativeText;
+                    // When positiveText is set, it labels the accept button; negativeText, or
+                    // "Cancel" if it is empty, labels the cancel button.
+                    string buttonText = positiveText;
+                    string cancelText = string.IsNullOrEmpty(negativeText) ? "Cancel" : negativeText;
                     bool answer = await Application.Current.MainPage.DisplayAlert(
                         TranslateHelper.Translate(title),
                         TranslateHelper.Translate(message),
                         TranslateHelper.Translate(buttonText),
-                        TranslateHelper.Translate("Cancel"));
+                        TranslateHelper.Translate(cancelText));
                     // Pressing the Cancel button maps to Cancel.
                     return answer ? MessageBoxResult.OK : MessageBoxResult.Cancel;
                 }
