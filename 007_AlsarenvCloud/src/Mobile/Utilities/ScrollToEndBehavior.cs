@@ -71,9 +71,9 @@ namespace Alsaren.vCloud.Mobile.Utilities
         {
             if (e.PropertyName == nameof(SfListView.ItemsSource))
             {
-                // A new source resets the high-water mark to its count, so items already present
+                // A new source resets the high-water mark to its last index, so items already present
                 // do not cause a scroll.
-                _lastIndex = ((IList)_listView.ItemsSource).Count;
+                _lastIndex = _listView.ItemsSource is IList list ? list.Count - 1 : -1;
                 
                 if (_listView.ItemsSource is INotifyCollectionChanged elements)
                 {
