@@ -60,6 +60,22 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat.Messages.My
             _audioPlayer.AudioStopPlay += OnAudioStopPlay;
         }
 
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            _audioPlayer.AudioPlayCompletion -= OnAudioPlayCompletion;
+            _audioPlayer.AudioPlayError -= OnAudioPlayError;
+            _audioPlayer.AudioStartPlay -= OnAudioStartPlay;
+            _audioPlayer.AudioStopPlay -= OnAudioStopPlay;
+            if (Parent != null)
+            {
+                _audioPlayer.AudioPlayCompletion += OnAudioPlayCompletion;
+                _audioPlayer.AudioPlayError += OnAudioPlayError;
+                _audioPlayer.AudioStartPlay += OnAudioStartPlay;
+                _audioPlayer.AudioStopPlay += OnAudioStopPlay;
+            }
+        }
+
         private void OnAudioStopPlay(object sender, string e)
         {
             if (_currentPath == e)
