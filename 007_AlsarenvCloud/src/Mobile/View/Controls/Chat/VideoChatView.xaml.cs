@@ -43,7 +43,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
             TalkTimeLabel.IsVisible = true;
             ButtonContainer.IsVisible = true;
             // In a voice-only call (IsSpeech) the controls stay visible and no timer starts.
-            if (_countDownActive || _viewModel.IsSpeech) return;
+            if (_countDownActive || _viewModel?.IsSpeech == true) return;
             // The timer ticks once a second: five ticks count 5 down to 0, and the sixth hides the
             // controls, about 6 seconds after the last reset.
             Device.StartTimer(TimeSpan.FromSeconds(1), () =>
@@ -58,7 +58,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
                 {
                     // IsSpeech may have turned on during the countdown, so it is checked again
                     // before hiding.
-                    if (ButtonContainer.IsVisible && !_viewModel.IsSpeech)
+                    if (ButtonContainer.IsVisible && _viewModel?.IsSpeech != true)
                     {
                         ButtonContainer.IsVisible = false;
                         TalkTimeLabel.IsVisible = false;
