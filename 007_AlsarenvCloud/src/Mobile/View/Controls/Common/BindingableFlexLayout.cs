@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Specialized;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace Alsaren.vCloud.Mobile.View.Controls.Common
@@ -15,10 +16,9 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create("SelectedItem", typeof(object), typeof(BindingableFlexLayout), null, BindingMode.TwoWay, null, OnSelectedChanged);
 
         /// <summary>
-        /// Static field, so collection changes always go to the layout whose ItemsSource was set
-        /// most recently, shared by every instance.
+        /// Per-instance field, so collection changes go to the layout that owns the collection.
         /// </summary>
-        private static BindingableFlexLayout _flexLayout;
+        private BindingableFlexLayout _flexLayout;
 
         public IList ItemsSource
         {
@@ -34,12 +34,27 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
         public DataTemplate ItemTemplate { get; set; }
 
-        private static void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // A Reset clears the children, and NewItems are appended at the end. Removals and
-            // moves do not update the children.
+            // replacements drop the matching children; moves do not update the children.
             if (_flexLayout != null && e.Action == NotifyCollectionChangedAction.Reset)
                 _flexLayout.Children.Clear();
+
+            int insertIndex = -1;
+            if (_flexLayout != null && e.OldItems != null && (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Replace))
+            {
+                foreach (var oldItem in e.OldItems)
+                {
+                    var oldChild = _flexLayout.Children.FirstOrDefault(c => c.BindingContext == oldItem);
+                    if (oldChild != null)
+                    {
+                        if (insertIndex < 0)
+                            insertIndex = _flexLayout.Children.IndexOf(oldChild);
+                        _flexLayout.Children.Remove(oldChild);
+                    }
+                }
+            }
 
             if (_flexLayout != null && e.NewItems != null && e.NewItems.Count > 0)
             {
@@ -50,7 +65,10 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                     if (templateItem is Xamarin.Forms.View child)
                     {
                         (child as BindableObject).BindingContext = newItem;
-                        _flexLayout.Children.Add(child);
+                        if (e.Action == NotifyCollectionChangedAction.Replace && insertIndex >= 0)
+                            _flexLayout.Children.Insert(insertIndex++, child);
+                        else
+                            _flexLayout.Children.Add(child);
                     }
                 }
             }
@@ -63,19 +81,17 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             if (view != null)
             {
 
-                _flexLayout = view;
-                // This reads the new value, since the property is already set, so the old
-                // collection keeps its handler. The detach only stops the new collection from
-                // being subscribed twice.
-                if (view.ItemsSource is INotifyCollectionChanged observableCollection)
-                    observableCollection.CollectionChanged -= OnCollectionChanged;
+                view._flexLayout = view;
+                // Detaches this layout's handler from the previous collection.
+                if (oldvalue is INotifyCollectionChanged observableCollection)
+                    observableCollection.CollectionChanged -= view.OnCollectionChanged;
 
                 // Rebuilds every child before subscribing, so the items present now are not added
                 // twice.
                 view.ItemsSourceChanged();
 
                 if (view.ItemsSource is INotifyCollectionChanged collectionChanged)
-                    collectionChanged.CollectionChanged += OnCollectionChanged;
+                    collectionChanged.CollectionChanged += view.OnCollectionChanged;
             }
         }
 
