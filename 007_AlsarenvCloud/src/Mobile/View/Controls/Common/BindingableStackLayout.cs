@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 if (arg1 is Xamarin.Forms.View view)
                 {
                     // Tapping the current selection again does nothing.
-                    if (_previousSelected == view)
+                    if (_previousSelected == view && view.BindingContext == SelectedItem)
                         return;
                     foreach (var child in Children)
                     {
@@ -133,10 +133,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         {
             base.LayoutChildren(x, y, width, height);
 
+            if (ItemsSource == null || ItemsSource.Count == 0)
+                return;
+
             if (Orientation == StackOrientation.Horizontal)
             {
-                // A null ItemsSource throws here. An empty one divides by zero and yields infinite
-                // sizes.
+                // ItemsSource is non-null and non-empty here.
                 var childCount = ItemsSource.Count;
 
                 _childWidth = width / childCount;
