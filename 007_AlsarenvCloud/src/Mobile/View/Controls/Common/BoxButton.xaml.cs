@@ -109,13 +109,18 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         #region Methods
 
         /// <summary>
-        /// Execute is called without consulting CanExecute or ButtonEnable. Click is raised only
-        /// when no Command is set.
+        /// Taps are ignored while ButtonEnable is false, and Execute runs only when CanExecute
+        /// allows it. Click is raised only when no Command is set.
         /// </summary>
         private void OnTapped(object sender, EventArgs e)
         {
+            if (!ButtonEnable)
+                return;
             if (Command != null)
-                Command.Execute(CommandParameter);
+            {
+                if (Command.CanExecute(CommandParameter))
+                    Command.Execute(CommandParameter);
+            }
             else
                 OnClick(); //若Command == null，调用原始的点击事件处理方法
         }
@@ -204,7 +209,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
         {
             var control = bindable as BoxButton;
 
-            // This handler only changes colours. Taps are still handled while ButtonEnable is
+            // This handler only changes colours. OnTapped ignores taps while ButtonEnable is
             // false.
             if (control != null)
             {
