@@ -40,7 +40,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 			// twice in a burst.
 			if (_clickHelper.IsDoubleClick()) return;
 
-			DeleteCommand?.Execute(null);
+			DeleteCommand?.Execute(((MenuItem)sender).CommandParameter);
         }
     }
 }
