@@ -93,6 +93,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             // Showing or hiding the strip always resets to the expanded state, with Retract
             // showing and Expand hidden.
             hideEnableGrid.ExpandItem.IsVisible = false;
+            hideEnableGrid.MainLiveView.IsVisible = true;
+            hideEnableGrid.ColumnDefinitions[0].Width = GridLength.Star;
         }
 
         private static void OnIsOnTopPropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
@@ -106,9 +108,15 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             {
                 return;
             }
-            // This runs on any parsed bool, including false, so the panel only ever moves to the
-            // top from here; SetViewBottom must be called directly.
-            hideEnableGrid.SetViewTop();
+            // A parsed true moves the panel to the top; false moves it to the bottom.
+            if (stateChanged)
+            {
+                hideEnableGrid.SetViewTop();
+            }
+            else
+            {
+                hideEnableGrid.SetViewBottom();
+            }
         }
 
         public void SetViewTop()
@@ -117,8 +125,9 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             {
                 MainLiveView.IsOnTop = true;
                 MainLiveView.IsRotateButtonVisible = false;
-                // Each call adds another subscription, so repeated calls raise LiveViewTapped once
-                // per call.
+                // Removing first keeps a single subscription, so repeated calls raise LiveViewTapped
+                // once per tap.
+                MainLiveView.ViewTapped -= OnViewTapped;
                 MainLiveView.ViewTapped += OnViewTapped;
             }
         }
