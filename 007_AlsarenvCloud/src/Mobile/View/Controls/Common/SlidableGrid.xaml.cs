@@ -169,16 +169,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
                     if (tempMembers.Any())
                     {
-                        // Button tiles always sit after the member tiles. Here the last two
-                        // children are removed and the cursor is stepped back for each, so new
+                        // Button tiles always sit after the member tiles. Here one trailing
+                        // child per button is removed and the cursor is stepped back for each, so new
                         // members fill those cells. AddButtonMember then re-adds every button
                         // after them.
-                        if (_buttonMembers.Any())
+                        foreach (var unused in _buttonMembers)
                         {
-                            // remove button row
-                            Container.Children.RemoveAt(Container.Children.Count - 1);
-                            ChangeIndex();
-
                             // remove button row
                             Container.Children.RemoveAt(Container.Children.Count - 1);
                             ChangeIndex();
@@ -248,7 +244,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
         /// <summary>
         /// Moves the placement cursor back one cell so a removed trailing tile's cell is reused.
-        /// When it steps back past column 0, it goes to the previous row at column 4.
+        /// When it steps back past column 0, it goes to the previous row at its last column.
         /// </summary>
         private void ChangeIndex()
         {
@@ -256,7 +252,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             if (_currentColumn < 0)
             {
                 _currentRow--;
-                _currentColumn = 4;
+                _currentColumn = ColumnNumber - 1;
             }
         }
 
