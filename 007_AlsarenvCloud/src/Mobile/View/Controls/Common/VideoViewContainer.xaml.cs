@@ -91,8 +91,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 					return;
 				bool isVisible = (bool)newvalue;
 				container.TapGrid.IsVisible = isVisible;
-				container.RetractItem.IsVisible = isVisible;
-				container.ExpandItem.IsVisible = false;
+				container.RetractItem.IsVisible = isVisible && !container.IsRetract;
+				container.ExpandItem.IsVisible = isVisible && container.IsRetract;
 			}
 		}
 
@@ -142,6 +142,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 					// Both buttons stay hidden while collapsing is not allowed.
 					container.RetractItem.IsVisible = false;
 					container.ExpandItem.IsVisible = false;
+					container.IsRetract = false;
+					container.ColumnDefinitions[0].Width = GridLength.Star;
 				}
 			}
 		}
