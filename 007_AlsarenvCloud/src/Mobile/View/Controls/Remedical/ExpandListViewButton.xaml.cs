@@ -126,8 +126,13 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
             ExpandListViewButton control = bindable as ExpandListViewButton;
             if (control != null)
             {
-                // newvalue must not be null, because foreach over null throws
-                // NullReferenceException. Cells are appended to any children already present.
+                // Cells from any previous source are cleared first. A null source leaves the
+                // list empty.
+                control.ExpandListView.Children.Clear();
+                if (newvalue == null)
+                {
+                    return;
+                }
                 foreach (var item in (IEnumerable)newvalue)
                 {
                     //在控件内绑定ExpandListView
