@@ -68,6 +68,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
             {
                 this.BackgroundColor = Color.FromHex("#A9A9A9");
                 ButtonsGrid.HeightRequest = 48;
+                ButtonsGrid.WidthRequest = -1;
                 // Each of the five columns is 0.20*. A 360-wide bar minus the 25-unit side margins
                 // leaves 310, so each button gets 62.
                 this.ReportButton.SetValue(Grid.ColumnProperty, 0);
@@ -108,6 +109,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
                 // In landscape the 48 applies to the width of the column instead of the height of
                 // the bar.
                 ButtonsGrid.WidthRequest = 48;
+                ButtonsGrid.HeightRequest = -1;
                 this.ReportButton.SetValue(Grid.RowProperty, 0);
                 this.ReportButton.SetValue(Grid.RowSpanProperty, 1);
                 this.ReportButton.SetValue(Grid.ColumnProperty, 0);
