@@ -41,6 +41,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
             {
                 BackgroundColor = Color.Transparent;
                 ButtonsGrid.WidthRequest = 48;
+                ButtonsGrid.HeightRequest = -1;
                 // All four attached properties are set every time because values from the previous
                 // layout stay in place until overwritten.
                 LineButton.SetValue(Grid.ColumnProperty, 0);
@@ -85,6 +86,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
 
                 // This matches the HeightRequest in the XAML, giving one 48-high row.
                 ButtonsGrid.HeightRequest = 48;
+                ButtonsGrid.WidthRequest = -1;
                 //LineButton
                 LineButton.SetValue(Grid.ColumnProperty, 0);
                 // Resetting the span from 6 to 1 keeps the buttons from overlapping across
