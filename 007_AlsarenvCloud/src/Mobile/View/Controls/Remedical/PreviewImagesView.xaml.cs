@@ -20,6 +20,10 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical {
         protected override void OnBindingContextChanged() {
             base.OnBindingContextChanged();
 
+            for (int i = ImagesGrid.Children.Count - 1; i >= 0; i--)
+                if (ImagesGrid.Children[i] is PreviewImageCell)
+                    ImagesGrid.Children.RemoveAt(i);
+
             if (!(this.BindingContext is ImageTwoColumnsViewModel<ExamDataViewModel> cellViewModel))
                 return;
 
