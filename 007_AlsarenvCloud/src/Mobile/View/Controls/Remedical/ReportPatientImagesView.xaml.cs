@@ -18,6 +18,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
         {
             base.OnBindingContextChanged();
 
+            this.ImagesGrid.Children.Clear();
+
             var viewModel = BindingContext as ImageTwoColumnsViewModel<ImageInfo>;
             if (viewModel != null)
             {
