@@ -46,6 +46,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
         {
             // Set once per appearance and reset only in OnAppearing, so repeated taps open just
             // one details or profile page until this page shows again.
+            if (_viewModel == null) return;
             if (_hasClicked) return;
             _hasClicked = true;
             var uiManager = AppManager.Instance.GetManager<IUIManager>();
