@@ -113,6 +113,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
                         // Count is read on the calling thread, while the insert itself runs
                         // through the dispatcher.
                         var count = FlexLayout.Children.Count;
+                        var inserted = false;
                         if (count >= 2)
                         {
                             // The tile at count - 2 is checked for an empty StyleId, which marks
@@ -123,13 +124,13 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
                             {
                                 _platformManager.MainDispatcher.Invoke(() =>
                                     FlexLayout.Children.Insert(count - 2, memberView));
-                                // Leaves the foreach after the insert, so any further items in the
-                                // same change are not handled in this call.
-                                break;
+                                // The tile is already placed, so it is not appended again below.
+                                inserted = true;
                             }
                         }
 
-                        _platformManager.MainDispatcher.Invoke(() => FlexLayout.Children.Add(memberView));
+                        if (!inserted)
+                            _platformManager.MainDispatcher.Invoke(() => FlexLayout.Children.Add(memberView));
                         _sequenceExecutor.Add(AddMemberImage, new MemberImage(memberView, viewModel.Icon));
                     }
 
