@@ -14,6 +14,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Common
     public partial class ScanQrCodePage : PrimaryContentPage
     {
         private double _cameraAspectRatio = 9f / 16;
+        private bool _scanResultHandled;
         public ScanQrCodePage()
         {
             InitializeComponent();
@@ -65,6 +66,11 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Common
                 // dispatcher.
                 platformManager.MainDispatcher.Invoke(() =>
                 {
+                    if (_scanResultHandled)
+                    {
+                        return;
+                    }
+                    _scanResultHandled = true;
                     // Close the page before passing the text so the caller sees the result after
                     // returning.
                     SendBackButtonPressed();
