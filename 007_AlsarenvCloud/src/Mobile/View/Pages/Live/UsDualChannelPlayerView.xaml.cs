@@ -15,7 +15,7 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Mobile.Utilities;
 using Alsaren.vCloud.Mobile.Utilities.Converts;
 using Alsaren.IUS.Common.Log;
-using System.Threading;
+using System.Threading.Tasks;
 
 namespace Alsaren.vCloud.Mobile.View.Pages.Live
 {
@@ -65,15 +65,15 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Live
             SwitchVideo();
         }
 
-        private void SwitchVideo()
+        private async void SwitchVideo()
         {
             try
             {
                 _isSwitching = true;
 
-                // Pauses the calling thread for half a second while _isSwitching is set, so frame
-                // handlers drop frames that arrive during the swap.
-                Thread.Sleep(500);
+                // Waits half a second, without blocking the calling thread, while _isSwitching is
+                // set, so frame handlers drop frames that arrive during the swap.
+                await Task.Delay(500);
                 _isRevert = !_isRevert;
                 if (_isRevert)
                 {
