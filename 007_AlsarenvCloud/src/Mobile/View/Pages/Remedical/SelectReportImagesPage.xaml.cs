@@ -6,6 +6,8 @@ using System.Linq;
 using Syncfusion.ListView.XForms;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.Report.Interfaces;
@@ -73,11 +75,29 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
 
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // This handler only logs. A replaced Groups collection is not listed again.
+            // Groups is raised after each batch of remote exams, off the UI thread. When the first
+            // group is not the one listed (there was none at setup, or Groups was cleared and
+            // filled again), its exam data replaces the listed remote rows and is watched.
             if (e.PropertyName == "Groups")
             {
                 RemoteImageTabItemViewModel tab = sender as RemoteImageTabItemViewModel;
                 Logger.WriteLineError(string.Format("Enter Group Property  {0}",tab.Groups.Count));
+                AppManager.Instance.GetManager<IPlatformManager>().MainDispatcher.Invoke(() =>
+                {
+                    if (tab.Groups.Count < 1 || tab.Groups[0].ExamDatas == _serverExamDatas)
+                        return;
+                    if (_serverExamDatas != null)
+                    {
+                        _serverExamDatas.CollectionChanged -= OnExamDatasCollectionChanged;
+                        _serverExamDatas.ForEach(examData =>
+                        {
+                            examData.PropertyChanged -= OnRemoteExamPropertyChanged;
+                            _selectedImages.Remove(examData.Id);
+                        });
+                    }
+                    _allImagesViewModel.Where(item => item is ImageTwoColumnsViewModel<ExamDataViewModel>).ToList().ForEach(item => _allImagesViewModel.Remove(item));
+                    InitializeRemoteImages(tab.Groups);
+                });
             }
 
         }
@@ -372,6 +392,10 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
             _localImagesViewModel?.Images?.ToList().ForEach(examImage => examImage.PropertyChanged -= OnExamImagePropertyChanged);
             _serverExamDatas?.ForEach(examData => examData.PropertyChanged -= OnRemoteExamPropertyChanged);
             Application.Current.ModalPushed -= OnModalPushed;
+            if (_remoteImageTabItemViewModel != null)
+            {
+                _remoteImageTabItemViewModel.PropertyChanged -= OnPropertyChanged;
+            }
             if (_localImagesViewModel?.Images != null)
             {
                 _localImagesViewModel.Images.CollectionChanged -= OnImagesCollectionChanged;
