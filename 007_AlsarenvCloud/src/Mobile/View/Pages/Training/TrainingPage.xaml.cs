@@ -108,7 +108,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Training
 
         private void OnSizeChanged(object sender, EventArgs e)
         {
-            if (_height == 0)
+            if (_height != 0)
             {
                 return;
             }
