@@ -232,7 +232,7 @@ namespace Alsaren.vCloud.Report.Shared.Interfaces
         public static readonly RTColor Wheat = new RTColor(0xFF, 0xF5, 0xDE, 0xB3);
         public static readonly RTColor White = new RTColor(0xFF, 0xFF, 0xFF, 0xFF);
         public static readonly RTColor WhiteSmoke = new RTColor(0xFF, 0xF5, 0xF5, 0xF5);
-        public static readonly RTColor Yellow = new RTColor(0xFF, 0xFF, 0xFF, 0xD0);
+        public static readonly RTColor Yellow = new RTColor(0xFF, 0xFF, 0xFF, 0x00);
         public static readonly RTColor YellowGreen = new RTColor(0xFF, 0x9A, 0xCD, 0x32);
     }
 }
