@@ -17,7 +17,7 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
         /// <summary>
         /// Duplicate keys in the stored array make ToDictionary throw.
         /// </summary>
-        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => serializer.Deserialize<KeyValuePair<TKey, TValue>[]>(reader).ToDictionary(x => x.Key, x => x.Value);
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => serializer.Deserialize<KeyValuePair<TKey, TValue>[]>(reader)?.ToDictionary(x => x.Key, x => x.Value);
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
