@@ -22,6 +22,8 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
             JsonSerializer serializer)
         {
             var jsonElement = JToken.ReadFrom(reader);
+            if (jsonElement.Type == JTokenType.Null)
+                return null;
             var json = jsonElement.ToString();
             // A missing ValueType throws; an unparseable one yields null. Enum.TryParse also
             // accepts numeric strings.
