@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
             // required: a missing key makes the indexer return null and the ToString call throws.
             doc.Id = json["Id"].ToString();
             bool isCustom;
-            if(bool.TryParse(json["IsCustom"].ToString(), out isCustom))
+            if(bool.TryParse(json["IsCustom"]?.ToString(), out isCustom))
             {
                 doc.IsCustom = isCustom;
             }
