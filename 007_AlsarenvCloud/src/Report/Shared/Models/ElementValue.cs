@@ -407,9 +407,9 @@ namespace Alsaren.vCloud.Report.Shared.Models
 
             set
             {
-                // The list built here gets no callback, so after Value is assigned (including on
-                // deserialization) ListValueChanged stops firing.
-                this._listElementValues = new NotificationList<T>(value, null);
+                // The list built here gets the same callback, so ListValueChanged keeps firing
+                // after Value is assigned (including on deserialization).
+                this._listElementValues = new NotificationList<T>(value, this.CollectionChangedCallback);
             }
         }
 
@@ -472,9 +472,9 @@ namespace Alsaren.vCloud.Report.Shared.Models
 
         public void RemoveValue(T value)
         {
-            // Only the first item with an equal inner value is removed; an item whose value is
-            // null throws here.
-            var item = this._listElementValues.FirstOrDefault(v => v.GetValue().Equals(value.GetValue()));
+            // Only the first item with an equal inner value is removed; null values compare
+            // without throwing.
+            var item = this._listElementValues.FirstOrDefault(v => Equals(v.GetValue(), value.GetValue()));
             if (item != null)
             {
                 this._listElementValues.Remove(item);
