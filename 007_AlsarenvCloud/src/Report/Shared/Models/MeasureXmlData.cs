@@ -373,7 +373,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
             {
                 defaultOutputId = item.Element("Calculator")?.GetAttributeValue("Outputs")?.SplitSemicolon()[0]
                                   ?? type.Element("Calculator")?.GetAttributeValue("Outputs")
-                                         .SplitSemicolon()[0];
+                                         ?.SplitSemicolon()[0];
             }
             else template.HasPrimaryOutput = true;
 
