@@ -55,8 +55,9 @@ namespace Alsaren.vCloud.Report.Shared.Models
 
             el.IsReadOnly = IsReadOnly;
 
-            // Clone copies the list but not DisplayStyle, so the clone keeps the default style.
+            // Clone copies the list and DisplayStyle.
             el.Items = Items.ToList();
+            el.DisplayStyle = DisplayStyle;
 
             return el;
         }
@@ -66,9 +67,9 @@ namespace Alsaren.vCloud.Report.Shared.Models
             if (element is MultiSelectedVertical multiSelected)
             {
                 IsReadOnly = multiSelected.IsReadOnly;
-                // The Items list is shared with the source, and DisplayStyle is not taken over
-                // from it.
+                // The Items list is shared with the source.
                 Items = multiSelected.Items;
+                DisplayStyle = multiSelected.DisplayStyle;
                 base.UpdateElementProperty(multiSelected);
             }
         }
