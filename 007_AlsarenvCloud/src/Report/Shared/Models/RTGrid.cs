@@ -1463,6 +1463,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
                 if (topCell != null)
                 {
                     topCell.Borders.Bottom.BorderStyle = RTBorderStyle.None;
+                    currentCell.Borders.Top.BorderStyle = RTBorderStyle.Solid;
                 }
 
                 if (leftCell != null)
@@ -1600,9 +1601,9 @@ namespace Alsaren.vCloud.Report.Shared.Models
                     }
                 }
 
-                // Cells takes the source grid's dictionary itself, and those cells are reparented
-                // to this grid. The clones built above are used only for the change event.
-                Cells = grid.Cells;
+                // Cells takes the clones built above, which are reparented to this grid and
+                // reported in the change event.
+                Cells = newAddedCells;
                 foreach (var cell in Cells)
                 {
                     cell.Value.Parent = this;
