@@ -33,6 +33,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
                     _text = value;
                     // 更新文本长度
                     LineLength = string.IsNullOrEmpty(_text) ? 0 : _text.Length;
+                    OnTextChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
