@@ -12,7 +12,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.Utilities
         {
             // Numeric strings are taken as points, so "12" gives 12.0 and never goes through the
             // name table.
-            if (double.TryParse(fontSize, out double tmpValue))
+            if (double.TryParse(fontSize, NumberStyles.Float, CultureInfo.InvariantCulture, out double tmpValue))
             {
                 return tmpValue;
             }
