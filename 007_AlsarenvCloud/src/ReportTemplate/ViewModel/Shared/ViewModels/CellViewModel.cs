@@ -131,16 +131,16 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
 		/// </summary>
 		private void UpdateAllBorder()
 		{
-			TopBorder = new BorderViewModel(Element.Borders.Top);
+			TopBorder = Element.Borders.Top != null ? new BorderViewModel(Element.Borders.Top) : null;
 			OnPropertyChanged(() => TopBorder);
 
-			LeftBorder = new BorderViewModel(Element.Borders.Left);
+			LeftBorder = Element.Borders.Left != null ? new BorderViewModel(Element.Borders.Left) : null;
 			OnPropertyChanged(() => LeftBorder);
 
-			RightBorder = new BorderViewModel(Element.Borders.Right);
+			RightBorder = Element.Borders.Right != null ? new BorderViewModel(Element.Borders.Right) : null;
 			OnPropertyChanged(() => RightBorder);
 
-			BottomBorder = new BorderViewModel(Element.Borders.Bottom);
+			BottomBorder = Element.Borders.Bottom != null ? new BorderViewModel(Element.Borders.Bottom) : null;
 			OnPropertyChanged(() => BottomBorder);
 		}
 
@@ -329,7 +329,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
 		private void UpdateBoder(BorderViewModel border, RTColor borderBrush, RTBorderStyle borderStyle, float thickness)
 		{
 			// Only visible sides are restyled; a side with style None stays None.
-			if (border.BorderStyle != RTBorderStyle.None)
+			if (border != null && border.BorderStyle != RTBorderStyle.None)
 			{
 				border.BorderStyle = borderStyle;
 				border.BorderBrush = borderBrush;
