@@ -134,6 +134,9 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
             Element.ColumnDefinitionCollectionChanged -= OnColumnDefinitionCollectionChanged;
             Element.RowDefinitionCollectionChanged -= OnRowDefinitionCollectionChanged;
             Element.CellsChanged -= OnCellChanged;
+            Element.ColumnWidthChanged -= OnColumnWidthChanged;
+            Element.RowHeightChanged -= OnRowHeightChanged;
+            Element.CellsClear -= OnCellsClear;
         }
 
         /// <summary>
