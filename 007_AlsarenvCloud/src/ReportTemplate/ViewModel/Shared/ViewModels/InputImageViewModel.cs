@@ -114,6 +114,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
         /// </summary>
         private void OnRemoveImage(object obj)
         {
+            if (_elementValue == null) return;
             _elementValue.ExamDataId = string.Empty;
             _elementValue.ImageBuffer = null;
             _elementValue.Value = string.Empty;
