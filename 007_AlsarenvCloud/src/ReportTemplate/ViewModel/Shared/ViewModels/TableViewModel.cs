@@ -49,7 +49,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
             get { return _background; }
             set
             {
-                if (!_background.Equals(value))
+                if (!_background.Equals(value) || Cells.Values.Any(c => !c.Background.Equals(value)))
                 {
                     // Keeps the colour being replaced before the change, so a later restore can
                     // put the cells back to it.
