@@ -79,9 +79,9 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Shared.ViewModels
 			try
 			{
 				// The search starts one past the end of the current selection, so a selected blank
-				// is skipped. If the caret is at or past the end, the search starts from 0.
+				// is skipped. If the selection reaches the end, the search starts from 0.
 				var index = Value.IndexOf(SearchString,
-					SelectionStart < Value.Length ? SelectionStart + SelectionLength + 1 : 0,
+					SelectionStart + SelectionLength < Value.Length ? SelectionStart + SelectionLength + 1 : 0,
 					StringComparison.Ordinal);
 
 				if (index == -1)
