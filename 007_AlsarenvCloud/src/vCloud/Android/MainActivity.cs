@@ -82,6 +82,7 @@ namespace vCloud.Android
         private const int _permissionsRequestCodeCamera = 381;
         private const int _permissionsRequestCodeRecordAudio = 76;
         private const int _permissionsRequestCodeReadContacts = 126;
+        private const int _permissionsRequestCodeReadPhoto = 251;
         private bool _initFinished;
         private App _app;
         private ScreenStatus _currentScreenStatus = ScreenStatus.Portrait;
@@ -1209,12 +1210,10 @@ namespace vCloud.Android
             if (!PermissionUtil.HasPermission(this, Manifest.Permission.ManageExternalStorage))
             {
                 _isHavePermissions = null;
-                // The request code comes from GetPermissionsRequestCode (10000), the same code
-                // PermissionHelper uses. The result is therefore routed through
-                // _permissionHelper.RequestPermissionsResult, not through the per-permission
-                // branch, so _isHavePermissions is only set here if that helper sets it.
+                // The request uses its own code, so the result is handled by the per-permission
+                // branch of OnRequestPermissionsResult, which sets _isHavePermissions.
                 RequestPermissions(new[] { Manifest.Permission.ManageExternalStorage },
-                    GetPermissionsRequestCode());
+                    _permissionsRequestCodeReadPhoto);
                 return await Task.Run<bool>(() =>
                 {
                     _isHavePermissions = null;
@@ -1270,7 +1269,7 @@ namespace vCloud.Android
 
         /// <summary>
         /// The shared wait handle is released either by PermissionHelper, when it reports the
-        /// result as its own, or by the three per-permission request codes below. Exactly one
+        /// result as its own, or by the four per-permission request codes below. Exactly one
         /// waiting Task.Run in the RequestPermissions* methods wakes per Set, because it is an
         /// AutoResetEvent.
         /// </summary>
@@ -1281,11 +1280,11 @@ namespace vCloud.Android
                 _waitPermissionsHandle.Set();
             }
 
-            // Only these three codes record a granted or denied answer for the waiting request
+            // Only these four codes record a granted or denied answer for the waiting request
             // tasks. Any single Denied entry makes the whole request count as denied, and an empty
             // grantResults counts as granted.
             if (requestCode == _permissionsRequestCodeRecordAudio || requestCode == _permissionsRequestCodeCamera ||
-                requestCode == _permissionsRequestCodeReadContacts)
+                requestCode == _permissionsRequestCodeReadContacts || requestCode == _permissionsRequestCodeReadPhoto)
             {
                 bool hasPermission = true;
                 foreach (Permission pms in grantResults)
@@ -1305,7 +1304,7 @@ namespace vCloud.Android
         }
 
         /// <summary>
-        /// This must differ from 76, 126 and 381. Otherwise a result would be handled by both
+        /// This must differ from 76, 126, 251 and 381. Otherwise a result would be handled by both
         /// PermissionHelper and the per-permission branch.
         /// </summary>
         public int GetPermissionsRequestCode()
