@@ -37,6 +37,7 @@ namespace vCloud.Android.Renderers.Audio
             }
 
             _currentAudioView = currentAudioView;
+            _currentPath = audioFilePath;
             if (_player == null)
             {
                 _player = new MediaPlayer();
@@ -168,9 +169,8 @@ namespace vCloud.Android.Renderers.Audio
             if (_player != null)
             {
                 StopAudioViewAnimation();
-                // The view is disposed and cleared along with the player, so a later Start needs a
+                // The view reference is cleared along with the player, so a later Start needs a
                 // view passed again.
-                _currentAudioView?.Dispose();
 
                 _player.Error -= OnPlayerOccurredError;
                 _player.Completion -= OnPlayerCompletion;
