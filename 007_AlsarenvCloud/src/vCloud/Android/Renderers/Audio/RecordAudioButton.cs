@@ -64,6 +64,8 @@ namespace vCloud.Android.Renderers.Audio
 
         void OnAccept(object sender, ChatInitiatorInfo e)
         {
+            _stopEvent.Set();
+            _state = RecordAudioStatus.Reset;
             _audioMediaRecorder.Cancel();
             _audioDialog.Dismiss();
         }
@@ -124,6 +126,10 @@ namespace vCloud.Android.Renderers.Audio
                     }
                     // The state is reevaluated on every move, so sliding back into the button
                     // disarms cancelling.
+                    if (_state == RecordAudioStatus.Reset)
+                    {
+                        break;
+                    }
                     var status = IsReadyToCancel(upX, upY) ? RecordAudioStatus.Cancel : RecordAudioStatus.Record;
                     Text = TranslateHelper.Translate(status == RecordAudioStatus.Cancel ? "ReleaseToCancel" : "ReleaseToSend");
                     SetRecordAudioStatus(status);
@@ -138,7 +144,7 @@ namespace vCloud.Android.Renderers.Audio
                     Text = TranslateHelper.Translate("HoldToTalk");
                     SetBackgroundResource(Resource.Mipmap.BtnMainAudio);
                     // This also runs on Up when no recording was started. In that case _state is
-                    // not Record or Cancel, or TouchUp reacts to the last recording's state.
+                    // Reset, because TouchUp and CancelRecording reset it, so TouchUp does nothing.
                     TouchUp();
                     break;
             }
@@ -150,6 +156,8 @@ namespace vCloud.Android.Renderers.Audio
         {
             Text = TranslateHelper.Translate("HoldToTalk");
             SetBackgroundResource(Resource.Mipmap.BtnMainAudio);
+            _stopEvent.Set();
+            _state = RecordAudioStatus.Reset;
             _audioMediaRecorder.Cancel();
             _audioDialog.Dismiss();
         }
@@ -158,8 +166,10 @@ namespace vCloud.Android.Renderers.Audio
         {
             // Stops the timer loop first, so _durationInSeconds is final before the length checks.
             _stopEvent.Set();
+            var state = _state;
+            _state = RecordAudioStatus.Reset;
 
-            switch (_state)
+            switch (state)
             {
                 case RecordAudioStatus.Record:
                     if (IsAudioTimeTooShort())
