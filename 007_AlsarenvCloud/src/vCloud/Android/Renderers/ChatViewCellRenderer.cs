@@ -346,10 +346,11 @@ namespace vCloud.Android.Renderers
                 var animationView = relativeLayout.FindViewById(Resource.Id.otherSoundIndicator);
                 if (cell.BindingContext is OtherAudioMessageViewModel vm)
                 {
-                    // The handler is attached to the view model each time a view is inflated and
-                    // never removed, so a reused view model can hold several handlers, each
-                    // starting playback against its own animation view.
-                    vm.Play += (sender, audioPath) => { AudioPlayer.Instance.Start(audioPath, animationView); };
+                    // The handler is attached to the view model only while this view is on
+                    // screen, so a reused view model holds one handler per visible view.
+                    void OnPlay(object sender, string audioPath) { AudioPlayer.Instance.Start(audioPath, animationView); }
+                    animationView.ViewAttachedToWindow += (s, e) => { vm.Play += OnPlay; };
+                    animationView.ViewDetachedFromWindow += (s, e) => { vm.Play -= OnPlay; };
                 }
 
                 var unReadIndicator = relativeLayout.FindViewById<ImageView>(Resource.Id.sendStatusView);
@@ -409,9 +410,11 @@ namespace vCloud.Android.Renderers
                 var animationView = relativeLayout.FindViewById(Resource.Id.sendSoudIndicator);
                 if (cell.BindingContext is MyAudioMessageViewModel vm)
                 {
-                    // Same as the received-audio path: one Play subscription per inflation, never
-                    // detached.
-                    vm.Play += (sender, audioPath) => { AudioPlayer.Instance.Start(audioPath, animationView); };
+                    // Same as the received-audio path: one Play subscription while the view is
+                    // on screen.
+                    void OnPlay(object sender, string audioPath) { AudioPlayer.Instance.Start(audioPath, animationView); }
+                    animationView.ViewAttachedToWindow += (s, e) => { vm.Play += OnPlay; };
+                    animationView.ViewDetachedFromWindow += (s, e) => { vm.Play -= OnPlay; };
                 }
 
                 relativeLayout.FindViewById<TextView>(Resource.Id.secondLabel).Text = string.Format("{0}", myCell.DurationInSeconds);
