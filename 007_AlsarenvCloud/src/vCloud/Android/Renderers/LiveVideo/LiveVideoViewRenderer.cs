@@ -34,7 +34,7 @@ namespace vCloud.Android.Renderers.LiveVideo
         {
             base.OnElementChanged(e);
 
-            if (e.OldElement != null)
+            if (e.OldElement != null && _liveViewModel != null)
             {
                 // The handler is removed from the view model captured at attach time, not from the
                 // old element's current BindingContext.
@@ -128,17 +128,18 @@ namespace vCloud.Android.Renderers.LiveVideo
         private void RemoveVideoView()
         {
             Logger.WriteLineInfo("Remove video view");
+            var layout = _relativeLayout;
             _platformManager.MainDispatcher.Invoke(() =>
             {
                 // ChildCount > 0 means a player was added, so a second call after teardown does
                 // nothing.
-                if (_relativeLayout?.ChildCount > 0)
+                if (layout?.ChildCount > 0)
                 {
                     _videoPlayerView.CloseVideo();
 
                     _videoPlayerView.Dispose();
                     _videoPlayerView = null;
-                    _relativeLayout?.RemoveAllViews();
+                    layout?.RemoveAllViews();
                 }
             });
         }
