@@ -154,7 +154,14 @@ namespace vCloud.Android.Renderers.LiveVideo
         /// </summary>
         ~SmartPlayer()
         {
-            ReleaseResources();
+            try
+            {
+                ReleaseResources();
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Release Player Error:{ex}");
+            }
         }
         #endregion
 
@@ -168,6 +175,11 @@ namespace vCloud.Android.Renderers.LiveVideo
             if (_isInitedPlayer)
             {
                 return;
+            }
+            // A player left open by an earlier failed init is closed before a new one is opened.
+            if (_playerHandle != 0)
+            {
+                UnInitPlayer();
             }
 
             Logger.WriteLineInfo("Init Player");
@@ -294,6 +306,8 @@ namespace vCloud.Android.Renderers.LiveVideo
             }
             // These subscriptions are added on every start and removed in StopPlayer. Keeping the
             // two paired prevents duplicate event delivery.
+            _eventCallbackV2.StatusChanged -= OnStatusChanged;
+            _externalRenderer.VideoFrameReceived -= OnVideoFrameReceived;
             _eventCallbackV2.StatusChanged += OnStatusChanged;
             _externalRenderer.VideoFrameReceived += OnVideoFrameReceived;
             if (_libPlayer.SmartPlayerSetUrl(_playerHandle, _currentUrl) != 0)
@@ -360,8 +374,14 @@ namespace vCloud.Android.Renderers.LiveVideo
         {
             // The stop must run first because StopPlayer needs the handle that UnInitPlayer
             // zeroes.
-            StopPlayer();
-            UnInitPlayer();
+            try
+            {
+                StopPlayer();
+            }
+            finally
+            {
+                UnInitPlayer();
+            }
         }
 
         public void SetRecordParameter(string recordingDirectory, int maxFileSize, string filePrefix, bool attachDateTime,
@@ -391,10 +411,16 @@ namespace vCloud.Android.Renderers.LiveVideo
             if (!_disposed)
             {
                 // The same stop-then-close order as Stop.
-                StopPlayer();
-                UnInitPlayer();
+                try
+                {
+                    StopPlayer();
+                }
+                finally
+                {
+                    UnInitPlayer();
+                    _disposed = true;
+                }
                 Logger.WriteLineInfo("Release Player success");
-                _disposed = true;
             }
         }
 
