@@ -259,14 +259,17 @@ namespace vCloud.Android.Renderers.LiveVideo
 
         private void ReleaseResources()
         {
-            // Cleanup runs only for a publisher that started successfully.
-            if (!IsPushing || _pusherHandle == 0)
+            // Cleanup runs for any publisher whose handle was opened.
+            if (_pusherHandle == 0)
             {
                 return;
             }
 
             StopRecorder();
-            _libPusher.SmartPublisherStopPublisher(_pusherHandle);
+            if (IsPushing)
+            {
+                _libPusher.SmartPublisherStopPublisher(_pusherHandle);
+            }
             _libPusher.SmartPublisherClose(_pusherHandle);
             _pusherHandle = 0;
             // Nulling _libPusher turns later calls guarded with ?. into no-ops.
