@@ -213,6 +213,11 @@ namespace vCloud.Android.Renderers.LiveVideo
                 catch (Exception e)
                 {
                     Logger.WriteLineError($"Switch play url exception: {e}");
+                    _isSwitching = false;
+                    if (_liveViewModel != null)
+                    {
+                        _liveViewModel.VideoStatus = ActivatorStatus.Fail;
+                    }
                 }
             }
             
