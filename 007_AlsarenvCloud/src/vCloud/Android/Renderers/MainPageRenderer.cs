@@ -164,8 +164,7 @@ namespace vCloud.Android.Renderers
 
         /// <summary>
         /// Does nothing until the TabLayout has one tab per child page, as happens before
-        /// AddChildrenEnded fires. A page with no title gets no text cache, which leads to a
-        /// KeyNotFoundException further down.
+        /// AddChildrenEnded fires. A page with no title gets a text cache with no colour span.
         /// </summary>
         void UpdatePageIcons ()
         {
@@ -239,6 +238,10 @@ namespace vCloud.Android.Renderers
         {
             if (string.IsNullOrWhiteSpace(text))
             {
+                if (!_textCaches.ContainsKey(page))
+                {
+                    _textCaches.Add(page, new TextCache(new SpannableString(text ?? string.Empty), new SpannableString(text ?? string.Empty)));
+                }
                 return;
             }
 
