@@ -178,12 +178,14 @@ namespace vCloud.Android.Renderers.Measures
                     drawShapesHelper.IsSaveing = false;
                     // SaveSuccess stays true for about 100 ms, then falls back on the main thread,
                     // so a binding sees a true-to-false pulse on each success.
+                    var viewModel = _viewModel;
                     System.Threading.Tasks.Task.Run(async () =>
                     {
                         await System.Threading.Tasks.Task.Delay(100);
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            _viewModel.SaveSuccess = false;
+                            if (viewModel != null)
+                                viewModel.SaveSuccess = false;
                             Logger.WriteLineInfo("Save Image Success state to false");
                         });
                     });
