@@ -31,7 +31,7 @@ namespace vCloud.Android.Renderers
                 SetNativeControl(webView);
                 webView.Visibility = global::Android.Views.ViewStates.Visible;
                 webView.SetWebViewClient(new MyWebViewClient());
-                webView.Settings.MixedContentMode = MixedContentHandling.AlwaysAllow;
+                webView.Settings.MixedContentMode = MixedContentHandling.NeverAllow;
                 webView.Settings.UseWideViewPort = true;
                 webView.Settings.JavaScriptCanOpenWindowsAutomatically = true;
                 webView.Settings.JavaScriptEnabled = true;
