@@ -114,6 +114,8 @@ namespace vCloud.Android.Renderers.TX
                 // Registered before EnterRoom so the enter callback reaches this instance and
                 // releases the wait in Enter.
                 _tRtcCloud.SetListener(this);
+                _tRtcCloud.MuteLocalAudio(false);
+                _tRtcCloud.MuteLocalVideo(false);
                 _tRtcCloud.EnterRoom(trtcParams, TRTCCloudDef.TrtcAppSceneVideocall);
 
                 Logger.WriteLineInfo($"RtcChatRoom JoinRoom exectuted");
