@@ -57,6 +57,11 @@ namespace vCloud.Android.Renderers.TX
                 _isDisposed = false;
                 Element.VideoFrameDataChanged += OnFrameDataChanged;
             }
+            else if (e.NewElement != null)
+            {
+                _isDisposed = false;
+                e.NewElement.VideoFrameDataChanged += OnFrameDataChanged;
+            }
         }
 
         /// <summary>
@@ -232,7 +237,18 @@ namespace vCloud.Android.Renderers.TX
                 var bounds = Element.Bounds;
                 _activity.RunOnUiThread(() =>
                 {
-                    Control.LayoutParameters = new global::Android.Views.ViewGroup.LayoutParams((int) bounds.Width, (int) bounds.Height);
+                    if (_isDisposed)
+                        return;
+                    try
+                    {
+                        var control = Control;
+                        if (control != null)
+                            control.LayoutParameters = new global::Android.Views.ViewGroup.LayoutParams((int) bounds.Width, (int) bounds.Height);
+                    }
+                    catch (Exception exception)
+                    {
+                        Logger.WriteLineError(string.Format("Update Video View Error:{0}", exception));
+                    }
                 });
             }
         }
