@@ -39,8 +39,10 @@ namespace vCloud.Android.Renderers.Video
         {
             _context = context;
             // Enables remote debugging of web content in every WebView in the process, not just
-            // this one.
+            // this one; only in debug builds.
+#if DEBUG
             global::Android.Webkit.WebView.SetWebContentsDebuggingEnabled(true);
+#endif
         }
 
         protected override void OnElementChanged(ElementChangedEventArgs<HybridWebView> e)
@@ -55,7 +57,7 @@ namespace vCloud.Android.Renderers.Video
                 webView.Settings.MediaPlaybackRequiresUserGesture = false;
                 // Lets the bundled file page read other local files, which the asset page relies
                 // on.
-                webView.Settings.AllowUniversalAccessFromFileURLs = true;
+                webView.Settings.AllowFileAccessFromFileURLs = true;
                 // 是否支持縮放，默認true
                 webView.Settings.BuiltInZoomControls = false; // 不支持縮放，全屏
                 webView.Settings.LoadsImagesAutomatically = true;  // 支持自動加載圖片 
