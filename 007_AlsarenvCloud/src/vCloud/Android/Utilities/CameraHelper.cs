@@ -183,7 +183,13 @@ namespace vCloud.Android.Utilities
                     throw new RuntimeException("Time out waiting to lock camera opening.");
                 }
 
-                _cameraManager.OpenCamera(_mCameraId, _cameraStateCallBack, _mBackgroundHandler);
+                try {
+                    _cameraManager.OpenCamera(_mCameraId, _cameraStateCallBack, _mBackgroundHandler);
+                }
+                catch {
+                    _mCameraOpenCloseLock.Release();
+                    throw;
+                }
             }
             catch (CameraAccessException e) {
                 Logger.WriteLineError($"Open Camera Error:{e}");
@@ -280,7 +286,7 @@ namespace vCloud.Android.Utilities
 
         public void SwitchCamera() {
             // Any id other than "0" becomes "0".
-            _mCameraId = _mCameraId.Equals("0") ? "1" : "0";
+            _mCameraId = "0".Equals(_mCameraId) ? "1" : "0";
             // The camera is closed before the reader switches and the camera reopens, so the
             // permit is free for OpenCamera.
             CloseCamera();
