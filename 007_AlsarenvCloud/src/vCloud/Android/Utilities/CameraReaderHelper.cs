@@ -53,11 +53,18 @@ namespace vCloud.Android.Utilities
         }
 
         /// <summary>
-        /// Unsubscribes from screen status changes. This runs only when the finalizer runs.
+        /// Unsubscribes from screen status changes. Dispose also unsubscribes.
         /// </summary>
         ~CameraReaderHelper()
         {
             _screenStatusManager.ScreenStatusChanged -= OnScreenStatusChanged;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _screenStatusManager.ScreenStatusChanged -= OnScreenStatusChanged;
+            base.Dispose(disposing);
         }
 
         /// <summary>
