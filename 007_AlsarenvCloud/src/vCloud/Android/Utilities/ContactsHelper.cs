@@ -16,11 +16,13 @@ namespace vCloud.Android.Utilities
         public ContactsHelper()
         {
             _contactList = new List<ContactInfo>();
-            // The same three columns are read from both the phone and the SIM source.
+            // The id, name and number columns are read from both the phone and the SIM source.
             _phonesProjection = new[] { "_id", "display_name", "data1" };
+            _simProjection = new[] { "_id", "name", "number" };
         }
 
         private readonly string[] _phonesProjection;
+        private readonly string[] _simProjection;
         private readonly IList<ContactInfo> _contactList;
 
         public Task<IEnumerable<ContactInfo>> GetContacts() {
@@ -44,15 +46,16 @@ namespace vCloud.Android.Utilities
             ICursor phonesCusor = null;
             try
             {
-                phonesCusor = Xamarin.Forms.Forms.Context.ApplicationContext.ContentResolver.Query(uri, _phonesProjection, null, null, null);
+                var projection = uri.Authority == "icc" ? _simProjection : _phonesProjection;
+                phonesCusor = Xamarin.Forms.Forms.Context.ApplicationContext.ContentResolver.Query(uri, projection, null, null, null);
                 if (phonesCusor != null) {
                     while (phonesCusor.MoveToNext()) {
                         //得到联系人ID
-                        string contactId = phonesCusor.GetString(phonesCusor.GetColumnIndex(_phonesProjection[0]));
+                        string contactId = phonesCusor.GetString(phonesCusor.GetColumnIndex(projection[0]));
                         //得到联系人名称
-                        string contactName = phonesCusor.GetString(phonesCusor.GetColumnIndex(_phonesProjection[1]));
+                        string contactName = phonesCusor.GetString(phonesCusor.GetColumnIndex(projection[1]));
                         //得到手机号码
-                        string number = phonesCusor.GetString(phonesCusor.GetColumnIndex(_phonesProjection[2]));
+                        string number = phonesCusor.GetString(phonesCusor.GetColumnIndex(projection[2]));
                         //当手机号码为空的或者为空字段 跳过当前循环
                         if (string.IsNullOrEmpty(number))
                             continue;
