@@ -28,7 +28,10 @@ public class CustomHandler : Handler
             var description = msg.Obj?.ToString();
             // The same description reuses the tracked page instead of opening a second one.
             var page = _pages.GetOrAdd(description, new ModalActionPage(description));
-            await PopupNavigation.Instance.PushAsync(page);
+            if (!PopupNavigation.Instance.PopupStack.Contains(page))
+            {
+                await PopupNavigation.Instance.PushAsync(page);
+            }
         }
 
         if (msg.What == 2)
