@@ -19,15 +19,15 @@ namespace vCloud.Android.Utilities
         public static IList<string> GetAllImagePaths()
         {
             var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
-            // When permission is missing and the request is granted, the method calls itself
-            // again. A refused request falls through and queries anyway, which the catch below
+            // When permission is missing and the request grants it, the method calls itself
+            // again. Any other outcome falls through and queries anyway, which the catch below
             // absorbs.
             if (platformManager.PermissionsHelper.RequestPermissionsReadPhoto != null && !platformManager.PermissionsHelper.HasPermission(global::Android.Manifest.Permission.WriteExternalStorage))
             {
                 // Blocks the calling thread until the permission prompt is answered.
                 var result = platformManager.PermissionsHelper.RequestPermissionsReadPhoto().GetAwaiter().GetResult();
 
-                if (result)
+                if (result && platformManager.PermissionsHelper.HasPermission(global::Android.Manifest.Permission.WriteExternalStorage))
                 {
                     return GetAllImagePaths();
                 }
