@@ -112,7 +112,7 @@ namespace vCloud.Android.Utilities
                 }
 
                 // Registers the saved file with the media store so it shows in the gallery.
-                MediaStore.Images.Media.InsertImage(_context.ContentResolver, path2, fileName, "");
+                MediaScannerConnection.ScanFile(_context, new[] { path2 }, null, null);
 
                 return true;
             }
@@ -489,7 +489,7 @@ namespace vCloud.Android.Utilities
 
         /// <summary>
         /// Crops in place: e's size and data are swapped for the shared terminal buffer, so the
-        /// next call overwrites them. Unlike InitBytes, this does not update _terminalPixWidth or
+        /// next call overwrites them. Like InitBytes, this also updates _terminalPixWidth and
         /// _imagePix.
         /// </summary>
         public void CropImageData(VideoFrameData e, int terminalWidth, int terminalHeight)
@@ -500,6 +500,8 @@ namespace vCloud.Android.Utilities
                 {
                     _lastTerminalWidth = terminalWidth;
                     _lastTerminalHeight = terminalHeight;
+                    _imagePix = terminalHeight * _widthPix;
+                    _terminalPixWidth = terminalWidth * 4;
                     _terminalBytes = new byte[terminalWidth * terminalHeight * 4];
                 }
                 var bufferIndex = data.GetDirectBufferAddress();
