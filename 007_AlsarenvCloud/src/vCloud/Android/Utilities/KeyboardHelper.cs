@@ -41,7 +41,7 @@ namespace vCloud.Android.Utilities
                     return;
                 }
 
-                imm.ShowSoftInputFromInputMethod(activity.CurrentFocus.WindowToken, ShowFlags.Forced);
+                imm.ShowSoftInput(activity.CurrentFocus, ShowFlags.Forced);
             }
         }
 
