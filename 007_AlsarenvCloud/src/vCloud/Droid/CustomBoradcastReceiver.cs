@@ -26,6 +26,8 @@ namespace vCloud.Droid
                 if (global::Android.App.DownloadManager.ActionDownloadComplete.Equals(action))
                 {
                     DownloadManager.Query query = new DownloadManager.Query();
+                    long downloadId = intent.GetLongExtra(DownloadManager.ExtraDownloadId, -1);
+                    query.SetFilterById(downloadId);
                     global::Android.Database.ICursor c = downloadManager.InvokeQuery(query);
                     if (c.MoveToFirst())
                     {
