@@ -137,6 +137,8 @@ namespace vCloud.Droid.CustomRenderer
             string cancelButtonLabel = "İptal",
             Action cancelCallback = null)
         {
+            DismissCurrent(context);
+
             CurrentDialog = new Dialog(context);
             CurrentDialog.SetCancelable(false);
 
@@ -194,6 +196,7 @@ namespace vCloud.Droid.CustomRenderer
             CurrentDialog.Show();
 
             _cancellingMethod = cancelCallback;
+            var cancelButton = _cancelButton;
 
             // Disposes its own timer on the first run, so the 1000 ms period does not repeat the
             // reveal. Any exception is swallowed.
@@ -201,8 +204,11 @@ namespace vCloud.Droid.CustomRenderer
             {
                 try
                 {
-                    cancellationMessageTextView.Visibility = ViewStates.Visible;
-                    _cancelButton.Visibility = ViewStates.Visible;
+                    cancellationMessageTextView.Post(() =>
+                    {
+                        cancellationMessageTextView.Visibility = ViewStates.Visible;
+                        cancelButton.Visibility = ViewStates.Visible;
+                    });
 
                     _timer.Dispose();
                 }
@@ -498,6 +504,7 @@ namespace vCloud.Droid.CustomRenderer
                 {
                     CurrentDialog.CancelEvent += (sender, ev) =>
                     {
+                        DismissCurrent(context);
                         cancelCallback();
                     };
                 }
@@ -513,6 +520,7 @@ namespace vCloud.Droid.CustomRenderer
         /// </summary>
         private void DismissCurrent(Context context = null)
         {
+            Action actionDismiss = null;
             lock (_dialogLock)
             {
                 if (CurrentDialog != null)
@@ -520,8 +528,15 @@ namespace vCloud.Droid.CustomRenderer
                     _waitDismiss.Set();
 
                     // If we don't do this then we can crash if you try to dismiss too quickly
-                    var actionDismiss = new Action(() =>
+                    actionDismiss = new Action(() =>
                     {
+                        // A dismiss queued earlier may already have cleared the dialog.
+                        if (CurrentDialog == null)
+                        {
+                            _waitDismiss.Reset();
+                            return;
+                        }
+
                         // Also stops the cancellable-loading timer, so it cannot reveal views on a
                         // dialog that is already gone.
                         _timer?.Dispose();
@@ -539,36 +554,39 @@ namespace vCloud.Droid.CustomRenderer
                         // starts from an unsignaled event.
                         _waitDismiss.Reset();
                     });
+                }
+            }
 
-                    // After SDK 23 this comes back null if called after the app has closed
-                    if (Application.SynchronizationContext != null)
-                        Application.SynchronizationContext.Send((a) => { actionDismiss(); }, null);
-                    else
+            if (actionDismiss == null)
+                return;
+
+            // After SDK 23 this comes back null if called after the app has closed
+            if (Application.SynchronizationContext != null)
+                Application.SynchronizationContext.Send((a) => { actionDismiss(); }, null);
+            else
+            {
+                // Fallback when there is no synchronization context: use the dialog's own
+                // Activity, then the caller's context. If neither is an Activity, nothing
+                // is dismissed and CurrentDialog stays set.
+                if (CurrentDialog != null && CurrentDialog.Window != null && CurrentDialog.Window.Context != null)
+                {
+                    var c = CurrentDialog.Window.Context as Activity;
+
+                    if (c != null)
                     {
-                        // Fallback when there is no synchronization context: use the dialog's own
-                        // Activity, then the caller's context. If neither is an Activity, nothing
-                        // is dismissed and CurrentDialog stays set.
-                        if (CurrentDialog != null && CurrentDialog.Window != null && CurrentDialog.Window.Context != null)
-                        {
-                            var c = CurrentDialog.Window.Context as Activity;
-
-                            if (c != null)
-                            {
-                                c.RunOnUiThread(actionDismiss);
-                                // Returning here keeps actionDismiss from being queued a second
-                                // time through the caller's context.
-                                return;
-                            }
-                        }
-
-                        if (context != null)
-                        {
-                            var c = context as Activity;
-
-                            if (c != null)
-                                c.RunOnUiThread(actionDismiss);
-                        }
+                        c.RunOnUiThread(actionDismiss);
+                        // Returning here keeps actionDismiss from being queued a second
+                        // time through the caller's context.
+                        return;
                     }
+                }
+
+                if (context != null)
+                {
+                    var c = context as Activity;
+
+                    if (c != null)
+                        c.RunOnUiThread(actionDismiss);
                 }
             }
         }
