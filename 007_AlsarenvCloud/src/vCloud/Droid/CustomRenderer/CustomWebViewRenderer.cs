@@ -210,7 +210,7 @@ namespace vCloud.Droid.CustomRenderer
             try
             {
                 CookieManager.RemoveAllCookie();
-                CookieManager.SetCookie(ServerInfo.BaseUrl, "sid=" + e);
+                CookieManager.SetCookie(ServerInfo.DotDomainUrl, "sid=" + e);
                 var locale = CrossMultilingual.Current.CurrentCultureInfo.Name == "en" ? "en-us" : "tr-tr";
                 CookieManager.SetCookie(ServerInfo.DotDomainUrl, "locale=" + locale);
 
