@@ -111,7 +111,7 @@ namespace vCloud.Droid.Dependencies.PushNotification
             intent.PutExtra("notification_resourceId",resourceId);
             intent.PutExtra("notification_link",link);
             // OneShot lets the pending intent fire only once.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
+            var pendingIntent = PendingIntent.GetActivity(this, Guid.NewGuid().GetHashCode(), intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             AndroidX.Core.App.NotificationCompat.Builder notificationBuilder;
 
             var notificationManager = (NotificationManager)GetSystemService(Context.NotificationService);
@@ -216,7 +216,8 @@ BuildVersionCodes.O)
 
         void SubscribeToTopics(string token, string[] topics)
         {   
-            Firebase.Messaging.FirebaseMessaging.Instance.SubscribeToTopic("/topics/"); 
+            foreach (var topic in topics)
+                Firebase.Messaging.FirebaseMessaging.Instance.SubscribeToTopic(topic);
         }
 
 
