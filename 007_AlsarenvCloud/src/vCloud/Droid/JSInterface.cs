@@ -162,7 +162,10 @@ namespace vCloud.Droid
         [JavascriptInterface]
         public void navigateToUrl(string url)
         {
-            webView.LoadUrl(url);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                webView.LoadUrl(url);
+            });
         }
 
         [Export]
