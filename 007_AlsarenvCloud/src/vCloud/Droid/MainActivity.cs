@@ -341,8 +341,11 @@ namespace vCloud.Droid
                 return;
             }
 
-            contentDisposition = HttpUtility.UrlDecode(contentDisposition);
-            var filename = GetDownloadFileName(contentDisposition.Substring(contentDisposition.IndexOf("=") + 1, contentDisposition.Length - contentDisposition.LastIndexOf("=") - 1));
+            contentDisposition = HttpUtility.UrlDecode(contentDisposition ?? string.Empty) ?? string.Empty;
+            // The name is the last parameter's value; a filename* value (charset'language'name) loses
+            // its charset and language.
+            var filename = GetDownloadFileName(System.Text.RegularExpressions.Regex.Replace(
+                contentDisposition.Substring(contentDisposition.LastIndexOf("=") + 1), @"(?i)^(utf-8|iso-8859-1)'[\w-]*'", string.Empty));
 
             if (string.IsNullOrEmpty(filename))
             {
