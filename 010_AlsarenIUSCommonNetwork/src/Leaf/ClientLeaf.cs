@@ -351,7 +351,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// <param name="timeout"></param>
         public void Send(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed) 
+            if (IsClosed || _outputChannelFactory == null) 
                 throw new NotConnectedException();
             //Acquire sequence output channel
             var output = _outputChannelFactory.GetChannel();
@@ -414,7 +414,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// <returns></returns>
         public async Task<Message> SendAsync(TransferToken token, Message message, int timeout = 10000)
         {            
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
             {
                 throw new NotConnectedException();
             }
@@ -482,6 +482,15 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 }
                 try
                 {
+                    if (!(message is INoEncryptionMessage))
+                    {
+                        message.SetVersion(1);
+                        TransferMessageHelper.SetMessageProperties(message, true);
+                    }
+                    else
+                    {
+                        TransferMessageHelper.SetMessageProperties(message, false);
+                    }
                     var msg = new TransferMessage(token, message);
                     // In this overload a buffer that is not a matching sequence part returns
                     // false, so waiting goes on.
