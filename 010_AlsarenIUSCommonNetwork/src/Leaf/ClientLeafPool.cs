@@ -15,6 +15,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         public int MaxCapacity { get; set; }
         private readonly Func<string, ClientLeaf> _leafCreator;
         private readonly ConcurrentDictionary<string, BlockingCollection<ClientLeaf>> _clientLeaves = new ConcurrentDictionary<string, BlockingCollection<ClientLeaf>>();
+        private volatile bool _disposed;
         
         public int Count
         {
@@ -45,9 +46,9 @@ namespace Alsaren.IUS.Common.Network.Leaf
 
         private void PutLeafProxy(ClientLeafProxy leafProxy)
         {
-            // When the pool already holds MaxCapacity idle leaves, the returned leaf is closed
-            // instead of kept.
-            if (Count >= MaxCapacity)
+            // When the pool is disposed or already holds MaxCapacity idle leaves, the returned
+            // leaf is closed instead of kept.
+            if (_disposed || Count >= MaxCapacity)
             {
                 leafProxy.ClientLeaf.Close();
                 return;
@@ -61,6 +62,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public void Dispose()
         {
+            _disposed = true;
             foreach (var queue in _clientLeaves.Values)
             {
                 while (queue.Count > 0)
