@@ -104,9 +104,12 @@ namespace Alsaren.IUS.Common.Network.Transfer
                                 maxMessageCount = maxMessageCountSpecial.Value;
                             }
 
-                            if (m.Count < maxMessageCount)
+                            lock (_getMessageLock)
                             {
-                                m.Push(RevertToMessage(message));
+                                if (m.Count < maxMessageCount)
+                                {
+                                    m.Push(RevertToMessage(message));
+                                }
                             }
 
                             return m;
