@@ -2,7 +2,9 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
+    using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Alsaren.IUS.Common.Setting.ConfigModel.Serializable;
     using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
@@ -16,7 +18,11 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
     {
         public IEnumerable<ISerializableParameterSection> Parse(string json)
         {
-            JEnumerable<JToken> jTokens = JToken.Parse(json).Children();
+            JEnumerable<JToken> jTokens;
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
+            {
+                jTokens = JToken.ReadFrom(reader).Children();
+            }
             List<ISerializableParameterSection> sections = new List<ISerializableParameterSection>();
             foreach (JToken child in jTokens)
             {
