@@ -11,9 +11,9 @@ namespace Alsaren.vCloud.Common.Client.Common.Interfaces
 
         private byte[] _cameraData;
 
-        public byte[] TerminalData { get; set; }
+        public byte[] TerminalData { get { return _terminalData; } set { _terminalData = value; } }
 
-        public byte[] CameraData { get; set; }
+        public byte[] CameraData { get { return _cameraData; } set { _cameraData = value; } }
 
         public object TempBitmap { get; set; }
 
