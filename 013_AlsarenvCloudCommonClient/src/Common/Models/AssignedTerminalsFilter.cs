@@ -55,7 +55,7 @@ namespace Alsaren.vCloud.Common.Client.Common.Models
             _accountManager.TerminalsChanged += OnAssignedTerminalsChanged;
 
             _vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-            // This handler is never detached in Dispose, unlike TerminalsChanged.
+            // This handler is detached in Dispose, like TerminalsChanged.
             _vCloudClientManager.AssignTerminal.ScreenshotRecordChanged += OnScreenshotRecordChanged;
 
             var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
@@ -232,11 +232,14 @@ namespace Alsaren.vCloud.Common.Client.Common.Models
                 {
                     if (orgOption.IsSelected)
                     {
-                        // Existing entries are not checked, so reselecting an organization whose
-                        // terminals are still listed adds duplicate options.
+                        // Terminals that are already listed are skipped, so no duplicate options
+                        // are added.
                         foreach (var x in _accountManager.Terminals.Where(x => x.OrganizationId == orgOption.Id).ToList())
                         {
-                            _terminalInfos.Add(new TerminalOption(x));
+                            if (_terminalInfos.All(t => t.Id != x.Id))
+                            {
+                                _terminalInfos.Add(new TerminalOption(x));
+                            }
                         }
                     }
                     else
@@ -265,11 +268,12 @@ namespace Alsaren.vCloud.Common.Client.Common.Models
         }
 
         /// <summary>
-        /// Only the account-manager subscription is released here.
+        /// The account-manager and screenshot-record subscriptions are released here.
         /// </summary>
         public virtual void Dispose()
         {
             _accountManager.TerminalsChanged -= OnAssignedTerminalsChanged;
+            _vCloudClientManager.AssignTerminal.ScreenshotRecordChanged -= OnScreenshotRecordChanged;
         }
 
         protected virtual void OnInternalExecuted()
