@@ -41,6 +41,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         public readonly IExamRecordManager _examRecordManager;
         private bool _selectedAllDoctors;
         private List<OrganizationInfo> OldOrganizationInfos; //用来保存上一个机构的信息
+        private readonly List<OrgainzationOption> _filterOrganizationOptions = new List<OrgainzationOption>();
 
         public event EventHandler<int> OnSelectedPositiveItemIndexChage;
 
@@ -385,53 +386,58 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
 
         /// <summary>
         /// Keeps OrganizationOptions in step with the organizations that have screenshot records:
-        /// options that were in the previous result but not the new one are dropped, new ones are
-        /// added.
+        /// options that were in the previous result but not the new one are dropped unless the filter
+        /// still offers them, new ones are added. The lists are changed on the main dispatcher.
         /// </summary>
         private void OnScreenshotRecordChanged(object sender, EventArgs e)
         {
             try
             {
                 List<OrganizationInfo> newOrganizationInfos = _vCloudClientManager.FindScreenshotOrganization();
-                // Null on the first run, so nothing is removed then; only organizations added by
-                // an earlier run of this handler are candidates for removal.
-                if (OldOrganizationInfos != null)
-                    foreach (OrganizationInfo oldOrganizationInfo in OldOrganizationInfos)
-                    {
-                        OrganizationOptionViewModel item = OrganizationOptions.FirstOrDefault(x => x.Id == oldOrganizationInfo.Id);
-                        OrganizationInfo newItem = newOrganizationInfos.FirstOrDefault(x => x.Id == oldOrganizationInfo.Id);
-                        // Removal also needs the option to still be in the list, so one already
-                        // removed through OnOrganizationOptionsChanged is skipped.
-                        if (item != null && newItem == null)
+                _platformManager.MainDispatcher.Invoke(new Action(() =>
+                {
+                    // Null on the first run, so nothing is removed then; only organizations added by
+                    // an earlier run of this handler are candidates for removal.
+                    if (OldOrganizationInfos != null)
+                        foreach (OrganizationInfo oldOrganizationInfo in OldOrganizationInfos)
                         {
-                            // Unhooking before removal so a discarded option can no longer trigger
-                            // summary rebuilds.
-                            item.PropertyChanged -= OrganizationPropertyChanged;
-                            OrganizationOptions.Remove(item);
-                            FilteredOrganizationOptions.Remove(item);
+                            OrganizationOptionViewModel item = OrganizationOptions.FirstOrDefault(x => x.Id == oldOrganizationInfo.Id);
+                            OrganizationInfo newItem = newOrganizationInfos.FirstOrDefault(x => x.Id == oldOrganizationInfo.Id);
+                            // Removal also needs the option to still be in the list, so one already
+                            // removed through OnOrganizationOptionsChanged is skipped, and the
+                            // organization not to be offered by the filter.
+                            if (item != null && newItem == null &&
+                                !_filterOrganizationOptions.Any(x => x.Id == oldOrganizationInfo.Id))
+                            {
+                                // Unhooking before removal so a discarded option can no longer trigger
+                                // summary rebuilds.
+                                item.PropertyChanged -= OrganizationPropertyChanged;
+                                OrganizationOptions.Remove(item);
+                                FilteredOrganizationOptions.Remove(item);
+                            }
+                        }
+
+                    foreach (OrganizationInfo organizationInfo in newOrganizationInfos)
+                    {
+                        OrganizationOptionViewModel item =
+                            OrganizationOptions.FirstOrDefault(x => x.Id == organizationInfo.Id);
+                        // Ids already present, from either source, are not added twice.
+                        if (item == null)
+                        {
+                            OrganizationOptionViewModel target =
+                                new OrganizationOptionViewModel(new OrgainzationOption(organizationInfo));
+                            target.PropertyChanged += OrganizationPropertyChanged;
+                            // The placeholder description "NotSet" is shown translated; any other
+                            // description is kept as is.
+                            if (target.Description == "NotSet") target.Description = TranslateHelper.Translate(target.Description);
+                            OrganizationOptions.Add(target);
+                            FilteredOrganizationOptions.Add(target);
                         }
                     }
 
-                foreach (OrganizationInfo organizationInfo in newOrganizationInfos)
-                {
-                    OrganizationOptionViewModel item =
-                        OrganizationOptions.FirstOrDefault(x => x.Id == organizationInfo.Id);
-                    // Ids already present, from either source, are not added twice.
-                    if (item == null)
-                    {
-                        OrganizationOptionViewModel target =
-                            new OrganizationOptionViewModel(new OrgainzationOption(organizationInfo));
-                        target.PropertyChanged += OrganizationPropertyChanged;
-                        // The placeholder description "NotSet" is shown translated; any other
-                        // description is kept as is.
-                        if (target.Description == "NotSet") target.Description = TranslateHelper.Translate(target.Description);
-                        OrganizationOptions.Add(target);
-                        FilteredOrganizationOptions.Add(target);
-                    }
-                }
-
-                // Remembered so the next call can tell which screenshot organizations have gone.
-                OldOrganizationInfos = newOrganizationInfos;
+                    // Remembered so the next call can tell which screenshot organizations have gone.
+                    OldOrganizationInfos = newOrganizationInfos;
+                }));
             }
             catch (Exception ex)
             {
@@ -589,6 +595,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                     foreach (OrgainzationOption item in args.RemovedItems)
                         _platformManager.MainDispatcher.Invoke(new Action(() =>
                         {
+                            _filterOrganizationOptions.RemoveAll(x => x.Id == item.Id);
                             OrganizationOptionViewModel target = OrganizationOptions.FirstOrDefault(x => x.Id == item.Id);
                             if (target != null)
                             {
@@ -604,6 +611,7 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                     foreach (OrgainzationOption item in args.AddedItems)
                         _platformManager.MainDispatcher.Invoke(new Action(() =>
                         {
+                            _filterOrganizationOptions.Add(item);
                             OrganizationOptionViewModel target = OrganizationOptions.FirstOrDefault(x => x.Id == item.Id);
                             if (target == null)
                             {
