@@ -1792,19 +1792,32 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                 var isHasCloudDiskFeature = ToolCommands.Any(f => f.Description == CloudDisk);
                 if (!isHasCloudDiskFeature)
                 {
-                    // This is a blocking server request with a 10 s timeout. It throws
-                    // InvalidOperationException when no result comes back, and nothing in this
-                    // handler catches that.
-                    var groups = FindGroupsByUserId(_vCloudClientManager.Account.AccountId);
-                    var isHasCloudDiskPermission = groups != null && (groups.ContainsValue("Marketing Kits"));
-                    if (isHasCloudDiskPermission)
+                    // This is a blocking server request with a 10 s timeout, so it runs on a
+                    // background task. It throws InvalidOperationException when no result comes
+                    // back, and that is logged here.
+                    Task.Run(() =>
                     {
-                        _platformManager.MainDispatcher.Invoke(() =>
+                        try
                         {
-                            ToolCommands.Add(new ImageCommand(CloudDisk, OnShowCloudDiskWindow,
-                                CloudDisk));
-                        });
-                    }
+                            var groups = FindGroupsByUserId(_vCloudClientManager.Account.AccountId);
+                            var isHasCloudDiskPermission = groups != null && (groups.ContainsValue("Marketing Kits"));
+                            if (isHasCloudDiskPermission)
+                            {
+                                _platformManager.MainDispatcher.Invoke(() =>
+                                {
+                                    if (!ToolCommands.Any(f => f.Description == CloudDisk))
+                                    {
+                                        ToolCommands.Add(new ImageCommand(CloudDisk, OnShowCloudDiskWindow,
+                                            CloudDisk));
+                                    }
+                                });
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.WriteLineError($"Find user groups ex :{ex}");
+                        }
+                    });
                 }
             }
 
