@@ -233,7 +233,8 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount
         /// </summary>
         private async void OnSendVerifyCode(object o)
         {
-            var status = RegistAccountStatus.SendOk;
+            // If SendVerifyCode throws, SendVerifyCodeFailed is what gets reported.
+            var status = RegistAccountStatus.SendVerifyCodeFailed;
             try
             {
                 status = await SendVerifyCode();
