@@ -83,8 +83,15 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                     _checkFirstFrameEvent.WaitOne(TerminalReceiveTimeout);
                     if (!_firstFrameArrived)
                     {
-                        // A Stop also ends the wait with no frame; this only raises Fail when
-                        // IsRefreshCase agrees.
+                        // A Stop also ends the wait with no frame; Fail is raised only when the
+                        // watcher was not stopped and IsRefreshCase agrees.
+                        lock (_stopLock)
+                        {
+                            if (_stopped)
+                            {
+                                return;
+                            }
+                        }
                         if (IsRefreshCase())
                         {
                             Logger.WriteLineInfo("Retry terminal case happened due to 15 second timeout for openning terminal at the first time.");
