@@ -189,6 +189,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                     throw new InvalidOperationException("NotSupportChangeResolution");
                 }
             }
+            _compressBitmap?.Dispose();
             _compressBitmap = srcImg.Resize(new SKImageInfo(_imageWidth, _imageHeight), SKFilterQuality.None);
             try
             {
