@@ -84,6 +84,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                     var terminals = await _vCloudClientManager.Account.GetAssignedTerminalsAsync(searchWord, true);
                     Log.Logger.WriteLineInfo("Refresh Terminals 结束");
                     List<TerminalInfo> terminalInfos = terminals.ToList();
+                    bool terminalsUpdated = false;
+                    bool liveTerminalsUpdated = false;
                     lock (_terminalLocker)
                     {
                         // Only an unfiltered query (empty search word) may replace the full
@@ -93,13 +95,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                         {
                             _terminals = terminalInfos;
                             UpdateTerminalsToLocal(terminalInfos);
-                            // Listeners are invoked through the main dispatcher while
-                            // _terminalLocker is still held, so a handler that waits on this lock
-                            // from the main thread would block.
-                            _platformManager.MainDispatcher.Invoke(() =>
-                            {
-                                TerminalsChanged?.Invoke(this, EventArgs.Empty);
-                            });
+                            // Listeners are invoked through the main dispatcher after
+                            // _terminalLocker is released, so a handler that waits on this lock
+                            // from the main thread does not block.
+                            terminalsUpdated = true;
                         }
                         // The live list always holds the last query result, filtered or not;
                         // `changed` forces the notification even when the result equals the
@@ -107,11 +106,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                         if (!_liveTerminals.SequenceEqual(terminalInfos) || changed)
                         {
                             _liveTerminals = terminalInfos;
-                            _platformManager.MainDispatcher.Invoke(() =>
-                            {
-                                SearchLiveTerminalsChanged?.Invoke(this, true);
-                            });
+                            liveTerminalsUpdated = true;
                         }
+                    }
+                    if (terminalsUpdated)
+                    {
+                        _platformManager.MainDispatcher.Invoke(() =>
+                        {
+                            TerminalsChanged?.Invoke(this, EventArgs.Empty);
+                        });
+                    }
+                    if (liveTerminalsUpdated)
+                    {
+                        _platformManager.MainDispatcher.Invoke(() =>
+                        {
+                            SearchLiveTerminalsChanged?.Invoke(this, true);
+                        });
                     }
                     // True only means the query and the update ran; an unchanged result still
                     // returns true, with no event raised.
@@ -520,7 +530,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
                         await _vCloudClientManager.AssignTerminal.UpdateTermianlInfoAsync(terminalId, description, path, true);
                     if (result == UpdateTerminalInfoStatus.Success)
                     {
-                        UpdateLocalTerminalPoster(terminalId, path, true, string.Empty);
+                        UpdateLocalTerminalPoster(terminalId, path, true, description);
                         // The info changed event is raised only when the server accepted the
                         // recommended poster.
                         TermianlInfoChanged?.Invoke(this, new TerminalInfoChangedArgs(path, terminalId, description));
