@@ -110,8 +110,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
                 _accountSessionId = reply.AccountSessionId;
                 if (reply.Status == LoginStatus.OK)
                 {
-                    // A second successful login starts a new keeper without stopping the previous
+                    // A second successful login stops the previous keeper before starting a new
                     // one.
+                    _heartRateKeeper?.Stop();
                     _heartRateKeeper = new HeartRateKeeper(reply.AccountSessionId, _clientLeaf, _heartRateTime);
                     _heartRateKeeper.Start();
 
