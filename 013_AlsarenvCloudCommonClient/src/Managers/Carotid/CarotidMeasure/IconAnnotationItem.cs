@@ -19,7 +19,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
 
             // Placed on mouse up; the first block clears any stale feature so each click creates a
             // new icon.
-            if(DrawingStatus == MeasureDrawingStatus.Waiting && args.MouseActionEnum == MouseActionEnum.MouseUp)
+            if(DrawingStatus == MeasureDrawingStatus.Finished && args.MouseActionEnum == MouseActionEnum.MouseUp)
             {
                 Feature = null;
                 DrawingStatus = MeasureDrawingStatus.Waiting;
@@ -27,7 +27,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
 
 
             // Holds the icon data given at construction and stamps it at the click point; once
-            // finished, further events return false.
+            // finished, events other than mouse up return false.
             if (DrawingStatus == MeasureDrawingStatus.Waiting && args.MouseActionEnum == MouseActionEnum.MouseUp)
             {
                 Feature = new AnnotationIconFeature(_iconAnnotationData, args.MeasureCarotidPoint);
