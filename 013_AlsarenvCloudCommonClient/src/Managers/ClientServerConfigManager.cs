@@ -351,6 +351,8 @@ namespace Alsaren.vCloud.Common.Client.Managers
             var urlsCount = urls.Count();
             var ThreadList = new List<Thread>();
             _connectServerResults.Clear();
+            _event.Reset();
+            Interlocked.Exchange(ref _connectTime, 0);
             Parallel.For(0, urlsCount + 1, (index, loopState) =>
               {
                   if (index == urlsCount)
