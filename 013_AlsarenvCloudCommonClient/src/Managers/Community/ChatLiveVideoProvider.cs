@@ -280,7 +280,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                             terminalInfo.IsSupportRtc = true;
                             // The terminal room is joined right away only when the terminal is
                             // already pushing; otherwise the join waits for a later status.
-                            if (_currentChatInfo.TerminalLivingStatus == LiveStates.Pushing)
+                            if (_currentChatInfo.TerminalLivingStatus == LiveStates.Pushing && protocol == LiveProtocol.TRtc)
                             {
                                 Logger.WriteLineInfo($"Connect terminal room when already pushing- {_currentChatInfo.TerminalIntegerRoomId}-{terminalInfo.Id}");
                                 DoConnectOtherRtcRoom(((uint)_currentChatInfo.TerminalIntegerRoomId), terminalInfo.Id);
@@ -297,9 +297,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         else
                         {
                             // Non-RTC playback needs the terminal's URLs and size, so missing
-                            // terminal info stops the start before _hasRegister is set, which lets
-                            // a later call try again.
-                            if (terminalInfo == null) throw new Exception("Terminal info  is null");
+                            // terminal info releases what this start has opened and stops the
+                            // start with _hasRegister cleared, which lets a later call try again.
+                            if (terminalInfo == null)
+                            {
+                                _hasRegister = true;
+                                StopChatVideo();
+                                throw new Exception("Terminal info  is null");
+                            }
 
                             if (currentChatInfo.TerminalInfo.IsMergeChannel)
                             {
@@ -821,6 +826,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 Logger.WriteLineError("No terminal id found when refreshing terminal video.");
                 return LiveStates.Unknown;
             }
+            if (terminalInfo == null)
+            {
+                Logger.WriteLineError("No terminal info found when refreshing terminal video.");
+                return LiveStates.Unknown;
+            }
             var result = _liveUSManager.UltrasonicMachineLive.RequestLive(terminalId, currentChat.Feature, messageId, currentChat.RoomId, false, isManuallyRetry);
             if (result == null)
             {
@@ -832,8 +842,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 return result.State;
             }
 
-            // terminalInfo is dereferenced here without a check, so a refresh id given for a chat
-            // with no terminal info would throw after a successful request.
+            // terminalInfo was checked before the request, so it is set here.
             terminalInfo.IsMergeChannel = result.IsMergeChannel;
             terminalInfo.TerminalLiveEnabled = result.TerminalLiveEnabled;
             terminalInfo.TerminalWidth = result.TerminalWidth;
@@ -876,6 +885,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     ConnectTerminalRoom((uint)roomId, terminalId1);
                 }
 
+                _terminalLiveStatusWatcher.RefreshCaseHappened -= OnRefrehCaseHappend;
                 ResetTheTerminalLiveStatusWatcher(true, true);
             }
             // Channel user ids are written to _currentChatInfo rather than currentChat; the two
