@@ -380,22 +380,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 needToStoreExisting = true;
             }
             // The && binds tighter than ||, so either a new non-null department or a new non-null
-            // hospital that differs triggers the update. Both fields are then copied, which can
-            // write null into the other one.
+            // hospital that differs triggers the update. Each field is then copied only when the
+            // incoming value is not null.
             if (newContact.Department != null && existingContact.Department != newContact.Department ||
                 newContact.Hospital != null && existingContact.Hospital != newContact.Hospital)
             {
-                existingContact.Department = newContact.Department;
-                existingContact.Hospital = newContact.Hospital;
+                existingContact.Department = newContact.Department ?? existingContact.Department;
+                existingContact.Hospital = newContact.Hospital ?? existingContact.Hospital;
                 needToStoreExisting = true;
             }
             // This follows the same rule as department and hospital: one differing non-null value
-            // copies both fields, nulls included.
+            // copies both fields, except that a null incoming value keeps the stored one.
             if (newContact.Email != null && existingContact.Email != newContact.Email ||
                 newContact.Phone != null && existingContact.Phone != newContact.Phone)
             {
-                existingContact.Email = newContact.Email;
-                existingContact.Phone = newContact.Phone;
+                existingContact.Email = newContact.Email ?? existingContact.Email;
+                existingContact.Phone = newContact.Phone ?? existingContact.Phone;
                 needToStoreExisting = true;
             }
             if (existingContact.GenderType != newContact.GenderType)
