@@ -263,7 +263,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 // In single-login mode (unless the mode value is 1) a device already live in
                 // another room aborts the call, though the consultation object built above stays
                 // in place.
-                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != 1)
+                if (_clientConfigurationManager.IsSingleLogin && _clientConfigurationManager.SingleMode != 1 && result.TerminalInfos != null)
                 {
                     foreach (var item in result.TerminalInfos?.Where(f => f.State != 0)?.ToList())
                     {
@@ -374,7 +374,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
                 // Duplicate check uses only the first invitee: if that one is already listed, none
                 // of the new invitees are added.
-                if (ConsultationInfo?.MeetingMemberInfos?.FirstOrDefault(f => f.Id == InviteMembers.FirstOrDefault().Id) == null)
+                if (InviteMembers?.Count > 0 && ConsultationInfo?.MeetingMemberInfos?.FirstOrDefault(f => f.Id == InviteMembers.FirstOrDefault().Id) == null)
                 {
                     ConsultationInfo?.MeetingMemberInfos?.AddRange(InviteMembers);
                 }
