@@ -179,7 +179,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             {
                 // ConsultationInfo is re-read here, so it reflects whichever meeting side is
                 // current after the open.
-                if (ConsultationInfo.TerminalInfo == null)
+                if (ConsultationInfo != null && ConsultationInfo.TerminalInfo == null)
                 {
                     if (info?.TerminalInfo != null) //咨询中打开的新信号
                     {
@@ -187,16 +187,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     }
                     else if (terminalInfo != null) //未咨询打开信号
                     {
-                        // Reached only when info has no TerminalInfo; info itself can still be
-                        // null if neither side has a meeting.
-                        info.TerminalInfo = terminalInfo;
+                        // Reached only when info has no TerminalInfo; the current consultation
+                        // takes the opened terminal.
+                        ConsultationInfo.TerminalInfo = terminalInfo;
                     }
                 }
-                // Uses info.TerminalInfo, so this needs info to be non-null after a successful
-                // open.
+                // Uses info.TerminalInfo when present, otherwise the requested terminal.
                 var openTerminalSuccessParameter = new OpenTerminalSuccessParameter()
                 {
-                    TerminalInfo = info.TerminalInfo,
+                    TerminalInfo = info?.TerminalInfo ?? terminalInfo,
                     IsFromRefresh = isManuallyRetry
                 };
                 RequestOpenTerminalSucceed?.Invoke(this, openTerminalSuccessParameter);
