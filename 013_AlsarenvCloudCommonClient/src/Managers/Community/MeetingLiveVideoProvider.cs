@@ -406,14 +406,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                             // already Pushing.
                             if (_consultationInfo.State == LiveStates.Pushing)
                             {
+                                var isRoomEntered = false;
                                 foreach (var meetingMemberId in meetingMemberIds)
                                 {
                                     var meetingMember = _consultationInfo.MeetingMemberInfos.FirstOrDefault(f => f.Id == meetingMemberId);
                                     if (meetingMember != null)
                                     {
                                         // The room is created and entered only while handling an
-                                        // Expert member that has no provider yet. Each such member
-                                        // creates a new room and replaces _rtcRoom.
+                                        // Expert member that has no provider yet. Only the first
+                                        // such member creates and enters the room.
                                         if (meetingMember.RoleType == MeetingRoleType.Expert)
                                         {
                                             if (_videoProviders.FirstOrDefault(f => f.AccountId == meetingMember.Id) == null)
@@ -430,14 +431,18 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                                                 var integerRoomId = _consultationInfo.IntegerRoomId;
                                                 var appId = _consultationInfo.AppId;
                                                 var mode = LiveTalkingMode.Double;
-                                                _rtcRoom = _platformManager.LivePlayManager.CreateRtcRoom();
-                                                _rtcRoom.LocalVideoFrameArrived += OnExpertVideoFrameArrived;
-                                                _rtcRoom.RemoteVideoFrameArrived += OnRtcRemoteVideoFrameArrived;
-                                                _rtcRoom.OnTRTCRoomEnterError += OnTRTCRoomEnterErrorHappened;
-                                                _rtcRoom.RemoteUserLeaveRoomArrived += OnRemoteUserLeaveRoomArrived;
-                                                _rtcRoom.TryToReconnect += OnTryToReconnect;
-                                                _rtcRoom.Enter(accountId, true, integerRoomId, mode, userSign, appId);
-                                                Logger.WriteLineInfo($"{accountManager.CurrentAccountDetail.Name} enterred room {integerRoomId}");
+                                                if (!isRoomEntered)
+                                                {
+                                                    _rtcRoom = _platformManager.LivePlayManager.CreateRtcRoom();
+                                                    _rtcRoom.LocalVideoFrameArrived += OnExpertVideoFrameArrived;
+                                                    _rtcRoom.RemoteVideoFrameArrived += OnRtcRemoteVideoFrameArrived;
+                                                    _rtcRoom.OnTRTCRoomEnterError += OnTRTCRoomEnterErrorHappened;
+                                                    _rtcRoom.RemoteUserLeaveRoomArrived += OnRemoteUserLeaveRoomArrived;
+                                                    _rtcRoom.TryToReconnect += OnTryToReconnect;
+                                                    _rtcRoom.Enter(accountId, true, integerRoomId, mode, userSign, appId);
+                                                    isRoomEntered = true;
+                                                    Logger.WriteLineInfo($"{accountManager.CurrentAccountDetail.Name} enterred room {integerRoomId}");
+                                                }
                                             }
                                             else
                                             {
@@ -509,6 +514,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                                                 };
 
                                                 if (meetingMember.RoleType == MeetingRoleType.Expert)
+                                                {
+                                                    rtmpVideoPusher.VideoFrameArrived += OnExpertVideoFrameArrived;
+                                                }
+                                                else if (meetingMember.RoleType == MeetingRoleType.Patient)
                                                 {
                                                     rtmpVideoPusher.VideoFrameArrived += OnPrimaryVideoFrameArrived;
                                                 }
@@ -1178,11 +1187,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         }
 
         /// <summary>
-        /// Each call adds one more RefreshCaseHappened subscription. The timeout check starts only
+        /// Each call leaves exactly one RefreshCaseHappened subscription. The timeout check starts only
         /// when isStartTimeoutCheck is true.
         /// </summary>
         private void ResetTheTerminalLiveStatusWatcher(bool isStartTimeoutCheck = true, bool isAutoRefresh = false)
         {
+            _terminalLiveStatusWatcher.RefreshCaseHappened -= OnRefreshCaseHappened;
             _terminalLiveStatusWatcher.RefreshCaseHappened += OnRefreshCaseHappened;
 			if (isStartTimeoutCheck)
 			{
@@ -1223,7 +1233,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     }
                     else
                     {
-                        if (_localVideoRtmpPusher != null)
+                        if (rtmpVideoPusher != null)
                         {                            
                             rtmpVideoPusher.Mute(userId, isMute);
                         }
