@@ -339,8 +339,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             var result = await VCloudClientManger.LiveMeeting.CreateAndStartEmergencyConsultationAsync(instantCallInfo.EquCode, instantCallInfo.ApplyDoctor, firstSortExpert.UserName);
             // The current rank and consultation id are tracked so that a cancel reaches the expert
             // being called now. Reject notices are matched against this id.
-            InstantCallInfo.CurrentSort = 0;
-            InstantCallInfo.ConsultationId = result.Id;
+            instantCallInfo.CurrentSort = 0;
+            instantCallInfo.ConsultationId = result.Id;
             return result.IsSuccess;
         }
 
@@ -373,11 +373,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     var nextSortExpert = InstantCallInfo.SortExperts.FirstOrDefault(f => f.Sort == prevSortExpert.Sort + 1);
                     if (nextSortExpert != null)
                     {
-                        var result = await VCloudClientManger.LiveMeeting.CreateAndStartEmergencyConsultationAsync(InstantCallInfo.EquCode, InstantCallInfo.ApplyDoctor, nextSortExpert.UserName);
+                        var callInfo = InstantCallInfo;
+                        var result = await VCloudClientManger.LiveMeeting.CreateAndStartEmergencyConsultationAsync(callInfo.EquCode, callInfo.ApplyDoctor, nextSortExpert.UserName);
                         // Rank and id are updated only after the new request returns. A reject
                         // that arrives in between still carries the old id and is ignored.
-                        InstantCallInfo.CurrentSort = nextSortExpert.Sort;
-                        InstantCallInfo.ConsultationId = result.Id;
+                        callInfo.CurrentSort = nextSortExpert.Sort;
+                        callInfo.ConsultationId = result.Id;
                     }
                     else
                     {
