@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using Alsaren.IUS.Common.Log;
 using Alsaren.IUS.Common.Utilities.Executors;
@@ -18,6 +19,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
         private readonly DynamicExecutor<ReceiveDataContext> _receiveDataQueueVideo =
            new DynamicExecutor<ReceiveDataContext>("Receive file queue video");
+
+        private readonly ConcurrentDictionary<string, TransferId> _videoTransferIds =
+            new ConcurrentDictionary<string, TransferId>();
 
         private readonly ILocalDataManager _localDataManager;
         private readonly IPlatformManager _platformManager;
@@ -44,11 +48,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             if(downloadDataType == DownloadDataType.mp4)
             {
                 // A second mp4 request for a message already in the video queue adds no work; the
-                // caller still gets a new TransferId, and no event is ever raised for it.
+                // caller gets the TransferId of the pending request, whose event is still raised.
                 if(!_receiveDataQueueVideo.ContainsWorker(messageId))
                 {
+                    _videoTransferIds[messageId] = transferId;
                     _receiveDataQueueVideo.Add(ReceiveContextData, action);
                     return transferId;
+                }
+                TransferId pendingTransferId;
+                if (_videoTransferIds.TryGetValue(messageId, out pendingTransferId))
+                {
+                    return pendingTransferId;
                 }
             }
             else
