@@ -30,7 +30,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Remot
 
         static RmControlMessage()
         {
-            Formatter = new BinaryFormatter();
+            Formatter = new BinaryFormatter { Binder = new RmControlMessageBinder() };
         }
 
         protected RmControlMessage()
@@ -110,6 +110,43 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Remot
         {
             SenderAccount = info.GetString("SenderAccount");
             SenderMessageId = info.GetString("SenderMessageId");
+        }
+
+        /// <summary>
+        /// 限制反序列化时可以创建的类型
+        /// </summary>
+        private sealed class RmControlMessageBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Type not allowed: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                // ApiInfo carries List<ApiInfo> and Dictionary<string, object>, so generic
+                // collections are allowed when all their type arguments are.
+                if (type.IsGenericType)
+                {
+                    return type.Namespace == "System.Collections.Generic"
+                           && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+                }
+                return type == typeof(object) || typeof(RmControlMessage).IsAssignableFrom(type)
+                       || type.Assembly == typeof(RmControlMessage).Assembly
+                       || type.IsPrimitive || type.IsEnum
+                       || type == typeof(string) || type == typeof(decimal)
+                       || type == typeof(DateTime) || type == typeof(TimeSpan)
+                       || type == typeof(Guid);
+            }
         }
     }
 }
