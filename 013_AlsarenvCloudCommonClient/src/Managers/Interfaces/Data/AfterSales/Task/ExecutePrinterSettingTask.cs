@@ -143,11 +143,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
             catch (Exception exception)
             {
                 Logger.WriteLineError($"Handle RemoteMaintenanceResultUpdated error: {exception}");
+                TaskStatus = new TaskStatusInfo(TaskType.SetPrinterConfig, Protocol.Infrastructures.TaskStatus.Faild, _detailType);
             }
             finally
             {
                 // Both handlers are always removed, even if deserialization throws. The status
-                // then stays at whatever it was before.
+                // is then set to failed.
                 RemoteManager.RemoteMaintenanceResultUpdated -= OnRemoteMaintenanceResultUpdated;
                 RemoteManager.ProcessChanged -= OnProcessChanged;
             }
