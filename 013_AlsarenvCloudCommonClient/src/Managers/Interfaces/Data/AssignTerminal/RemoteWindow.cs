@@ -55,7 +55,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
         /// </summary>
         public void Dispose()
         {
-            ((IDisposable)RemoteWindowText)?.Dispose();
+            (RemoteWindowText as IDisposable)?.Dispose();
             // Dropping the reference lets the window be collected and makes a second Dispose call
             // do nothing.
             RemoteWindowText = null;
