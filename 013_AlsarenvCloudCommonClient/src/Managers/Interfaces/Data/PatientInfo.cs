@@ -95,14 +95,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data
                 PatientId = PatientId,
                 FirstName = FirstName,
                 LastName = LastName,
+                Age = Age,
                 Birthday = Birthday,
                 IsMale = IsMale,
                 Height = Height,
                 Weight = Weight,
-                PatientObInfo = PatientObInfo.Clone(),
-                PatientGynInfo = PatientGynInfo.Clone(),
-                PatientUrInfo = PatientUrInfo.Clone(),
-                PatientAnimalDetailInfo = PatientAnimalDetailInfo.Clone()
+                PatientObInfo = PatientObInfo?.Clone(),
+                PatientGynInfo = PatientGynInfo?.Clone(),
+                PatientUrInfo = PatientUrInfo?.Clone(),
+                PatientAnimalDetailInfo = PatientAnimalDetailInfo?.Clone()
             };
         }
     }
