@@ -62,7 +62,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report
         /// </summary>
         public string GetExamRecordId()
         {
-            if (IsFromAIEdit && NewReportInfos.FirstOrDefault().ElementValues.TryGetValue(ElementTag.RecordId, out var recordIdValueFromAi))
+            if (IsFromAIEdit && NewReportInfos.FirstOrDefault() != null && NewReportInfos.FirstOrDefault().ElementValues.TryGetValue(ElementTag.RecordId, out var recordIdValueFromAi))
             {
                 return recordIdValueFromAi.GetValue().ToString();
             }
