@@ -78,8 +78,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS
         void OnTerminalsChanged(object sender, bool needNotify)
         {
             // Sort order: online first, then scanner live enabled, then camera live enabled, then
-            // newest CreateTime. Virtual devices are excluded only in this handler; the add and
-            // remove handlers keep them.
+            // newest CreateTime. Virtual devices are excluded here and in the add and remove
+            // handlers.
             _terminals = _accountManager.LiveTerminals.Where(t => t.SupportLive && !t.IsVirtualDevice)
                                                       .OrderByDescending(t => t.IsOnline)
                                                       .ThenByDescending(t => t.TerminalLiveEnabled)
@@ -97,7 +97,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS
         {
             // The list is rebuilt from the account's full set rather than patched with the one
             // scanner, so the sort order stays consistent.
-            _terminals = _accountManager.LiveTerminals.Where(t => t.SupportLive)
+            _terminals = _accountManager.LiveTerminals.Where(t => t.SupportLive && !t.IsVirtualDevice)
                                                       .OrderByDescending(t => t.IsOnline)
                                                       .ThenByDescending(t => t.TerminalLiveEnabled)
                                                       .ThenByDescending(t => t.CameraLiveEnabled)
@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS
 
         void OnTerminalsRemove(object sender, TerminalInfo terminalInfo)
         {
-            _terminals = _accountManager.LiveTerminals.Where(t => t.SupportLive)
+            _terminals = _accountManager.LiveTerminals.Where(t => t.SupportLive && !t.IsVirtualDevice)
                 .OrderByDescending(t => t.IsOnline)
                 .ThenByDescending(t => t.TerminalLiveEnabled)
                 .ThenByDescending(t => t.CameraLiveEnabled)
