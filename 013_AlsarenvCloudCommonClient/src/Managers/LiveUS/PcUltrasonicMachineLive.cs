@@ -353,8 +353,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS {
     /// </summary>
     public override void Dispose() {
       base.Dispose();
-      AppManager.Instance.GetManager<ISystemManager>().GetParameter<RangeIntParameter>("MaxLiveUsLimit").ValueChanged -=
-        OnParamValueChanged;
+      var rangeIntParameter =
+        AppManager.Instance.GetManager<ISystemManager>().GetParameter<RangeIntParameter>("MaxLiveUsLimit");
+      if (rangeIntParameter != null) {
+        rangeIntParameter.ValueChanged -= OnParamValueChanged;
+      }
       foreach (var item in _liveUses.ToArray()) {
         QuitLive(item.Terminal.Id, FeatureSource.Live);
       }
