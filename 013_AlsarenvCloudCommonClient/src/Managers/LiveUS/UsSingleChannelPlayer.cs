@@ -39,6 +39,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.LiveUS
                 && featureSource != FeatureSource.CarotidAnalysis;
 
             _liveProtocol = liveProtocol;
+            _featureSource = featureSource;
         }
 
         /// <summary>
