@@ -87,7 +87,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 if (File.Exists(path))
                 {
                     var data = File.ReadAllBytes(path);
-                    return new ImageData {Id = key, ImageDatas = data, Path = path} as T;
+                    return new ImageDataSignature {Id = key, ImageDatas = data, Path = path} as T;
                 }
 
                 return default(T);
