@@ -161,12 +161,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 FileInfo[] finfos = GetFilesByPath(recordPath);
                 if (finfos.Length > 0)
                 {
-                    // ReportInfoSerializer.DeSerialize returns a ReportInfo; the "as T" cast
-                    // yields null unless that object is actually a ConsultationReportInfo.
+                    // ReportInfoSerializer.DeSerialize returns a ReportInfo, which is wrapped in a
+                    // ConsultationReportInfo as in GetMany.
                     ReportInfo info = ReportInfoSerializer.DeSerialize(finfos.OrderByDescending(q => q.CreationTime).First().FullName);
                     if (info != null)
                     {
-                        return info as T;
+                        return new ConsultationReportInfo(info) as T;
                     }
                 }
             }
