@@ -201,6 +201,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
 			if (!string.IsNullOrEmpty(id))
 			{
 				var path = Path.Combine(_courseFolder, id + ImageExtension);
+				if (typeof(T) == typeof(CourseExtensions))
+				{
+					path = Path.Combine(_courseFolder, id);
+				}
+				else if (typeof(T) == typeof(CourseBackgroundImageData))
+				{
+					path = Path.Combine(_courseFolder, BackgroundImageFolderName, id + ImageExtension);
+				}
 				if (File.Exists(path))
 				{
 					File.Delete(path);
