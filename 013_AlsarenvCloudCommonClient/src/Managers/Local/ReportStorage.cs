@@ -122,7 +122,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
             {
                 var files =
                     GetFilesByPath(Path.Combine(_storageFolder, ReportUploadQueueFolderName)).FirstOrDefault(q =>
-                        q.Name == key);
+                        q.Name == key + JsonExtension);
                 if (files != null)
                 {
                     var model = UploadInfoSerializer.DeSerialize(files.FullName);
