@@ -142,9 +142,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 return;
             }
             
-            // Only the first repeated name is checked. If that first group is the blank name, any
-            // later duplicate is not reported.
-            var duplicatedSubject = Record.ExamSubjects.GroupBy(a => a.Subject).FirstOrDefault(x => x.Count() > 1);
+            // Groups with a blank name are skipped, so a named duplicate is found even after
+            // repeated blank subjects.
+            var duplicatedSubject = Record.ExamSubjects.GroupBy(a => a.Subject).FirstOrDefault(x => x.Count() > 1 && !string.IsNullOrWhiteSpace(x.Key));
             if (duplicatedSubject != null && !string.IsNullOrWhiteSpace(duplicatedSubject.Key))
             {
                 _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate("DuplicatedSubjectExistHint")));
@@ -153,7 +153,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
             foreach (var examSubject in Record.ExamSubjects)
             {
-                var duplicatedItem = examSubject.Items.GroupBy(a => a.Name).FirstOrDefault(x => x.Count() > 1);
+                var duplicatedItem = examSubject.Items.GroupBy(a => a.Name).FirstOrDefault(x => x.Count() > 1 && !string.IsNullOrWhiteSpace(x.Key));
                 if (duplicatedItem != null && !string.IsNullOrWhiteSpace(duplicatedItem.Key))
                 {
                     _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate("DuplicatedSubjectItemExistHint"), examSubject.SubjectIndex));
