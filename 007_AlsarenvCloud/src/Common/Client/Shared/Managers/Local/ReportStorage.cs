@@ -127,9 +127,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
             if (typeof(T) == typeof(UploadInfo))
             {
                 var uploadFiles = GetFilesByPath(Path.Combine(_storageFolder, ReportUploadQueueFolderName));
-                // Compared against FileInfo.Name, which includes the extension, so the key must be
-                // "<id>.json", unlike Delete<T>(string id), which appends the extension itself.
-                var file = uploadFiles.FirstOrDefault(q => q.Name == key);
+                // The key is the id; the extension is appended as in Delete<T>(string id).
+                var file = uploadFiles.FirstOrDefault(q => q.Name == key + JsonExtension);
                 if (file != null)
                 {
                     var report = UploadInfoSerializer.DeSerialize(file.FullName);
