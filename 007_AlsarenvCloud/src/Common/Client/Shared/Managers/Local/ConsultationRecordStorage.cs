@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                     var report = ReportInfoSerializer.DeSerialize(reportStoragePath);
                     if (report != null)
                     {
-                        return report as T;
+                        return new ConsultationReportInfo(report) as T;
                     }
                 }
             }
