@@ -11,7 +11,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.Utilities
         /// </summary>
         public static double ConvertToPtSize(string fontSize)
         {
-            if (double.TryParse(fontSize, out var num))
+            if (double.TryParse(fontSize, NumberStyles.Float, CultureInfo.InvariantCulture, out var num))
             {
                 return num;
             }
