@@ -125,13 +125,13 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
         /// </summary>
         private void UpdateAllBorder()
         {
-            TopBorder = new BorderViewModel(Element.Borders.Top);
+            TopBorder = Element.Borders.Top != null ? new BorderViewModel(Element.Borders.Top) : null;
             OnPropertyChanged(() => TopBorder);
-            LeftBorder = new BorderViewModel(Element.Borders.Left);
+            LeftBorder = Element.Borders.Left != null ? new BorderViewModel(Element.Borders.Left) : null;
             OnPropertyChanged(() => LeftBorder);
-            RightBorder = new BorderViewModel(Element.Borders.Right);
+            RightBorder = Element.Borders.Right != null ? new BorderViewModel(Element.Borders.Right) : null;
             OnPropertyChanged(() => RightBorder);
-            BottomBorder = new BorderViewModel(Element.Borders.Bottom);
+            BottomBorder = Element.Borders.Bottom != null ? new BorderViewModel(Element.Borders.Bottom) : null;
             OnPropertyChanged(() => BottomBorder);
         }
 
@@ -254,8 +254,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
         }
 
         /// <summary>
-        /// Sides with a null border keep a null view-model; UpdateBorders would then throw on that
-        /// side.
+        /// Sides with a null border keep a null view-model, which UpdateBorders skips.
         /// </summary>
         private void InitializeBorders()
         {
@@ -322,8 +321,8 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
 
         private void UpdateBoder(BorderViewModel border, RTColor borderBrush, RTBorderStyle borderStyle, float thickness)
         {
-            // A side with style None is left untouched; style is not forced on it.
-            if (border.BorderStyle == RTBorderStyle.None)
+            // A missing side, or one with style None, is left untouched; style is not forced on it.
+            if (border == null || border.BorderStyle == RTBorderStyle.None)
             {
                 return;
             }
