@@ -118,6 +118,9 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
             Element.ColumnDefinitionCollectionChanged -= OnColumnDefinitionCollectionChanged;
             Element.RowDefinitionCollectionChanged -= OnRowDefinitionCollectionChanged;
             Element.CellsChanged -= OnCellChanged;
+            Element.ColumnWidthChanged -= OnColumnWidthChanged;
+            Element.RowHeightChanged -= OnRowHeightChanged;
+            Element.CellsClear -= OnCellsClear;
         }
 
         /// <summary>
