@@ -140,6 +140,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
         /// </summary>
         private void OnRemoveImage(object obj)
         {
+            if (_elementValue == null) return;
             ImageRemove?.Invoke(true, _elementValue.Value);
             // Clearing the buffer raises value changes that reset Source through OnValueChanged.
             _elementValue.ExamDataId = string.Empty;
