@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
             get => _background;
             set
             {
-                if (_background.Equals(value) == false)
+                if (_background.Equals(value) == false || Cells.Values.Any(c => !c.Background.Equals(value)))
                 {
                     // The old value is kept so Element_BackgroundChanged can put it back on the
                     // cells and then remember the value that was current.
