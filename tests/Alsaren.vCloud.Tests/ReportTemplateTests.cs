@@ -29,5 +29,14 @@ namespace Alsaren.vCloud.Tests
             var viewModel = new ParagraphViewModel((Paragraph)back.Blocks[0], reportInfo);
             Assert.IsType<RemotePatientPresentationTextViewModel>(viewModel.Elements[1]);
         }
+
+        [Fact]
+        public void TemplateSavedWithoutIsCustomStillLoads()
+        {
+            var serializer = new ReportTemplateJsonSerializer();
+            var json = Newtonsoft.Json.Linq.JObject.Parse(serializer.GetSerializeJson(new ReportTemplateDocument { Id = "t2", Name = "Old" }));
+            Assert.True(json.Remove("IsCustom"));
+            Assert.Equal("Old", serializer.DeSerializeJson(json.ToString())?.Name);
+        }
     }
 }
