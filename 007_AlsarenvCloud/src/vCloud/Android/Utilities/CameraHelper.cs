@@ -299,6 +299,7 @@ namespace vCloud.Android.Utilities
             // thread's handler.
             CloseCamera();
             StopBackgroundThread();
+            _cameraReader?.Dispose();
         }
     }
 
