@@ -24,7 +24,12 @@ namespace Stubs.Host.Mobile
             {
                 if (what == MainDispatcher.ShowModalPage)
                 {
-                    await PopupNavigation.Instance.PushAsync(_pages.GetOrAdd(msg ?? string.Empty, d => new ModalActionPage(d)));
+                    // A description already shown keeps its one page on the popup stack.
+                    var page = _pages.GetOrAdd(msg ?? string.Empty, d => new ModalActionPage(d));
+                    if (!PopupNavigation.Instance.PopupStack.Contains(page))
+                    {
+                        await PopupNavigation.Instance.PushAsync(page);
+                    }
                 }
                 else if (what == MainDispatcher.HideModalPage && _pages.TryRemove(msg ?? string.Empty, out var page) &&
                          PopupNavigation.Instance.PopupStack.Contains(page))
