@@ -469,7 +469,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// <param name="timeout"></param>
         public async Task SendAsync(TransferToken token, Message message, Action<SequenceSendResult> resultCallback, int timeout = 0)
         {
-            if (IsClosed)
+            if (IsClosed || _outputChannelFactory == null)
                 throw new NotConnectedException();
             //Acquire sequence output channel
             var output = _outputChannelFactory.GetChannel();
