@@ -16,6 +16,7 @@ namespace Alsaren.IUS.Common.Client
         public int MaxCapacity { get; set; }
         public int Count => _clientLeaves.Sum(x => x.Value.Count);
         private readonly ConcurrentDictionary<string, BlockingCollection<ClientLeaf>> _clientLeaves = new ConcurrentDictionary<string, BlockingCollection<ClientLeaf>>();
+        private volatile bool _disposed;
         public ClientLeafPool(Func<string, ClientLeaf> leafCreator)
         {
             _leafCreator = leafCreator ?? throw new NullReferenceException(nameof(leafCreator));
@@ -36,7 +37,8 @@ namespace Alsaren.IUS.Common.Client
 
         private void PutLeafProxy(ClientLeafProxy leafProxy)
         {
-            if (Count >= MaxCapacity)
+            // After Dispose the queues are disposed too, so a returned leaf is closed.
+            if (_disposed || Count >= MaxCapacity)
             {
                 leafProxy.ClientLeaf.Close();
                 return;
@@ -48,6 +50,7 @@ namespace Alsaren.IUS.Common.Client
 
         public void Dispose()
         {
+            _disposed = true;
             foreach (BlockingCollection<ClientLeaf> queue in _clientLeaves.Values)
             {
                 while (queue.Count > 0)
