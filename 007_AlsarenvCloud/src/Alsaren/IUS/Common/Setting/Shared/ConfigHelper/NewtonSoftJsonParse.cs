@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.Interface;
 using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels;
@@ -13,7 +15,12 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
     {
         public IEnumerable<ISerializableParameterSection> Parse(string json)
         {
-            var tokens = JToken.Parse(json).Children();
+            // Dates are not parsed, so a string value in date-time form stays a string.
+            JEnumerable<JToken> tokens;
+            using (var reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
+            {
+                tokens = JToken.ReadFrom(reader).Children();
+            }
             var list = new List<ISerializableParameterSection>();
             foreach (var t in tokens)
             {
