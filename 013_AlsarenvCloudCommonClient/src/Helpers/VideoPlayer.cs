@@ -130,8 +130,12 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         public void Move(int index)
         {
             _timer?.Stop();
-            _currentIndex = index;
-            SeekFrame(index);
+            // Under the timer's lock, so a tick that is still running does not read meanwhile.
+            lock (_locker)
+            {
+                _currentIndex = index;
+                SeekFrame(index);
+            }
             _timer?.Start();
         }
 
@@ -212,20 +216,24 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         }
 
         /// <summary>
-        /// Moves the shared stream position, so playback continues from after this frame.
+        /// Moves the shared stream position, so playback continues from after this frame. Reads under
+        /// the timer's lock, so a playing tick does not read the stream meanwhile.
         /// </summary>
         public byte[] GetFrameImage(int index)
         {
             try
             {
-                SeekFrame(index);
-                var data = _reader.ReadBytes();
-                if (data.Length != 0)
+                lock (_locker)
                 {
-                    using (var img = SKBitmap.Decode(data))
+                    SeekFrame(index);
+                    var data = _reader.ReadBytes();
+                    if (data.Length != 0)
                     {
-                        // Re-encodes the stored frame as JPEG at quality 100.
-                        return img.Encode(SKEncodedImageFormat.Jpeg, 100).ToArray();
+                        using (var img = SKBitmap.Decode(data))
+                        {
+                            // Re-encodes the stored frame as JPEG at quality 100.
+                            return img.Encode(SKEncodedImageFormat.Jpeg, 100).ToArray();
+                        }
                     }
                 }
             }
