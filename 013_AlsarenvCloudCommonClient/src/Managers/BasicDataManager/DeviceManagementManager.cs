@@ -39,11 +39,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             {
                 var orgId = AdminClient.TerminalManager.FindAllTerminals().FirstOrDefault(x => x.Id == id)?.Organization?.Id;
                 var removed = AdminClient.TerminalManager.RemoveTerminal(new[] { id });
-                // The relation cleanup is started without awaiting once the removal succeeds, and
-                // any exception it throws is not seen by the catch block here.
+                // The relation cleanup is started without awaiting once the removal succeeds; an
+                // exception it throws is logged by its continuation, not by the catch block here.
                 if (removed)
                 {
-                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId));
+                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId)).ContinueWith(
+                        t => Logger.WriteLineError($"Delete device relations exception: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
                 }
                 // The result reflects only the server's removal of the terminal, not whether the
                 // user relations were cleaned up.
