@@ -73,8 +73,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminCli
                 _accountSessionId = loginResult.AccountSessionId;
                 if (loginResult.Status == LoginStatus.Success)
                 {
-                    // A second successful login starts another keeper and the earlier one is never
-                    // stopped.
+                    // A second successful login stops the earlier keeper before starting another.
+                    _heartRateKeeper?.Stop();
                     _heartRateKeeper = new HeartRateKeeper(loginResult.AccountSessionId, _clientLeaf, _heartRateTime);
                     _heartRateKeeper.Start();
                     UserManager = new UserManager(_accountId, _clientLeaf);
