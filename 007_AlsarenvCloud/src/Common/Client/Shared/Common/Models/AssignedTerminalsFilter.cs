@@ -181,15 +181,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Common.Models
                 {
                     if (orgOption.IsSelected)
                     {
-                        // Adding does not check for an option that already exists. An organization
-                        // selected while already selected is prevented by IsSelected, which raises
-                        // only on a real change.
+                        // Terminals that are already listed are skipped, so no duplicate options
+                        // are added.
                         var containTers = _accountManager.Terminals.Where(x => x.OrganizationId == orgOption.Id)
                             .ToList();
 
                         foreach (var ter in containTers)
                         {
-                            _terminalInfos.Add(new TerminalOption(ter));
+                            if (_terminalInfos.All(t => t.Id != ter.Id))
+                            {
+                                _terminalInfos.Add(new TerminalOption(ter));
+                            }
                         }
                     }
                     else
