@@ -160,13 +160,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Helpers
         public void Move(int index) {
             // Leaves the timer alone if Start has not been called, because the timer is null.
             _timer?.Stop();
-            _currentIndex = index;
-            // Skips the length-prefixed frames before the index, since stored frames differ in
-            // size.
-            _stream.Position = _basePosition;
-            for (int i = 0; i < index; i++)
+            // Under the timer's lock, so a tick that is still running does not read meanwhile.
+            lock (_locker)
             {
-                _reader.ReadBytes();
+                _currentIndex = index;
+                // Skips the length-prefixed frames before the index, since stored frames differ in
+                // size.
+                _stream.Position = _basePosition;
+                for (int i = 0; i < index; i++)
+                {
+                    _reader.ReadBytes();
+                }
             }
             _timer?.Start();
         }
