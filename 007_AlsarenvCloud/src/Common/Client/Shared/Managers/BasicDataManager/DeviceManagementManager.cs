@@ -34,11 +34,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager
             {
                 var orgId = AdminClient.TerminalManager.FindAllTerminals().FirstOrDefault(x => x.Id == id)?.Organization?.Id;
                 var removed = AdminClient.TerminalManager.RemoveTerminal(new[] {id});
-                // Started without awaiting once the removal succeeds; its exceptions are not
-                // observed and never reach the catch below.
+                // Started without awaiting once the removal succeeds; its exceptions are logged by
+                // its continuation and never reach the catch below.
                 if (removed)
                 {
-                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId));
+                    Task.Run(() => DeleteUserRelationToDeletedTerminal(id, orgId)).ContinueWith(
+                        t => Logger.WriteLineError($"Delete device relations exception: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
                 }
                 return removed;
             }
