@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels;
 using Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels;
 using Alsaren.vCloud.Push.Configuration;
@@ -88,5 +89,15 @@ namespace Alsaren.vCloud.Tests
             Assert.False(TerminalHandlers.IsWatching("term-01", "acc-doctor"));
             Assert.DoesNotContain("CloseVideo.png", app.Settle());
         });
+
+        [Fact]
+        public void AFrameOfATerminalAndItsCameraSplitsIntoTheirTwoImages()
+        {
+            var frame = new LiveDataBytes();
+            System.GC.SuppressFinalize(frame); // its finalizer hands its bitmap to the app's platform manager
+            frame.Update(new byte[] { 1, 1, 1, 1, 2, 2, 2, 2 }, 4, 4, 1, 1, 1);
+            Assert.Equal(new byte[] { 1, 1, 1, 1 }, frame.TerminalData);
+            Assert.Equal(new byte[] { 2, 2, 2, 2 }, frame.CameraData);
+        }
     }
 }
