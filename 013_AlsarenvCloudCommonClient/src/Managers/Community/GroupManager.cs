@@ -71,10 +71,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
 
         private void OnJoinGroupAllowed(object sender, LocalGroupAddress e)
         {
-            this._groups.Add(e);
-            // Dictionary.Add throws if the group id is already a key, and throws
-            // NullReferenceException if this runs before LoadLocalGroups has created GroupMembers.
-            this.GroupMembers.Add(e.Id, new List<LocalTableMember>());
+            // A group already held is not added again, and its member entry is added only once
+            // LoadLocalGroups has created GroupMembers and only if the group has none yet.
+            if (this._groups.FirstOrDefault(g => g.Id == e.Id) == null)
+            {
+                this._groups.Add(e);
+            }
+            if (this.GroupMembers != null && !this.GroupMembers.ContainsKey(e.Id))
+            {
+                this.GroupMembers.Add(e.Id, new List<LocalTableMember>());
+            }
         }
 
         private void OnGroupMemberRemoved(object sender, GroupMemberRemovedArgs e)
