@@ -107,13 +107,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 // Only the date part of StartTime is kept; e.g. a date with hour 14 and minute 30
                 // gives 14:30 on that day.
                 Course.StarTime = StartTime.Date.AddHours(SelectedHour).AddMinutes(SelectedMinute);
+                Course.Deadline = Deadline.Date.AddHours(SelectedDeadLineHour).AddMinutes(SelectedDeadLineMinute);
                 Course.Poster = Poster;
                 Course.CourseAvailability = SelectedPermissionType;
                 Course.MyCourseRole = Protocol.Infrastructures.CourseRole.Teacher;
                 IsBusy = true;
-                // Sending only when the last result was Success means a failed attempt is not
-                // retried by this method, since the result is reset only through the SubmitResult
-                // setter.
+                // The request is sent only when the last result is Success. After a failure the
+                // result is reset in the finally block, so a later submit sends again.
                 if(_submitResult == CourseResult.Success)
                 {
                     if (_isNew)
@@ -149,6 +149,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 // A hint is shown on every outcome; a failure shows the result name.
                 AppManager.Instance.GetManager<IUIManager>().ShowHintMessage(_submitResult == CourseResult.Success
                     ? "SubmitApplyCourseSuccessed" : _submitResult.ToString());
+                _submitResult = CourseResult.Success;
             }
         }
     }
