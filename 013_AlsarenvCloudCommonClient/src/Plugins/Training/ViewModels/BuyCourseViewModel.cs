@@ -186,14 +186,25 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             }
         }
         /// <summary>
-        /// The agreement URL is fetched each time it is shown; IsBusy covers the wait.
+        /// The agreement URL is fetched each time it is shown; IsBusy covers the wait, and a failed
+        /// fetch is only logged.
         /// </summary>
         protected async void ShowServiceAgreement(object obj)
         {
             IsBusy = true;
-            string url = await AppManager.Instance.GetManager<ITrainingManager>().GetCourseAgreementUrl();
-            _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
-            IsBusy = false;
+            try
+            {
+                string url = await AppManager.Instance.GetManager<ITrainingManager>().GetCourseAgreementUrl();
+                _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Show service agreement error:{ex}");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
         protected override void DoDispose()
         {
