@@ -184,9 +184,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         protected async void ShowServiceAgreement(object obj)
         {
             IsBusy = true;
-            string url = await AppManager.Instance.GetManager<ITrainingManager>().GetCourseAgreementUrl();
-            _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
-            IsBusy = false;
+            try
+            {
+                string url = await AppManager.Instance.GetManager<ITrainingManager>().GetCourseAgreementUrl();
+                _uiManager.ShowPageAsync<ITrainingServiceAgreementViewModel>(new TrainingServiceAgreementViewModel(url));
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Show service agreement error:{ex}");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
         /// <summary>
         /// Only events for this commodity type and id close the dialog; the dispatcher moves the UI
