@@ -264,10 +264,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                                 {
                                     // This skips messages already shown, such as those added by
                                     // OnChatMessageCollectionChanged, so no id appears twice.
-                                    if (Messages.FirstOrDefault(m => m.MessageId == message.Id) == null)
+                                    try
                                     {
-                                        var messageViewModel = CreateMessage(message);
-                                        AddMessage(messageViewModel);
+                                        if (Messages.FirstOrDefault(m => m.MessageId == message.Id) == null)
+                                        {
+                                            var messageViewModel = CreateMessage(message);
+                                            AddMessage(messageViewModel);
+                                        }
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        Logger.WriteLineError($"Handle message from server error:{ex}");
                                     }
                                 }
                             }
@@ -396,7 +403,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     return new SelfVideoMessageViewModel(message);
                 default:
                     // A category without a case here throws. In the polling loop this is caught
-                    // and logged, and the loop waits before trying again.
+                    // and logged, and the rest of the batch is still shown.
                     throw new ArgumentException("Message type not match.");
             }
         }
