@@ -88,8 +88,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             var items = e.Items.ToList();
             if (items.Any())
             {
-                // Updates for a course not in this tab are ignored; the list position is not
-                // changed here even when the state changes.
+                // Updates for a course not in this tab are ignored; a state change moves the
+                // course to its new state group.
                 var existCourse = (AbstractCourseViewModel)Courses.FirstOrDefault(c => c.Id == courseId);
                 if (existCourse != null)
                 {
@@ -105,7 +105,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                                 existCourse.Course.State = state;
                                 // The view model property is set on the dispatcher thread, while
                                 // the Course model is updated directly on the event thread.
-                                PlatformManager.MainDispatcher.BeginInvoke(() => { existCourse.State = state; });
+                                PlatformManager.MainDispatcher.BeginInvoke(() =>
+                                {
+                                    existCourse.State = state;
+                                    // Re-insert so the course moves to its new state group.
+                                    if (Courses.Remove(existCourse))
+                                    {
+                                        AddCourse(existCourse);
+                                        if (!Courses.Contains(existCourse))
+                                        {
+                                            Courses.Add(existCourse);
+                                        }
+                                    }
+                                });
                             }
                         }
                         else if (item.CourseDetailItemType == CourseDetailItemType.TeacherState)
