@@ -83,6 +83,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 IsIntroduceVisibile = false;
                 SelectedSettingViewModel = AudioSettingViewModel;
+                PreviousConfigCommand.IsVisible = false;
+                NextConfigCommand.Description = "Next";
                 _deviceManager.StartPlayMic(Managers.Interfaces.Data.MicPlaySource.Training);
             }, "StartDeviceConfig");
             NextConfigCommand = new ButtonCommand(GotoNextConfig, "Next");
