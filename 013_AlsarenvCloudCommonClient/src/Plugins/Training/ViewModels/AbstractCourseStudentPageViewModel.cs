@@ -298,6 +298,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // Unhook first so clearing the course below does not call back into this page while it
             // is being disposed.
             _studentLive.CurrentCourseChanged -= this.OnCurrentLiveCourseChanged;
+            TrainingManager.CourseDetailUpdated -= this.OnCourseDetailUpdated;
             await Task.Run(() =>
             {
                 _studentLive.CurrentCourse = null;
