@@ -711,6 +711,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             base.DoDispose();
             try
             {
+                // Clearing the page's course runs OnCurrentCourseChanging, which detaches the
+                // per-course handlers.
+                CurrentCourse = null;
                 (ChatArea as CourseMemberChatViewModel)?.Dispose();
                 _pushLive.PreviewImageReceived -= OnPreviewImageReceived;
                 _pushLive.CameraImageReceived -= OnCameraImageReceived;

@@ -517,8 +517,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // 判断是否是当前课程的老师
             if (this.CurrentCourse != null && this.CurrentCourse.MyCourseRole == CourseRole.Teacher)
             {
-                // This handler is added each time the teacher's course changes and is not removed
-                // in DoDispose.
+                // This handler is added each time the teacher's course changes and is removed when
+                // the course changes again or the page is disposed.
                 this.TrainingManager.CourseDetailUpdated += this.OnCourseDetailUpdated;
                 this.Title = this.CurrentCourse.Name;
                 this.TrainingManager.TeacherLive.Screen.IsLive = true;
