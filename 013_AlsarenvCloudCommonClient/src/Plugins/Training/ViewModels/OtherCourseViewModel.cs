@@ -106,6 +106,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             if (e.StudentId != _accountId) return;
             if (e.CourseId != Id) return;
             var isSignedUp = e.IsSignedUp;
+            IsSignedUp = isSignedUp;
             SignUpCommand.IsVisible = !isSignedUp;
             CancelSignUpCommand.IsVisible = isSignedUp;
         }
@@ -242,9 +243,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         {
             try
             {
-                // A visible sign-up button means the account is not signed up, so entering is
-                // refused without any message.
-                if (SignUpCommand.IsVisible) return;
+                // An account that is not signed up cannot enter, so entering is refused without
+                // any message.
+                if (!IsSignedUp) return;
 
                 if(TrainingManager.StudentLive.CurrentCourse != null)
                 {
