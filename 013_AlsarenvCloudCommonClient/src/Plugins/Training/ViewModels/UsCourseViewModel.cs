@@ -387,14 +387,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels {
                     return;
                 }
 
-                // IsBusy is reset only on success; if the delete throws, the catch shows the
-                // failure hint without clearing it.
+                // IsBusy is reset on success here, and by the catch when the delete throws.
                 if (UiManager.ShowMessageBox("Warning", "ConfirmToRemoveCourse", MessageBoxButtonEnum.YesNo) == MessageBoxResult.Yes) {
                     IsBusy = true;
                     await TrainingManager.DeleteCourseAsync(Course.Id);
                     IsBusy = false;
                 }
             } catch (Exception ex) {
+                IsBusy = false;
                 UiManager.ShowHintMessage("DeleteCourseFailed");
                 Logger.WriteLineError($"Delete course error {ex}");
             }
