@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
+using Alsaren.vCloud.Protocol.Messages.Client.Training;
 using Alsaren.vCloud.Stubs.Server.Handlers;
 using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 using Octane.Xamarin.Forms.VideoPlayer;
@@ -66,6 +67,18 @@ namespace Alsaren.vCloud.Tests
             var others = app.WaitFor("Basics of abdominal ultrasound"); // the tab's list, from the server
             Assert.Matches(@"\] Started\n\[\d+\] Lung ultrasound in the ICU", others);
             Assert.Matches(@"\] Not started\n\[\d+\] Basics of abdominal ultrasound", others);
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task ACourseThatStartsMovesToTheStartedCourses() => AsNurse(async app =>
+        {
+            app.Do("tap", "Courses not signed up");
+            app.WaitFor("Obstetric scans for the team"); // the tab's list, from the server: the latest start last
+            CommunityHandlers.Push(app.Server, app.Data, "acc-nurse", () => new CourseStateChangedNotification { CourseId = "course-04", State = CourseState.Started }); // the teacher has started it
+            const string moved = @"Lung ultrasound in the ICU\n(?:.*\n){3}\[\d+\] Started\n\[\d+\] Obstetric scans for the team"; // the row after the ICU course's
+            TerminalsTests.Until(app, () => System.Text.RegularExpressions.Regex.IsMatch(app.Settle(), moved));
+            Assert.Matches(moved, app.Settle());
             await Task.CompletedTask;
         });
 
