@@ -151,7 +151,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                                 if (target == null)
                                     continue;
 
-                                var img = _reportData.Images.FirstOrDefault(i => i.Name == item.ExamRecordId);
+                                var img = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
                                 if (img != null)
                                 {
                                     _ = _reportData.Images.Remove(img);
@@ -169,7 +169,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 
                         if (removed != null)
                         {
-                            var img = _reportData.Images.FirstOrDefault(i => i.Name == item.ExamRecordId);
+                            var img = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
                             if (img != null)
                             {
                                 _ = _reportData.Images.Remove(img);
@@ -236,8 +236,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         {
             IsGrouping = IssGroupbyApplication.Value;
             Groups.Clear();
-            // Grouping changed: groups are cleared and every current exam is re-added as if new,
-            // which also appends report images again.
+            // Grouping changed: groups are cleared and every current exam is re-added as if new;
+            // the images this tab added for those exams are removed first so they are not doubled.
+            var replayedIds = ExamDataManager.ExamDatas.Select(e => e.ExamRecordId).ToList();
+            foreach (var staleImage in _reportData.Images.Where(i => i.Type == ImageType.Capture && replayedIds.Contains(i.ExamDataId)).ToList())
+            {
+                _reportData.Images.Remove(staleImage);
+            }
             OnExamDataCollectionChanged(null, new CollectionChangedArgs<ExamData>(null, ExamDataManager.ExamDatas));
         }
 
