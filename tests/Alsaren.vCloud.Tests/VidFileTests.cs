@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Alsaren.vCloud.Common.Vid2;
 using Xunit;
@@ -27,6 +28,18 @@ namespace Alsaren.vCloud.Tests
                 Assert.Equal(new byte[] { 4, 5 }, data.GetImage(1).ImageData);
             }
             File.Delete(path);
+        }
+
+        [Fact]
+        public void CarotidScanDistanceWrittenWithDecimalCommaIsReadBackElsewhere()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            var bytes = new AlsarenCarotidExtendedData(12.5f, default, default).ToBytes();
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var read = AlsarenCarotidExtendedData.FromBytes(bytes);
+            CultureInfo.CurrentCulture = culture;
+            Assert.Equal(12.5f, read.ScanDistance);
         }
     }
 }
