@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections.Generic;
 using Alsaren.IUS.Common;
@@ -211,12 +212,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     if (arr.Length > 1)
                     {
                         double X;
-                        if (double.TryParse(arr[0], out X))
+                        if (double.TryParse(arr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out X))
                         {
                             pixelSpacing.PhysicalDeltaX = X;
                         }
                         double Y;
-                        if (double.TryParse(arr[1], out Y))
+                        if (double.TryParse(arr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out Y))
                         {
                             pixelSpacing.PhysicalDeltaY = Y;
                         }
@@ -275,7 +276,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     // The delta is used only when the units tag reads 3. It is multiplied by 10
                     // here and divided by 10 by the caller, so a delta of 0.05 comes back out as
                     // 0.05.
-                    var physicalDeltaX = Convert.ToDouble(physicalDeltaXVidValue.GetValue().ToString()) * 10;
+                    var physicalDeltaX = Convert.ToDouble(physicalDeltaXVidValue.GetValue(), CultureInfo.InvariantCulture) * 10;
                     {
                         if (physicalDeltaX > 0)
                         {
@@ -298,7 +299,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 {
                     // Unlike the X version, a zero or negative delta is returned as is. The
                     // caller's > 0 check then skips it.
-                    return Convert.ToDouble(physicalDeltaYVidValue.GetValue().ToString()) * 10;
+                    return Convert.ToDouble(physicalDeltaYVidValue.GetValue(), CultureInfo.InvariantCulture) * 10;
                 }
             }
 
