@@ -376,23 +376,23 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 				updated = true;
 			}
 
-			// Department and Hospital are updated together. If either one differs, both are
-			// overwritten, and that includes setting the other to null when the new value is null.
+			// Department and Hospital are updated together. If either one differs, each is
+			// overwritten only when its new value is not null.
 			if ((newContact.Department != null && existingContact.Department != newContact.Department)
 				|| (newContact.Hospital != null && existingContact.Hospital != newContact.Hospital))
 			{
-				existingContact.Department = newContact.Department;
-				existingContact.Hospital = newContact.Hospital;
+				existingContact.Department = newContact.Department ?? existingContact.Department;
+				existingContact.Hospital = newContact.Hospital ?? existingContact.Hospital;
 				updated = true;
 			}
 
 			// Email and Phone are paired in the same way as Department and Hospital. A change in
-			// one copies both, nulls included.
+			// one copies both, except that a null new value keeps the stored one.
 			if ((newContact.Email != null && existingContact.Email != newContact.Email)
 				|| (newContact.Phone != null && existingContact.Phone != newContact.Phone))
 			{
-				existingContact.Email = newContact.Email;
-				existingContact.Phone = newContact.Phone;
+				existingContact.Email = newContact.Email ?? existingContact.Email;
+				existingContact.Phone = newContact.Phone ?? existingContact.Phone;
 				updated = true;
 			}
 
