@@ -65,9 +65,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Community
 
         private void OnJoinGroupAllowed(object sender, LocalGroupAddress e)
         {
-            _groups.Add(e);
-            // Dictionary.Add throws if this group id already has a member list.
-            GroupMembers.Add(e.Id, new List<LocalTableMember>());
+            // A group already held is not added again, and its member entry is added only once
+            // LoadLocalGroups has created GroupMembers and only if the group has none yet.
+            if (_groups.FirstOrDefault(g => g.Id == e.Id) == null)
+            {
+                _groups.Add(e);
+            }
+            if (GroupMembers != null && !GroupMembers.ContainsKey(e.Id))
+            {
+                GroupMembers.Add(e.Id, new List<LocalTableMember>());
+            }
         }
 
         private void OnGroupMemberRemoved(object sender, GroupMemberRemovedArgs e)
