@@ -12,7 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
     {
         private static string _defaultSenderAccount;
         private static string _defaultSenderMessageId;
-        private static readonly BinaryFormatter Formatter = new BinaryFormatter();
+        private static readonly BinaryFormatter Formatter = new BinaryFormatter { Binder = new RmControlMessageBinder() };
 
         public string SenderAccount { get; set; }
 
@@ -80,6 +80,40 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
         {
             SenderAccount = info.GetString(nameof(SenderAccount));
             SenderMessageId = info.GetString(nameof(SenderMessageId));
+        }
+
+        private sealed class RmControlMessageBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Type not allowed: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                // ApiInfo carries List<ApiInfo> and Dictionary<string, object>, so generic
+                // collections are allowed when all their type arguments are.
+                if (type.IsGenericType)
+                {
+                    return type.Namespace == "System.Collections.Generic"
+                           && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+                }
+                return type == typeof(object) || typeof(RmControlMessage).IsAssignableFrom(type)
+                       || type.Assembly == typeof(RmControlMessage).Assembly
+                       || type.IsPrimitive || type.IsEnum
+                       || type == typeof(string) || type == typeof(decimal)
+                       || type == typeof(DateTime) || type == typeof(TimeSpan)
+                       || type == typeof(Guid);
+            }
         }
     }
 }
