@@ -207,6 +207,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
             {
                 Logger.WriteLineError(string.Format(
                         "Handle RemoteMaintenanceResultUpdated error: {0}", ex));
+                TaskStatus = new TaskStatusInfo(TaskType.UpdatePrinterSetting, Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Failed, _detailType);
             }
             finally
             {
