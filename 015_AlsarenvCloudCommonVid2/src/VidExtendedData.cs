@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -53,9 +54,8 @@ namespace Alsaren.vCloud.Common.Vid2
                     var value = Data.ElementAt(index).Value;
                     var keyStr = string.Format("{0},{1},{2}",tag.Group,tag.Element,value.Type);
                     writer.WriteString(keyStr);
-                    // Numbers are formatted with the current culture and parsed back with it, so
-                    // writer and reader need the same culture.
-                    var valueStr = string.Format("{0}", value.GetValue());
+                    // Numbers are formatted with the invariant culture so any reader can parse them.
+                    var valueStr = Convert.ToString(value.GetValue(), CultureInfo.InvariantCulture);
                     writer.WriteString(valueStr);
                 }
 
@@ -78,8 +78,8 @@ namespace Alsaren.vCloud.Common.Vid2
                         // before the loop.
                         if (elementCount > 0 && elementCount <= data.Length)
                         {
-                            // The constructor adds its own version entry, so a read object also
-                            // holds the stored one as a separate key.
+                            // The constructor adds its own version entry, so the stored one is
+                            // skipped when read.
                             var valueData = new VidExtendedData(new Dictionary<VidTag, IVidValue>());
                             for (var index = 0; index < elementCount; index++)
                             {
@@ -106,10 +106,10 @@ namespace Alsaren.vCloud.Common.Vid2
                                         valueObject = new VidStringValueElement(valueStr);
                                         break;
                                     case ValueType.Double:
-                                        valueObject = new VidDoubleValueElement( double.Parse(valueStr));
+                                        valueObject = new VidDoubleValueElement( double.Parse(valueStr, CultureInfo.InvariantCulture));
                                         break;
                                     case ValueType.Float:
-                                        valueObject = new VidFloatValueElement( float.Parse(valueStr));
+                                        valueObject = new VidFloatValueElement( float.Parse(valueStr, CultureInfo.InvariantCulture));
                                         break;
                                     case ValueType.Integer:
                                         valueObject = new VidIntegerValueElement(int.Parse(valueStr));
@@ -134,7 +134,8 @@ namespace Alsaren.vCloud.Common.Vid2
                                         break;
                                 }
                                 
-                                valueData?.Add(tag,valueObject);
+                                if (tag.Group != VersionTag.Group || tag.Element != VersionTag.Element)
+                                    valueData?.Add(tag,valueObject);
                             }
 
                             return valueData;
