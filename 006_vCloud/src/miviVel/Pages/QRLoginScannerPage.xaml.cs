@@ -21,6 +21,7 @@ namespace vCloud.Pages
     {
 
         private ZXing.Net.Mobile.Forms.ZXingScannerView scannerView;
+        private bool scanResultHandled;
         /// <summary>
         /// Starts at 0.0, so the overlay is transparent until an orientation is handled.
         /// </summary>
@@ -217,6 +218,13 @@ namespace vCloud.Pages
         {
             try
             {
+                // The scanner can report the same code on several frames before the page closes,
+                // so only the first result closes the page and is used.
+                if (scanResultHandled)
+                {
+                    return;
+                }
+                scanResultHandled = true;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     // Null or empty text shows no alert, but the pop below still closes the page.
