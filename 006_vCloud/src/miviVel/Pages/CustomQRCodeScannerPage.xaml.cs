@@ -21,6 +21,7 @@ namespace vCloud.Pages
     public partial class CustomQRCodeScannerPage : Controls.CustomTabbedPage, INotifyPropertyChanged
     {
         private ZXingScannerView scannerView;
+        private bool scanResultHandled;
         LocalizedResources localizedResources;
 
         public LocalizedResources Resources
@@ -249,6 +250,13 @@ namespace vCloud.Pages
         {
             try
             {
+                // The scanner can report the same code on several frames before the page closes,
+                // so only the first result closes the page and is used.
+                if (scanResultHandled)
+                {
+                    return;
+                }
+                scanResultHandled = true;
                 // Both actions are queued in order on the main thread, so the pop is requested
                 // before the code is handed to the web view.
                 Device.BeginInvokeOnMainThread(() =>
