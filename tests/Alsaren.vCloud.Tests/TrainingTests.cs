@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Push.Configuration;
+using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
@@ -79,6 +80,16 @@ namespace Alsaren.vCloud.Tests
             const string moved = @"Lung ultrasound in the ICU\n(?:.*\n){3}\[\d+\] Started\n\[\d+\] Obstetric scans for the team"; // the row after the ICU course's
             TerminalsTests.Until(app, () => System.Text.RegularExpressions.Regex.IsMatch(app.Settle(), moved));
             Assert.Matches(moved, app.Settle());
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task TabHeaderIsSizedForTheBannerAndItsButtons() => AsNurse(async app =>
+        {
+            var tabs = (System.Collections.Generic.Dictionary<PluginType, Mobile.View.Controls.Common.TabItemView>)typeof(Mobile.MainPage)
+                .GetField("_pageCreators", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(app.App.MainPage);
+            var list = tabs[PluginType.Training].FindByName<Syncfusion.ListView.XForms.SfListView>("TrainingList");
+            Assert.Equal(1080 / 16.0 * 9 + 120, list.HeaderSize); // a 16:9 banner across the 1080-wide screen, and the buttons under it
             await Task.CompletedTask;
         });
 
