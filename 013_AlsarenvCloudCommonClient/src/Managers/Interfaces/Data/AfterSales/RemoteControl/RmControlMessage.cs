@@ -140,7 +140,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Remot
                     return type.Namespace == "System.Collections.Generic"
                            && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
                 }
-                return type == typeof(object) || typeof(RmControlMessage).IsAssignableFrom(type)
+                return type == typeof(object)
                        || type.Assembly == typeof(RmControlMessage).Assembly
                        || type.IsPrimitive || type.IsEnum
                        || type == typeof(string) || type == typeof(decimal)

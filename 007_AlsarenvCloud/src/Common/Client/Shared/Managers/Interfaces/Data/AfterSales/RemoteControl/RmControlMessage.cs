@@ -107,7 +107,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
                     return type.Namespace == "System.Collections.Generic"
                            && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
                 }
-                return type == typeof(object) || typeof(RmControlMessage).IsAssignableFrom(type)
+                return type == typeof(object)
                        || type.Assembly == typeof(RmControlMessage).Assembly
                        || type.IsPrimitive || type.IsEnum
                        || type == typeof(string) || type == typeof(decimal)
