@@ -144,8 +144,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 }
             }
 
-            // Only LocalExamImage files are removed from disk here, always from the ScanImage
-            // subfolder; the base delete still runs afterwards.
+            // Only LocalExamImage files are removed from disk here, each from the subfolder of
+            // its image type; the base delete still runs afterwards.
             return base.GetMany(func);
 
         }
@@ -153,7 +153,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
 
         public override void Delete<T>(T model)
         {
-            if (model is LocalExamImage localExamImage)
+            if (model is ObGraphImage obGraphImage)
+                this.DelteLocalImage(obGraphImage, ObGraph);
+            else if (model is WorkSheetImage workSheetImage)
+                this.DelteLocalImage(workSheetImage, WorkSheet);
+            else if (model is CarotidAIMeasureImage carotidAIMeasureImage)
+                this.DelteLocalImage(carotidAIMeasureImage, CarotidAIMeasureImages);
+            else if (model is LocalExamImage localExamImage)
                 this.DelteLocalImage(localExamImage, ScanImage);
 
             base.Delete(model);
