@@ -121,7 +121,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                     selfBuiltCaseInfo.Url = r;
                     Logger.WriteLineInfo($"CreateNewCaseManager Upload imageToken:{r}!");
                 }
-                catch (Exception ee) { Logger.WriteLineError($"CreateNewCaseManager Upload fail:{ee}"); }
+                catch (Exception ee) { Logger.WriteLineError($"CreateNewCaseManager Upload fail:{ee}"); UploadFial(); }
                 finally { _uploadingSelfBuiltCaseInfo.Remove(selfBuiltCaseInfo); }
                 // Removal in finally means every queued item, whether failed or not, counts toward
                 // finishing the batch.
