@@ -176,9 +176,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
         {
             var localRemedicalImages = new List<LocalRemedicalRecordImage>();
 
-            // The filter matches the record's Id against the exam id, not an ExamRecordId field.
+            // The filter matches the record's ConsultationRecordId against the exam id.
             // The loadAIDiagnosisImage parameter is ignored.
-            var localCaptureImages = _localDataManager.GetMany<LocalRemedicalRecordImage>(x => x.Id == examRecordId).ToList();
+            var localCaptureImages = _localDataManager.GetMany<LocalRemedicalRecordImage>(x => x.ConsultationRecordId == examRecordId).ToList();
             if (localCaptureImages.Any())
             {
                 localRemedicalImages.AddRange(localCaptureImages);
