@@ -40,8 +40,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
 
         public override bool IsValidShape()
         {
-            // Both axes must differ, so purely horizontal or vertical lines are rejected.
-            if (EndCrossGuider != null && Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) > 0 && Math.Abs(EndCrossGuider.RealTouchY - StartCrossGuider.RealTouchY) > 0)
+            // At least one axis must differ, so zero-length lines are rejected.
+            if (EndCrossGuider != null && (Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) > 0 || Math.Abs(EndCrossGuider.RealTouchY - StartCrossGuider.RealTouchY) > 0))
             {
                 return true;
             }
