@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                         RefreshCaseHappened?.Invoke(this, RefreshStatus.StartLiving);
 
                         _checkFirstFrameEvent.WaitOne(TerminalReceiveTimeout);
-                        if (!_firstFrameArrived)
+                        if (!_firstFrameArrived && !_stopped)
                         { 
                             retryCount = 1;
                             RefreshCaseHappened?.Invoke(this, RefreshStatus.Fail); 
