@@ -33,6 +33,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
         private static object _instancecLocker = new object();
 
         private string _currentVideoId;
+        private string _currentExamId;
         private VideoFrameData _firstRate;
 
         private VidFile vidFile;
@@ -92,7 +93,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                         return;
                     }
                     // Throws when no exam is selected; the catch shows a save failure.
-                    string folderPath = Path.Combine(_folder, _examRecordManager.SelectedExamRecord.Id, "Videos");
+                    _currentExamId = _examRecordManager.SelectedExamRecord.Id;
+                    string folderPath = Path.Combine(_folder, _currentExamId, "Videos");
                     if (GetHardDiskFreeSpace(_folder) < MinFreeSpace)
                     {
                         _uiManager.ShowHintMessage("DiskFreeSpaceInsufficient");
@@ -119,6 +121,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                 {
                     Logger.WriteLineError($"LocalModeRecordingManager Start record error:{ex}");
                     _uiManager.ShowHintMessage("SaveVideoFail");
+                    OnEndRecord?.Invoke(this, true);
                 }
             }
         }
@@ -217,9 +220,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
         {
             if (image != null)
             {
-                string examId = _examRecordManager.SelectedExamRecord?.Id;
-                // Uses the exam selected at stop time, which must match the one used when
-                // recording started.
+                string examId = _currentExamId;
+                // Uses the exam selected when recording started, matching the video's folder.
                 string pathImage = Path.Combine(Path.Combine(_folder, examId, "Videos"), _currentVideoId + ".jpg");
                 return SaveImage(image.Width, image.Height,
                                  image.Data,
