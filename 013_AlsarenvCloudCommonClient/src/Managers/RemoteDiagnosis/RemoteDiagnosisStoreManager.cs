@@ -252,7 +252,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
                             return;
                         }
                     }
-                    _videoRecorder?.AddImage(data, width, height);
+                    lock (_operateLocker)
+                    {
+                        _videoRecorder?.AddImage(data, width, height);
+                    }
                 }
                 else
                 {
