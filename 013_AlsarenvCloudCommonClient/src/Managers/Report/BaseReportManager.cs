@@ -143,6 +143,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 {
                     // A remote report is never overwritten; it becomes a new local copy under a
                     // fresh id, so the remote entry stays.
+                    ReportInfo oldReportInfo = null;
                     if (reportType == ReportType.RemoteReport)
                     {
                         reportInfo.ElementValues[ElementTag.ReportType].SetValue(ReportType.LocalReport);
@@ -153,18 +154,30 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                         // Replacing a local report removes the old entry from both the list and
                         // storage before the new one is added, so a save leaves a single entry for
                         // this id.
-                        var oldReportInfo = ReportInfos.FirstOrDefault(r => r.Id == reportInfo.Id);
-                        if (oldReportInfo != null)
-                        {
-                            RemoveReportInfo(oldReportInfo);
-                            LocalDataManager.Delete(oldReportInfo);
-                        }
+                        oldReportInfo = ReportInfos.FirstOrDefault(r => r.Id == reportInfo.Id);
                     }
 
                     // UpdateTime is set just before Store so the stored copy carries the save
                     // time.
                     reportInfo.ElementValues[ElementTag.UpdateTime].SetValue(DateTime.Now);
-                    LocalDataManager.Store(reportInfo);
+                    if (oldReportInfo != null)
+                    {
+                        RemoveReportInfo(oldReportInfo);
+                        LocalDataManager.Delete(oldReportInfo);
+                    }
+                    try
+                    {
+                        LocalDataManager.Store(reportInfo);
+                    }
+                    catch
+                    {
+                        if (oldReportInfo != null)
+                        {
+                            LocalDataManager.Store(oldReportInfo);
+                            AddReportInfo(oldReportInfo);
+                        }
+                        throw;
+                    }
                     AddReportInfo(reportInfo);
 
                     if (cleanCache)
