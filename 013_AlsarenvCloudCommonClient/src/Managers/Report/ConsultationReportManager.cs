@@ -247,13 +247,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 // Collection-changed notifications are held while the list is cleared and
                 // refilled, so listeners see one change for the whole reload rather than one per
                 // report.
+                var serverReports = await GetServerReports(recordId);
+                if (_remoteDiagnosisManager.SelectedConsultationRecord?.Id != recordId)
+                {
+                    return;
+                }
+
                 using (_reportInfos.LockOnCollectionChanged())
                 {
                     _reportInfos.Clear();
                     // Server reports are added before local ones. Each passes through
                     // AddReportInfo, so reports whose RecordId differs from the currently selected
                     // record are dropped, even when they match recordId.
-                    AddRangeReportInfo(await GetServerReports(recordId));
+                    AddRangeReportInfo(serverReports);
                     AddRangeReportInfo(GetLocalReports(recordId));
 
                     // Reports from either source may arrive without a template. The default
