@@ -50,7 +50,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         {
             try
             {
-                // When the file is missing the mapping from the previous user stays in memory.
+                // When the file is missing the mapping starts empty.
                 if (File.Exists(_mappingFile))
                 {
                     ImageMapping = JsonHelper.GetModelFromJsonFile<FileMapping>(_mappingFile);
@@ -60,6 +60,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     {
                         ImageMapping.ImageTokenMapping = new List<ImageTokenMapping>();
                     }
+                }
+                else
+                {
+                    ImageMapping = new FileMapping();
+                    ImageMapping.ImageTokenMapping = new List<ImageTokenMapping>();
                 }
             }
             catch (Exception e)
