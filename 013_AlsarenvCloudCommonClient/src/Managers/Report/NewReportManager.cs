@@ -777,7 +777,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 _examDataManager.GetSelectedExamDatas(true);
                 GetAIReportSelectResult(examRecord.Id);
                 List<string> waitExamDataIds = new List<string>();
-                List<AISelectIndex> records  = _reportAISelectResult.AISelectIndexes;
+                List<AISelectIndex> records  = _reportAISelectResult.AISelectIndexes ?? new List<AISelectIndex>();
                 if (records != null && records.Count > 0)
                 {
                     waitExamDataIds = records.Select(a => a.TerminalDataId).ToList();
@@ -1812,7 +1812,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     if (reportInfo.ElementValues.ContainsKey(ElementTag.EditReporttime))
                     {
                         DateTime editReporttime = Convert.ToDateTime(reportInfo.ElementValues[ElementTag.EditReporttime].GetValue());
-                        DateTime latestTime     = _examDataManager.ExamDatas.Max(a => Convert.ToDateTime(a.AIDiagnosisTime));
+                        DateTime latestTime     = _examDataManager.ExamDatas.Select(a => Convert.ToDateTime(a.AIDiagnosisTime)).DefaultIfEmpty(DateTime.MinValue).Max();
                         result = editReporttime < latestTime;
                     }
                 }
@@ -2000,7 +2000,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         }
         
         /// <summary>
-        /// Writes the report to the draft cache file of its record, creating the folder when
+        /// Writes the report to the draft cache file of its record, or to the adopt cache file
+        /// when isAdoptedAIReportCache is set, creating the folder when
         /// needed. Unused tags are removed from the passed report itself.
         /// </summary>
         private void SaveReportCache(ReportInfo reportInfo, bool isAdoptedAIReportCache)
@@ -2018,7 +2019,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     Directory.CreateDirectory(reportCacheFolder);
                 }
 
-                ReportInfoSerializer.Serialize(Path.Combine(reportCacheFolder, ReportCacheFileName), reportInfo);
+                ReportInfoSerializer.Serialize(Path.Combine(reportCacheFolder, isAdoptedAIReportCache ? AIAdoptReportCacheFileName : ReportCacheFileName), reportInfo);
             }
             catch (Exception ex)
             {
@@ -2066,9 +2067,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
 
                 if (!reportDescription.Contains(reportDescriptionAdopt))
                 {
-                    reportDescriptionAdopt = reportDescription + "\r\n" + reportDescriptionAdopt;
+                    reportDescription = reportDescription + "\r\n" + reportDescriptionAdopt;
                 }
-                reportInfo.ElementValues[ElementTag.ReportDescription].SetValueWithValueChanged(reportDescriptionAdopt);
+                reportInfo.ElementValues[ElementTag.ReportDescription].SetValueWithValueChanged(reportDescription);
             }
             if (reportInfoCache.ElementValues.ContainsKey(ElementTag.ReportImages))
             {
