@@ -258,6 +258,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     }
                 }
 
+                isUploadSuccess = flag;
                 if (flag)
                 {
                     var examRecordId = uploadInfo.GetExamRecordId();
@@ -282,13 +283,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             catch (Exception ex)
             {
                 Logger.WriteLineError($"Add Report To Executor failed: {ex}");
+                isUploadSuccess = false;
                 OnUploadStateChanged(uploadInfo, UploadState.ReportUploadFailed);
             }
             finally
             {
-                // This branch follows the image result, not the report result, so success is
-                // raised even if the report call itself failed, which overrides the failed state
-                // set above.
+                // This branch follows the report result, so success is raised only when both the
+                // images and the report call succeeded.
                 if (isUploadSuccess)
                 {
                     StoreUploadInfo(uploadInfo);
