@@ -604,14 +604,14 @@ namespace Alsaren.vCloud.Common.Client.Managers
         {
             var isNeedResave = false;
             var commonSetting = new ConvertSerislizableParameterToParameterClient().GetAllSectionParameters(commomSection.Sections);
-            // A common file without Server gets the in-memory Server added, and is saved
-            // immediately, before the stored values are merged. A file without VersionNumber is
+            // A common file without Server gets the in-memory Server added, and is saved again
+            // after the stored values are merged. A file without VersionNumber is
             // treated as the old format: it is migrated, merged, and only then saved again.
             if (!commonSetting.Keys.Contains("Server"))
             {
                 var serverParamter = this.GetParameter<EnumStringParameter>("Server");
                 commonSetting.Add("Server", serverParamter);
-                SaveUserCommonSetting();
+                isNeedResave = true;
             }
             else if (!commonSetting.Keys.Contains("VersionNumber"))
             {
