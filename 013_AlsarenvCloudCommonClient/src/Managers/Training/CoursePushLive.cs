@@ -1020,11 +1020,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             }
 
             _cancelTokenSource = new CancellationTokenSource();
+            CancellationToken token = _cancelTokenSource.Token;
             Task.Run(() =>
             {
-                // The loop reads the field, not a captured token. So after replacement, a previous
-                // loop that is still running watches the new source.
-                while (!_cancelTokenSource.IsCancellationRequested)
+                // The loop reads its own captured token, so after replacement a previous loop that
+                // is still running stops at its next check.
+                while (!token.IsCancellationRequested)
                 {
                     try
                     {
