@@ -221,9 +221,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
             ChangeVideoStatus(LiveStatus.PreviewInit);
             _tokenSource = new CancellationTokenSource();
+            var token = _tokenSource.Token;
             System.Threading.Tasks.Task.Run(() =>
             {
-                while (!_tokenSource.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     // A frame within 500 ms reports PreviewStarted; a timeout reports
                     // PreviewReciveFrameError. The wait ignores cancellation, so stopping can take
