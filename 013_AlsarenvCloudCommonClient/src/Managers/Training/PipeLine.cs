@@ -13,6 +13,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
     {
 		private int _width;
 		private int _height;
+		private readonly object _sizeLock = new object();
 
         public event EventHandler<VideoFrameData> ImageDataReceived;
 
@@ -26,11 +27,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         { 
             // The same buffer is reused for every read, so handlers must copy the data if they
             // keep it past the call.
-            ImageDataReceived?.Invoke(this, new VideoFrameData(_width, _height, data));
+            int width, height;
+            lock (_sizeLock)
+            {
+                width = _width;
+                height = _height;
+            }
+            // A buffer read before a size change does not match the new dimensions and is skipped.
+            if (data.Length != width * height * 4)
+            {
+                return;
+            }
+            ImageDataReceived?.Invoke(this, new VideoFrameData(width, height, data));
         }
 
         public void Resize(int width,int height)
         {
+			lock (_sizeLock)
+			{
 			if (_width != width || _height != height)
 			{
 				_width = width;
@@ -38,6 +52,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 // The receive thread resizes its buffer before its next read.
                 Resize(width * height * 4);
             }
+			}
         }
     }
 
