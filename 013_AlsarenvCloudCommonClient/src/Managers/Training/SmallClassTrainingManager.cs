@@ -423,6 +423,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                                 CurrentShareMember = null;
                                 IsSharing?.Invoke(this, false);
                                 _terminalLiveStatusWatcher.Stop();
+                                _terminalLiveStatusWatcher.RefreshCaseHappened -= OnRefreshCaseHappened;
                                 SmallCourseLiveVideoProvider.TerminalExit();
                             }
 
@@ -465,6 +466,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             // lets the next relogin reach AccountRelogin subscribers.
             _participantMembers.Clear();
             CurrentShareMember = null;
+            _terminalLiveStatusWatcher.Stop();
+            _terminalLiveStatusWatcher.RefreshCaseHappened -= OnRefreshCaseHappened;
             MeetingHangupNotificationArrived?.Invoke(this, IsNetException);
 
         }
@@ -486,7 +489,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 ParticipantMemberInfoUpdate?.Invoke(this, member);
             }
 
-            await Training.UpdateTrainingMeetingMemberDeviceStatesAsync(RoomId, _accountManager.CurrentAccountDetail.Id, isOpenCamera, isExistTerminal, terminalId);
+            try
+            {
+                await Training.UpdateTrainingMeetingMemberDeviceStatesAsync(RoomId, _accountManager.CurrentAccountDetail.Id, isOpenCamera, isExistTerminal, terminalId);
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineInfo($"SmallClassTrainingManager CameraOrTerminalChange error:{ex}");
+            }
         }
 
 
