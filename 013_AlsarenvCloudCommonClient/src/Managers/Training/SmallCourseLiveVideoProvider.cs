@@ -43,11 +43,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 // pulled stream are never live together.
                 TerminalExit();
 
-                // An existing player is reused and the new url is not applied to it; each call
-                // also adds the two handlers again, so a second start without a stop delivers
-                // every frame twice.
-                if (Player == null)
-                    Player = _platformManager.LivePlayManager.ApplyPlayer(LiveUrl);
+                // Any earlier player is stopped, its two handlers removed and it is disposed, then
+                // a new player is applied for this url.
+                SmartPlayerPullStop();
+                Player?.Dispose();
+                Player = _platformManager.LivePlayManager.ApplyPlayer(LiveUrl);
                 
                 if (Player != null)
                 {
