@@ -210,7 +210,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                                 foreach (var item in connectionNotExists)
                                 {
                                     _currentChatInfos.Remove(item);
-                                    ChatLiveVideoProvider chatLiveVideoProvider = _liveVideoProviders[item];
+                                    _liveVideoProviders.TryGetValue(item, out ChatLiveVideoProvider chatLiveVideoProvider);
                                     if (chatLiveVideoProvider != null)
                                     {
                                         chatLiveVideoProvider.Dispose();
@@ -447,8 +447,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 // current course, as OnTrainningChatLiveNotificationArrived does.
                 var currentRoomId = string.IsNullOrEmpty(roomId) ? RoomId : roomId;
                 _vCloudClientManager.LiveTalking.TrainingChatLiveReject(currentRoomId, isOnline);
-                // Removes the first chat whose remote side is the teacher.
-                _currentChatInfos.Remove(_currentChatInfos.FirstOrDefault(c => c.Value.RemoteChatTrainingRoleType == TrainningRoleTypeInChatting.Teacher).Key);
+                // For the current room, removes the first chat whose remote side is the teacher.
+                var key = _currentChatInfos.FirstOrDefault(c => c.Value.RemoteChatTrainingRoleType == TrainningRoleTypeInChatting.Teacher).Key;
+                if (currentRoomId == RoomId && key != null)
+                    _currentChatInfos.Remove(key);
             }
             catch (Exception)
             {
@@ -629,8 +631,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             else
             {
                 // A guest that already has a chat entry reuses the first one. Its provider is
-                // keyed by our own account id, not by the remote id, and the UI URL is muted while
-                // the link runs.
+                // keyed by the remote id, and the UI URL is muted while the link runs.
                 if (TrainningRoleTypeInChatting == TrainningRoleTypeInChatting.Guest && _currentChatInfos != null && _currentChatInfos.Count != 0)
                 {
                     IsTrainingUrlMute?.Invoke(this , true);
@@ -638,7 +639,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                     currentChatInfo.PullUrl = e.InitiatorPullUrl;
                     currentChatInfo.PushUrl = e.RecipientPushUrl;
                     var chatLiveVideoProvider = new ChatLiveVideoProvider();
-                    _liveVideoProviders.Add(AccountId, chatLiveVideoProvider);
+                    _liveVideoProviders.Add(currentChatInfo.RemoteChatUserId, chatLiveVideoProvider);
                     chatLiveVideoProvider.StartChatVideo(currentChatInfo);
                     TrainingChatLiveRequestArrived?.Invoke(this , e);
                     Log.Logger.WriteLineInfo($"The current role is: {TrainningRoleTypeInChatting} Mode:{e.Mode} pushUrl:{currentChatInfo?.PushUrl}  pullUrl:{currentChatInfo?.PullUrl}");
@@ -656,7 +657,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                         GuestTrainingPushUrl = e.GuestTrainingPushUrl,
                         LiveTalkingMode = e.Mode
                     };
-                    _currentChatInfos.Add(e.InitiatorId, currentChatInfo);
+                    _currentChatInfos[e.InitiatorId] = currentChatInfo;
                     TrainingChatLiveRequestArrived?.Invoke(this , e);
                     Log.Logger.WriteLineInfo($"The currentRole is: {TrainningRoleTypeInChatting} pullUrl:{currentChatInfo?.PullUrl}");
                     return;
