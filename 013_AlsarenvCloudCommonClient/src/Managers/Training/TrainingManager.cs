@@ -562,7 +562,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             {
                 // StudentLive is created only in LoadDataBeforeShowMainPage.
                 TeacherLive.CurrentCourse = null;
-                StudentLive.CurrentCourse = null;
+                if (StudentLive != null)
+                {
+                    StudentLive.CurrentCourse = null;
+                }
             });
             await CancelDownloadPosterAsync();
         }
