@@ -112,8 +112,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                     x => new TemplateInfo(x.Id, x.ReportTemplateName, x.ReportTemplateUrl)));
                         }
 
-                        // Id is always set to the signed-in account, even when a different
-                        // accountId was requested. Terminals, Organizations and Features are
+                        // Id is set to the account that was requested, which is the signed-in
+                        // account when accountId is empty. Terminals, Organizations and Features are
                         // projected without null checks, so AssignedTerminals,
                         // AssignedOrganizations and AssignedFeatures must be non-null in the
                         // response. SuperiorHospitals, LowerHospitals and ReportTemplates are
@@ -130,7 +130,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                             Email = body.Email,
                             UserType = body.UserType,
                             GenderType = body.GenderType,
-                            Id = _accountId,
+                            Id = requestMessage.AccountId,
                             Hospital = body.Hospital,
                             Department = body.Department,
                             UserPermission = body.UserPermission,
