@@ -504,10 +504,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 examInfo.Id = resultMessage.Id;
                 examInfo.Title = resultMessage.Title;
                 examInfo.Description = resultMessage.Description;
-                // These start and end times are kept as received, without the ToLocalTime
-                // conversion used by the list converters.
-                examInfo.StartTime = resultMessage.StarTime;
-                examInfo.EndTime = resultMessage.EndTime;
+                // These start and end times get the same ToLocalTime conversion used by the list
+                // converters.
+                examInfo.StartTime = resultMessage.StarTime.ToLocalTime();
+                examInfo.EndTime = resultMessage.EndTime.ToLocalTime();
                 examInfo.TotalScore = resultMessage.TotalScore;
                 examInfo.LimitCount = resultMessage.LimitCount;
                 examInfo.CreateTime = resultMessage.CreateTime;
@@ -869,7 +869,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     StartTime = item.StarTime.ToLocalTime(), // 这里需要转换为本地时间才可以在上层界面做出正确的判断
                     EndTime = item.EndTime.ToLocalTime(),
                     CourseName = item.Title,
-                    State = ConvertToExamState(item.StarTime, item.EndTime),
+                    State = ConvertToExamState(item.StarTime.ToLocalTime(), item.EndTime.ToLocalTime()),
                     IsExercises = false,
                     QuestionaireName = item.Title,
                     CreateTime = item.CreateTime.ToLocalTime(),
@@ -894,8 +894,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         {
             var now = DateTime.Now;
             if (startTime > now) return ExamState.Unstart;
-            // ConvertToExamState receives the raw server times, not the local copies assigned to
-            // StartTime/EndTime above, yet compares them with DateTime.Now. Every branch here is
+            // ConvertToExamState receives the local times, like those assigned to
+            // StartTime/EndTime above, and compares them with DateTime.Now. Every branch here is
             // reached only by comparing those times with the local clock.
             if (startTime <= now && now <= endTime) return ExamState.Started;
             if (now > endTime) return ExamState.Ended;
