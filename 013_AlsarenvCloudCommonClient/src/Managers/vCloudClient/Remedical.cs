@@ -793,14 +793,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
         }
 
         /// <summary>
-        /// Builds an ExamData from the wire message. The patient info and its UR, GYN and OB
-        /// sub-objects are dereferenced directly. Dates are converted to local time, and a null
-        /// date stays null.
+        /// Builds an ExamData from the wire message. Without patient info, PatientInfo is an empty
+        /// PatientInfo; otherwise its UR, GYN and OB sub-objects are dereferenced directly. Dates
+        /// are converted to local time, and a null date stays null.
         /// </summary>
         private ExamData ConvertExamDataMessageToExam1(ImageData7Message dataMessage, int index, ReportPatientInfoMessage1 reportPatientInfo)
         {
             var patientInfo = reportPatientInfo;
-            var pisExamData = new PatientInfo
+            var pisExamData = patientInfo == null ? new PatientInfo() : new PatientInfo
             {
                 Id = patientInfo.Id,
                 PatientId = patientInfo.PatientId,
