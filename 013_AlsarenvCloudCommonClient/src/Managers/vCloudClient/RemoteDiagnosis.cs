@@ -105,7 +105,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 // StartConsultation is raised only when neither a meeting nor a chat is in
                 // progress.
                 var consultationId = message6.ConsultationId;
-                StartConsultation(this, consultationId);
+                StartConsultation?.Invoke(this, consultationId);
             }
 
             #endregion
@@ -1257,10 +1257,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.GeneralCase = generalCase;
                     request.ClinicalSituation = clinicalSituation;
                     request.Doctor = doctor;
-                    // The occurred time is sent exactly as passed in, with no UTC conversion.
-                    // GetFollowUpVisitInfo still converts the stored values to local time when it
-                    // reads them.
-                    request.OccurredTime = occurredTime;
+                    // The occurred time is sent in UTC. GetFollowUpVisitInfo converts the stored
+                    // values back to local time when it reads them.
+                    request.OccurredTime = occurredTime.ToUniversalTime();
                     var msg = await _clientLeaf.SendAsync(request);
                     if (msg != null)
                     {
