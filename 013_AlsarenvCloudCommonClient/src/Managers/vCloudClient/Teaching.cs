@@ -522,12 +522,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 
                 // The reply is read as a sheet list first. An empty or null sheet list falls
                 // through to the result-code check.
-                var result = FindAnswerSheetsResult2.Convert(await _clientLeaf.SendAsync(request));
+                var reply = await _clientLeaf.SendAsync(request);
+                var result = FindAnswerSheetsResult2.Convert(reply);
                 if (result != null && result.AnswerSheets.Count > 0)
                 {
                     return new AnswerSheet(result.AnswerSheets.First());
                 }
-                resultCCR = ResultMessage.Convert(result);
+                resultCCR = ResultMessage.Convert(reply);
             }
             catch (Exception ex)
             {
