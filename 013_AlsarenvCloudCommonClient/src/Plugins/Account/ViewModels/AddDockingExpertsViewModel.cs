@@ -82,7 +82,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
             {
                 // Each new expert goes to the end, so its Sort equals the count before it is
                 // added.
-                SortExperts.Add(new SortExpert(){ UserId=item.Id,HospitalId=item.HospitalId ,Sort =SortExperts.Count,ShowName=item.Name });
+                if (SortExperts.All(x => x.UserId != item.Id))
+                    SortExperts.Add(new SortExpert(){ UserId=item.Id,HospitalId=item.HospitalId ,Sort =SortExperts.Count,ShowName=item.Name });
             }
 
             foreach (var item in addFhirExperts)
