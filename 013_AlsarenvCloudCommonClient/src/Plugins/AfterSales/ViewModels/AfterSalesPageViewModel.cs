@@ -29,6 +29,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         private readonly IUIManager _uiManager;
 
         private bool _isRefreshing;
+        private bool _isLoadingMore;
         private List<TerminalDetail> _terminalDetails;
         private readonly string _downloadFolder;
         private List<ServiceTerminalViewModel> _terminalDetailViews;
@@ -201,31 +202,29 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         /// </summary>
         private async void OnSearchMore(object obj)
         {
-            if (!this.SearchMoreCommand.IsEnabled)
+            if (!this.SearchMoreCommand.IsEnabled || _isLoadingMore)
             {
                 return;
             }
 
             try
             {
+                _isLoadingMore = true;
                 this.IsBusy = true;
-                await Task.Run(
-                    () =>
-                    {
-                        var keyWord = (this.PrimarySearchBar.SearchBarText ?? string.Empty).ToLower();
-                        // The current count is used as the offset, so each call appends the next
-                        // page of 20 for the same lowercased keyword.
-                        var response = _remoteManagementManager.GetMoreTerminalsByKeyword(_terminalDetails.Count, DefaultTerminalCount, keyWord);
+                var keyWord = (this.PrimarySearchBar.SearchBarText ?? string.Empty).ToLower();
+                // The current count is used as the offset, so each call appends the next
+                // page of 20 for the same lowercased keyword.
+                var offset = _terminalDetails.Count;
+                var response = await Task.Run(() => _remoteManagementManager.GetMoreTerminalsByKeyword(offset, DefaultTerminalCount, keyWord));
 
-                        if (response.Any())
-                        {
-                            // The list is changed and the view rebuilt on a worker thread here,
-                            // unlike in the other paths.
-                            _terminalDetails.AddRange(response);
-                            ShowMoreCommand();
-                            RefreshView(_terminalDetails);
-                        }
-                    });
+                if (response.Any())
+                {
+                    // The list is changed and the view rebuilt back on the calling context,
+                    // as in the other paths.
+                    _terminalDetails.AddRange(response);
+                    ShowMoreCommand();
+                    RefreshView(_terminalDetails);
+                }
             }
             catch (Exception ex)
             {
@@ -233,6 +232,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
             finally
             {
+                _isLoadingMore = false;
                 this.IsBusy = false;
             }
         }
@@ -361,13 +361,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 var keyWord = (this.PrimarySearchBar.SearchBarText ?? string.Empty).ToLower();
                 this.IsBusy = true;
                 var response = await _remoteManagementManager.GetTerminalsByKeyWordAsync(DefaultTerminalCount, keyWord);
-                // As in OnRefresh, the paging check runs before AddRange, so it counts the list
-                // from before the search.
+                // As in OnRefresh, the paging check runs after AddRange, so it counts the list
+                // from the search.
                 this._terminalDetails.Clear();
                 if (response.Any())
                 {
-                    ShowMoreCommand();
                     _terminalDetails.AddRange(response);
+                    ShowMoreCommand();
                 }
 
                 RefreshView(_terminalDetails);
@@ -410,10 +410,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 this._terminalDetails.Clear();
                 if (response.Any())
                 {
-                    // Here the paging check runs before the new terminals are added, so it counts
-                    // the previous list.
-                    ShowMoreCommand();
+                    // Here the paging check runs after the new terminals are added, so it counts
+                    // the new list.
                     _terminalDetails.AddRange(response);
+                    ShowMoreCommand();
                 }
 
                 OnTerminalRefresh();
