@@ -33,7 +33,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                     _isPreferred = value;
 
                     // Mirrored into the info object so the value sent when saving matches the UI.
-                    _newApplicationSettingInfo.IsPreferred = _isPreferred;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsPreferred = _isPreferred;
                     OnPropertyChanged(() => IsPreferred);
                 }
             }
@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 if (_isUserDefined != value)
                 {
                     _isUserDefined = value;
-                    _newApplicationSettingInfo.IsUserDefined = _isUserDefined;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsUserDefined = _isUserDefined;
                     OnPropertyChanged(() => IsUserDefined);
                 }
             }
@@ -77,7 +77,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 {
                     _isHidden = value;
 
-                    _newApplicationSettingInfo.IsHidden = _isHidden;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsHidden = _isHidden;
                     OnPropertyChanged(() => IsHidden);
                 }
             }
