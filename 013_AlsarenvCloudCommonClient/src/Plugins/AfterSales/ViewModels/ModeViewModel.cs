@@ -161,9 +161,16 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                         }
                     }                   
                 }
-                // This indexer needs page 2 to exist already, which happens only if at least one
-                // of the four groups above was added.
-                _parametersDictionary[toggleGroupPageIndex].Add(grandoptionChildrens);
+                // Page 2 exists already if at least one of the four groups above was added;
+                // otherwise it is created here when there are sub-options.
+                if (_parametersDictionary.ContainsKey(toggleGroupPageIndex))
+                {
+                    _parametersDictionary[toggleGroupPageIndex].Add(grandoptionChildrens);
+                }
+                else if (grandoptionChildrens.Any())
+                {
+                    _parametersDictionary.Add(toggleGroupPageIndex, new List<List<ApiInfoViewModel>> { grandoptionChildrens });
+                }
                 // Up/down controls get a page of their own after page 2. If there are none, no
                 // page is added, and the next call returns the same index.
                 toggleGroupPageIndex = GetPageIndex();
