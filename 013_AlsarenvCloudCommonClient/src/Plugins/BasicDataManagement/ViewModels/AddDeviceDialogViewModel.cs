@@ -172,14 +172,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
         }
         private bool ValidatePassword()
         {
-            // Passwords must match and be 6 to 20 characters inclusive; a null password throws on
-            // Length.
+            // Passwords must match and be 6 to 20 characters inclusive; a null password is
+            // invalid.
             if (NewTerminalViewModel.Password != NewTerminalViewModel.ConfirmPassword)
             {
                 UiManager.ShowHintMessage("ConfirmPasswordNotMatch");
                 return false;
             }
-            if (NewTerminalViewModel.Password.Length < 6 || NewTerminalViewModel.Password.Length > 20)
+            if (NewTerminalViewModel.Password == null || NewTerminalViewModel.Password.Length < 6 || NewTerminalViewModel.Password.Length > 20)
             {
                 UiManager.ShowHintMessage("PasswordIsInvalid");
                 return false;
