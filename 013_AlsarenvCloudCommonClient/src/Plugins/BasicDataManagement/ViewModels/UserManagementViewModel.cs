@@ -198,15 +198,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
 
                     // A full page means more may follow; a short page stops further paging until
                     // CanRefresh is set again.
-                    CanRefresh = userViewModels.Count() == PageSize;
+                    CanRefresh = datas.Count == PageSize;
 
                     // Rows are also filtered on the client by name, full name or phone containing
                     // the search text.
                     UserViewModels.AddRange(userViewModels.Where(c => c.Name.Contains(QueryString) || c.FullName.Contains(QueryString) || c.Phone.Contains(QueryString)));
 
-                    // Next page index from the rows held so far; for example 45 rows with a page
-                    // size of 20 gives page 2.
-                    PageIndex = UserViewModels.Count / PageSize;
+                    // Next page index follows the pages fetched from the server; a short page
+                    // keeps the current index.
+                    if(CanRefresh)
+                    {
+                        PageIndex++;
+                    }
 
                     if(PageIndex == 0)
                     {
