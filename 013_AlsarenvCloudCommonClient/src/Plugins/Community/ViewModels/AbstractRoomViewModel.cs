@@ -587,7 +587,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
         public virtual void OnLoadEndChanged()
         {
-            LoadEndChanged(this, true);
+            LoadEndChanged?.Invoke(this, true);
         }
 
         /// <summary>
