@@ -105,6 +105,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             IsBusy = false;
             if (!success)
             {
+                UnRegisterEvent();
                 // On failure the page stays visible for 2000 ms before closing.
                 await Task.Delay(2000);
                 // Hint messages for a failed request are shown only on iOS. A null result reaches
