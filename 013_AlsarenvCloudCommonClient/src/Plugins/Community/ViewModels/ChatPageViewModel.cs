@@ -57,8 +57,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
 
         /// <summary>
-        /// Async void: exceptions from the lookup or page display are not caught here and reach the
-        /// synchronization context.
+        /// Async void: exceptions from the lookup or page display are logged here and the busy flag
+        /// is cleared.
         /// </summary>
         public async void OnScanAccountQrcode(string accountId, string accountName)
         {
@@ -69,19 +69,30 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 _uiManager.ShowHintMessage("TipYourSelf");
                 return;
             }
-            IsBusy = true;
-            var result = await _contactsManager.GetUserDetailAsync(accountId);
-            // A null detail means the account is unknown; busy is cleared on both branches before
-            // any hint.
-            if (result != null)
+            try
             {
-                await _uiManager.ShowPageAsync<IContactProfilePageViewModel>(new ContactProfilePageViewModel(accountId, accountName, null, false, result));
-                IsBusy = false;
+                IsBusy = true;
+                var result = await _contactsManager.GetUserDetailAsync(accountId);
+                // A null detail means the account is unknown; busy is cleared on both branches before
+                // any hint.
+                if (result != null)
+                {
+                    await _uiManager.ShowPageAsync<IContactProfilePageViewModel>(new ContactProfilePageViewModel(accountId, accountName, null, false, result));
+                    IsBusy = false;
+                }
+                else
+                {
+                    IsBusy = false;
+                    _uiManager.ShowHintMessage("AccountNotExist");
+                }
             }
-            else
+            catch (Exception ex)
+            {
+                Logger.WriteLineError(string.Format("Scan account qrcode Failed, ex:{0}", ex));
+            }
+            finally
             {
                 IsBusy = false;
-                _uiManager.ShowHintMessage("AccountNotExist");
             }
         }
 
