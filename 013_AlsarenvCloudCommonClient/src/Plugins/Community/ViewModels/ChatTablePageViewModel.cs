@@ -240,8 +240,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
 
         /// <summary>
-        /// A display name change also retitles the chat and renames the table, not just the sender
-        /// names on messages.
+        /// A display name change of the contact of a one-to-one chat also retitles the chat and
+        /// renames the table, not just the sender names on messages.
         /// </summary>
         private void OnContactInfoUpdated(object sender, IEnumerable<IChangedContactInfo> e)
         {
@@ -252,8 +252,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 var items = this.Messages.OfType<UserMessageBaseViewModel>().Where(m => m.UserId == changedContactInfo.ContactId);
                 if (changedContactInfo is ChangedContactDisplayName displayNameChanged)
                 {
-                    _localChatTable.Name = displayNameChanged.DisplayName;
-                    Title = displayNameChanged.DisplayName;
+                    if (!_localChatTable.IsGroup && _messageManager.GetMemebersById(_localChatTable.Id).Any(m => m.MemberId == changedContactInfo.ContactId))
+                    {
+                        _localChatTable.Name = displayNameChanged.DisplayName;
+                        Title = displayNameChanged.DisplayName;
+                    }
                     foreach (var item in items)
                     {
                         item.UserName = displayNameChanged.DisplayName;
@@ -290,15 +293,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 _chatTableId = chatTable.Id;
                 _messageManager.CurrentTableId = _chatTableId; _messageManager.WatchingChatTable = chatTable;
                 Initialize();
+                ChatRoomViewModel.IsChatRoomActive += OnRTCChatRoomViewModelVisibleChanged;
                 OnPropertyChanged(() => Title);
                 // Initialize replaces the Messages collection, so the view must be told to bind to
                 // the new instance.
                 OnPropertyChanged(() => this.Messages);
                 ChatMoreFeatureViewModel.LiveCommandExecute -= OnLiveCommandExecute;
-                // A new feature panel is built for the new table and its live handler is moved
-                // over to it.
+                ChatMoreFeatureViewModel.RealTimeVideoSuccess -= OnRealTimeVideoSuccess;
+                ChatMoreFeatureViewModel.Dispose();
+                // A new feature panel is built for the new table and its handlers are moved
+                // over to it, while the old panel is disposed.
                 ChatMoreFeatureViewModel = new ChatMoreFeatureViewModel(chatTable) { IsVisible = false };
                 ChatMoreFeatureViewModel.LiveCommandExecute += OnLiveCommandExecute;
+                ChatMoreFeatureViewModel.RealTimeVideoSuccess += OnRealTimeVideoSuccess;
                 OnPropertyChanged(() => ChatMoreFeatureViewModel);
             }
             catch(Exception ex)
@@ -312,6 +319,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             Logger.WriteLineDebug("ChatTablePageViewModel async  Initialize begin");
             // A fresh collection on every call, so items of the earlier table never mix in.
             Messages = new ObservableCollection<ChatMessageBaseViewModel>(); 
+            this._messageManager.ChatMessageCollectionChanged -= OnChatMessageCollectionChanged;
             this._messageManager.ChatMessageCollectionChanged += OnChatMessageCollectionChanged;
             // Chat details, the "show more" paging and auto close on removal or unfriend apply
             // only to vCloud logins.
@@ -325,7 +333,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     ChatDetailViewModel.IsVisible = true;
                 });
                 OnPropertyChanged(() => ShowChatDetailCommand);
+                _messageManager.ChatTableRemoved -= OnMessageManagerChatTableRemoved;
                 _messageManager.ChatTableRemoved += OnMessageManagerChatTableRemoved;
+                _contactsManager.DeleteFriendReceived -= OnContactsManagerDeleteFriendReceived;
                 _contactsManager.DeleteFriendReceived += OnContactsManagerDeleteFriendReceived;
             }
             Task.Run(async () =>
@@ -364,6 +374,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                             foreach (var message in messages)
                             {
                                 Messages.Add(message);
+                            }
+                            if (_platformManager.LoginSource == LoginSource.vCloud)
+                            {
+                                RefreshMessagesCommand.IsVisible = IsShowMoreMessage = Messages.Count == _messageManager.DefaultMessageCount;
                             }
                         });
                     }
