@@ -141,22 +141,41 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 _liveUsManager.UltrasonicMachineLive.QuitLive(_currentTerminalId, FeatureSource.Chat);
             });
-            _currentTerminalId = viewModel.TerminalId;
+            var terminalId = viewModel.TerminalId;
+            _currentTerminalId = terminalId;
 
             var livePlayer = await Task.Run(() =>
             {
                 return _liveUsManager.UltrasonicMachineLive.RequestLive(
-                    new TerminalInfo { Id = _currentTerminalId },
+                    new TerminalInfo { Id = terminalId },
                     FeatureSource.Chat,
                     messageId,
                     "",
                     false, false);
             });
 
-            // If no player comes back, the view stays visible and the old player is left in place.
+            if (!IsVisible || _currentTerminalId != terminalId)
+            {
+                if (livePlayer != null)
+                {
+                    await Task.Run(() =>
+                    {
+                        _liveUsManager.UltrasonicMachineLive.QuitLive(terminalId, FeatureSource.Chat);
+                    });
+                }
+                return;
+            }
+
+            // If no player comes back, the view stays visible, the old player is removed and the id
+            // is cleared so the same terminal can be asked for again.
             if(livePlayer != null)
             {
                 UsDualChannelPlayer = new UsDualChannelPlayerViewModel(livePlayer,null,false);
+            }
+            else
+            {
+                _currentTerminalId = string.Empty;
+                UsDualChannelPlayer = null;
             }
         }
 
