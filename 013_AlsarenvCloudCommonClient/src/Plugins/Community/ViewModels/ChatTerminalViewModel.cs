@@ -399,7 +399,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     Id = _terminalInfo.Id,
                     Description = _terminalInfo.Description,
                     TerminalLiveEnabled = _terminalInfo.TerminalLiveEnabled,
-                    CameraLiveEnabled = _terminalInfo.TerminalLiveEnabled
+                    CameraLiveEnabled = _terminalInfo.CameraLiveEnabled
                 };
 
                 _platformManager.MainDispatcher.Invoke(ClearTerminalInfo);
@@ -479,6 +479,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             _chatLiveManager.ClearInteractiveBoardArrived -= OnClearInteractiveBoardArrived;
             _chatLiveManager.Recipient.ChatAccepted -= OnConnected;
             _chatLiveManager.Initiator.JoinChatNotifyArrived -= OnConnected;
+            OnLiveChanging();
             base.DoDispose();
         }
 
