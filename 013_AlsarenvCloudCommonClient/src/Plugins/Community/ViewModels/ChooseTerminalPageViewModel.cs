@@ -168,6 +168,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                     // loop trigger a separate reload.
                     var list = _liveManager.Terminals.Select(m => new TerminalItemViewModel(m))
                         .ToList();
+                    _platformManager.MainDispatcher.Invoke(() => { Terminals.Clear(); });
                     if (list.Any())
                     {
                         foreach (TerminalItemViewModel item in list)
