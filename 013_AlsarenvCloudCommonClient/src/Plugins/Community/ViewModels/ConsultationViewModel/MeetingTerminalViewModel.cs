@@ -642,7 +642,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Consultation
 
         protected override void DoDispose()
         {
-            // Removes only the handlers attached in Initialize.
+            // Removes the handlers attached in Initialize and those attached by OnLiveChanged.
+            OnLiveChanging();
             _meetingLiveManager.RequestOpenTerminalSucceed -= OnRequestOpenTerminalSucceed;
 
             _chatLiveManager.InteractiveBoardInfoArrived -= OnInteractiveBoardInfoArrived;
