@@ -310,6 +310,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 Logger.WriteLineError(string.Format("Delete friend error : {0}", ex));
             }
         }
