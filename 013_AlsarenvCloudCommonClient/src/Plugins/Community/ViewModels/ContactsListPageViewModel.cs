@@ -67,36 +67,48 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             if (contactList.Any())
             {
                 IsBusy = true;
-                // The signed-in user is removed so they never appear as someone to add.
-                var serverContactInfoList = (await _contactsManager.GetUsersByPhonesAsync(contactList)).Where(s => s.UserAddress.Id != localDataManager.AccountId).ToList();
-                IsBusy = false;
-                var applys = (await _contactsManager.GetApplyForms(localDataManager.AccountId, serverContactInfoList.Select(c => c.UserAddress.Id).ToList())).ToList();
-                foreach (var contact in serverContactInfoList)
+                try
                 {
-                    // The server result is relabelled with the name stored in the local address
-                    // book when its contact id matches.
-                    var findContact = contactList.FirstOrDefault(c => c.ContactId == contact.ContactId);
-                    if (findContact != null)
+                    // The signed-in user is removed so they never appear as someone to add.
+                    var serverContactInfoList = (await _contactsManager.GetUsersByPhonesAsync(contactList)).Where(s => s.UserAddress.Id != localDataManager.AccountId).ToList();
+                    IsBusy = false;
+                    var applys = (await _contactsManager.GetApplyForms(localDataManager.AccountId, serverContactInfoList.Select(c => c.UserAddress.Id).ToList())).ToList();
+                    foreach (var contact in serverContactInfoList)
                     {
-                        contact.ContactName = findContact.ContactName;
-                    }
+                        // The server result is relabelled with the name stored in the local address
+                        // book when its contact id matches.
+                        var findContact = contactList.FirstOrDefault(c => c.ContactId == contact.ContactId);
+                        if (findContact != null)
+                        {
+                            contact.ContactName = findContact.ContactName;
+                        }
 
-                    var isApply = false;
-                    // Marks users the current account already has an apply form with, so the cell
-                    // can show the request as pending.
-                    if (!string.IsNullOrEmpty(applys.FirstOrDefault(c => c == contact.UserAddress.Id)))
-                    {
-                        isApply = true;
-                    }
+                        var isApply = false;
+                        // Marks users the current account already has an apply form with, so the cell
+                        // can show the request as pending.
+                        if (!string.IsNullOrEmpty(applys.FirstOrDefault(c => c == contact.UserAddress.Id)))
+                        {
+                            isApply = true;
+                        }
 
-                    var contactViewModel = new ContactCellViewModel(contact, isApply);
-                    contactViewModel.AddContact += OnAddContact;
-                    _contactList.Add(contactViewModel);
+                        var contactViewModel = new ContactCellViewModel(contact, isApply);
+                        contactViewModel.AddContact += OnAddContact;
+                        _contactList.Add(contactViewModel);
+                    }
+                    // A new collection is assigned and announced because the property is swapped, not
+                    // mutated.
+                    Contacts = new ObservableCollection<ContactCellViewModel>(_contactList);
+                    OnPropertyChanged(() => Contacts);
                 }
-                // A new collection is assigned and announced because the property is swapped, not
-                // mutated.
-                Contacts = new ObservableCollection<ContactCellViewModel>(_contactList);
-                OnPropertyChanged(() => Contacts);
+                catch (Exception ex)
+                {
+                    // A failed lookup leaves the list as it was.
+                    Logger.WriteLineError($"Load phone contacts failed, ex: {ex}");
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             }
         }
 
