@@ -45,8 +45,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
         public SelfImageMessageViewModel(LocalMessage message) : base(message.TableId, message.Id, message.UpdateTime, message.SenderId, TranslateHelper.Translate("Myself"), UserAvatarHelper.GetMyAvatar())
         {
             _messageManager = AppManager.Instance.GetManager<IMessageManager>();
-            // This handler is never removed in the code shown, so the queue keeps a reference to
-            // this instance.
+            // This handler is removed once the preview is available locally, when nothing is to be
+            // downloaded, or in DoDispose.
             _messageManager.ReceiveFileDataQueue.FileDataReceived += this.OnFileReceived;
 
             if (ImageMessageParameter.TryParseSelfSendContent(message.Content, out var imageToken, out var previewImageToken))
@@ -60,9 +60,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
                 {
                     this.PreviewImage = File.ReadAllBytes(_previewImagePath);
                     this._hasDownloaded = true;
+                    _messageManager.ReceiveFileDataQueue.FileDataReceived -= this.OnFileReceived;
                     return;
                 }
                 DownloadPreviewImage();
+            }
+            else
+            {
+                _messageManager.ReceiveFileDataQueue.FileDataReceived -= this.OnFileReceived;
             }
         }
 
@@ -104,6 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
                 // expected to write it.
                 this.PreviewImage = File.ReadAllBytes(this._previewImagePath);
                 this._hasDownloaded = true;
+                this._messageManager.ReceiveFileDataQueue.FileDataReceived -= this.OnFileReceived;
             }
         }
 
@@ -112,6 +118,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.My
             // Shows a placeholder until the real preview arrives.
             this.PreviewImage = LoadImageHelper.LoadImageBytes("ImageDownloading", false);
             _transferId = this._messageManager.ReceiveFileDataQueue.Enqueue(this.TableId, this.MessageId, this._previewImageToken, DownloadDataType.Image);
+        }
+
+        protected override void DoDispose()
+        {
+            this._messageManager.ReceiveFileDataQueue.FileDataReceived -= this.OnFileReceived;
+            base.DoDispose();
         }
     }
 }
