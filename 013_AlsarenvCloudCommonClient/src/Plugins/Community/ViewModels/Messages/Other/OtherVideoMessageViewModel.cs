@@ -41,8 +41,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
         {
             _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             _messageManager = AppManager.Instance.GetManager<IMessageManager>();
-            // Subscribed for the lifetime of this object. Every completed transfer in the queue
-            // reaches this handler, which filters by _transferId.
+            // Subscribed until a queued transfer succeeds or DoDispose runs. Every completed
+            // transfer in the queue reaches this handler, which filters by _transferId.
             _messageManager.ReceiveFileDataQueue.FileDataReceived += OnFileReceived;
             string videoToken;
             if (VideoMessageParameter.TryParseReceiveContent(message.Content, out videoToken))
@@ -154,6 +154,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
 			{
 				if (e.Status == MessageStatus.ReceiveSuccess)
 				{
+					_messageManager.ReceiveFileDataQueue.FileDataReceived -= OnFileReceived;
 					_hasDownloaded = true;
 					Ab = AbsoluteVideoToken;
 					OnPropertyChanged(() => Ab);
@@ -163,10 +164,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
 						// file is cached yet.
 						ChatStorage.GetTheFirstFrameOfVideo(AbsoluteVideoToken, ImagePath);
 					}
-                    FirstFrame = File.ReadAllBytes(ImagePath);
-                    OnPropertyChanged(() => FirstFrame);
+                    if (File.Exists(ImagePath))
+                    {
+                        FirstFrame = File.ReadAllBytes(ImagePath);
+                        OnPropertyChanged(() => FirstFrame);
+                    }
                 }
 			}
+		}
+
+		protected override void DoDispose()
+		{
+			_messageManager.ReceiveFileDataQueue.FileDataReceived -= OnFileReceived;
+			base.DoDispose();
 		}
 	}
 }
