@@ -58,9 +58,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 foreach (var imageFile in Files)
                 {
-                    // Only a name whose last three characters are exactly "mp4" goes out as a
-                    // video; every other file is sent as an image.
-                    if (imageFile.Substring(imageFile.Length - 3, 3) != "mp4")
+                    // Only a name whose last three characters are "mp4", in any letter case, goes
+                    // out as a video; every other file is sent as an image.
+                    if (imageFile.Substring(imageFile.Length - 3, 3).ToLowerInvariant() != "mp4")
                     {
                         SendMessageHelper.SendImageMessage(_chatTableId, imageFile);
                     }
