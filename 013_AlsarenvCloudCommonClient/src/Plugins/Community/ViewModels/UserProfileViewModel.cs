@@ -47,8 +47,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             Phone.Value = user.Phone;
             Region.Value = GetResionDisplayName(user.Region);
             Hospital.Value = user.Hospital;
-            // Any throws if SmallAvatar is null; an empty array falls back to the default avatar.
-            if (user.SmallAvatar.Any())
+            // A null or empty array falls back to the default avatar.
+            if (user.SmallAvatar != null && user.SmallAvatar.Any())
             {
                 ContactAvatarViewModel.SmallAvatar = user.SmallAvatar;
             }
