@@ -142,8 +142,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
 
         private void UpdateItemSummary(string oldSummary, string newSummary)
         {
-            // Nothing is saved if either side is empty; the setter still takes the new value.
-            if (!string.IsNullOrEmpty(oldSummary) && !string.IsNullOrEmpty(newSummary))
+            // Nothing is saved if both sides are empty; the setter still takes the new value.
+            if (!string.IsNullOrEmpty(oldSummary) || !string.IsNullOrEmpty(newSummary))
             {
                 // Only the summary differs between the two terms, so the description must be
                 // current when this runs.
