@@ -110,13 +110,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
 
         protected override void DoDispose()
         {
-            // Term handlers are detached only for non-server logins; for server logins they stay
-            // attached after dispose.
-            if (AppManager.Instance.GetManager<IPlatformManager>().LoginSource != LoginSource.Server)
-            {
-                _termManager.TermChanged -= OnTermChanged;
-                _termManager.TermTemplatesChanged -= OnTermTemplateChanged;
-            }
+            // All manager and UI handlers are detached on dispose.
+            _termManager.TermChanged -= OnTermChanged;
+            _termManager.TermTemplatesChanged -= OnTermTemplateChanged;
+            _termManager.SetDefaultTermTemplate -= OnSetDefaultTermTemplate;
+            _uiManager.TopPageChanged -= OnTopPageChanged;
 
             base.DoDispose();
         }
@@ -264,6 +262,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
                 }
                 else
                 {
+                    TermTemplates.Clear();
                     InitializeTemplates();
                 }
             }
@@ -277,11 +276,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
         private void OnSetDefaultTermTemplate(object sender, string name)
         {
             var parameter = _systemManager.GetParameter<EnumStringParameter>("DiagnoseTermSource");
-            // The name passed with the event is not used; the current selection becomes the
-            // default, and the displayed name is left untranslated here.
-            parameter.Value = SelectedTermTemplate.Name;
+            // The name passed with the event becomes the default, and the displayed name is
+            // translated.
+            parameter.Value = name;
             _systemManager.SaveUserSetting();
-            DefaultTemplateName = SelectedTermTemplate.Name;
+            DefaultTemplateName = name.Translate();
         }
 
         private void OnSelectedTemplateChanging()
