@@ -49,8 +49,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
 
             DoubleClickImageCommand = new RelayCommand(OnExecuteDoubleClickImage);
-            // This handler is never removed in OnDispose, so the manager keeps a reference to this
-            // view model after disposal.
+            // Removed again in DoDispose so the manager does not keep this view model alive.
             ExamDataManager.OnSubmitQCHandler += ExamDataManager_OnSubmitQCHandler;
         }
 
@@ -138,6 +137,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 		protected override void DoDispose()//Excute while Dispose.
         {
             OnDispose();
+            ExamDataManager.OnSubmitQCHandler -= ExamDataManager_OnSubmitQCHandler;
         }
 
         protected async void AddItems(IEnumerable<ExamData> examDatas)
