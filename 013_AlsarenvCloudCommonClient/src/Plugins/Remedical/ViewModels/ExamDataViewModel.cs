@@ -441,10 +441,16 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             if (patientInfo.Birthday != null)
             {
                 properties.Add(new PatienInfoProperty("Birthday", patientInfo.Birthday.Value.ToLocalTime().ToString("yyyy/MM/dd")));
-                // Age is the difference in calendar years only, so before the birthday in the
-                // current year it is one year too high by birthday rules; e.g. born 2000-12 shows
-                // 25 through all of 2025.
-                properties.Add(new PatienInfoProperty("Age", (DateTime.Now.Year - patientInfo.Birthday.Value.ToLocalTime().Year).ToString(CultureInfo.InvariantCulture)));
+                // Age counts completed years, so it is one lower until the birthday in the current
+                // year is reached; e.g. born 2000-12 shows 24 until December 2025.
+                var birthday = patientInfo.Birthday.Value.ToLocalTime().Date;
+                var today = DateTime.Now.Date;
+                var age = today.Year - birthday.Year;
+                if (birthday > today.AddYears(-age))
+                {
+                    age--;
+                }
+                properties.Add(new PatienInfoProperty("Age", age.ToString(CultureInfo.InvariantCulture)));
             }
 
             if (patientInfo.Weight != null)
