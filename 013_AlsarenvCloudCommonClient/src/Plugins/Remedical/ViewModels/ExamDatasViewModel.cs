@@ -267,10 +267,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             if (args.RemovedItems != null)
             {
-                // When every image shown in the top-level groups is being removed, clear each
-                // group in one pass instead of locating them one by one. Images held only in child
-                // groups are not counted here.
-                if (args.RemovedItems.Count() == Groups.Sum(a => a.ExamDatas.Count))
+                // When every image shown in the groups is being removed, clear each
+                // group in one pass instead of locating them one by one. Images held in child
+                // groups are counted too.
+                if (args.RemovedItems.Count() == Groups.Sum(a => a.ExamDatas.Count + a.ChildGroups.Sum(c => c.ExamDatas.Count)))
                 {
                     foreach (var group in Groups)
                     {
@@ -368,6 +368,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             ExamDataManager.ExamDataCollectionChanged -= OnExamDataCollectionChanged;
             ExamDataManager.ExamDataCarotidInfoChanged -= OnExamDataCarotidInfoChanged;
+            _vCloudClientManager.Remedical.IfChangeDescriptionOfTabItemHandler -= Remedical_IfChangeDescriptionOfTabItemHandler;
             base.OnDispose();
         }
 
