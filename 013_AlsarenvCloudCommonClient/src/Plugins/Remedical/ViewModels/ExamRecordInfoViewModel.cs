@@ -168,18 +168,25 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         }
         private async void OnWriteReportCommandExecute(object obj)
         {
-            var examRecord = await _recordManager.GetExamRecordByIdAsync(_examRecordId);
-            var remedicalManager = AppManager.Instance.GetManager<IExamRecordManager>();
-            var examDataManager = AppManager.Instance.GetManager<IExamDataManager>();
-            // If no record is found for the id, nothing happens and the user gets no message.
-            if (examRecord != null)
+            try
             {
-                // The selection must be set before loading the selected exam data, because that
-                // load reads the selected record.
-                remedicalManager.SelectedExamRecord = examRecord;
-                await examDataManager.GetSelectedExamDatasAsync(false);
-                var newReportEditorPageViewModel = new NewReportEditorPageViewModel(examRecord, null, false);
-                await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(newReportEditorPageViewModel, true);
+                var examRecord = await _recordManager.GetExamRecordByIdAsync(_examRecordId);
+                var remedicalManager = AppManager.Instance.GetManager<IExamRecordManager>();
+                var examDataManager = AppManager.Instance.GetManager<IExamDataManager>();
+                // If no record is found for the id, nothing happens and the user gets no message.
+                if (examRecord != null)
+                {
+                    // The selection must be set before loading the selected exam data, because that
+                    // load reads the selected record.
+                    remedicalManager.SelectedExamRecord = examRecord;
+                    await examDataManager.GetSelectedExamDatasAsync(false);
+                    var newReportEditorPageViewModel = new NewReportEditorPageViewModel(examRecord, null, false);
+                    await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(newReportEditorPageViewModel, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"ExamRecordInfoViewModel - OnWriteReportCommandExecute ex:{ex}");
             }
         }
         private async void OnReviewReportExecute(object obj)
