@@ -615,7 +615,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             var caseInfo = new CaseInformationViewModel(ExamRecord)
             {
-                IsLocalRecord = _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id)
+                IsLocalRecord = _createNewExamManager != null && _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id)
             };
 
             _uiManager.ShowPage<ICaseInformationViewModel>(caseInfo, false, true, null);
@@ -890,6 +890,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
 
         private async void OnExecuteRecover(object obj)
         {
+            var recovered = false;
             try
             {
 
@@ -897,6 +898,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 {
                     RaiseExamRecordRecoverStarted();
                     await _examRecordManager.RecoverFinishedRecordAsync(ExamRecord.Id);
+                    recovered = true;
 
                     // The caches are cleared only after a successful recover, so views reload
                     // fresh data. On failure the caches are kept and a hint is shown instead.
@@ -912,22 +914,25 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
             finally
             {
-                // Report QC cleanup runs in finally, even if the recover failed, and works on the
-                // manager's SelectedExamRecord, which is not necessarily this record.
+                // Report QC cleanup runs in finally only after a successful recover, and works on
+                // this record's reports.
                 RaiseExamRecordRecoverEnded();
-                var reportManager = AppManager.Instance.GetManager<INewReportManager>();
-                var _cloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-                var reports = _cloudClientManager.Report.NewGetReports(_examRecordManager.SelectedExamRecord.Id);
-                foreach (var re in reports)
+                if (recovered)
                 {
-                    // A report's quality state is reset to Unknown/NormalCase only when the server
-                    // confirms its QC entry was deleted.
-                    var res = await _cloudClientManager.Remedical.DeleteReportQCByReportId(re.Id);
-                    if (res)
+                    var reportManager = AppManager.Instance.GetManager<INewReportManager>();
+                    var _cloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
+                    var reports = _cloudClientManager.Report.NewGetReports(ExamRecord.Id);
+                    foreach (var re in reports)
                     {
-                        var state = QualifiedState.Unknown;
-                        var type = QualityType.NormalCase;
-                        await _newReportManager.SetReportQualtityState(re.Id, state, type);
+                        // A report's quality state is reset to Unknown/NormalCase only when the server
+                        // confirms its QC entry was deleted.
+                        var res = await _cloudClientManager.Remedical.DeleteReportQCByReportId(re.Id);
+                        if (res)
+                        {
+                            var state = QualifiedState.Unknown;
+                            var type = QualityType.NormalCase;
+                            await _newReportManager.SetReportQualtityState(re.Id, state, type);
+                        }
                     }
                 }
             }
