@@ -19,7 +19,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         protected IDrawingShape Shape;
         protected IDrawManager DrawManager;
 
-        public ICommand SelectedCommand;
+        public ICommand SelectedCommand { get; set; }
         public string Name { get; }
         public bool IsSelected
         {
@@ -50,15 +50,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
             {
                 case NotifyCollectionChangedAction.Add:
                     // Only the first new item is looked at. The handler moves off the previous
-                    // shape even when the new item is not a shape, so a non-shape add leaves Shape
-                    // with no handler attached.
+                    // shape only when the new item is a shape.
                     IDrawingShape shape = e.NewItems[0] as IDrawingShape;
-                    if (Shape != null)
-                    {
-                        Shape.EndCrossGuiderChanged -= OnEndCrossGuiderChanged;
-                    }
                     if (shape != null)
                     {
+                        if (Shape != null)
+                        {
+                            Shape.EndCrossGuiderChanged -= OnEndCrossGuiderChanged;
+                        }
                         Shape = shape;
                         OnNewShapeAssigned();
                         Shape.EndCrossGuiderChanged += OnEndCrossGuiderChanged;
