@@ -304,7 +304,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 // Clearing it empties the selection list in place.
                 if (value == true)
                 {
-                    _examDataManager.SelectedIds = _localDataManager.SearchedAllIds;
+                    _examDataManager.SelectedIds = _localDataManager.SearchedAllIds?.ToList();
                 }
                 else
                 {
@@ -499,7 +499,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             // Busy state follows the download only while the selected record has a data source
             // set. The event value is matched on the exact strings "downloading" and "downloaded".
-            if (_examRecordManager.SelectedExamRecord.ExamDatasource != default(ExamDatasource))
+            if (_examRecordManager.SelectedExamRecord != null && _examRecordManager.SelectedExamRecord.ExamDatasource != default(ExamDatasource))
             {
                 if (e == "downloading")
                 {
@@ -812,7 +812,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 _platformManager.MainDispatcher.Invoke(() => { IsBusy = true; });
 
                 // Load more exam records
-                await _examRecordManager.GetMoreExamReocordsAsync(ExamRecords.Count);
+                var serverCount = configurationManager.IsCartSystemVersion && Filter.ExamRecordState == RecordFilterType.WorkList
+                    ? ExamRecords.Count - _createNewExamManager.PatientInfoStructs.Count
+                    : ExamRecords.Count;
+                await _examRecordManager.GetMoreExamReocordsAsync(serverCount);
 
                 var records = _examRecordManager.ExamRecords.ToList();
 
@@ -821,7 +824,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 // to 40 records keeps the button; 45 records or no growth hides it.
                 SearchMoreCommand.IsVisible = (records.Count %
                     _examRecordManager.ExamRecordFilter.Count) == 0 &&
-                    records.Count != ExamRecords.Count;
+                    records.Count != serverCount;
 
                 _platformManager.MainDispatcher.Invoke(() =>
                 {
@@ -841,7 +844,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     }
 
                     //批量选择
-                    IsCheckedAll = IsCheckedAll;
+                    if (IsCheckedAll)
+                        IsCheckedAll = true;
                 });
             }
             catch (Exception ex)
