@@ -29,7 +29,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         #endregion
         /// <param name="consultationImagingMaterials"></param>
         /// <param name="currentIndex">0-起始/1-起始 </param>
-        public ConsultationImagingMaterialShowViewModel(List<ConsultationFileMaterial> consultationImagingMaterials, int currentIndex = 1)
+        public ConsultationImagingMaterialShowViewModel(List<ConsultationFileMaterial> consultationImagingMaterials, int currentIndex = 0)
         {
             ConsultationImagingMaterials = consultationImagingMaterials;
             // Material Index values are expected to run 0 to Count-1. If none matches
