@@ -87,9 +87,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 buffer = (localFile as FileBuffer).ReadBytes(0, (localFile as FileBuffer).Size);
                 (localFile as FileBuffer).DeleteFile();
             }
-            // OpenOrCreate does not truncate, so a shorter PDF written over an existing longer
-            // file leaves trailing bytes. Patients with the same name write to the same file.
-            using (FileStream fs = new FileStream(Path.Combine(downPath, ToFileName(patientName) + ".pdf"), FileMode.OpenOrCreate, FileAccess.Write))
+            // Create truncates any existing file, so no trailing bytes from an older PDF remain.
+            using (FileStream fs = new FileStream(Path.Combine(downPath, ToFileName(patientName) + ".pdf"), FileMode.Create, FileAccess.Write))
             {
                 fs.Write(buffer, 0, buffer.Length);
             }
