@@ -180,9 +180,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 }
 
                 // Id is today's date plus the file count + 1 in two or more digits; with 4 files
-                // it ends in "05". Files deleted earlier can make ids repeat.
+                // it ends in "05". The count steps on while that id is already taken.
                 var count = Directory.GetFiles(path).Length + 1;
                 var imageId = DateTime.Now.ToString("yyyyMMdd") + count.ToString("D2");
+                var recordPath = string.IsNullOrEmpty(_consultationRecordId) ? path : Path.Combine(_folder, _consultationRecordId, "Images");
+                while (ImageIdExists(path, imageId) || ImageIdExists(recordPath, imageId))
+                {
+                    count++;
+                    imageId = DateTime.Now.ToString("yyyyMMdd") + count.ToString("D2");
+                }
 
                 // An empty frame or a video without a record id returns quietly, with no hint
                 // shown.
@@ -203,6 +209,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             {
                 IsCaptureEnabled = true;
             }
+        }
+
+        private static bool ImageIdExists(string folder, string imageId)
+        {
+            return Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => Path.GetFileNameWithoutExtension(f) == imageId);
         }
 
         private string GetVideoPath(ConsultationRecordImage video)
