@@ -160,7 +160,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 IsPdf = false
             };
             ConsultationFileMaterial.OnRemoveFileEventHandler += OnRemoveImageEventHandler;
-            ConsultationImagingMaterials.Add(ConsultationFileMaterial);
+            this._platformManager.MainDispatcher.Invoke(() =>
+            {
+                ConsultationFileMaterial.Index = ConsultationImagingMaterials.Count;
+                ConsultationImagingMaterials.Add(ConsultationFileMaterial);
+            });
         }
 
         /// <summary>
