@@ -145,8 +145,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                     _selectedFirstGroupItem = value;
                     OnPropertyChanged(() => SelectedFirstGroupItem);
 
-                    // Changing the first selection rebuilds the second list but leaves
-                    // SelectedSecondGroupItem as it was.
+                    // Changing the first selection clears SelectedSecondGroupItem and rebuilds
+                    // the second list.
+                    SelectedSecondGroupItem = null;
                     RenderSecondGroup();
                 }
             }
