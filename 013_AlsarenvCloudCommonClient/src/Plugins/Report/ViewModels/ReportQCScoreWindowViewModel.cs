@@ -317,8 +317,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             // total.
             OnScoreCHangedHandler += QCScrorePageViewModel_OnScoreCHangedHandler;
 
-            // These subscribe to the shared Remedical client and are never removed in the shown
-            // code, so every window built keeps receiving its events.
+            // These subscribe to the shared Remedical client and are removed when the window is
+            // closed, so a closed window stops receiving its events.
             _vCloudClientManager.Remedical.IfShowReportTextBoxHandler += Remedical_IfShowReportTextBoxHandler;
 
             _vCloudClientManager.Remedical.LoadOpinionIntoReportTextboxHandler += Remedical_LoadOpinionIntoReportTextboxHandler;
@@ -336,7 +336,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         //取消
         private void OnCloseQCCommand(object obj)
         {
+            UnsubscribeRemedicalEvents();
             IsVisible = false;
+        }
+
+        private void UnsubscribeRemedicalEvents()
+        {
+            _vCloudClientManager.Remedical.IfShowReportTextBoxHandler -= Remedical_IfShowReportTextBoxHandler;
+            _vCloudClientManager.Remedical.LoadOpinionIntoReportTextboxHandler -= Remedical_LoadOpinionIntoReportTextboxHandler;
+            _vCloudClientManager.Remedical.OnDeleteReportQC -= Remedical_OnDeleteReportQC;
         }
 
         private void Remedical_OnDeleteReportQC(object sender, EventArgs e)
@@ -566,6 +574,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
                     _newReportManager.SetIfShowQCLogoOnReport(ReportInfo.Id, true);
 
+                    UnsubscribeRemedicalEvents();
                     OnClosedRequest();
 
                     // Reset only on success, so a failed edit leaves the window in edit mode for a
@@ -590,6 +599,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
                     _newReportManager.SetIfShowQCLogoOnReport(ReportInfo.Id, true);
 
+                    UnsubscribeRemedicalEvents();
                     OnClosedRequest();
 
                     _vCloudClientManager.Remedical.LoadOpinionIntoReportTextbox = false;
