@@ -166,6 +166,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 
         public void SetImageElementValue(IElementValue imageElementValue)
         {
+            if (_elementValue != null)
+            {
+                _elementValue.ValueChanged -= OnElementValueChanged;
+            }
+            if (_elementValue is ImageListElementValue previousListValue)
+            {
+                previousListValue.ListValueChanged -= OnImageListElementValueCollectionChanged;
+            }
+
             _elementValue = imageElementValue;
 
             if (_elementValue is FileImageValue fileImageValue)
@@ -175,8 +184,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                 // value back into the report while only reading it.
                 _isSelected = (Id == imageName);
                 OnPropertyChanged(() => IsSelected);
-                // Subscribes on every call; calling this twice on the same value attaches the
-                // handler twice, and DoDispose only detaches from the last value bound.
+                // Subscribes on every call; handlers on the previously bound value are detached
+                // above, so only the current value stays attached.
                 _elementValue.ValueChanged += OnElementValueChanged;
             }
             // ImageListElementValue作为图片值
