@@ -166,6 +166,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels
             {
                 foreach (var item in imageItemViewModels)
                 {
+                    if (item == null) continue;
                     _newReportManager.RemoveDescription(item.Index);
                 }
                 ReSetIndex();
