@@ -39,11 +39,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.ReportTemplate.ViewModels
             get { return _selectedTemplate = GetDefaultTemplate(); }
             set
             {
-                if (_selectedTemplate != value)
+                if (value != null && _selectedTemplate != value)
                 {
                     _selectedTemplate = value;
                     // Setting a selection writes through to the manager's default template. A null
-                    // value would throw here.
+                    // value is ignored.
                     _reportTemplateManager.DefaultReportTemplate = _selectedTemplate.ReportTemplateDocument;
                     OnPropertyChanged(() => SelectedTemplate);
                 }
