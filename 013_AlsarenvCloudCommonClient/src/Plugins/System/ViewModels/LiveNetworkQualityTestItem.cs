@@ -33,6 +33,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
         {
             try
             {
+                _speedResults.Clear();
                 var liveInfo = GetLiveInfo();
                 var liveTester = _platformManager.CreateLiveTester(liveInfo);
                 liveTester.SpeedTestResultChanged += OnTestResultChanged;
