@@ -188,6 +188,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
             var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             Task.Run(() =>
                 {
+                    CancellationTokenSource cts = null;
                     try
                     {
                         // Cancels the previous run so it stops before its next item and skips UI
@@ -205,11 +206,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 
                         // A new source is created only after the wait, so the earlier run sees
                         // only its own cancelled source until it exits.
-                        _cancellationTokenSource = new CancellationTokenSource();
+                        cts = new CancellationTokenSource();
+                        _cancellationTokenSource = cts;
 
                         foreach (var item in SpeedTestItems)
                         {
-                            if (_cancellationTokenSource.IsCancellationRequested)
+                            if (cts.IsCancellationRequested)
                             {
                                 break;
                             }
@@ -219,7 +221,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                             var result = string.Empty;
                             try
                             {
-                                var testResult = item.TestNetworkQuality(_cancellationTokenSource);
+                                var testResult = item.TestNetworkQuality(cts);
                                 quality = testResult.Item1;
                                 result = testResult.Item2;
                                 Logger.WriteLineInfo(string.Format("SpeedTestItem:{0},Quailty:{1}", item.Description, quality));
@@ -237,7 +239,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                                     var currentTestItem = TestResults.FirstOrDefault(c => c.TestItemName == item.Description);
                                     // Results from a cancelled run are dropped, so a stopped or
                                     // restarted test never overwrites the freshly reset rows.
-                                    if (currentTestItem != null && !_cancellationTokenSource.IsCancellationRequested)
+                                    if (currentTestItem != null && !cts.IsCancellationRequested)
                                     {
                                         platformManager.MainDispatcher.Invoke(new Action(() =>
                                         {
@@ -252,7 +254,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                             }
                         }
                         // When cancelled, IsBusy stays true here. Only a completed run clears it.
-                        if(!_cancellationTokenSource.IsCancellationRequested)
+                        if(!cts.IsCancellationRequested)
                         {
                             platformManager.MainDispatcher.Invoke(new Action(() =>
                             {
@@ -271,9 +273,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                     }
                     finally
                     {
-                        // Set on every exit path, so a later StartTest never waits the full 10
-                        // seconds because this run threw.
-                        _resetEvent.Set();
+                        // Set on every exit path of the current run, so a later StartTest never
+                        // waits the full 10 seconds because this run threw.
+                        if (cts == null || _cancellationTokenSource == cts)
+                        {
+                            _resetEvent.Set();
+                        }
                     }
                 });
         }
