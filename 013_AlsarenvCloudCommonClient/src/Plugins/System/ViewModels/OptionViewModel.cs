@@ -399,12 +399,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 		public RangeLongOptionViewModel(RangeLongParameter parameter, string key)
 			: base(parameter)
 		{
-			// CacheSize is shown as a byte size; any other key is used as a format string for
-			// string.Format.
+			// CacheSize is shown as a byte size; any other key shows the bare number.
 			if (key == "CacheSize")
 				_valueFormat = "DiskSize";
 			else
-				_valueFormat = key;
+				_valueFormat = "{0}";
 		}
 
 		#region Public
