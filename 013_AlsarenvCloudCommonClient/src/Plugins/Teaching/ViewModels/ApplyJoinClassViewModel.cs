@@ -57,25 +57,32 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             }
             else
             {
-                var result = await _teachingManager.ApplyJoinClass(_classId.Trim());
-                switch (result)
+                try
                 {
-                    case ApplyState.Applied:
-                        _uiManager.ShowHintMessage("ApplyJoinClassPending");
-                        base.OnExecuteSubmitCommand(o);
-                        break;
-                    case ApplyState.Exist:
-                        _uiManager.ShowHintMessage("AlreadyInTheClass");
-                        break;
-                    case ApplyState.NotExist:
-                        _uiManager.ShowHintMessage("ClassNotExist");
-                        break;
-                    default:
-                        _uiManager.ShowHintMessage("ApplyFail");
-                        break;
+                    var result = await _teachingManager.ApplyJoinClass(_classId.Trim());
+                    switch (result)
+                    {
+                        case ApplyState.Applied:
+                            _uiManager.ShowHintMessage("ApplyJoinClassPending");
+                            base.OnExecuteSubmitCommand(o);
+                            break;
+                        case ApplyState.Exist:
+                            _uiManager.ShowHintMessage("AlreadyInTheClass");
+                            break;
+                        case ApplyState.NotExist:
+                            _uiManager.ShowHintMessage("ClassNotExist");
+                            break;
+                        default:
+                            _uiManager.ShowHintMessage("ApplyFail");
+                            break;
+                    }
+                }
+                catch (Exception)
+                {
+                    _uiManager.ShowHintMessage("ApplyFail");
                 }
             }
-            // IsBusy is not reset if ApplyJoinClass throws, because there is no try/finally here.
+            // IsBusy is reset on every outcome, including a failed request.
             IsBusy = false;
         }
         #endregion
