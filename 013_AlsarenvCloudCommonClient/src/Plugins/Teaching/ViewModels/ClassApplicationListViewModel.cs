@@ -81,14 +81,24 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             if (obj is TeachingStudentInfo student && !IsBusy)
             {
                 IsBusy = true;
-                // The student is removed only when the server call succeeds. On failure the entry
-                // stays and no message is shown.
-                if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, true))
+                try
                 {
-                    _uiManager.ShowHintMessage("BeenAdded");
-                    OnCompleted(student);
+                    // The student is removed only when the server call succeeds. On failure the entry
+                    // stays and no message is shown.
+                    if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, true))
+                    {
+                        _uiManager.ShowHintMessage("BeenAdded");
+                        OnCompleted(student);
+                    }
                 }
-                IsBusy = false;
+                catch (Exception ex)
+                {
+                    Logger.WriteLineError($"ApprovalStudentApplication failed, ex:{ex}");
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             }
         }
 
@@ -97,12 +107,22 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             if (obj is TeachingStudentInfo student && !IsBusy)
             {
                 IsBusy = true;
-                if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, false))
+                try
                 {
-                    _uiManager.ShowHintMessage("Rejected");
-                    OnCompleted(student);
+                    if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, false))
+                    {
+                        _uiManager.ShowHintMessage("Rejected");
+                        OnCompleted(student);
+                    }
                 }
-                IsBusy = false;
+                catch (Exception ex)
+                {
+                    Logger.WriteLineError($"ApprovalStudentApplication failed, ex:{ex}");
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             }
         }
 
