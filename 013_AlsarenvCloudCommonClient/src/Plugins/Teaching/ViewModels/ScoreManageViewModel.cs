@@ -120,6 +120,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 PlatformManager.MainDispatcher.Invoke(() => IsBusy = true);
                 // Cleared before the fetch so sheets from the previous menu are not left mixed
                 // with the new ones.
+                _pageIndex = 1;
                 AnswerSheets.Clear();
                 if (IsObjectiveExam) // 获取最新客观评估
                 {
@@ -214,6 +215,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 // Objective exams have only the finished view; this setter also reloads the data.
                 IsTodoMenu = false;
             }
+            else
+            {
+                GetLatestData();
+            }
         }
 
         private void OnRefresh(object obj)
@@ -257,9 +262,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     // Subjective paging works by offset: the number of sheets already loaded is
                     // where the next batch starts.
                     pageIndex = AnswerSheets.Count;
+                    await TeachingManager.GetAnswerSheetsByAccountId(pageIndex, classId, !IsTodoMenu, IsAssistant);
                 }
-                // This also runs on the objective path, with offset 0.
-                await TeachingManager.GetAnswerSheetsByAccountId(pageIndex, classId, !IsTodoMenu, IsAssistant);
             }
             catch (Exception ex)
             {
@@ -283,8 +287,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             {
                 var id = obj.ToString();
                 var aw = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
-                // The lookup is FirstOrDefault, so an id the manager no longer has ends in a null
-                // reference here.
+                // The lookup is FirstOrDefault, so an id the manager no longer has is ignored.
+                if (aw == null)
+                {
+                    return;
+                }
                 if (!aw.IsMutualEvaluation)
                 {
                     // The final true opens the editor for grading; view detail passes false to
@@ -310,6 +317,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             {
                 var id = obj.ToString();
                 var aw = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
+                if (aw == null)
+                {
+                    return;
+                }
                 if (!aw.IsMutualEvaluation)
                 {
                     var viewModel = new TeachingEditViewModel(aw.ImageToken, aw, false);
