@@ -86,8 +86,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         private void Init(string fileToken)
         {
             IsBusy = true;
-            // The work runs off the UI thread; an exception from the download is not caught here,
-            // so IsBusy stays true and OnPDFFileReady is never raised.
+            // The work runs off the UI thread; an exception from the download is observed by the
+            // continuation, which resets IsBusy; OnPDFFileReady is not raised in that case.
             Task.Run(async () =>
             {
                 if (!Directory.Exists(_cacheFolder))
@@ -109,6 +109,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     IsBusy = false;
                 });
                 OnPDFFileReady?.Invoke(filePath);
+            }).ContinueWith(t =>
+            {
+                if (t.Exception != null)
+                {
+                    _platformManager.MainDispatcher.Invoke(() =>
+                    {
+                        IsBusy = false;
+                    });
+                }
             });
         }
 
