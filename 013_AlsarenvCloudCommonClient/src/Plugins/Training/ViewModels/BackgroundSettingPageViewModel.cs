@@ -49,9 +49,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // chosen value is therefore applied before the modal's own submit handling.
             platformManager.MainDispatcher.Invoke(() =>
             {
-                // Only the selected tab is applied. Changes made on the other tab are not
-                // submitted.
-                _selectedSettingViewModel?.Submit();
+                // Every tab is applied, so changes made on either tab are submitted.
+                foreach (var setting in BackgroundSettings)
+                {
+                    setting?.Submit();
+                }
                 base.OnExecuteSubmitCommand(o);
             });
         }
