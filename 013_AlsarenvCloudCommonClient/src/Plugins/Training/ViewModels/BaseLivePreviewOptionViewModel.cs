@@ -78,13 +78,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     if (IsSmallClass)
                     {
                         // In small class mode a device cannot be selected; the first terminal, or
-                        // null if there is none, is stored instead, and OnSelectedDataChanged gets
-                        // the device, so no terminal live is requested.
+                        // null if there is none, is stored instead, and its terminal live is requested.
                         if (value != null && value.LiveDataSourceType == LiveDataSourceType.Device)
                         {
                             _selectedDataSource = DataSourceInfos.FirstOrDefault();
+                            AppManager.Instance.GetManager<Managers.Interfaces.ISmallClassTrainingManager>().TerminalId = _selectedDataSource?.Id;
                             OnPropertyChanged(() => SelectedDataSource);
-                            OnSelectedDataChanged(value);
+                            OnSelectedDataChanged(_selectedDataSource);
                             return;
                         }
                         else
