@@ -427,7 +427,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                                      c.State == CourseState.Paused);
                             Courses.Insert(index6, courseViewModel);
                             break;
-                        // Ended and any state not listed here fall through without inserting, so
+                        case CourseState.Ended:
+                            var index7 = courses.Count(c =>
+                                     c.State == CourseState.InSession ||
+                                     c.State == CourseState.ReadyForMinutes ||
+                                     c.State == CourseState.Annoucement ||
+                                     c.State == CourseState.Canceled ||
+                                     c.State == CourseState.Overdue ||
+                                     c.State == CourseState.Initial ||
+                                     c.State == CourseState.Paused ||
+                                     c.State == CourseState.Finished);
+                            Courses.Insert(index7, courseViewModel);
+                            break;
+                        // Any state not listed here falls through without inserting, so
                         // such a course never appears in the list.
                         default:
                             break;
