@@ -502,7 +502,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             }
             catch (Exception e)
             {
-                Logger.WriteLineError(string.Format("Leave course {0} error {1}", TrainingManager.StudentLive.CurrentCourse.Id, e));
+                Logger.WriteLineError(string.Format("Leave course {0} error {1}", TrainingManager.StudentLive.CurrentCourse?.Id, e));
             }
         }
 
