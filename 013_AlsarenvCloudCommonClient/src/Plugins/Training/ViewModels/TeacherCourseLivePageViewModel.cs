@@ -251,12 +251,20 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 this.IsBusy = true;
                 Logger.WriteLineInfo($"TeacherCourseLivePageViewModel LeaveLiveCourse Start");
-                // The leave call and the clearing of CurrentCourse run on a worker thread that is
-                // not awaited. The page closes right away, and the leave task is not awaited, so
-                // its failures never reach the catch below.
-                Task.Run(() =>
+                // The leave call starts here, and a worker thread waits for it before clearing
+                // CurrentCourse. The page closes right away, and leave failures are logged on
+                // that worker thread.
+                var leaveTask = TrainingManager.TeacherLeaveCourseAsync();
+                Task.Run(async () =>
                 {
-                    TrainingManager.TeacherLeaveCourseAsync();
+                    try
+                    {
+                        await leaveTask;
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.WriteLineError($"Leave course error {ex}");
+                    }
                     TrainingManager.TeacherLive.CurrentCourse = null;
                 });
                 Logger.WriteLineInfo($"TeacherCourseLivePageViewModel LeaveLiveCourse end");
