@@ -43,7 +43,7 @@ namespace Alsaren.vCloud.Common.Client.ViewModels
                 }
 
                 // AddContact is raised with true while the request runs and with false after it.
-                // It is not reset to false if the call throws.
+                // It is also reset to false if the call throws.
                 OnAddContact(true);
                 var result = await ContactsManager.ApplyContactAsync(_contactInfo.UserAddress.Id, "");
                 OnAddContact(false);
@@ -79,6 +79,8 @@ namespace Alsaren.vCloud.Common.Client.ViewModels
             catch (Exception ex)
             {
                 Logger.WriteLineError($"Add contact error:{ex}");
+                OnAddContact(false);
+                UiManager.ShowHintMessage("ApplyFail");
             }
         }
 
