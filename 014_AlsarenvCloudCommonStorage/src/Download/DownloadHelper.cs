@@ -234,9 +234,9 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 }
                 var count = filePaths.Count();
                 double currentProgress = 0;
-                // OpenOrCreate does not truncate, so an existing longer file keeps trailing bytes
-                // past the joined length.
-                using (var fileStream = new FileStream(combineFile, FileMode.OpenOrCreate))
+                // Create truncates an existing file, so no old bytes remain past the joined
+                // length.
+                using (var fileStream = new FileStream(combineFile, FileMode.Create))
                 {
                     using (var bw = new BinaryWriter(fileStream))
                     {
