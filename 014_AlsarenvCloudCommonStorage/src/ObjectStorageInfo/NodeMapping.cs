@@ -67,11 +67,10 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                 // Replace swaps every occurrence of the host, not just the one in the authority
                 // part.
                 string s = url.Replace(hostInUrl, _storageNodeInfos[hostInUrl].CDN);
-                if (s.Contains("https"))
+                if (forceHttp && s.StartsWith("https://", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    // Replaces every "https" in the string, including in path or query, and does
-                    // so whatever forceHttp is.
-                    s = s.Replace("https", "http");
+                    // Only the scheme is changed, and only when forceHttp is set.
+                    s = "http://" + s.Substring("https://".Length);
                 }
                 Logger.WriteLineInfo("url：" + url + " DoCDNMapping result:" + s);
                 return s;
