@@ -463,10 +463,12 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                         return false;
                     }
 
-                    // The temp file already holds the full length. In this case it is not renamed
+                    // The temp file already holds the full length. In this case it is renamed
                     // to filePath.
                     if (fileStream.Length == fileLength)
                     {
+                        fileStream.Close();
+                        File.Move(fileTemp, filePath);
                         if(progressCallback != null)
                         {
                             progressCallback(100);
@@ -663,10 +665,11 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
 
             using (FileStream fileStream = new FileStream(fileTemp, fileMode, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
-                // The temp file is already complete. Progress is reported, but the file is not
-                // renamed here.
+                // The temp file is already complete. It is renamed and progress is reported.
                 if (fileStream.Length == fileLength)
                 {
+                    fileStream.Close();
+                    File.Move(fileTemp, queueWorkItem.FileInfo.FilePath);
                     if (queueWorkItem.ProgressCallback != null)
                     {
                         queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
