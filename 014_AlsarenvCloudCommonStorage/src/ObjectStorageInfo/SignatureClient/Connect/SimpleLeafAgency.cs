@@ -56,8 +56,8 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo.SignatureClient.Connec
         /// <returns></returns>
         public Message AgencyKeepSend(Message request,int tryTime=3)
         {
-            // Each attempt opens a new one-time connection built from the stored URL.
-            ClientLeaf leaf = new ClientLeaf(new LeafIdContext(), LeafMode.OneTime, new TcpCreator(_leafUrl), null);
+            // Each attempt uses the supplied leaf, or else opens a new one-time connection built from the stored URL.
+            ClientLeaf leaf = _clientLeaf ?? new ClientLeaf(new LeafIdContext(), LeafMode.OneTime, new TcpCreator(_leafUrl), null);
             try
             {
                 if (!leaf.Online)
@@ -91,7 +91,8 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo.SignatureClient.Connec
             {
                 // Because finally runs after the recursive call returns, a failed attempt's
                 // connection stays open until every later retry has finished.
-                leaf?.Close();
+                if (leaf != _clientLeaf)
+                    leaf?.Close();
             }
         }
         /// <summary>
