@@ -221,9 +221,9 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo.SignatureClient.UFile
             if (fileDownloadInfoList != null && fileDownloadInfoList.Count > 0)
             {
                 // Select is deferred, so each file is fetched only when the sequence is
-                // enumerated, and again on every later enumeration. Entries without a URL yield an
-                // empty array and are never looked up on the server.
-                return fileDownloadInfoList.Select(downloadInfo => !string.IsNullOrWhiteSpace(downloadInfo.FileUrl) ? ObjectStorageSingle.Instance.GetFile(downloadInfo.FileUrl,progressCallback) : new byte[] { });
+                // enumerated, and again on every later enumeration. Entries without a usable URL are
+                // looked up on the server, and yield an empty array when that lookup fails.
+                return fileDownloadInfoList.Select(downloadInfo => !string.IsNullOrWhiteSpace(downloadInfo.FileUrl) && downloadInfo.FileUrl.IndexOf("127.0.0.1") < 0 ? ObjectStorageSingle.Instance.GetFile(downloadInfo.FileUrl,progressCallback) : (GetFile(downloadInfo, storageNode, progressCallback) ?? new byte[] { }));
             }
             return new List<byte[]>();
         }
