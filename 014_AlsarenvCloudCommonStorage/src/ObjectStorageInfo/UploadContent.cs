@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
             if (string.IsNullOrWhiteSpace(filePath) || !File.Exists(filePath))
                 throw new Exception("UploadFile not find");
             var fileName = Path.GetFileName(filePath);
-            _uploadStream = File.Open(filePath, FileMode.Open,FileAccess.ReadWrite,FileShare.ReadWrite);
+            _uploadStream = File.Open(filePath, FileMode.Open,FileAccess.Read,FileShare.ReadWrite);
             var mimeType = HttpClientHelper.GetMimeType(fileName.Substring(fileName.LastIndexOf(".", StringComparison.Ordinal)));
             Headers.ContentType = MediaTypeHeaderValue.Parse(mimeType);
             Headers.ContentLength = _uploadStream.Length;
