@@ -299,23 +299,23 @@ namespace Alsaren.vCloud.Common.Storage
         }
 
         /// <summary>
-        /// Returns a hash string used as a content fingerprint, not a hash of the whole file. It
-        /// returns an empty string on cancellation or on any I/O error.
+        /// Returns a hash string used as a content fingerprint: of the whole file up to 300 MB, of
+        /// sampled blocks beyond. It returns an empty string on cancellation or on any I/O error.
         /// </summary>
         private static string GetLargeFileMd5(string filePath, Action<double> progress = null,CancellationTokenSource cancelTokenSource = null)
         {
             try
             {
-                using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
+                using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     using (var br = new System.IO.BinaryReader(fs))
                     {
                         long fileLength = fs.Length;
 
-                        //不大于300M的文件只取前100M计算MD5，更大的文件取首、中、尾各一块计算MD5
+                        //不大于300M的文件取整个文件计算MD5，更大的文件取首、中、尾各一块计算MD5
                         if (fileLength <= 15728640*20)
                         {
-                            int length = UploadHelper.BlockSize;
+                            int length = (int)fileLength;
                             var bytes = br.ReadBytes(length);
                             var md5 = bytes.GetHashString();
                             return md5;
@@ -375,7 +375,7 @@ namespace Alsaren.vCloud.Common.Storage
         {
             try
             {
-                using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
+                using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     using (System.IO.BinaryReader br = new System.IO.BinaryReader(fs))
                     {
@@ -417,6 +417,7 @@ namespace Alsaren.vCloud.Common.Storage
                                 {
                                     using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(fileWriteStream))
                                     {
+                                        fs.Position = (long)i * cutFileSize;
                                         bytes = br.ReadBytes(cutFileSize);
                                         // Running out of input is logged, and the empty part is
                                         // still written.
