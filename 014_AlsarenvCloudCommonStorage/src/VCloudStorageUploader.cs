@@ -190,9 +190,9 @@ namespace Alsaren.vCloud.Common.Storage
             var md5 = MD5.GetHashString(stream);
             IUploadStorageFileInfo currentUploadFileInfo = new UploadStorageFileInfo { CacheFileName = fileName, FilePosition = 0, FileSize = fileSize, Id = string.Empty, MD5 = md5 };
 
-            // The loop ends when the server reports FilePosition at or past the last byte. If it
+            // The loop ends when the server reports FilePosition at or past the end of the file. If it
             // ends without a token, FileToken is still unset and is returned as is.
-            while (fileSize > currentUploadFileInfo.FilePosition + 1)
+            while (fileSize > currentUploadFileInfo.FilePosition)
             {
                 if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     return null;
@@ -283,7 +283,7 @@ namespace Alsaren.vCloud.Common.Storage
             // Assigns again the same value already set in the initializer.
             currentUploadFileInfo.FileSize = fileSize;
 
-            while (fileSize > currentUploadFileInfo.FilePosition + 1)
+            while (fileSize > currentUploadFileInfo.FilePosition)
             {
                 if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     return null;
