@@ -151,6 +151,7 @@ namespace Alsaren.vCloud.Common.Vid2
             catch (Exception)
             {
                 _stream?.Dispose();
+                throw;
             }
         }
 
@@ -184,6 +185,7 @@ namespace Alsaren.vCloud.Common.Vid2
             catch (Exception)
             {
                 _stream?.Dispose();
+                throw;
             }
         }
 
