@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
         public void RemoveUnfinedSummary(TermElement summary)
         {
             // Removes every entry with the same Name, not only the first.
-            _undefinedSummaries.RemoveAll(q => q.Name == summary.Name);
+            _undefinedSummaries?.RemoveAll(q => q.Name == summary.Name);
         }
 
     }
