@@ -39,6 +39,11 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
             Name = name;
             Level = level;
         }
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            _categories = new List<TermCategory>();
+        }
 
 
         /// <summary>
