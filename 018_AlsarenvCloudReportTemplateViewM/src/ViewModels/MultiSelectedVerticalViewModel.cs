@@ -99,6 +99,22 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                     undo.NewValue = CreateUndoReDoValue(Element.Clone());
                     _undoredoManager.AddUndoStack(undo);
                     OnPropertyChanged(() => Items);
+
+                    foreach (var itemViewModel in ItemViewModels)
+                    {
+                        itemViewModel.PropertyChanged -= OnItemViewModelPropertyChanged;
+                    }
+
+                    ItemViewModels = (value ?? new List<string>())
+                        .Select(i => new ItemViewModel(i))
+                        .ToList();
+                    foreach (var itemViewModel in ItemViewModels)
+                    {
+                        itemViewModel.PropertyChanged += OnItemViewModelPropertyChanged;
+                    }
+
+                    OnPropertyChanged(() => ItemViewModels);
+                    ItemsChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
