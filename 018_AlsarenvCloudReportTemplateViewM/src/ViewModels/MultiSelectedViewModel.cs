@@ -114,7 +114,20 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                     Element.Items = value;
                     undo.NewValue = CreateUndoReDoValue(Element.Clone());
                     _undoredoManager.AddUndoStack(undo);
+                    foreach (var itemViewModel in ItemViewModels)
+                    {
+                        itemViewModel.PropertyChanged -= OnItemViewModelPropertyChanged;
+                    }
+
+                    ItemViewModels = Element.Items?.Select(i => new ItemViewModel(i)).ToList()
+                        ?? new List<ItemViewModel>();
+                    foreach (var itemViewModel in ItemViewModels)
+                    {
+                        itemViewModel.PropertyChanged += OnItemViewModelPropertyChanged;
+                    }
+
                     OnPropertyChanged(() => Items);
+                    ItemsChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
