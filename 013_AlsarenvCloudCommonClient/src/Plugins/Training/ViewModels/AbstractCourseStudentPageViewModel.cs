@@ -107,7 +107,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             if (CurrentCourse != null)
             {
                 TrainingManager.CourseDetailUpdated -= this.OnCourseDetailUpdated;
-                this.BigLiveViewModel?.Dispose();
+                if (!ReferenceEquals(this.BigLiveViewModel, _screenLiveViewModel))
+                {
+                    this.BigLiveViewModel?.Dispose();
+                }
                 this.BigLiveViewModel = null;
                 this.ChatArea?.Dispose();
             }
