@@ -176,7 +176,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         /// <summary>
         /// This mutes sending for one minute. The loop body runs at most once: if the one-minute
         /// wait times out, the mute is lifted. If _forbiddenWaitEvent is set first, by dispose or
-        /// by relogin starting, the task ends and the mute stays in place.
+        /// by relogin starting, the task ends and the mute stays in place; the end of the relogin
+        /// starts the timer again.
         /// </summary>
         public void ForbiddenSendMessage()
         {
@@ -573,8 +574,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         {
             _isRelogin = false;
             // The event is reset after relogin so a later ForbiddenSendMessage call can wait the
-            // full minute again.
+            // full minute again. A mute that was active starts its timer again.
             _forbiddenWaitEvent.Reset();
+            if (_sendMessageIsForbidden)
+            {
+                ForbiddenSendMessage();
+            }
         }
 
         #endregion
