@@ -430,7 +430,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         }
         /// <summary>
         /// On relogin start, the poller loop is stopped and any running ban timer is ended early,
-        /// which leaves the ban set.
+        /// which leaves the ban set until the relogin ends and starts the timer again.
         /// </summary>
         private void OnAccountRelogining(object sender, EventArgs e)
         {
@@ -446,6 +446,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
         {
             _waitEvent.Reset();
             _forbiddenWaitEvent.Reset();
+            if (_sendMessageIsForbidden)
+            {
+                ForbiddenSendMessage();
+            }
             StartToGetMessageFromServer();
         }
 
