@@ -109,6 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             IsSignedUp = isSignedUp;
             SignUpCommand.IsVisible = !isSignedUp;
             CancelSignUpCommand.IsVisible = isSignedUp;
+            EnterCourseCommand.IsVisible = isSignedUp;
         }
 
         /// <summary>
