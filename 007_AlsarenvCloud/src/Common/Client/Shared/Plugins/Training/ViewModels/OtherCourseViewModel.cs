@@ -133,10 +133,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Training.ViewModels
             if (e.CourseId != Id) return;
             var isSignedUp = e.IsSignedUp;
             IsSignedUp = isSignedUp;
-            // Only the sign-up and cancel buttons are toggled here; the enter button is left as it
-            // is.
             SignUpCommand.IsVisible = !isSignedUp;
             CancelSignUpCommand.IsVisible = isSignedUp;
+            EnterCourseCommand.IsVisible = isSignedUp;
         }
 
 
