@@ -325,7 +325,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels {
 
                     break;
                 case CourseState.Started:
-                    FinishCommand.IsVisible = true;
+                    FinishCommand.IsVisible = IsTeacher;
                     break;
                 case CourseState.Unstarted:
                     FinishCommand.IsVisible = false;
