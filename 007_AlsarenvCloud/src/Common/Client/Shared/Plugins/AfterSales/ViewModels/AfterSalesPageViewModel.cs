@@ -29,6 +29,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
     private readonly IRemoteManagementManager _remoteManagementManager;
     private readonly IvCloudClientManager _clientManager;
     private readonly IUIManager _uiManager;
+    private bool _isLoadingMore;
     private List<TerminalDetail> _terminalDetails;
     private readonly string _downloadFolder;
     private List<ServiceTerminalViewModel> _terminalDetailViews;
@@ -142,27 +143,26 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
 
     private async void OnSearchMore(object obj)
     {
-      if (!SearchMoreCommand.IsEnabled)
+      if (!SearchMoreCommand.IsEnabled || _isLoadingMore)
       {
         return;
       }
 
       try
       {
+        _isLoadingMore = true;
         IsBusy = true;
-        // The fetch runs on a worker thread, so the list mutation and the view rebuild also happen
-        // off the UI thread.
-        await Task.Run(() =>
+        // Only the fetch runs on a worker thread; the list mutation and the view rebuild happen
+        // back on the calling context.
+        var keywrod = (PrimarySearchBar.SearchBarText ?? string.Empty).ToLower();
+        var offset = _terminalDetails.Count;
+        var details = await Task.Run(() => _remoteManagementManager.GetMoreTerminalsByKeyword(offset, DefaultTerminalCount, keywrod));
+        if (details.Any())
         {
-          var keywrod = (PrimarySearchBar.SearchBarText ?? string.Empty).ToLower();
-          var details = _remoteManagementManager.GetMoreTerminalsByKeyword(_terminalDetails.Count, DefaultTerminalCount, keywrod);
-          if (details.Any())
-          {
-            _terminalDetails.AddRange(details);
-            ShowMoreCommand();
-            RefreshView(_terminalDetails);
-          }
-        });
+          _terminalDetails.AddRange(details);
+          ShowMoreCommand();
+          RefreshView(_terminalDetails);
+        }
       }
       catch (Exception ex)
       {
@@ -170,6 +170,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
       }
       finally
       {
+        _isLoadingMore = false;
         IsBusy = false;
       }
     }
