@@ -28,7 +28,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 if (_isPreferred != value)
                 {
                     _isPreferred = value;
-                    _newApplicationSettingInfo.IsPreferred = _isPreferred;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsPreferred = _isPreferred;
                     OnPropertyChanged(() => IsPreferred);
                 }
             }
@@ -42,7 +42,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 if (_isUserDefined != value)
                 {
                     _isUserDefined = value;
-                    _newApplicationSettingInfo.IsUserDefined = _isUserDefined;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsUserDefined = _isUserDefined;
                     OnPropertyChanged(() => IsUserDefined);
                 }
             }
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 if (_isHidden != value)
                 {
                     _isHidden = value;
-                    _newApplicationSettingInfo.IsHidden = _isHidden;
+                    if (_newApplicationSettingInfo != null) _newApplicationSettingInfo.IsHidden = _isHidden;
                     OnPropertyChanged(() => IsHidden);
                 }
             }
