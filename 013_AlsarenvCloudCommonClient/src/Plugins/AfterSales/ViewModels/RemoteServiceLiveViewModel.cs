@@ -98,7 +98,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 CModelCommand = new ButtonCommand(OnCModelCommandAsync, "CMdodel", null);
                 PWModelCommand = new ButtonCommand(OnPWModelCommandAsync, "PWMdodel", null);
                 HARModelCommand = new ButtonCommand(OnHARModelCommandAsync, "HARModel", null);
-                DepthModelCommand = new ButtonCommand(OnHARModelCommandAsync, "DepthModel", null);
+                DepthModelCommand = new ButtonCommand(OnDepthModelCommandAsync, "DepthModel", null);
                 HARUpCommand = new ButtonCommand(OnHARUpCommandAsync, "", null);
                 HARDownCommand = new ButtonCommand(OnHARDownCommandAsync, "", null);
                 DepthUpCommand = new ButtonCommand(OnDepthUpCommandAsync, "", null);
@@ -195,6 +195,16 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             OnModelChange(hARModelIsSelected: true);
 
             var api = Modes.FirstOrDefault(x => x.Description == "Harmonic");
+            if (api != null)
+            {
+                await ExecuteApiCommand(api.Path, 0);
+            }
+        }
+        private async void OnDepthModelCommandAsync(object obj)
+        {
+            _isModelParameter = false;
+            OnModelChange(depthModelIsSelected: true);
+            var api = _selectedMode?.Groups.FirstOrDefault()?.FirstOrDefault(x => x.Description == "Depth");
             if (api != null)
             {
                 await ExecuteApiCommand(api.Path, 0);
@@ -400,6 +410,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             {
                 _getScreenshotTask = new GetScreenshotTask(_terminalDetail);
             }
+            _getScreenshotTask.StateChanged -= OnTaskStateChanged;
             _getScreenshotTask.StateChanged += OnTaskStateChanged;
             await _getScreenshotTask.Excute();
         }
@@ -711,6 +722,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             }
 
             var processedProbeAppTask = sender as ExecuteProbeApplicationTask;
+            if (processedProbeAppTask != null && processedProbeAppTask.TaskStatus.TaskStatus != Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Successes)
+            {
+                IsBusy = false;
+                IsProcessing = false;
+            }
             if (processedProbeAppTask != null && processedProbeAppTask.TaskStatus.TaskStatus == Alsaren.vCloud.Protocol.Infrastructures.TaskStatus.Successes)
             {
                 UpdateProbeApplications();
