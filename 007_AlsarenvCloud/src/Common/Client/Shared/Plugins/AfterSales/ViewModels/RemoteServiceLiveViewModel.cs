@@ -435,8 +435,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 _getScreenshotTask = new GetScreenshotTask(_terminalDetail);
             }
 
-            // The task instance is reused, but the handler is added again on every call, so each
-            // later state change runs OnTaskStateChanged once per earlier request.
+            // The task instance is reused, so the handler is removed before it is added again and
+            // each state change runs OnTaskStateChanged once.
+            _getScreenshotTask.StateChanged -= OnTaskStateChanged;
             _getScreenshotTask.StateChanged += OnTaskStateChanged;
             await _getScreenshotTask.Excute();
         }
@@ -735,6 +736,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.AfterSales.ViewModels
                 if (probeApplicationTask.TaskStatus.TaskStatus == TaskStatus.Finished)
                 {
                     UpdateProbeApplications();
+                }
+                else
+                {
+                    IsBusy = false;
+                    IsProcessing = false;
                 }
             }
             else if (sender is GetScreenshotTask getScreenshotTask)
