@@ -562,14 +562,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             if (args.TerminalId == Terminal.Id)
             {
                 Working = false;
-                if (_task != null)
+                var task = _task;
+                if (task != null)
                 {
                     if (args.Type != DisconnectType.SendFileException)
                     {
-                        await _task.Cancel();
+                        await task.Cancel();
                     }
 
-                    _task.StateChanged -= OnStateChanged;
+                    task.StateChanged -= OnStateChanged;
                     _task = null;
                     Working = false;
                 }
