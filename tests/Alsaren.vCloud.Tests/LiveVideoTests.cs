@@ -61,6 +61,25 @@ namespace Alsaren.vCloud.Tests
         }, app => AfterSalesHandlers.Connected.Clear());
 
         [Fact]
+        public Task TheRemoteControlsDepthButtonSelectsDepthNotHarmonic() => MobileApp.AsAccount("service", "service123", app =>
+        {
+            app.Do("tap", "Me");
+            app.Do("tap", "Settings");
+            app.Do("tap", "After-sales");
+            app.Do("tap", "switch: off"); // connect to term-01
+            app.WaitFor("RemoteControl.png");
+            Assert.Contains("=== RemoteServiceLiveView ===", app.Do("tap", "RemoteControl.png"));
+            var remote = TerminalsTests.Shown<RemoteServiceLiveViewModel>(app);
+            TerminalsTests.Until(app, () => remote.Modes.Any(m => m.Description == "Freeze"));
+
+            app.Do("tap", "button: Depth");
+            TerminalsTests.Until(app, () => remote.DepthModelIsSelected);
+            Assert.True(remote.DepthModelIsSelected);
+            Assert.False(remote.HARModelIsSelected);
+            app.Do("back");
+        }, app => AfterSalesHandlers.Connected.Clear());
+
+        [Fact]
         public Task ALiveMessageInAChatOpensTheTerminalsVideoUntilItIsClosed() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
             // Shares term-01 into the chat with Maria: the chat's + > Live, the terminal picker's row.
