@@ -19,7 +19,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels.Measu
 
 		protected IDrawingShape Shape;
 		protected IDrawManager DrawManager;
-		public ICommand SelectedCommand;
+		public ICommand SelectedCommand { get; set; }
 
 		public string Name
 		{
@@ -54,15 +54,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels.Measu
 		{
 			if (e.Action == NotifyCollectionChangedAction.Add)
 			{
-				// Only the first added item is checked. The handler moves off the old shape even
-				// when the new item is not an IDrawingShape.
+				// Only the first added item is checked. The handler moves off the old shape only
+				// when the new item is an IDrawingShape.
 				var newShape = e.NewItems[0] as IDrawingShape;
-				if (Shape != null)
-				{
-					Shape.EndCrossGuiderChanged -= OnEndCrossGuiderChanged;
-				}
 				if (newShape != null)
 				{
+					if (Shape != null)
+					{
+						Shape.EndCrossGuiderChanged -= OnEndCrossGuiderChanged;
+					}
 					Shape = newShape;
 					OnNewShapeAssigned();
 					Shape.EndCrossGuiderChanged += OnEndCrossGuiderChanged;
