@@ -114,9 +114,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
 
                 // Name is today's date plus the existing file count plus one, two digits minimum:
                 // with 4 files on 20240105 it becomes "2024010505". The count covers all days, not
-                // only today.
-                var imageName = DateTime.Now.ToString("yyyyMMdd") +
-                                (fileCount.Length + 1).ToString("D2");
+                // only today. The count steps on while that name is already taken.
+                var count = fileCount.Length + 1;
+                var imageName = DateTime.Now.ToString("yyyyMMdd") + count.ToString("D2");
+                var recordFolder = string.IsNullOrEmpty(_consultationRecordId) ? folder : Path.Combine(_folder, _consultationRecordId, "Images");
+                while (ImageNameExists(folder, imageName) || ImageNameExists(recordFolder, imageName)) {
+                    count++;
+                    imageName = DateTime.Now.ToString("yyyyMMdd") + count.ToString("D2");
+                }
                 
                 // The folder is created even when this returns for empty data or no current video
                 // record.
@@ -133,6 +138,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.RemoteDiagnosis.ViewModels
             finally {
                 IsCaptureEnabled = true;
             }
+        }
+
+        private static bool ImageNameExists(string folder, string imageName) {
+            return Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => Path.GetFileNameWithoutExtension(f) == imageName);
         }
 
         private string GetVideoPath(ConsultationRecordVideo video) {
