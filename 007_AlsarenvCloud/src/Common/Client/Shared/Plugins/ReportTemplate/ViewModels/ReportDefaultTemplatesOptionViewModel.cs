@@ -33,11 +33,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.ReportTemplate.ViewModels
             {
                 // The comparison is against the field refreshed by the last get, not necessarily
                 // the current default.
-                if (_selectedTemplate != value)
+                if (value != null && _selectedTemplate != value)
                 {
                     _selectedTemplate = value;
-                    // Setting null throws here, because ReportTemplateDocument is read from the
-                    // value.
+                    // ReportTemplateDocument is read from the value; a null value is ignored.
                     _reportTemplateManager.DefaultReportTemplate = _selectedTemplate.ReportTemplateDocument;
                     OnPropertyChanged(() => SelectedTemplate);
                 }
