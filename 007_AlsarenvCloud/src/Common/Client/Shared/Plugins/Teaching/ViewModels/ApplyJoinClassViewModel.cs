@@ -45,27 +45,34 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             }
             else
             {
-                // Spaces around the pasted id are removed before sending.
-                var state = await _teachingManager.ApplyJoinClass(ClassId.Trim());
-                switch (state)
+                try
                 {
-                    // Only a pending application closes the page. Other results keep it open with
-                    // their hint.
-                    case ApplyState.NoApproval:
-                        _uiManager.ShowHintMessage(nameof(Texts.ApplyJoinClassPending));
-                        base.OnExecuteSubmitCommand(o);
-                        break;
-                    // The student is already a member, so the page stays open.
-                    case ApplyState.Passed:
-                        _uiManager.ShowHintMessage(nameof(Texts.AlreadyInTheClass));
-                        break;
-                    case ApplyState.Invalid:
-                        _uiManager.ShowHintMessage(nameof(Texts.ClassNotExist));
-                        break;
-                    // Any other state is reported as a general failure.
-                    default:
-                        _uiManager.ShowHintMessage(nameof(Texts.ApplyFail));
-                        break;
+                    // Spaces around the pasted id are removed before sending.
+                    var state = await _teachingManager.ApplyJoinClass(ClassId.Trim());
+                    switch (state)
+                    {
+                        // Only a pending application closes the page. Other results keep it open with
+                        // their hint.
+                        case ApplyState.NoApproval:
+                            _uiManager.ShowHintMessage(nameof(Texts.ApplyJoinClassPending));
+                            base.OnExecuteSubmitCommand(o);
+                            break;
+                        // The student is already a member, so the page stays open.
+                        case ApplyState.Passed:
+                            _uiManager.ShowHintMessage(nameof(Texts.AlreadyInTheClass));
+                            break;
+                        case ApplyState.Invalid:
+                            _uiManager.ShowHintMessage(nameof(Texts.ClassNotExist));
+                            break;
+                        // Any other state is reported as a general failure.
+                        default:
+                            _uiManager.ShowHintMessage(nameof(Texts.ApplyFail));
+                            break;
+                    }
+                }
+                catch (Exception)
+                {
+                    _uiManager.ShowHintMessage(nameof(Texts.ApplyFail));
                 }
             }
             IsBusy = false;
