@@ -74,19 +74,29 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
         }
         /// <summary>
         /// The IsBusy guard blocks a second approve or refuse while one is in flight. If the call
-        /// throws, IsBusy is never reset.
+        /// throws, the failure is logged and IsBusy is reset.
         /// </summary>
         private async void OnAgree(object obj)
         {
             if (obj is TeachingStudentInfo student && !IsBusy)
             {
                 IsBusy = true;
-                if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, true))
+                try
                 {
-                    _uiManager.ShowHintMessage(nameof(Texts.BeenAdded));
-                    OnCompleted(student);
+                    if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, true))
+                    {
+                        _uiManager.ShowHintMessage(nameof(Texts.BeenAdded));
+                        OnCompleted(student);
+                    }
                 }
-                IsBusy = false;
+                catch (Exception ex)
+                {
+                    Logger.WriteLineError($"ApprovalStudentApplication failed, ex:{ex}");
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             }
         }
         private async void OnRefuse(object obj)
@@ -94,12 +104,22 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             if (obj is TeachingStudentInfo student && !IsBusy)
             {
                 IsBusy = true;
-                if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, false))
+                try
                 {
-                    _uiManager.ShowHintMessage(nameof(Texts.Rejected));
-                    OnCompleted(student);
+                    if (await _teachingManager.ApprovalStudentApplication(student.ClassId, student.StudentId, false))
+                    {
+                        _uiManager.ShowHintMessage(nameof(Texts.Rejected));
+                        OnCompleted(student);
+                    }
                 }
-                IsBusy = false;
+                catch (Exception ex)
+                {
+                    Logger.WriteLineError($"ApprovalStudentApplication failed, ex:{ex}");
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             }
         }
 
