@@ -128,8 +128,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             {
                 string answerSheetId = obj.ToString();
                 var answerSheet = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == answerSheetId);
-                // FirstOrDefault gives null when the id is not in AnswerSheetsByTeacher, and this
-                // line then throws.
+                // FirstOrDefault gives null when the id is not in AnswerSheetsByTeacher, which is
+                // ignored.
+                if (answerSheet == null)
+                {
+                    return;
+                }
                 if (!answerSheet.IsMutualEvaluation)
                 {
                     // The last argument true opens the editor for grading; OnViewDetail passes
@@ -151,6 +155,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Teaching.ViewModels
             {
                 string answerSheetId = obj.ToString();
                 var answerSheet = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == answerSheetId);
+                if (answerSheet == null)
+                {
+                    return;
+                }
                 if (!answerSheet.IsMutualEvaluation) 
                 {
                     var context = new TeachingEditViewModel(answerSheet.ImageToken, answerSheet, false);
