@@ -147,11 +147,18 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels
         /// </summary>
         private async void OnWriteReportCommandExecute(object obj)
         {
-            var examRecord = await _recordManager.GetExamRecordByIdAsync(_examRecordId);
-            if (examRecord != null)
+            try
             {
-                var newReportEditorPageViewModel = new NewReportEditorPageViewModel(examRecord);
-                await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(newReportEditorPageViewModel, true);
+                var examRecord = await _recordManager.GetExamRecordByIdAsync(_examRecordId);
+                if (examRecord != null)
+                {
+                    var newReportEditorPageViewModel = new NewReportEditorPageViewModel(examRecord);
+                    await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(newReportEditorPageViewModel, true);
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLineError($"ExamRecordInfoViewModel - OnWriteReportCommandExecute ex:{e}");
             }
         }
 
