@@ -158,8 +158,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         }
 
         /// <summary>
-        /// Returns without change when there is no probe or the application has no preset items.
-        /// Otherwise the items replace the presets in Comments.
+        /// Returns without change when there is no probe. Otherwise the application's preset items,
+        /// if any, replace the presets in Comments.
         /// </summary>
         private void AssignDefaultComments()
         {
@@ -171,11 +171,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
 
             AlsarenApplication app = probe.Application;
             var items = LoadImageCommentsHelper.GetItems(app?.ApplicationId, app?.ApplicationCategoryName);
-            if (!items.Any())
-            {
-                return;
-            }
-
             CreateCommentGroups(items.ToList());
         }
 
