@@ -162,11 +162,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Remedical.ViewModels.Measu
 			}
 			var application = probe.Application;
 			var items = LoadImageCommentsHelper.GetItems(application?.ApplicationId, application?.ApplicationCategoryName);
-			// An empty result keeps whatever comments are already loaded.
-			if (!items.Any())
-			{
-				return;
-			}
+			// An empty result clears the comments of the previous application.
 			CreateCommentGroups(items.ToList());
 		}
 
