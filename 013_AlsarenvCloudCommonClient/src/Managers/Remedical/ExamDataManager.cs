@@ -467,8 +467,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						examDataIncludeCarotidInfos = await this._vCloudClientManager.Remedical.GetExamDataIncludeCarotidInfosAsync(examRecordId, ifChangeDescription, new DateTime?(dateTime), currentSeriesNum);
 						IList<ExamData> list2 = this.GetNewExamDatas(this._examDatas, examDataIncludeCarotidInfos.ExamDatas);
 						// The list is rebuilt from the cache after the merge, so items
-						// GetNewExamDatas just stored are already included. Adding list2 again
-						// below can list them twice.
+						// GetNewExamDatas just stored are already included. Only items of list2
+						// still missing are added below.
 						using (this._examDatas.LockOnCollectionChanged())
 						{
 							this._examDatas.Clear();
@@ -482,7 +482,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						}
 						if (list2.Any<ExamData>())
 						{
-							this._examDatas.AddRange(list2);
+							this._examDatas.AddRange(list2.Where((ExamData n) => !this._examDatas.Any((ExamData x) => x.Id == n.Id)).ToList<ExamData>());
 						}
 						Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync newExamDatas.count:{0},serviceDatas.ExamDatas.count:{1}", list2.Count, examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>()));
 					}
@@ -729,11 +729,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					{
 						this._folderToExport.Add(folder);
 					}
-					// A Downloaded item counts as cached only when its folder holds files;
-					// Directory.GetFiles throws if the folder is missing.
+					// A Downloaded item counts as cached only when its folder exists and holds
+					// files.
 					if (examData2.DownloadState == DownloadState.Downloaded)
 					{
-						string[] files = Directory.GetFiles(folder);
+						string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder) : null;
 						if (files != null && files.Count<string>() > 0 && !cachedExamList.Contains(folder))
 						{
 							cachedExamList.Add(folder);
