@@ -41,14 +41,14 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical.Measure
         }
 
         /// <summary>
-        /// The shape is invalid when the line is purely horizontal or purely vertical, because both
-        /// deltas must be nonzero.
+        /// The shape is invalid when the line has zero length, because at least one delta must be
+        /// nonzero.
         /// </summary>
         public override bool IsValidShape()
         {
             if (EndCrossGuider != null)
             {
-                if (System.Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) > 0 &&
+                if (System.Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) > 0 ||
                     System.Math.Abs(EndCrossGuider.RealTouchY - StartCrossGuider.RealTouchY) > 0)
                 {
                     return true;
