@@ -229,10 +229,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
             // and AddRange below then reach listeners as one batch, not as two separate changes.
             using (_consultationRecords.LockOnCollectionChanged())
             {
-                // Pending downloads for the old list are cancelled before the list is replaced.
-                // For non-admin roles the downloading list is not cleared, so entries from
-                // cancelled work may stay in it.
+                // Pending downloads for the old list are cancelled before the list is replaced,
+                // and the downloading list is cleared so entries from cancelled work do not stay.
                 _downloadExecutor.Cancel();
+                _downloadingCousultationRecord.Clear();
                 _consultationRecords.Clear();
                 _consultationRecords.AddRange(results);
                 // Server files missing locally are queued for download. Local files the server
