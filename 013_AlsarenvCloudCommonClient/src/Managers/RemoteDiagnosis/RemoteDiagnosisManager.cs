@@ -656,7 +656,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.RemoteDiagnosis
             }
         }
         /// <summary>
-        /// Returns true whenever no exception is thrown, even if the server reports false. The
+        /// Returns the server result, or false when an exception is thrown. The
         /// cached record is overwritten field by field so that existing references to it see the
         /// update.
         /// </summary>
