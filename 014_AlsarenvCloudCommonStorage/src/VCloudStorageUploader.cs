@@ -412,7 +412,7 @@ namespace Alsaren.vCloud.Common.Storage
             }
             currentUploadFileInfo.FileSize = fileSize;
 
-            while (fileSize > currentUploadFileInfo.FilePosition + 1)
+            while (fileSize > currentUploadFileInfo.FilePosition)
             {
                 if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     return null;
