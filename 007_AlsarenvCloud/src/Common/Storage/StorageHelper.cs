@@ -726,9 +726,9 @@ namespace Alsaren.vCloud.Common.Storage
 
             currentUploadFileInfo.FileSize = fileSize;
             // The server's FilePosition decides what is sent next, so the client never tracks
-            // offsets itself. A stream of 0 or 1 byte sends nothing and returns the record's
+            // offsets itself. An empty stream sends nothing and returns the record's
             // FileToken, which is never assigned for a new record.
-            while (fileSize > currentUploadFileInfo.FilePosition + 1)
+            while (fileSize > currentUploadFileInfo.FilePosition)
             {
                 if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                 {
@@ -809,7 +809,7 @@ namespace Alsaren.vCloud.Common.Storage
             {
                 // Refreshed for reused records, so FileSize always matches the current stream.
                 currentUploadFileInfo.FileSize = fileSize;
-                while (fileSize > currentUploadFileInfo.FilePosition + 1)
+                while (fileSize > currentUploadFileInfo.FilePosition)
                 {
                     if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     {
