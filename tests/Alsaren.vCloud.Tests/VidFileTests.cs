@@ -31,6 +31,24 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public void VidFileCutShortIsRefusedOnOpen()
+        {
+            // A download cut off halfway leaves such a file; the display channel deletes a cached file it cannot open
+            // and downloads it again.
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
+            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
+            using (var data = new AlsarenImageData(path, OperationMode.Create))
+            {
+                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 30));
+                data.AddImage(new AlsarenImage(0, 4, 2, new byte[] { 1, 2, 3 }));
+            }
+            using (var file = File.OpenWrite(path))
+                file.SetLength(file.Length / 2);
+            Assert.ThrowsAny<System.Exception>(() => new AlsarenImageData(path, OperationMode.Open));
+            File.Delete(path);
+        }
+
+        [Fact]
         public void CarotidScanDistanceWrittenWithDecimalCommaIsReadBackElsewhere()
         {
             var culture = CultureInfo.CurrentCulture;
