@@ -546,9 +546,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                             {
                                 Logger.WriteLineInfo("LoginRequest Success - account:" + accountName);
                                 // The home page domain and register configs are fetched before
-                                // Onloaded, so handlers see them already filled in.
-                                this.CurrentDomainName = GetHomePageDomain();
-                                FindRegisterConfigs();
+                                // Onloaded, so handlers see them already filled in. A failed fetch
+                                // is only logged, so the login still succeeds.
+                                try
+                                {
+                                    this.CurrentDomainName = GetHomePageDomain();
+                                    FindRegisterConfigs();
+                                }
+                                catch (Exception e)
+                                {
+                                    Logger.WriteLineError(string.Format("Load home page domain or register configs ex:{0}", e));
+                                }
                                 this.Onloaded?.Invoke();
                                 if (Leaf.Mode == LeafMode.SelfKeeping)
                                 {
@@ -817,8 +825,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                         Carotid.Initialize(accountId, Leaf);
                                         Teaching.Initialize(accountId, Leaf);
                                         RemoteDiagnosis.Initialize(accountId, Leaf);
-                                        DataStatistics.Initialize(_accountId, Leaf);
-                                        AIDiagnosis.Initialize(_accountId, Leaf);
+                                        DataStatistics.Initialize(accountId, Leaf);
+                                        AIDiagnosis.Initialize(accountId, Leaf);
                                         FrontPage.Initialize(accountId, Leaf);
                                         LiveMeeting.Initialize(accountId, Leaf);
                                     }
