@@ -127,6 +127,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 {
                     // A remote report is saved as a new local copy under a fresh id, so the
                     // original stays unchanged.
+                    ReportInfo matchedReport = null;
                     if (reportType == ReportType.RemoteReport)
                     {
                         reportInfo.ElementValues[ElementTag.ReportType].SetValue(ReportType.LocalReport);
@@ -137,17 +138,29 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                     {
                         // For a local report, the previous entry with the same id is removed from
                         // the list and the store first, so the store never holds two copies.
-                        var matchedReport = ReportInfos.FirstOrDefault(r => r.Id == reportInfo.Id);
-                        if (matchedReport != null)
-                        {
-                            RemoveReportInfo(matchedReport);
-                            LocalDataManager.Delete(matchedReport);
-                        }
+                        matchedReport = ReportInfos.FirstOrDefault(r => r.Id == reportInfo.Id);
                     }
                     // The update time is set just before storing, so the stored copy carries the
                     // save time.
                     reportInfo.ElementValues[ElementTag.UpdateTime].SetValue(DateTime.Now);
-                    LocalDataManager.Store(reportInfo);
+                    if (matchedReport != null)
+                    {
+                        RemoveReportInfo(matchedReport);
+                        LocalDataManager.Delete(matchedReport);
+                    }
+                    try
+                    {
+                        LocalDataManager.Store(reportInfo);
+                    }
+                    catch
+                    {
+                        if (matchedReport != null)
+                        {
+                            LocalDataManager.Store(matchedReport);
+                            AddReportInfo(matchedReport);
+                        }
+                        throw;
+                    }
                     AddReportInfo(reportInfo);
                     if (cleanCache)
                     {
