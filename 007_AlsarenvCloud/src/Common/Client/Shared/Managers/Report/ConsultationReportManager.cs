@@ -238,11 +238,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 // Collection-changed notifications are held back while the list is cleared and
                 // refilled. Server reports go in first and local reports after them, so a listener
                 // sees one consistent list.
+                var serverReports = await GetServerReports(recordId);
+                if (_remoteDiagnosisManager.SelectedConsultationRecord?.Id != recordId)
+                {
+                    return;
+                }
+
                 using (_reportInfos.LockOnCollectionChanged())
                 {
                     _reportInfos.Clear();
 
-                    var serverReports = await GetServerReports(recordId);
                     AddRangeReportInfo(serverReports);
 
                     var localReports = GetLocalReports(recordId);
