@@ -1558,9 +1558,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                 var oldDescText = reportInfo.ElementValues[ElementTag.ReportDescription].GetValue().ToString();
                 if (!oldDescText.Contains(descText))
                 {
-                    descText = oldDescText + "\r\n" + descText;
+                    oldDescText = oldDescText + "\r\n" + descText;
                 }
-                reportInfo.ElementValues[ElementTag.ReportDescription].SetValueWithValueChanged(descText);
+                reportInfo.ElementValues[ElementTag.ReportDescription].SetValueWithValueChanged(oldDescText);
             }
 
             if (adoptAIReportInfo.ElementValues.ContainsKey(ElementTag.ReportImages))
