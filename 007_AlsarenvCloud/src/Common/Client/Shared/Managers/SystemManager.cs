@@ -644,8 +644,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
             {
                 var defaultServerParameter = this.GetParameter<EnumStringParameter>("Server");
                 commonSetting.Add("Server", defaultServerParameter);
-
-                this.SaveUserCommonSetting();
+                needSave = true;
             }
             else
             {
