@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
@@ -117,6 +118,43 @@ namespace Alsaren.vCloud.Tests
             // Yes only queues the report on the report uploader, which commits it to the server on a thread of its own.
             TerminalsTests.Until(app, () => Task.Run(() => reports.NewGetReportsAsync("rec-001")).Result.Count() > before);
             Assert.Equal(before + 1, (await reports.NewGetReportsAsync("rec-001")).Count());
+            app.Do("back");
+        });
+
+        [Fact]
+        public Task AReportTheServerRefusesEndsAsFailedNotAsUploaded() => ExamsTests.AsDoctor(async app =>
+        {
+            var menus = Regex.Matches(ExamsTests.Filter(app, "Todo.png"), @"\[(\d+)\] image: [^\n]*Images/Menu.png");
+            app.Do("tap " + menus[2].Groups[1].Value); // Manole's row (rec-021), the third newest, with no report yet
+            app.Do("tap", "button: Write report");
+            app.WaitFor("=== ReportDesignPage ===");
+            ExamsTests.ReportLoaded(app);
+            Assert.Contains("Continue without images?", app.Do("tap", "button: Submit"));
+
+            // The record is gone from the server by the time the report reaches it, so the server refuses the report.
+            var uploader = app.Manager<INewReportManager>().ReportUploader;
+            var states = new List<UploadState>();
+            EventHandler<UploadStateChangedEventArgs> onChanged = (sender, e) => { lock (states) states.Add(e.UploadInfo.UploadState); };
+            var record = app.Data.Records.Single(r => r.Id == "rec-021");
+            var index = app.Data.Records.IndexOf(record);
+            uploader.UploadStateChanged += onChanged;
+            app.Data.Records.Remove(record);
+            try
+            {
+                app.Do("tap", "button: Yes");
+                TerminalsTests.Until(app, () => { lock (states) return states.Contains(UploadState.ReportUploadFailed) || states.Contains(UploadState.ReportUploadSuccess); });
+                await Task.Delay(500); // a later state, if one comes
+                lock (states)
+                {
+                    Assert.Contains(UploadState.ReportUploadFailed, states);
+                    Assert.Equal(UploadState.ReportUploadFailed, states.Last());
+                }
+            }
+            finally
+            {
+                uploader.UploadStateChanged -= onChanged;
+                app.Data.Records.Insert(index, record);
+            }
             app.Do("back");
         });
 
