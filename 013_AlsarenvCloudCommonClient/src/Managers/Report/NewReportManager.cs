@@ -384,9 +384,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                             PatientInfo patientInfo = examDatas.FirstOrDefault()?.PatientInfo;
                             if (patientInfo != null)
                             {
-                                // The age here is the difference in calendar years only, with no
-                                // birthday adjustment.
-                                age.Value = patientInfo.Birthday.HasValue ? (DateTime.Now.Year - patientInfo.Birthday.Value.Year).ToString() : string.Empty;
+                                age.Value = patientInfo.Birthday.HasValue ? GetAge(patientInfo.Birthday.Value).ToString() : string.Empty;
                             }
                         }
                     }

@@ -98,10 +98,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.JsonConverters
                 // are dropped.
                 var tags = reportTemplate.GetAllTags();
                 var patientInfo = JsonConvert.DeserializeObject<PatientInfo>(jToken["PatientInfo"].ToString());
-                // Age is the difference in calendar years and ignores whether the birthday has
-                // passed this year. Born 2000-12-31 and converted in 2024 gives 24. A missing
-                // birthday gives 0.
-                int age = patientInfo?.Birthday == null ? 0 : DateTime.Now.Year - patientInfo.Birthday.Value.Year;
+                // Age counts completed years: born 2000-12-31 and converted in 2024 gives 23. A
+                // missing birthday gives 0.
+                var now = DateTime.Now;
+                var birthday = patientInfo?.Birthday;
+                int age = birthday == null ? 0 : now.Year - birthday.Value.Year - (now.Month * 100 + now.Day < birthday.Value.Month * 100 + birthday.Value.Day ? 1 : 0);
                 string gender = string.Empty;
                 // Gender stays empty when IsMale is unknown.
                 if (patientInfo != null)
