@@ -160,12 +160,26 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                 _liveUsManager.UltrasonicMachineLive.QuitLive(_currentTerminalId, FeatureSource.Community);
             });
 
-            _currentTerminalId = viewModel.TerminalId;                
+            var terminalId = viewModel.TerminalId;
+            _currentTerminalId = terminalId;
             var result = await Task.Run(()=>
             {
-                var terminal = new Managers.Interfaces.Data.TerminalInfo() { Id = _currentTerminalId };
+                var terminal = new Managers.Interfaces.Data.TerminalInfo() { Id = terminalId };
                 return _liveUsManager.UltrasonicMachineLive.RequestLive(terminal, FeatureSource.Community, messageId, "");
             });
+
+            // A feed that arrives after the video was closed or another terminal was chosen is quit.
+            if (!IsVisible || _currentTerminalId != terminalId)
+            {
+                if (result != null)
+                {
+                    await Task.Run(() =>
+                    {
+                        _liveUsManager.UltrasonicMachineLive.QuitLive(terminalId, FeatureSource.Community);
+                    });
+                }
+                return;
+            }
 
             if (result != null)
             {
@@ -182,6 +196,13 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
                     UsDualChannelPlayer = new UsDualChannelPlayerViewModel(result, null, false);
                     IsCartPlayer = false;
                 }
+            }
+            else
+            {
+                // The id is cleared so the same terminal can be asked for again.
+                _currentTerminalId = string.Empty;
+                UsDualChannelPlayer = null;
+                UsCartMemberPlayer = null;
             }
         }
 
