@@ -116,6 +116,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels.Messages.Oth
             _transferId = _messageManager.ReceiveFileDataQueue.Enqueue(TableId, MessageId, _previewImageToken, DownloadDataType.Image);
         }
 
+        protected override void DoDispose()
+        {
+            _messageManager.ReceiveFileDataQueue.FileDataReceived -= OnFileReceived;
+            base.DoDispose();
+        }
+
         public static int ImageSequenceIndex = 1;
     }
 }
