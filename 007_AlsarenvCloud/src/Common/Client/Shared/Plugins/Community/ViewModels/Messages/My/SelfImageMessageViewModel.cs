@@ -60,7 +60,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.Messa
             : base(message.TableId, message.Id, message.UpdateTime, message.SenderId, TranslateHelper.Translate("Myself"), UserAvatarHelper.GetMyAvatar())
         {
             _messageManager = AppManager.Instance.GetManager<IMessageManager>();
-            // The handler is attached for the lifetime of the object and no detach is shown here.
+            // The handler is detached in DoDispose.
             _messageManager.ReceiveFileDataQueue.FileDataReceived += OnFileReceived;
             // Self-sent content is parsed with its own format but cached under the same
             // received-image path as incoming images.
@@ -124,6 +124,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels.Messa
             // arrives quickly.
             PreviewImage = LoadImageHelper.LoadImageBytes("ImageDownloading", false);
             _transferId = _messageManager.ReceiveFileDataQueue.Enqueue(TableId, MessageId, _previewImageToken, DownloadDataType.Image);
+        }
+
+        protected override void DoDispose()
+        {
+            _messageManager.ReceiveFileDataQueue.FileDataReceived -= OnFileReceived;
+            base.DoDispose();
         }
     }
 }
