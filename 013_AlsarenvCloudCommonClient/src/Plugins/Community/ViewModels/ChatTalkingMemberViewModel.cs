@@ -573,8 +573,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         }
         /// <summary>
         /// The timeout lists all members who did not answer; only the one in this slot is handled.
-        /// The member is read again inside the dispatcher call because the list can change before
-        /// it runs. That role check is on the slot's member, not the local account.
+        /// The local account's member is read inside the dispatcher call because the list can change
+        /// before it runs. That role check is on the local account, not the slot's member.
         /// </summary>
         protected virtual void OnChatPendingMemberTimeoutNotificationArrived(object sender, ChatPendingMemberTimeoutNotification e)
         {
@@ -588,7 +588,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             {
                 PlatformManager.MainDispatcher.Invoke(() =>
                 {
-                    MeetingMemberInfo meetingMemberInfo = MeetingLiveManager.ConsultationInfo?.MeetingMemberInfos?.FirstOrDefault(f => f.RoleType == CurrentRoleType && CurrentRoleType != MeetingRoleType.None);
+                    MeetingMemberInfo meetingMemberInfo = MeetingLiveManager.ConsultationInfo?.MeetingMemberInfos?.FirstOrDefault(f => f.Id == _vCloudClientManager.Account.AccountId);
                     if (meetingMemberInfo != null && meetingMemberInfo.RoleType == MeetingRoleType.Initiator)
                     {
                         IsCanAddMeetingMember = false;
