@@ -144,8 +144,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
             // Only clears when the message is for this terminal's session.
             if (e == ChatSubscriberId)
             {
-                MyInteractiveBoard.UpdateLocalData(string.Empty);
-                OtherInteractiveBoards?.Clear();
+                PlatformManager.MainDispatcher.Invoke(() =>
+                {
+                    MyInteractiveBoard.UpdateLocalData(string.Empty);
+                    OtherInteractiveBoards?.Clear();
+                });
             }
         }
 
