@@ -148,8 +148,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.LiveUS.ViewModels
             // every remote board.
             if (e == ChatSubscriberId)
             {
-                MyInteractiveBoard.UpdateLocalData(string.Empty);
-                OtherInteractiveBoards?.Clear();
+                PlatformManager.MainDispatcher.Invoke(() =>
+                {
+                    MyInteractiveBoard.UpdateLocalData(string.Empty);
+                    OtherInteractiveBoards?.Clear();
+                });
             }
         }
 
