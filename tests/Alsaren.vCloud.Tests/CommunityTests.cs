@@ -223,6 +223,55 @@ namespace Alsaren.vCloud.Tests
             });
         }
 
+        /// <summary>A member's new name, which the doctor's app learns on opening his profile from the group's
+        /// members, renames his messages but leaves the open group chat's title as it is.</summary>
+        [Fact]
+        public async Task AGroupChatKeepsItsTitleWhenAMembersNameChanges()
+        {
+            var app = MobileApp.Current;
+            var ion = app.Data.FindById("acc-radiologist");
+            var fullName = ion.FullName;
+            app.Data.FindById("acc-doctor").Friends.Add("acc-radiologist");
+            ion.Friends.Add("acc-doctor");
+            using var radiologist = new SecondPhone(app, "radiologist", "radio123");
+            await AsDoctor(async app =>
+            {
+                TerminalsTests.Until(app, () => app.Manager<IContactsManager>().ContactsAddresses.Any(c => c.Id == "acc-radiologist"));
+                app.Do("tap", "ChatAdd.png");
+                app.Do("tap", "Start group chat");
+                app.Do("type", "entry:", "Night shift");
+                var box = System.Text.RegularExpressions.Regex.Match(app.WaitFor("Ion Rusu"),
+                    @"\[(\d+)\] check box: \[ \]\n\[\d+\] image: picture\n\[\d+\] Ion Rusu\n").Groups[1].Value;
+                app.Do("tap " + box);
+                var created = radiologist.NextAsync(GroupCreatedNotification.Convert);
+                app.Do("tap", "button: OK");
+                var groupId = (await created).GroupId;
+                app.WaitFor("button: Contacts");
+                radiologist.Send(new SendMessageRequest { TableId = groupId, SenderId = radiologist.Login.AccountId, NickName = "radiologist",
+                    Content = "TEXT:Ready for the night" }, SendMessageResult.Convert);
+                app.Do("tap", "button: Chats");
+                app.WaitFor("Night shift");
+                app.Do("tap", "Night shift");
+                Assert.Contains("[2] Night shift\n", app.WaitFor("Ready for the night"));
+
+                ion.FullName = "Ion Pop";
+                app.Do("tap 3"); // the title's group image: the group's members
+                app.WaitFor("Ion Pop"); // the members come with the group's detail from the server
+                Assert.Contains("Ion Pop", app.Do("tap", "Ion Pop")); // his profile
+                app.Do("back");
+                var chat = app.Do("back");
+                Assert.Contains("=== ChatTablePage ===", chat);
+                Assert.Contains("[2] Night shift\n", chat);
+                Assert.Contains("Ion Pop", chat); // his message's sender
+            }, app =>
+            {
+                ion.FullName = fullName;
+                app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
+                ion.Friends.Remove("acc-doctor");
+                app.Do("back");
+            });
+        }
+
         [Fact]
         public async Task DoctorSendsNurseAPictureFromTheGalleryWhichIsUploadedAndPushed()
         {
