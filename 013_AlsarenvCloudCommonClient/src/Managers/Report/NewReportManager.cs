@@ -1391,7 +1391,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         /// reached. For the "chinese" language setting, the birthday counts one day later. Born
         /// 2000-06-10 and checked on 2020-06-10 gives 20, or 19 with that setting.
         /// </summary>
-        private int GetAge(DateTime birthDate)
+        internal static int GetAge(DateTime birthDate)
         {
             int age = 0;
             int specialDays = 0;

@@ -443,13 +443,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 properties.Add(new PatienInfoProperty("Birthday", patientInfo.Birthday.Value.ToLocalTime().ToString("yyyy/MM/dd")));
                 // Age counts completed years, so it is one lower until the birthday in the current
                 // year is reached; e.g. born 2000-12 shows 24 until December 2025.
-                var birthday = patientInfo.Birthday.Value.ToLocalTime().Date;
-                var today = DateTime.Now.Date;
-                var age = today.Year - birthday.Year;
-                if (birthday > today.AddYears(-age))
-                {
-                    age--;
-                }
+                var age = NewReportManager.GetAge(patientInfo.Birthday.Value.ToLocalTime().Date);
                 properties.Add(new PatienInfoProperty("Age", age.ToString(CultureInfo.InvariantCulture)));
             }
 

@@ -9,6 +9,7 @@ using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Common.Client.Managers.vCloudClient;
 using Alsaren.vCloud.Report.Shared.Interfaces;
 using Alsaren.vCloud.Report.Shared.JsonConverters;
@@ -100,9 +101,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.JsonConverters
                 var patientInfo = JsonConvert.DeserializeObject<PatientInfo>(jToken["PatientInfo"].ToString());
                 // Age counts completed years: born 2000-12-31 and converted in 2024 gives 23. A
                 // missing birthday gives 0.
-                var now = DateTime.Now;
-                var birthday = patientInfo?.Birthday;
-                int age = birthday == null ? 0 : now.Year - birthday.Value.Year - (now.Month * 100 + now.Day < birthday.Value.Month * 100 + birthday.Value.Day ? 1 : 0);
+                int age = patientInfo?.Birthday == null ? 0 : NewReportManager.GetAge(patientInfo.Birthday.Value);
                 string gender = string.Empty;
                 // Gender stays empty when IsMale is unknown.
                 if (patientInfo != null)
