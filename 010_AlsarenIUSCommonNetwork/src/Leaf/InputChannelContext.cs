@@ -55,7 +55,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             Tcp.WriteLong(LeafId.Part1);
             Tcp.WriteLong(LeafId.Part2);
             // This value fills the slot that the reply uses for the channel type.
-            Tcp.WriteInt(0);
+            Tcp.WriteInt((int)ChannelType.Input);
             Tcp.WriteInt((int)Mode);
         }
         /// <summary>
@@ -67,7 +67,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
             await Tcp.WriteIntAsync(-1).ConfigureAwait(false);
             await Tcp.WriteLongAsync(LeafId.Part1).ConfigureAwait(false);
             await Tcp.WriteLongAsync(LeafId.Part2).ConfigureAwait(false);
-            await Tcp.WriteIntAsync(0).ConfigureAwait(false);
+            await Tcp.WriteIntAsync((int)ChannelType.Input).ConfigureAwait(false);
             await Tcp.WriteIntAsync((int)Mode).ConfigureAwait(false);
         }
     }

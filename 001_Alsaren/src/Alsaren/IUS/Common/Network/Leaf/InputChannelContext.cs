@@ -45,14 +45,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
             Tcp.WriteString(LeafId);
             // The peer reads this int as its ChannelType; input contexts send 0 and output
             // contexts send 1.
-            Tcp.WriteInt(0);
+            Tcp.WriteInt((int)ChannelType.Input);
             Tcp.WriteInt((int)Mode);
         }
 
         internal sealed override async Task HandshakeAsync()
         {
             await Tcp.WriteStringAsync(LeafId).ConfigureAwait(false);
-            await Tcp.WriteIntAsync(0).ConfigureAwait(false);
+            await Tcp.WriteIntAsync((int)ChannelType.Input).ConfigureAwait(false);
             await Tcp.WriteIntAsync((int)Mode).ConfigureAwait(false);
         }
     }

@@ -35,14 +35,14 @@ namespace Alsaren.IUS.Common.Network.Leaf
         {
             Tcp.WriteString(LeafId);
             // The peer reads this int as its ChannelType; the input context sends 0 here.
-            Tcp.WriteInt(1);
+            Tcp.WriteInt((int)ChannelType.Output);
             Tcp.WriteInt((int)Mode);
         }
 
         internal sealed override async Task HandshakeAsync()
         {
             await Tcp.WriteStringAsync(LeafId).ConfigureAwait(false);
-            await Tcp.WriteIntAsync(1).ConfigureAwait(false);
+            await Tcp.WriteIntAsync((int)ChannelType.Output).ConfigureAwait(false);
             await Tcp.WriteIntAsync((int)Mode).ConfigureAwait(false);
         }
 
