@@ -117,7 +117,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 else
                 {
                     throw new Exception(string.Format("Get File error:cacheFolder is null  FileToken:{0} when Get File large then{1}",
-                        (object) tokenId, BlockSize));
+                        tokenId, BlockSize));
                 }
             }
             catch (Exception ex)
@@ -654,7 +654,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 else
                 {
                     throw new Exception(string.Format("Get File error:cacheFolder is null  FileToken:{0} when Get File large then{1}",
-                        (object) fileTokenId, BlockSize));
+                        fileTokenId, BlockSize));
                 }
             }
             catch (Exception ex)
