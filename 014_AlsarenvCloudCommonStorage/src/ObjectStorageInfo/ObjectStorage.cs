@@ -300,7 +300,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
         {
             if (queueWorkItem.ProgressCallback != null)
             {
-                queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
+                queueWorkItem.ProgressCallback((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                     {
                         if (queueWorkItem.ProgressCallback != null)
                         {
-                            queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
+                            queueWorkItem.ProgressCallback((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount);
                         }
                         return;
                     }
@@ -672,7 +672,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                     File.Move(fileTemp, queueWorkItem.FileInfo.FilePath);
                     if (queueWorkItem.ProgressCallback != null)
                     {
-                        queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
+                        queueWorkItem.ProgressCallback((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount);
                     }
                 }
                 else
@@ -682,7 +682,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                     {
                         if (queueWorkItem.ProgressCallback != null)
                         {
-                            queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
+                            queueWorkItem.ProgressCallback((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount);
                         }
                     }
                     else
@@ -899,7 +899,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
 
                         // Progress is a fraction of the whole object. For example, 2097152 of
                         // 5242880 bytes gives 0.4.
-                        double progress = (double)fileIndex / (double)fileSize;
+                        double progress = (double)fileIndex / fileSize;
 
                         if (progressCallback != null)
                         {
@@ -1031,7 +1031,7 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
         {
             if (queueWorkItem.ProgressCallback != null)
             {
-                queueWorkItem.ProgressCallback((int)((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount));
+                queueWorkItem.ProgressCallback((100 * queueWorkItem.QueueIndex) / queueWorkItem.QueueCount);
             }
         }
 
