@@ -42,7 +42,7 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                     value = TranslateGenderValueToSelecteItem(value.ToString());
                 }
                 // Compared by value. A stored value that matches no item leaves nothing selected.
-                if (((IEnumerable<object>)Items).Contains(value))
+                if (Items.Contains(value))
                 {
                     // Sets the field rather than the property, so loading does not write back
                     // through SetValue.
