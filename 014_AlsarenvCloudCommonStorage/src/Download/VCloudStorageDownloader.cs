@@ -41,7 +41,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 var tokenId = fileTokenInfo.TokenId;
                 if (!storageLeaf.Online)
                     throw  new Exception("storageLeaf is offline for get file fileToken:"+tokenId+",url:"+tcp.Url);
-              var flag=false;
+              var isComplete=false;
                 byte[] dataTotal;
                 using (var memoryStream = new MemoryStream())
                 {
@@ -54,10 +54,10 @@ namespace Alsaren.vCloud.Common.Storage.Download
                     var downloadFileResult = DownloadStorageFileResult.Convert(response);
                    // True here means the server reported a FileSize no larger than this first
                    // block, so no further requests are needed.
-                   flag=   HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
+                   isComplete=   HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
                     dataTotal= memoryStream.ToArray();
                 }
-                if(flag)
+                if(isComplete)
                 {
                     if (progress != null)
                     {
@@ -147,7 +147,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 var tokenId = fileTokenInfo.TokenId;
                 if (!storageLeaf.Online)
                     throw  new Exception("storageLeaf is offline for get file async fileToken:"+tokenId+",url:"+tcp.Url);
-                var flag=false;
+                var isComplete=false;
                 byte[] dataTotal;
                 using (var memoryStream = new MemoryStream())
                 {
@@ -160,10 +160,10 @@ namespace Alsaren.vCloud.Common.Storage.Download
                     var downloadFileResult = DownloadStorageFileResult.Convert(response);
                 
                 
-                    flag=    HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
+                    isComplete=    HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
                     dataTotal= memoryStream.ToArray();
                 }
-                if(flag)
+                if(isComplete)
                 {
                     progress?.Invoke(1);
 
@@ -460,13 +460,13 @@ namespace Alsaren.vCloud.Common.Storage.Download
             CancellationTokenSource cancelTokenSource,
             string cacheFilePath, ClientLeaf storageLeaf,int timeout=0)
         {
-            var flag = false;
+            var isComplete = false;
 
             using (var stream = !File.Exists(cacheFilePath)
                 ? File.Create(cacheFilePath)
                 : File.Open(cacheFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
-                while (!flag)
+                while (!isComplete)
                 {
                     if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     {
@@ -481,11 +481,11 @@ namespace Alsaren.vCloud.Common.Storage.Download
                     var token = storageLeaf.ApplyToken();
                     var response = await storageLeaf.SendAsync(token, request, timeout);
                     var downloadFileResult = DownloadStorageFileResult.Convert(response);
-                    flag = HanderDownloadFileResult(downloadFileResult, progress, stream, response);
+                    isComplete = HanderDownloadFileResult(downloadFileResult, progress, stream, response);
                 }
             }
 
-            if (flag)
+            if (isComplete)
             {
                 progress?.Invoke(1);
 
@@ -506,13 +506,13 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 cancelTokenSource,
             string cacheFilePath, ClientLeaf storageLeaf,int timeout=0)
         {
-            var flag = false;
+            var isComplete = false;
 
             using (var stream = !File.Exists(cacheFilePath)
                 ? File.Create(cacheFilePath)
                 : File.Open(cacheFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
-                while (!flag)
+                while (!isComplete)
                 {
                     if (cancelTokenSource != null && cancelTokenSource.IsCancellationRequested)
                     {
@@ -525,7 +525,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                     var token = storageLeaf.ApplyToken();
                     var response = storageLeaf.Send(token, request,timeout);
                     var downloadFileResult = DownloadStorageFileResult.Convert(response);
-                    flag = HanderDownloadFileResult(downloadFileResult, progress, stream, response);
+                    isComplete = HanderDownloadFileResult(downloadFileResult, progress, stream, response);
                 }
             }
             if (progress != null)
@@ -592,7 +592,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
             {
                 if (!storageLeaf.Online)
                     throw  new Exception("storageLeaf is offline for get file fileToken url:"+tokenInfo.Url);
-                var flag=false;
+                var isComplete=false;
                 byte[] dataTotal;
                 using (var memoryStream = new MemoryStream())
                 {
@@ -602,10 +602,10 @@ namespace Alsaren.vCloud.Common.Storage.Download
                         new DownloadStorageFileRequest { FileToken = fileTokenId, FilePosition = position,BlockSize=BlockSize };
                     var response = storageLeaf.Send(request,timeout);
                     var downloadFileResult = DownloadStorageFileResult.Convert(response);
-                   flag=   HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
+                   isComplete=   HanderDownloadFileResult(downloadFileResult, progress, memoryStream, response);
                     dataTotal= memoryStream.ToArray();
                 }
-                if(flag)
+                if(isComplete)
                 {
                     if (progress != null)
                     {
