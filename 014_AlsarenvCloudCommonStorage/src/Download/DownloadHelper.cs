@@ -219,12 +219,12 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 Dictionary<int, string> fileDic = new Dictionary<int, string>();
                 foreach (var fileName in filePaths)
                 {
-                    int re;
+                    int partIndex;
                     // The part index is the number after the last "part" in the path, e.g.
                     // "x.part3" gives 3. A duplicate index throws on Add and the whole join fails.
-                    if (int.TryParse(fileName.Substring(fileName.LastIndexOf("part") + 4), out re))
+                    if (int.TryParse(fileName.Substring(fileName.LastIndexOf("part") + 4), out partIndex))
                     {
-                        fileDic.Add(re, fileName);
+                        fileDic.Add(partIndex, fileName);
                     }
                     else
                     {
