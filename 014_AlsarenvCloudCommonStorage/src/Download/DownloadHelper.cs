@@ -245,13 +245,13 @@ namespace Alsaren.vCloud.Common.Storage.Download
                             // Indices must run 0..count-1. A gap leaves a null path, and opening
                             // it throws, which fails the join.
                             var kv = fileDic.FirstOrDefault(x => x.Key == i);
-                            using (var fs2 = new FileStream(kv.Value, FileMode.Open))
+                            using (var partStream = new FileStream(kv.Value, FileMode.Open))
                             {
-                                using (BinaryReader reader = new BinaryReader(fs2))
+                                using (BinaryReader reader = new BinaryReader(partStream))
                                 {
                                     // Each part is read whole into memory; parts over 2 GB
                                     // overflow the int cast.
-                                    byte[] b2 = reader.ReadBytes((int)fs2.Length);
+                                    byte[] b2 = reader.ReadBytes((int)partStream.Length);
                                     bw.Write(b2);
                                 }
                             }
