@@ -251,8 +251,8 @@ namespace Alsaren.vCloud.Common.Storage.Download
                                 {
                                     // Each part is read whole into memory; parts over 2 GB
                                     // overflow the int cast.
-                                    byte[] b2 = reader.ReadBytes((int)partStream.Length);
-                                    bw.Write(b2);
+                                    byte[] partBytes = reader.ReadBytes((int)partStream.Length);
+                                    bw.Write(partBytes);
                                 }
                             }
                             // Each part adds an equal share of the final 0.1, e.g. 4 parts add
