@@ -32,13 +32,13 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                 {
                     var undoOperations = CreateUpdateElementUndoRedo(Element);
                     double maxW = 0.0;
-                    var tmpl = Element.GetReportTemplateDocument();
-                    if (tmpl != null)
+                    var templateDocument = Element.GetReportTemplateDocument();
+                    if (templateDocument != null)
                     {
                         // The usable width is the page width minus the left and right padding
                         // minus 4. For example, 600 - 50 - 50 - 4 = 496, so a request for 700 is
                         // stored as 496.
-                        maxW = tmpl.PageSize.Width - tmpl.PagePadding.Left - tmpl.PagePadding.Right - 4;
+                        maxW = templateDocument.PageSize.Width - templateDocument.PagePadding.Left - templateDocument.PagePadding.Right - 4;
                     }
                     //超出范围处理
                     if (maxW > 0 && value > maxW)
