@@ -163,7 +163,7 @@ namespace Alsaren.vCloud.Common.Storage
                 }
                 var files = CutFile(filePath, UploadHelper.BlockSize, md5, cacheFloder, progress,cancelTokenSource);//切块文件 5%进度条
                 var fileCount = files.Length;
-                double temp = 0.1;
+                double currentProgress = 0.1;
 
                 // At most five parts upload at once. An exception in one part is rethrown,
                 // surfaces from ForAll, and sends control to the outer catch, which returns an
@@ -206,8 +206,8 @@ namespace Alsaren.vCloud.Common.Storage
                                 }
                                 // Each finished part adds 0.9 / fileCount. With four parts, every
                                 // completion adds 0.225 on top of the 0.1 starting point.
-                                temp = temp + (1.0 / fileCount) * 0.9;//90%的进度
-                                progress?.Invoke(temp);
+                                currentProgress = currentProgress + (1.0 / fileCount) * 0.9;//90%的进度
+                                progress?.Invoke(currentProgress);
                             }
                             catch (Exception ex)
                             {
@@ -222,7 +222,7 @@ namespace Alsaren.vCloud.Common.Storage
                 {
                     return retData;
                 }
-                if (temp != 1.0)
+                if (currentProgress != 1.0)
                 { progress?.Invoke(1); }//防止因没有到达1.0而进度条上不去
                 ClearFiles(files);
                 // Tokens are read by index 0..Count-1. If any index is absent, the lookup throws,
