@@ -58,9 +58,9 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
 
         public void AddApplications(IList<TermApplication> applications, TermElementLevel level = TermElementLevel.User)
         {
-            foreach (var q in applications)
+            foreach (var application in applications)
             {
-                AddApplication(q, level);
+                AddApplication(application, level);
             }
         }
 
