@@ -83,9 +83,9 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
 
         public void AddCategories(IList<TermCategory> categories, TermElementLevel level = TermElementLevel.User)
         {
-            foreach (var q in categories)
+            foreach (var category in categories)
             {
-                AddCategory(q, level);
+                AddCategory(category, level);
             }
         }
 
