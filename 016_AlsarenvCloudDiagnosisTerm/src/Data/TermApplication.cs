@@ -58,9 +58,9 @@ namespace Alsaren.vCloud.DiagnosisTerm.Data
 
         public void AddItems(IList<TermItem> items, TermElementLevel level = TermElementLevel.User)
         {
-            foreach (var q in items)
+            foreach (var item in items)
             {
-                AddItem(q, level);
+                AddItem(item, level);
             }
         }
         /// <summary>
