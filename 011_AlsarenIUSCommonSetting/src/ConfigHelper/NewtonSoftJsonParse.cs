@@ -164,12 +164,12 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
 
                     // If DefaultValue or MinValue falls outside int range while MaxValue fits,
                     // this conversion throws.
-                    int df = defaultValue.Value<int>();
+                    int defaultInt = defaultValue.Value<int>();
                     int mi = minValue.Value<int>();
                     int ma = maxValue.Value<int>();
                     IntRangeValue intRange = new IntRangeValue()
                     {
-                        DefaultValue = df,
+                        DefaultValue = defaultInt,
                         MaxValue = ma,
                         MinValue = mi
 
