@@ -165,13 +165,13 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                     // If DefaultValue or MinValue falls outside int range while MaxValue fits,
                     // this conversion throws.
                     int defaultInt = defaultValue.Value<int>();
-                    int mi = minValue.Value<int>();
+                    int minInt = minValue.Value<int>();
                     int ma = maxValue.Value<int>();
                     IntRangeValue intRange = new IntRangeValue()
                     {
                         DefaultValue = defaultInt,
                         MaxValue = ma,
-                        MinValue = mi
+                        MinValue = minInt
 
                     };
                     return new SerializableParameter()
