@@ -166,11 +166,11 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                     // this conversion throws.
                     int defaultInt = defaultValue.Value<int>();
                     int minInt = minValue.Value<int>();
-                    int ma = maxValue.Value<int>();
+                    int maxInt = maxValue.Value<int>();
                     IntRangeValue intRange = new IntRangeValue()
                     {
                         DefaultValue = defaultInt,
-                        MaxValue = ma,
+                        MaxValue = maxInt,
                         MinValue = minInt
 
                     };
