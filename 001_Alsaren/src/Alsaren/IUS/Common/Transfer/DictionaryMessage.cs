@@ -176,12 +176,12 @@ namespace Alsaren.IUS.Common.Transfer
                 {
                     foreach (var claaAttibute in property.GetCustomAttributes().OfType<CustomMessageAttribute>())
                     {
-                        var property2 = GetMessagePropertyValue(dcmMessage, claaAttibute, property);
-                        if (property2 != null)
+                        var propertyValue = GetMessagePropertyValue(dcmMessage, claaAttibute, property);
+                        if (propertyValue != null)
                         {
                             // Null results are skipped, so properties whose key is missing keep
                             // their previous values.
-                            property.SetValue(dcmMessage, property2, null);
+                            property.SetValue(dcmMessage, propertyValue, null);
                         }
                     }
                 }
