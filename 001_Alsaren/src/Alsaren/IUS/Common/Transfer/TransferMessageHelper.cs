@@ -422,10 +422,10 @@ namespace Alsaren.IUS.Common.Transfer
                         break;
                     }
 
-                    var buffer1 = value as IBuffer;
-                    if (buffer1 != null)
+                    var bufferValue = value as IBuffer;
+                    if (bufferValue != null)
                     {
-                        element = new BufferElement(buffer1);
+                        element = new BufferElement(bufferValue);
                     }
 
                     break;
