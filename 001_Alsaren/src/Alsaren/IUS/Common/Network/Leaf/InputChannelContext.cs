@@ -31,10 +31,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
         internal InputChannelContext(string leafId, LeafMode mode, int channelId, ITcp tcp) : base(leafId, mode, tcp)
         {
             Handshake();
-            var leafId1 = tcp.ReadString();
+            var remoteLeafId = tcp.ReadString();
             var channelType = (ChannelType)tcp.ReadInt();
             var mode1 = (LeafMode)tcp.ReadInt();
-            if (LeafId == leafId1 && channelType == ChannelType.Output && Mode == mode1)
+            if (LeafId == remoteLeafId && channelType == ChannelType.Output && Mode == mode1)
             {
                 Channel = new InputChannel(channelId, tcp);
             }
