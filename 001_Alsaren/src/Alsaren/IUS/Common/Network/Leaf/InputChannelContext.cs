@@ -33,8 +33,8 @@ namespace Alsaren.IUS.Common.Network.Leaf
             Handshake();
             var remoteLeafId = tcp.ReadString();
             var channelType = (ChannelType)tcp.ReadInt();
-            var mode1 = (LeafMode)tcp.ReadInt();
-            if (LeafId == remoteLeafId && channelType == ChannelType.Output && Mode == mode1)
+            var remoteMode = (LeafMode)tcp.ReadInt();
+            if (LeafId == remoteLeafId && channelType == ChannelType.Output && Mode == remoteMode)
             {
                 Channel = new InputChannel(channelId, tcp);
             }

@@ -25,8 +25,8 @@ namespace Alsaren.IUS.Common.Network.Leaf
             Handshake();
             var remoteLeafId = tcp.ReadString();
             var channelType = (ChannelType)tcp.ReadInt();
-            var mode1 = (LeafMode)tcp.ReadInt();
-            if (LeafId == remoteLeafId && channelType == ChannelType.Input && Mode == mode1)
+            var remoteMode = (LeafMode)tcp.ReadInt();
+            if (LeafId == remoteLeafId && channelType == ChannelType.Input && Mode == remoteMode)
             {
                 Channel = new OutputChannel(channelId, tcp);
             }
