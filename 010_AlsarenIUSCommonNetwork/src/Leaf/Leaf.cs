@@ -119,10 +119,10 @@ namespace Alsaren.IUS.Common.Network.Leaf
         private void OnChannelClosed(object sender, EventArgs e)
         {
             var channel = (Channel)sender;
-            var channel1 = channel as IInputChannel;
-            if (channel1 != null)
+            var inputChannel = channel as IInputChannel;
+            if (inputChannel != null)
             {
-                channel1.BufferReceived -= OnBufferReceived;
+                inputChannel.BufferReceived -= OnBufferReceived;
             }
 
             _channelCollection.RemoveChannel(channel);
