@@ -231,9 +231,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     throw new ErrorDataException("");
                 }
 
-                var result = transferMessage.Data;
-
-                return result;
+                return transferMessage.Data;
             }
             catch (Exception ex)
             {
@@ -263,9 +261,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                     throw new ErrorDataException("");
                 }
 
-                var result = transferMessage.Data;
-
-                return result;
+                return transferMessage.Data;
             }
             catch (Exception ex)
             {
