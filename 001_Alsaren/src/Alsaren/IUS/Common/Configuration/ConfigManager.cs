@@ -33,8 +33,7 @@ namespace Alsaren.IUS.Common.Configuration
         {
             ConfigLoader configLoader = new ConfigLoader();
 
-            var configSections = configLoader.LoadLanguageConfig(content);
-            return configSections;
+            return configLoader.LoadLanguageConfig(content);
         }
 
         public IEnumerable<ConfigSection> GetSections(string content)
@@ -45,8 +44,7 @@ namespace Alsaren.IUS.Common.Configuration
         private List<ConfigSection> LoadSections(string content)
         {
             ConfigLoader configLoader = new ConfigLoader();
-            List<ConfigSection> configSections = configLoader.LoadConfig(content);
-            return configSections;
+            return configLoader.LoadConfig(content);
         }
 
         /// <summary>
