@@ -97,8 +97,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
 
         public int ApplyChannelId()
         {
-            int channelId = Interlocked.Increment(ref _currentChannelId);
-            return channelId;
+            return Interlocked.Increment(ref _currentChannelId);
         }
 
         protected void RegisterOutputChannel(IOutputChannel outputChannel, bool main = false)
