@@ -317,8 +317,7 @@ namespace Alsaren.vCloud.Common.Storage
                         {
                             int length = (int)fileLength;
                             var bytes = br.ReadBytes(length);
-                            var md5 = bytes.GetHashString();
-                            return md5;
+                            return bytes.GetHashString();
                         }
                         else
                         {
@@ -354,8 +353,7 @@ namespace Alsaren.vCloud.Common.Storage
                                     progress((i + 1) * 1.0 / blocks * 0.05);
                                 }
                             }
-                            var md5 = bytes.GetHashString();
-                            return md5;
+                            return bytes.GetHashString();
                         }
                     }
                 }
