@@ -451,8 +451,7 @@ namespace Alsaren.vCloud.Common.Storage
         /// </summary>
         public List<string> CopydFile(StorageInfo storageInfo, string filePath,string fileName, string destinationServer, Func<string, List<KeyValuePair<string, string>>, string> GetCopyAuthentication = null)
         {
-            var result = new List<string>();
-            return result;
+            return new List<string>();
         }
     }
 }
