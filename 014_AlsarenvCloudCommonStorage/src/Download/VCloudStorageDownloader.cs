@@ -490,9 +490,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
                 progress?.Invoke(1);
 
 
-                 var fileBuffer=new FileBuffer(cacheFilePath);
-               
-                return fileBuffer;
+                return new FileBuffer(cacheFilePath);
             }
 
             return null;
