@@ -41,8 +41,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
         {
             // Runs the whole-file fetch on a thread-pool thread; the cancel source and timeout are
             // not passed on, so they have no effect on this path.
-            var filebuffer = await Task<ByteBuffer>.Run(() => GetByteBuffer(fileToken, progress));
-            return filebuffer;
+            return await Task<ByteBuffer>.Run(() => GetByteBuffer(fileToken, progress));
         }
 
         public async Task GetFileAsync(FileTokenInfo tokenInfo, string filePath, Action<double> progress = null,
@@ -58,15 +57,13 @@ namespace Alsaren.vCloud.Common.Storage.Download
         {
             // Blocking range fetch; cancel source, timeout and cache folder are not used on this
             // path.
-            var filebuffer = GetByteBuffer(fileToken, from, to, progress);
-            return filebuffer;
+            return GetByteBuffer(fileToken, from, to, progress);
         }
 
         public async Task<IBuffer> GetFileAsync(FileTokenInfo fileTokenInfo, long from, long to, Action<double> progress = null,
             CancellationTokenSource cancelTokenSource = null, int timeout = 0)
         {
-            var filebuffer = await Task<ByteBuffer>.Run(() => GetByteBuffer(fileTokenInfo, from, to, progress));
-            return filebuffer;
+            return await Task<ByteBuffer>.Run(() => GetByteBuffer(fileTokenInfo, from, to, progress));
         }
 
         /// <summary>
@@ -98,8 +95,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
             var fileUrl = fileTokenInfo.Url;
             // The token URL is used as given, with no CDN or default mapping applied here.
             var filebuffer = ObjectStorageInfo.ObjectStorageSingle.Instance.GetFile(fileUrl, from, to, progress);
-            var bytebuffer = new ByteBuffer(filebuffer);
-            return bytebuffer;
+            return new ByteBuffer(filebuffer);
         }
 
         private ByteBuffer GetByteBuffer(FileTokenInfo fileToken, Action<double> progress)
@@ -113,8 +109,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
 
             var fileUrl = fileToken.Url;
             var filebuffer = ObjectStorageInfo.ObjectStorageSingle.Instance.GetFile(fileUrl, progress);
-            var bytebuffer = new ByteBuffer(filebuffer);
-            return bytebuffer;
+            return new ByteBuffer(filebuffer);
         }
 
         /// <summary>
@@ -139,8 +134,7 @@ namespace Alsaren.vCloud.Common.Storage.Download
         public IBuffer GetFile(FileTokenInfo fileTokenInfo, string cacheFolder, Action<double> progress = null,
             CancellationTokenSource cancelTokenSource = null, int timeout = 0)
         {
-            var filebuffer = GetByteBuffer(fileTokenInfo, progress);
-            return filebuffer;
+            return GetByteBuffer(fileTokenInfo, progress);
         }
 
         #endregion IDownloader成员
