@@ -42,9 +42,9 @@ namespace Alsaren.IUS.Common
                 //值发生改变
                 if (!Equals(Items[index], value))
                 {
-                    T tmpItem = Items[index];
+                    T oldItem = Items[index];
                     Items[index] = value;
-                    OnCollectionChanged(new[] { tmpItem }, new[] { value });
+                    OnCollectionChanged(new[] { oldItem }, new[] { value });
                 }
             }
         }
