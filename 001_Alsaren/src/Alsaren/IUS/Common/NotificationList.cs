@@ -86,9 +86,9 @@ namespace Alsaren.IUS.Common
         {
             if (Items.Count > 0)
             {
-                var tmpItems = Items.ToList();
+                var clearedItems = Items.ToList();
                 Items.Clear();
-                OnCollectionChanged(tmpItems, null);
+                OnCollectionChanged(clearedItems, null);
             }
         }
 
