@@ -151,9 +151,9 @@ namespace Alsaren.IUS.Common
 
         public void InsertRange(int index, IEnumerable<T> collection)
         {
-            var tmp = collection.ToList();
-            Items.InsertRange(index, tmp);
-            OnCollectionChanged(null, tmp);
+            var items = collection.ToList();
+            Items.InsertRange(index, items);
+            OnCollectionChanged(null, items);
         }
 
         public bool Remove(T item)
