@@ -290,16 +290,16 @@ namespace Alsaren.IUS.Common
                     var addedItems = new List<T>();
                     var removedItems = new List<T>();
                     //循环更改的集合的参数
-                    foreach (CollectionChangedArgs<T> tmp in Args)
+                    foreach (CollectionChangedArgs<T> changedArgs in Args)
                     {
-                        if (tmp.AddedItems != null)
+                        if (changedArgs.AddedItems != null)
                         {
-                            addedItems.AddRange(tmp.AddedItems);
+                            addedItems.AddRange(changedArgs.AddedItems);
                         }
 
-                        if (tmp.RemovedItems != null)
+                        if (changedArgs.RemovedItems != null)
                         {
-                            removedItems.AddRange(tmp.RemovedItems);
+                            removedItems.AddRange(changedArgs.RemovedItems);
                         }
                     }
 
