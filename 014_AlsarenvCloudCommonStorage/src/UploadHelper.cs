@@ -377,7 +377,7 @@ namespace Alsaren.vCloud.Common.Storage
                 {
                     using (System.IO.BinaryReader br = new System.IO.BinaryReader(fs))
                     {
-                        double tmp = 0.0;
+                        double cutProgress = 0.0;
                         byte[] bytes;
                         // The part count is rounded up, so a final short part holds the remainder
                         // of the file.
@@ -428,10 +428,10 @@ namespace Alsaren.vCloud.Common.Storage
                                 }
                             }
                             // Cutting progress runs from 5% to 10%.
-                            tmp = 0.05 + (i + 1) * 1.0 / (blockFile) * 0.05;
+                            cutProgress = 0.05 + (i + 1) * 1.0 / (blockFile) * 0.05;
                             if (progress != null)
                             {
-                                progress(tmp);
+                                progress(cutProgress);
                             }
                         }
                         return cutFileName;
