@@ -47,14 +47,14 @@ namespace Alsaren.vCloud.Common.Storage
                     // The id is taken from the last "_" segment before its first ".". For
                     // "20240101_08_abc.dat" the id is "abc". A URL with no "_" or no "." leaves
                     // TokenId null.
-                    var tmpList = string.Empty;
+                    var lastPart = string.Empty;
                     var lastPartList = this.Url.Split('_');
                     var lastPartLength = lastPartList.Length;
                     if (lastPartLength > 1)
                     {
-                        tmpList = lastPartList[lastPartLength - 1];
+                        lastPart = lastPartList[lastPartLength - 1];
                     }
-                    var splitList = tmpList.Split('.');
+                    var splitList = lastPart.Split('.');
                     if (splitList.Length > 1)
                     {
                         this.TokenId = splitList[0];
