@@ -32,10 +32,10 @@ namespace Alsaren.IUS.Common.Utilities
 
                     var sw = new Stopwatch();
                     sw.Start();
-                    var tmp = deserializer.ReadObject(buffer);
+                    var result = deserializer.ReadObject(buffer);
                     sw.Stop();
                     Logger.WriteLineDebug($"{tgtType.Name}  serializer.ReadObject(ms)- {sw.ElapsedMilliseconds}");
-                    return (T)tmp;
+                    return (T)result;
                 }
             }
 
