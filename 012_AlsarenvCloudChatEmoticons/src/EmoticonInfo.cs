@@ -53,10 +53,10 @@ namespace Alsaren.vCloud.Chat.Emoticons
 			if (chatMessage.StartsWith("[") && chatMessage.EndsWith("]") && chatMessage.Length > 2)
 			{
 				var code = chatMessage.Substring(1, chatMessage.Length - 2);
-				var tmp = ChatEmoticonHelper.AllEmoticons.FirstOrDefault(x => x.Code == code);
-				if (tmp != null)
+				var emoticon = ChatEmoticonHelper.AllEmoticons.FirstOrDefault(x => x.Code == code);
+				if (emoticon != null)
 				{
-					emoticonInfo = tmp;
+					emoticonInfo = emoticon;
 					return true;
 				}
 			}
