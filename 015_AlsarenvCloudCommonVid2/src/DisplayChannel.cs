@@ -25,9 +25,7 @@ namespace Alsaren.vCloud.Common.Vid2
             ChannelId = Guid.NewGuid().ToString("N").ToUpper();
             // An unlisted type fails before any engine is created.
             if (!EngineCreators.ContainsKey(dataType)) throw new KeyNotFoundException($"Can not find engine creator of {dataType}");
-            var e = EngineCreators[dataType].Invoke(filePath);
-
-            Engine = e;
+            Engine = EngineCreators[dataType].Invoke(filePath);
             // Read once here; later engine changes are not reflected.
             ImageCount = Engine.ImageCount;
             BasicData = Engine.BasicData;
