@@ -323,7 +323,7 @@ namespace Alsaren.vCloud.Common.Storage
                         {
                             // The number of 100 MB blocks, rounded up. For example, 350 MB gives
                             // 4.
-                            int blocks = Convert.ToInt32(Math.Ceiling(fileLength / (1048576 * 100 * 1.0)));
+                            int blocks = Convert.ToInt32(Math.Ceiling(fileLength / (BlockSize * 1.0)));
                             int length = UploadHelper.BlockSize;
                             var bytes = br.ReadBytes(length);
                             for (int i = 0; i < blocks; i++)
