@@ -15,8 +15,8 @@ namespace Alsaren.IUS.Common.Network.Channels
 
         public void RemoveChannel(IChannel channel)
         {
-            _channels.TryRemove(channel.Id, out var tmp);
-            if (tmp == null)
+            _channels.TryRemove(channel.Id, out var removedChannel);
+            if (removedChannel == null)
             {
                 Logger.WriteLineWarn($"Channel:{channel.Id} not found in collection");
             }
