@@ -548,9 +548,9 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                     if (reportInfo.ElementValues.ContainsKey(elementTag))
                     {
                         elementValue = reportInfo.ElementValues[elementTag];
-                        if (element is IInputElement iinputElement)
+                        if (element is IInputElement inputElement)
                         {
-                            var defaultValue = iinputElement.GetDefaultValue();
+                            var defaultValue = inputElement.GetDefaultValue();
                             // A stored value of the wrong kind, for example left from a tag that
                             // earlier belonged to a different element type, is replaced by the
                             // element's default so the view model's type cast does not yield null.
@@ -572,9 +572,9 @@ namespace Alsaren.vCloud.ReportTemplate.ViewModel.ViewModels
                     }
                     else
                     {
-                        if (element is IInputElement iinputElement)
+                        if (element is IInputElement inputElement)
                         {
-                            elementValue = iinputElement.GetDefaultValue();
+                            elementValue = inputElement.GetDefaultValue();
                             reportInfo.ElementValues.Add(elementTag, elementValue);
                         }
                         else if (element is InputImageList inputImageList)
