@@ -27,8 +27,7 @@ namespace Alsaren.vCloud.Tests
             while (!File.Exists(Path.Combine(root.FullName, "Alsaren.vCloud.sln")))
                 root = root.Parent;
             var screens = new[] { "007_AlsarenvCloud/src/Mobile", "003_SyncfusionXFormsCards/src" }
-                .SelectMany(folder => Directory.GetFiles(Path.Combine(root.FullName, folder), "*.xaml", SearchOption.AllDirectories))
-                .Where(file => !file.EndsWith(".2.xaml"));
+                .SelectMany(folder => Directory.GetFiles(Path.Combine(root.FullName, folder), "*.xaml", SearchOption.AllDirectories));
             var missing = screens.SelectMany(file =>
             {
                 var xaml = File.ReadAllText(file);
