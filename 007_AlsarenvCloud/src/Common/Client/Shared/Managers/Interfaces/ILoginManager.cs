@@ -1,39 +1,51 @@
+using Alsaren.IUS.Common.Client;
 using System;
-
+using System.Threading.Tasks;
 using Alsaren.vCloud.Protocol.Infrastructures;
 
 namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces
 {
     /// <summary>
-    /// Carries the outcome of a login and whether it happened in offline mode.
+    /// Account login and log off, raising Login and Logoff for the other managers.
     /// </summary>
-    public class LoginArgs : EventArgs
+    public interface ILoginManager : IClientManager
     {
-        public LoginStatus LoginStatus { get; }
-        public bool IsOffLine { get; }
+        LoginArgs LoginArgs { get; }
 
-        public LoginArgs(bool isOffLine, LoginStatus loginStatus)
-        {
-            IsOffLine = isOffLine;
-            LoginStatus = loginStatus;
-        }
-    }
+        event EventHandler<LoginArgs> Login;
 
-    /// <summary>
-    /// Carries the outcome of a logoff and whether it was caused by a change of server address.
-    /// </summary>
-    public class LogOffArgs : EventArgs
-    {
-        public LogoffStatus LogoffStatus { get; }
-        public bool ChangeSeverAddress { get; }
+        event EventHandler<LogOffArgs> Logoff;
+
+        event EventHandler ScanLoginSuccess;
+        /// <summary>
+        /// 帐号登录
+        /// </summary>
+        void AccountLogin(int processId, string accountName, string password, LoginSource loginSource, bool rememberPassword = true, bool autoLogin = true, bool isOffine = false);
 
         /// <summary>
-        /// The server address flag defaults to false, so ordinary logoffs need not pass it.
+        /// 退出登录
         /// </summary>
-        public LogOffArgs(LogoffStatus logoffStatus, bool changeSeverAddress = false)
-        {
-            LogoffStatus = logoffStatus;
-            ChangeSeverAddress = changeSeverAddress;
-        }
+        Task<LogoffStatus> LogOffAsync(bool removeProfile = false, bool needKeepConnection = false, bool needChangeServer = false);
+
+        /// <summary>
+        /// 移除帐户信息
+        /// </summary>
+        /// <param name="accountId">Account identifier.</param>
+        void RemoveAccountProfile(string accountId);
+
+
+        /// <summary>
+        ///游客登录
+        /// </summary>
+        /// <param name="loginSource">Login source.</param>
+        Task VisitorLoginAsync(LoginSource loginSource);
+
+        /// <summary>
+        /// 扫描二维码登录
+        /// </summary>
+        /// <param name="uniqueCode">扫描出来的二维码</param>
+        /// <param name="loginSource">登录来源</param>
+        /// <param name="additionalInformation">额外的内容</param>
+        bool ScanLogin(string uniqueCode, LoginSource loginSource, string additionalInformation);
     }
 }
