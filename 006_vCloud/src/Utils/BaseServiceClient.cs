@@ -20,13 +20,13 @@ namespace vCloud.Utils
         {
             try
             {
-                Uri u1 = new Uri(uriParams);
+                Uri uri = new Uri(uriParams);
                 // The sid cookie is added only when a session exists, so anonymous GETs still
                 // work.
                 if (Session.SessionID !=null)
-                    Session.MyCookies.Add(u1, new Cookie("sid", Session.SessionID));
+                    Session.MyCookies.Add(uri, new Cookie("sid", Session.SessionID));
 
-                var result = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.GetAsync(u1);
+                var result = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.GetAsync(uri);
                 // A 401 dismisses the progress HUD and a 412 does nothing, but both fall through
                 // and their bodies are still deserialized as T.
                 if ( result.StatusCode == HttpStatusCode.Unauthorized) // Session expired
@@ -72,9 +72,9 @@ namespace vCloud.Utils
             try
             {
                 var por = new FormUrlEncodedContent(content);
-                Uri u1 = new Uri(uriParams);
-                Session.MyCookies.Add(u1, new Cookie("sid", Session.SessionID));
-                var resultPOST = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.PostAsync(u1, por);
+                Uri uri = new Uri(uriParams);
+                Session.MyCookies.Add(uri, new Cookie("sid", Session.SessionID));
+                var resultPOST = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.PostAsync(uri, por);
                 // 401 and 412 bodies are deserialized as well as 200, so T must fit the server's
                 // error replies too.
                 if ( resultPOST.StatusCode == HttpStatusCode.Unauthorized || resultPOST.StatusCode == HttpStatusCode.PreconditionFailed || resultPOST.StatusCode == HttpStatusCode.OK)
@@ -95,13 +95,13 @@ namespace vCloud.Utils
         {
             try
             {
-                Uri u1 = new Uri(uriParams);
+                Uri uri = new Uri(uriParams);
                 // The cookie goes into a new container, so cookies already held in
                 // Session.MyCookies are not sent with DELETE.
                 CookieContainer CookieContainer = new CookieContainer();
-                CookieContainer.Add(u1, new Cookie("sid", Session.SessionID));
+                CookieContainer.Add(uri, new Cookie("sid", Session.SessionID));
 
-                var result = await new HttpClient(new HttpClientHandler() { CookieContainer = CookieContainer }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.DeleteAsync(u1);
+                var result = await new HttpClient(new HttpClientHandler() { CookieContainer = CookieContainer }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.DeleteAsync(uri);
                 // The status name is computed but not used.
                 var no = result.StatusCode.ToString();
                 if (result.StatusCode == HttpStatusCode.Unauthorized || result.StatusCode == HttpStatusCode.PreconditionFailed || result.StatusCode == HttpStatusCode.OK)
