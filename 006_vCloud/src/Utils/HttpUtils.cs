@@ -32,11 +32,11 @@ namespace vCloud.Utils
 
         public static async Task<string> RequestPostAsyncWithHeader(string baseUrl, string uri, string sid)
         {
-            Uri u1 = new Uri(baseUrl);
+            Uri baseUri = new Uri(baseUrl);
 
             // UseCookies is off so the hand-written Cookie header is sent as given.
             using (var handler = new HttpClientHandler { UseCookies = false })
-            using (var client1 = new HttpClient(handler) { BaseAddress = u1, Timeout = TimeSpan.FromSeconds(10) })
+            using (var client1 = new HttpClient(handler) { BaseAddress = baseUri, Timeout = TimeSpan.FromSeconds(10) })
             {
                 // The first request always posts to /ExamSystem on the base host, and a
                 // non-success status throws before the second request.
@@ -73,9 +73,9 @@ namespace vCloud.Utils
 
             var result = await response.Content.ReadAsStringAsync();
 
-            Uri u1 = new Uri(uri);
+            Uri requestUri = new Uri(uri);
             // The loop reads the cookies for this URI but does nothing with them.
-            foreach (Cookie c in Session.MyCookies.GetCookies(u1).Cast<Cookie>())
+            foreach (Cookie c in Session.MyCookies.GetCookies(requestUri).Cast<Cookie>())
             {
             }
 
