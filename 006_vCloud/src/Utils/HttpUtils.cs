@@ -36,7 +36,7 @@ namespace vCloud.Utils
 
             // UseCookies is off so the hand-written Cookie header is sent as given.
             using (var handler = new HttpClientHandler { UseCookies = false })
-            using (var client1 = new HttpClient(handler) { BaseAddress = baseUri, Timeout = TimeSpan.FromSeconds(10) })
+            using (var examSystemClient = new HttpClient(handler) { BaseAddress = baseUri, Timeout = TimeSpan.FromSeconds(10) })
             {
                 // The first request always posts to /ExamSystem on the base host, and a
                 // non-success status throws before the second request.
@@ -44,7 +44,7 @@ namespace vCloud.Utils
 
                 request.Headers.Add("Cookie", "sid=" + sid); // add to header
 
-                HttpResponseMessage response = await client1.SendAsync(request);
+                HttpResponseMessage response = await examSystemClient.SendAsync(request);
 
                 response.EnsureSuccessStatusCode();
             }
@@ -84,11 +84,11 @@ namespace vCloud.Utils
 
         public static async Task<string> RequestGetAsyncWithHeaderParam1(string uri, string sid)
         {
-            var client1 = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+            var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
             // Despite the name, this sends a POST with sid as a header and no body.
             var request = new HttpRequestMessage(HttpMethod.Post, uri);
             request.Headers.Add("sid", sid); // add authorization
-            HttpResponseMessage response = await client1.SendAsync(request);
+            HttpResponseMessage response = await client.SendAsync(request);
 
             return await response.Content.ReadAsStringAsync();
         }
