@@ -71,10 +71,10 @@ namespace vCloud.Utils
         {
             try
             {
-                var por = new FormUrlEncodedContent(content);
+                var formContent = new FormUrlEncodedContent(content);
                 Uri uri = new Uri(uriParams);
                 Session.MyCookies.Add(uri, new Cookie("sid", Session.SessionID));
-                var resultPOST = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.PostAsync(uri, por);
+                var resultPOST = await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.PostAsync(uri, formContent);
                 // 401 and 412 bodies are deserialized as well as 200, so T must fit the server's
                 // error replies too.
                 if ( resultPOST.StatusCode == HttpStatusCode.Unauthorized || resultPOST.StatusCode == HttpStatusCode.PreconditionFailed || resultPOST.StatusCode == HttpStatusCode.OK)
