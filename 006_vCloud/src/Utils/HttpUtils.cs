@@ -17,11 +17,11 @@ namespace vCloud.Utils
         {
             try
             {
-                var contentg = new FormUrlEncodedContent(content);
+                var formContent = new FormUrlEncodedContent(content);
 
                 // .Result on the content task blocks until the body is read; any exception returns
                 // null.
-                return (await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }).PostAsync(uri, contentg)).Content.ReadAsStringAsync().Result;
+                return (await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }).PostAsync(uri, formContent)).Content.ReadAsStringAsync().Result;
 
             }
             catch (Exception e)
