@@ -39,8 +39,8 @@ namespace vCloud.Utils
                 else if (result.StatusCode != HttpStatusCode.OK) 
                     return default(T);
 
-                var @string = await result.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<T>(@string);
+                var json = await result.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<T>(json);
             }
             catch (Exception e)
             {
@@ -79,8 +79,8 @@ namespace vCloud.Utils
                 // error replies too.
                 if ( resultPOST.StatusCode == HttpStatusCode.Unauthorized || resultPOST.StatusCode == HttpStatusCode.PreconditionFailed || resultPOST.StatusCode == HttpStatusCode.OK)
                 {
-                    var @string = await resultPOST.Content.ReadAsStringAsync();
-                    return JsonConvert.DeserializeObject<T>(@string);
+                    var json = await resultPOST.Content.ReadAsStringAsync();
+                    return JsonConvert.DeserializeObject<T>(json);
                 }
                 else
                     return default(T);
@@ -106,8 +106,8 @@ namespace vCloud.Utils
                 var no = result.StatusCode.ToString();
                 if (result.StatusCode == HttpStatusCode.Unauthorized || result.StatusCode == HttpStatusCode.PreconditionFailed || result.StatusCode == HttpStatusCode.OK)
                 {
-                    var @string = await result.Content.ReadAsStringAsync();
-                    return JsonConvert.DeserializeObject<T>(@string);
+                    var json = await result.Content.ReadAsStringAsync();
+                    return JsonConvert.DeserializeObject<T>(json);
                 }
                 else
                     return default(T);
