@@ -102,8 +102,6 @@ namespace vCloud.Utils
                 CookieContainer.Add(uri, new Cookie("sid", Session.SessionID));
 
                 var result = await new HttpClient(new HttpClientHandler() { CookieContainer = CookieContainer }) { BaseAddress = new System.Uri(uriParams), Timeout = TimeSpan.FromSeconds(60) }.DeleteAsync(uri);
-                // The status name is computed but not used.
-                var no = result.StatusCode.ToString();
                 if (result.StatusCode == HttpStatusCode.Unauthorized || result.StatusCode == HttpStatusCode.PreconditionFailed || result.StatusCode == HttpStatusCode.OK)
                 {
                     var json = await result.Content.ReadAsStringAsync();
