@@ -109,8 +109,8 @@ namespace vCloud.Pages
             if (VCloudHelper.Instance.RemoteVersion == null)
             {
                 DependencyService.Get<IProgressHUD>().ShowMessage();
-                ServiceClient _client = new ServiceClient();
-                var v = await _client.GetApplicationVersion();
+                ServiceClient client = new ServiceClient();
+                var v = await client.GetApplicationVersion();
                 VCloudHelper.Instance.RemoteVersion = v;
 
             }
