@@ -116,8 +116,7 @@ namespace vCloud.Pages
 	            DependencyService.Get<IProgressHUD>().ShowMessage();
 
 	            ServiceClient client = new ServiceClient ();
-	            VersionResult result = await client.GetApplicationVersion ();
-	            VCloudHelper.Instance.RemoteVersion = result;
+	            VCloudHelper.Instance.RemoteVersion = await client.GetApplicationVersion ();
 			}
 			DependencyService.Get<IProgressHUD>().Dismiss();
 

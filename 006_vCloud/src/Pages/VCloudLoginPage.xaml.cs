@@ -110,8 +110,7 @@ namespace vCloud.Pages
             {
                 DependencyService.Get<IProgressHUD>().ShowMessage();
                 ServiceClient client = new ServiceClient();
-                var v = await client.GetApplicationVersion();
-                VCloudHelper.Instance.RemoteVersion = v;
+                VCloudHelper.Instance.RemoteVersion = await client.GetApplicationVersion();
 
             }
             // Runs whether or not a fetch happened.
