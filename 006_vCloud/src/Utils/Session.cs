@@ -297,7 +297,7 @@ namespace vCloud.Utils
                             var service = await client.RedirectSmartClass();
                             if (service != null)
                             {
-                                VCloudHelper.Instance.SmartClassRedirect = service as RedirectSmartClassResult;
+                                VCloudHelper.Instance.SmartClassRedirect = service;
                             }
                         }
                     }
