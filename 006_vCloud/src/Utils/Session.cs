@@ -203,39 +203,39 @@ namespace vCloud.Utils
             {
                 using (var client = new ServiceClient())
                 {
-                    var command = await client.GetAuthUserInfo();
-                    if (command != null)
+                    var userResult = await client.GetAuthUserInfo();
+                    if (userResult != null)
                     {
                         Session.CurrentUser = new vCloud.Utils.Model.User
                         {
-                            UserId = command.userInfoData.userId,
-                            UserCategory = command.userInfoData.userCategory,
-                            Role = command.userInfoData.role,
-                            Name = CommonFunctions.TitleCaseString(command.userInfoData.name.ToLower()),
-                            Surname = CommonFunctions.TitleCaseString(command.userInfoData.surname.ToLower()),
-                            UserCity = command.userInfoData.userCity,
-                            UserTown = command.userInfoData.userTown,
-                            SchoolName = CommonFunctions.TitleCaseString(command.userInfoData.school.name.ToLower()),
-                            SchoolID = command.userInfoData.school.id,
-                            Configuration = command.userInfoData.configuration,
-                            authorities = command.userInfoData.authorities
+                            UserId = userResult.userInfoData.userId,
+                            UserCategory = userResult.userInfoData.userCategory,
+                            Role = userResult.userInfoData.role,
+                            Name = CommonFunctions.TitleCaseString(userResult.userInfoData.name.ToLower()),
+                            Surname = CommonFunctions.TitleCaseString(userResult.userInfoData.surname.ToLower()),
+                            UserCity = userResult.userInfoData.userCity,
+                            UserTown = userResult.userInfoData.userTown,
+                            SchoolName = CommonFunctions.TitleCaseString(userResult.userInfoData.school.name.ToLower()),
+                            SchoolID = userResult.userInfoData.school.id,
+                            Configuration = userResult.userInfoData.configuration,
+                            authorities = userResult.userInfoData.authorities
                         };
 
-                        if (command.userInfoData.schoolinfo != null)
+                        if (userResult.userInfoData.schoolinfo != null)
                         {
-                            Session.CurrentUser.SchoolCity = command.userInfoData.schoolinfo.city_fk;
-                            Session.CurrentUser.SchoolTown = command.userInfoData.schoolinfo.town_fk;
+                            Session.CurrentUser.SchoolCity = userResult.userInfoData.schoolinfo.city_fk;
+                            Session.CurrentUser.SchoolTown = userResult.userInfoData.schoolinfo.town_fk;
                         }
 
-                        Session.CurrentUser.PointTypeID = command.userInfoData.pointtypeid;
-                        Session.CurrentUser.PointTypeName = command.userInfoData.pointtypename;
-                        Session.CurrentUser.MobilePhone = command.userInfoData.mobilePhone;
-                        Session.CurrentUser.SMSPermission = command.userInfoData.smsPermission;
-                        Session.CurrentUser.EmailPermission = command.userInfoData.emailPermission;
-                        Session.CurrentUser.CallCenterPermission = command.userInfoData.callCenterPermission;
-                        Session.CurrentUser.Address = command.userInfoData.userAdress;
-                        Session.CurrentUser.Email = command.userInfoData.userEmail;
-                        Session.CurrentUser.ClassRoom = command.userInfoData.classroom;
+                        Session.CurrentUser.PointTypeID = userResult.userInfoData.pointtypeid;
+                        Session.CurrentUser.PointTypeName = userResult.userInfoData.pointtypename;
+                        Session.CurrentUser.MobilePhone = userResult.userInfoData.mobilePhone;
+                        Session.CurrentUser.SMSPermission = userResult.userInfoData.smsPermission;
+                        Session.CurrentUser.EmailPermission = userResult.userInfoData.emailPermission;
+                        Session.CurrentUser.CallCenterPermission = userResult.userInfoData.callCenterPermission;
+                        Session.CurrentUser.Address = userResult.userInfoData.userAdress;
+                        Session.CurrentUser.Email = userResult.userInfoData.userEmail;
+                        Session.CurrentUser.ClassRoom = userResult.userInfoData.classroom;
 
                         DependencyService.Get<IDeviceInfo>().Log("INFO - CurrentUser.UserId: " + CurrentUser.UserId);
 
