@@ -294,10 +294,10 @@ namespace vCloud.Utils
                     {
                         using (var client = new ServiceClient())
                         {
-                            var service = await client.RedirectSmartClass();
-                            if (service != null)
+                            var smartClassRedirect = await client.RedirectSmartClass();
+                            if (smartClassRedirect != null)
                             {
-                                VCloudHelper.Instance.SmartClassRedirect = service;
+                                VCloudHelper.Instance.SmartClassRedirect = smartClassRedirect;
                             }
                         }
                     }
