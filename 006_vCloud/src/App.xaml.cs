@@ -42,7 +42,7 @@ namespace vCloud
 
             if(Session.Client == null)
             {
-                Session s = new Session();
+                new Session();
             }
             if (Device.OS == TargetPlatform.iOS)
             {
