@@ -35,9 +35,9 @@ namespace vCloud.Utils
             var epoch = new DateTime(1970, 1, 1); 
             var posting = epoch.AddMilliseconds(miliseconds);
             // Whole days elapsed, rounded down; 36 hours gives 1.
-            var TotalDateMiliseconds = (DateTime.Now - posting).Days;
+            var totalDays = (DateTime.Now - posting).Days;
     
-            if (TotalDateMiliseconds == 0)
+            if (totalDays == 0)
             {
                 // Under 24 hours can still cross midnight: a post at 23:00 read at 08:00 has the
                 // same day count 0 but another Day, so it reads "Dün".
@@ -52,7 +52,7 @@ namespace vCloud.Utils
 
             }
             else
-            return String.Format(TotalDateMiliseconds + " gün önce");
+            return String.Format(totalDays + " gün önce");
         }
     }
 }
