@@ -4,6 +4,7 @@ using vCloud.Pages;
 using vCloud.Resources;
 using vCloud.Utils;
 using vCloud.Utils.Dependencies;
+using vCloud.Utils.Types;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -51,11 +52,11 @@ namespace vCloud
             // With any other package name, MainPage is not assigned here.
             if (VCloudPackageInfo.PackageName == VCloudPackageInfo.VCLOUD)
             {
-                MainPage = new VCloudLoginPage("normal");
+                MainPage = new VCloudLoginPage(LoginPageOpeningMode.Normal);
             }
             else if(VCloudPackageInfo.PackageName == VCloudPackageInfo.IXLANIX)
             {
-                MainPage = new IxlaNixLoginPage("normal");
+                MainPage = new IxlaNixLoginPage(LoginPageOpeningMode.Normal);
             }
 		}
 

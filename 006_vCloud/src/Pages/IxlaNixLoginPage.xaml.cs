@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using vCloud.Utils.Results;
 using vCloud.Utils.CustomControls;
 using vCloud.Utils.Dependencies;
+using vCloud.Utils.Types;
 using Plugin.Connectivity;
 using System.Linq;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace vCloud.Pages
 {
 	public partial class IxlaNixLoginPage : ContentPage, INotifyPropertyChanged
     {
-		public IxlaNixLoginPage (string openingMode = "normal")
+		public IxlaNixLoginPage (string openingMode = LoginPageOpeningMode.Normal)
 		{
 			InitializeComponent ();
 			// The XAML bindings Resources[...] and Locale resolve against this page.

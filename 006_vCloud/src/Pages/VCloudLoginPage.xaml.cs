@@ -9,6 +9,7 @@ using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Plugin.Connectivity;
 using vCloud.Utils.Dependencies;
+using vCloud.Utils.Types;
 using vCloud.Resources;
 using System.Globalization;
 using Plugin.Multilingual;
@@ -18,7 +19,7 @@ namespace vCloud.Pages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VCloudLoginPage : ContentPage, INotifyPropertyChanged
     {
-        public VCloudLoginPage(string openingMode = "normal")
+        public VCloudLoginPage(string openingMode = LoginPageOpeningMode.Normal)
         {
             InitializeComponent();
             // XAML bindings to Resources[...] and Locale resolve against the page itself.

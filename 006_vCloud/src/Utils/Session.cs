@@ -167,11 +167,11 @@ namespace vCloud.Utils
                 ContentPage loginPage = null;
                 if (VCloudPackageInfo.PackageName == VCloudPackageInfo.VCLOUD)
                 {
-                    loginPage = new VCloudLoginPage("normal");
+                    loginPage = new VCloudLoginPage(LoginPageOpeningMode.Normal);
                 }
                 else if (VCloudPackageInfo.PackageName == VCloudPackageInfo.IXLANIX)
                 {
-                    loginPage = new IxlaNixLoginPage("normal");
+                    loginPage = new IxlaNixLoginPage(LoginPageOpeningMode.Normal);
                 }
                 loginPage.Appearing += (sender, e) =>
                 {
@@ -417,11 +417,11 @@ namespace vCloud.Utils
                         ContentPage loginPage = null;
                         if (VCloudPackageInfo.PackageName == VCloudPackageInfo.VCLOUD)
                         {
-                            loginPage = new VCloudLoginPage("normal");
+                            loginPage = new VCloudLoginPage(LoginPageOpeningMode.Normal);
                         }
                         else if (VCloudPackageInfo.PackageName == VCloudPackageInfo.IXLANIX)
                         {
-                            loginPage = new IxlaNixLoginPage("normal");
+                            loginPage = new IxlaNixLoginPage(LoginPageOpeningMode.Normal);
                         }
 
                         Device.BeginInvokeOnMainThread(() =>
