@@ -104,9 +104,7 @@ namespace vCloud.Pages
                 Resources = new LocalizedResources(typeof(AppResources), AppResources.Culture.Parent.Name);
                 Locale = CrossMultilingual.Current.CurrentCultureInfo.Name;
 
-                var buttonText = "Vazgeç";
-
-                NavigationPage.SetBackButtonTitle(this, buttonText);
+                NavigationPage.SetBackButtonTitle(this, "Vazgeç");
 
                 // Only QR codes are decoded, and frames are analyzed after a 50 ms delay.
                 var options = new MobileBarcodeScanningOptions
