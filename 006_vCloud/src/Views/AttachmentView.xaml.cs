@@ -139,7 +139,7 @@ namespace vCloud.Views
         {
             Close();
         }
-        void ShareButtonClicked(object sender, System.EventArgs a)
+        void ShareButtonClicked(object sender, System.EventArgs e)
         {
             attachmentWebView.ShowActionDialog();
         }
