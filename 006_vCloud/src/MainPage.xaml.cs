@@ -49,7 +49,7 @@ namespace vCloud
             webView.Uri = VCloudHelper.Instance.AuthInfo.authInfo.ispUrl + VCloudHelper.Instance.AuthInfo.authInfo.vcollabPlayerUrl + "index.html";
             GasConnect.Track_App_Event("", "");
 
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 CreateAttachmentView();
             }

@@ -27,7 +27,7 @@ namespace vCloud.Helpers
 		{
 			// Only iOS and Android get the current culture; elsewhere ci stays null and the lookup
 			// falls back to the resource manager's current UI culture.
-			if (Device.RuntimePlatform == "iOS" || Device.RuntimePlatform == "Android") {
+			if (Device.RuntimePlatform == Device.iOS || Device.RuntimePlatform == Device.Android) {
                 ci = CrossMultilingual.Current.CurrentCultureInfo;
 			}
 		}

@@ -81,7 +81,7 @@ namespace vCloud.Pages
 		{
 			// On iOS a forced update blocks sign-in: versioning is handled again and the typed
 			// credentials are ignored.
-			if (Device.RuntimePlatform == "iOS" && VCloudHelper.Instance.RemoteVersion != null && VCloudHelper.Instance.RemoteVersion.mobileVersionInfo.ForcedUpdateAwailable){
+			if (Device.RuntimePlatform == Device.iOS && VCloudHelper.Instance.RemoteVersion != null && VCloudHelper.Instance.RemoteVersion.mobileVersionInfo.ForcedUpdateAwailable){
 				await VCloudHelper.Instance.HandleVersioning();
 				return;
 			}

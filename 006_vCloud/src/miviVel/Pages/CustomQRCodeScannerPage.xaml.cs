@@ -131,7 +131,7 @@ namespace vCloud.Pages
 
                 // Android is sized once here. iOS is resized on each orientation change in
                 // HandleOrientation.
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     int navbarHeight = DependencyService.Get<IDeviceInfo>().NavbarHeight();
                     scannerView.WidthRequest = DependencyService.Get<IDeviceInfo>().DisplaySize().Width;
@@ -152,7 +152,7 @@ namespace vCloud.Pages
 
         void HandleOrientation(DeviceOrientations orientation)
         {
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 try
                 {
@@ -208,7 +208,7 @@ namespace vCloud.Pages
                     vCloud.Utils.VCloudHelper.Instance.MainWebView.IsVisible = true;
                 });
 
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     DependencyService.Get<IProgressHUD>().ShowMessage();
                 }
@@ -224,7 +224,7 @@ namespace vCloud.Pages
                     scannerView = null;
                 }
 
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     DependencyService.Get<ICameraUtil>().TryReleaseCamera();
                 }
