@@ -8,8 +8,7 @@ namespace vCloud.Helpers
         public static void LoadLocale(string languageCode)
         {
             // Throws on an unknown culture name; only AppResources lookups change.
-            CultureInfo theCultureInfo = new CultureInfo(languageCode);
-            AppResources.Culture = theCultureInfo;
+            AppResources.Culture = new CultureInfo(languageCode);
         }
     }
 }
