@@ -104,9 +104,7 @@ namespace vCloud.Pages
                 Resources = new LocalizedResources(typeof(AppResources), AppResources.Culture.Parent.Name);
                 Locale = CrossMultilingual.Current.CurrentCultureInfo.Name;
 
-                var buttonText = "Vazgeç";
-
-                NavigationPage.SetBackButtonTitle(this, buttonText);
+                NavigationPage.SetBackButtonTitle(this, "Vazgeç");
 
                 // Only QR codes are decoded, and frames are analyzed after a 50 ms delay.
                 var options = new MobileBarcodeScanningOptions
@@ -133,7 +131,7 @@ namespace vCloud.Pages
 
                 // Android is sized once here. iOS is resized on each orientation change in
                 // HandleOrientation.
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     int navbarHeight = DependencyService.Get<IDeviceInfo>().NavbarHeight();
                     scannerView.WidthRequest = DependencyService.Get<IDeviceInfo>().DisplaySize().Width;
@@ -154,7 +152,7 @@ namespace vCloud.Pages
 
         void HandleOrientation(DeviceOrientations orientation)
         {
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 try
                 {
@@ -210,7 +208,7 @@ namespace vCloud.Pages
                     vCloud.Utils.VCloudHelper.Instance.MainWebView.IsVisible = true;
                 });
 
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     DependencyService.Get<IProgressHUD>().ShowMessage();
                 }
@@ -226,7 +224,7 @@ namespace vCloud.Pages
                     scannerView = null;
                 }
 
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     DependencyService.Get<ICameraUtil>().TryReleaseCamera();
                 }

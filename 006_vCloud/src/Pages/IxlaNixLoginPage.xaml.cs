@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using vCloud.Utils.Results;
 using vCloud.Utils.CustomControls;
 using vCloud.Utils.Dependencies;
+using vCloud.Utils.Types;
 using Plugin.Connectivity;
 using System.Linq;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace vCloud.Pages
 {
 	public partial class IxlaNixLoginPage : ContentPage, INotifyPropertyChanged
     {
-		public IxlaNixLoginPage (string openingMode = "normal")
+		public IxlaNixLoginPage (string openingMode = LoginPageOpeningMode.Normal)
 		{
 			InitializeComponent ();
 			// The XAML bindings Resources[...] and Locale resolve against this page.
@@ -80,7 +81,7 @@ namespace vCloud.Pages
 		{
 			// On iOS a forced update blocks sign-in: versioning is handled again and the typed
 			// credentials are ignored.
-			if (Device.RuntimePlatform == "iOS" && VCloudHelper.Instance.RemoteVersion != null && VCloudHelper.Instance.RemoteVersion.mobileVersionInfo.ForcedUpdateAwailable){
+			if (Device.RuntimePlatform == Device.iOS && VCloudHelper.Instance.RemoteVersion != null && VCloudHelper.Instance.RemoteVersion.mobileVersionInfo.ForcedUpdateAwailable){
 				await VCloudHelper.Instance.HandleVersioning();
 				return;
 			}
@@ -116,8 +117,7 @@ namespace vCloud.Pages
 	            DependencyService.Get<IProgressHUD>().ShowMessage();
 
 	            ServiceClient client = new ServiceClient ();
-	            VersionResult result = await client.GetApplicationVersion ();
-	            VCloudHelper.Instance.RemoteVersion = result;
+	            VCloudHelper.Instance.RemoteVersion = await client.GetApplicationVersion ();
 			}
 			DependencyService.Get<IProgressHUD>().Dismiss();
 

@@ -17,11 +17,11 @@ namespace vCloud.Utils
         {
             try
             {
-                var contentg = new FormUrlEncodedContent(content);
+                var formContent = new FormUrlEncodedContent(content);
 
                 // .Result on the content task blocks until the body is read; any exception returns
                 // null.
-                return (await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }).PostAsync(uri, contentg)).Content.ReadAsStringAsync().Result;
+                return (await new HttpClient(new HttpClientHandler() { CookieContainer = Session.MyCookies }).PostAsync(uri, formContent)).Content.ReadAsStringAsync().Result;
 
             }
             catch (Exception e)
@@ -32,11 +32,11 @@ namespace vCloud.Utils
 
         public static async Task<string> RequestPostAsyncWithHeader(string baseUrl, string uri, string sid)
         {
-            Uri u1 = new Uri(baseUrl);
+            Uri baseUri = new Uri(baseUrl);
 
             // UseCookies is off so the hand-written Cookie header is sent as given.
             using (var handler = new HttpClientHandler { UseCookies = false })
-            using (var client1 = new HttpClient(handler) { BaseAddress = u1, Timeout = TimeSpan.FromSeconds(10) })
+            using (var examSystemClient = new HttpClient(handler) { BaseAddress = baseUri, Timeout = TimeSpan.FromSeconds(10) })
             {
                 // The first request always posts to /ExamSystem on the base host, and a
                 // non-success status throws before the second request.
@@ -44,7 +44,7 @@ namespace vCloud.Utils
 
                 request.Headers.Add("Cookie", "sid=" + sid); // add to header
 
-                HttpResponseMessage response = await client1.SendAsync(request);
+                HttpResponseMessage response = await examSystemClient.SendAsync(request);
 
                 response.EnsureSuccessStatusCode();
             }
@@ -73,9 +73,9 @@ namespace vCloud.Utils
 
             var result = await response.Content.ReadAsStringAsync();
 
-            Uri u1 = new Uri(uri);
+            Uri requestUri = new Uri(uri);
             // The loop reads the cookies for this URI but does nothing with them.
-            foreach (Cookie c in Session.MyCookies.GetCookies(u1).Cast<Cookie>())
+            foreach (Cookie c in Session.MyCookies.GetCookies(requestUri).Cast<Cookie>())
             {
             }
 
@@ -84,11 +84,11 @@ namespace vCloud.Utils
 
         public static async Task<string> RequestGetAsyncWithHeaderParam1(string uri, string sid)
         {
-            var client1 = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+            var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
             // Despite the name, this sends a POST with sid as a header and no body.
             var request = new HttpRequestMessage(HttpMethod.Post, uri);
             request.Headers.Add("sid", sid); // add authorization
-            HttpResponseMessage response = await client1.SendAsync(request);
+            HttpResponseMessage response = await client.SendAsync(request);
 
             return await response.Content.ReadAsStringAsync();
         }
