@@ -157,7 +157,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
                 if (obj is InputImageList ||
                     obj is AtlasElement)
                 {
-                    ret.Add((IElement)obj);
+                    ret.Add(obj);
                 }
             }
 

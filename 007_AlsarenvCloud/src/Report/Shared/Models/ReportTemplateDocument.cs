@@ -550,7 +550,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
                 }
                 if (element is InputImageList || element is AtlasElement)
                 {
-                    elements.Add((IElement)element);
+                    elements.Add(element);
                 }
             }
 
