@@ -194,8 +194,7 @@ namespace Alsaren.vCloud.Common.Storage
                     // Async uploads go through the MD5-keyed record list, so retrying the same
                     // bytes can resume. The sync byte[] and path overloads always start from
                     // position 0.
-                    var uploadFileToken = await UploadFileFromStreamAsync(stream, accountId, progress, storageLeaf, cancelTokenSource);
-                    return uploadFileToken;
+                    return await UploadFileFromStreamAsync(stream, accountId, progress, storageLeaf, cancelTokenSource);
                 }
             }
             finally
@@ -224,8 +223,7 @@ namespace Alsaren.vCloud.Common.Storage
                 }
                 using (var stream = new MemoryStream(fileData))
                 {
-                    var uploadFileToken = UploadFileFromStream(stream, accountId, progress, storageLeaf, cancelTokenSource);
-                    return uploadFileToken;
+                    return UploadFileFromStream(stream, accountId, progress, storageLeaf, cancelTokenSource);
                 }
             }
             finally
@@ -256,8 +254,7 @@ namespace Alsaren.vCloud.Common.Storage
                 using (var stream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     Logger.WriteLineInfo($"UploadStoreFile:filePath{filePath} begin");
-                    var uploadFileToken = UploadFileFromStream(stream, accountId, progress, storageLeaf, cancelTokenSource);
-                    return uploadFileToken;
+                    return UploadFileFromStream(stream, accountId, progress, storageLeaf, cancelTokenSource);
                 }
             }
             finally
@@ -295,8 +292,7 @@ namespace Alsaren.vCloud.Common.Storage
                 if (downloadFileResult != null)
                 {
                     // The cast gives null when the reply holds any IBuffer other than ByteBuffer.
-                    var bytes = downloadFileResult.FileData as ByteBuffer;
-                    return bytes;
+                    return downloadFileResult.FileData as ByteBuffer;
 
                 }
                 // A reply that is not a DownloadStorageFileResult yields an empty buffer rather
@@ -391,8 +387,7 @@ namespace Alsaren.vCloud.Common.Storage
 
                     // The returned FileBuffer refers to the cache file. That file stays on disk
                     // after this call.
-                    var filebuffer = DownloadFileToSaveTmpFile(fileToken, progress, cancelTokenSource, cacheFilePath, leaf, timeout);
-                    return filebuffer;
+                    return DownloadFileToSaveTmpFile(fileToken, progress, cancelTokenSource, cacheFilePath, leaf, timeout);
 
                 }
                 throw new Exception($"Get File error:cacheFolder is null  FileToken:{fileToken} when Get File large then{blockSize}");
@@ -474,8 +469,7 @@ namespace Alsaren.vCloud.Common.Storage
 
                     // Continues from the cache file's current length, which already holds the
                     // first block or an earlier partial download.
-                    var filebuffer = await DownloadFileToSaveTmpFileAsync(fileToken, progress, cancelTokenSource, cacheFilePath, storageLeaf, timeout);
-                    return filebuffer;
+                    return await DownloadFileToSaveTmpFileAsync(fileToken, progress, cancelTokenSource, cacheFilePath, storageLeaf, timeout);
 
                 }
                 throw new Exception($"Get File error:cacheFolder is null  FileToken:{fileToken} when Get File large then{blockSize}");
@@ -517,8 +511,7 @@ namespace Alsaren.vCloud.Common.Storage
                 var downloadFileResult = DownloadStorageFileResult.Convert(result);
                 if (downloadFileResult != null)
                 {
-                    var bytes = downloadFileResult.FileData as ByteBuffer;
-                    return bytes;
+                    return downloadFileResult.FileData as ByteBuffer;
 
                 }
                 return new ByteBuffer(new byte[0]);
@@ -694,8 +687,7 @@ namespace Alsaren.vCloud.Common.Storage
             {
                 Directory.CreateDirectory(dictionary);
             }
-            string cacheFilePath = Path.Combine(dictionary, fileToken + ".tmp");
-            return cacheFilePath;
+            return Path.Combine(dictionary, fileToken + ".tmp");
         }
 
 
