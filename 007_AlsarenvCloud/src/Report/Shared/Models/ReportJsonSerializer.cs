@@ -61,8 +61,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
 
                 // Malformed JSON or a converter exception ends in the catch, so callers get null
                 // instead of an exception.
-                var reportInfo = JsonConvert.DeserializeObject<ReportInfo>(jsonStr, settings);
-                return reportInfo;
+                return JsonConvert.DeserializeObject<ReportInfo>(jsonStr, settings);
             }
             catch (Exception e)
             {

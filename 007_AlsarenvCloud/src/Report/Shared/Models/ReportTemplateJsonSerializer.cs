@@ -39,9 +39,8 @@ namespace Alsaren.vCloud.Report.Shared.Models
                 new StringEnumConverter(),
                 new ReadOnlyCellDictionaryJsonConverter()
             };
-            string line = JsonConvert.SerializeObject(reportTemplateDocument, Formatting.Indented,
+            return JsonConvert.SerializeObject(reportTemplateDocument, Formatting.Indented,
                 settings);
-            return line;
         }
 
         public IReportTemplateDocument DeSerialize(string filePath)
@@ -66,9 +65,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
                 {
                     new ReportTemplateDocumentJsonConverter()
                 };
-                var document =
-                    (IReportTemplateDocument)JsonSerializer.Create(settings).Deserialize(new JsonTextReader(new StreamReader(stream)), typeof(ReportTemplateDocument));
-                return document;
+                return (IReportTemplateDocument)JsonSerializer.Create(settings).Deserialize(new JsonTextReader(new StreamReader(stream)), typeof(ReportTemplateDocument));
             }
             catch (Exception ex)
             {
