@@ -206,14 +206,12 @@ namespace Alsaren.IUS.Common.Network.Leaf
 
         protected override HostInfo GetRemoteHostInfo()
         {
-            HostInfo remoteHostInfo = null;
-            return remoteHostInfo;
+            return null;
         }
 
         protected override HostInfo GetLocalHostInfo()
         {
-            HostInfo localHostInfo = null;
-            return localHostInfo;
+            return null;
         }
 
         /// <summary>

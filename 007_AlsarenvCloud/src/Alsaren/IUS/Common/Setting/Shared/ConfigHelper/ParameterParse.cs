@@ -14,8 +14,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
 
         public IEnumerable<ISerializableParameterSection> Parse(string content)
         {
-            var list = _parse.Parse(content);
-            return list;
+            return _parse.Parse(content);
         }
     }
 }
