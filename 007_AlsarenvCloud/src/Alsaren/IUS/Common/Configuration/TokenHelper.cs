@@ -9,8 +9,7 @@ namespace Alsaren.IUS.Common.Configuration
             if (tokens == null)
                 return EmptyStringArray;
 
-            string[] arrayItems = tokens.Split(new[] { ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-            return arrayItems;
+            return tokens.Split(new[] { ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static string[] FromString(string tokens, string mask)
@@ -26,8 +25,7 @@ namespace Alsaren.IUS.Common.Configuration
             if (tokens == null)
                 return EmptyStringArray;
 
-            string[] arrayItems = tokens.Split(masks, System.StringSplitOptions.RemoveEmptyEntries);
-            return arrayItems;
+            return tokens.Split(masks, System.StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static string DeleteComment(string text)

@@ -37,8 +37,7 @@ namespace Alsaren.IUS.Common.Transfer
                     return null;
                 }
 
-                var echorequest = new EchoRequest(message);
-                return echorequest;
+                return new EchoRequest(message);
             }
             catch (Exception)
             {

@@ -37,8 +37,7 @@ namespace Alsaren.IUS.Common.Transfer
                     return null;
                 }
 
-                var echoResult = new EchoResult(message);
-                return echoResult;
+                return new EchoResult(message);
             }
             catch (Exception)
             {

@@ -127,8 +127,7 @@ namespace Alsaren.IUS.Common.Transfer
             // Tag first, element second; this order must match GetBuffer.
             var tag = CreateTag(compositBuffer.Buffers[0]);
             var element = CreateElement(compositBuffer.Buffers[1]);
-            var message = new Message(tag, element);
-            return message;
+            return new Message(tag, element);
         }
 
         private static MessageTag CreateTag(IBuffer buffer)
@@ -237,8 +236,7 @@ namespace Alsaren.IUS.Common.Transfer
                 throw new InvalidCastException("Buffer is not empty, element may not be the EmptyElement.");
             }
 
-            var element = new EmptyElement();
-            return element;
+            return new EmptyElement();
         }
 
         private static IElement CreateInegerElement(IBuffer buffer)
@@ -347,8 +345,7 @@ namespace Alsaren.IUS.Common.Transfer
             }
 
             // The buffer is wrapped as it is, without reading its bytes.
-            var element = new BufferElement(buffer);
-            return element;
+            return new BufferElement(buffer);
         }
 
         private static IElement CreateListElement(IBuffer buffer)

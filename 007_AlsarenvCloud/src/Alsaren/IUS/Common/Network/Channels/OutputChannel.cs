@@ -34,8 +34,7 @@ namespace Alsaren.IUS.Common.Network.Channels
                 WriteBuffer(buffer, timeout);
 
                 ReadHeader(timeout);
-                var result = ReadBuffer(timeout);
-                return result;
+                return ReadBuffer(timeout);
             }
         }
 
@@ -45,8 +44,7 @@ namespace Alsaren.IUS.Common.Network.Channels
             await WriteBufferAsync(buffer, timeout).ConfigureAwait(false);
 
             await ReadHeaderAsync(timeout).ConfigureAwait(false);
-            var result = await ReadBufferAsync(timeout).ConfigureAwait(false);
-            return result;
+            return await ReadBufferAsync(timeout).ConfigureAwait(false);
         }
 
         #endregion

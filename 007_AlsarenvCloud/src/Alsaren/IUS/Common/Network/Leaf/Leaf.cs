@@ -147,8 +147,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
         /// </summary>
         public int ApplyChannelId()
         {
-            int id = Interlocked.Increment(ref _currentChannelId);
-            return id;
+            return Interlocked.Increment(ref _currentChannelId);
         }
 
         protected void RegisterOutputChannel(OutputChannel outputChannel, bool main = false)

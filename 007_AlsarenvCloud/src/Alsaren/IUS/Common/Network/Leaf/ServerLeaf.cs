@@ -305,8 +305,7 @@ namespace Alsaren.IUS.Common.Network.Leaf
                 {
                     OnEchoResultReceived(echoResult.Token);
                 }
-                var result = EndEcho();
-                return result;
+                return EndEcho();
             }
             catch
             {
