@@ -668,7 +668,7 @@ namespace Alsaren.vCloud.Report.Shared.Models
             {
                 // The 21.0001 limit is MinWidth plus Tolerance, so only columns wider than the
                 // minimum give up width.
-                var existCols = _columnDefinitions.Where(a => a.Width > 21.0001).ToList();
+                var existCols = _columnDefinitions.Where(a => a.Width > MinWidth + Tolerance).ToList();
                 DivideColWidth(existCols);
 
             }
