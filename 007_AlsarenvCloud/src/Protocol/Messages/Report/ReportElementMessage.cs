@@ -38,50 +38,50 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         {
             // The element tag is optional. When it is absent, ElementTag stays null and value
             // parsing still goes ahead.
-            MessageTag messageTagFlag = MessageTag.GetRegisteredTag(250088);
+            MessageTag messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportElementTag);
             if (HasTag(messageTagFlag))
                 ElementTag = ReportElementTagMessage.Convert(GetMessage(messageTagFlag));
             // Value tags are tried in a fixed order and only the first one found is converted. If
             // a message carried several value kinds, every later one would be ignored, so
             // reordering these checks changes which value wins.
-            messageTagFlag = MessageTag.GetRegisteredTag(250094);
+            messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReporTextElementValueMessage);
             if (HasTag(messageTagFlag))
                 this.ElementValue = ReportTextElementValueMessage.Convert(GetMessage(messageTagFlag));
             else
             {
-                messageTagFlag = MessageTag.GetRegisteredTag(250105);
+                messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportDateTimeElementValueMessage);
                 if (HasTag(messageTagFlag))
                     this.ElementValue = ReportDateTimeElementValueMessage.Convert(GetMessage(messageTagFlag));
                 else
                 {
-                    messageTagFlag = MessageTag.GetRegisteredTag(250103);
+                    messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportBufferImageElementValueMessage);
                     if (HasTag(messageTagFlag))
                         this.ElementValue = ReportBufferImageElementValueMessage.Convert(GetMessage(messageTagFlag));
                     else
                     {
-                        messageTagFlag = MessageTag.GetRegisteredTag(250107);
+                        messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportFileElementValueMessage);
                         if (HasTag(messageTagFlag))
                             this.ElementValue = ReportFileElementValueMessage.Convert(GetMessage(messageTagFlag));
                         else
                         {
-                            messageTagFlag = MessageTag.GetRegisteredTag(250101);
+                            messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportFloatElementValueMessage);
                             if (HasTag(messageTagFlag))
                                 this.ElementValue = ReportFloatElementValueMessage.Convert(GetMessage(messageTagFlag));
                             else
                             {
-                                messageTagFlag = MessageTag.GetRegisteredTag(250099);
+                                messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportIntegerElementValueMessage);
                                 if (HasTag(messageTagFlag))
                                     this.ElementValue =
                                         ReportIntegerElementValueMessage.Convert(GetMessage(messageTagFlag));
                                 else
                                 {
-                                    messageTagFlag = MessageTag.GetRegisteredTag(250109);
+                                    messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportImageListElementValueMessage);
                                     if (HasTag(messageTagFlag))
                                         this.ElementValue =
                                             ReportImageListElementValueMessage.Convert(GetMessage(messageTagFlag));
                                     else
                                     {
-                                        messageTagFlag = MessageTag.GetRegisteredTag(250112);
+                                        messageTagFlag = MessageTag.GetRegisteredTag((int)ReportTagId.ReportStringListElementValueMessage);
                                         // This is the last candidate. If none of the value tags is
                                         // present, ElementValue is left null rather than throwing.
                                         if (HasTag(messageTagFlag))
@@ -104,7 +104,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Report
         {
             // The id compared here must stay equal to the one the constructor's contract names.
             // Otherwise every message would be rejected.
-            if (message.Tag.Id == 250096)
+            if (message.Tag.Id == (int)ReportTagId.ReportElement)
                 return new ReportElementMessage(message);
             // A non-matching message yields null, so a wrong tag passes silently instead of
             // raising PrimitiveCastException.
