@@ -19,31 +19,31 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.AddressBook
 		{
 			// Each branch hands off to the concrete subtype's converter, so the result is the
 			// subtype rather than a bare AddressBaseMessagee.
-			if (message.Tag.Id == 120004)
+			if (message.Tag.Id == (int)AddressBookTagId.UserAddress)
 			{
 				return UserAddressMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120106)
+			else if (message.Tag.Id == (int)AddressBookTagId.UserAddressWithFullNameMessage)
 			{
 				return UserAddressWithFullNameMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120005)
+			else if (message.Tag.Id == (int)AddressBookTagId.GroupAddress)
 			{
 				return GroupAddressMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120068)
+			else if (message.Tag.Id == (int)AddressBookTagId.GroupCreator)
 			{
 				return GroupCreatorMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120110)
+			else if (message.Tag.Id == (int)AddressBookTagId.GroupCreatorWithFullNameMessage)
 			{
 				return GroupCreatorWithFullNameMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120070)
+			else if (message.Tag.Id == (int)AddressBookTagId.GroupMaster)
 			{
 				return GroupMasterMessage.Convert(message);
 			}
-			else if (message.Tag.Id == 120111)
+			else if (message.Tag.Id == (int)AddressBookTagId.GroupMasterWithFullNameMessage)
 			{
 				return GroupMasterWithFullNameMessage.Convert(message);
 			}
