@@ -73,10 +73,10 @@ namespace Alsaren.vCloud.Protocol.Messages.Common
 		{
 			// Tag id 100001 is registered with the String transfer type and named after
 			// CommonTagId.Description.
-			var r = MessageTag.GetRegisteredTag(100001);
+			var r = MessageTag.GetRegisteredTag((int)CommonTagId.Description);
 			if (r == null)
 			{
-				var tag = new MessageTag(100001, CommonTagId.Description.ToString(), TransferType.String);
+				var tag = new MessageTag((int)CommonTagId.Description, CommonTagId.Description.ToString(), TransferType.String);
 				MessageTag.RegisterTag(tag);
 				return tag;
 			}
