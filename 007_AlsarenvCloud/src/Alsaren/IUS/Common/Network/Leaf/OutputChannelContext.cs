@@ -20,12 +20,12 @@ namespace Alsaren.IUS.Common.Network.Leaf
             : base(leafId, mode, tcp)
         {
             Handshake();
-            var leafIdR = tcp.ReadString();
+            var peerLeafId = tcp.ReadString();
             var type = (ChannelType)tcp.ReadInt();
-            var modeR = (LeafMode)tcp.ReadInt();
+            var peerMode = (LeafMode)tcp.ReadInt();
             // Channel is assigned only if the peer answers as an input channel with the same leaf
             // id and mode; otherwise this constructor leaves it unassigned.
-            if (LeafId == leafIdR && type == ChannelType.InputChannel && modeR == Mode)
+            if (LeafId == peerLeafId && type == ChannelType.InputChannel && peerMode == Mode)
             {
                 Channel = new OutputChannel(channelId, tcp);
             }
