@@ -37,8 +37,8 @@ namespace Alsaren.IUS.Common.Utilities
             using (var memory = new MemoryStream())
             {
                 serializer.WriteObject(memory, instance);
-                var string1 = Encoding.UTF8.GetString(memory.ToArray());
-                return useJsonFormatter ? JsonFormatter.FormatJson(string1) : string1;
+                var json = Encoding.UTF8.GetString(memory.ToArray());
+                return useJsonFormatter ? JsonFormatter.FormatJson(json) : json;
             }
         }
 
