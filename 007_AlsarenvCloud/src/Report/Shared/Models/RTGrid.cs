@@ -634,8 +634,8 @@ namespace Alsaren.vCloud.Report.Shared.Models
 
             // If any column would fall below MinWidth after giving up its share, the share is
             // taken only from columns that can afford it, and the split recurses.
-            var flag = existCols.Any(a => a.Width < DivideWidth + MinWidth);
-            if (flag)
+            var anyColumnTooNarrow = existCols.Any(a => a.Width < DivideWidth + MinWidth);
+            if (anyColumnTooNarrow)
             {
                 //如果平分之后列宽小于最小宽度，那么将某列将所在的列平分
                 //平分的列必须要前后对应的列大于两个列分开后的最小宽度
