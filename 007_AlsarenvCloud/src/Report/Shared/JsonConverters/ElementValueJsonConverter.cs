@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
                     // The plain types are deserialized whole.
                     case ValueType.StringList:
 
-                        var converter = new JsonSerializerSettings
+                        var stringListSettings = new JsonSerializerSettings
                         {
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             Converters = new System.Collections.Generic.List<JsonConverter>
@@ -59,10 +59,10 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
 
                         var elements =
                             JsonConvert.DeserializeObject<System.Collections.Generic.List<TextElementValue>>(
-                                jsonElement?["Value"].ToString(), converter);
+                                jsonElement?["Value"].ToString(), stringListSettings);
                         return new StringListElementValue(elements);
                     case ValueType.ImageList:
-                        var converter2 = new JsonSerializerSettings
+                        var imageListSettings = new JsonSerializerSettings
                         {
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             Converters = new System.Collections.Generic.List<JsonConverter>
@@ -74,16 +74,16 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
 
                         // Image items are read as IImageElementValue through this same converter,
                         // so each item must carry its own ValueType.
-                        var elements2 =
+                        var images =
                             JsonConvert.DeserializeObject<System.Collections.Generic.IEnumerable<IImageElementValue>>(
-                                jsonElement?["Value"].ToString(), converter2);
-                        return new ImageListElementValue(elements2);
+                                jsonElement?["Value"].ToString(), imageListSettings);
+                        return new ImageListElementValue(images);
 
                     case ValueType.CommentString:
                         return JsonConvert.DeserializeObject<CommentTextElementValue>(json);
 
                     case ValueType.CommentStringList:
-                        var converter3 = new JsonSerializerSettings
+                        var commentListSettings = new JsonSerializerSettings
                         {
                             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                             Converters = new System.Collections.Generic.List<JsonConverter>
@@ -94,7 +94,7 @@ namespace Alsaren.vCloud.Report.Shared.JsonConverters
                         };
                         var comments = JsonConvert.DeserializeObject<
                                 System.Collections.Generic.List<CommentTextElementValue>>
-                            (jsonElement?["Value"].ToString(), converter3);
+                            (jsonElement?["Value"].ToString(), commentListSettings);
                         return new ReportCommentsElementValue(comments);
                 }
             }
