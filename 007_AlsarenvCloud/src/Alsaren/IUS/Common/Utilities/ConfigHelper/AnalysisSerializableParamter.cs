@@ -348,8 +348,7 @@ namespace Alsaren.IUS.Common.Utilities.ConfigHelper
                 sp1.Value = spList;
                 serializableParaList.Add(sp1);
             }
-            var para = new SerializableParameterResult { IsSuccess = true, ResultValue = serializableParaList };
-            return para;
+            return new SerializableParameterResult { IsSuccess = true, ResultValue = serializableParaList };
         }
 
         /// <summary>

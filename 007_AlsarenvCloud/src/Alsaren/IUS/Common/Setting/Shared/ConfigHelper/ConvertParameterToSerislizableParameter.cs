@@ -72,27 +72,23 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
         protected static SerializableParameter GetIntSerializableParameter(IParameter parameter)
         {
             var intParam = (IntParameter)parameter;
-            var paramModel = new SerializableParameter { Name = intParam.Name, Value = intParam.Value };
-            return paramModel;
+            return new SerializableParameter { Name = intParam.Name, Value = intParam.Value };
         }
         protected static SerializableParameter GetLongSerializableParameter(IParameter parameter)
         {
             var longParam = (LongParameter)parameter;
-            var paramModel = new SerializableParameter { Name = longParam.Name, Value = longParam.Value };
-            return paramModel;
+            return new SerializableParameter { Name = longParam.Name, Value = longParam.Value };
         }
         protected static SerializableParameter GetBoolSerializableParameter(IParameter parameter)
         {
             var boolParam = (BoolParameter)parameter;
-            var paramModel = new SerializableParameter { Name = boolParam.Name, Value = boolParam.Value };
-            return paramModel;
+            return new SerializableParameter { Name = boolParam.Name, Value = boolParam.Value };
         }
         //String	
         protected static SerializableParameter GetStringSerializableParameter(IParameter parameter)
         {
             var stringParam = (StringParameter)parameter;
-            var paramModel = new SerializableParameter { Name = stringParam.Name, Value = stringParam.Value };
-            return paramModel;
+            return new SerializableParameter { Name = stringParam.Name, Value = stringParam.Value };
         }
         // 枚举string
         protected static SerializableParameter GetEnumStringSerializableParameter(IParameter parameter)
@@ -107,8 +103,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 Source = list,
                 DefaultValue = param.Value
             };
-            var paramModel = new SerializableParameter { Name = param.Name, Value = sourceValue };
-            return paramModel;
+            return new SerializableParameter { Name = param.Name, Value = sourceValue };
         }
 
         // 范围 long
@@ -121,8 +116,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 MinValue = param.MinValue,
                 DefaultValue = param.Value
             };
-            var paramModel = new SerializableParameter { Name = param.Name, Value = range };
-            return paramModel;
+            return new SerializableParameter { Name = param.Name, Value = range };
         }
         // 范围 int
         protected static SerializableParameter GetRangIntSerializableParameter(IParameter parameter)
@@ -134,8 +128,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 MinValue = param.MinValue,
                 DefaultValue = param.Value
             };
-            var paramModel = new SerializableParameter { Name = param.Name, Value = range };
-            return paramModel;
+            return new SerializableParameter { Name = param.Name, Value = range };
         }
         #endregion
         #endregion
