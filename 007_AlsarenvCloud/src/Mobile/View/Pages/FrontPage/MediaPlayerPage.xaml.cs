@@ -31,13 +31,13 @@ namespace Alsaren.vCloud.Mobile.View.Pages.FrontPage
       // width.
       if (videoSize.Width <= 0.0 || videoSize.Height <= 0.0)
         return;
-      float num1 = App.ScreenWidth / App.Density;
+      float videoWidth = App.ScreenWidth / App.Density;
       // Height keeps the video's aspect ratio: a 1920x1080 video at width 400 gets height 225.
-      double num2 = videoSize.Height * (double) num1 / videoSize.Width;
+      double videoHeight = videoSize.Height * videoWidth / videoSize.Width;
       this.Player.VerticalOptions = LayoutOptions.Center;
       this.Player.HorizontalOptions = LayoutOptions.Center;
-      this.Player.WidthRequest = (double) num1;
-      this.Player.HeightRequest = num2;
+      this.Player.WidthRequest = videoWidth;
+      this.Player.HeightRequest = videoHeight;
     }
 
     private void CloseClicked(object sender, System.EventArgs e)
