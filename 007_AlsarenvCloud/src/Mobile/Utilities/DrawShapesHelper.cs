@@ -404,13 +404,13 @@ namespace Alsaren.vCloud.Mobile.Utilities
         {
             if (IsSaveing)
             {
-                return (float)CrossGuider.CenterCrossOffset / _crossNum;
+                return CrossGuider.CenterCrossOffset / _crossNum;
             }
             else
             {
                 // This is the half-length of each cross arm, divided by the zoom so crosses keep
                 // their on-screen size.
-                return (float)CrossGuider.CenterCrossOffset / _crossNum / _drawManager.Scale;
+                return CrossGuider.CenterCrossOffset / _crossNum / _drawManager.Scale;
             }
         }
     }
