@@ -171,7 +171,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                     try
                     {
                         ProgressBarDownload.ProgressTo(d, 50, Easing.Linear);
-                        var a = (double) (d * 100);
+                        var a = d * 100;
                         // The "f2" format gives two decimals, so 0.4567 shows as "45.67".
                         DownlaodPercent.Text = a.ToString("f2");
                     }
