@@ -127,8 +127,8 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                         ProgressBarDownload.ProgressTo(d, 50, Easing.Linear);
                         // d is a fraction, so 0.457 shows as "45". Casting to int truncates and
                         // does not round.
-                        var a = (int)(d * 100);
-                        DownlaodPercent.Text = a.ToString();
+                        var percent = (int)(d * 100);
+                        DownlaodPercent.Text = percent.ToString();
                         // Reaching 1 ends patching: the popup closes and the install starts.
                         if (d >= 1)
                         {
@@ -171,9 +171,9 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                     try
                     {
                         ProgressBarDownload.ProgressTo(d, 50, Easing.Linear);
-                        var a = d * 100;
+                        var percent = d * 100;
                         // The "f2" format gives two decimals, so 0.4567 shows as "45.67".
-                        DownlaodPercent.Text = a.ToString("f2");
+                        DownlaodPercent.Text = percent.ToString("f2");
                     }
                     catch (Exception ex)
                     {
