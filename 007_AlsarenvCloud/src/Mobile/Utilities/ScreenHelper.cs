@@ -9,7 +9,7 @@ namespace Alsaren.vCloud.Mobile.Utilities
     /// </summary>
     public class ScreenHelper
     {
-        public static double Flag;
+        public static double ScaleFactor;
 
         public PIXEL Px { get; }
 
@@ -19,9 +19,9 @@ namespace Alsaren.vCloud.Mobile.Utilities
 
         public ScreenHelper()
         {
-            // Flag is static, so each new ScreenHelper resets the factor for every indexer, e.g. a
+            // ScaleFactor is static, so each new ScreenHelper resets the factor for every indexer, e.g. a
             // 1280 screen gives 2.0.
-            Flag = App.ScreenWidth / (double)640;
+            ScaleFactor = App.ScreenWidth / (double)640;
             Px=new PIXEL();
             Margin=new MARGIN();
             Padding=new PADDING();
@@ -38,7 +38,7 @@ namespace Alsaren.vCloud.Mobile.Utilities
             {
                 get
                 {
-                    return Convert.ToDouble(key) * Flag;
+                    return Convert.ToDouble(key) * ScaleFactor;
                 }
                 set
                 {
@@ -55,9 +55,9 @@ namespace Alsaren.vCloud.Mobile.Utilities
                     // "10" sets all sides, "10-5" sets horizontal and vertical, and four parts set
                     // left, top, right, bottom. Three parts throws out of range.
                     var arr = key.Split('-');
-                    if (arr.Length == 1) return new Thickness(Convert.ToDouble(arr[0]) * Flag);
-                    if (arr.Length == 2) return new Thickness(Convert.ToDouble(arr[0]) * Flag, Convert.ToDouble(arr[1]) * Flag);
-                    return new Thickness(Convert.ToDouble(arr[0]) * Flag, Convert.ToDouble(arr[1]) * Flag, Convert.ToDouble(arr[2]) * Flag, Convert.ToDouble(arr[3]) * Flag);
+                    if (arr.Length == 1) return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor);
+                    if (arr.Length == 2) return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor, Convert.ToDouble(arr[1]) * ScaleFactor);
+                    return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor, Convert.ToDouble(arr[1]) * ScaleFactor, Convert.ToDouble(arr[2]) * ScaleFactor, Convert.ToDouble(arr[3]) * ScaleFactor);
                 }
                 set
                 {
@@ -72,11 +72,11 @@ namespace Alsaren.vCloud.Mobile.Utilities
                 get
                 {
                     // Same key format as MARGIN: one, two or four dash-separated numbers, each
-                    // multiplied by Flag.
+                    // multiplied by ScaleFactor.
                     var arr = key.Split('-');
-                    if (arr.Length == 1) return new Thickness(Convert.ToDouble(arr[0]) * Flag);
-                    if (arr.Length == 2) return new Thickness(Convert.ToDouble(arr[0]) * Flag, Convert.ToDouble(arr[1]) * Flag);
-                    return new Thickness(Convert.ToDouble(arr[0]) * Flag, Convert.ToDouble(arr[1])  * Flag, Convert.ToDouble(arr[2]) * Flag, Convert.ToDouble(arr[3]) * Flag);
+                    if (arr.Length == 1) return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor);
+                    if (arr.Length == 2) return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor, Convert.ToDouble(arr[1]) * ScaleFactor);
+                    return new Thickness(Convert.ToDouble(arr[0]) * ScaleFactor, Convert.ToDouble(arr[1])  * ScaleFactor, Convert.ToDouble(arr[2]) * ScaleFactor, Convert.ToDouble(arr[3]) * ScaleFactor);
                 }
                 set
                 {
