@@ -112,10 +112,10 @@ namespace Alsaren.vCloud.Mobile.Utilities
         private void SendMessage(int what, string msg)
         {
             // With no handler service registered, messages are dropped without any notice.
-            var hs = DependencyService.Get<IHandlerService>();
-            if (hs != null)
+            var handlerService = DependencyService.Get<IHandlerService>();
+            if (handlerService != null)
             {
-                hs.SendCustomMessage(what, msg);
+                handlerService.SendCustomMessage(what, msg);
             }
         }
     }
