@@ -34,8 +34,8 @@ namespace Alsaren.vCloud.Mobile.View.Pages.FrontPage
                 switch (Device.RuntimePlatform)
                 {
                     case Device.Android:
-                        var pf = AppManager.Instance.GetManager<IPlatformManager>();
-                        pf.ApplicationShutdown();
+                        var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+                        platformManager.ApplicationShutdown();
                         break;
 
                     default:
