@@ -21,8 +21,7 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var isShow = (bool)value;
-            var btnType = isShow ? ButtonTypeEnum.ImageButton.ToString() : ButtonTypeEnum.Hide.ToString();
-            return btnType;
+            return isShow ? ButtonTypeEnum.ImageButton.ToString() : ButtonTypeEnum.Hide.ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

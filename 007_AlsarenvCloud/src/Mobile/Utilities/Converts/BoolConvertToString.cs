@@ -17,8 +17,7 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
         {
             // True shows the translated "AddNewTerminal" text, false shows "CreateTerminal"; a
             // value that is not a bool throws.
-            var text = (bool)value ? TranslateHelper.Translate("AddNewTerminal") : TranslateHelper.Translate("CreateTerminal");
-            return text;
+            return (bool)value ? TranslateHelper.Translate("AddNewTerminal") : TranslateHelper.Translate("CreateTerminal");
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -79,8 +79,7 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
         private ImageSource GetImageSource(string source)
         {
             // The stream is opened lazily each time the image loads, not when the converter runs.
-            var imageResult = ImageSource.FromStream(() => LoadImageHelper.LoadImageStream(source));
-            return imageResult;
+            return ImageSource.FromStream(() => LoadImageHelper.LoadImageStream(source));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -22,8 +22,7 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
             // back unchanged.
             if (value is byte[] imageBytes)
             {
-                var bytes = ImageSource.FromStream(() => new MemoryStream(imageBytes));
-                return bytes;
+                return ImageSource.FromStream(() => new MemoryStream(imageBytes));
             }
             return value;
         }
