@@ -43,8 +43,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
             {
                 this.PopPage();
             }
-            Task result = base.ShowPageAsync();
-            return result;
+            return base.ShowPageAsync();
         }
     }
 }
