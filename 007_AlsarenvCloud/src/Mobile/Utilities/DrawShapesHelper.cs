@@ -54,13 +54,13 @@ namespace Alsaren.vCloud.Mobile.Utilities
                 TextSize = TextPaintSize,
             };
             _drawManager = AppManager.Instance.GetManager<IDrawManager>();
-            var _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             // Field initializers run before this constructor body, so _crossNum is always 1 on the
             // only instance, not the 2 given in its declaration.
             _crossNum = 1;
             // The typeface is loaded from the path the platform manager reports as its font
             // folder.
-            _textPaint.Typeface = SKTypeface.FromFile(_platformManager.FontFolder);
+            _textPaint.Typeface = SKTypeface.FromFile(platformManager.FontFolder);
         }
 
 
