@@ -157,7 +157,6 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 _platformManager.MainDispatcher.Invoke(() =>
                 {
                     _groupMembers.AddRange(members);
-                    var tempMembers = members;
                     // Integer division minus rows already reached. For example, 7 members and 2
                     // buttons in 4 columns at row 0 add 9 / 4 = 2 Auto rows, and a partial
                     // trailing row adds none here.
@@ -167,7 +166,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                         Container.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
                     }
 
-                    if (tempMembers.Any())
+                    if (members.Any())
                     {
                         // Button tiles always sit after the member tiles. Here one trailing
                         // child per button is removed and the cursor is stepped back for each, so new
@@ -180,7 +179,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                             ChangeIndex();
                         }
 
-                        foreach (var member in tempMembers)
+                        foreach (var member in members)
                         {
                             var memberView = GetMemberView(member, commandEnable);
                             if (memberView != null)
