@@ -96,8 +96,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 {
                     // The removed ids are taken from the members passed in, not from the list, so
                     // ids that are not present are ignored.
-                    var tempMembers = members.Select(x => x.MemberId);
-                    _groupMembers.RemoveAll(m => tempMembers.Contains(m.MemberId));
+                    var removedMemberIds = members.Select(x => x.MemberId);
+                    _groupMembers.RemoveAll(m => removedMemberIds.Contains(m.MemberId));
 
                     if (members.Any())
                     {
