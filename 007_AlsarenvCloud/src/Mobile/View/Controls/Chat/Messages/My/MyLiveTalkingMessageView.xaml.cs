@@ -25,12 +25,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat.Messages.My
 
         private static void OnIsSpeechPropertyChanged(BindableObject bindable,object oldvalue,object newvalue)
         {
-            var obj = bindable as MyLiveTalkingMessageView;
-            if (obj != null)
+            var view = bindable as MyLiveTalkingMessageView;
+            if (view != null)
             {
                 var value = (bool)newvalue;
                 // True shows the phone icon, false the camera.
-                obj.LiveTalkingIcon.Source = ImageSource.FromStream(() => value ? LoadImageHelper.LoadImageStream("PhoneBlack") : LoadImageHelper.LoadImageStream("Camera"));
+                view.LiveTalkingIcon.Source = ImageSource.FromStream(() => value ? LoadImageHelper.LoadImageStream("PhoneBlack") : LoadImageHelper.LoadImageStream("Camera"));
             }
         }
     }
