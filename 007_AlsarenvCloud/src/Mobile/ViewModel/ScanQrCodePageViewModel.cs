@@ -114,8 +114,8 @@ namespace Alsaren.vCloud.Mobile.ViewModel
         {
             try
             {
-                var temp = content.Split(new[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
-                var result = temp[1].Split('&');
+                var urlParts = content.Split(new[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
+                var result = urlParts[1].Split('&');
                 string unique = result[0];
                 string loginSource = result[1];
                 string additionalInfo = result[2];
@@ -155,8 +155,8 @@ namespace Alsaren.vCloud.Mobile.ViewModel
             // reported as invalid.
             if (content.StartsWith("VCloudTerminal"))
             {
-                var temp = content.Split(new []{"://"} , StringSplitOptions.RemoveEmptyEntries);
-                token = temp.Length > 1 ? temp[1] : string.Empty;
+                var urlParts = content.Split(new []{"://"} , StringSplitOptions.RemoveEmptyEntries);
+                token = urlParts.Length > 1 ? urlParts[1] : string.Empty;
             }
 
             if (string.IsNullOrWhiteSpace(token))
