@@ -34,12 +34,12 @@ namespace Alsaren.vCloud.Mobile
         public void Write(ISetting param)
         {
             // Anything other than SectionParameters is silently ignored and nothing is written.
-            var send = param as SectionParameters;
-            if (send == null)
+            var sectionParameters = param as SectionParameters;
+            if (sectionParameters == null)
                 return;
 
             FormatSerializableParameter paramHelper = new FormatSerializableParameter();
-            var txt = paramHelper.WriteSectionsFormat(send.Sections);
+            var txt = paramHelper.WriteSectionsFormat(sectionParameters.Sections);
             // Passing false overwrites the whole file, so each write replaces every previously
             // saved section.
             using (StreamWriter writer = new StreamWriter(_userCommonSettingFilePath, false, Encoding.UTF8))
