@@ -134,7 +134,6 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
                 if (showAdd && !(reportsPageViewModel.Reports.Count > 0))
                 {
                     //用户选择新建报告
-                    //修复RD的BUG41743--在修改报告的时候，点击撰写报告，再返回之后报告列表界面就没有上次进入之前的报告
                     IPlatformManager platformManager = AppManager.Instance.GetManager<IPlatformManager>();
                     // For client logins, an editor that is already open is left in place instead
                     // of opening a second one through ReportCommand.
