@@ -85,10 +85,10 @@ namespace Alsaren.vCloud.Mobile.View.Controls.LoginAndRegister
         {
             if (bindable is ControlTabButton tabButton)
             {
-                string nv = newvalue as string;
-                if (!string.IsNullOrWhiteSpace(nv))
+                string labelText = newvalue as string;
+                if (!string.IsNullOrWhiteSpace(labelText))
                 {
-                    tabButton.TabLabel = new Label() { Text = nv, TextColor = tabButton.TextColor, FontSize = 15 };
+                    tabButton.TabLabel = new Label() { Text = labelText, TextColor = tabButton.TextColor, FontSize = 15 };
                     tabButton.Content = tabButton.TabLabel;
                 }
             }
