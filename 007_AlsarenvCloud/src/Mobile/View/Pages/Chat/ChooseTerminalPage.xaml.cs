@@ -14,18 +14,18 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            var tvm = this.BindingContext as ChooseTerminalPageViewModel;
+            var viewModel = this.BindingContext as ChooseTerminalPageViewModel;
             // Runs on every appearance; a binding context that isn't a ChooseTerminalPageViewModel
             // loads nothing.
-            tvm?.InitTerminals();
+            viewModel?.InitTerminals();
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            var tvm = this.BindingContext as ChooseTerminalPageViewModel;
+            var viewModel = this.BindingContext as ChooseTerminalPageViewModel;
             // Pairs with InitTerminals in OnAppearing, releasing the list while the page is away.
-            tvm?.UnInitTerminals();
+            viewModel?.UnInitTerminals();
         }
     }
 }
