@@ -19,14 +19,14 @@ namespace Alsaren.vCloud.Mobile.Utilities.Converts
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int protectValue = 0;
-            if (parameter != null && int.TryParse(parameter.ToString(), out var protect))
+            int threshold = 0;
+            if (parameter != null && int.TryParse(parameter.ToString(), out var parsedThreshold))
             {
-                protectValue = protect;
+                threshold = parsedThreshold;
             }
 
             // A null value throws on ToString; text that does not parse gives false.
-            if (decimal.TryParse(value.ToString(), out var current) && current > protectValue)
+            if (decimal.TryParse(value.ToString(), out var current) && current > threshold)
             {
                 return true;
             }
