@@ -84,14 +84,14 @@ namespace Alsaren.vCloud.Mobile.View.Pages
 
         #region Methods
 
-        private void OnDownloadUpgradePackageFinished(object sender, PackageDownloadArgs s)
+        private void OnDownloadUpgradePackageFinished(object sender, PackageDownloadArgs args)
         {
             // Upgrader events may be raised off the UI thread, so all control updates go through
             // the main dispatcher.
             _platformManager.MainDispatcher.Invoke(
                 () =>
                 {
-                    if (s.Finished)
+                    if (args.Finished)
                     {
                         ProgressBarDownload.ProgressTo(1, 50, Easing.Linear);
                         DownlaodPercent.Text = "100";

@@ -58,7 +58,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages
             base.OnDisappearing();
         }
 
-        private void OnDownloadUpgradePackageFinished(object sender, PackageDownloadArgs s)
+        private void OnDownloadUpgradePackageFinished(object sender, PackageDownloadArgs args)
         {
             // Download events can arrive off the UI thread; controls are updated through the main
             // dispatcher.
@@ -66,7 +66,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages
             {
                 // On failure the popup stays open and can only be closed with the confirm button,
                 // since background taps are disabled.
-                if (s.Finished)
+                if (args.Finished)
                 {
                     ProgressBarDownload.ProgressTo(1, 50, Easing.Linear);
                     DownlaodPercent.Text = "100";
