@@ -141,14 +141,14 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Chat
             }
         }
 
-        private bool AddMemberImage(MemberImage arg)
+        private bool AddMemberImage(MemberImage memberImage)
         {
             try
             {
-                var imageSource = ImageResourceHelper.GetImageSource(arg.Icon);
+                var imageSource = ImageResourceHelper.GetImageSource(memberImage.Icon);
                 // The image source is built off the UI thread; only the assignment to the tile
                 // goes through the dispatcher.
-                _platformManager.MainDispatcher.Invoke(() => { arg.MemberView.Image = imageSource; });
+                _platformManager.MainDispatcher.Invoke(() => { memberImage.MemberView.Image = imageSource; });
             }
             catch (Exception e)
             {
