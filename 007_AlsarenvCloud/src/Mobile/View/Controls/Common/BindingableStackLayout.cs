@@ -40,11 +40,11 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             _tapGesture = new TapGestureRecognizer(TappedCallback);
         }
 
-        private void TappedCallback(Xamarin.Forms.View arg1, object arg2)
+        private void TappedCallback(Xamarin.Forms.View tappedView, object commandParameter)
         {
             try
             {
-                if (arg1 is Xamarin.Forms.View view)
+                if (tappedView is Xamarin.Forms.View view)
                 {
                     // Tapping the current selection again does nothing.
                     if (_previousSelected == view && view.BindingContext == SelectedItem)
