@@ -345,10 +345,10 @@ namespace Alsaren.vCloud.Mobile.Utilities
             var result = new TouchPoint(shape.StartCrossGuider.RealTouchX, shape.StartCrossGuider.RealTouchY);
             // The label sits 10 units left of and 20 units above the start cross. On screen the
             // offset is divided by the zoom, so at Scale 2 it is 5 and 10 and looks the same size.
-            var existOffsetX = IsSaveing ? -10f : -10 / _drawManager.Scale;
-            var endOffsetY = IsSaveing ? -20f : -20 / _drawManager.Scale;
-            result.X += existOffsetX;
-            result.Y += endOffsetY;
+            var labelOffsetX = IsSaveing ? -10f : -10 / _drawManager.Scale;
+            var labelOffsetY = IsSaveing ? -20f : -20 / _drawManager.Scale;
+            result.X += labelOffsetX;
+            result.Y += labelOffsetY;
 
             // The label is clamped to 0 so it stays inside the image when the start point lies
             // near the left or top edge.
