@@ -114,7 +114,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
                         examImage.PropertyChanged += OnExamImagePropertyChanged;
                         // New local images go to the front of the list. Grouping then places them
                         // under the local images header.
-                        _allImagesViewModel.Insert(0, examImage as IShowDataContainer);
+                        _allImagesViewModel.Insert(0, examImage);
                     }
                 }
                 // A newly added image can leave the set partly selected, so the box is cleared.
