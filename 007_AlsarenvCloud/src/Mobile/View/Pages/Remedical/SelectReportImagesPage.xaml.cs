@@ -153,7 +153,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Remedical
                         // The box is checked only when no local image and no server item is still
                         // unselected. With no server list loaded, only the local images are
                         // checked.
-                        var localExamImages = _localImagesViewModel.Images.ToList().Where(examImage1 => !examImage1.IsSelected);
+                        var localExamImages = _localImagesViewModel.Images.ToList().Where(localImage => !localImage.IsSelected);
                         var serverExamImages = _serverExamDatas?.Where(examData => !examData.IsSelected);
                         if (localExamImages.ToList().Count <= 0 && (serverExamImages == null || !serverExamImages.Any()))
                         {
