@@ -121,7 +121,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                 if (page.BindingContext is IPageViewModel viewModel)
                 {
                     IUIManager _uiManager = AppManager.Instance.GetManager<IUIManager>();
-                    _uiManager.PopPage(viewModel, page as IPage);
+                    _uiManager.PopPage(viewModel, page);
                 }
                 page.Dispose();
             }
