@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                     var templateItem = _flexLayout.ItemTemplate.CreateContent();
                     if (templateItem is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = newItem;
+                        child.BindingContext = newItem;
                         if (e.Action == NotifyCollectionChangedAction.Replace && insertIndex >= 0)
                             _flexLayout.Children.Insert(insertIndex++, child);
                         else
@@ -132,7 +132,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 {
                     if (ItemTemplate.CreateContent() is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = item;
+                        child.BindingContext = item;
                         Children.Add(child);
                     }
                 }

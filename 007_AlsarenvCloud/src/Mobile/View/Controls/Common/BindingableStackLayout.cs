@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 {
                     if (ItemTemplate.CreateContent() is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = item;
+                        child.BindingContext = item;
                         // Tapping a child makes its item the selected one.
                         child.GestureRecognizers.Add(_tapGesture);
                         Children.Add(child);
