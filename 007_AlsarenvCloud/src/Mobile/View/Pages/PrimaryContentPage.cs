@@ -120,8 +120,8 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                 if (page == null) return;
                 if (page.BindingContext is IPageViewModel viewModel)
                 {
-                    IUIManager _uiManager = AppManager.Instance.GetManager<IUIManager>();
-                    _uiManager.PopPage(viewModel, page);
+                    IUIManager uiManager = AppManager.Instance.GetManager<IUIManager>();
+                    uiManager.PopPage(viewModel, page);
                 }
                 page.Dispose();
             }
@@ -156,8 +156,8 @@ namespace Alsaren.vCloud.Mobile.View.Pages
                             await Application.Current.MainPage.Navigation.PopModalAsync(false);
                             if (topPage?.BindingContext is IPageViewModel viewModel)
                             {
-                                IUIManager _uiManager = AppManager.Instance.GetManager<IUIManager>();
-                                _uiManager.PopPage(viewModel, topPage as IPage);
+                                IUIManager uiManager = AppManager.Instance.GetManager<IUIManager>();
+                                uiManager.PopPage(viewModel, topPage as IPage);
                                 if (topPage is PrimaryContentPage page)
                                 {
                                     page.Dispose();
