@@ -68,8 +68,8 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Chat
             // keep pushing frames into this view.
             if (_viewModel != null)
             {
-                _viewModel.CameraFrameDataReceived -= new EventHandler<VideoFrameData>(OnCameraFrameDataReceived);
-                _viewModel.TerminalFrameDataReceived -= new EventHandler<VideoFrameData>(OnTerminalFrameDataReceived);
+                _viewModel.CameraFrameDataReceived -= OnCameraFrameDataReceived;
+                _viewModel.TerminalFrameDataReceived -= OnTerminalFrameDataReceived;
                 _viewModel = null;
             }
             var chatRoomViewModel = BindingContext as ChatRoomViewModel;
