@@ -71,12 +71,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical
                 _drawShapesHelper.IsSaveing = true;
                 var playIndex = _viewModel.PlayViewModel.PlayIndex;
                 var examRecord = _viewModel.RecordViewModel.ExamRecord;
-                var guid = examRecord.Id;
+                var examRecordId = examRecord.Id;
                 var examId = examRecord.ExamId;
                 var image = AlsarenImage.FromBytes(_channelManager.CurrentDisplayChannel.GetImageData(playIndex));
                 // Height is passed before width, the same order ReAssignImageRect uses.
                 _drawManager.ReAssignImageRect(playIndex, image.Height, image.Width);
-                if (_drawShapesHelper.SaveImageToLocal(image.ImageData, image.Width, image.Height, examId, guid))
+                if (_drawShapesHelper.SaveImageToLocal(image.ImageData, image.Width, image.Height, examId, examRecordId))
                 {
                     _viewModel.SaveSuccess = true;
                 }
