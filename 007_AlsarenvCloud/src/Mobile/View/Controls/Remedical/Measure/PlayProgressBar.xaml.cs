@@ -65,11 +65,11 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Remedical.Measure
 				if (_viewModel.PlayViewModel.DownloadProgress < 100)
 				{
 					DownloadProgressBar.IsVisible = true;
-					var background = DownloadProgessBackground.Width;
+					var backgroundWidth = DownloadProgessBackground.Width;
 					// Scales the measured background width by the percentage; e.g. a 200-wide
 					// track at 40 gives a highlight of 80. The width reads -1 until the first
 					// layout pass, so early updates size nothing.
-					var progressWidth = background * (_viewModel.PlayViewModel.DownloadProgress / 100);
+					var progressWidth = backgroundWidth * (_viewModel.PlayViewModel.DownloadProgress / 100);
 					DownloadProgessHighlight.WidthRequest = progressWidth;
 				}
 				else
