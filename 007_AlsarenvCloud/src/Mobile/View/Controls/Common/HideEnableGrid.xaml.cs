@@ -84,12 +84,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 return;
             }
             // Any bool that TryParse accepts passes here; other values leave the strip as it is.
-            if (!bool.TryParse(newvalue.ToString(), out bool stateChanged))
+            if (!bool.TryParse(newvalue.ToString(), out bool isButtonVisible))
             {
                 return;
             }
-            hideEnableGrid.TapGrid.IsVisible = stateChanged;
-            hideEnableGrid.RetractItem.IsVisible = stateChanged;
+            hideEnableGrid.TapGrid.IsVisible = isButtonVisible;
+            hideEnableGrid.RetractItem.IsVisible = isButtonVisible;
             // Showing or hiding the strip always resets to the expanded state, with Retract
             // showing and Expand hidden.
             hideEnableGrid.ExpandItem.IsVisible = false;
@@ -104,12 +104,12 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             {
                 return;
             }
-            if (!bool.TryParse(newvalue.ToString(), out bool stateChanged))
+            if (!bool.TryParse(newvalue.ToString(), out bool isOnTop))
             {
                 return;
             }
             // A parsed true moves the panel to the top; false moves it to the bottom.
-            if (stateChanged)
+            if (isOnTop)
             {
                 hideEnableGrid.SetViewTop();
             }
