@@ -97,13 +97,13 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
         static void OnSelectedChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var stackLayout = bindable as BindingableFlexLayout;
+            var flexLayout = bindable as BindingableFlexLayout;
 
-            if (stackLayout != null)
+            if (flexLayout != null)
             {
                 var selectedValue = newvalue;
 
-                foreach (var childView in stackLayout.Children)
+                foreach (var childView in flexLayout.Children)
                 {
                     // Matches by reference. The selected child turns light blue and every other
                     // child turns black.
