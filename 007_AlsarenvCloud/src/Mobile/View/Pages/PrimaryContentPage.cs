@@ -193,17 +193,17 @@ namespace Alsaren.vCloud.Mobile.View.Pages
         }
         public async Task ClearAllPages()
         {
-            var closedPage = 0;
+            var closedPageCount = 0;
             // With more than one modal page, pops until one remains; that last page is also popped
             // only when no PrimaryContentPage has been released yet. Example: with a stack of
             // three pages that are all PrimaryContentPage, two are popped and one stays.
-            while (Application.Current.MainPage.Navigation.ModalStack.Count > 1 || (closedPage == 0 && Application.Current.MainPage.Navigation.ModalStack.Count > 0))
+            while (Application.Current.MainPage.Navigation.ModalStack.Count > 1 || (closedPageCount == 0 && Application.Current.MainPage.Navigation.ModalStack.Count > 0))
             {
                 var popPage = await Application.Current.MainPage.Navigation.PopModalAsync(false);
                 if (popPage is PrimaryContentPage page)
                 {
                     page.Dispose();
-                    closedPage++;
+                    closedPageCount++;
                 }
             }
             var uiManager = AppManager.Instance.GetManager<IUIManager>();
