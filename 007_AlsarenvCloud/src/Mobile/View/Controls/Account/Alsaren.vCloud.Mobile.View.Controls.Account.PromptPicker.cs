@@ -66,14 +66,14 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Account
         /// </summary>
         static void OnPromptTextPropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var btn = bindable as PromptPicker;
-            if (btn != null)
+            var picker = bindable as PromptPicker;
+            if (picker != null)
             {
                 var text = newvalue as string;
 
                 if (!string.IsNullOrWhiteSpace(text))
                 {
-                    btn.PromptLabel.Text = text;
+                    picker.PromptLabel.Text = text;
                 }
             }
         }
