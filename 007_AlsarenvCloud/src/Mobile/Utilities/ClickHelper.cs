@@ -4,7 +4,7 @@ namespace Alsaren.vCloud.Mobile.Utilities
 {
     public class ClickHelper
     {
-        private readonly TimeSpan _timeSpan;//两次点击的间隔时间  
+        private readonly TimeSpan _interval;//两次点击的间隔时间  
 
         /// <summary>
         /// Starts ten seconds in the past so the first call is never treated as a double click.
@@ -13,12 +13,12 @@ namespace Alsaren.vCloud.Mobile.Utilities
 
         public ClickHelper()
         {
-            _timeSpan = TimeSpan.FromMilliseconds(500);//默认时间间隔  
+            _interval = TimeSpan.FromMilliseconds(500);//默认时间间隔  
         }
 
         public ClickHelper(TimeSpan timeSpan)
         {
-            _timeSpan = timeSpan;//重置时间间隔  
+            _interval = timeSpan;//重置时间间隔  
         }
 
         /// <summary>  
@@ -31,7 +31,7 @@ namespace Alsaren.vCloud.Mobile.Utilities
 
             // A rejected click does not refresh the time, so steady tapping is accepted again once
             // the interval has passed since the last accepted click.
-            if (subTime < _timeSpan)//两次点击了  
+            if (subTime < _interval)//两次点击了  
             {
                 return true;
             }
