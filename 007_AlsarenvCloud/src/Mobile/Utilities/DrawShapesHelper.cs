@@ -54,13 +54,13 @@ namespace Alsaren.vCloud.Mobile.Utilities
                 TextSize = TextPaintSize,
             };
             _drawManager = AppManager.Instance.GetManager<IDrawManager>();
-            var _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             // Field initializers run before this constructor body, so _crossNum is always 1 on the
             // only instance, not the 2 given in its declaration.
             _crossNum = 1;
             // The typeface is loaded from the path the platform manager reports as its font
             // folder.
-            _textPaint.Typeface = SKTypeface.FromFile(_platformManager.FontFolder);
+            _textPaint.Typeface = SKTypeface.FromFile(platformManager.FontFolder);
         }
 
 
@@ -345,10 +345,10 @@ namespace Alsaren.vCloud.Mobile.Utilities
             var result = new TouchPoint(shape.StartCrossGuider.RealTouchX, shape.StartCrossGuider.RealTouchY);
             // The label sits 10 units left of and 20 units above the start cross. On screen the
             // offset is divided by the zoom, so at Scale 2 it is 5 and 10 and looks the same size.
-            var existOffsetX = IsSaveing ? -10f : -10 / _drawManager.Scale;
-            var endOffsetY = IsSaveing ? -20f : -20 / _drawManager.Scale;
-            result.X += existOffsetX;
-            result.Y += endOffsetY;
+            var labelOffsetX = IsSaveing ? -10f : -10 / _drawManager.Scale;
+            var labelOffsetY = IsSaveing ? -20f : -20 / _drawManager.Scale;
+            result.X += labelOffsetX;
+            result.Y += labelOffsetY;
 
             // The label is clamped to 0 so it stays inside the image when the start point lies
             // near the left or top edge.
@@ -404,13 +404,13 @@ namespace Alsaren.vCloud.Mobile.Utilities
         {
             if (IsSaveing)
             {
-                return (float)CrossGuider.CenterCrossOffset / _crossNum;
+                return CrossGuider.CenterCrossOffset / _crossNum;
             }
             else
             {
                 // This is the half-length of each cross arm, divided by the zoom so crosses keep
                 // their on-screen size.
-                return (float)CrossGuider.CenterCrossOffset / _crossNum / _drawManager.Scale;
+                return CrossGuider.CenterCrossOffset / _crossNum / _drawManager.Scale;
             }
         }
     }

@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                     var templateItem = _flexLayout.ItemTemplate.CreateContent();
                     if (templateItem is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = newItem;
+                        child.BindingContext = newItem;
                         if (e.Action == NotifyCollectionChangedAction.Replace && insertIndex >= 0)
                             _flexLayout.Children.Insert(insertIndex++, child);
                         else
@@ -97,13 +97,13 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
 
         static void OnSelectedChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var stackLayout = bindable as BindingableFlexLayout;
+            var flexLayout = bindable as BindingableFlexLayout;
 
-            if (stackLayout != null)
+            if (flexLayout != null)
             {
                 var selectedValue = newvalue;
 
-                foreach (var childView in stackLayout.Children)
+                foreach (var childView in flexLayout.Children)
                 {
                     // Matches by reference. The selected child turns light blue and every other
                     // child turns black.
@@ -132,7 +132,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 {
                     if (ItemTemplate.CreateContent() is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = item;
+                        child.BindingContext = item;
                         Children.Add(child);
                     }
                 }

@@ -40,11 +40,11 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
             _tapGesture = new TapGestureRecognizer(TappedCallback);
         }
 
-        private void TappedCallback(Xamarin.Forms.View arg1, object arg2)
+        private void TappedCallback(Xamarin.Forms.View tappedView, object commandParameter)
         {
             try
             {
-                if (arg1 is Xamarin.Forms.View view)
+                if (tappedView is Xamarin.Forms.View view)
                 {
                     // Tapping the current selection again does nothing.
                     if (_previousSelected == view && view.BindingContext == SelectedItem)
@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.Common
                 {
                     if (ItemTemplate.CreateContent() is Xamarin.Forms.View child)
                     {
-                        (child as BindableObject).BindingContext = item;
+                        child.BindingContext = item;
                         // Tapping a child makes its item the selected one.
                         child.GestureRecognizers.Add(_tapGesture);
                         Children.Add(child);
