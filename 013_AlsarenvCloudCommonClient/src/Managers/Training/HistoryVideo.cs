@@ -192,7 +192,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             }
             catch (Exception ex)
             {
-                Logger.WriteLineError(string.Format("UpdateCacheVideos Error: {0}", (object)ex));
+                Logger.WriteLineError(string.Format("UpdateCacheVideos Error: {0}", ex));
             }
         }
 
@@ -210,16 +210,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                         return false;
                     byte[] serverVideoPoster = this.GetServerVideoPoster(localVideo.PosterToken);
                     if (serverVideoPoster != null && serverVideoPoster.Any<byte>())
-                        this.OnVideoDetailUpdated(localVideo.Id, (IEnumerable<VideoDetailItem>)new List<VideoDetailItem>()
+                        this.OnVideoDetailUpdated(localVideo.Id, new List<VideoDetailItem>()
             {
-              new VideoDetailItem(VideoDetailItemType.PosterToken, (object) localVideo.PosterToken)
+              new VideoDetailItem(VideoDetailItemType.PosterToken, localVideo.PosterToken)
             });
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                Logger.WriteLineError(string.Format("DownLoadVideoPoster Error: {0}", (object)ex));
+                Logger.WriteLineError(string.Format("DownLoadVideoPoster Error: {0}", ex));
             }
             return false;
         }
@@ -302,7 +302,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                     ImageDatas = Common.Utilities.LoadImageHelper.LoadDefaultCoursePoster()
                 };
                 _localDataManager.Store(localData);
-                Logger.WriteLineError(string.Format("Get server video poster Id:{0} ,error:{1}", (object)fileNameByToken, (object)ex));
+                Logger.WriteLineError(string.Format("Get server video poster Id:{0} ,error:{1}", fileNameByToken, ex));
             }
             // A null buffer or an exception both end with the default poster. The caller cannot
             // tell this apart from a real download.
@@ -320,8 +320,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             {
                 try
                 {
-                    object newValue = property.GetValue((object) newVideo);
-                    object oldValue = property.GetValue((object) oldVideo);
+                    object newValue = property.GetValue(newVideo);
+                    object oldValue = property.GetValue(oldVideo);
                     bool flag;
                     // Both values null means no change. Exactly one null means a change.
                     if (oldValue == null && newValue == null)
@@ -332,7 +332,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                         flag =
                             property.PropertyType == typeof(DateTime)
                                 ? DateTime.Compare((DateTime) oldValue, (DateTime) newValue) != 0
-                                : !oldValue.Equals((object) newValue);
+                                : !oldValue.Equals(newValue);
                     // Enum.TryParse also accepts numeric strings, but property names cannot start
                     // with a digit, so only name matches apply here.
                     if (flag && Enum.TryParse<VideoDetailItemType>(property.Name, out VideoDetailItemType result) && result != VideoDetailItemType.PosterToken)
@@ -340,7 +340,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError(string.Format("Get changed video detail failed :{0}", (object) ex));
+                    Logger.WriteLineError(string.Format("Get changed video detail failed :{0}", ex));
                 }
             }
             return detailItems;
@@ -358,7 +358,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
           IEnumerable<VideoDetailItem> detailItems)
         {
             VideoDetailUpdated?.Invoke(
-                (object)this, new VideoDetailUpdateArgs(videoId, detailItems));
+                this, new VideoDetailUpdateArgs(videoId, detailItems));
         }
 
         public async Task CancelDownloadVideosPosterAsync()
