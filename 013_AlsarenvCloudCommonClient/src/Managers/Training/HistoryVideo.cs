@@ -322,20 +322,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 {
                     object newValue = property.GetValue(newVideo);
                     object oldValue = property.GetValue(oldVideo);
-                    bool flag;
+                    bool isChanged;
                     // Both values null means no change. Exactly one null means a change.
                     if (oldValue == null && newValue == null)
-                        flag = false;
+                        isChanged = false;
                     else if (oldValue == null || newValue == null)
-                        flag = true;
+                        isChanged = true;
                     else
-                        flag =
+                        isChanged =
                             property.PropertyType == typeof(DateTime)
                                 ? DateTime.Compare((DateTime) oldValue, (DateTime) newValue) != 0
                                 : !oldValue.Equals(newValue);
                     // Enum.TryParse also accepts numeric strings, but property names cannot start
                     // with a digit, so only name matches apply here.
-                    if (flag && Enum.TryParse<VideoDetailItemType>(property.Name, out VideoDetailItemType result) && result != VideoDetailItemType.PosterToken)
+                    if (isChanged && Enum.TryParse<VideoDetailItemType>(property.Name, out VideoDetailItemType result) && result != VideoDetailItemType.PosterToken)
                         detailItems.Add(new VideoDetailItem(result, newValue));
                 }
                 catch (Exception ex)
