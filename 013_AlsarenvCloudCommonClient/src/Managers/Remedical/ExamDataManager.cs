@@ -145,30 +145,30 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		/// </summary>
 		private IList<ExamData> GetNewExamDatas(IList<ExamData> localist, IEnumerable<ExamData> serverExamDatas)
 		{
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> newExamDatas = new List<ExamData>();
 			foreach (ExamData examData in serverExamDatas)
 			{
-				ExamData examData2 = localist.FirstOrDefault((ExamData x) => x.Id == examData.Id);
-				if (examData2 == null)
+				ExamData localExamData = localist.FirstOrDefault((ExamData x) => x.Id == examData.Id);
+				if (localExamData == null)
 				{
 					this._localDataManager.Store<ExamData>(examData);
-					list.Add(examData);
+					newExamDatas.Add(examData);
 				}
 				else
 				{
-					examData2.CarotidInfo = examData.CarotidInfo;
-					examData2.AIDiagResults = examData.AIDiagResults;
-					examData2.AIDiagnosisStatus = examData.AIDiagnosisStatus;
-					if (examData2.IfShowQCLogo != examData.IfShowQCLogo || examData2.QualityControlCount != examData.QualityControlCount)
+					localExamData.CarotidInfo = examData.CarotidInfo;
+					localExamData.AIDiagResults = examData.AIDiagResults;
+					localExamData.AIDiagnosisStatus = examData.AIDiagnosisStatus;
+					if (localExamData.IfShowQCLogo != examData.IfShowQCLogo || localExamData.QualityControlCount != examData.QualityControlCount)
 					{
 						// The server object is the one stored, so the stored copy takes every
 						// server field; the in-memory object only takes IfShowQCLogo here.
 						this._localDataManager.Store<ExamData>(examData);
-						examData2.IfShowQCLogo = examData.IfShowQCLogo;
+						localExamData.IfShowQCLogo = examData.IfShowQCLogo;
 					}
-					if (examData2.CurrentQCScore != examData.CurrentQCScore)
+					if (localExamData.CurrentQCScore != examData.CurrentQCScore)
 					{
-						examData2.CurrentQCScore = examData.CurrentQCScore;
+						localExamData.CurrentQCScore = examData.CurrentQCScore;
 						this._localDataManager.Store<ExamData>(examData);
 					}
 				}
@@ -177,15 +177,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			// alike, and not just from the new ones.
 			if (serverExamDatas.Any<ExamData>())
 			{
-				List<Carotid3DTokensInfo> list2 = (from m in serverExamDatas
+				List<Carotid3DTokensInfo> carotidTokens = (from m in serverExamDatas
 				where m.CarotidInfo != null
 				select m.CarotidInfo.Carotid3DTokens).ToList<Carotid3DTokensInfo>();
-				if (list2.Any<Carotid3DTokensInfo>())
+				if (carotidTokens.Any<Carotid3DTokensInfo>())
 				{
-					this._carotidManager.StoreCarotidTokens(list2);
+					this._carotidManager.StoreCarotidTokens(carotidTokens);
 				}
 			}
-			return list;
+			return newExamDatas;
 		}
 
 		public bool CheckExamDataAIFinished(List<string> examdataIds)
