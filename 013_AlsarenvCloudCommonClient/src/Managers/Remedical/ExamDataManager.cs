@@ -192,8 +192,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		{
 			foreach (string id in examdataIds)
 			{
-				string aidVmindId = id;
-				if (!this._examDatas.Any((ExamData a) => a.AIDiagResults != null && a.Id == aidVmindId))
+				if (!this._examDatas.Any((ExamData a) => a.AIDiagResults != null && a.Id == id))
 				{
 					return false;
 				}
