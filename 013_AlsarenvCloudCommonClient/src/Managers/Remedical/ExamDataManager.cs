@@ -212,33 +212,33 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		private void SetLoadPreviewImagesSequenceExecutor(IEnumerable<ExamData> examDatas)
 		{
 			List<ExamData> examDataList = examDatas.ToList<ExamData>();
-			int num = examDataList.Count;
-			string str = "";
+			int examDataCount = examDataList.Count;
+			string examDataIds = "";
 			foreach (ExamData examData in examDatas)
 			{
-				str = str + examData.Id + ",";
+				examDataIds = examDataIds + examData.Id + ",";
 			}
-			Logger.WriteLineInfo(str + " is begin download the exam data");
-			if (num > 0 && num <= 4)
+			Logger.WriteLineInfo(examDataIds + " is begin download the exam data");
+			if (examDataCount > 0 && examDataCount <= 4)
 			{
 				this._examThumbnailImageLoader.Add(examDataList);
 				return;
 			}
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> thumbnailBatch = new List<ExamData>();
 			foreach (ExamData item in examDataList)
 			{
 				// The batch is copied before it is cleared, because the loader keeps the list it
 				// is given.
-				if (list.Count >= 4)
+				if (thumbnailBatch.Count >= 4)
 				{
-					this._examThumbnailImageLoader.Add(list.ToList<ExamData>());
-					list.Clear();
+					this._examThumbnailImageLoader.Add(thumbnailBatch.ToList<ExamData>());
+					thumbnailBatch.Clear();
 				}
-				list.Add(item);
+				thumbnailBatch.Add(item);
 			}
-			if (list.Any<ExamData>())
+			if (thumbnailBatch.Any<ExamData>())
 			{
-				this._examThumbnailImageLoader.Add(list.ToList<ExamData>());
+				this._examThumbnailImageLoader.Add(thumbnailBatch.ToList<ExamData>());
 			}
 		}
 
