@@ -249,32 +249,32 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		/// </summary>
 		private void UpdateCarotidInfo(IList<ExamData> localist, IEnumerable<CarotidInfo> carotidInfos)
 		{
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> newlyAttached = new List<ExamData>();
 			foreach (CarotidInfo carotidInfo in carotidInfos)
 			{
 				CarotidInfo carotidInfoLocal = carotidInfo;
 				ExamData examData = localist.FirstOrDefault((ExamData x) => x.Id == carotidInfoLocal.Carotid3DTokens.Id);
-				bool flag = ((examData != null) ? examData.CarotidInfo : null) == null;
-				if (examData != null && (flag || carotidInfo.CarotidAIImages?.Count != examData.CarotidInfo?.CarotidAIImages?.Count))
+				bool hadNoCarotidInfo = ((examData != null) ? examData.CarotidInfo : null) == null;
+				if (examData != null && (hadNoCarotidInfo || carotidInfo.CarotidAIImages?.Count != examData.CarotidInfo?.CarotidAIImages?.Count))
 				{
 					examData.CarotidInfo = carotidInfo;
 					this._localDataManager.Store<ExamData>(examData);
-					if (flag)
+					if (hadNoCarotidInfo)
 					{
-						list.Add(examData);
+						newlyAttached.Add(examData);
 					}
 				}
 			}
-			if (list.Any<ExamData>())
+			if (newlyAttached.Any<ExamData>())
 			{
 				// Invoked only when a handler has subscribed.
-				this.ExamDataCarotidInfoChanged?.Invoke(this, list);
-				List<Carotid3DTokensInfo> list2 = (from m in list
+				this.ExamDataCarotidInfoChanged?.Invoke(this, newlyAttached);
+				List<Carotid3DTokensInfo> carotidTokens = (from m in newlyAttached
 				where m.CarotidInfo != null
 				select m.CarotidInfo.Carotid3DTokens).ToList<Carotid3DTokensInfo>();
-				if (list2.Any<Carotid3DTokensInfo>())
+				if (carotidTokens.Any<Carotid3DTokensInfo>())
 				{
-					this._carotidManager.StoreCarotidTokens(list2);
+					this._carotidManager.StoreCarotidTokens(carotidTokens);
 				}
 			}
 		}
