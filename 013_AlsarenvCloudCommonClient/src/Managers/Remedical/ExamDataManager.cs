@@ -252,8 +252,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			List<ExamData> newlyAttached = new List<ExamData>();
 			foreach (CarotidInfo carotidInfo in carotidInfos)
 			{
-				CarotidInfo carotidInfoLocal = carotidInfo;
-				ExamData examData = localist.FirstOrDefault((ExamData x) => x.Id == carotidInfoLocal.Carotid3DTokens.Id);
+				ExamData examData = localist.FirstOrDefault((ExamData x) => x.Id == carotidInfo.Carotid3DTokens.Id);
 				bool hadNoCarotidInfo = ((examData != null) ? examData.CarotidInfo : null) == null;
 				if (examData != null && (hadNoCarotidInfo || carotidInfo.CarotidAIImages?.Count != examData.CarotidInfo?.CarotidAIImages?.Count))
 				{
