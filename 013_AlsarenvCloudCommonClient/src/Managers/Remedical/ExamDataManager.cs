@@ -289,16 +289,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				return this.ExamDatas;
 			}
 			List<ExamData> examDatas = new List<ExamData>();
-			List<ExamData> list = this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId).OrderBy((ExamData x) => x.Index).ToList<ExamData>();
-			if (list.Any<ExamData>())
+			List<ExamData> localExamDatas = this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId).OrderBy((ExamData x) => x.Index).ToList<ExamData>();
+			if (localExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list);
+				examDatas.AddRange(localExamDatas);
 			}
-			IEnumerable<ExamData> examDatas2 = this._vCloudClientManager.Remedical.GetExamDatas(examRecordId);
-			IList<ExamData> list2 = this.GetNewExamDatas(examDatas, examDatas2);
-			if (list2.Any<ExamData>())
+			IEnumerable<ExamData> serverExamDatas = this._vCloudClientManager.Remedical.GetExamDatas(examRecordId);
+			IList<ExamData> newExamDatas = this.GetNewExamDatas(examDatas, serverExamDatas);
+			if (newExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list2);
+				examDatas.AddRange(newExamDatas);
 			}
 			this.SetLoadPreviewImagesSequenceExecutor(examDatas);
 			ExamRecord selectedExamRecord = this._examRecordManager.SelectedExamRecord;
