@@ -363,11 +363,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								}
 								// Index is rewritten on the cached objects themselves, so later
 								// Index comparisons use the filtered numbering.
-								int num = 1;
+								int index = 1;
 								foreach (ExamData examData in list)
 								{
-									examData.Index = num;
-									num++;
+									examData.Index = index;
+									index++;
 								}
 								this._examDatas.AddRange(list);
 							}
