@@ -425,12 +425,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							{
 								using (this._examDatas.LockOnCollectionChanged())
 								{
-									List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+									List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 									orderby x.Index
 									select x).ToList<ExamData>();
-									if (list.Any<ExamData>())
+									if (cachedExamDatas.Any<ExamData>())
 									{
-										this._examDatas.AddRange(list);
+										this._examDatas.AddRange(cachedExamDatas);
 									}
 								}
 								Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync isRefresh:{0},_examDatas.count:{1}", isRefresh, this._examDatas.Count));
@@ -463,44 +463,44 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					else
 					{
 						examDataIncludeCarotidInfos = await this._vCloudClientManager.Remedical.GetExamDataIncludeCarotidInfosAsync(examRecordId, ifChangeDescription, new DateTime?(dateTime), currentSeriesNum);
-						IList<ExamData> list2 = this.GetNewExamDatas(this._examDatas, examDataIncludeCarotidInfos.ExamDatas);
+						IList<ExamData> newExamDatas = this.GetNewExamDatas(this._examDatas, examDataIncludeCarotidInfos.ExamDatas);
 						// The list is rebuilt from the cache after the merge, so items
-						// GetNewExamDatas just stored are already included. Only items of list2
+						// GetNewExamDatas just stored are already included. Only items of newExamDatas
 						// still missing are added below.
 						using (this._examDatas.LockOnCollectionChanged())
 						{
 							this._examDatas.Clear();
-							List<ExamData> list3 = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list3.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
-								this._examDatas.AddRange(list3);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
-						if (list2.Any<ExamData>())
+						if (newExamDatas.Any<ExamData>())
 						{
-							this._examDatas.AddRange(list2.Where((ExamData n) => !this._examDatas.Any((ExamData x) => x.Id == n.Id)).ToList<ExamData>());
+							this._examDatas.AddRange(newExamDatas.Where((ExamData n) => !this._examDatas.Any((ExamData x) => x.Id == n.Id)).ToList<ExamData>());
 						}
-						Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync newExamDatas.count:{0},serviceDatas.ExamDatas.count:{1}", list2.Count, examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>()));
+						Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync newExamDatas.count:{0},serviceDatas.ExamDatas.count:{1}", newExamDatas.Count, examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>()));
 					}
 					this._imageNumber = examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>();
 					this.UpdateCarotidInfo(this._examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 					this._carotidManager.StartGet3DTokensInfo();
-					List<ExamData> list4 = (from x in this._examDatas
+					List<ExamData> examDatasWithoutPreview = (from x in this._examDatas
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
-					this.SetLoadPreviewImagesSequenceExecutor(list4);
+					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
 					IList<AIDiagnosisRecordInfo> aidiagnosisRecordInfos = examRecord.AIDiagnosisRecordInfos;
 					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => (int)c.Status > 0))
 					{
 						this.UpdateAIDiagResults(this._examDatas);
 					}
-					int num = 1;
-					foreach (ExamData examData2 in this._examDatas)
+					int index = 1;
+					foreach (ExamData examData in this._examDatas)
 					{
-						examData2.Index = num;
-						num++;
+						examData.Index = index;
+						index++;
 					}
 				}
 			}
