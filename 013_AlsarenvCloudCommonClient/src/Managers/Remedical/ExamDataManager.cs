@@ -536,12 +536,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					{
 						using (this._examDatas.LockOnCollectionChanged())
 						{
-							List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
-								this._examDatas.AddRange(list);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
 					}
@@ -562,10 +562,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					this._imageNumber = examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>();
 					this.UpdateCarotidInfo(this._examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 					this._carotidManager.StartGet3DTokensInfo();
-					List<ExamData> list2 = (from x in this._examDatas
+					List<ExamData> examDatasWithoutPreview = (from x in this._examDatas
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
-					this.SetLoadPreviewImagesSequenceExecutor(list2);
+					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
 					if ((int)examRecord.GetExistAIDiagnosisStatus() > 0)
 					{
 						this.UpdateAIDiagResults(this._examDatas);
