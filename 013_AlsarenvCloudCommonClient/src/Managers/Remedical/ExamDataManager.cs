@@ -619,33 +619,33 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		{
 			if (this._accountManager.HasAIDiagnosis && this._aiDiagnosis != null && this._aiDiagnosis.Value && this._platformManager.OSType == OSType.PC)
 			{
-				List<ExamData> list = examDatas.ToList<ExamData>();
+				List<ExamData> examDatasToLoad = examDatas.ToList<ExamData>();
 				ExamData examData = examDatas.LastOrDefault((ExamData d) => d.AIDiagResults != null);
 				if (examData != null)
 				{
-					list = examDatas.Where((ExamData d) => d.Index > examData.Index).ToList<ExamData>();
+					examDatasToLoad = examDatas.Where((ExamData d) => d.Index > examData.Index).ToList<ExamData>();
 				}
-				List<ExamData> list2 = new List<ExamData>();
-				foreach (ExamData item in list)
+				List<ExamData> imageGroup = new List<ExamData>();
+				foreach (ExamData item in examDatasToLoad)
 				{
 					if (!item.IsMovie)
 					{
-						list2.Add(item);
+						imageGroup.Add(item);
 						// Still images go in groups of 10 per request. Each movie flushes the
 						// pending group and is sent alone. Example: 12 images, a movie, then 3
 						// images give jobs of 10, 2, 1 and 3.
-						if (list2.Count == 10)
+						if (imageGroup.Count == 10)
 						{
-							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-							list2.Clear();
+							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+							imageGroup.Clear();
 						}
 					}
 					else
 					{
-						if (list2.Any<ExamData>())
+						if (imageGroup.Any<ExamData>())
 						{
-							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-							list2.Clear();
+							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+							imageGroup.Clear();
 						}
 						this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), new List<ExamData>
 						{
@@ -653,10 +653,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						});
 					}
 				}
-				if (list2.Any<ExamData>())
+				if (imageGroup.Any<ExamData>())
 				{
-					this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-					list2.Clear();
+					this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+					imageGroup.Clear();
 				}
 			}
 		}
