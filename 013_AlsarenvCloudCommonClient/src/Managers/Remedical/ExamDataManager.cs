@@ -668,18 +668,18 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		public async Task<IEnumerable<ExamData>> GetExamDatasByExamRecordIdAsync(string examRecordId)
 		{
 			List<ExamData> examDatas = new List<ExamData>();
-			List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+			List<ExamData> localExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 			orderby x.Index
 			select x).ToList<ExamData>();
-			if (list.Any<ExamData>())
+			if (localExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list);
+				examDatas.AddRange(localExamDatas);
 			}
 			ExamDataIncludeCarotidInfos examDataIncludeCarotidInfos = await this._vCloudClientManager.Remedical.GetExamDataIncludeCarotidInfosAsync(examRecordId, false, null, 1);
-			IList<ExamData> list2 = this.GetNewExamDatas(examDatas, examDataIncludeCarotidInfos.ExamDatas);
-			if (list2.Any<ExamData>())
+			IList<ExamData> newExamDatas = this.GetNewExamDatas(examDatas, examDataIncludeCarotidInfos.ExamDatas);
+			if (newExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list2);
+				examDatas.AddRange(newExamDatas);
 			}
 			this.UpdateCarotidInfo(examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 			this.SetLoadPreviewImagesSequenceExecutor(examDatas);
