@@ -721,15 +721,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				where selectedExamDatas.Contains(e.Id)
 				select e).ToList<ExamData>())
 				{
-					ExamData examData2 = examData;
-					string folder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
+					string folder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
 					if (!this._folderToExport.Contains(folder))
 					{
 						this._folderToExport.Add(folder);
 					}
 					// A Downloaded item counts as cached only when its folder exists and holds
 					// files.
-					if (examData2.DownloadState == DownloadState.Downloaded)
+					if (examData.DownloadState == DownloadState.Downloaded)
 					{
 						string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder) : null;
 						if (files != null && files.Count<string>() > 0 && !cachedExamList.Contains(folder))
@@ -741,14 +740,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					// An item listed as downloaded in the local store is only marked Downloaded.
 					// It is not added to cachedExamList, so the counts below may never match and
 					// success is not raised from here.
-					if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData2.Id))
+					if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData.Id))
 					{
-						examData2.DownloadState = DownloadState.Downloaded;
+						examData.DownloadState = DownloadState.Downloaded;
 					}
-					else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData2.Id) && examData2.DownloadState != DownloadState.Downloading)
+					else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData.Id) && examData.DownloadState != DownloadState.Downloading)
 					{
-						examData2.DownloadState = DownloadState.Downloading;
-						this._downloadingExamData.Add(examData2);
+						examData.DownloadState = DownloadState.Downloading;
+						this._downloadingExamData.Add(examData);
 						this._downloadSequenceExecutor.Add(new Func<ExamData, bool>(delegate(ExamData data)
 						{
 							// _downloadingList marks ids with a running job; both download paths
@@ -756,11 +755,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							this._downloadingList[data.Id] = data.Id;
 							try
 							{
-								Logger.WriteLineInfo(string.Format("{0} - {1}", examData2.Id, examData2.DownloadState));
-								string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
-								foreach (ExamDataFileInfo examDataFileInfo in examData2.Files)
+								Logger.WriteLineInfo(string.Format("{0} - {1}", examData.Id, examData.DownloadState));
+								string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
+								foreach (ExamDataFileInfo examDataFileInfo in examData.Files)
 								{
-									using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData2, filesStorgeFolder))
+									using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData, filesStorgeFolder))
 									{
 										displayChannel.DownloadProgressChanged += this.OnExamDataDownloadInfoChanged;
 										// The default data source downloads into the per-item
@@ -775,12 +774,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 										{
 											this._folder = Path.Combine(this._platformManager.AccountIdFolder, "ExamRecordDataDownLoad");
 											this._folder = Path.Combine(this._folder, record.Id);
-											displayChannel.DownloadImagesData(examData2.Files.FirstOrDefault<ExamDataFileInfo>().FileTokenString, this._folder);
+											displayChannel.DownloadImagesData(examData.Files.FirstOrDefault<ExamDataFileInfo>().FileTokenString, this._folder);
 										}
 										displayChannel.DownloadProgressChanged -= this.OnExamDataDownloadInfoChanged;
 									}
 								}
-								examData2.DownloadState = DownloadState.Downloaded;
+								examData.DownloadState = DownloadState.Downloaded;
 								cachedExamList.Add(folder);
 								// cachedExamList is appended from executor threads without a lock;
 								// the count comparison decides the single success event.
@@ -791,16 +790,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								}
 								else
 								{
-									Logger.WriteLineError(string.Format("ExamDataManager DownLoad  Downloading exam data with id {0}, _folderToExport.Count:{1}, cachedExamList.Count:{2}.", examData2.Id, this._folderToExport.Count, cachedExamList.Count));
+									Logger.WriteLineError(string.Format("ExamDataManager DownLoad  Downloading exam data with id {0}, _folderToExport.Count:{1}, cachedExamList.Count:{2}.", examData.Id, this._folderToExport.Count, cachedExamList.Count));
 								}
-								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 100.0, patientName));
+								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 100.0, patientName));
 								return true;
 							}
 							catch (Exception ex)
 							{
-								Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData2.Id, ex));
-								examData2.DownloadState = DownloadState.DownloadFailed;
-								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 0.0, patientName));
+								Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData.Id, ex));
+								examData.DownloadState = DownloadState.DownloadFailed;
+								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 0.0, patientName));
 								// Any failure ends the whole export and reports failure, even
 								// while other items are still queued.
 								this.IsExporting = false;
@@ -812,13 +811,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								// success once the pending list is empty and exporting is still
 								// on.
 								this._downloadingExamData.Remove(data);
-								Logger.WriteLineInfo(string.Format("{0} - {1}", examData2.Id, examData2.DownloadState));
+								Logger.WriteLineInfo(string.Format("{0} - {1}", examData.Id, examData.DownloadState));
 								string text;
 								this._downloadingList.TryRemove(data.Id, out text);
-								this._localDataManager.Store<ExamData>(examData2);
+								this._localDataManager.Store<ExamData>(examData);
 							}
 							return true;
-						}), examData2);
+						}), examData);
 					}
 				}
 			}
@@ -874,29 +873,28 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				List<DownloadedExamDataInfo> downLoadedExamdatas = this._localDataManager.GetMany<DownloadedExamDataInfo>((DownloadedExamDataInfo x) => x.ExamRecordId == examRecordId).ToList<DownloadedExamDataInfo>();
 				foreach (ExamData examData in examDataToDownload)
 				{
-					ExamData examData2 = examData;
 					if (this._cancelDownloadFlag)
 					{
 						return;
 					}
-					if (examData2.DownloadState != DownloadState.Downloaded)
+					if (examData.DownloadState != DownloadState.Downloaded)
 					{
-						if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData2.Id))
+						if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData.Id))
 						{
-							examData2.DownloadState = DownloadState.Downloaded;
+							examData.DownloadState = DownloadState.Downloaded;
 						}
-						else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData2.Id) && examData2.DownloadState != DownloadState.Downloading)
+						else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData.Id) && examData.DownloadState != DownloadState.Downloading)
 						{
-							examData2.DownloadState = DownloadState.Downloading;
+							examData.DownloadState = DownloadState.Downloading;
 							this._downloadSequenceExecutor.Add(new Func<ExamData, bool>(delegate(ExamData data)
 							{
 								this._downloadingList[data.Id] = data.Id;
 								try
 								{
-									string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
-									foreach (ExamDataFileInfo examDataFileInfo in examData2.Files)
+									string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
+									foreach (ExamDataFileInfo examDataFileInfo in examData.Files)
 									{
-										using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData2, filesStorgeFolder))
+										using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData, filesStorgeFolder))
 										{
 											displayChannel.DownloadProgressChanged += this.OnExamDataDownloadInfoChanged;
 											// Only the default data source is downloaded here;
@@ -909,24 +907,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 											displayChannel.DownloadProgressChanged -= this.OnExamDataDownloadInfoChanged;
 										}
 									}
-									examData2.DownloadState = DownloadState.Downloaded;
-									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 100.0, patientName));
+									examData.DownloadState = DownloadState.Downloaded;
+									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 100.0, patientName));
 									return true;
 								}
 								catch (Exception ex)
 								{
-									Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData2.Id, ex));
-									examData2.DownloadState = DownloadState.DownloadFailed;
-									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 0.0, patientName));
+									Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData.Id, ex));
+									examData.DownloadState = DownloadState.DownloadFailed;
+									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 0.0, patientName));
 								}
 								finally
 								{
 									string text;
 									this._downloadingList.TryRemove(data.Id, out text);
-									this._localDataManager.Store<ExamData>(examData2);
+									this._localDataManager.Store<ExamData>(examData);
 								}
 								return true;
-							}), examData2);
+							}), examData);
 						}
 					}
 				}
