@@ -812,8 +812,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								// on.
 								this._downloadingExamData.Remove(data);
 								Logger.WriteLineInfo(string.Format("{0} - {1}", examData.Id, examData.DownloadState));
-								string text;
-								this._downloadingList.TryRemove(data.Id, out text);
+								string removedId;
+								this._downloadingList.TryRemove(data.Id, out removedId);
 								this._localDataManager.Store<ExamData>(examData);
 							}
 							return true;
@@ -919,8 +919,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								}
 								finally
 								{
-									string text;
-									this._downloadingList.TryRemove(data.Id, out text);
+									string removedId;
+									this._downloadingList.TryRemove(data.Id, out removedId);
 									this._localDataManager.Store<ExamData>(examData);
 								}
 								return true;
