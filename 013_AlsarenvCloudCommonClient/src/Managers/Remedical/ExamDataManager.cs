@@ -995,30 +995,30 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					return;
 				}
-				foreach (string text in Directory.GetFileSystemEntries(directoryPath))
+				foreach (string recordFolder in Directory.GetFileSystemEntries(directoryPath))
 				{
-					bool flag = false;
-					string path = Path.Combine(text, "Reports", "LocalReports");
+					bool hasLocalReports = false;
+					string path = Path.Combine(recordFolder, "Reports", "LocalReports");
 					if (Directory.Exists(path) && Directory.GetFiles(path).Count<string>() > 0)
 					{
-						flag = true;
+						hasLocalReports = true;
 					}
 					bool isDeleteReportCache = true;
 					if (!string.IsNullOrEmpty(recordId))
 					{
-						isDeleteReportCache = !text.Contains(recordId);
+						isDeleteReportCache = !recordFolder.Contains(recordId);
 					}
-					this.DeleteFolderAndFiles(text, flag, isDeleteReportCache);
+					this.DeleteFolderAndFiles(recordFolder, hasLocalReports, isDeleteReportCache);
 					try
 					{
-						if (!flag && isDeleteReportCache && Directory.Exists(text))
+						if (!hasLocalReports && isDeleteReportCache && Directory.Exists(recordFolder))
 						{
-							Directory.Delete(text, true);
+							Directory.Delete(recordFolder, true);
 						}
 					}
 					catch (Exception ex)
 					{
-						Logger.WriteLineError(string.Format("Delete folder error,{0},{1}", text, ex));
+						Logger.WriteLineError(string.Format("Delete folder error,{0},{1}", recordFolder, ex));
 					}
 				}
 			}
