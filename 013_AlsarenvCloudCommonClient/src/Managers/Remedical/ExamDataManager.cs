@@ -1041,43 +1041,43 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					return;
 				}
-				foreach (string text in Directory.GetFileSystemEntries(directoryPath))
+				foreach (string entryPath in Directory.GetFileSystemEntries(directoryPath))
 				{
-					if (isDeleteReportCache || !text.Contains("Reports"))
+					if (isDeleteReportCache || !entryPath.Contains("Reports"))
 					{
 						if (isExistLocalReports || !isDeleteReportCache)
 						{
-							if (text.Contains("AIDiagnosisImages"))
+							if (entryPath.Contains("AIDiagnosisImages"))
 							{
 								continue;
 							}
 						}
-						if (!text.Contains("LocalReports"))
+						if (!entryPath.Contains("LocalReports"))
 						{
-							if (File.Exists(text))
+							if (File.Exists(entryPath))
 							{
-								File.SetAttributes(text, FileAttributes.Normal);
-								File.Delete(text);
+								File.SetAttributes(entryPath, FileAttributes.Normal);
+								File.Delete(entryPath);
 							}
 							else
 							{
-								this.DeleteFolderAndFiles(text, isExistLocalReports, isDeleteReportCache);
+								this.DeleteFolderAndFiles(entryPath, isExistLocalReports, isDeleteReportCache);
 							}
-							if ((!isExistLocalReports && isDeleteReportCache) || !text.Contains("Reports"))
+							if ((!isExistLocalReports && isDeleteReportCache) || !entryPath.Contains("Reports"))
 							{
 								try
 								{
-									if (Directory.Exists(text))
+									if (Directory.Exists(entryPath))
 									{
 										// This is a non-recursive delete, so a folder still
 										// holding kept entries throws; the error is logged and the
 										// other entries go on.
-										Directory.Delete(text);
+										Directory.Delete(entryPath);
 									}
 								}
 								catch (Exception ex)
 								{
-									Logger.WriteLineError(string.Format("Delete folder error,path:{0},{1}", text, ex));
+									Logger.WriteLineError(string.Format("Delete folder error,path:{0},{1}", entryPath, ex));
 								}
 							}
 						}
