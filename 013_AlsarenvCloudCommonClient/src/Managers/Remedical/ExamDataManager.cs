@@ -1105,13 +1105,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			{
 				return patientValue;
 			}
-			int num = patientValue.Length;
+			int nameLength = patientValue.Length;
 			// Keeps roughly the first third of the name and masks the rest with '*'; a name
 			// shorter than three still shows one character. Example: "Alexander" (9) keeps 3 and
 			// gives "Ale******". When a length limit is passed, at most 3 characters are kept.
-			int num2 = (setonlydisplayInfoLength < 0) ? ((num / 3 == 0) ? 1 : (num / 3)) : ((num / 3 == 0) ? 1 : 3);
-			string value = new string('*', num - num2);
-			return patientValue.Substring(0, num2) + value;
+			int visibleLength = (setonlydisplayInfoLength < 0) ? ((nameLength / 3 == 0) ? 1 : (nameLength / 3)) : ((nameLength / 3 == 0) ? 1 : 3);
+			string value = new string('*', nameLength - visibleLength);
+			return patientValue.Substring(0, visibleLength) + value;
 		}
 
 		private void OnExamDataDownloadInfoChanged(object sender, DownloadProgressEventArgs downloadProgressEventArgs)
