@@ -1149,19 +1149,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						string filePath = downloadedExam.FilePath;
 						if (!string.IsNullOrEmpty(filePath))
 						{
-							string text = Path.Combine(cacheFolder, Path.GetFileNameWithoutExtension(filePath));
-							if (File.Exists(text))
+							string cachedFilePath = Path.Combine(cacheFolder, Path.GetFileNameWithoutExtension(filePath));
+							if (File.Exists(cachedFilePath))
 							{
-								if (new FileInfo(text).Length < new FileInfo(filePath).Length)
+								if (new FileInfo(cachedFilePath).Length < new FileInfo(filePath).Length)
 								{
-									File.SetAttributes(text, FileAttributes.Normal);
-									File.Delete(text);
-									File.Copy(filePath, text);
+									File.SetAttributes(cachedFilePath, FileAttributes.Normal);
+									File.Delete(cachedFilePath);
+									File.Copy(filePath, cachedFilePath);
 								}
 							}
 							else
 							{
-								File.Copy(filePath, text);
+								File.Copy(filePath, cachedFilePath);
 							}
 						}
 					}
