@@ -338,16 +338,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						// get the new contents in one batch.
 						using (this._examDatas.LockOnCollectionChanged())
 						{
-							List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecord.Id)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecord.Id)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
 								// A null type throws here; the exception is caught and logged, and
 								// the list stays empty.
 								if (type.ToLower() == "breast")
 								{
-									list = (from a in from a in list
+									cachedExamDatas = (from a in from a in cachedExamDatas
 									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Breast)
 									select a
 									orderby a.Index
@@ -355,7 +355,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								}
 								if (type.ToLower() == "abdomen")
 								{
-									list = (from a in from a in list
+									cachedExamDatas = (from a in from a in cachedExamDatas
 									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && (this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Thyroid) || this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Liver))
 									select a
 									orderby a.Index
@@ -364,12 +364,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								// Index is rewritten on the cached objects themselves, so later
 								// Index comparisons use the filtered numbering.
 								int index = 1;
-								foreach (ExamData examData in list)
+								foreach (ExamData examData in cachedExamDatas)
 								{
 									examData.Index = index;
 									index++;
 								}
-								this._examDatas.AddRange(list);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
 					});
