@@ -1274,7 +1274,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					foreach (QualityControlMessage2 qualityEntityinfo in qualityGroupEntity.QualityControlDatas)
 					{
-						sum += (double)qualityEntityinfo.Score;
+						sum += qualityEntityinfo.Score;
 					}
 				}
 				// This runs after the loop above has already enumerated the group list, so a null
@@ -1290,7 +1290,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				// The sum covers every QC entry on the server, but the divisor is _imageNumber,
 				// the server item count from the last load. If no load has run, this is 0 and the
 				// average is infinity or NaN, not an exception.
-				this.averageScore = sum / (double)this._imageNumber;
+				this.averageScore = sum / this._imageNumber;
 				// The setter raises OnSubmitQCHandler, so this assignment and the one above fire
 				// it twice, first with the unrounded value.
 				this.averageScore = Math.Round(this.averageScore, 1);
