@@ -17,16 +17,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
         {
             get
             {
-                double tmpDistance = 0;
+                double distance = 0;
                 if (EndCrossGuider != null)
                 {
                     // Each axis is scaled by its own physical-per-point factor before combining,
                     // since X and Y scales may differ.
-                    tmpDistance = SqrtValue(Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) * RegionRect.XPhysicalPerPoint(), Math.Abs(EndCrossGuider.RealTouchY - StartCrossGuider.RealTouchY) * RegionRect.YPhysicalPerPoint());
+                    distance = SqrtValue(Math.Abs(EndCrossGuider.RealTouchX - StartCrossGuider.RealTouchX) * RegionRect.XPhysicalPerPoint(), Math.Abs(EndCrossGuider.RealTouchY - StartCrossGuider.RealTouchY) * RegionRect.YPhysicalPerPoint());
                 }
                 // Distance is padded to seven characters with three decimals, so 12.5 shows as "
                 // 12.500". The X unit labels the value.
-                return string.Format(string.Format("{0}.{1}:{2,7:f3} {3}", Index, TranslateHelper.Translate("StraightLine"), tmpDistance, RegionRect.XUnit));
+                return string.Format(string.Format("{0}.{1}:{2,7:f3} {3}", Index, TranslateHelper.Translate("StraightLine"), distance, RegionRect.XUnit));
             }
         }
         #endregion Public Properties
