@@ -33,9 +33,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
 
         protected override TouchPoint GetScaledEndPoint(float x, float y)
         {
-            float tmpX = GetScaleX(x);
-            float tmpY = GetScaleY(y);
-            return new TouchPoint(tmpX, tmpY);
+            float scaleX = GetScaleX(x);
+            float scaleY = GetScaleY(y);
+            return new TouchPoint(scaleX, scaleY);
         }
 
         public override bool IsValidShape()
