@@ -104,24 +104,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         /// </summary>
         public void ChangeDevice()
         {
-            var tmp = DataSourceInfos.ToList();
+            var dataSourceInfos = DataSourceInfos.ToList();
             var deviceId = _currentDataSourceInfo?.Id;
-            var current = tmp.FirstOrDefault(d => d.Id == deviceId);
+            var current = dataSourceInfos.FirstOrDefault(d => d.Id == deviceId);
             if (current != null)
             {
-                int index = tmp.IndexOf(current);
-                if (index == tmp.Count - 1)
+                int index = dataSourceInfos.IndexOf(current);
+                if (index == dataSourceInfos.Count - 1)
                 {
-                    CurrentDataSourceInfo = tmp.FirstOrDefault();
+                    CurrentDataSourceInfo = dataSourceInfos.FirstOrDefault();
                 }
                 else
                 {
-                    CurrentDataSourceInfo = tmp.ElementAt(index + 1);
+                    CurrentDataSourceInfo = dataSourceInfos.ElementAt(index + 1);
                 }
             }
             else
             {
-                CurrentDataSourceInfo = tmp.FirstOrDefault();
+                CurrentDataSourceInfo = dataSourceInfos.FirstOrDefault();
             }
         }
 
