@@ -38,9 +38,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             {
                 // Already-reminded courses are excluded first. Only Prepare or Study courses whose
                 // Id is not yet queued are added.
-                var tmp = courses.Except(_hasRemindCourses).ToList();
+                var newToRemind = courses.Except(_hasRemindCourses).ToList();
                 var ids = _needRemindCourses.Select(c => c.Id);
-                var needAddCourses = tmp.Where(c => !ids.Contains(c.Id) && (c.State == CourseState.Prepare || c.State == CourseState.Study)).ToList();
+                var needAddCourses = newToRemind.Where(c => !ids.Contains(c.Id) && (c.State == CourseState.Prepare || c.State == CourseState.Study)).ToList();
                 if (needAddCourses.Any())
                 {
                     _needRemindCourses.AddRange(needAddCourses);
