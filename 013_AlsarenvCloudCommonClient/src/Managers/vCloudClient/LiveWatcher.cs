@@ -49,9 +49,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 {
                     return _liveWatchersForTerminalList[terminalId];
                 }
-                TerminalLiveStatusWatcher tmpWatcher = new TerminalLiveStatusWatcher(featureSource);
-                _liveWatchersForTerminalList.Add(terminalId, tmpWatcher);
-                return tmpWatcher;
+                TerminalLiveStatusWatcher newWatcher = new TerminalLiveStatusWatcher(featureSource);
+                _liveWatchersForTerminalList.Add(terminalId, newWatcher);
+                return newWatcher;
             }
 
             if (_liveWatchers.ContainsKey(featureSource))
