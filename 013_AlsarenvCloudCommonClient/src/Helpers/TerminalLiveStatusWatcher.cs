@@ -226,8 +226,8 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                         // previous one are dropped; other statuses always pass through.
                         if (_lastRefreshTime.HasValue)
                         {
-                            var tempTime = DateTime.Now;
-                            if ((tempTime - _lastRefreshTime.Value).TotalSeconds < 15)
+                            var now = DateTime.Now;
+                            if ((now - _lastRefreshTime.Value).TotalSeconds < 15)
                             {
                                 Logger.WriteLineInfo("Refresh terminal live attempt is blocked since less than 15s compared to last refresh time.");
                                 return;
