@@ -919,34 +919,34 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             var messageContent = systemMessage.MessageContent;
             if (!string.IsNullOrEmpty(messageContent))
             {
-                var temp = messageContent;
+                var remaining = messageContent;
                 string applyId = string.Empty, senderId = string.Empty, groupId = string.Empty, applyMessage = string.Empty;
-                // The first separator ends the apply id. Without it, the whole text stays in temp
+                // The first separator ends the apply id. Without it, the whole text stays in remaining
                 // and is read for the sender id next.
-                int index = temp.IndexOf(';');
+                int index = remaining.IndexOf(';');
                 if (index != -1)
                 {
-                    applyId = temp.Substring(0, index);
-                    temp = temp.Substring(index + 1);
+                    applyId = remaining.Substring(0, index);
+                    remaining = remaining.Substring(index + 1);
                 }
-                index = temp.IndexOf(';');
+                index = remaining.IndexOf(';');
                 if (index != -1)
                 {
-                    senderId = temp.Substring(0, index);
+                    senderId = remaining.Substring(0, index);
                     // Only a group apply carries the extra group id field. A friend apply takes
                     // everything after the sender id as its message, semicolons included.
                     if (messageType == SystemMessageType.ApplyJoinGroup)
                     {
-                        temp = temp.Substring(index + 1);
-                        index = temp.IndexOf(';');
+                        remaining = remaining.Substring(index + 1);
+                        index = remaining.IndexOf(';');
                         if (index != -1)
                         {
-                            groupId = temp.Substring(0, index);
+                            groupId = remaining.Substring(0, index);
                         }
                     }
                     // index is the position of the last separator that was found, so the message
                     // is the text after it.
-                    applyMessage = temp.Substring(index + 1);
+                    applyMessage = remaining.Substring(index + 1);
                 }
 
                 // The sender is looked up with a blocking request. If that lookup yields nothing,
