@@ -12,8 +12,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
     {
 
         /// <summary>
-        /// Threshold in the same unit as IntimaThick. The builder compares against the literal 1f,
-        /// so changing this alone has no effect on the text.
+        /// Threshold in the same unit as IntimaThick.
         /// </summary>
         public const float IntimaThickStandard = 1f;
 
@@ -69,7 +68,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     // A null thickness compares false, so it falls through to the normal wording.
                     // Exactly 1 also counts as normal; only values above 1, such as 1.2, count as
                     // thickening.
-                    if (carotidAIDiagResultInfo.IntimaResult.PostIntima?.IntimaThick > 1f)
+                    if (carotidAIDiagResultInfo.IntimaResult.PostIntima?.IntimaThick > IntimaThickStandard)
                     {
                         description.Add(string.Format(TranslateHelper.Translate("ThickeningIntimaDescription"), carotidAIDiagResultInfo.IntimaResult.PostIntima?.IntimaThick));
                         summay.Add(TranslateHelper.Translate("ThickeningIntimaSummary"));
