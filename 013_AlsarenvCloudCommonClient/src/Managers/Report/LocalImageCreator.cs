@@ -523,11 +523,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                                                                     // vertically.
                                                                     canvas.DrawLine(
                                                                         new SKPoint(pointArray[m * 2].X * widthPixelScale - 5, pointArray[m * 2].Y * heightPixelScale),
-                                                                        new SKPoint(pointArray[m * 2].X * (float)widthPixelScale + 5, pointArray[m * 2].Y * (float)heightPixelScale),
+                                                                        new SKPoint(pointArray[m * 2].X * widthPixelScale + 5, pointArray[m * 2].Y * heightPixelScale),
                                                                         lengthPaint);
                                                                     canvas.DrawLine(
                                                                         new SKPoint(pointArray[m * 2].X * widthPixelScale, pointArray[m * 2].Y * heightPixelScale - 5),
-                                                                        new SKPoint(pointArray[m * 2].X * (float)widthPixelScale, pointArray[m * 2].Y * (float)heightPixelScale + 5),
+                                                                        new SKPoint(pointArray[m * 2].X * widthPixelScale, pointArray[m * 2].Y * heightPixelScale + 5),
                                                                         lengthPaint);
                                                                     canvas.DrawLine(
                                                                         new SKPoint(pointArray[m * 2 + 1].X * widthPixelScale - 5, pointArray[m * 2 + 1].Y * heightPixelScale),
