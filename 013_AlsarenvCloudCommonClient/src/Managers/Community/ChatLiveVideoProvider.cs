@@ -880,9 +880,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 // 无 RTC 不能保证接收到多终端直播的通知，因此，为了保险，需要进行连接
                 if (result.TerminalLiveStatus == LiveStates.Pushing)
                 {
-                    int roomId = result.TerminalIntegerRoomId;
-                    string terminalId1 = terminalInfo.Id;
-                    ConnectTerminalRoom((uint)roomId, terminalId1);
+                    ConnectTerminalRoom((uint)result.TerminalIntegerRoomId, terminalInfo.Id);
                 }
 
                 _terminalLiveStatusWatcher.RefreshCaseHappened -= OnRefrehCaseHappend;
