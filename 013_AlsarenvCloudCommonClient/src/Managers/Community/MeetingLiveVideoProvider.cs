@@ -1480,9 +1480,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 // restarted with its timeout check in every TRTC case.
                 if (openTerminalLiveResultData.TerminalLiveStatus == LiveStates.Preparing)
                 {
-                    var terminalIntegerRoomId = openTerminalLiveResultData.TerminalIntegerRoomId;
-                    var terminalId1 = terminalInfo.Id;
-                    ConnectTerminalRoom((uint)terminalIntegerRoomId, terminalId1);
+                    ConnectTerminalRoom((uint)openTerminalLiveResultData.TerminalIntegerRoomId, terminalInfo.Id);
                 }
                 ResetTheTerminalLiveStatusWatcher(true, true);
             }
