@@ -202,8 +202,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         {
             try
             {
-                var clearContent = _messageCategoryHelper.ParseMessageSummary(content);
-                return clearContent;
+                return _messageCategoryHelper.ParseMessageSummary(content);
             }
             catch (Exception e)
             {
