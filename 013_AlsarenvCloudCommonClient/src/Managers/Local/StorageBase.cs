@@ -197,8 +197,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
             if (Directory.Exists(folderPath))
             {
                 var dir = new DirectoryInfo(folderPath);
-                var resultFilePaths = dir.GetFiles();
-                return resultFilePaths;
+                return dir.GetFiles();
             }
 
             // A missing folder yields an empty array rather than an exception.
