@@ -487,8 +487,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
 
         public async Task<OnlineMembersInfo> GetCourseMembersAsync(string courseId, int startIndex, int pageSize)
         {
-            var membersInfo = await _vCloudClientManager.Training.GetCourseMembersAsync(courseId,startIndex,pageSize);
-            return membersInfo;
+            return await _vCloudClientManager.Training.GetCourseMembersAsync(courseId,startIndex,pageSize);
         }
 
         public int GetCourseOnLineMemberCount(string courseId)
