@@ -1220,8 +1220,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     }
                 }
 
-                string newDescription = string.Join("\r\n", totalAIDiagnosisDescription);
-                return newDescription;
+                return string.Join("\r\n", totalAIDiagnosisDescription);
             }
             catch (Exception e)
             {
