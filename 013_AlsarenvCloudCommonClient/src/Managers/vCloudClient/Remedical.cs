@@ -1368,8 +1368,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.Opinion = Opinion;
                     request.ScoreItems = ScoreItems;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = AddQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return AddQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1392,8 +1391,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.Opinion = Opinion;
                     request.ScoreItems = ScoreItems;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = AddReportQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return AddReportQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1416,8 +1414,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.Opinion = Opinion;
                     request.ScoreItems = ScoreItems;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = UpdateQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return UpdateQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1437,8 +1434,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.Opinion = Opinion;
                     request.ScoreItems = ScoreItems;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = UpdateReportQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return UpdateReportQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1459,8 +1455,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.TerminalDataId = TerminalDataId;
                     request.ControlPersonId = ControlPersonId;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = DeleteQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return DeleteQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1478,8 +1473,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     request.ReportId = ReportId;
                     request.ControlPersonId = ControlPersonId;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = DeleteReportQualityControlResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return DeleteReportQualityControlResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
@@ -1499,8 +1493,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 {
                     request.ReportId = ReportId;
                     var result = _clientLeaf.Send(request);
-                    var IsSuccess = DeleteReportQualityControlByIdResult.Convert(result).IsSuccess;
-                    return IsSuccess;
+                    return DeleteReportQualityControlByIdResult.Convert(result).IsSuccess;
                 }
             }
             catch (Exception)
