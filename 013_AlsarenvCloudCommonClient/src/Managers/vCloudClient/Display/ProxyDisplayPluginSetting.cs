@@ -57,8 +57,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
         {
             // AI diagnosis is reported on only when both the system setting and the account
             // permission allow it.
-            var aiDiagnosis = _systemManager.GetParameter<BoolParameter>("AIDiagnosis").Value && _accountManager.HasAIDiagnosis;
-            return aiDiagnosis;
+            return _systemManager.GetParameter<BoolParameter>("AIDiagnosis").Value && _accountManager.HasAIDiagnosis;
         }
 
         private int GetCineInterval()
