@@ -215,10 +215,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
         /// </summary>
         public void RemoveLastFeatureAction()
         {
-            var vkFeature = _features.LastOrDefault();            
-            if (vkFeature != null)
+            var lastFeature = _features.LastOrDefault();            
+            if (lastFeature != null)
             {
-                _features.Remove(vkFeature);
+                _features.Remove(lastFeature);
             }
         }
 
