@@ -222,12 +222,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 {
                     // Appended as an 8-byte trailer, which GetMany splits off again as the pixel
                     // value.
-                    var routerBytes = BitConverter.GetBytes(aiExamImage.PixelLength);
-                    using (MemoryStream memoryStream = new MemoryStream(data.Length + routerBytes.Length))
+                    var pixelLengthBytes = BitConverter.GetBytes(aiExamImage.PixelLength);
+                    using (MemoryStream memoryStream = new MemoryStream(data.Length + pixelLengthBytes.Length))
                     {
                         //写入AI数据
                         memoryStream.Write(data, 0, data.Length);
-                        memoryStream.Write(routerBytes, 0, routerBytes.Length);
+                        memoryStream.Write(pixelLengthBytes, 0, pixelLengthBytes.Length);
                         writeData = memoryStream.ToArray();
                     }
                 }
