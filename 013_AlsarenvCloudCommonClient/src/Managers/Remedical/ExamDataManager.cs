@@ -1386,10 +1386,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					this.ExamRecordId = examDatas.Select((ExamData x) => x.ExamRecordId).FirstOrDefault<string>();
 					List<string> tokens = examDatas.Select((ExamData x) => x.PreviewFileTokenString).ToList<string>();
 					IEnumerable<byte[]> files = this._vCloudClientManager.Remedical.GetFiles(this.ExamRecordId, tokens, null, 5000);
-					List<byte[]> list = (files != null) ? files.ToList<byte[]>() : null;
+					List<byte[]> previewImages = (files != null) ? files.ToList<byte[]>() : null;
 					// Bytes are matched to items by position, so the server must return them in
 					// token order; a short reply leaves the whole batch unset.
-					if (list != null && tokens.Count > 0 && list.Count >= tokens.Count)
+					if (previewImages != null && tokens.Count > 0 && previewImages.Count >= tokens.Count)
 					{
 						for (int i = 0; i < tokens.Count; i++)
 						{
@@ -1398,7 +1398,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							// overwrite them.
 							if (previewImageBytes == null || previewImageBytes.Length == 0)
 							{
-								examDatas[i].PreviewImageBytes = list[i];
+								examDatas[i].PreviewImageBytes = previewImages[i];
 								Logger.WriteLineError("LoadPreviewImages success exam record id is " + this.ExamRecordId + ", exam data id is " + examDatas[i].Id);
 								this._localDataManager.Store<ExamData>(examDatas[i]);
 							}
