@@ -1022,9 +1022,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.WriteLineError(string.Format("Delete all files error：{0}", ex2));
+				Logger.WriteLineError(string.Format("Delete all files error：{0}", ex));
 			}
 		}
 
@@ -1084,9 +1084,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.WriteLineError(string.Format("Delete all files error,path:{0},{1}", directoryPath, ex2));
+				Logger.WriteLineError(string.Format("Delete all files error,path:{0},{1}", directoryPath, ex));
 			}
 		}
 
