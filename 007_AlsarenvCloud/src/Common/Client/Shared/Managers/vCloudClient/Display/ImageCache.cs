@@ -165,10 +165,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private string ReadString()
         {
-            int num = ReadInt();
-            byte[] array = new byte[num];
-            _stream.Read(array, 0, num);
-            return Encoding.Unicode.GetString(array, 0, num);
+            int size = ReadInt();
+            byte[] bytes = new byte[size];
+            _stream.Read(bytes, 0, size);
+            return Encoding.Unicode.GetString(bytes, 0, size);
         }
 
         private void WriteInt(int value)
@@ -180,9 +180,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private int ReadInt()
         {
-            byte[] array = new byte[4];
-            _stream.Read(array, 0, 4);
-            return BitConverter.ToInt32(array, 0);
+            byte[] bytes = new byte[4];
+            _stream.Read(bytes, 0, 4);
+            return BitConverter.ToInt32(bytes, 0);
         }
 
         private void WriteLong(long value)
@@ -192,9 +192,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private long ReadLong()
         {
-            byte[] array = new byte[8];
-            _stream.Read(array, 0, 8);
-            return BitConverter.ToInt64(array, 0);
+            byte[] bytes = new byte[8];
+            _stream.Read(bytes, 0, 8);
+            return BitConverter.ToInt64(bytes, 0);
         }
 
         private void WriteBytes(byte[] bytes)
@@ -204,9 +204,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private byte[] ReadBytes(int size)
         {
-            byte[] array = new byte[size];
-            _stream.Read(array, 0, size);
-            return array;
+            byte[] bytes = new byte[size];
+            _stream.Read(bytes, 0, size);
+            return bytes;
         }
 
         private void WriteCacheDatas(CacheData[] cacheDatas)
@@ -221,15 +221,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private CacheData[] ReadCacheDatas()
         {
-            List<CacheData> list = new List<CacheData>();
-            int num = ReadInt();
-            for (int i = 0; i < num; i++)
+            List<CacheData> dataIndexes = new List<CacheData>();
+            int size = ReadInt();
+            for (int i = 0; i < size; i++)
             {
                 long position = ReadLong();
-                int size = ReadInt();
-                list.Add(new CacheData(position, size));
+                int dataSize = ReadInt();
+                dataIndexes.Add(new CacheData(position, dataSize));
             }
-            return list.ToArray();
+            return dataIndexes.ToArray();
         }
 
         /// <summary>
