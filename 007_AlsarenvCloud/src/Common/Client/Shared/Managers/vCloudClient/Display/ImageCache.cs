@@ -245,10 +245,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                 long position = _stream.Position;
                 // For a 1000-byte frame the recorded size is 1004. Size 0 stays reserved to mean
                 // "not cached", so even an empty frame counts as present.
-                int num = imageData.Length + 4;
+                int datasize = imageData.Length + 4;
                 WriteBytes(imageData);
                 _imageDataIndexes[index].Position = position;
-                _imageDataIndexes[index].Size = num;
+                _imageDataIndexes[index].Size = datasize;
             }
         }
 
@@ -256,10 +256,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                int num = ReadInt();
-                byte[] array = new byte[num];
-                _stream.Read(array, 0, num);
-                return array;
+                int size = ReadInt();
+                byte[] bytes = new byte[size];
+                _stream.Read(bytes, 0, size);
+                return bytes;
             }
         }
 
@@ -273,10 +273,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                 {
                     _stream.Position = _stream.Length;
                     long position = _stream.Position;
-                    int num = basicData.Length;
+                    int datasize = basicData.Length;
                     WriteBytes(basicData);
                     _basicDataIndex.Position = position;
-                    _basicDataIndex.Size = num;
+                    _basicDataIndex.Size = datasize;
                 }
             }
         }
@@ -318,15 +318,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                List<int> list = new List<int>();
+                List<int> indexes = new List<int>();
                 for (int i = startIndex; i < startIndex + count; i++)
                 {
                     if (_imageDataIndexes[i].Size == 0)
                     {
-                        list.Add(i);
+                        indexes.Add(i);
                     }
                 }
-                return list.ToArray();
+                return indexes.ToArray();
             }
         }
 
@@ -334,15 +334,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                List<int> list = new List<int>();
+                List<int> emptyIndexes = new List<int>();
                 foreach (int index in indexes)
                 {
                     if (_imageDataIndexes[index].Size == 0)
                     {
-                        list.Add(index);
+                        emptyIndexes.Add(index);
                     }
                 }
-                return list.ToArray();
+                return emptyIndexes.ToArray();
             }
         }
 
