@@ -306,8 +306,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                     return null;
                 }
                 _stream.Position = _basicDataIndex.Position;
-                byte[] result = ReadBytes(_basicDataIndex.Size);
-                return result;
+                return ReadBytes(_basicDataIndex.Size);
             }
         }
 
@@ -365,8 +364,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                     }
                     CacheData cacheData = _imageDataIndexes[index];
                     _stream.Position = cacheData.Position;
-                    byte[] array = ReadBytes(cacheData.Size - 4);
-                    return array;
+                    return ReadBytes(cacheData.Size - 4);
                 }
                 catch
                 {
