@@ -44,19 +44,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales
             else
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                string[] array = ValuesMapString.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string text in array)
+                string[] segments = ValuesMapString.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string segment in segments)
                 {
                     // A segment that does not split into exactly two parts, such as "A:1:2", keeps
                     // only its first part as a key with a null value.
-                    string[] array2 = text.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-                    if (array2.Length == 2)
+                    string[] parts = segment.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (parts.Length == 2)
                     {
-                        dictionary.Add(array2[0], int.Parse(array2[1]));
+                        dictionary.Add(parts[0], int.Parse(parts[1]));
                     }
                     else
                     {
-                        dictionary.Add(array2[0], null);
+                        dictionary.Add(parts[0], null);
                     }
                 }
 
