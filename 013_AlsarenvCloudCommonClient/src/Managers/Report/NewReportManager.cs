@@ -1626,20 +1626,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             string gestationAgeView = string.Empty;
             if (gestationalAge.HasValue)
             {
-                var day = gestationalAge.Value;
-                var week = day / 7;
-                var day1 = day % 7;
-                if (week == 0 && (day1 != 0))
+                var totalDays = gestationalAge.Value;
+                var week = totalDays / 7;
+                var day = totalDays % 7;
+                if (week == 0 && (day != 0))
                 {
-                    gestationAgeView = $"{day1}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{day}{TranslateHelper.Translate("Day")}";
                 }
-                else if (week != 0 && (day1 == 0))
+                else if (week != 0 && (day == 0))
                 {
                     gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}";
                 }
-                else if (week != 0 && (day1 != 0))
+                else if (week != 0 && (day != 0))
                 {
-                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day1}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
                 }
             }
 

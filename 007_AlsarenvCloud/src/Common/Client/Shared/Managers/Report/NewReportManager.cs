@@ -1185,30 +1185,30 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         private string GetGestationAge(PatientOBInfo patientObInfo)
         {
             var gestationalAge = patientObInfo.GestationalAge;
-            var text = string.Empty;
+            var gestationAgeView = string.Empty;
             if (gestationalAge != null)
             {
                 // GestationalAge is taken as a number of days and split into weeks and days. For
                 // example, 45 gives 6 weeks and 3 days, and 14 gives just 2 weeks. A value of zero
                 // or null gives an empty string.
-                var num = (int)gestationalAge;
-                var week = num / 7;
-                var day = num % 7;
+                var totalDays = (int)gestationalAge;
+                var week = totalDays / 7;
+                var day = totalDays % 7;
                 if (week == 0 && day != 0)
                 {
-                    text = $"{day}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{day}{TranslateHelper.Translate("Day")}";
                 }
                 else if (week != 0 && day == 0)
                 {
-                    text = $"{week}{TranslateHelper.Translate("Week")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}";
                 }
                 else if (week != 0 && day != 0)
                 {
-                    text = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
                 }
             }
 
-            return text;
+            return gestationAgeView;
         }
 
         private string GetCurrentUserName()
