@@ -697,7 +697,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                     }
                 }
 
-                var num = 1;
+                var lesionNumber = 1;
                 foreach (var data in sortedDiagResults)
                 {
                     // Default pixel length used for the lesion description when no image gives
@@ -747,11 +747,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
                         sortedImageInfos.Add(existImageInfo);
                     }
-                    // num is the 1-based lesion number. It follows the order of sortedDiagResults,
+                    // lesionNumber is the 1-based lesion number. It follows the order of sortedDiagResults,
                     // so the description numbering matches the order in which the images are added
                     // below.
-                    sortedAiReportDescriptionInfos.Add(AIReportDescriptionBuilder.GetLesionDescription( data, num, pixelLength));
-                    num++;
+                    sortedAiReportDescriptionInfos.Add(AIReportDescriptionBuilder.GetLesionDescription( data, lesionNumber, pixelLength));
+                    lesionNumber++;
                 }
                 SetAIReportInfo(sortedAiReportDescriptionInfos);
                 var imageValues = sortedImageInfos.Select(i => new FileImageValue(i.Name)
