@@ -763,8 +763,8 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
                     if (p.Start())
                     {
                         while (p.MainWindowHandle == IntPtr.Zero) await Task.Delay(300);
-                        var win2 = p.MainWindowHandle;
-                        ShowSecondScreen?.Invoke(this, win2);
+                        var designerWindowHandle = p.MainWindowHandle;
+                        ShowSecondScreen?.Invoke(this, designerWindowHandle);
                     }
                 });
             }
