@@ -246,13 +246,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                     // again by adding ".json".
                     string filepath = rt.Id;
                     folder = Path.Combine(_storageFolder, UploadInfoFolder);
-                    string s = filepath;
                     if (!Directory.Exists(folder))
                     {
                         Directory.CreateDirectory(folder);
                     }
 
-                    UploadInfoSerializer.Serialize(Path.Combine(folder, s + JsonExtension), rt);
+                    UploadInfoSerializer.Serialize(Path.Combine(folder, filepath + JsonExtension), rt);
                     break;
                 default:
                     break;
