@@ -92,8 +92,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
             _parameter = serverParameter;
             foreach (var serverItem in _parameter.Source)
             {
-                var temp = ServerUrls.FirstOrDefault(x => x.ServerName == serverItem);
-                if (temp == null)
+                var findItem = ServerUrls.FirstOrDefault(x => x.ServerName == serverItem);
+                if (findItem == null)
                 {
                     var serverAddress = _systemManager.GetParameter<StringParameter>(serverItem).Value;
                     var item = new ServerUrlItem(serverItem, serverAddress, true);
@@ -209,7 +209,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
         /// </summary>
         private IPAddress GetIpAddress(string host)
         {
-            IPAddress temp = null;
+            IPAddress ipAddress = null;
             IPAddress[] ipAddresses = null;
             try
             {
@@ -240,17 +240,17 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
                     Logger.WriteLineError("in ServerAddressConfig get hosts timeout.");
                 }
                 // After a timeout the array may still be null, which gives null here.
-                temp = ipAddresses?.FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetworkV6);
-                if (temp == null)
+                ipAddress = ipAddresses?.FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetworkV6);
+                if (ipAddress == null)
                 {
-                    temp = ipAddresses?.FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetwork);
+                    ipAddress = ipAddresses?.FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetwork);
                 }
             }
             catch (Exception ex)
             {
                 Logger.WriteLineError($"in {nameof(ServerAddressConfig)} get Ip address from host failed.{ex}");
             }
-            return temp;
+            return ipAddress;
         }
 
         /// <summary>
@@ -259,10 +259,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
         /// </summary>
         public bool DeleteServerUrlItem(ServerUrlItem item)
         {
-            var temp = ServerUrls.FirstOrDefault(x => x.ServerAddress == item.ServerAddress);
-            if (temp != null)
+            var foundItem = ServerUrls.FirstOrDefault(x => x.ServerAddress == item.ServerAddress);
+            if (foundItem != null)
             {
-                ServerUrls.Remove(temp);
+                ServerUrls.Remove(foundItem);
                 _parameter.ChangeSource(ServerUrls.Select(x => x.ServerName).ToList(), DedaultServerUrl.ServerName);
                 _systemManager.SaveUserCommonSetting();
                 return true;
