@@ -286,11 +286,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
                     IList<string> customSpecialTypes = customSpecialTypeParameter.Source;
                     foreach (string customType in customSpecialTypes)
                     {
-                        string[] temp = customType.Split(':');
-                        if (temp.Length == 2)
+                        string[] parts = customType.Split(':');
+                        if (parts.Length == 2)
                         {
-                            string type = temp[0];
-                            int count = Convert.ToInt32(temp[1]);
+                            string type = parts[0];
+                            int count = Convert.ToInt32(parts[1]);
                             poolConfig.AddCustomMessageCount(type, count);
                         }
                     }
