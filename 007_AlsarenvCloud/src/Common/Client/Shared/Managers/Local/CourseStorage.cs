@@ -73,10 +73,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
             {
                 if (typeof(T) == typeof(CourseExtensions))
                 {
-                    var temp = GetFilesByPath(_courseFolder);
+                    var courseFiles = GetFilesByPath(_courseFolder);
                     // The file is found by name substring rather than by building the exact path,
                     // so any file whose name contains "CourseExtension.txt" matches.
-                    var file = temp.FirstOrDefault(f => f.Name.Contains(CourseExtension));
+                    var file = courseFiles.FirstOrDefault(f => f.Name.Contains(CourseExtension));
                     if (file != null)
                     {
                         var extension = JsonHelper.GetModelFromJsonFile<CourseExtensions>(file.FullName);
