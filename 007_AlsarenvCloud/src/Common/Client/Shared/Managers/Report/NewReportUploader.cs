@@ -283,10 +283,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         {
             lock (_entitiesLock)
             {
-                var temp = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
-                if (temp != null)
+                var existingInfo = Entities.FirstOrDefault(e => e.GetExamRecordId() == uploadInfo.GetExamRecordId());
+                if (existingInfo != null)
                 {
-                    Entities.Remove(temp);
+                    Entities.Remove(existingInfo);
                 }
                 Entities.Add(uploadInfo);
             }
