@@ -255,9 +255,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                     // than the generic Delete.
                     if (type == typeof(ExamData))
                     {
-                        if (_fileStorages[type] is ExamRecordStorage temp)
+                        if (_fileStorages[type] is ExamRecordStorage examRecordStorage)
                         {
-                            temp.DeleteExamDatas(id);
+                            examRecordStorage.DeleteExamDatas(id);
                         }
                     }
                     else
