@@ -163,19 +163,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                     {
                         // A plain refresh drops the previously stored videos from local storage as
                         // well as from the list before the new page is applied.
-                        this._localDataManager.DeleteMany<LocalVideo>((IEnumerable<LocalVideo>)this._videos);
+                        this._localDataManager.DeleteMany<LocalVideo>(this._videos);
                         this._videos.Clear();
                     }
                     foreach (LocalVideo localVideo in servervideos)
                     {
                         // Matching is by Id. An existing entry is not replaced. Only its changed
                         // fields are announced through VideoDetailUpdated.
-                        LocalVideo oldVideo = this._videos.FirstOrDefault<LocalVideo>((Func<LocalVideo, bool>)(m => m.Id == localVideo.Id));
+                        LocalVideo oldVideo = this._videos.FirstOrDefault<LocalVideo>(m => m.Id == localVideo.Id);
                         if (oldVideo != null)
                         {
                             List<VideoDetailItem> list = this.GetModifedItems(oldVideo, localVideo).ToList<VideoDetailItem>();
                             if (list.Any<VideoDetailItem>())
-                                this.UpdateLocalVideo(localVideo, (IEnumerable<VideoDetailItem>)list);
+                                this.UpdateLocalVideo(localVideo, list);
                         }
                         else
                             this._videos.Add(localVideo);
