@@ -173,9 +173,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                         LocalVideo oldVideo = this._videos.FirstOrDefault<LocalVideo>(m => m.Id == localVideo.Id);
                         if (oldVideo != null)
                         {
-                            List<VideoDetailItem> list = this.GetModifedItems(oldVideo, localVideo).ToList<VideoDetailItem>();
-                            if (list.Any<VideoDetailItem>())
-                                this.UpdateLocalVideo(localVideo, list);
+                            List<VideoDetailItem> changedItems = this.GetModifedItems(oldVideo, localVideo).ToList<VideoDetailItem>();
+                            if (changedItems.Any<VideoDetailItem>())
+                                this.UpdateLocalVideo(localVideo, changedItems);
                         }
                         else
                             this._videos.Add(localVideo);
