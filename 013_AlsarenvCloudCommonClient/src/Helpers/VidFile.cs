@@ -56,12 +56,12 @@ namespace Alsaren.vCloud.Common.Client.Helpers
 			image2DVisual.ActiveModeType = AlsarenModeType.B;
 
 			var tissue = new AlsarenLinearTVTissuePhysicalCoordinate(1d, 0d, 1d, 0d, 0d);
-			var logicalCoordinateVisual2D1 = new AlsarenLogicalCoordinate(false, false,
+			var logicalCoordinate = new AlsarenLogicalCoordinate(false, false,
 				new AlsarenRect(0d, 0d, 1d, 1d),
 				AlsarenUnit.Micrometer, AlsarenUnit.Micrometer);
 
 			image2DVisual.PhysicalCoordinates.Add(AlsarenVisualAreaType.Image, tissue);
-			image2DVisual.LogicalCoordinates.Add(AlsarenVisualAreaType.Image, logicalCoordinateVisual2D1);
+			image2DVisual.LogicalCoordinates.Add(AlsarenVisualAreaType.Image, logicalCoordinate);
 			image.Visuals.Add(image2DVisual);
 
 			_alsarenImageData.AddImage(image);
@@ -83,12 +83,12 @@ namespace Alsaren.vCloud.Common.Client.Helpers
 			image2DVisual.ActiveModeType = AlsarenModeType.B;
 
 			var tissue = new AlsarenLinearTVTissuePhysicalCoordinate(1d, 0d, 1d, 0d, 0d);
-			var logicalCoordinateVisual2D1 = new AlsarenLogicalCoordinate(false, false,
+			var logicalCoordinate = new AlsarenLogicalCoordinate(false, false,
 				new AlsarenRect(0d, 0d, 1d, 1d),
 				AlsarenUnit.Micrometer, AlsarenUnit.Micrometer);
 
 			image2DVisual.PhysicalCoordinates.Add(AlsarenVisualAreaType.Image, tissue);
-			image2DVisual.LogicalCoordinates.Add(AlsarenVisualAreaType.Image, logicalCoordinateVisual2D1);
+			image2DVisual.LogicalCoordinates.Add(AlsarenVisualAreaType.Image, logicalCoordinate);
 			image.Visuals.Add(image2DVisual);
 
 			_alsarenImageData.AddImage(image);
