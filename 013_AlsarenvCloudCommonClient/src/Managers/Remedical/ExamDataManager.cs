@@ -304,7 +304,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			ExamRecord selectedExamRecord = this._examRecordManager.SelectedExamRecord;
 			// The AI status check uses the selected record, but results are requested for the
 			// current list, not for the list being returned.
-			if (selectedExamRecord != null && (int)selectedExamRecord.GetExistAIDiagnosisStatus() > 0)
+			if (selectedExamRecord != null && selectedExamRecord.GetExistAIDiagnosisStatus() > EnumAiDiagnosisStatus.Null)
 			{
 				this.UpdateAIDiagResults(this._examDatas);
 			}
@@ -348,7 +348,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								if (type.ToLower() == "breast")
 								{
 									cachedExamDatas = (from a in from a in cachedExamDatas
-									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Breast)
+									where a.AIDiagResults != null && a.AIDiagnosisStatus > EnumAiDiagnosisStatus.Null && this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Breast)
 									select a
 									orderby a.Index
 									select a).ToList<ExamData>();
@@ -356,7 +356,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								if (type.ToLower() == "abdomen")
 								{
 									cachedExamDatas = (from a in from a in cachedExamDatas
-									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && (this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Thyroid) || this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Liver))
+									where a.AIDiagResults != null && a.AIDiagnosisStatus > EnumAiDiagnosisStatus.Null && (this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Thyroid) || this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Liver))
 									select a
 									orderby a.Index
 									select a).ToList<ExamData>();
@@ -492,7 +492,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					select x).ToList<ExamData>();
 					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
 					IList<AIDiagnosisRecordInfo> aidiagnosisRecordInfos = examRecord.AIDiagnosisRecordInfos;
-					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => (int)c.Status > 0))
+					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => c.Status > EnumAiDiagnosisStatus.Null))
 					{
 						this.UpdateAIDiagResults(this._examDatas);
 					}
@@ -566,7 +566,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
 					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
-					if ((int)examRecord.GetExistAIDiagnosisStatus() > 0)
+					if (examRecord.GetExistAIDiagnosisStatus() > EnumAiDiagnosisStatus.Null)
 					{
 						this.UpdateAIDiagResults(this._examDatas);
 					}
