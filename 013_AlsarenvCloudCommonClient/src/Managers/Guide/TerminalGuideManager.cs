@@ -36,14 +36,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Guide
 
         public bool NeedShowGuide()
         {
-            var flag = false;
+            var ignoreGuide = false;
 
             if (_systemManager.GetParameter<BoolParameter>("IgnoreGuide") != null)
-                flag = _systemManager.GetParameter<BoolParameter>("IgnoreGuide").Value;
+                ignoreGuide = _systemManager.GetParameter<BoolParameter>("IgnoreGuide").Value;
 
             // The guide shows only when the server qualifies, the account has no terminals and the
             // "IgnoreGuide" switch is not set; a missing switch counts as false.
-            return IsServerShowGuide()&& _accountManager.Terminals.Count == 0 && !flag;
+            return IsServerShowGuide()&& _accountManager.Terminals.Count == 0 && !ignoreGuide;
         }
 
         public async Task<AssignResult> AddDemoTerminal()
