@@ -245,21 +245,21 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                 // has a file token.
                 isUploadSuccess = SaveReportImage(uploadInfo);
                 Logger.WriteLineInfo("AddReportToServer  StoreReportImages end: terminalRecordId:" + terminalRecordId + " ");
-                var flag = false;
+                var isReportAdded = false;
                 if (isUploadSuccess)
                 {
                     if (uploadInfo.IsFromAIEdit)
                     {
-                        flag = _cloudClientManager.Report.AddReports(terminalRecordId, uploadInfo.NewReportInfos);
+                        isReportAdded = _cloudClientManager.Report.AddReports(terminalRecordId, uploadInfo.NewReportInfos);
                     }
                     else
                     {
-                        flag = !string.IsNullOrEmpty(_cloudClientManager.Report.NewAddReport(terminalRecordId, uploadInfo.NewReportInfo));
+                        isReportAdded = !string.IsNullOrEmpty(_cloudClientManager.Report.NewAddReport(terminalRecordId, uploadInfo.NewReportInfo));
                     }
                 }
 
-                isUploadSuccess = flag;
-                if (flag)
+                isUploadSuccess = isReportAdded;
+                if (isReportAdded)
                 {
                     var examRecordId = uploadInfo.GetExamRecordId();
                     if (!string.IsNullOrEmpty(examRecordId))
