@@ -435,8 +435,7 @@ internal class ExamRecordManager : ClientManager, IExamRecordManager
                 {
                     foreach (var q in qcPics?.QualityControlGroupDatas) //图片视频
                     {
-                        var s = q.QualityControlDatas;
-                        foreach (var w in s)
+                        foreach (var w in q.QualityControlDatas)
                         {
                             controlPersonIds.Add(w.ControlPersonId);
                         }
