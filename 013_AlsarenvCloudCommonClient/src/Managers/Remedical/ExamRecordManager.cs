@@ -433,19 +433,19 @@ internal class ExamRecordManager : ClientManager, IExamRecordManager
                 }
                 else
                 {
-                    foreach (var q in qcPics?.QualityControlGroupDatas) //图片视频
+                    foreach (var picGroup in qcPics?.QualityControlGroupDatas) //图片视频
                     {
-                        foreach (var w in q.QualityControlDatas)
+                        foreach (var picData in picGroup.QualityControlDatas)
                         {
-                            controlPersonIds.Add(w.ControlPersonId);
+                            controlPersonIds.Add(picData.ControlPersonId);
                         }
                     }
 
-                    foreach (var m in qcReport?.QualityControlGroupDatas) //报告
+                    foreach (var reportGroup in qcReport?.QualityControlGroupDatas) //报告
                     {
-                        foreach (var n in m.QualityControlDatas)
+                        foreach (var reportData in reportGroup.QualityControlDatas)
                         {
-                            controlPersonIds.Add(n.ControlPersonId);
+                            controlPersonIds.Add(reportData.ControlPersonId);
                         }
                     }
 
