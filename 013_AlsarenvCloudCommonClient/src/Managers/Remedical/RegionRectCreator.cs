@@ -30,8 +30,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                     var logicalRegion = logicalCoordinate.Value.Region;
                     // These two values end up as the RegionRect width and height, per the
                     // constructor's argument order below.
-                    var top = rectangle.Width;
-                    var left = rectangle.Height;
+                    var imageWidth = rectangle.Width;
+                    var imageHeight = rectangle.Height;
                     var width = logicalRegion.Width;
                     var height = logicalRegion.Height;
 
@@ -41,28 +41,28 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                             // Screen size and physical size are cut by the same fraction, so the
                             // physical size per point is kept. For example, a screen height of 900
                             // becomes 300 while the physical height also drops to a third.
-                            left = rectangle.Height / 3;
+                            imageHeight = rectangle.Height / 3;
                             height = logicalRegion.Height / 3;
                             break;
                         case AlsarenDisplayMode.RH_2:
-                            left = rectangle.Height / 3 * 2;
+                            imageHeight = rectangle.Height / 3 * 2;
                             height = logicalRegion.Height / 3 * 2;
                             break;
                         case AlsarenDisplayMode.RH_LH:
-                            left = rectangle.Height / 2;
+                            imageHeight = rectangle.Height / 2;
                             height = logicalRegion.Height / 2;
                             break;
                         case AlsarenDisplayMode.LH:
-                            top = rectangle.Width / 2;
+                            imageWidth = rectangle.Width / 2;
                             width = logicalRegion.Width / 2;
                             break;
                         case AlsarenDisplayMode.LH_2:
-                            top = rectangle.Width / 3 * 2;
+                            imageWidth = rectangle.Width / 3 * 2;
                             width = logicalRegion.Width / 3 * 2;
                             break;
                         case AlsarenDisplayMode.LHT:
-                            top = 0;
-                            left = 0;
+                            imageWidth = 0;
+                            imageHeight = 0;
                             break;
                     }
 
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
                     // for this display mode, or First throws.
                     var viewPort = layoutViewPorts?.First(m => m.DisplayMode == visual.DisplayMode);
 
-                    return new RegionRect(viewPort, height, width, xUnit, yUnit, rectangle.Top, rectangle.Left, top, left);
+                    return new RegionRect(viewPort, height, width, xUnit, yUnit, rectangle.Top, rectangle.Left, imageWidth, imageHeight);
                 }
             }
             // Reached when the visual has no Base logical coordinate.
