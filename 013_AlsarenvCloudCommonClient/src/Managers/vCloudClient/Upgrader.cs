@@ -398,7 +398,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 {
                     throw new Exception("downloadLeaf is offline for download client package file");
                 }
-                var fileName = Path.GetExtension(packagePath);
+                var extName = Path.GetExtension(packagePath);
                 var tempFile = Path.ChangeExtension(packagePath, "tmp");
                 var downloadOver = false;
                 using (var fileStream = !File.Exists(tempFile) ? File.Create(tempFile) : File.Open(tempFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
@@ -437,7 +437,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                     }
                 }
 
-                packagePath = Path.ChangeExtension(packagePath, fileName);
+                packagePath = Path.ChangeExtension(packagePath, extName);
                 if (File.Exists(packagePath))
                     File.Delete(packagePath);
                 File.Move(tempFile, packagePath);
