@@ -31,8 +31,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         public TransferId Enqueue(string chatTableId, string messageId, string imageToken)
         {
             var transferId = new TransferId();
-            var action = new ReceiveDataContext(transferId, messageId, chatTableId, imageToken, DownloadDataType.Image);
-            _receiveImageQueue.Add(ReceiveFullImage, action);
+            var receiveDataContext = new ReceiveDataContext(transferId, messageId, chatTableId, imageToken, DownloadDataType.Image);
+            _receiveImageQueue.Add(ReceiveFullImage, receiveDataContext);
             return transferId;
         }
 
