@@ -42,7 +42,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
         public TransferId Enqueue(string chatTableId, string messageId, string token, DownloadDataType downloadDataType)
         {
             var transferId = new TransferId();
-            var action = new ReceiveDataContext(transferId, messageId, chatTableId, token, downloadDataType);
+            var receiveDataContext = new ReceiveDataContext(transferId, messageId, chatTableId, token, downloadDataType);
             // Video downloads go to their own queue, so a large mp4 does not hold up audio and
             // image downloads behind it.
             if(downloadDataType == DownloadDataType.mp4)
@@ -52,7 +52,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 if(!_receiveDataQueueVideo.ContainsWorker(messageId))
                 {
                     _videoTransferIds[messageId] = transferId;
-                    _receiveDataQueueVideo.Add(ReceiveContextData, action);
+                    _receiveDataQueueVideo.Add(ReceiveContextData, receiveDataContext);
                     return transferId;
                 }
                 TransferId pendingTransferId;
@@ -63,7 +63,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             }
             else
             {
-                _receiveDataQueue.Add(ReceiveContextData, action);
+                _receiveDataQueue.Add(ReceiveContextData, receiveDataContext);
             }
           
             return transferId;
