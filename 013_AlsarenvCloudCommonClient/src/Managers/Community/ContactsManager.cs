@@ -310,13 +310,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                 // list is treated as no longer a friend. contactIds is a lazy projection over
                 // contacts, so it is re-enumerated for each held address; the cost grows with both
                 // list sizes.
-                var address = _contactsAddress.Where(m => !contactIds.Contains(m.Id)).ToList();
-                if (address.Any())
+                var deletedAddresses = _contactsAddress.Where(m => !contactIds.Contains(m.Id)).ToList();
+                if (deletedAddresses.Any())
                 {
-                    LocalDataManager.DeleteMany<LocalUserAddress>(address.Select(m => m.Id).ToList());
-                    address.ForEach(m => _contactsAddress.Remove(m));
+                    LocalDataManager.DeleteMany<LocalUserAddress>(deletedAddresses.Select(m => m.Id).ToList());
+                    deletedAddresses.ForEach(m => _contactsAddress.Remove(m));
                     var chatTables = LocalDataManager.GetAll<LocalChatTable>();
-                    address.ForEach(c =>
+                    deletedAddresses.ForEach(c =>
                     {
                         // Only one-to-one tables that contain the removed contact are deleted;
                         // group chats are left in place even when the contact is a member.
@@ -327,7 +327,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     // Raising the deletion path runs RemoveFriend for each id, which touches the
                     // already-removed entries again. The second removal from the list finds
                     // nothing and is skipped, and DeleteFriendReceived fires once per id.
-                    OnFriendsDeleted(sender, address.Select(x => x.Id));
+                    OnFriendsDeleted(sender, deletedAddresses.Select(x => x.Id));
                 }
             }
         }
