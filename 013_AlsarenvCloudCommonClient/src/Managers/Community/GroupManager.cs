@@ -139,13 +139,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             {
                 // ToList runs the filter before AddRange, so the lazy oldGroupIds does not see the
                 // groups being added.
-                var list = newGroups.Where(m => !oldGroupIds.Contains(m.Id)).ToList();
-                if (list.Any())
+                var addedGroups = newGroups.Where(m => !oldGroupIds.Contains(m.Id)).ToList();
+                if (addedGroups.Any())
                 {
-                    this._groups.AddRange(list);
+                    this._groups.AddRange(addedGroups);
                     // Only groups new to this manager are written to the cache; groups already
                     // held are not refreshed from the server list.
-                    LocalDataManager.StoreMany(list);
+                    LocalDataManager.StoreMany(addedGroups);
                 }
 
                 // Groups absent from the server list are removed. ToList is needed because
