@@ -107,12 +107,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             // A fresh dictionary is built on each load; groups already in _groups are skipped
             // below and get no member entry here.
             this.GroupMembers = new Dictionary<string, List<LocalTableMember>>();
-            List<LocalGroupAddress> newestGroups = LocalDataManager.GetAll<LocalGroupAddress>().ToList();
+            List<LocalGroupAddress> localGroups = LocalDataManager.GetAll<LocalGroupAddress>().ToList();
 
             // Collection-change notices are held back while the whole batch is added.
             using (this._groups.LockOnCollectionChanged())
             {
-                foreach (LocalGroupAddress group in newestGroups)
+                foreach (LocalGroupAddress group in localGroups)
                 {
                     // Skips ids already held so that reloading does not add a group twice or throw
                     // on the duplicate dictionary key.
