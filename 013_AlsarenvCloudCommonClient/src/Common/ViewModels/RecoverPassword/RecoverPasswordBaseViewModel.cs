@@ -265,11 +265,11 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RecoverPassword
             if (string.IsNullOrWhiteSpace(_password))
                 return RecoverPasswordStatus.PasswordIsRequired;
 
-            var style = new Regex(@"^(?![0-9]+$)(?![a-zA-Z]+$)[0-9A-Za-z]{6,20}$");
+            var regex = new Regex(@"^(?![0-9]+$)(?![a-zA-Z]+$)[0-9A-Za-z]{6,20}$");
             bool matchResult = false;
             if (Password != null)
             {
-                matchResult = !style.IsMatch(Password);
+                matchResult = !regex.IsMatch(Password);
             }
 
             if (Password.Length < 6 || Password.Length > 20 || matchResult)
