@@ -49,10 +49,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
         {
             if (typeof(T) == typeof(Carotid3DTokensInfo))
             {
-                var tokenInfo = Path.Combine(_storageFolder, key, TokenInfo);
-                if (File.Exists(tokenInfo))
+                var tokenInfoPath = Path.Combine(_storageFolder, key, TokenInfo);
+                if (File.Exists(tokenInfoPath))
                 {
-                    return JsonHelper.GetModelFromJsonFile<Carotid3DTokensInfo>(tokenInfo) as T;
+                    return JsonHelper.GetModelFromJsonFile<Carotid3DTokensInfo>(tokenInfoPath) as T;
                 }
             }
 
