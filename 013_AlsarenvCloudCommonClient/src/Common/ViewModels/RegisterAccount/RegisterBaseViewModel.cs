@@ -338,12 +338,12 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels.RegisterAccount
 
             // The lookaheads reject passwords made only of digits or only of letters. "123456" and
             // "abcdef" fail; "a1b2c3" passes.
-            var style = new Regex(@"^(?![0-9]+$)(?![a-zA-Z]+$)[0-9A-Za-z]{6,20}$");
+            var regex = new Regex(@"^(?![0-9]+$)(?![a-zA-Z]+$)[0-9A-Za-z]{6,20}$");
 
             bool matchResult = false;
             if (Password != null)
             {
-                matchResult = !style.IsMatch(Password);
+                matchResult = !regex.IsMatch(Password);
             }
 
             if (Password.Length < 6 || Password.Length > 20 || matchResult)
