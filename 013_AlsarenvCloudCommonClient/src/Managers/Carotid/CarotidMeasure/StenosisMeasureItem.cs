@@ -64,14 +64,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
             innerFeature.ResultValueChanged -= OnResultValueChanged;
             innerFeature.ResultValueChanged += OnResultValueChanged;
 
-            var num = InnerItems.IndexOf(SelectedInnerItem) + 1;
+            var index = InnerItems.IndexOf(SelectedInnerItem) + 1;
             // Inner label nests under the stenosis number, e.g. "2.D1".
-            innerFeature.Annotation = $"{((StenosisFeature) Feature).Annotation}.D{num}";
+            innerFeature.Annotation = $"{((StenosisFeature) Feature).Annotation}.D{index}";
             ((StenosisFeature) Feature).AutoMeasureResultFeatures.Add(innerFeature);
 
-            var innerNode = new CarotidInnerNode($"D{num}", innerFeature);
+            var innerNode = new CarotidInnerNode($"D{index}", innerFeature);
             // Keeps result order: every line but the last goes to the front, the last to the end.
-            if (num < InnerItems.Count)
+            if (index < InnerItems.Count)
             {
                 ((StenosisFeature) Feature)?.AutoMeasureInnerResults.Insert(0, innerNode);
             }
