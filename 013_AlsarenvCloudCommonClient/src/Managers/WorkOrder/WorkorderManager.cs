@@ -103,14 +103,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.WorkOrder
             workOrder.AppointmentTime = DateTime.Today.AddDays(1);
             var appointmentTime = workOrder.AppointmentTime;
 
-            var es = workOrder.IdentityCardId;
+            var identityCardId = workOrder.IdentityCardId;
             var firstName = workOrder.FirstName;
             var lastName = workOrder.LastName;
             var gender = workOrder.GenderType;
             var birthday = workOrder.Birthday;
             var medicalHistories = workOrder.MedicalHistories.ToList();
 
-            var newWorkOrder = await _vCloudClientManager.WorkOrderSystem.CreateWorkOrderAsync(organizationId, terminalId, doctorId, packageIds, appointmentTime, es, firstName, lastName, gender, birthday, medicalHistories);
+            var newWorkOrder = await _vCloudClientManager.WorkOrderSystem.CreateWorkOrderAsync(organizationId, terminalId, doctorId, packageIds, appointmentTime, identityCardId, firstName, lastName, gender, birthday, medicalHistories);
 
             // Server-assigned fields are copied back onto the caller's object, which is then put
             // first in the list; a null result adds nothing and raises no event.
@@ -149,14 +149,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.WorkOrder
             // The stored appointment time is sent as is.
             var appointmentTime = workOrder.AppointmentTime;
 
-            var es = workOrder.IdentityCardId;
+            var identityCardId = workOrder.IdentityCardId;
             var firstName = workOrder.FirstName;
             var lastName = workOrder.LastName;
             var gender = workOrder.GenderType;
             var birthday = workOrder.Birthday;
             var medicalHistories = workOrder.MedicalHistories.ToList();
 
-            await _vCloudClientManager.WorkOrderSystem.UpdateWorkOrderAsync(workOrder.Id, terminalId, doctorId, packageIds, appointmentTime, es, firstName, lastName, gender, birthday, medicalHistories);
+            await _vCloudClientManager.WorkOrderSystem.UpdateWorkOrderAsync(workOrder.Id, terminalId, doctorId, packageIds, appointmentTime, identityCardId, firstName, lastName, gender, birthday, medicalHistories);
         }
 
         protected virtual void OnNewWorkOrderCreated(Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.WorkOrder e)
