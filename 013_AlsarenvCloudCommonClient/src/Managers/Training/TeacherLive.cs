@@ -116,8 +116,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                 if (_enableNewMessageNoteParam.Value!= value)
                 {
                     _enableNewMessageNoteParam.Value = value;
-                    var sm = AppManager.Instance.GetManager<ISystemManager>();
-                    sm.SaveUserSetting();
+                    var systemManager = AppManager.Instance.GetManager<ISystemManager>();
+                    systemManager.SaveUserSetting();
                 }
             }
         }
@@ -126,15 +126,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         public TeacherLive(ITraining training, TrainingManager manager)
             : base(training)
         {
-            var sm = AppManager.Instance.GetManager<ISystemManager>();
-            var micParameter = sm.GetParameter<EnumStringParameter>("SystemMIC");
-            var speakerParameter = sm.GetParameter<EnumStringParameter>("SystemSpeaker");
-            var isAutoChooseVolume = sm.GetParameter<BoolParameter>("SystemMICAutSetAensitivity");
-            var enableUsingPCAudio = sm.GetParameter<BoolParameter>("CollectPCSpeaker");
-            _terminalParameter = sm.GetParameter<StringParameter>("CaptureCard");
-            _terminalLiveDataSourceType = sm.GetParameter<EnumStringParameter>("TerminalLiveDataSourceType");
-            _cameraParameter = sm.GetParameter<StringParameter>("SystemCamera");
-            _enableNewMessageNoteParam = sm.GetParameter<BoolParameter>("EnableNewMessageNote");
+            var systemManager = AppManager.Instance.GetManager<ISystemManager>();
+            var micParameter = systemManager.GetParameter<EnumStringParameter>("SystemMIC");
+            var speakerParameter = systemManager.GetParameter<EnumStringParameter>("SystemSpeaker");
+            var isAutoChooseVolume = systemManager.GetParameter<BoolParameter>("SystemMICAutSetAensitivity");
+            var enableUsingPCAudio = systemManager.GetParameter<BoolParameter>("CollectPCSpeaker");
+            _terminalParameter = systemManager.GetParameter<StringParameter>("CaptureCard");
+            _terminalLiveDataSourceType = systemManager.GetParameter<EnumStringParameter>("TerminalLiveDataSourceType");
+            _cameraParameter = systemManager.GetParameter<StringParameter>("SystemCamera");
+            _enableNewMessageNoteParam = systemManager.GetParameter<BoolParameter>("EnableNewMessageNote");
 
             _manager = manager;
             // CourseConfig is created empty here and only bound to a course in
