@@ -264,34 +264,34 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             string fileNameByToken = GetFileNameByToken(posterToken);
             try
             {
-                byte[] numArray = new byte[0];
+                byte[] bytes = new byte[0];
                 IBuffer file = Storage.Download.DownloadHelper.GetFile(posterToken);
                 if (file != null)
                 {
                     ByteBuffer byteBuffer = file as ByteBuffer;
                     if (byteBuffer != null)
-                        numArray = byteBuffer.GetBytes();
+                        bytes = byteBuffer.GetBytes();
                     else if (file is FileBuffer fileBuffer)
                     {
                         // A file-backed buffer is read fully into memory and then its temporary
                         // file is deleted.
-                        numArray = fileBuffer.ReadBytes(0, fileBuffer.Size);
+                        bytes = fileBuffer.ReadBytes(0, fileBuffer.Size);
                         fileBuffer.DeleteFile();
                         Logger.WriteLineWarn($" Get file size large than 4M(GetServerVideoPoster) tokenId {posterToken} ,it shoud be fileBuffer");
                     }
                     // An empty download is not stored, so that video's poster is queued again on a
                     // later refresh.
-                    if (numArray.Any<byte>())
+                    if (bytes.Any<byte>())
                     {
                         var localData = new VideoPostorData()
                         {
                             Id = fileNameByToken,
-                            ImageDatas = numArray
+                            ImageDatas = bytes
                         };
                         _localDataManager.Store(localData);
                     }
                         
-                    return numArray;
+                    return bytes;
                 }
             }
             catch (Exception ex)
