@@ -385,13 +385,13 @@ namespace Alsaren.vCloud.Common.Client.Managers
         }
         private void InitializeSystemLanguage()
         {
-            var icoEnglish = this.GetParameter<IParameter>("Language") as EnumStringParameter;
-            if (icoEnglish != null)
+            var languageParameter = this.GetParameter<IParameter>("Language") as EnumStringParameter;
+            if (languageParameter != null)
             {
-                icoEnglish.Value = TranslateHelper.GetDefaultSystemLanguage();
+                languageParameter.Value = TranslateHelper.GetDefaultSystemLanguage();
                 // The OS language becomes the baseline value, so it does not count as a user
                 // change and is not written back unless the user picks another one.
-                icoEnglish.ChangeInitialValue();
+                languageParameter.ChangeInitialValue();
             }
         }
 
