@@ -120,14 +120,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
 
         private void AddPoint(float x, float y, Func<TouchPoint> choosePointFunc, Action addPointAction)
         {
-            TouchPoint isPointExist = choosePointFunc.Invoke();
+            TouchPoint chosenPoint = choosePointFunc.Invoke();
 
-            if (isPointExist != null)
+            if (chosenPoint != null)
             {
-                if (!IsPointNearby(isPointExist.GetRealX(RegionRect), isPointExist.GetRealY(RegionRect), x, y))
+                if (!IsPointNearby(chosenPoint.GetRealX(RegionRect), chosenPoint.GetRealY(RegionRect), x, y))
                 {
-                    if(IsPointFarAway(isPointExist.GetRealX(RegionRect), isPointExist.GetRealY(RegionRect), x, y))
-                        AutoFillLines.Add(new AutoFillLine(isPointExist, new TouchPoint(GetScaleX(x), GetScaleY(y)), RegionRect));
+                    if(IsPointFarAway(chosenPoint.GetRealX(RegionRect), chosenPoint.GetRealY(RegionRect), x, y))
+                        AutoFillLines.Add(new AutoFillLine(chosenPoint, new TouchPoint(GetScaleX(x), GetScaleY(y)), RegionRect));
 
                     addPointAction.Invoke();
                 }
