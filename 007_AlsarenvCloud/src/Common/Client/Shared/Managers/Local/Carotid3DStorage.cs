@@ -42,22 +42,22 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
         {
             if (typeof(T) == typeof(Carotid3DTokensInfo))
             {
-                var model = Path.Combine(_storageFolder, key, TokenInfo);
-                if (File.Exists(model))
+                var tokenInfoPath = Path.Combine(_storageFolder, key, TokenInfo);
+                if (File.Exists(tokenInfoPath))
                 {
-                    var fileString = JsonHelper.GetModelFromJsonFile<Carotid3DTokensInfo>(model);
+                    var tokensInfo = JsonHelper.GetModelFromJsonFile<Carotid3DTokensInfo>(tokenInfoPath);
                     // Returns default when the file is absent or the type does not match.
-                    return fileString as T;
+                    return tokensInfo as T;
                 }
             }
 
             // For Carotid3DFile the key is a path relative to the Carotid3D folder, not an Id.
             if (typeof(T) == typeof(Carotid3DFile))
             {
-                var model = Path.Combine(_storageFolder, key);
-                if (File.Exists(model))
+                var file = Path.Combine(_storageFolder, key);
+                if (File.Exists(file))
                 {
-                    return new Carotid3DFile(model) as T;
+                    return new Carotid3DFile(file) as T;
                 }
             }
 
