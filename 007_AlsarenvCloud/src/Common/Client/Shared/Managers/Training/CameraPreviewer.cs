@@ -90,7 +90,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
 
         protected override void RefreshDataSource()
         {
-            var dataSourceInfos1 = new List<LiveDataSourceInfo>();
+            var devices = new List<LiveDataSourceInfo>();
 
             IPlatformManager platformManager = AppManager.Instance.GetManager<IPlatformManager>();
 
@@ -100,10 +100,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
             var cameraDeviceInfos = deviceManager.CameraDevices.ToList();
             foreach (ICameraDeviceInfo cameraDeviceInfo in cameraDeviceInfos)
             {
-                dataSourceInfos1.Add(new LiveDataSourceInfo(LiveDataSourceType.VideoInputDevice, cameraDeviceInfo.Id, cameraDeviceInfo.Name));
+                devices.Add(new LiveDataSourceInfo(LiveDataSourceType.VideoInputDevice, cameraDeviceInfo.Id, cameraDeviceInfo.Name));
             }
             // Assigned before choosing the current one so subscribers see the new list first.
-            DataSourceInfos = dataSourceInfos1;
+            DataSourceInfos = devices;
             // The saved camera id is preferred; the first camera is the fallback, and null when
             // there are none.
             CurrentDataSourceInfo = DataSourceInfos.FirstOrDefault(x => x.Id == _cameraParameter.Value);
