@@ -109,8 +109,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
             if (typeof(T) == typeof(ReportInfo))
             {
                 // key == recordId
-                var key2 = Path.Combine(key, "Reports", "LocalReports");
-                var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, key2));
+                var relateFolder = Path.Combine(key, "Reports", "LocalReports");
+                var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, relateFolder));
                 if (loaclReportFiles.Length > 0)
                 {
                     // Only the newest local report by file creation time is returned, not the one
@@ -213,8 +213,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                         var fieldInfo = (FieldInfo)callExpression.Member;
                         var key = (string)fieldInfo.GetValue(member.Value);
                         
-                        var key2 = Path.Combine(key, "Reports", "LocalReports");
-                        var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, key2));
+                        var relateFolder = Path.Combine(key, "Reports", "LocalReports");
+                        var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, relateFolder));
                         foreach (var info in loaclReportFiles)
                         {
                             var report = ReportInfoSerializer.DeSerialize(info.FullName);
@@ -247,8 +247,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
                         var fieldInfo = (FieldInfo)callExpression.Member;
                         var key = (string)fieldInfo.GetValue(member.Value);
 
-                        var key2 = Path.Combine(key, "Reports", "LocalReports");
-                        var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, key2));
+                        var relateFolder = Path.Combine(key, "Reports", "LocalReports");
+                        var loaclReportFiles = GetFilesByPath(Path.Combine(_storageFolder, relateFolder));
                         foreach (var info in loaclReportFiles)
                         {
                             FileHelper.DeleteFile(info.FullName);
