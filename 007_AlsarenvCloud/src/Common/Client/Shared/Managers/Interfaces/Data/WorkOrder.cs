@@ -65,9 +65,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
         /// </summary>
         public void AddPackage(ExamPackage package)
         {
-            var def = _examPackages.FirstOrDefault(x => x.Id == package.Id);
+            var existExamPackage = _examPackages.FirstOrDefault(x => x.Id == package.Id);
 
-            if (def == null)
+            if (existExamPackage == null)
             {
                 _examPackages.Add(package);
             }
@@ -86,19 +86,19 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
         /// </summary>
         public void RemovePackage(string packageId)
         {
-            var def = _examPackages.FirstOrDefault(x => x.Id == packageId);
-            if (def != null)
+            var existExamPackage = _examPackages.FirstOrDefault(x => x.Id == packageId);
+            if (existExamPackage != null)
             {
-                _examPackages.Remove(def);
+                _examPackages.Remove(existExamPackage);
             }
         }
 
         public void RemoveMedicalHistory(string medicalHistoryId)
         {
-            var def = _medicalHistories.FirstOrDefault(x => x.Id == medicalHistoryId);
-            if (def != null)
+            var medicalHistory = _medicalHistories.FirstOrDefault(x => x.Id == medicalHistoryId);
+            if (medicalHistory != null)
             {
-                _medicalHistories.Remove(def);
+                _medicalHistories.Remove(medicalHistory);
             }
         }
     }
