@@ -64,10 +64,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Training
                 var newIds = courses.Select(c => c.Id);
                 // Queued courses whose Id is no longer in the list are dropped, so the list is
                 // treated as the complete current set.
-                var named = _needRemindCourses.Where(c => !newIds.Contains(c.Id)).ToList();
-                if (named.Any())
+                var needRemoveCourses = _needRemindCourses.Where(c => !newIds.Contains(c.Id)).ToList();
+                if (needRemoveCourses.Any())
                 {
-                    named.ForEach(c => _needRemindCourses.Remove(c));
+                    needRemoveCourses.ForEach(c => _needRemindCourses.Remove(c));
                 }
             }
         }
