@@ -83,7 +83,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
 
             foreach (var user in users.Entities)
             {
-                var organization = new List<string>();
+                var organizationIds = new List<string>();
                 var devices = new List<string>();
                 var userInfoWithExtend = AdminClient.UserManager.FindUserInfoWithExtend(user.Id);
                 devices.AddRange(userInfoWithExtend.TerminalIds);
@@ -95,11 +95,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
                     // Organization ids are collected in the same order as the devices, one per
                     // device; a device missing from the terminal list makes FirstOrDefault return
                     // null and this line throws.
-                    organization.Add(terminals.FirstOrDefault(c => c.Id == device).Organization.Id);
+                    organizationIds.Add(terminals.FirstOrDefault(c => c.Id == device).Organization.Id);
                 }
                 // Called for every user in the page, even when the user never held the deleted
                 // terminal.
-                AdminClient.UserManager.AssignUserTerminals(user.Id, organization, devices);
+                AdminClient.UserManager.AssignUserTerminals(user.Id, organizationIds, devices);
             }
 
             // The organization id was read before the removal; if it was not found the array
