@@ -59,10 +59,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Guide
             }
             else
             {
-                StringParameter pa = _systemManager.GetParameter<StringParameter>(serverName + "Demo");
-                if (pa != null)
+                StringParameter demoParameter = _systemManager.GetParameter<StringParameter>(serverName + "Demo");
+                if (demoParameter != null)
                 {
-                    terminalStr = pa.Value;
+                    terminalStr = demoParameter.Value;
                 }
             }
 
