@@ -52,17 +52,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 // The hint depends on the client mode; a mode other than Enterprise or Remote
                 // shows no hint but still logs and returns false.
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToDeleteDevicePleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToDeleteDevicePleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToDeleteDeviceFromServer");
+                    uiManager.ShowHintMessage("FailedToDeleteDeviceFromServer");
                 }
 
                 Logger.WriteLineError($"Delete device exception: {e}");
@@ -149,15 +149,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToUpdatedDevicePleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToUpdatedDevicePleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToUpdateDeviceFromServer");
+                    uiManager.ShowHintMessage("FailedToUpdateDeviceFromServer");
                 }
 
                 return BasicDataManager.AdminClients.TerminalStatus.Unknown;
@@ -175,22 +175,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
                     if (AppManager.Instance.GetManager<IPlatformManager>().IsCarotidOem)
                     {
-                        ui.ShowHintMessage("DataOperateRefreshHint");
+                        uiManager.ShowHintMessage("DataOperateRefreshHint");
                     }
                     else
                     {
-                        ui.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
+                        uiManager.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
                     }
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToLoadDevicesFromServer");
+                    uiManager.ShowHintMessage("FailedToLoadDevicesFromServer");
                 }
 
                 // Callers of the paging base get null instead of an empty page on failure.
