@@ -32,15 +32,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToCreateUserPleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToCreateUserPleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToCreateUserFromServer");
+                    uiManager.ShowHintMessage("FailedToCreateUserFromServer");
                 }
 
                 Logger.WriteLineError($"Create user exception: {e}");
@@ -60,15 +60,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToDeleteUserPleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToDeleteUserPleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToDeleteUserFromServer");
+                    uiManager.ShowHintMessage("FailedToDeleteUserFromServer");
                 }
 
                 Logger.WriteLineError($"Create user exception: {e}");
@@ -114,22 +114,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
                     if (AppManager.Instance.GetManager<IPlatformManager>().IsCarotidOem)
                     {
-                        ui.ShowHintMessage("DataOperateRefreshHint");
+                        uiManager.ShowHintMessage("DataOperateRefreshHint");
                     }
                     else
                     {
-                        ui.ShowHintMessage("FailedToLoadUsersPleaseRelogin");
+                        uiManager.ShowHintMessage("FailedToLoadUsersPleaseRelogin");
                     }
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToLoadUsersFromServer");
+                    uiManager.ShowHintMessage("FailedToLoadUsersFromServer");
                 }
 
                 Logger.WriteLineError($"Assign devices exception: {e}");
@@ -146,17 +146,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
                     // A failed user info lookup shows the device loading hints, since this lookup
                     // feeds the device assignment view.
-                    ui.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToLoadDevicesFromServer");
+                    uiManager.ShowHintMessage("FailedToLoadDevicesFromServer");
                 }
 
                 Logger.WriteLineError($"Load user info exception: {e}");
@@ -185,15 +185,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToAssignDevicesPleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToAssignDevicesPleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToAssignDevicesFromServer");
+                    uiManager.ShowHintMessage("FailedToAssignDevicesFromServer");
                 }
 
                 Logger.WriteLineError($"Assign devices exception: {e}");
