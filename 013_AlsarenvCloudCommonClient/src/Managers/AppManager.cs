@@ -75,16 +75,16 @@ namespace Alsaren.vCloud.Common.Client.Managers
         {
             // Managers are keyed by the type argument, not by the instance's runtime type. Callers
             // must register and fetch with the same interface type.
-            var t = typeof(T);
-            if (_managers.ContainsKey(t))
+            var type = typeof(T);
+            if (_managers.ContainsKey(type))
             {
                 // A second registration under the same type throws and leaves the first entry in
                 // place.
-                throw new DuplicateNameException("Type " + t.Name + " already exists.");
+                throw new DuplicateNameException("Type " + type.Name + " already exists.");
             }
 
-            _managers[t] = instance;
-            Logger.WriteLineInfo("AppManager Manager " + t.Name + " registerd");
+            _managers[type] = instance;
+            Logger.WriteLineInfo("AppManager Manager " + type.Name + " registerd");
         }
 
         public void LoadLanguageResource()
@@ -112,15 +112,15 @@ namespace Alsaren.vCloud.Common.Client.Managers
         private void UnRegisterManager<T>()
             where T : IClientManager
         {
-            var t = typeof(T);
-            if (!_managers.ContainsKey(t))
+            var type = typeof(T);
+            if (!_managers.ContainsKey(type))
             {
                 // Dispose runs before removal. If Dispose throws, the entry stays registered.
-                throw new DuplicateNameException($"Type {t} does not exists.");
+                throw new DuplicateNameException($"Type {type} does not exists.");
             }
 
-            _managers[t].Dispose();
-            _managers.Remove(t);
+            _managers[type].Dispose();
+            _managers.Remove(type);
         }
 
         public void DisposeAllManagers()
@@ -145,14 +145,14 @@ namespace Alsaren.vCloud.Common.Client.Managers
 
         public T GetManager<T>() where T : IClientManager
         {
-            var t = typeof(T);
-            if (_managers.ContainsKey(t))
+            var type = typeof(T);
+            if (_managers.ContainsKey(type))
             {
-                return (T)_managers[t];
+                return (T)_managers[type];
             }
 
             // A missing manager raises NullReferenceException rather than returning default(T).
-            throw new NullReferenceException($"Can not find instance for type{t}");
+            throw new NullReferenceException($"Can not find instance for type{type}");
         }
 
         public void Initialize(IPlatformManager platformManager)
