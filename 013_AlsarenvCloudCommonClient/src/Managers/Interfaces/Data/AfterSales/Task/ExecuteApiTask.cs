@@ -221,8 +221,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                 // missing.
                 AvailableModeApiInfos.Clear();
                 ModeApiInfos.Clear();
-                var xmlSeri = new XmlSerializer(typeof(ApiInfo));
-                var apiInfo = (ApiInfo) xmlSeri.Deserialize(sr);
+                var xmlSerializer = new XmlSerializer(typeof(ApiInfo));
+                var apiInfo = (ApiInfo) xmlSerializer.Deserialize(sr);
                 // Child nodes are converted before their parent, so every node in the tree has its
                 // values map built before anything reads it.
                 UpdateApiInfoMaps(apiInfo);
