@@ -130,8 +130,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                     else
                         using (var sr = new StringReader(e.ResultContent))
                         {
-                            var xmlSeri = new XmlSerializer(typeof(PrinterSettingInfo));
-                            PrinterSettingInfo = (PrinterSettingInfo) xmlSeri.Deserialize(sr);
+                            var xmlSerializer = new XmlSerializer(typeof(PrinterSettingInfo));
+                            PrinterSettingInfo = (PrinterSettingInfo) xmlSerializer.Deserialize(sr);
                         }
                 }
 
