@@ -1073,13 +1073,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             }
 
 
-            var data = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
-            if (data == null)
+            var description = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
+            if (description == null)
             {
                 return false;
             }
-            AILesionSizeInfo Monolayer = Newtonsoft.Json.JsonConvert.DeserializeObject<AILesionSizeInfo>(data.Description);
-            if (Monolayer.VerticalLengthInPixel == 0 || Monolayer.HorizontalLengthInPixel == 0)
+            AILesionSizeInfo lesionInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<AILesionSizeInfo>(description.Description);
+            if (lesionInfo.VerticalLengthInPixel == 0 || lesionInfo.HorizontalLengthInPixel == 0)
             {
                 return false;
             }
