@@ -145,8 +145,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
         {
             if (model is TeachingImageData)
             {
-                var terminalLocalStorage = model as TeachingImageData;
-                var filePath = Path.Combine(_teachingImageFolder, terminalLocalStorage.Id);
+                var image = model as TeachingImageData;
+                var filePath = Path.Combine(_teachingImageFolder, image.Id);
 
                 if (File.Exists(filePath))
                 {
@@ -156,8 +156,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
 
             if (model is TeachingImagePreviewData)
             {
-                var terminalLocalStorage = model as TeachingImagePreviewData;
-                var filePath = Path.Combine(_teachingImagePreviewFolder, terminalLocalStorage.Id);
+                var imagePreview = model as TeachingImagePreviewData;
+                var filePath = Path.Combine(_teachingImagePreviewFolder, imagePreview.Id);
 
                 if (File.Exists(filePath))
                 {
