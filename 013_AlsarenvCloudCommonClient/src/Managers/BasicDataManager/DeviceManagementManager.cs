@@ -52,17 +52,17 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception e)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 // The hint depends on the client mode; a mode other than Enterprise or Remote
                 // shows no hint but still logs and returns false.
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToDeleteDevicePleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToDeleteDevicePleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToDeleteDeviceFromServer");
+                    uiManager.ShowHintMessage("FailedToDeleteDeviceFromServer");
                 }
 
                 Logger.WriteLineError($"Delete device exception: {e}");
@@ -83,7 +83,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
 
             foreach (var user in users.Entities)
             {
-                var organization = new List<string>();
+                var organizationIds = new List<string>();
                 var devices = new List<string>();
                 var userInfoWithExtend = AdminClient.UserManager.FindUserInfoWithExtend(user.Id);
                 devices.AddRange(userInfoWithExtend.TerminalIds);
@@ -95,11 +95,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
                     // Organization ids are collected in the same order as the devices, one per
                     // device; a device missing from the terminal list makes FirstOrDefault return
                     // null and this line throws.
-                    organization.Add(terminals.FirstOrDefault(c => c.Id == device).Organization.Id);
+                    organizationIds.Add(terminals.FirstOrDefault(c => c.Id == device).Organization.Id);
                 }
                 // Called for every user in the page, even when the user never held the deleted
                 // terminal.
-                AdminClient.UserManager.AssignUserTerminals(user.Id, organization, devices);
+                AdminClient.UserManager.AssignUserTerminals(user.Id, organizationIds, devices);
             }
 
             // The organization id was read before the removal; if it was not found the array
@@ -149,15 +149,15 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
-                    ui.ShowHintMessage("FailedToUpdatedDevicePleaseRelogin");
+                    uiManager.ShowHintMessage("FailedToUpdatedDevicePleaseRelogin");
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToUpdateDeviceFromServer");
+                    uiManager.ShowHintMessage("FailedToUpdateDeviceFromServer");
                 }
 
                 return BasicDataManager.AdminClients.TerminalStatus.Unknown;
@@ -175,22 +175,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager
             }
             catch (Exception)
             {
-                var ui = AppManager.Instance.GetManager<IUIManager>();
+                var uiManager = AppManager.Instance.GetManager<IUIManager>();
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Enterprise)
                 {
                     if (AppManager.Instance.GetManager<IPlatformManager>().IsCarotidOem)
                     {
-                        ui.ShowHintMessage("DataOperateRefreshHint");
+                        uiManager.ShowHintMessage("DataOperateRefreshHint");
                     }
                     else
                     {
-                        ui.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
+                        uiManager.ShowHintMessage("FailedToLoadDevicesPleaseRelogin");
                     }
                 }
 
                 if (ClientConfiguration.AllInOneClientMode == AllInOneClientMode.Remote)
                 {
-                    ui.ShowHintMessage("FailedToLoadDevicesFromServer");
+                    uiManager.ShowHintMessage("FailedToLoadDevicesFromServer");
                 }
 
                 // Callers of the paging base get null instead of an empty page on failure.

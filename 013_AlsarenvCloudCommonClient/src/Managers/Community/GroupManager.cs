@@ -107,12 +107,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             // A fresh dictionary is built on each load; groups already in _groups are skipped
             // below and get no member entry here.
             this.GroupMembers = new Dictionary<string, List<LocalTableMember>>();
-            List<LocalGroupAddress> newestGroups = LocalDataManager.GetAll<LocalGroupAddress>().ToList();
+            List<LocalGroupAddress> localGroups = LocalDataManager.GetAll<LocalGroupAddress>().ToList();
 
             // Collection-change notices are held back while the whole batch is added.
             using (this._groups.LockOnCollectionChanged())
             {
-                foreach (LocalGroupAddress group in newestGroups)
+                foreach (LocalGroupAddress group in localGroups)
                 {
                     // Skips ids already held so that reloading does not add a group twice or throw
                     // on the duplicate dictionary key.
@@ -139,13 +139,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             {
                 // ToList runs the filter before AddRange, so the lazy oldGroupIds does not see the
                 // groups being added.
-                var list = newGroups.Where(m => !oldGroupIds.Contains(m.Id)).ToList();
-                if (list.Any())
+                var addedGroups = newGroups.Where(m => !oldGroupIds.Contains(m.Id)).ToList();
+                if (addedGroups.Any())
                 {
-                    this._groups.AddRange(list);
+                    this._groups.AddRange(addedGroups);
                     // Only groups new to this manager are written to the cache; groups already
                     // held are not refreshed from the server list.
-                    LocalDataManager.StoreMany(list);
+                    LocalDataManager.StoreMany(addedGroups);
                 }
 
                 // Groups absent from the server list are removed. ToList is needed because

@@ -145,30 +145,30 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		/// </summary>
 		private IList<ExamData> GetNewExamDatas(IList<ExamData> localist, IEnumerable<ExamData> serverExamDatas)
 		{
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> newExamDatas = new List<ExamData>();
 			foreach (ExamData examData in serverExamDatas)
 			{
-				ExamData examData2 = localist.FirstOrDefault((ExamData x) => x.Id == examData.Id);
-				if (examData2 == null)
+				ExamData localExamData = localist.FirstOrDefault((ExamData x) => x.Id == examData.Id);
+				if (localExamData == null)
 				{
 					this._localDataManager.Store<ExamData>(examData);
-					list.Add(examData);
+					newExamDatas.Add(examData);
 				}
 				else
 				{
-					examData2.CarotidInfo = examData.CarotidInfo;
-					examData2.AIDiagResults = examData.AIDiagResults;
-					examData2.AIDiagnosisStatus = examData.AIDiagnosisStatus;
-					if (examData2.IfShowQCLogo != examData.IfShowQCLogo || examData2.QualityControlCount != examData.QualityControlCount)
+					localExamData.CarotidInfo = examData.CarotidInfo;
+					localExamData.AIDiagResults = examData.AIDiagResults;
+					localExamData.AIDiagnosisStatus = examData.AIDiagnosisStatus;
+					if (localExamData.IfShowQCLogo != examData.IfShowQCLogo || localExamData.QualityControlCount != examData.QualityControlCount)
 					{
 						// The server object is the one stored, so the stored copy takes every
 						// server field; the in-memory object only takes IfShowQCLogo here.
 						this._localDataManager.Store<ExamData>(examData);
-						examData2.IfShowQCLogo = examData.IfShowQCLogo;
+						localExamData.IfShowQCLogo = examData.IfShowQCLogo;
 					}
-					if (examData2.CurrentQCScore != examData.CurrentQCScore)
+					if (localExamData.CurrentQCScore != examData.CurrentQCScore)
 					{
-						examData2.CurrentQCScore = examData.CurrentQCScore;
+						localExamData.CurrentQCScore = examData.CurrentQCScore;
 						this._localDataManager.Store<ExamData>(examData);
 					}
 				}
@@ -177,23 +177,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			// alike, and not just from the new ones.
 			if (serverExamDatas.Any<ExamData>())
 			{
-				List<Carotid3DTokensInfo> list2 = (from m in serverExamDatas
+				List<Carotid3DTokensInfo> carotidTokens = (from m in serverExamDatas
 				where m.CarotidInfo != null
 				select m.CarotidInfo.Carotid3DTokens).ToList<Carotid3DTokensInfo>();
-				if (list2.Any<Carotid3DTokensInfo>())
+				if (carotidTokens.Any<Carotid3DTokensInfo>())
 				{
-					this._carotidManager.StoreCarotidTokens(list2);
+					this._carotidManager.StoreCarotidTokens(carotidTokens);
 				}
 			}
-			return list;
+			return newExamDatas;
 		}
 
 		public bool CheckExamDataAIFinished(List<string> examdataIds)
 		{
 			foreach (string id in examdataIds)
 			{
-				string aidVmindId = id;
-				if (!this._examDatas.Any((ExamData a) => a.AIDiagResults != null && a.Id == aidVmindId))
+				if (!this._examDatas.Any((ExamData a) => a.AIDiagResults != null && a.Id == id))
 				{
 					return false;
 				}
@@ -213,33 +212,33 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		private void SetLoadPreviewImagesSequenceExecutor(IEnumerable<ExamData> examDatas)
 		{
 			List<ExamData> examDataList = examDatas.ToList<ExamData>();
-			int num = examDataList.Count;
-			string str = "";
+			int examDataCount = examDataList.Count;
+			string examDataIds = "";
 			foreach (ExamData examData in examDatas)
 			{
-				str = str + examData.Id + ",";
+				examDataIds = examDataIds + examData.Id + ",";
 			}
-			Logger.WriteLineInfo(str + " is begin download the exam data");
-			if (num > 0 && num <= 4)
+			Logger.WriteLineInfo(examDataIds + " is begin download the exam data");
+			if (examDataCount > 0 && examDataCount <= 4)
 			{
 				this._examThumbnailImageLoader.Add(examDataList);
 				return;
 			}
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> thumbnailBatch = new List<ExamData>();
 			foreach (ExamData item in examDataList)
 			{
 				// The batch is copied before it is cleared, because the loader keeps the list it
 				// is given.
-				if (list.Count >= 4)
+				if (thumbnailBatch.Count >= 4)
 				{
-					this._examThumbnailImageLoader.Add(list.ToList<ExamData>());
-					list.Clear();
+					this._examThumbnailImageLoader.Add(thumbnailBatch.ToList<ExamData>());
+					thumbnailBatch.Clear();
 				}
-				list.Add(item);
+				thumbnailBatch.Add(item);
 			}
-			if (list.Any<ExamData>())
+			if (thumbnailBatch.Any<ExamData>())
 			{
-				this._examThumbnailImageLoader.Add(list.ToList<ExamData>());
+				this._examThumbnailImageLoader.Add(thumbnailBatch.ToList<ExamData>());
 			}
 		}
 
@@ -250,32 +249,31 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		/// </summary>
 		private void UpdateCarotidInfo(IList<ExamData> localist, IEnumerable<CarotidInfo> carotidInfos)
 		{
-			List<ExamData> list = new List<ExamData>();
+			List<ExamData> newlyAttached = new List<ExamData>();
 			foreach (CarotidInfo carotidInfo in carotidInfos)
 			{
-				CarotidInfo carotidInfoLocal = carotidInfo;
-				ExamData examData = localist.FirstOrDefault((ExamData x) => x.Id == carotidInfoLocal.Carotid3DTokens.Id);
-				bool flag = ((examData != null) ? examData.CarotidInfo : null) == null;
-				if (examData != null && (flag || carotidInfo.CarotidAIImages?.Count != examData.CarotidInfo?.CarotidAIImages?.Count))
+				ExamData examData = localist.FirstOrDefault((ExamData x) => x.Id == carotidInfo.Carotid3DTokens.Id);
+				bool hadNoCarotidInfo = ((examData != null) ? examData.CarotidInfo : null) == null;
+				if (examData != null && (hadNoCarotidInfo || carotidInfo.CarotidAIImages?.Count != examData.CarotidInfo?.CarotidAIImages?.Count))
 				{
 					examData.CarotidInfo = carotidInfo;
 					this._localDataManager.Store<ExamData>(examData);
-					if (flag)
+					if (hadNoCarotidInfo)
 					{
-						list.Add(examData);
+						newlyAttached.Add(examData);
 					}
 				}
 			}
-			if (list.Any<ExamData>())
+			if (newlyAttached.Any<ExamData>())
 			{
 				// Invoked only when a handler has subscribed.
-				this.ExamDataCarotidInfoChanged?.Invoke(this, list);
-				List<Carotid3DTokensInfo> list2 = (from m in list
+				this.ExamDataCarotidInfoChanged?.Invoke(this, newlyAttached);
+				List<Carotid3DTokensInfo> carotidTokens = (from m in newlyAttached
 				where m.CarotidInfo != null
 				select m.CarotidInfo.Carotid3DTokens).ToList<Carotid3DTokensInfo>();
-				if (list2.Any<Carotid3DTokensInfo>())
+				if (carotidTokens.Any<Carotid3DTokensInfo>())
 				{
-					this._carotidManager.StoreCarotidTokens(list2);
+					this._carotidManager.StoreCarotidTokens(carotidTokens);
 				}
 			}
 		}
@@ -291,22 +289,22 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				return this.ExamDatas;
 			}
 			List<ExamData> examDatas = new List<ExamData>();
-			List<ExamData> list = this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId).OrderBy((ExamData x) => x.Index).ToList<ExamData>();
-			if (list.Any<ExamData>())
+			List<ExamData> localExamDatas = this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId).OrderBy((ExamData x) => x.Index).ToList<ExamData>();
+			if (localExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list);
+				examDatas.AddRange(localExamDatas);
 			}
-			IEnumerable<ExamData> examDatas2 = this._vCloudClientManager.Remedical.GetExamDatas(examRecordId);
-			IList<ExamData> list2 = this.GetNewExamDatas(examDatas, examDatas2);
-			if (list2.Any<ExamData>())
+			IEnumerable<ExamData> serverExamDatas = this._vCloudClientManager.Remedical.GetExamDatas(examRecordId);
+			IList<ExamData> newExamDatas = this.GetNewExamDatas(examDatas, serverExamDatas);
+			if (newExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list2);
+				examDatas.AddRange(newExamDatas);
 			}
 			this.SetLoadPreviewImagesSequenceExecutor(examDatas);
 			ExamRecord selectedExamRecord = this._examRecordManager.SelectedExamRecord;
 			// The AI status check uses the selected record, but results are requested for the
 			// current list, not for the list being returned.
-			if (selectedExamRecord != null && (int)selectedExamRecord.GetExistAIDiagnosisStatus() > 0)
+			if (selectedExamRecord != null && selectedExamRecord.GetExistAIDiagnosisStatus() > EnumAiDiagnosisStatus.Null)
 			{
 				this.UpdateAIDiagResults(this._examDatas);
 			}
@@ -340,38 +338,38 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						// get the new contents in one batch.
 						using (this._examDatas.LockOnCollectionChanged())
 						{
-							List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecord.Id)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecord.Id)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
 								// A null type throws here; the exception is caught and logged, and
 								// the list stays empty.
 								if (type.ToLower() == "breast")
 								{
-									list = (from a in from a in list
-									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Breast)
+									cachedExamDatas = (from a in from a in cachedExamDatas
+									where a.AIDiagResults != null && a.AIDiagnosisStatus > EnumAiDiagnosisStatus.Null && this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Breast)
 									select a
 									orderby a.Index
 									select a).ToList<ExamData>();
 								}
 								if (type.ToLower() == "abdomen")
 								{
-									list = (from a in from a in list
-									where a.AIDiagResults != null && (int)a.AIDiagnosisStatus > 0 && (this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Thyroid) || this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Liver))
+									cachedExamDatas = (from a in from a in cachedExamDatas
+									where a.AIDiagResults != null && a.AIDiagnosisStatus > EnumAiDiagnosisStatus.Null && (this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Thyroid) || this.IsSpecificOrgan(a.AIDiagResults, EnumOrgans.Liver))
 									select a
 									orderby a.Index
 									select a).ToList<ExamData>();
 								}
 								// Index is rewritten on the cached objects themselves, so later
 								// Index comparisons use the filtered numbering.
-								int num = 1;
-								foreach (ExamData examData in list)
+								int index = 1;
+								foreach (ExamData examData in cachedExamDatas)
 								{
-									examData.Index = num;
-									num++;
+									examData.Index = index;
+									index++;
 								}
-								this._examDatas.AddRange(list);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
 					});
@@ -427,12 +425,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							{
 								using (this._examDatas.LockOnCollectionChanged())
 								{
-									List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+									List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 									orderby x.Index
 									select x).ToList<ExamData>();
-									if (list.Any<ExamData>())
+									if (cachedExamDatas.Any<ExamData>())
 									{
-										this._examDatas.AddRange(list);
+										this._examDatas.AddRange(cachedExamDatas);
 									}
 								}
 								Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync isRefresh:{0},_examDatas.count:{1}", isRefresh, this._examDatas.Count));
@@ -465,44 +463,44 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					else
 					{
 						examDataIncludeCarotidInfos = await this._vCloudClientManager.Remedical.GetExamDataIncludeCarotidInfosAsync(examRecordId, ifChangeDescription, new DateTime?(dateTime), currentSeriesNum);
-						IList<ExamData> list2 = this.GetNewExamDatas(this._examDatas, examDataIncludeCarotidInfos.ExamDatas);
+						IList<ExamData> newExamDatas = this.GetNewExamDatas(this._examDatas, examDataIncludeCarotidInfos.ExamDatas);
 						// The list is rebuilt from the cache after the merge, so items
-						// GetNewExamDatas just stored are already included. Only items of list2
+						// GetNewExamDatas just stored are already included. Only items of newExamDatas
 						// still missing are added below.
 						using (this._examDatas.LockOnCollectionChanged())
 						{
 							this._examDatas.Clear();
-							List<ExamData> list3 = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list3.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
-								this._examDatas.AddRange(list3);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
-						if (list2.Any<ExamData>())
+						if (newExamDatas.Any<ExamData>())
 						{
-							this._examDatas.AddRange(list2.Where((ExamData n) => !this._examDatas.Any((ExamData x) => x.Id == n.Id)).ToList<ExamData>());
+							this._examDatas.AddRange(newExamDatas.Where((ExamData n) => !this._examDatas.Any((ExamData x) => x.Id == n.Id)).ToList<ExamData>());
 						}
-						Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync newExamDatas.count:{0},serviceDatas.ExamDatas.count:{1}", list2.Count, examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>()));
+						Logger.WriteLineInfo(string.Format("GetSelectedExamDatasAsync newExamDatas.count:{0},serviceDatas.ExamDatas.count:{1}", newExamDatas.Count, examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>()));
 					}
 					this._imageNumber = examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>();
 					this.UpdateCarotidInfo(this._examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 					this._carotidManager.StartGet3DTokensInfo();
-					List<ExamData> list4 = (from x in this._examDatas
+					List<ExamData> examDatasWithoutPreview = (from x in this._examDatas
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
-					this.SetLoadPreviewImagesSequenceExecutor(list4);
+					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
 					IList<AIDiagnosisRecordInfo> aidiagnosisRecordInfos = examRecord.AIDiagnosisRecordInfos;
-					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => (int)c.Status > 0))
+					if (aidiagnosisRecordInfos != null && aidiagnosisRecordInfos.Any((AIDiagnosisRecordInfo c) => c.Status > EnumAiDiagnosisStatus.Null))
 					{
 						this.UpdateAIDiagResults(this._examDatas);
 					}
-					int num = 1;
-					foreach (ExamData examData2 in this._examDatas)
+					int index = 1;
+					foreach (ExamData examData in this._examDatas)
 					{
-						examData2.Index = num;
-						num++;
+						examData.Index = index;
+						index++;
 					}
 				}
 			}
@@ -538,12 +536,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					{
 						using (this._examDatas.LockOnCollectionChanged())
 						{
-							List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+							List<ExamData> cachedExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 							orderby x.Index
 							select x).ToList<ExamData>();
-							if (list.Any<ExamData>())
+							if (cachedExamDatas.Any<ExamData>())
 							{
-								this._examDatas.AddRange(list);
+								this._examDatas.AddRange(cachedExamDatas);
 							}
 						}
 					}
@@ -564,11 +562,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					this._imageNumber = examDataIncludeCarotidInfos.ExamDatas.Count<ExamData>();
 					this.UpdateCarotidInfo(this._examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 					this._carotidManager.StartGet3DTokensInfo();
-					List<ExamData> list2 = (from x in this._examDatas
+					List<ExamData> examDatasWithoutPreview = (from x in this._examDatas
 					where x.PreviewImageBytes == null
 					select x).ToList<ExamData>();
-					this.SetLoadPreviewImagesSequenceExecutor(list2);
-					if ((int)examRecord.GetExistAIDiagnosisStatus() > 0)
+					this.SetLoadPreviewImagesSequenceExecutor(examDatasWithoutPreview);
+					if (examRecord.GetExistAIDiagnosisStatus() > EnumAiDiagnosisStatus.Null)
 					{
 						this.UpdateAIDiagResults(this._examDatas);
 					}
@@ -621,33 +619,33 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		{
 			if (this._accountManager.HasAIDiagnosis && this._aiDiagnosis != null && this._aiDiagnosis.Value && this._platformManager.OSType == OSType.PC)
 			{
-				List<ExamData> list = examDatas.ToList<ExamData>();
+				List<ExamData> examDatasToLoad = examDatas.ToList<ExamData>();
 				ExamData examData = examDatas.LastOrDefault((ExamData d) => d.AIDiagResults != null);
 				if (examData != null)
 				{
-					list = examDatas.Where((ExamData d) => d.Index > examData.Index).ToList<ExamData>();
+					examDatasToLoad = examDatas.Where((ExamData d) => d.Index > examData.Index).ToList<ExamData>();
 				}
-				List<ExamData> list2 = new List<ExamData>();
-				foreach (ExamData item in list)
+				List<ExamData> imageGroup = new List<ExamData>();
+				foreach (ExamData item in examDatasToLoad)
 				{
 					if (!item.IsMovie)
 					{
-						list2.Add(item);
+						imageGroup.Add(item);
 						// Still images go in groups of 10 per request. Each movie flushes the
 						// pending group and is sent alone. Example: 12 images, a movie, then 3
 						// images give jobs of 10, 2, 1 and 3.
-						if (list2.Count == 10)
+						if (imageGroup.Count == 10)
 						{
-							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-							list2.Clear();
+							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+							imageGroup.Clear();
 						}
 					}
 					else
 					{
-						if (list2.Any<ExamData>())
+						if (imageGroup.Any<ExamData>())
 						{
-							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-							list2.Clear();
+							this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+							imageGroup.Clear();
 						}
 						this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), new List<ExamData>
 						{
@@ -655,10 +653,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						});
 					}
 				}
-				if (list2.Any<ExamData>())
+				if (imageGroup.Any<ExamData>())
 				{
-					this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), list2.ToList<ExamData>());
-					list2.Clear();
+					this._downloadAIDiagnosisSequenceExecutor.Add(new Func<List<ExamData>, bool>(this.LoadAIDiagnosis), imageGroup.ToList<ExamData>());
+					imageGroup.Clear();
 				}
 			}
 		}
@@ -670,18 +668,18 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 		public async Task<IEnumerable<ExamData>> GetExamDatasByExamRecordIdAsync(string examRecordId)
 		{
 			List<ExamData> examDatas = new List<ExamData>();
-			List<ExamData> list = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
+			List<ExamData> localExamDatas = (from x in this._localDataManager.GetMany<ExamData>((ExamData x) => x.ExamRecordId == examRecordId)
 			orderby x.Index
 			select x).ToList<ExamData>();
-			if (list.Any<ExamData>())
+			if (localExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list);
+				examDatas.AddRange(localExamDatas);
 			}
 			ExamDataIncludeCarotidInfos examDataIncludeCarotidInfos = await this._vCloudClientManager.Remedical.GetExamDataIncludeCarotidInfosAsync(examRecordId, false, null, 1);
-			IList<ExamData> list2 = this.GetNewExamDatas(examDatas, examDataIncludeCarotidInfos.ExamDatas);
-			if (list2.Any<ExamData>())
+			IList<ExamData> newExamDatas = this.GetNewExamDatas(examDatas, examDataIncludeCarotidInfos.ExamDatas);
+			if (newExamDatas.Any<ExamData>())
 			{
-				examDatas.AddRange(list2);
+				examDatas.AddRange(newExamDatas);
 			}
 			this.UpdateCarotidInfo(examDatas, examDataIncludeCarotidInfos.CarotidInfos);
 			this.SetLoadPreviewImagesSequenceExecutor(examDatas);
@@ -723,15 +721,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				where selectedExamDatas.Contains(e.Id)
 				select e).ToList<ExamData>())
 				{
-					ExamData examData2 = examData;
-					string folder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
+					string folder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
 					if (!this._folderToExport.Contains(folder))
 					{
 						this._folderToExport.Add(folder);
 					}
 					// A Downloaded item counts as cached only when its folder exists and holds
 					// files.
-					if (examData2.DownloadState == DownloadState.Downloaded)
+					if (examData.DownloadState == DownloadState.Downloaded)
 					{
 						string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder) : null;
 						if (files != null && files.Count<string>() > 0 && !cachedExamList.Contains(folder))
@@ -743,14 +740,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					// An item listed as downloaded in the local store is only marked Downloaded.
 					// It is not added to cachedExamList, so the counts below may never match and
 					// success is not raised from here.
-					if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData2.Id))
+					if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData.Id))
 					{
-						examData2.DownloadState = DownloadState.Downloaded;
+						examData.DownloadState = DownloadState.Downloaded;
 					}
-					else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData2.Id) && examData2.DownloadState != DownloadState.Downloading)
+					else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData.Id) && examData.DownloadState != DownloadState.Downloading)
 					{
-						examData2.DownloadState = DownloadState.Downloading;
-						this._downloadingExamData.Add(examData2);
+						examData.DownloadState = DownloadState.Downloading;
+						this._downloadingExamData.Add(examData);
 						this._downloadSequenceExecutor.Add(new Func<ExamData, bool>(delegate(ExamData data)
 						{
 							// _downloadingList marks ids with a running job; both download paths
@@ -758,11 +755,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							this._downloadingList[data.Id] = data.Id;
 							try
 							{
-								Logger.WriteLineInfo(string.Format("{0} - {1}", examData2.Id, examData2.DownloadState));
-								string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
-								foreach (ExamDataFileInfo examDataFileInfo in examData2.Files)
+								Logger.WriteLineInfo(string.Format("{0} - {1}", examData.Id, examData.DownloadState));
+								string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
+								foreach (ExamDataFileInfo examDataFileInfo in examData.Files)
 								{
-									using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData2, filesStorgeFolder))
+									using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData, filesStorgeFolder))
 									{
 										displayChannel.DownloadProgressChanged += this.OnExamDataDownloadInfoChanged;
 										// The default data source downloads into the per-item
@@ -777,12 +774,12 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 										{
 											this._folder = Path.Combine(this._platformManager.AccountIdFolder, "ExamRecordDataDownLoad");
 											this._folder = Path.Combine(this._folder, record.Id);
-											displayChannel.DownloadImagesData(examData2.Files.FirstOrDefault<ExamDataFileInfo>().FileTokenString, this._folder);
+											displayChannel.DownloadImagesData(examData.Files.FirstOrDefault<ExamDataFileInfo>().FileTokenString, this._folder);
 										}
 										displayChannel.DownloadProgressChanged -= this.OnExamDataDownloadInfoChanged;
 									}
 								}
-								examData2.DownloadState = DownloadState.Downloaded;
+								examData.DownloadState = DownloadState.Downloaded;
 								cachedExamList.Add(folder);
 								// cachedExamList is appended from executor threads without a lock;
 								// the count comparison decides the single success event.
@@ -793,16 +790,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								}
 								else
 								{
-									Logger.WriteLineError(string.Format("ExamDataManager DownLoad  Downloading exam data with id {0}, _folderToExport.Count:{1}, cachedExamList.Count:{2}.", examData2.Id, this._folderToExport.Count, cachedExamList.Count));
+									Logger.WriteLineError(string.Format("ExamDataManager DownLoad  Downloading exam data with id {0}, _folderToExport.Count:{1}, cachedExamList.Count:{2}.", examData.Id, this._folderToExport.Count, cachedExamList.Count));
 								}
-								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 100.0, patientName));
+								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 100.0, patientName));
 								return true;
 							}
 							catch (Exception ex)
 							{
-								Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData2.Id, ex));
-								examData2.DownloadState = DownloadState.DownloadFailed;
-								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 0.0, patientName));
+								Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData.Id, ex));
+								examData.DownloadState = DownloadState.DownloadFailed;
+								this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 0.0, patientName));
 								// Any failure ends the whole export and reports failure, even
 								// while other items are still queued.
 								this.IsExporting = false;
@@ -814,13 +811,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 								// success once the pending list is empty and exporting is still
 								// on.
 								this._downloadingExamData.Remove(data);
-								Logger.WriteLineInfo(string.Format("{0} - {1}", examData2.Id, examData2.DownloadState));
-								string text;
-								this._downloadingList.TryRemove(data.Id, out text);
-								this._localDataManager.Store<ExamData>(examData2);
+								Logger.WriteLineInfo(string.Format("{0} - {1}", examData.Id, examData.DownloadState));
+								string removedId;
+								this._downloadingList.TryRemove(data.Id, out removedId);
+								this._localDataManager.Store<ExamData>(examData);
 							}
 							return true;
-						}), examData2);
+						}), examData);
 					}
 				}
 			}
@@ -876,29 +873,28 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				List<DownloadedExamDataInfo> downLoadedExamdatas = this._localDataManager.GetMany<DownloadedExamDataInfo>((DownloadedExamDataInfo x) => x.ExamRecordId == examRecordId).ToList<DownloadedExamDataInfo>();
 				foreach (ExamData examData in examDataToDownload)
 				{
-					ExamData examData2 = examData;
 					if (this._cancelDownloadFlag)
 					{
 						return;
 					}
-					if (examData2.DownloadState != DownloadState.Downloaded)
+					if (examData.DownloadState != DownloadState.Downloaded)
 					{
-						if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData2.Id))
+						if (downLoadedExamdatas.Any((DownloadedExamDataInfo x) => x.ExamDataId == examData.Id))
 						{
-							examData2.DownloadState = DownloadState.Downloaded;
+							examData.DownloadState = DownloadState.Downloaded;
 						}
-						else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData2.Id) && examData2.DownloadState != DownloadState.Downloading)
+						else if (!this._downloadingList.Any((KeyValuePair<string, string> x) => x.Key == examData.Id) && examData.DownloadState != DownloadState.Downloading)
 						{
-							examData2.DownloadState = DownloadState.Downloading;
+							examData.DownloadState = DownloadState.Downloading;
 							this._downloadSequenceExecutor.Add(new Func<ExamData, bool>(delegate(ExamData data)
 							{
 								this._downloadingList[data.Id] = data.Id;
 								try
 								{
-									string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData2.Id);
-									foreach (ExamDataFileInfo examDataFileInfo in examData2.Files)
+									string filesStorgeFolder = ExamRecordStorage.GetDownloadExamDataFilesStorgeFolder(examRecordId, examData.Id);
+									foreach (ExamDataFileInfo examDataFileInfo in examData.Files)
 									{
-										using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData2, filesStorgeFolder))
+										using (IDisplayChannel displayChannel = this._vCloudClientManager.Remedical.CreateDisplayChannel(examData, filesStorgeFolder))
 										{
 											displayChannel.DownloadProgressChanged += this.OnExamDataDownloadInfoChanged;
 											// Only the default data source is downloaded here;
@@ -911,24 +907,24 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 											displayChannel.DownloadProgressChanged -= this.OnExamDataDownloadInfoChanged;
 										}
 									}
-									examData2.DownloadState = DownloadState.Downloaded;
-									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 100.0, patientName));
+									examData.DownloadState = DownloadState.Downloaded;
+									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 100.0, patientName));
 									return true;
 								}
 								catch (Exception ex)
 								{
-									Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData2.Id, ex));
-									examData2.DownloadState = DownloadState.DownloadFailed;
-									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData2, 0.0, patientName));
+									Logger.WriteLineError(string.Format("Downloading exam data with id {0} failed, ex:{1}.", examData.Id, ex));
+									examData.DownloadState = DownloadState.DownloadFailed;
+									this.OnExamDataDownloadInfoChanged(new ExamDataDownloadArgs(examData, 0.0, patientName));
 								}
 								finally
 								{
-									string text;
-									this._downloadingList.TryRemove(data.Id, out text);
-									this._localDataManager.Store<ExamData>(examData2);
+									string removedId;
+									this._downloadingList.TryRemove(data.Id, out removedId);
+									this._localDataManager.Store<ExamData>(examData);
 								}
 								return true;
-							}), examData2);
+							}), examData);
 						}
 					}
 				}
@@ -999,36 +995,36 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					return;
 				}
-				foreach (string text in Directory.GetFileSystemEntries(directoryPath))
+				foreach (string recordFolder in Directory.GetFileSystemEntries(directoryPath))
 				{
-					bool flag = false;
-					string path = Path.Combine(text, "Reports", "LocalReports");
+					bool hasLocalReports = false;
+					string path = Path.Combine(recordFolder, "Reports", "LocalReports");
 					if (Directory.Exists(path) && Directory.GetFiles(path).Count<string>() > 0)
 					{
-						flag = true;
+						hasLocalReports = true;
 					}
 					bool isDeleteReportCache = true;
 					if (!string.IsNullOrEmpty(recordId))
 					{
-						isDeleteReportCache = !text.Contains(recordId);
+						isDeleteReportCache = !recordFolder.Contains(recordId);
 					}
-					this.DeleteFolderAndFiles(text, flag, isDeleteReportCache);
+					this.DeleteFolderAndFiles(recordFolder, hasLocalReports, isDeleteReportCache);
 					try
 					{
-						if (!flag && isDeleteReportCache && Directory.Exists(text))
+						if (!hasLocalReports && isDeleteReportCache && Directory.Exists(recordFolder))
 						{
-							Directory.Delete(text, true);
+							Directory.Delete(recordFolder, true);
 						}
 					}
 					catch (Exception ex)
 					{
-						Logger.WriteLineError(string.Format("Delete folder error,{0},{1}", text, ex));
+						Logger.WriteLineError(string.Format("Delete folder error,{0},{1}", recordFolder, ex));
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.WriteLineError(string.Format("Delete all files error：{0}", ex2));
+				Logger.WriteLineError(string.Format("Delete all files error：{0}", ex));
 			}
 		}
 
@@ -1045,52 +1041,52 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					return;
 				}
-				foreach (string text in Directory.GetFileSystemEntries(directoryPath))
+				foreach (string entryPath in Directory.GetFileSystemEntries(directoryPath))
 				{
-					if (isDeleteReportCache || !text.Contains("Reports"))
+					if (isDeleteReportCache || !entryPath.Contains("Reports"))
 					{
 						if (isExistLocalReports || !isDeleteReportCache)
 						{
-							if (text.Contains("AIDiagnosisImages"))
+							if (entryPath.Contains("AIDiagnosisImages"))
 							{
 								continue;
 							}
 						}
-						if (!text.Contains("LocalReports"))
+						if (!entryPath.Contains("LocalReports"))
 						{
-							if (File.Exists(text))
+							if (File.Exists(entryPath))
 							{
-								File.SetAttributes(text, FileAttributes.Normal);
-								File.Delete(text);
+								File.SetAttributes(entryPath, FileAttributes.Normal);
+								File.Delete(entryPath);
 							}
 							else
 							{
-								this.DeleteFolderAndFiles(text, isExistLocalReports, isDeleteReportCache);
+								this.DeleteFolderAndFiles(entryPath, isExistLocalReports, isDeleteReportCache);
 							}
-							if ((!isExistLocalReports && isDeleteReportCache) || !text.Contains("Reports"))
+							if ((!isExistLocalReports && isDeleteReportCache) || !entryPath.Contains("Reports"))
 							{
 								try
 								{
-									if (Directory.Exists(text))
+									if (Directory.Exists(entryPath))
 									{
 										// This is a non-recursive delete, so a folder still
 										// holding kept entries throws; the error is logged and the
 										// other entries go on.
-										Directory.Delete(text);
+										Directory.Delete(entryPath);
 									}
 								}
 								catch (Exception ex)
 								{
-									Logger.WriteLineError(string.Format("Delete folder error,path:{0},{1}", text, ex));
+									Logger.WriteLineError(string.Format("Delete folder error,path:{0},{1}", entryPath, ex));
 								}
 							}
 						}
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Logger.WriteLineError(string.Format("Delete all files error,path:{0},{1}", directoryPath, ex2));
+				Logger.WriteLineError(string.Format("Delete all files error,path:{0},{1}", directoryPath, ex));
 			}
 		}
 
@@ -1109,13 +1105,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 			{
 				return patientValue;
 			}
-			int num = patientValue.Length;
+			int nameLength = patientValue.Length;
 			// Keeps roughly the first third of the name and masks the rest with '*'; a name
 			// shorter than three still shows one character. Example: "Alexander" (9) keeps 3 and
 			// gives "Ale******". When a length limit is passed, at most 3 characters are kept.
-			int num2 = (setonlydisplayInfoLength < 0) ? ((num / 3 == 0) ? 1 : (num / 3)) : ((num / 3 == 0) ? 1 : 3);
-			string value = new string('*', num - num2);
-			return patientValue.Substring(0, num2) + value;
+			int visibleLength = (setonlydisplayInfoLength < 0) ? ((nameLength / 3 == 0) ? 1 : (nameLength / 3)) : ((nameLength / 3 == 0) ? 1 : 3);
+			string value = new string('*', nameLength - visibleLength);
+			return patientValue.Substring(0, visibleLength) + value;
 		}
 
 		private void OnExamDataDownloadInfoChanged(object sender, DownloadProgressEventArgs downloadProgressEventArgs)
@@ -1153,19 +1149,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 						string filePath = downloadedExam.FilePath;
 						if (!string.IsNullOrEmpty(filePath))
 						{
-							string text = Path.Combine(cacheFolder, Path.GetFileNameWithoutExtension(filePath));
-							if (File.Exists(text))
+							string cachedFilePath = Path.Combine(cacheFolder, Path.GetFileNameWithoutExtension(filePath));
+							if (File.Exists(cachedFilePath))
 							{
-								if (new FileInfo(text).Length < new FileInfo(filePath).Length)
+								if (new FileInfo(cachedFilePath).Length < new FileInfo(filePath).Length)
 								{
-									File.SetAttributes(text, FileAttributes.Normal);
-									File.Delete(text);
-									File.Copy(filePath, text);
+									File.SetAttributes(cachedFilePath, FileAttributes.Normal);
+									File.Delete(cachedFilePath);
+									File.Copy(filePath, cachedFilePath);
 								}
 							}
 							else
 							{
-								File.Copy(filePath, text);
+								File.Copy(filePath, cachedFilePath);
 							}
 						}
 					}
@@ -1278,7 +1274,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				{
 					foreach (QualityControlMessage2 qualityEntityinfo in qualityGroupEntity.QualityControlDatas)
 					{
-						sum += (double)qualityEntityinfo.Score;
+						sum += qualityEntityinfo.Score;
 					}
 				}
 				// This runs after the loop above has already enumerated the group list, so a null
@@ -1294,7 +1290,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 				// The sum covers every QC entry on the server, but the divisor is _imageNumber,
 				// the server item count from the last load. If no load has run, this is 0 and the
 				// average is infinity or NaN, not an exception.
-				this.averageScore = sum / (double)this._imageNumber;
+				this.averageScore = sum / this._imageNumber;
 				// The setter raises OnSubmitQCHandler, so this assignment and the one above fire
 				// it twice, first with the unrounded value.
 				this.averageScore = Math.Round(this.averageScore, 1);
@@ -1390,10 +1386,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 					this.ExamRecordId = examDatas.Select((ExamData x) => x.ExamRecordId).FirstOrDefault<string>();
 					List<string> tokens = examDatas.Select((ExamData x) => x.PreviewFileTokenString).ToList<string>();
 					IEnumerable<byte[]> files = this._vCloudClientManager.Remedical.GetFiles(this.ExamRecordId, tokens, null, 5000);
-					List<byte[]> list = (files != null) ? files.ToList<byte[]>() : null;
+					List<byte[]> previewImages = (files != null) ? files.ToList<byte[]>() : null;
 					// Bytes are matched to items by position, so the server must return them in
 					// token order; a short reply leaves the whole batch unset.
-					if (list != null && tokens.Count > 0 && list.Count >= tokens.Count)
+					if (previewImages != null && tokens.Count > 0 && previewImages.Count >= tokens.Count)
 					{
 						for (int i = 0; i < tokens.Count; i++)
 						{
@@ -1402,7 +1398,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
 							// overwrite them.
 							if (previewImageBytes == null || previewImageBytes.Length == 0)
 							{
-								examDatas[i].PreviewImageBytes = list[i];
+								examDatas[i].PreviewImageBytes = previewImages[i];
 								Logger.WriteLineError("LoadPreviewImages success exam record id is " + this.ExamRecordId + ", exam data id is " + examDatas[i].Id);
 								this._localDataManager.Store<ExamData>(examDatas[i]);
 							}

@@ -1073,13 +1073,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             }
 
 
-            var data = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
-            if (data == null)
+            var description = detectedObjectInfo.Descriptions.FirstOrDefault(d => d.DescriptionType == EnumDescriptionType.LesionSize);
+            if (description == null)
             {
                 return false;
             }
-            AILesionSizeInfo Monolayer = Newtonsoft.Json.JsonConvert.DeserializeObject<AILesionSizeInfo>(data.Description);
-            if (Monolayer.VerticalLengthInPixel == 0 || Monolayer.HorizontalLengthInPixel == 0)
+            AILesionSizeInfo lesionInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<AILesionSizeInfo>(description.Description);
+            if (lesionInfo.VerticalLengthInPixel == 0 || lesionInfo.HorizontalLengthInPixel == 0)
             {
                 return false;
             }
@@ -1220,8 +1220,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                     }
                 }
 
-                string newDescription = string.Join("\r\n", totalAIDiagnosisDescription);
-                return newDescription;
+                return string.Join("\r\n", totalAIDiagnosisDescription);
             }
             catch (Exception e)
             {
@@ -1627,20 +1626,20 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             string gestationAgeView = string.Empty;
             if (gestationalAge.HasValue)
             {
-                var day = gestationalAge.Value;
-                var week = day / 7;
-                var day1 = day % 7;
-                if (week == 0 && (day1 != 0))
+                var totalDays = gestationalAge.Value;
+                var week = totalDays / 7;
+                var day = totalDays % 7;
+                if (week == 0 && (day != 0))
                 {
-                    gestationAgeView = $"{day1}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{day}{TranslateHelper.Translate("Day")}";
                 }
-                else if (week != 0 && (day1 == 0))
+                else if (week != 0 && (day == 0))
                 {
                     gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}";
                 }
-                else if (week != 0 && (day1 != 0))
+                else if (week != 0 && (day != 0))
                 {
-                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day1}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
                 }
             }
 

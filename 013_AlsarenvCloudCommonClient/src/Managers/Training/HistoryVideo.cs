@@ -163,19 +163,19 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                     {
                         // A plain refresh drops the previously stored videos from local storage as
                         // well as from the list before the new page is applied.
-                        this._localDataManager.DeleteMany<LocalVideo>((IEnumerable<LocalVideo>)this._videos);
+                        this._localDataManager.DeleteMany<LocalVideo>(this._videos);
                         this._videos.Clear();
                     }
                     foreach (LocalVideo localVideo in servervideos)
                     {
                         // Matching is by Id. An existing entry is not replaced. Only its changed
                         // fields are announced through VideoDetailUpdated.
-                        LocalVideo oldVideo = this._videos.FirstOrDefault<LocalVideo>((Func<LocalVideo, bool>)(m => m.Id == localVideo.Id));
+                        LocalVideo oldVideo = this._videos.FirstOrDefault<LocalVideo>(m => m.Id == localVideo.Id);
                         if (oldVideo != null)
                         {
-                            List<VideoDetailItem> list = this.GetModifedItems(oldVideo, localVideo).ToList<VideoDetailItem>();
-                            if (list.Any<VideoDetailItem>())
-                                this.UpdateLocalVideo(localVideo, (IEnumerable<VideoDetailItem>)list);
+                            List<VideoDetailItem> changedItems = this.GetModifedItems(oldVideo, localVideo).ToList<VideoDetailItem>();
+                            if (changedItems.Any<VideoDetailItem>())
+                                this.UpdateLocalVideo(localVideo, changedItems);
                         }
                         else
                             this._videos.Add(localVideo);
@@ -192,7 +192,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             }
             catch (Exception ex)
             {
-                Logger.WriteLineError(string.Format("UpdateCacheVideos Error: {0}", (object)ex));
+                Logger.WriteLineError(string.Format("UpdateCacheVideos Error: {0}", ex));
             }
         }
 
@@ -210,16 +210,16 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                         return false;
                     byte[] serverVideoPoster = this.GetServerVideoPoster(localVideo.PosterToken);
                     if (serverVideoPoster != null && serverVideoPoster.Any<byte>())
-                        this.OnVideoDetailUpdated(localVideo.Id, (IEnumerable<VideoDetailItem>)new List<VideoDetailItem>()
+                        this.OnVideoDetailUpdated(localVideo.Id, new List<VideoDetailItem>()
             {
-              new VideoDetailItem(VideoDetailItemType.PosterToken, (object) localVideo.PosterToken)
+              new VideoDetailItem(VideoDetailItemType.PosterToken, localVideo.PosterToken)
             });
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                Logger.WriteLineError(string.Format("DownLoadVideoPoster Error: {0}", (object)ex));
+                Logger.WriteLineError(string.Format("DownLoadVideoPoster Error: {0}", ex));
             }
             return false;
         }
@@ -264,34 +264,34 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             string fileNameByToken = GetFileNameByToken(posterToken);
             try
             {
-                byte[] numArray = new byte[0];
+                byte[] bytes = new byte[0];
                 IBuffer file = Storage.Download.DownloadHelper.GetFile(posterToken);
                 if (file != null)
                 {
                     ByteBuffer byteBuffer = file as ByteBuffer;
                     if (byteBuffer != null)
-                        numArray = byteBuffer.GetBytes();
+                        bytes = byteBuffer.GetBytes();
                     else if (file is FileBuffer fileBuffer)
                     {
                         // A file-backed buffer is read fully into memory and then its temporary
                         // file is deleted.
-                        numArray = fileBuffer.ReadBytes(0, fileBuffer.Size);
+                        bytes = fileBuffer.ReadBytes(0, fileBuffer.Size);
                         fileBuffer.DeleteFile();
                         Logger.WriteLineWarn($" Get file size large than 4M(GetServerVideoPoster) tokenId {posterToken} ,it shoud be fileBuffer");
                     }
                     // An empty download is not stored, so that video's poster is queued again on a
                     // later refresh.
-                    if (numArray.Any<byte>())
+                    if (bytes.Any<byte>())
                     {
                         var localData = new VideoPostorData()
                         {
                             Id = fileNameByToken,
-                            ImageDatas = numArray
+                            ImageDatas = bytes
                         };
                         _localDataManager.Store(localData);
                     }
                         
-                    return numArray;
+                    return bytes;
                 }
             }
             catch (Exception ex)
@@ -302,7 +302,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
                     ImageDatas = Common.Utilities.LoadImageHelper.LoadDefaultCoursePoster()
                 };
                 _localDataManager.Store(localData);
-                Logger.WriteLineError(string.Format("Get server video poster Id:{0} ,error:{1}", (object)fileNameByToken, (object)ex));
+                Logger.WriteLineError(string.Format("Get server video poster Id:{0} ,error:{1}", fileNameByToken, ex));
             }
             // A null buffer or an exception both end with the default poster. The caller cannot
             // tell this apart from a real download.
@@ -320,27 +320,27 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             {
                 try
                 {
-                    object newValue = property.GetValue((object) newVideo);
-                    object oldValue = property.GetValue((object) oldVideo);
-                    bool flag;
+                    object newValue = property.GetValue(newVideo);
+                    object oldValue = property.GetValue(oldVideo);
+                    bool isChanged;
                     // Both values null means no change. Exactly one null means a change.
                     if (oldValue == null && newValue == null)
-                        flag = false;
+                        isChanged = false;
                     else if (oldValue == null || newValue == null)
-                        flag = true;
+                        isChanged = true;
                     else
-                        flag =
+                        isChanged =
                             property.PropertyType == typeof(DateTime)
                                 ? DateTime.Compare((DateTime) oldValue, (DateTime) newValue) != 0
-                                : !oldValue.Equals((object) newValue);
+                                : !oldValue.Equals(newValue);
                     // Enum.TryParse also accepts numeric strings, but property names cannot start
                     // with a digit, so only name matches apply here.
-                    if (flag && Enum.TryParse<VideoDetailItemType>(property.Name, out VideoDetailItemType result) && result != VideoDetailItemType.PosterToken)
+                    if (isChanged && Enum.TryParse<VideoDetailItemType>(property.Name, out VideoDetailItemType result) && result != VideoDetailItemType.PosterToken)
                         detailItems.Add(new VideoDetailItem(result, newValue));
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError(string.Format("Get changed video detail failed :{0}", (object) ex));
+                    Logger.WriteLineError(string.Format("Get changed video detail failed :{0}", ex));
                 }
             }
             return detailItems;
@@ -358,7 +358,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
           IEnumerable<VideoDetailItem> detailItems)
         {
             VideoDetailUpdated?.Invoke(
-                (object)this, new VideoDetailUpdateArgs(videoId, detailItems));
+                this, new VideoDetailUpdateArgs(videoId, detailItems));
         }
 
         public async Task CancelDownloadVideosPosterAsync()

@@ -697,7 +697,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                     }
                 }
 
-                var num = 1;
+                var lesionNumber = 1;
                 foreach (var data in sortedDiagResults)
                 {
                     // Default pixel length used for the lesion description when no image gives
@@ -747,11 +747,11 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
 
                         sortedImageInfos.Add(existImageInfo);
                     }
-                    // num is the 1-based lesion number. It follows the order of sortedDiagResults,
+                    // lesionNumber is the 1-based lesion number. It follows the order of sortedDiagResults,
                     // so the description numbering matches the order in which the images are added
                     // below.
-                    sortedAiReportDescriptionInfos.Add(AIReportDescriptionBuilder.GetLesionDescription( data, num, pixelLength));
-                    num++;
+                    sortedAiReportDescriptionInfos.Add(AIReportDescriptionBuilder.GetLesionDescription( data, lesionNumber, pixelLength));
+                    lesionNumber++;
                 }
                 SetAIReportInfo(sortedAiReportDescriptionInfos);
                 var imageValues = sortedImageInfos.Select(i => new FileImageValue(i.Name)
@@ -1185,30 +1185,30 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         private string GetGestationAge(PatientOBInfo patientObInfo)
         {
             var gestationalAge = patientObInfo.GestationalAge;
-            var text = string.Empty;
+            var gestationAgeView = string.Empty;
             if (gestationalAge != null)
             {
                 // GestationalAge is taken as a number of days and split into weeks and days. For
                 // example, 45 gives 6 weeks and 3 days, and 14 gives just 2 weeks. A value of zero
                 // or null gives an empty string.
-                var num = (int)gestationalAge;
-                var week = num / 7;
-                var day = num % 7;
+                var totalDays = (int)gestationalAge;
+                var week = totalDays / 7;
+                var day = totalDays % 7;
                 if (week == 0 && day != 0)
                 {
-                    text = $"{day}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{day}{TranslateHelper.Translate("Day")}";
                 }
                 else if (week != 0 && day == 0)
                 {
-                    text = $"{week}{TranslateHelper.Translate("Week")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}";
                 }
                 else if (week != 0 && day != 0)
                 {
-                    text = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
+                    gestationAgeView = $"{week}{TranslateHelper.Translate("Week")}{day}{TranslateHelper.Translate("Day")}";
                 }
             }
 
-            return text;
+            return gestationAgeView;
         }
 
         private string GetCurrentUserName()

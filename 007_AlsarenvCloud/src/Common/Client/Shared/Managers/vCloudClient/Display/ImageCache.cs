@@ -165,10 +165,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private string ReadString()
         {
-            int num = ReadInt();
-            byte[] array = new byte[num];
-            _stream.Read(array, 0, num);
-            return Encoding.Unicode.GetString(array, 0, num);
+            int size = ReadInt();
+            byte[] bytes = new byte[size];
+            _stream.Read(bytes, 0, size);
+            return Encoding.Unicode.GetString(bytes, 0, size);
         }
 
         private void WriteInt(int value)
@@ -180,9 +180,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private int ReadInt()
         {
-            byte[] array = new byte[4];
-            _stream.Read(array, 0, 4);
-            return BitConverter.ToInt32(array, 0);
+            byte[] bytes = new byte[4];
+            _stream.Read(bytes, 0, 4);
+            return BitConverter.ToInt32(bytes, 0);
         }
 
         private void WriteLong(long value)
@@ -192,9 +192,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private long ReadLong()
         {
-            byte[] array = new byte[8];
-            _stream.Read(array, 0, 8);
-            return BitConverter.ToInt64(array, 0);
+            byte[] bytes = new byte[8];
+            _stream.Read(bytes, 0, 8);
+            return BitConverter.ToInt64(bytes, 0);
         }
 
         private void WriteBytes(byte[] bytes)
@@ -204,9 +204,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private byte[] ReadBytes(int size)
         {
-            byte[] array = new byte[size];
-            _stream.Read(array, 0, size);
-            return array;
+            byte[] bytes = new byte[size];
+            _stream.Read(bytes, 0, size);
+            return bytes;
         }
 
         private void WriteCacheDatas(CacheData[] cacheDatas)
@@ -221,15 +221,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
 
         private CacheData[] ReadCacheDatas()
         {
-            List<CacheData> list = new List<CacheData>();
-            int num = ReadInt();
-            for (int i = 0; i < num; i++)
+            List<CacheData> dataIndexes = new List<CacheData>();
+            int size = ReadInt();
+            for (int i = 0; i < size; i++)
             {
                 long position = ReadLong();
-                int size = ReadInt();
-                list.Add(new CacheData(position, size));
+                int dataSize = ReadInt();
+                dataIndexes.Add(new CacheData(position, dataSize));
             }
-            return list.ToArray();
+            return dataIndexes.ToArray();
         }
 
         /// <summary>
@@ -245,10 +245,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                 long position = _stream.Position;
                 // For a 1000-byte frame the recorded size is 1004. Size 0 stays reserved to mean
                 // "not cached", so even an empty frame counts as present.
-                int num = imageData.Length + 4;
+                int datasize = imageData.Length + 4;
                 WriteBytes(imageData);
                 _imageDataIndexes[index].Position = position;
-                _imageDataIndexes[index].Size = num;
+                _imageDataIndexes[index].Size = datasize;
             }
         }
 
@@ -256,10 +256,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                int num = ReadInt();
-                byte[] array = new byte[num];
-                _stream.Read(array, 0, num);
-                return array;
+                int size = ReadInt();
+                byte[] bytes = new byte[size];
+                _stream.Read(bytes, 0, size);
+                return bytes;
             }
         }
 
@@ -273,10 +273,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                 {
                     _stream.Position = _stream.Length;
                     long position = _stream.Position;
-                    int num = basicData.Length;
+                    int datasize = basicData.Length;
                     WriteBytes(basicData);
                     _basicDataIndex.Position = position;
-                    _basicDataIndex.Size = num;
+                    _basicDataIndex.Size = datasize;
                 }
             }
         }
@@ -306,8 +306,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                     return null;
                 }
                 _stream.Position = _basicDataIndex.Position;
-                byte[] result = ReadBytes(_basicDataIndex.Size);
-                return result;
+                return ReadBytes(_basicDataIndex.Size);
             }
         }
 
@@ -318,15 +317,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                List<int> list = new List<int>();
+                List<int> indexes = new List<int>();
                 for (int i = startIndex; i < startIndex + count; i++)
                 {
                     if (_imageDataIndexes[i].Size == 0)
                     {
-                        list.Add(i);
+                        indexes.Add(i);
                     }
                 }
-                return list.ToArray();
+                return indexes.ToArray();
             }
         }
 
@@ -334,15 +333,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                List<int> list = new List<int>();
+                List<int> emptyIndexes = new List<int>();
                 foreach (int index in indexes)
                 {
                     if (_imageDataIndexes[index].Size == 0)
                     {
-                        list.Add(index);
+                        emptyIndexes.Add(index);
                     }
                 }
-                return list.ToArray();
+                return emptyIndexes.ToArray();
             }
         }
 
@@ -365,8 +364,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
                     }
                     CacheData cacheData = _imageDataIndexes[index];
                     _stream.Position = cacheData.Position;
-                    byte[] array = ReadBytes(cacheData.Size - 4);
-                    return array;
+                    return ReadBytes(cacheData.Size - 4);
                 }
                 catch
                 {
