@@ -43,8 +43,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                     if (this._canScore != value)
                     {
                         this._canScore = value;
-                        ((ViewModel)this.CommitCommand).IsEnabled = this._canScore;
-                        this.OnPropertyChanged<bool>((Expression<Func<bool>>)(() => this.CanScore));
+                        this.CommitCommand.IsEnabled = this._canScore;
+                        this.OnPropertyChanged<bool>(() => this.CanScore);
                     }
                 }
             }
@@ -59,8 +59,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                     if (this._isScoreCompleted != value)
                     {
                         this._isScoreCompleted = value;
-                        ((ViewModel)this.CommitCommand).IsVisible = !this._isScoreCompleted;
-                        this.OnPropertyChanged<bool>((Expression<Func<bool>>)(() => this.IsScoreCompleted));
+                        this.CommitCommand.IsVisible = !this._isScoreCompleted;
+                        this.OnPropertyChanged<bool>(() => this.IsScoreCompleted);
                     }
                 }
             }
@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                     if (this._scoredItemCount != value)
                     {
                         this._scoredItemCount = value;
-                        this.OnPropertyChanged<int>((Expression<Func<int>>)(() => this.ScoredItemCount));
+                        this.OnPropertyChanged<int>(() => this.ScoredItemCount);
                     }
                 }
             }
@@ -101,7 +101,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                     if (this._sendText != value)
                     {
                         this._sendText = value;
-                        this.OnPropertyChanged<string>((Expression<Func<string>>)(() => this.SendText));
+                        this.OnPropertyChanged<string>(() => this.SendText);
                     }
                 }
             }
@@ -120,13 +120,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
 
                 // Each score item gets its own view model. Handlers are attached after
                 // construction, so the initial Score values raise no Scored events here.
-                ScoreItems = new ObservableCollection<ScoreItemsViewModel>(detail.ScoreItems.Select((Func<LectureContestScoreItem, ScoreItemsViewModel>)(c => new ScoreItemsViewModel(c))));
+                ScoreItems = new ObservableCollection<ScoreItemsViewModel>(detail.ScoreItems.Select(c => new ScoreItemsViewModel(c)));
 
                 foreach (var scoreItemsViewModel in this.ScoreItems)
                     scoreItemsViewModel.Scored += new EventHandler(this.OnScored);
                 // Built before IsScoreCompleted is set, because that setter and the CanScore
                 // setter both dereference CommitCommand.
-                this.CommitCommand = new ButtonCommand(new Action<object>(this.OnCommit), "Commit", (Func<object, bool>)null)
+                this.CommitCommand = new ButtonCommand(new Action<object>(this.OnCommit), "Commit", null)
                 {
                     IsEnabled = CanScore
                 };
@@ -138,8 +138,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                 this.CanScore = false;
 
                 this.LeaveMessages = new ObservableCollection<LeaveMessageViewModel>();
-                this.SendMessageCommand = new ButtonCommand(new Action<object>(this.OnSend), "Send", (Func<object, bool>)null);
-                this.ShowMoreMessageCommand = new ButtonCommand(new Action<object>(this.OnShowMore), "ShowMore", (Func<object, bool>)null);
+                this.SendMessageCommand = new ButtonCommand(new Action<object>(this.OnSend), "Send", null);
+                this.ShowMoreMessageCommand = new ButtonCommand(new Action<object>(this.OnShowMore), "ShowMore", null);
             }
 
 
@@ -185,7 +185,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
             /// </summary>
             private void OnScored(object sender, EventArgs e)
             {
-                this.ScoredItemCount = this.ScoreItems.Count<ScoreItemsViewModel>((Func<ScoreItemsViewModel, bool>)(c => c.Score != 0.0));
+                this.ScoredItemCount = this.ScoreItems.Count<ScoreItemsViewModel>(c => c.Score != 0.0);
             }
 
             private async void OnCommit(object obj)
@@ -226,7 +226,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                 {
                     // Items are added through the main dispatcher because the loop may resume off
                     // the UI thread after the await.
-                    this._platformManager.MainDispatcher.Invoke((Action)(() => LeaveMessages.Add(new LeaveMessageViewModel(message))));
+                    this._platformManager.MainDispatcher.Invoke(() => LeaveMessages.Add(new LeaveMessageViewModel(message)));
                 }
             }
             protected override async void OnClosedRequest()
