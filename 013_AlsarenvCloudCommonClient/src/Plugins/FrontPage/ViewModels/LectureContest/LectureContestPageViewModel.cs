@@ -59,7 +59,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                 if (this._contestResult != value)
                 {
                     this._contestResult = value;
-                    this.OnPropertyChanged<string>((Expression<Func<string>>)(() => this.ContestResult));
+                    this.OnPropertyChanged<string>(() => this.ContestResult);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                 if (this._isEnd != value)
                 {
                     this._isEnd = value;
-                    this.OnPropertyChanged<bool>((Expression<Func<bool>>)(() => this.IsEnd));
+                    this.OnPropertyChanged<bool>(() => this.IsEnd);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
                 if (this._isInting != value)
                 {
                     this._isInting = value;
-                    this.OnPropertyChanged<bool>((Expression<Func<bool>>)(() => this.IsIniting));
+                    this.OnPropertyChanged<bool>(() => this.IsIniting);
                 }
             }
         }
@@ -145,8 +145,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels.LectureConte
             _frontPageManager = AppManager.Instance.GetManager<IFrontPageManager>();
             _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             LectureContestEntries = new ObservableCollection<LectureContestEntryViewModel>();
-            RefreshCommand = new ButtonCommand(this.OnRefresh, string.Empty, (Func<object, bool>)null);
-            ShowMoreCommand = new RelayCommand(OnShowMore, (Func<bool>)null);
+            RefreshCommand = new ButtonCommand(this.OnRefresh, string.Empty, null);
+            ShowMoreCommand = new RelayCommand(OnShowMore, null);
             _frontPageManager.LectureContestCollectionChanged += OnLectureContestCollectionChanged;
 
 
