@@ -502,7 +502,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
                 }
                 // examState is read by CheckButton and OnNext, so it must be set before any
                 // subject is assigned.
-                examState = (ExamState)scoreInfo.ExamState;
+                examState = scoreInfo.ExamState;
                 var examInfo = scoreInfo.ExamInfo;
                 HasPassScore = examInfo.HasPassScore;
                 _passScore = examInfo.PassScore;
@@ -663,7 +663,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
                 {
                     return;
                 }
-                examState = (ExamState)scoreInfo.ExamState;
+                examState = scoreInfo.ExamState;
                 var examInfo = scoreInfo.ExamInfo;
                 if (examInfo == null)
                 {
