@@ -187,7 +187,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels.Actions
             {
                 // The count is sent as a positive magnitude; the direction travels in the chosen
                 // argument. Equal up and down clicks net to zero and send nothing.
-                TaskHelper.RaiseExecuteApiEvent(Parent, new ExecuteApiEventArgs(Parent.Path, arg,(int)Math.Abs(ClickTimes)));
+                TaskHelper.RaiseExecuteApiEvent(Parent, new ExecuteApiEventArgs(Parent.Path, arg,Math.Abs(ClickTimes)));
                 ClickTimes = 0;
             }
         }
