@@ -271,7 +271,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 					{
 						ShowSingleUltrasonicVideoCommand.IsVisible = false;
 						_terminalViewModel.IsFenPing = true;
-						((Command)ShowSingleUltrasonicVideoCommand).Execute(null);
+						ShowSingleUltrasonicVideoCommand.Execute(null);
 					}
 					else
 					{
