@@ -106,7 +106,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
             // Otherwise the removed streams leave their terminals' selection unchanged.
             var isMaxLimit = ((PcUltrasonicMachineLive) LiveUsManager.UltrasonicMachineLive).IsLiveMinLimit;
             if (isMaxLimit && e.RemovedItems != null)
-                PlatformManager.MainDispatcher.Invoke((Action) (() =>
+                PlatformManager.MainDispatcher.Invoke(() =>
                 {
                     foreach (var item in e.RemovedItems)
                     {
@@ -117,7 +117,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                         // stopping a stream.
                         terminal?.OnlyRefreshSelected(false);
                     }
-                }));
+                });
         }
 
         /// <summary>
