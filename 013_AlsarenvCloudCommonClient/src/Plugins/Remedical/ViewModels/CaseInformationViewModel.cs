@@ -41,18 +41,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 IsAutomaticForwarding = examRecord.IsAutomaticForwarding
             };
             // No can-execute predicate is passed, so the update command is always enabled.
-            UpdatePatientCommand = new ButtonCommand(new Action<object>(this.OnUpdatePatient), string.Empty, (Func<object, bool>) null);
+            UpdatePatientCommand = new ButtonCommand(new Action<object>(this.OnUpdatePatient), string.Empty, null);
         }
 
         private void OnUpdatePatient(object obj)
         {
             // Closes this dialog first so the edit page is shown in its place rather than stacked
             // over it.
-            this.CloseCommand.Execute((object) null);
+            this.CloseCommand.Execute(null);
             // Reuses the same PatientInfoStruct instance, which replaces the fresh Id and
             // generated patient number set by the constructor.
             CreateNewExamPageViewModel newExamPageViewModel = new CreateNewExamPageViewModel() { PatientInfoStruct = PatientInfoStruct, Description = TranslateHelper.Translate("EditCase") };
-            AppManager.Instance.GetManager<IUIManager>().ShowPage<ICreateNewExamPageViewModel>((IPageViewModel) newExamPageViewModel, false, true, null);
+            AppManager.Instance.GetManager<IUIManager>().ShowPage<ICreateNewExamPageViewModel>(newExamPageViewModel, false, true, null);
         }
     }
 }
