@@ -114,7 +114,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     {
                         ReportItemViewModel reportItemViewModel = null;
                         int index = 0;
-                        var type = ((object)item.ElementValues[ElementTag.ReportType].GetValue()).ToString();
+                        var type = item.ElementValues[ElementTag.ReportType].GetValue().ToString();
                         var updateTime = Convert.ToDateTime(item.ElementValues[ElementTag.UpdateTime].GetValue());
                         if (type== Managers.vCloudClient.ReportType.LocalReport.ToString())
                         {
