@@ -32,7 +32,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
             this.Videos = new ObservableCollection<ConsultationVideoViewModel>();
             this._platformManager = AppManager.Instance.GetManager<IPlatformManager>();
             this._remoteDiagnosisManager = AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
-            this.DoubleClickImageCommand = new RelayCommand(new Action<object>(this.OnExecuteDoubleClickImage), (Func<object, bool>)null);
+            this.DoubleClickImageCommand = new RelayCommand(new Action<object>(this.OnExecuteDoubleClickImage), null);
             // Subscribed before Initialize so no change is missed; DoDispose removes the handler,
             // which otherwise keeps this view model reachable from the manager.
             this._remoteDiagnosisManager.ConsultationRecordVideosCollectionChanged += new EventHandler<CollectionChangedArgs<ConsultationRecordVideo>>(this.OnVideosCollectionChanged);
