@@ -36,7 +36,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                 // Unlike Name, no equality check: every assignment raises PropertyChanged, even
                 // with an unchanged value.
                 _value = value;
-                this.OnPropertyChanged<T>((Expression<global::System.Func<T>>)(() => this.Value));
+                this.OnPropertyChanged<T>(() => this.Value);
             }
         }
 
