@@ -76,7 +76,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                             // This rounds up only when the fraction of a minute is strictly above
                             // 0.5. For example, 150 s is 2.5 and stays 2 minutes, while 151 s
                             // becomes 3 minutes.
-                            if ((float)_duration / 60f - (float)(_duration / 60) > 0.5f)
+                            if (_duration / 60f - (_duration / 60) > 0.5f)
                             {
                                 _duration = _duration / 60 + 1;
                             }
@@ -219,11 +219,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         public ShowVideoInfo()
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
-            EnterCourseCommand = new ButtonCommand((Action<object>)EnterCourse, "EnterCourse");
+            EnterCourseCommand = new ButtonCommand(EnterCourse, "EnterCourse");
             teachingManager = AppManager.Instance.GetManager<ITeachingManager>();
             _vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-            CoursePDFCommand = new ButtonCommand((Action<object>)OnCoursePDFCommand, string.Empty);
-            ReuploadPDFCommand = new ButtonCommand((Action<object>)OnReuploadCoursePDF, string.Empty)
+            CoursePDFCommand = new ButtonCommand(OnCoursePDFCommand, string.Empty);
+            ReuploadPDFCommand = new ButtonCommand(OnReuploadCoursePDF, string.Empty)
             {
                 IsVisible = false
             };
@@ -233,7 +233,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             // Subscribes to the training manager's payment event, so a successful payment flips
             // this item to "EnterCourse".
             _trainingManager.OrderFormPaySuccessed += OnOrderFormPaySuccessed;
-            DetailCommand = new ButtonCommand((Action<object>)GotoVideoDetailInfoPage, "GotoVideoDetailInfoPage");
+            DetailCommand = new ButtonCommand(GotoVideoDetailInfoPage, "GotoVideoDetailInfoPage");
             ifShowFinishedLogo = true;
         }
 
