@@ -457,7 +457,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 TrainingManager.CourseDetailUpdated -= OnCourseDetailUpdated;
                 BigLiveViewModel = null;
-                (ChatArea as CourseMemberChatViewModel)?.Dispose();
+                ChatArea?.Dispose();
             }
         }
 
@@ -714,7 +714,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 // Clearing the page's course runs OnCurrentCourseChanging, which detaches the
                 // per-course handlers.
                 CurrentCourse = null;
-                (ChatArea as CourseMemberChatViewModel)?.Dispose();
+                ChatArea?.Dispose();
                 _pushLive.PreviewImageReceived -= OnPreviewImageReceived;
                 _pushLive.CameraImageReceived -= OnCameraImageReceived;
                 _pushLive.PushAppStarted -= OnPushAppStarted;
