@@ -420,7 +420,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     var fullImageViewModel = message.CreateFullImage();
                     // This is a reference comparison, which marks the tapped image as the one
                     // shown first.
-                    if ((object)chatMessageBaseViewModel == message)
+                    if (chatMessageBaseViewModel == message)
                         current = fullImageViewModel;
                     fullImageViewModels.Add(fullImageViewModel);
                 }
