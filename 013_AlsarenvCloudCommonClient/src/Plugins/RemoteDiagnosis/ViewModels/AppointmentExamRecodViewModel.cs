@@ -1202,8 +1202,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     // The chosen table is kept in the field because the accept handler and the
                     // meeting pages compare against it or are built from it.
                     this._localChatTable = localChatTable;
-                    LocalTableMember member = localChatTable.TableMembers.FirstOrDefault(f => f.MemberId == ConsultationRecord.DoctorInfo.Id);
-                    return member;
+                    return localChatTable.TableMembers.FirstOrDefault(f => f.MemberId == ConsultationRecord.DoctorInfo.Id);
 
                 }
             }
