@@ -367,29 +367,28 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 				}
 				// The flag starts true, so the hang-up goes ahead unless the user is asked and
 				// answers other than YES.
-				bool flag = true;
-				bool flag2 = false;
+				bool confirmed = true;
+				bool skipConfirmation = false;
 				// A boolean true argument skips the confirmation box; any other argument,
 				// including an Action, still asks while chatting.
-				if (obj is bool flag3)
+				if (obj is bool skip)
 				{
-					bool flag4 = flag3;
-					flag2 = flag4;
+					skipConfirmation = skip;
 				}
-				if (!flag2 && _chaLiveManager.IsChatting)
+				if (!skipConfirmation && _chaLiveManager.IsChatting)
 				{
 					string textKey = _liveTalkingMode == LiveTalkingMode.Speech ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
-					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
+					confirmed = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
 				}
-				if (flag)
+				if (confirmed)
 				{
 					if (_chaLiveManager.GetCurrentLiveStatus() == LiveStates.CHAT_CLOSED)
 					{
 						// With the chat already closed, more than one visible member means the
 						// disconnect path has not yet cleaned up the room, so no hang-up is sent.
 						// Zero or one visible member still goes on to hang up.
-						int num = base.ChatMemberCollection.Where((IChatMemberViewModel c) => c.IsVisible).Count();
-						if (num > 1)
+						int visibleMemberCount = base.ChatMemberCollection.Where((IChatMemberViewModel c) => c.IsVisible).Count();
+						if (visibleMemberCount > 1)
 						{
 							Logger.WriteLineInfo("ChatRoomViewModel: don't do hang up since chat already disconnected");
 							return;
@@ -517,13 +516,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 		{
 			try
 			{
-				bool flag = true;
+				bool confirmed = true;
 				if (_chaLiveManager.IsChatting)
 				{
 					string textKey = _liveTalkingMode == LiveTalkingMode.Speech ? "CloseSpeechChatConfirm2" : "CloseVideoChatConfirm2";
-					flag = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
+					confirmed = await _uiManager.ShowMessageBoxAsync("Warning", textKey, MessageBoxButtonEnum.YesNo) == MessageBoxResult.YES;
 				}
-				if (flag)
+				if (confirmed)
 				{
 					base.SelectedLvie = null;
 					_timer.Stop();
