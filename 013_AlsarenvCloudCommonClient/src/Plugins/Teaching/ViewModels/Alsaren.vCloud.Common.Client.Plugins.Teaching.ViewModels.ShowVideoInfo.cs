@@ -107,18 +107,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             set
             {
                 float? price = _price;
-                float? num = value;
-                if (!(price.GetValueOrDefault() == num.GetValueOrDefault() && price.HasValue == num.HasValue))
+                float? newPrice = value;
+                if (!(price.GetValueOrDefault() == newPrice.GetValueOrDefault() && price.HasValue == newPrice.HasValue))
                 {
                     _price = value;
                     if (value.HasValue)
                     {
-                        num = value;
-                        float num3 = 0f;
+                        newPrice = value;
                         // The button switches to "BuyNow" only for a positive price on an unpaid
                         // video. A null, zero or negative price leaves the label unchanged, and
                         // nothing here switches it back.
-                        if (((num.GetValueOrDefault() > num3) & num.HasValue) && !IsPaid)
+                        if (((newPrice.GetValueOrDefault() > 0f) & newPrice.HasValue) && !IsPaid)
                         {
                             EnterCourseCommand.Description = "BuyNow";
                         }
@@ -351,7 +350,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             else
             {
                 // The player receives the course document only when the PDF button is visible.
-                VideoPlayerPageGuiPeiViewModel vm2 = new VideoPlayerPageGuiPeiViewModel(VideoId, CoursePDFCommand.IsVisible ? TeachingDocument : null)
+                VideoPlayerPageGuiPeiViewModel videoPlayerViewModel = new VideoPlayerPageGuiPeiViewModel(VideoId, CoursePDFCommand.IsVisible ? TeachingDocument : null)
                 {
                     Url = VideoUrl,
                     Description = Descriptions,
@@ -363,8 +362,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     UserId = userId
                 };
                 // Keeps this item's watched state in step with what the player reports.
-                vm2.OnIfFinishedWatchingChanged += VideoPlayer_OnIfFinishedWatchingChanged;
-                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(vm2, needDisposeLastPage: false);
+                videoPlayerViewModel.OnIfFinishedWatchingChanged += VideoPlayer_OnIfFinishedWatchingChanged;
+                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(videoPlayerViewModel, needDisposeLastPage: false);
             }
         }
 
