@@ -395,7 +395,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             // These handlers are removed in DoDispose. The finished handler also removes itself
             // when the event fires.
             _remoteDiagnosisManager.ConsultationFinished += OnConsultationFinished;
-            _remoteDiagnosisManager.OnEvaluationSubmited += _remoteDiagnosisManager_OnEvaluationSubmited1;
+            _remoteDiagnosisManager.OnEvaluationSubmited += _remoteDiagnosisManager_OnEvaluationSubmited;
             _remoteDiagnosisManager.OnEvaluationsChangedHandler += _remoteDiagnosisManager_OnEvaluationsChangedHandler;
             _remoteDiagnosisManager.OnFollowUpStatusChangedHandler += _remoteDiagnosisManager_OnFollowUpStatusChangedHandler;
 
@@ -556,7 +556,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         /// list must already hold an entry for this record when the event arrives, or the indexer
         /// throws.
         /// </summary>
-        private void _remoteDiagnosisManager_OnEvaluationSubmited1(bool arg1, string consultationRecordId)
+        private void _remoteDiagnosisManager_OnEvaluationSubmited(bool arg1, string consultationRecordId)
         {
             if (arg1)
             {
@@ -808,7 +808,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             this._localChatTable = null;
             this._chatLiveManager.Initiator.JoinChatNotifyArrived -= this.OnJoinChatNotifyArrived;
             _remoteDiagnosisManager.ConsultationFinished -= OnConsultationFinished;
-            _remoteDiagnosisManager.OnEvaluationSubmited -= _remoteDiagnosisManager_OnEvaluationSubmited1;
+            _remoteDiagnosisManager.OnEvaluationSubmited -= _remoteDiagnosisManager_OnEvaluationSubmited;
             _remoteDiagnosisManager.OnEvaluationsChangedHandler -= _remoteDiagnosisManager_OnEvaluationsChangedHandler;
             _remoteDiagnosisManager.OnFollowUpStatusChangedHandler -= _remoteDiagnosisManager_OnFollowUpStatusChangedHandler;
         }
