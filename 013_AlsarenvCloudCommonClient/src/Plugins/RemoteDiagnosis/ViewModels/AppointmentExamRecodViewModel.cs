@@ -556,9 +556,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         /// list must already hold an entry for this record when the event arrives, or the indexer
         /// throws.
         /// </summary>
-        private void _remoteDiagnosisManager_OnEvaluationSubmited(bool arg1, string consultationRecordId)
+        private void _remoteDiagnosisManager_OnEvaluationSubmited(bool isSubmitted, string consultationRecordId)
         {
-            if (arg1)
+            if (isSubmitted)
             {
                 this.ViewComments.Description = "ViewComments";
                 if (this.ConsultationRecord.Id == consultationRecordId)
