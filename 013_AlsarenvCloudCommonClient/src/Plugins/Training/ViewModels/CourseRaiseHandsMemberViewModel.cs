@@ -105,13 +105,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         }
 
         /// <summary>
-        /// Only other students' changes matter here: when one starts speaking (arg1 true) the speak
+        /// Only other students' changes matter here: when one starts speaking (isSpeaking true) the speak
         /// button is hidden, and when they stop it comes back. Nothing changes while this member's
         /// own End button is showing.
         /// </summary>
-        private void OnStudentSpeakingStatusChanged(bool arg1, string arg2)
+        private void OnStudentSpeakingStatusChanged(bool isSpeaking, string memberId)
         {
-            if (arg2 != Id)
+            if (memberId != Id)
             {
                 var platform = AppManager.Instance.GetManager<IPlatformManager>();
                 // The event may be raised off the UI thread, so the button change is marshalled to
@@ -120,7 +120,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 {
                     if (!CancelStudentSpeakingCommand.IsVisible)
                     {
-                        StudentSpeakingCommand.IsVisible = !arg1;
+                        StudentSpeakingCommand.IsVisible = !isSpeaking;
                     }
                 });
             }
