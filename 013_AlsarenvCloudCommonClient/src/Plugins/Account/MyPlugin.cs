@@ -19,13 +19,13 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account
         /// </summary>
         public void Reset()
         {
-            var ViewModelTemp = ViewModel as MyPageViewModel;
+            var myPageViewModel = ViewModel as MyPageViewModel;
             // Only a MyPageViewModel carries AvatarInfo; any other view model is left untouched.
-            if (ViewModelTemp != null) // myplugin page
+            if (myPageViewModel != null) // myplugin page
             {
-                ViewModelTemp.AvatarInfo.Name =  string.Empty;
-                ViewModelTemp.AvatarInfo.NickName = string.Empty;
-                ViewModelTemp.AvatarInfo.FullName =  string.Empty;
+                myPageViewModel.AvatarInfo.Name =  string.Empty;
+                myPageViewModel.AvatarInfo.NickName = string.Empty;
+                myPageViewModel.AvatarInfo.FullName =  string.Empty;
             }
         }
     }
