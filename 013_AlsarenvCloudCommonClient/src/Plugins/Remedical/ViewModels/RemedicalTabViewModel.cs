@@ -531,7 +531,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
         }
 
-        private async void OnUpdateLocalExamData(object shander, string Id)
+        private async void OnUpdateLocalExamData(object sender, string Id)
         {
             // A forced refresh comes first, so the newly created local exam is in the list before
             // it is selected by Id. If it is not found the selection is null, which only PC
