@@ -177,9 +177,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                         {
                             // The editor works on a clone, so unsaved edits leave this item's
                             // ReportInfo unchanged.
-                            var bNocPagevm =
+                            var reportEditorPageViewModel =
                                 new NewReportEditorPageViewModel(recordItem, ReportInfo.Clone(), isRemote){IsSaveReportCache = false};
-                        await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(bNocPagevm, true, false, null,
+                        await UiManager.ShowPageAsync<INewReportEditorPageViewModel>(reportEditorPageViewModel, true, false, null,
                             false);
                         }
                     }
