@@ -319,7 +319,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     // experts stay visible while the request runs.
                     this.Experts.Clear();
                     // Built for an unspecified-expert choice but not added to Experts.
-                    var nexpert = new ExpertInfoViewModel(string.Empty, TranslateHelper.Translate("Unspecified"));
+                    var unspecifiedExpert = new ExpertInfoViewModel(string.Empty, TranslateHelper.Translate("Unspecified"));
 
                     foreach (var expert in experts)
                     {
