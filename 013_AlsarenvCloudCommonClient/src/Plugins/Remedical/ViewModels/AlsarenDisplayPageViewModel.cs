@@ -164,7 +164,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                                 }
                                 if(GetCreateUserName(Report.ElementValues)!="VAid")
                                 {
-                                    if(Report.QualifiedState==0)
+                                    if(Report.QualifiedState==(int)Protocol.Infrastructures.QualifiedState.UnSet)
                                     {
                                         NewPreviewReportPageViewModel newPreview = new NewPreviewReportPageViewModel(Report, _examRecordMananer.SelectedExamRecord);
                                         // Awaited, so each preview page opens only after the
@@ -199,7 +199,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                             int ReportIndex = 0;
                             foreach (var Report in reports)
                             {
-                                if (Report.QualifiedState != 0)
+                                if (Report.QualifiedState != (int)Protocol.Infrastructures.QualifiedState.UnSet)
                                 {
                                     break;
                                 }
@@ -241,7 +241,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                                 }
                                 if (GetCreateUserName(Report.ElementValues) != "VAid")
                                 {
-                                    if (Report.QualifiedState == 0)
+                                    if (Report.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.UnSet)
                                     {
                                         NewPreviewReportPageViewModel newPreview = new NewPreviewReportPageViewModel(Report, _examRecordMananer.SelectedExamRecord);
                                         await _uiManager.ShowPageAsync<INewPreviewReportPageViewModel>(newPreview,false,false,null,false);

@@ -126,7 +126,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                                     // as are reports whose QualifiedState is not 0.
                                     var createUser = GetCreateUserName(reports[i].ReportInfo.ElementValues);
 
-                                    if (createUser != "VAid" && reports[i].ReportInfo.QualifiedState == 0)
+                                    if (createUser != "VAid" && reports[i].ReportInfo.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.UnSet)
                                     {
                                         var preViewReport1 = new NewPreviewReportPageViewModel(reports[i].ReportInfo,recordItem);
                                         await _uiManager.ShowPageAsync<INewPreviewReportPageViewModel>(preViewReport1,
@@ -141,7 +141,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                             Logger.WriteLineError($@"Preview Report Error:{e}");
                         }
                     }
-                    else if (ReportInfo.QualifiedState == 1 || ReportInfo.QualifiedState == 2)
+                    else if (ReportInfo.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.Qualified || ReportInfo.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.UnQualified)
                     {
                         try //预览报告
                         {

@@ -185,7 +185,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             // show-QC event set earlier.
             foreach (var report in Reports)
             {
-                if (report.ReportInfo.QualifiedState == 1 || report.ReportInfo.QualifiedState == 2)
+                if (report.ReportInfo.QualifiedState == (int)QualifiedState.Qualified || report.ReportInfo.QualifiedState == (int)QualifiedState.UnQualified)
                 {
                     report.IfShowQCLogoOnReport = true;
                 }

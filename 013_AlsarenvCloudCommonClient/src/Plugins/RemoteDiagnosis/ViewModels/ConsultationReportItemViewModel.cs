@@ -100,7 +100,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             {
                                 // QualifiedState 0 means not yet checked; each such report is
                                 // previewed in turn, one after another.
-                                if (reports[i].ReportInfo.QualifiedState == 0)
+                                if (reports[i].ReportInfo.QualifiedState == (int)QualifiedState.UnSet)
                                 {
                                     var notQCReportPage = new NewPreviewReportPageViewModel(
                                         reports[i].ReportInfo,
@@ -132,7 +132,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             remediacalManager.SelectedConsultationRecord);
                         await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
                     }
-                    else if (this.ReportInfo.QualifiedState == 1 || this.ReportInfo.QualifiedState == 2)
+                    else if (this.ReportInfo.QualifiedState == (int)QualifiedState.Qualified || this.ReportInfo.QualifiedState == (int)QualifiedState.UnQualified)
                     {
                         var reportEditorPage = new NewPreviewReportPageViewModel(
                             this.ReportInfo,

@@ -121,7 +121,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             // ones.
             foreach (var item in Reports)
             {
-                if (item.ReportInfo.QualifiedState == 1 || item.ReportInfo.QualifiedState == 2)
+                if (item.ReportInfo.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.Qualified || item.ReportInfo.QualifiedState == (int)Protocol.Infrastructures.QualifiedState.UnQualified)
                 {
                     item.IfShowQCLogoOnReport = true;
                 }
