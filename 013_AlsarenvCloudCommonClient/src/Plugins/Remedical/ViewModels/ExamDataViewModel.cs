@@ -203,7 +203,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 // Uses the examData argument because _examData is not yet assigned at this point.
                 // If Open3DCommand is null the label stays hidden here, while
                 // OnAIDiagnosisStatusChanged reads Open3DCommand without a null check.
-                _isShowAILabel = !Carotid3DIcon.Open3DCommand.IsVisible&&examData.AIDiagnosisStatus!=0;
+                _isShowAILabel = !Carotid3DIcon.Open3DCommand.IsVisible&&examData.AIDiagnosisStatus!=EnumAiDiagnosisStatus.Null;
             }
 
             // Event handlers below rely on _examData, so it must be set before subscribing.

@@ -664,7 +664,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             // "All" is offered, and selected by default, only when at least one AI finding has a
             // nonzero status. The organ entries can still appear without it.
-            if (AIDiagnosisInfos.Any(c => c.Status != 0))
+            if (AIDiagnosisInfos.Any(c => c.Status != EnumAiDiagnosisStatus.Null))
             {
                 FilterItems.Add(AIFilterType.All.ToString());
                 FilterType = _defaultAiFilter;
@@ -836,7 +836,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             // pending, no AI finding has a nonzero status, and the exam is not carotid 3D.
             IsForward = !ExamRecord.HasReport
                                 && ReportUploadState == UploadState.ReportWaitForUpload
-                                && ExamRecord.AIDiagnosisRecordInfos?.FirstOrDefault(c => c.Status != 0) == null
+                                && ExamRecord.AIDiagnosisRecordInfos?.FirstOrDefault(c => c.Status != EnumAiDiagnosisStatus.Null) == null
                                 && !IsCarotid3D;
             shareExamRecordToFriendsPageViewModel.OnForward -= OnForward;
         }
