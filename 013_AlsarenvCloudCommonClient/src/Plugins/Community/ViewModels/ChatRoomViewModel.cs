@@ -299,27 +299,27 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 				// Other platforms always start a chat unmuted.
 				IsMute = false;
 			}
-			IChatMemberViewModel chatMemberViewModel = base.ChatMemberCollection.FirstOrDefault((IChatMemberViewModel x) => x is ChatLocalMemberViewModel);
+			IChatMemberViewModel localMember = base.ChatMemberCollection.FirstOrDefault((IChatMemberViewModel x) => x is ChatLocalMemberViewModel);
 			_platformManager.MainDispatcher.Invoke(delegate
 			{
 				CloseTerminalCommand.IsVisible = false;
 				LiveTalkingMode = e.ChatMode;
 			});
-			if (chatMemberViewModel != null)
+			if (localMember != null)
 			{
-				chatMemberViewModel.CurrentChatTable = e.ChatTable;
-				ChatLocalMemberViewModel chatLocalMemberViewModel = chatMemberViewModel as ChatLocalMemberViewModel;
+				localMember.CurrentChatTable = e.ChatTable;
+				ChatLocalMemberViewModel chatLocalMemberViewModel = localMember as ChatLocalMemberViewModel;
 				chatLocalMemberViewModel.LiveTalkingMode = e.ChatMode;
 				_platformManager.MainDispatcher.Invoke(delegate
 				{
 					chatLocalMemberViewModel.IsVisible = true;
 				});
 			}
-			IChatMemberViewModel chatMemberViewModel2 = base.ChatMemberCollection.FirstOrDefault((IChatMemberViewModel x) => x is ChatRemoteMemberViewModel);
-			if (chatMemberViewModel2 != null)
+			IChatMemberViewModel remoteMember = base.ChatMemberCollection.FirstOrDefault((IChatMemberViewModel x) => x is ChatRemoteMemberViewModel);
+			if (remoteMember != null)
 			{
-				chatMemberViewModel2.CurrentChatTable = e.ChatTable;
-				ChatRemoteMemberViewModel chatRemoteMemberViewModel = chatMemberViewModel2 as ChatRemoteMemberViewModel;
+				remoteMember.CurrentChatTable = e.ChatTable;
+				ChatRemoteMemberViewModel chatRemoteMemberViewModel = remoteMember as ChatRemoteMemberViewModel;
 				chatRemoteMemberViewModel.LiveTalkingMode = e.ChatMode;
 				_platformManager.MainDispatcher.Invoke(delegate
 				{
