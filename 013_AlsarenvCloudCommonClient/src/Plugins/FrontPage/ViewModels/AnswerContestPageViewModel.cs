@@ -389,8 +389,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
             // Submit is disabled while the commit is in flight so a second tap cannot send the
             // answers twice. It is turned back on for every result below.
             SubmitCommand.IsEnabled = false;
-            var result1 = await _frontPageManager.CommitExamAsync(_examPaperId, _answerInfos);
-            if (result1 == ExamSubmitResultStatus.Success)
+            var submitStatus = await _frontPageManager.CommitExamAsync(_examPaperId, _answerInfos);
+            if (submitStatus == ExamSubmitResultStatus.Success)
             {
                 // This uses the same loader choice as the constructor, but with isInit true, so an
                 // agent exam under a Alsaren login lands on the result panel after submitting.
@@ -406,7 +406,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
                 // started, not after it has finished, because the loaders are async void.
                 EndAnswerAction?.Invoke();
             }
-            else if (result1 == ExamSubmitResultStatus.ExceedMaxNum)
+            else if (submitStatus == ExamSubmitResultStatus.ExceedMaxNum)
             {
                 _uiManager.ShowHintMessage("SubmitMaxNum");
             }
