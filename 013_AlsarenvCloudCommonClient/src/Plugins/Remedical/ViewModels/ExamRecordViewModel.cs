@@ -791,8 +791,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 if (configurationManager != null && configurationManager.IsCartSystemVersion &&
                     ExamRecord.ExamDatasource == ExamDatasource.RealTimeVideo && _createNewExamManager != null)
                 {
-                    bool result1 = _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id);
-                    if (result1)
+                    bool isInLocalPatientList = _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id);
+                    if (isInLocalPatientList)
                     {
                         // A cart record that exists only in the local patient list is removed
                         // locally, and the terminal delete is skipped.
@@ -801,8 +801,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     }
                 }
 
-                var result2 = await _examRecordManager.DeleteTerminalRecordAsync(ExamRecord.Id,_isFinished);
-                if (!result2)
+                var isDeleted = await _examRecordManager.DeleteTerminalRecordAsync(ExamRecord.Id,_isFinished);
+                if (!isDeleted)
                 {
                     _uiManager.ShowHintMessage("DeleteRecordFail");
                 }
