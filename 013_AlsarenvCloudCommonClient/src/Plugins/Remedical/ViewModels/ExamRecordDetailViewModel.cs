@@ -85,10 +85,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             _examRecordManager = AppManager.Instance.GetManager<Alsaren.vCloud.Common.Client.Managers.Interfaces.IExamRecordManager>();
             // Subscribes to the shared exam record manager. DoDispose does not unsubscribe, so the
             // manager keeps a reference to this view model.
-            _examRecordManager.OnGotoReportListHandler += _examRecordManager_OnGotoReportListHandler1;
+            _examRecordManager.OnGotoReportListHandler += _examRecordManager_OnGotoReportListHandler;
         }
 
-        private void _examRecordManager_OnGotoReportListHandler1(object sender, EventArgs e)
+        private void _examRecordManager_OnGotoReportListHandler(object sender, EventArgs e)
         {
             // Index 2 is only valid while all three tabs are present. When the exam is finished
             // there are fewer tabs and the request is ignored.
