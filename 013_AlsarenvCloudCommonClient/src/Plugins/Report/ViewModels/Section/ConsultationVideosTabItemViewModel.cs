@@ -110,11 +110,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                 {
                     this._platformManager.MainDispatcher.Invoke(() =>
                     {
-                        var sheetScript = new ConsultationVideoViewModel(video);
+                        var videoViewModel = new ConsultationVideoViewModel(video);
                         // A null stored element value falls into the else branch of
                         // SetImageElementValue and leaves the video unselected.
-                        sheetScript.SetImageElementValue(this._elementValue);
-                        this.Videos.Add(sheetScript);
+                        videoViewModel.SetImageElementValue(this._elementValue);
+                        this.Videos.Add(videoViewModel);
                     });
                 }
             }
