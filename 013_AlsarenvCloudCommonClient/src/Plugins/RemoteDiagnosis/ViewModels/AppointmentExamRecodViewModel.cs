@@ -1007,8 +1007,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 // Both a null list and a count other than 1 give null.
                 var reportInfo = reportInfos?.Count == 1 ? reportInfos.FirstOrDefault() : null;
 
-                var parameter = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, isReportEditor: this.UserRole == Role.ReportEditor);
-                await this._uiManager.ShowPageAsync<IConsultationReportEditorPageViewModel>(parameter, true);
+                var reportEditorPageViewModel = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, isReportEditor: this.UserRole == Role.ReportEditor);
+                await this._uiManager.ShowPageAsync<IConsultationReportEditorPageViewModel>(reportEditorPageViewModel, true);
             }
             catch (Exception exp)
             {
