@@ -108,14 +108,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             MobileRefreshCommand = new ButtonCommand(OnMobileRefresh, "MobileRefresh");
             PrimarySearchBar = new PrimarySearchBarViewModel(OnSearch);
             SearchMoreCommand = new ButtonCommand(OnSearchMore, "SearchMore");
-            var pushPatchColl = new ButtonCommand(OnPushPatch, "BatchPushPatch");
-            var connectColl = new ButtonCommand(OnBulkConnect, "BulkConnect");
-            var disconnectColl = new ButtonCommand(OnBulkDisconnect, "BulkDisconnect");
+            var pushPatchCommand = new ButtonCommand(OnPushPatch, "BatchPushPatch");
+            var bulkConnectCommand = new ButtonCommand(OnBulkConnect, "BulkConnect");
+            var bulkDisconnectCommand = new ButtonCommand(OnBulkDisconnect, "BulkDisconnect");
             BulkCommands = new List<ButtonCommand>
                            {
-                               connectColl,
-                               disconnectColl,
-                               pushPatchColl
+                               bulkConnectCommand,
+                               bulkDisconnectCommand,
+                               pushPatchCommand
                            };
 
             PatchManagementCommand = new ButtonCommand(OnPatchManagement, "PatchManagement");
