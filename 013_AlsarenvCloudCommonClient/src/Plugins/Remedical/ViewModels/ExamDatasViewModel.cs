@@ -217,17 +217,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     });
                 }
 
-                var repoter = AppManager.Instance.GetManager<IExamRecordManager>();
+                var examRecordManager = AppManager.Instance.GetManager<IExamRecordManager>();
 
                 // 聊天时使用
-                if (repoter.ExamRecordIdOfChat != null)
+                if (examRecordManager.ExamRecordIdOfChat != null)
                 {
-                    repoter.SelectedExamRecord = repoter.GetExamRecordById(repoter.ExamRecordIdOfChat);
+                    examRecordManager.SelectedExamRecord = examRecordManager.GetExamRecordById(examRecordManager.ExamRecordIdOfChat);
                 }
 
                 // With no record selected, the cached images and report infos are emptied and the
                 // refresh ends here; the finally block still resets IsBusy.
-                if (repoter.SelectedExamRecord == null)
+                if (examRecordManager.SelectedExamRecord == null)
                 {
                     ExamDataManager.Clear_examDatas();
                     _newReportManager.Clear__reportInfos();
