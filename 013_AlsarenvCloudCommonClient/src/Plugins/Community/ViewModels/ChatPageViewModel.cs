@@ -62,9 +62,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// </summary>
         public async void OnScanAccountQrcode(string accountId, string accountName)
         {
-            var accountMgr = AppManager.Instance.GetManager<ILocalDataManager>();
+            var localDataManager = AppManager.Instance.GetManager<ILocalDataManager>();
             // Scanning your own code shows a hint and never starts a lookup or sets the busy flag.
-            if (accountMgr.AccountId == accountId)
+            if (localDataManager.AccountId == accountId)
             {
                 _uiManager.ShowHintMessage("TipYourSelf");
                 return;
