@@ -30,8 +30,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             CourseStateString = State.ToString();
             
             EnterCourseCommand.Description = ResourceKeys.Play;
-            var accountManager = AppManager.Instance.GetManager<ILocalDataManager>();
-            _accountId = accountManager.AccountId;
+            var localDataManager = AppManager.Instance.GetManager<ILocalDataManager>();
+            _accountId = localDataManager.AccountId;
             SignUpCommand = new ButtonCommand(SubscribeCourse, ResourceKeys.SignUp);
             CancelSignUpCommand = new ButtonCommand(CancelSubscribe, ResourceKeys.CancelSignedUp);
 
