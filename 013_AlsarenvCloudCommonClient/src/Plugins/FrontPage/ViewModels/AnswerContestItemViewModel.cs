@@ -19,9 +19,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.FrontPage.ViewModels
 
         private void OnShow(object obj)
         {
-            var message = AppManager.Instance.GetManager<IUIManager>();
+            var uiManager = AppManager.Instance.GetManager<IUIManager>();
             var model=new AnswerContestPageViewModel(BindingID);
-            message.ShowPageAsync<IAnswerContestPageViewModel>(model);
+            uiManager.ShowPageAsync<IAnswerContestPageViewModel>(model);
         }
     }
 }
