@@ -163,7 +163,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 return;
             }
 
-            var messageManager = AppManager.Instance.GetManager<IUIManager>();
+            var uiManager = AppManager.Instance.GetManager<IUIManager>();
             var liveManager = AppManager.Instance.GetManager<ILiveUSManager>();
             if (e == RefreshStatus.ImageTimeoutDuringLiving)
             {
@@ -174,7 +174,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
             }
             if (e == RefreshStatus.TerminalIsOffline)
             {
-                messageManager.ShowHintMessage("TerminalOffLine");
+                uiManager.ShowHintMessage("TerminalOffLine");
             }
             if (e == RefreshStatus.StartLiving)
             {
