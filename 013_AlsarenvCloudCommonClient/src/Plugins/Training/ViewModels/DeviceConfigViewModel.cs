@@ -71,8 +71,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 
         public DeviceConfigViewModel()
         {
-            var dm = AppManager.Instance.GetManager<IPlatformManager>();
-            _deviceManager = dm.DeviceManager;
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            _deviceManager = platformManager.DeviceManager;
 
             IsIntroduceVisibile = true;
             TerminalSettingViewModel = new TerminalSettingViewModel(false);
