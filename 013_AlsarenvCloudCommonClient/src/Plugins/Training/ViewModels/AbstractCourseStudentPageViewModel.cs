@@ -32,19 +32,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
         protected bool _isRecording;
 
 
-        private bool _isMeeting;
+        private bool _isNotMeeting;
 
         /// <summary>
-        /// The getter and setter use _isMeeting, yet the value stored is "not a meeting", so true
-        /// means the course is not a meeting.
+        /// The getter and setter use _isNotMeeting, so true means the course is not a meeting.
         /// </summary>
         public bool IsNotMeeting
 
         {
-            get => _isMeeting;
+            get => _isNotMeeting;
             set
             {
-                _isMeeting = value;
+                _isNotMeeting = value;
                 OnPropertyChanged(() => IsNotMeeting);
             }
         }
