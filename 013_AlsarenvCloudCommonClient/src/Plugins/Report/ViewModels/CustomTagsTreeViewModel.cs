@@ -20,7 +20,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         private ObservableCollection<CustomTagTree> _firstGroupItemsCustomTagTrees;
         private ObservableCollection<CustomTagTree> _secondGroupItemsCustomTagTrees;
         private CustomTagTree _selectedFirstGroupItem;
-        private CustomTagTree _selectedDiseaseName;
+        private CustomTagTree _selectedSecondGroupItem;
         private IUIManager _uiManager;
         private ReportInfo _reportInfo;
         private string _firstGroupLabel;
@@ -155,12 +155,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
         public CustomTagTree SelectedSecondGroupItem
         {
-            get => _selectedDiseaseName;
+            get => _selectedSecondGroupItem;
             set
             {
-                if (_selectedDiseaseName != value)
+                if (_selectedSecondGroupItem != value)
                 {
-                    _selectedDiseaseName = value;
+                    _selectedSecondGroupItem = value;
                     OnPropertyChanged(() => SelectedSecondGroupItem);
                 }
             }
