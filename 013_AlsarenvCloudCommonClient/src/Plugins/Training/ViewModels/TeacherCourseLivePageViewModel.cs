@@ -157,8 +157,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 this.TrainingGuestMembers.Clear();
             }
-            var guests = await TrainingManager.FindCourseGuestAsync(TrainingManager.TeacherLive.CurrentCourse.Id);
-            var userList = guests;
+            var userList = await TrainingManager.FindCourseGuestAsync(TrainingManager.TeacherLive.CurrentCourse.Id);
             if (userList == null)
             {
                 return;
@@ -237,8 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             {
                 return;
             }
-            var messageResult = UiManager.ShowMessageBox("Warning", $"LeaveCourseWindowMsg", MessageBoxButtonEnum.OKCancel, UiManager.GetCachedPage(typeof(ITeacherCourseLivePageViewModel)));
-            var confirmResult = messageResult;
+            var confirmResult = UiManager.ShowMessageBox("Warning", $"LeaveCourseWindowMsg", MessageBoxButtonEnum.OKCancel, UiManager.GetCachedPage(typeof(ITeacherCourseLivePageViewModel)));
             if (confirmResult == MessageBoxResult.OK)
             {
                 this.LeaveLiveCourse();
@@ -301,8 +299,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                     return;
                 }
                 this.IsBusy = true;
-                var messageResult = UiManager.ShowMessageBox("Warning", $"CloseCourseWindowMsg", MessageBoxButtonEnum.OKCancel, UiManager.GetCachedPage(typeof(ITeacherCourseLivePageViewModel)));
-                var confirmResult = messageResult;
+                var confirmResult = UiManager.ShowMessageBox("Warning", $"CloseCourseWindowMsg", MessageBoxButtonEnum.OKCancel, UiManager.GetCachedPage(typeof(ITeacherCourseLivePageViewModel)));
                 if (confirmResult == MessageBoxResult.OK)
                 {
                     var result = await TrainingManager.TeacherLive.FinishCourseAsync(TrainingManager.TeacherLive.CurrentCourse.Id);
