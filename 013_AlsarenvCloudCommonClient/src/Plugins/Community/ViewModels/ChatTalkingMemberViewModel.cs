@@ -44,7 +44,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
         /// Default role 0; derived slots set the role they display, and matches on None are
         /// excluded in most handlers.
         /// </summary>
-        protected MeetingRoleType CurrentRoleType = 0;
+        protected MeetingRoleType CurrentRoleType = MeetingRoleType.None;
         private string _addMemberText;
         private string _memberStates;
         private bool _isCanAddMeetingMember;
