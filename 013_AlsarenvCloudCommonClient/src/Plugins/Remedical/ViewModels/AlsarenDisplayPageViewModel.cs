@@ -293,10 +293,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             ChannelManager.SaveLocalImage -= OnSaveLocalImage;
         }
 
-        private void OnIsLoagingStateChanged(object sender, bool b)
+        private void OnIsLoagingStateChanged(object sender, bool isLoading)
         {
             // Sets IsBusy through the main dispatcher, as in OnSaveLocalImage.
-            _platformManager.MainDispatcher.Invoke(() => { IsBusy = b; });
+            _platformManager.MainDispatcher.Invoke(() => { IsBusy = isLoading; });
         }
        
         private async void OnExecuteGrade(object o)
