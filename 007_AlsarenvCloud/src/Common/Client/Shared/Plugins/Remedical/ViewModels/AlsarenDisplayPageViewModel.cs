@@ -96,11 +96,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         /// The loading event may come from a background thread, so IsBusy is set on the main
         /// dispatcher for binding.
         /// </summary>
-        private void OnIsLoagingStateChanged(object sender, bool b)
+        private void OnIsLoagingStateChanged(object sender, bool isLoading)
         {
             _platformManager.MainDispatcher.Invoke(() =>
             {
-                IsBusy = b;
+                IsBusy = isLoading;
             });
         }
 
