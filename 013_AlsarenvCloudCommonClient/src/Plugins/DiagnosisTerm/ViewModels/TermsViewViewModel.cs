@@ -185,15 +185,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
         {
             // The command parameter is the translated display name, so the match is made on
             // translated text and the first match wins.
-            var tem = TermTemplates.FirstOrDefault(q => q.Name.Translate() == templateName.ToString());
-            if (tem == null)
+            var template = TermTemplates.FirstOrDefault(q => q.Name.Translate() == templateName.ToString());
+            if (template == null)
             {
                 return;
             }
             
             // System level templates cannot be removed; only user templates reach the
             // confirmation.
-            if (tem.Level == TermElementLevel.System)
+            if (template.Level == TermElementLevel.System)
             {
                 _uiManager.ShowMessageBox("Warning", "RemoveSystemTemplateFailed");
                 return;
@@ -203,7 +203,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
             {
                 // The list is not changed here; removal reaches it through the
                 // TermTemplatesChanged event.
-                _termManager.RemoveTemplate(tem);
+                _termManager.RemoveTemplate(template);
             }
         }
 
