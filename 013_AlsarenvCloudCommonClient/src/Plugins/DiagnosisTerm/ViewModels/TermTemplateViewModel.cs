@@ -77,8 +77,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.DiagnosisTerm.ViewModels
             if (!string.IsNullOrEmpty(CategoryName))
             {
                 // Names are compared after trimming, so " Liver" clashes with "Liver".
-                var tem = Categories.FirstOrDefault(x => x.CategoryName.Trim() == CategoryName.Trim());
-                if (tem != null)
+                var existingCategory = Categories.FirstOrDefault(x => x.CategoryName.Trim() == CategoryName.Trim());
+                if (existingCategory != null)
                 {
                     await _uiManager.ShowMessageBoxAsync("Warning", "ExistSameName", MessageBoxButtonEnum.Ok, null, "", "");
                     return;
