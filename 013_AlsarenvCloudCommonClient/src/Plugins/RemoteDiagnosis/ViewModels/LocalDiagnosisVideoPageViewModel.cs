@@ -145,11 +145,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             Title = "";
             // The collection is a copy, so later changes to the caller's list are not seen here.
             Videos = new ObservableCollection<ConsultationRecordImage>(videos);
-            var c = videos.FirstOrDefault(a => a.Id == id);
-            _currentIndex = Videos.IndexOf(c);
-            if (c != null)
+            var currentVideo = videos.FirstOrDefault(a => a.Id == id);
+            _currentIndex = Videos.IndexOf(currentVideo);
+            if (currentVideo != null)
             {
-                SetVideoInfo(c);             
+                SetVideoInfo(currentVideo);             
             }
             SetButtonVisible();
         }
