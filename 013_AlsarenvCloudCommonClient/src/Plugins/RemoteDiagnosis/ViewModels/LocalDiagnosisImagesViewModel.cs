@@ -141,10 +141,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 {
                     if (image.IsVideo)
                     {
-                        var v = o as ConsultationRecordImageViewModel;
                         // The page receives only the videos of this list, in list order, so
                         // previous and next step through videos and skip images.
-                        await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<ILocalDiagnosisVideoPageViewModel>(new LocalDiagnosisVideoPageViewModel(v.Id, Images.Where(c => c.IsVideo).Select(c => c.RecordImage).ToList()));
+                        await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<ILocalDiagnosisVideoPageViewModel>(new LocalDiagnosisVideoPageViewModel(image.Id, Images.Where(c => c.IsVideo).Select(c => c.RecordImage).ToList()));
                     }
                     else
                     {
