@@ -259,9 +259,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     {
                         // A video is wrapped as a ConsultationRecordImage so its poster bytes show
                         // like a picture; IsVideo marks it apart.
-                        var r=new ConsultationRecordImage(item.Id, item.ImageBytes, item.ConsultationRecordId, item.UserName);
+                        var recordImage=new ConsultationRecordImage(item.Id, item.ImageBytes, item.ConsultationRecordId, item.UserName);
                         
-                        var viewModel = new ConsultationRecordImageViewModel(r) {IsVideo = true, Index = Images.Count+1};
+                        var viewModel = new ConsultationRecordImageViewModel(recordImage) {IsVideo = true, Index = Images.Count+1};
                         _platformManager.MainDispatcher.Invoke(() =>
                         {
                             Images.Add(viewModel);
