@@ -64,7 +64,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     var manager = AppManager.Instance.GetManager<IPlatformManager>();
                     foreach (var reportInfo in reportItemList)
                     {
-                        var rivm = new ReportItemViewModel(reportInfo, () =>
+                        var reportItemViewModel = new ReportItemViewModel(reportInfo, () =>
                         {
                             // The item's begin/end callbacks toggle IsBusy through the main
                             // dispatcher, because they can be called from other threads.
@@ -83,7 +83,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                             IsSubmited = true,
                             IsFinished = true
                         };
-                        Reports.Add(rivm);
+                        Reports.Add(reportItemViewModel);
                     }
                 }
                 catch (Exception ex)
