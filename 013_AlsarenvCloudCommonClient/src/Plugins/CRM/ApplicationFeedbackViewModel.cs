@@ -30,11 +30,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.CRM
 
         public string MD5Encrypt(string encryptedField, int bit)
         {
-            var m5 = new MD5CryptoServiceProvider();
-            var s = m5.ComputeHash(Encoding.GetEncoding("gb2312").GetBytes(encryptedField));
+            var md5 = new MD5CryptoServiceProvider();
+            var hash = md5.ComputeHash(Encoding.GetEncoding("gb2312").GetBytes(encryptedField));
 
             var result = new StringBuilder();
-            foreach (var t in s)
+            foreach (var t in hash)
             {
                 result.Append(t.ToString("x2"));
             }
