@@ -286,22 +286,22 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             if (obj != null && !string.IsNullOrEmpty(obj.ToString()))
             {
                 var id = obj.ToString();
-                var aw = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
+                var answerSheet = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
                 // The lookup is FirstOrDefault, so an id the manager no longer has is ignored.
-                if (aw == null)
+                if (answerSheet == null)
                 {
                     return;
                 }
-                if (!aw.IsMutualEvaluation)
+                if (!answerSheet.IsMutualEvaluation)
                 {
                     // The final true opens the editor for grading; view detail passes false to
                     // open it read-only.
-                    var viewModel = new TeachingEditViewModel(aw.ImageToken, aw, true);
+                    var viewModel = new TeachingEditViewModel(answerSheet.ImageToken, answerSheet, true);
                     UIManager.ShowPageAsync<ITeachingEditViewModel>(viewModel);
                 }
                 else
                 {
-                    var viewModel = new MutualEvaluationCheckViewModel(aw.ImageToken, aw);
+                    var viewModel = new MutualEvaluationCheckViewModel(answerSheet.ImageToken, answerSheet);
                     UIManager.ShowPageAsync<IMutualEvaluationCheckViewModel>(viewModel);
                 }
             }
@@ -316,19 +316,19 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             if (obj != null && !string.IsNullOrEmpty(obj.ToString()))
             {
                 var id = obj.ToString();
-                var aw = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
-                if (aw == null)
+                var answerSheet = TeachingManager.AnswerSheetsByTeacher.FirstOrDefault(a => a.Id == id);
+                if (answerSheet == null)
                 {
                     return;
                 }
-                if (!aw.IsMutualEvaluation)
+                if (!answerSheet.IsMutualEvaluation)
                 {
-                    var viewModel = new TeachingEditViewModel(aw.ImageToken, aw, false);
+                    var viewModel = new TeachingEditViewModel(answerSheet.ImageToken, answerSheet, false);
                     UIManager.ShowPageAsync<ITeachingEditViewModel>(viewModel);
                 }
                 else
                 {
-                    var viewModel = new MutualEvaluationResultViewModel(aw.ImageToken, aw);
+                    var viewModel = new MutualEvaluationResultViewModel(answerSheet.ImageToken, answerSheet);
                     UIManager.ShowPageAsync<IMutualEvaluationResultViewModel>(viewModel);
                 }
 
