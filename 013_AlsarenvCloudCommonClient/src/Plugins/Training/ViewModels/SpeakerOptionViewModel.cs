@@ -41,8 +41,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 
         public SpeakerOptionViewModel(EnumStringParameter parameter) : base(parameter)
         {
-            var pf = AppManager.Instance.GetManager<IPlatformManager>();
-            _deviceManager = pf.DeviceManager;
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            _deviceManager = platformManager.DeviceManager;
 
             Speakers = new ObservableCollection<AudioDeviceInfo>(_deviceManager.SpeakerDevices);
             // Field set avoids writing Value during construction; an unknown stored id leaves no
