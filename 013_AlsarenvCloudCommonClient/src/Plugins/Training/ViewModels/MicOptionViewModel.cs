@@ -48,8 +48,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
 
         public MicOptionViewModel(EnumStringParameter parameter) : base(parameter)
         {
-            var pf = AppManager.Instance.GetManager<IPlatformManager>();
-            _deviceManager = pf.DeviceManager;
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            _deviceManager = platformManager.DeviceManager;
 
             Mics = new ObservableCollection<AudioDeviceInfo>(_deviceManager.MicDevices);
             // Writes the field, not the property, so the initial match does not write Value back;
