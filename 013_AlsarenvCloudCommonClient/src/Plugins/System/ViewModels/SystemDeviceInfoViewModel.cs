@@ -11,8 +11,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
         private readonly IDeviceManager _deviceManager;
         public SystemDeviceInfoViewModel()
         {
-            var pm = AppManager.Instance.GetManager<IPlatformManager>();
-            _deviceManager = pm.DeviceManager;
+            var platformManager = AppManager.Instance.GetManager<IPlatformManager>();
+            _deviceManager = platformManager.DeviceManager;
         }
 
         /// <summary>
