@@ -108,10 +108,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             // Duration null.
             if (video.Duration > 0)
             {
-                string s = (video.Duration % 60).ToString().PadLeft(2, '0');
-                string m = ((video.Duration % 3600) / 60).ToString().PadLeft(2, '0');
-                string h = (video.Duration / 3600).ToString().PadLeft(2, '0');
-                Duration = (h == "00" ? string.Empty : (h + ":")) + (m + ":" + s);
+                string second = (video.Duration % 60).ToString().PadLeft(2, '0');
+                string minute = ((video.Duration % 3600) / 60).ToString().PadLeft(2, '0');
+                string hour = (video.Duration / 3600).ToString().PadLeft(2, '0');
+                Duration = (hour == "00" ? string.Empty : (hour + ":")) + (minute + ":" + second);
             }
             Information = video.Description;
             PosterBytes = posterBytes;
@@ -135,10 +135,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             Name = video.VideoName;
             if (video.Duration > 0)
             {
-                string s = (video.Duration % 60).ToString().PadLeft(2, '0');
-                string m = ((video.Duration % 3600) / 60).ToString().PadLeft(2, '0');
-                string h = (video.Duration / 3600).ToString().PadLeft(2, '0');
-                Duration = (h == "00" ? string.Empty : (h + ":")) + (m + ":" + s);
+                string second = (video.Duration % 60).ToString().PadLeft(2, '0');
+                string minute = ((video.Duration % 3600) / 60).ToString().PadLeft(2, '0');
+                string hour = (video.Duration / 3600).ToString().PadLeft(2, '0');
+                Duration = (hour == "00" ? string.Empty : (hour + ":")) + (minute + ":" + second);
             }
             Information = video.Description;
             PosterBytes = posterBytes;
