@@ -244,7 +244,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             }
             // The date pickers carry only the day; hour and minute come from the separate pickers
             // and seconds are always zero.
-            var st = new DateTime(
+            var startTime = new DateTime(
                 StartDate.Year,
                 StartDate.Month,
                 StartDate.Day,
@@ -252,11 +252,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 SelectedMinuteStart,
                 0);
 
-            var et = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day,
+            var endTime = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day,
                 SelectedHourEnd, SelectedMinuteEnd, 0);
             var title = IsExercises ? TranslateHelper.Translate("Exercises") : TranslateHelper.Translate("Examination");
             // An empty or reversed window is rejected; equal start and end also count as invalid.
-            if (st >= et)
+            if (startTime >= endTime)
             {
                 _uiManager.ShowHintMessage(string.Format(TranslateHelper.Translate("ExamDateTimeHit"),title));
                 return;
@@ -264,7 +264,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
             // Both ends are compared with local time before conversion to UTC for the manager
             // call.
-            if (st < DateTime.Now || et < DateTime.Now)
+            if (startTime < DateTime.Now || endTime < DateTime.Now)
             {
                 _uiManager.ShowHintMessage("ExamDateTimeEarlyHit");
                 return;
@@ -280,7 +280,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 
             // An empty or null message means success; any other text is either a known code or a
             // hint shown as is.
-            var msg = await _teachingManager.HandOutExam(Id, SelectedClass.Id, string.Empty, st.ToUniversalTime(), et.ToUniversalTime(), IsExercises, IsMutualEvaluation);
+            var msg = await _teachingManager.HandOutExam(Id, SelectedClass.Id, string.Empty, startTime.ToUniversalTime(), endTime.ToUniversalTime(), IsExercises, IsMutualEvaluation);
             if (string.IsNullOrEmpty(msg))
             {
                 _uiManager.ShowHintMessage("DistributeSuccess");
