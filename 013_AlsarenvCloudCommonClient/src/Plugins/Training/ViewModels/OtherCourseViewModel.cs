@@ -306,8 +306,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                         // a terminal id is present; otherwise any old terminal info is cleared.
                         if (Course.LiveDataSourceType == LiveDataSourceType.Terminal && !string.IsNullOrEmpty(Course.TerminalId))
                             await Task.Run(() => {
-                            var mgr = AppManager.Instance.GetManager<ILiveUSManager>();
-                            Course.TerminalInfo = mgr.GetTerminalLiveInfo(Course.TerminalId);
+                            var liveUSManager = AppManager.Instance.GetManager<ILiveUSManager>();
+                            Course.TerminalInfo = liveUSManager.GetTerminalLiveInfo(Course.TerminalId);
                             });
                         else Course.TerminalInfo = null;
                     }
@@ -366,8 +366,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                                 // info is not cleared when the source is not a terminal.
                                 if (Course.LiveDataSourceType == LiveDataSourceType.Terminal)
                                     await Task.Run(() => {
-                                var mgr = AppManager.Instance.GetManager<ILiveUSManager>();
-                                Course.TerminalInfo = mgr.GetTerminalLiveInfo(Course.TerminalId);
+                                var liveUSManager = AppManager.Instance.GetManager<ILiveUSManager>();
+                                Course.TerminalInfo = liveUSManager.GetTerminalLiveInfo(Course.TerminalId);
                                     });
                             }
                             else if (Course.State == CourseState.NotStarted)
