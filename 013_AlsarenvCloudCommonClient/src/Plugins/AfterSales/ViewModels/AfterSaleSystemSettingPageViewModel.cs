@@ -310,14 +310,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             string xml = string.Empty;
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                XmlSerializer xs = new XmlSerializer(systemSettingInfo.GetType());
-                xs.Serialize(memoryStream, systemSettingInfo);
+                XmlSerializer xmlSerializer = new XmlSerializer(systemSettingInfo.GetType());
+                xmlSerializer.Serialize(memoryStream, systemSettingInfo);
                 // The stream is rewound to the start before it is read; without this ReadToEnd
                 // would return nothing.
                 memoryStream.Position = 0;
-                StreamReader sr = new StreamReader(memoryStream);
-                xml = sr.ReadToEnd();
-                sr.Dispose();
+                StreamReader streamReader = new StreamReader(memoryStream);
+                xml = streamReader.ReadToEnd();
+                streamReader.Dispose();
             }
 
             return xml;
