@@ -236,11 +236,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
         /// </summary>
         private void CreateCommentGroups(IList<string> items)
         {
-            var handler = new ManualResetEvent(true);
+            var resetEvent = new ManualResetEvent(true);
             _platformManager.MainDispatcher.Invoke(() => Comments.Clear());
             for (int i = 0; i < items.Count; i++)
             {
-                handler.Reset();
+                resetEvent.Reset();
                 var control = new CustomCommentViewModel(items[i]);
                 control.Clicked += OnCommentClicked;
                 _platformManager.MainDispatcher.Invoke(() =>
@@ -251,10 +251,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure
                     }
                     finally
                     {
-                        handler.Set();
+                        resetEvent.Set();
                     }
                 });
-                handler.WaitOne();
+                resetEvent.WaitOne();
             }
         }
 
