@@ -68,8 +68,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
         {
             IsBusy = true;
             var printerName = ((PrinterViewModel)InstalledPrintersViewModel.SelectedPrinter)?.Name;
-            var p1 = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = printerName };
-            await ExecuteCommand(RemoteControlSettingType.DeletePrinter, new List<AdditionParameterMessage> { p1 });
+            var printerNameParameter = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = printerName };
+            await ExecuteCommand(RemoteControlSettingType.DeletePrinter, new List<AdditionParameterMessage> { printerNameParameter });
         }
 
         private void OnAccountRelogin(object sender, EventArgs e)
@@ -172,9 +172,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 ipAddress = PrinterTcpipViewModel.IPAddress;
             }
             // bool.ToString sends "True" or "False".
-            var p1 = new AdditionParameterMessage { ParameterName = "IsNormalSearchType", ParameterType = "bool", ParameterValue = AddPrinterViewModel.IsNormalSearchType.ToString() };
-            var p2 = new AdditionParameterMessage { ParameterName = "IPAddress", ParameterType = "string", ParameterValue = ipAddress };
-            await ExecuteCommand(RemoteControlSettingType.GetUninstalledPrinters, new List<AdditionParameterMessage> { p1, p2 });
+            var isNormalSearchTypeParameter = new AdditionParameterMessage { ParameterName = "IsNormalSearchType", ParameterType = "bool", ParameterValue = AddPrinterViewModel.IsNormalSearchType.ToString() };
+            var ipAddressParameter = new AdditionParameterMessage { ParameterName = "IPAddress", ParameterType = "string", ParameterValue = ipAddress };
+            await ExecuteCommand(RemoteControlSettingType.GetUninstalledPrinters, new List<AdditionParameterMessage> { isNormalSearchTypeParameter, ipAddressParameter });
         }
 
         protected override async void OnExecuteSubmitCommand(object o)
@@ -191,10 +191,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
                 return;
             }
             IsBusy = true;
-            var p1 = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.Name };
-            var p2 = new AdditionParameterMessage { ParameterName = "PageSize", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.SelectedPageSize };
-            var p3 = new AdditionParameterMessage { ParameterName = "PageOrientation", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.SelectedOrientation };
-            await ExecuteCommand(RemoteControlSettingType.UpdatePrinterConfiguration, new List<AdditionParameterMessage> { p1, p2, p3 });
+            var printerNameParameter = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.Name };
+            var pageSizeParameter = new AdditionParameterMessage { ParameterName = "PageSize", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.SelectedPageSize };
+            var pageOrientationParameter = new AdditionParameterMessage { ParameterName = "PageOrientation", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.SelectedOrientation };
+            await ExecuteCommand(RemoteControlSettingType.UpdatePrinterConfiguration, new List<AdditionParameterMessage> { printerNameParameter, pageSizeParameter, pageOrientationParameter });
         }
 
         protected override async void Initialize()
@@ -482,26 +482,26 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             CancelCommand.IsVisible = true;
             PreviousCommand.IsVisible = false;
 
-            var p0 = new AdditionParameterMessage
+            var fileTokenParameter = new AdditionParameterMessage
             {
                 ParameterName = "FileToken",
                 ParameterType = "string",
                 ParameterValue = printerDrive.FileToken
             };
-            var p1 = new AdditionParameterMessage
+            var printerNameParameter = new AdditionParameterMessage
             {
                 ParameterName = "PrinterName",
                 ParameterType = "string",
                 ParameterValue = SearchPrintersViewModel.SelectedPrinter.Name
             };
-            var p2 = new AdditionParameterMessage
+            var driveNameParameter = new AdditionParameterMessage
             {
                 ParameterName = "DriveName",
                 ParameterType = "string",
                 ParameterValue = printerModel
             };
             var port = GetPrinterPort();
-            var p3 = new AdditionParameterMessage
+            var portParameter = new AdditionParameterMessage
             {
                 ParameterName = "Port",
                 ParameterType = "string",
@@ -509,26 +509,26 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             };
             // All supported models are sent joined with ";", so the remote side can choose a
             // driver even when printerModel is null.
-            var p4 = new AdditionParameterMessage
+            var allDriveNamesParameter = new AdditionParameterMessage
             {
                 ParameterName = "AllDriveNames",
                 ParameterType = "string",
                 ParameterValue = string.Join(";", printerDrive.SupportedPrinterModels)
             };
-            var p5 = new AdditionParameterMessage
+            var ipAddressParameter = new AdditionParameterMessage
             {
                 ParameterName = "IPAddress",
                 ParameterType = "string",
                 ParameterValue = SearchPrintersViewModel.SelectedPrinter.IPAddress
             };
-            var p6 = new AdditionParameterMessage
+            var driverFileNameParameter = new AdditionParameterMessage
             {
                 ParameterName = "DriverFileName",
                 ParameterType = "string",
                 ParameterValue = printerDrive.Name
             };
 
-            await ExecuteCommand(RemoteControlSettingType.InstallPrinterDrive, new List<AdditionParameterMessage> { p0, p1, p2, p3, p4, p5, p6 });
+            await ExecuteCommand(RemoteControlSettingType.InstallPrinterDrive, new List<AdditionParameterMessage> { fileTokenParameter, printerNameParameter, driveNameParameter, portParameter, allDriveNamesParameter, ipAddressParameter, driverFileNameParameter });
         }
 
         /// <summary>
@@ -571,11 +571,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.AfterSales.ViewModels
             {
                 return;
             }
-            var p1 = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.Name };
+            var printerNameParameter = new AdditionParameterMessage { ParameterName = "PrinterName", ParameterType = "string", ParameterValue = PrinterConfigurationViewModel.Printer.Name };
             // The button is disabled until the task completes or fails, and it is re-enabled on
             // relogin.
             PrintTestPageCommand.IsEnabled = false;
-            await ExecuteCommand(RemoteControlSettingType.PrintTestPage, new List<AdditionParameterMessage> { p1 });
+            await ExecuteCommand(RemoteControlSettingType.PrintTestPage, new List<AdditionParameterMessage> { printerNameParameter });
         }
 
         protected override async void OnRetry(object obj)
