@@ -378,28 +378,28 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 case MessageCategory.System:
                     return new SystemMessageViewModel(message.TableId, message.Id, message.UpdateTime, message.Content);
                 case MessageCategory.OtherAudio:
-                    var member1 = GetLocalTableMember(message.SenderId);
-                    return new OtherAudioMessageViewModel(message, member1.MemberId, member1.MemberName,
-                        member1.DisplaySmallAvatar);
+                    var chatMemberAudio = GetLocalTableMember(message.SenderId);
+                    return new OtherAudioMessageViewModel(message, chatMemberAudio.MemberId, chatMemberAudio.MemberName,
+                        chatMemberAudio.DisplaySmallAvatar);
                 case MessageCategory.OtherExamRecord:
-                    var member2 = GetLocalTableMember(message.SenderId);
-                    return new OtherExamRecordMessageViewModel(message, member2.MemberId, member2.MemberName,
-                        member2.DisplaySmallAvatar);
+                    var chatMemberExamRecord = GetLocalTableMember(message.SenderId);
+                    return new OtherExamRecordMessageViewModel(message, chatMemberExamRecord.MemberId, chatMemberExamRecord.MemberName,
+                        chatMemberExamRecord.DisplaySmallAvatar);
                 case MessageCategory.OtherText:
-                    var member3 = GetLocalTableMember(message.SenderId);
-                    return new OtherTextMessageViewModel(message, member3.MemberId, member3.MemberName,
-                        member3.DisplaySmallAvatar);
+                    var chatMemberText = GetLocalTableMember(message.SenderId);
+                    return new OtherTextMessageViewModel(message, chatMemberText.MemberId, chatMemberText.MemberName,
+                        chatMemberText.DisplaySmallAvatar);
                 case MessageCategory.OtherImage:
-                    var member4 = GetLocalTableMember(message.SenderId);
-                    var otherImageMessageViewModel = new OtherImageMessageViewModel(message, member4.MemberId,
-                        member4.MemberName,
-                        member4.DisplaySmallAvatar);
+                    var chatMemberImage = GetLocalTableMember(message.SenderId);
+                    var otherImageMessageViewModel = new OtherImageMessageViewModel(message, chatMemberImage.MemberId,
+                        chatMemberImage.MemberName,
+                        chatMemberImage.DisplaySmallAvatar);
                     otherImageMessageViewModel.ImageTapped += OnImageTapped;
                     return otherImageMessageViewModel;
                 case MessageCategory.OtherVideo:
-                    var member5 = GetLocalTableMember(message.SenderId);
-                    return new OtherVideoMessageViewModel(message, member5.MemberId, member5.MemberName,
-                        member5.DisplaySmallAvatar);
+                    var chatMemberVideo = GetLocalTableMember(message.SenderId);
+                    return new OtherVideoMessageViewModel(message, chatMemberVideo.MemberId, chatMemberVideo.MemberName,
+                        chatMemberVideo.DisplaySmallAvatar);
                 case MessageCategory.SelfVideo:
                     return new SelfVideoMessageViewModel(message);
                 default:
