@@ -209,8 +209,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
             {
                 // Every ticked id is sent, not just the changed ones; the call replaces the user's
                 // feature set with this list.
-                var terminalViewModels = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id);
-                if (_userManager.AssignUserApplicationId(_userId, terminalViewModels))
+                var featureIds = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id);
+                if (_userManager.AssignUserApplicationId(_userId, featureIds))
                 {
                     UiManager.ShowHintMessage("AssignFeatureSuccessfully");
                     OnExecuteSubmitCommand(obj);
@@ -224,8 +224,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                 {
                     // The full ticked set is sent, so unticking a row removes that terminal from
                     // the user; the user's terminals that are not listed are sent as well.
-                    var terminalViewModels = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id).Concat(_unlistedTerminalIds);
-                    if (_userManager.AssignUserDevices(_userId, terminalViewModels))
+                    var terminalIds = Dependencies.ToList().Where(c => c.IsChecked).Select(c => c.Id).Concat(_unlistedTerminalIds);
+                    if (_userManager.AssignUserDevices(_userId, terminalIds))
                     {
                         UiManager.ShowHintMessage("AssignDeviceSuccessfully");
                         var err = String.Empty; 
