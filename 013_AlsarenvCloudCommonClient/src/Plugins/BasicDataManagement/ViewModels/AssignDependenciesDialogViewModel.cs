@@ -228,15 +228,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.BasicDataManagement.ViewModels
                     if (_userManager.AssignUserDevices(_userId, terminalIds))
                     {
                         UiManager.ShowHintMessage("AssignDeviceSuccessfully");
-                        var err = String.Empty; 
+                        var terminalNames = String.Empty; 
                         // The log line joins the names of every listed terminal, ticked or not,
                         // with no separator.
                         foreach (var d in Dependencies)
                         {
-                            err += d.Name;
+                            terminalNames += d.Name;
                         }
 
-                        Logger.WriteUserOperationLog("Assign terminals named " + err + " to user " + this.Name, "");
+                        Logger.WriteUserOperationLog("Assign terminals named " + terminalNames + " to user " + this.Name, "");
                         OnExecuteSubmitCommand(obj);
                         return;
                     }
