@@ -311,14 +311,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                         MultiLivePageViewModel = new MultiLivePageViewModel();
                     }
 
-                    TerminalViewModel tm = MultiLivePageViewModel.Terminals.FirstOrDefault(t => t.CurrentTerminalInfo.Id == terminalId);
-                    if (tm != null)
+                    TerminalViewModel terminalViewModel = MultiLivePageViewModel.Terminals.FirstOrDefault(t => t.CurrentTerminalInfo.Id == terminalId);
+                    if (terminalViewModel != null)
                     {
                         // Setting IsSelected sends the live request; if it is refused, IsSelected
                         // stays false and the page is not shown.
-                        tm.IsSelected = true;
+                        terminalViewModel.IsSelected = true;
                     }
-                    if (tm != null && tm.IsSelected)
+                    if (terminalViewModel != null && terminalViewModel.IsSelected)
                     {
                         await _uiManager.ShowPageAsync<ITerminalVideoPageViewModel>(MultiLivePageViewModel, isDisplayHeader, true);
                     }
