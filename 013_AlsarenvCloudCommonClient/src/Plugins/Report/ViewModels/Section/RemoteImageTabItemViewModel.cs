@@ -151,10 +151,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                                 if (target == null)
                                     continue;
 
-                                var img = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
-                                if (img != null)
+                                var imageInfo = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
+                                if (imageInfo != null)
                                 {
-                                    _ = _reportData.Images.Remove(img);
+                                    _ = _reportData.Images.Remove(imageInfo);
                                 }
                                 // Group contents are bound to the view, so they are changed on the
                                 // main dispatcher.
@@ -169,10 +169,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 
                         if (removed != null)
                         {
-                            var img = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
-                            if (img != null)
+                            var imageInfo = _reportData.Images.FirstOrDefault(i => i.ExamDataId == item.ExamRecordId);
+                            if (imageInfo != null)
                             {
-                                _ = _reportData.Images.Remove(img);
+                                _ = _reportData.Images.Remove(imageInfo);
                             }
                             PlatformManager.MainDispatcher.Invoke(() =>
                                 group.RemoveExamData(removed.GetExamData()));
