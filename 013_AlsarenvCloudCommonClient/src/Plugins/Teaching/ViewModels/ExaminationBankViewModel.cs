@@ -178,8 +178,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                 if (obj != null&&!string.IsNullOrEmpty(obj.ToString()))
                 {
                     var id = obj.ToString();
-                    var b = await _teachingManager.DeleteExamPaper(id);
-                    if (b)
+                    var success = await _teachingManager.DeleteExamPaper(id);
+                    if (success)
                     {
                         _uIManager.ShowHintMessage("DeleteSuccess");
                     }
