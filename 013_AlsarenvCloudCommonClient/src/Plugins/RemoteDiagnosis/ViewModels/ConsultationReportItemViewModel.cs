@@ -88,11 +88,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                                 }
                             }
 
-                            var reportEditorPage =
+                            var previewReportPageViewModel =
                                 new NewPreviewReportPageViewModel(
                                     this.ReportInfo,
                                     remediacalManager.SelectedConsultationRecord);
-                            await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                            await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                             // Removes the report already shown so the loop does not preview it a
                             // second time.
                             reports.RemoveAt(index - 1);
@@ -120,24 +120,24 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                              || accountManager.CurrentAccountDetail.ConsultationRoleType
                              == ConsultationRoleType.ConsultationMonitor)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
                             remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else if (creatUserId != expertInfoId | isExpertRoleOfTheSelectedRecord)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
                             remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else if (this.ReportInfo.QualifiedState == (int)QualifiedState.Qualified || this.ReportInfo.QualifiedState == (int)QualifiedState.UnQualified)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
                             remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else
                     {
