@@ -56,9 +56,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     // the name says otherwise.
                     var isExpertRoleOfTheSelectedRecord = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
                     var isChairmanReviewer = roleType == ConsultationRoleType.ConsultationChairman;
-                    var managerObject = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
+                    var vCloudClientManager = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
                     var remediacalManager = Managers.AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
-                    if (managerObject.Remedical.IfCurrenntAccountHasQualityControlJurisdiction())
+                    if (vCloudClientManager.Remedical.IfCurrenntAccountHasQualityControlJurisdiction())
                     {
                         try
                         {
@@ -71,7 +71,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             var reports = new ObservableCollection<ConsultationReportItemViewModel>();
                             // Copies the shared list so that removing items below leaves
                             // ConsultationReports untouched.
-                            foreach (ConsultationReportItemViewModel item in managerObject.Report.ConsultationReports)
+                            foreach (ConsultationReportItemViewModel item in vCloudClientManager.Report.ConsultationReports)
                             {
                                 reports.Add(item);
                             }
