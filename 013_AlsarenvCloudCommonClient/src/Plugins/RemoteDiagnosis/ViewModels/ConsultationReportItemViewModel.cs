@@ -52,9 +52,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     var accountManager = Managers.AppManager.Instance.GetManager<IAccountManager>();
                     var accountDetal = accountManager.CurrentAccountDetail;
                     var roleType = accountDetal.ConsultationRoleType;
-                    // True for a terminal user who is not the expert of the record, even though
-                    // the name says otherwise.
-                    var isExpertRoleOfTheSelectedRecord = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
+                    // True for a terminal user who is not the expert of the record.
+                    var isTerminalUserOtherThanExpert = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
                     var isChairmanReviewer = roleType == ConsultationRoleType.ConsultationChairman;
                     var vCloudClientManager = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
                     var remediacalManager = Managers.AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
@@ -125,7 +124,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             remediacalManager.SelectedConsultationRecord);
                         await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
-                    else if (creatUserId != expertInfoId | isExpertRoleOfTheSelectedRecord)
+                    else if (creatUserId != expertInfoId | isTerminalUserOtherThanExpert)
                     {
                         var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
