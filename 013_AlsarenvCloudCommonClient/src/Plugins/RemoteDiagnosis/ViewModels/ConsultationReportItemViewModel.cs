@@ -56,7 +56,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     var isTerminalUserOtherThanExpert = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
                     var isChairmanReviewer = roleType == ConsultationRoleType.ConsultationChairman;
                     var vCloudClientManager = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
-                    var remediacalManager = Managers.AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
                     if (vCloudClientManager.Remedical.IfCurrenntAccountHasQualityControlJurisdiction())
                     {
                         try
@@ -90,7 +89,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             var previewReportPageViewModel =
                                 new NewPreviewReportPageViewModel(
                                     this.ReportInfo,
-                                    remediacalManager.SelectedConsultationRecord);
+                                    remoteDiagnosisManager.SelectedConsultationRecord);
                             await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                             // Removes the report already shown so the loop does not preview it a
                             // second time.
@@ -103,7 +102,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                                 {
                                     var notQCReportPage = new NewPreviewReportPageViewModel(
                                         reports[i].ReportInfo,
-                                        remediacalManager.SelectedConsultationRecord);
+                                        remoteDiagnosisManager.SelectedConsultationRecord);
                                     await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(
                                         notQCReportPage,
                                         false);
@@ -121,21 +120,21 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     {
                         var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
                         await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else if (creatUserId != expertInfoId | isTerminalUserOtherThanExpert)
                     {
                         var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
                         await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else if (this.ReportInfo.QualifiedState == (int)QualifiedState.Qualified || this.ReportInfo.QualifiedState == (int)QualifiedState.UnQualified)
                     {
                         var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
                         await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else
