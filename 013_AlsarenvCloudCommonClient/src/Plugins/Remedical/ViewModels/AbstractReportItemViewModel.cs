@@ -109,7 +109,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 var examRecord = AppManager.Instance.GetManager<IExamRecordManager>()?.SelectedExamRecord;
                 // The record id may be null when no exam record is selected; it is passed on as
                 // is.
-                var res  = await _cloudClientManager.Remedical.CheckRecordFinishedOrNotAsync(examRecord?.Id);
+                var isRecordFinished  = await _cloudClientManager.Remedical.CheckRecordFinishedOrNotAsync(examRecord?.Id);
 
                 if(EditAIReportCommand != null)
                 {
@@ -125,7 +125,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     }
                     // AI editing shows only when the record is not finished, an organ mirror value
                     // is set and the creator name is "vaid" in any case.
-                    EditAIReportCommand.IsVisible = res == false && EnumOrgansMirror > 0 && Name?.ToLower() == "vaid";
+                    EditAIReportCommand.IsVisible = isRecordFinished == false && EnumOrgansMirror > 0 && Name?.ToLower() == "vaid";
                 }
               
             }catch(Exception ex)
