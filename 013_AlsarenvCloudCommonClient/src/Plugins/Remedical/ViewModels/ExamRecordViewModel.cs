@@ -664,7 +664,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
         {
             // "All" is offered, and selected by default, only when at least one AI finding has a
             // nonzero status. The organ entries can still appear without it.
-            if (AIDiagnosisInfos.Any(c => c.Status != 0))
+            if (AIDiagnosisInfos.Any(c => c.Status != EnumAiDiagnosisStatus.Null))
             {
                 FilterItems.Add(AIFilterType.All.ToString());
                 FilterType = _defaultAiFilter;
@@ -791,8 +791,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                 if (configurationManager != null && configurationManager.IsCartSystemVersion &&
                     ExamRecord.ExamDatasource == ExamDatasource.RealTimeVideo && _createNewExamManager != null)
                 {
-                    bool result1 = _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id);
-                    if (result1)
+                    bool isInLocalPatientList = _createNewExamManager.PatientInfoStructs.Select(i => i.Id).Contains(ExamRecord.Id);
+                    if (isInLocalPatientList)
                     {
                         // A cart record that exists only in the local patient list is removed
                         // locally, and the terminal delete is skipped.
@@ -801,8 +801,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
                     }
                 }
 
-                var result2 = await _examRecordManager.DeleteTerminalRecordAsync(ExamRecord.Id,_isFinished);
-                if (!result2)
+                var isDeleted = await _examRecordManager.DeleteTerminalRecordAsync(ExamRecord.Id,_isFinished);
+                if (!isDeleted)
                 {
                     _uiManager.ShowHintMessage("DeleteRecordFail");
                 }
@@ -836,7 +836,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             // pending, no AI finding has a nonzero status, and the exam is not carotid 3D.
             IsForward = !ExamRecord.HasReport
                                 && ReportUploadState == UploadState.ReportWaitForUpload
-                                && ExamRecord.AIDiagnosisRecordInfos?.FirstOrDefault(c => c.Status != 0) == null
+                                && ExamRecord.AIDiagnosisRecordInfos?.FirstOrDefault(c => c.Status != EnumAiDiagnosisStatus.Null) == null
                                 && !IsCarotid3D;
             shareExamRecordToFriendsPageViewModel.OnForward -= OnForward;
         }

@@ -395,7 +395,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             // These handlers are removed in DoDispose. The finished handler also removes itself
             // when the event fires.
             _remoteDiagnosisManager.ConsultationFinished += OnConsultationFinished;
-            _remoteDiagnosisManager.OnEvaluationSubmited += _remoteDiagnosisManager_OnEvaluationSubmited1;
+            _remoteDiagnosisManager.OnEvaluationSubmited += _remoteDiagnosisManager_OnEvaluationSubmited;
             _remoteDiagnosisManager.OnEvaluationsChangedHandler += _remoteDiagnosisManager_OnEvaluationsChangedHandler;
             _remoteDiagnosisManager.OnFollowUpStatusChangedHandler += _remoteDiagnosisManager_OnFollowUpStatusChangedHandler;
 
@@ -556,9 +556,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
         /// list must already hold an entry for this record when the event arrives, or the indexer
         /// throws.
         /// </summary>
-        private void _remoteDiagnosisManager_OnEvaluationSubmited1(bool arg1, string consultationRecordId)
+        private void _remoteDiagnosisManager_OnEvaluationSubmited(bool isSubmitted, string consultationRecordId)
         {
-            if (arg1)
+            if (isSubmitted)
             {
                 this.ViewComments.Description = "ViewComments";
                 if (this.ConsultationRecord.Id == consultationRecordId)
@@ -808,7 +808,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
             this._localChatTable = null;
             this._chatLiveManager.Initiator.JoinChatNotifyArrived -= this.OnJoinChatNotifyArrived;
             _remoteDiagnosisManager.ConsultationFinished -= OnConsultationFinished;
-            _remoteDiagnosisManager.OnEvaluationSubmited -= _remoteDiagnosisManager_OnEvaluationSubmited1;
+            _remoteDiagnosisManager.OnEvaluationSubmited -= _remoteDiagnosisManager_OnEvaluationSubmited;
             _remoteDiagnosisManager.OnEvaluationsChangedHandler -= _remoteDiagnosisManager_OnEvaluationsChangedHandler;
             _remoteDiagnosisManager.OnFollowUpStatusChangedHandler -= _remoteDiagnosisManager_OnFollowUpStatusChangedHandler;
         }
@@ -1007,8 +1007,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 // Both a null list and a count other than 1 give null.
                 var reportInfo = reportInfos?.Count == 1 ? reportInfos.FirstOrDefault() : null;
 
-                var parameter = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, isReportEditor: this.UserRole == Role.ReportEditor);
-                await this._uiManager.ShowPageAsync<IConsultationReportEditorPageViewModel>(parameter, true);
+                var reportEditorPageViewModel = new ConsultationReportEditorPageViewModel(this.ConsultationRecord, reportInfo, isReportEditor: this.UserRole == Role.ReportEditor);
+                await this._uiManager.ShowPageAsync<IConsultationReportEditorPageViewModel>(reportEditorPageViewModel, true);
             }
             catch (Exception exp)
             {
@@ -1202,8 +1202,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     // The chosen table is kept in the field because the accept handler and the
                     // meeting pages compare against it or are built from it.
                     this._localChatTable = localChatTable;
-                    LocalTableMember member = localChatTable.TableMembers.FirstOrDefault(f => f.MemberId == ConsultationRecord.DoctorInfo.Id);
-                    return member;
+                    return localChatTable.TableMembers.FirstOrDefault(f => f.MemberId == ConsultationRecord.DoctorInfo.Id);
 
                 }
             }

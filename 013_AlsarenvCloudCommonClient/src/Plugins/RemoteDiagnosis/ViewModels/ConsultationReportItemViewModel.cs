@@ -52,13 +52,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     var accountManager = Managers.AppManager.Instance.GetManager<IAccountManager>();
                     var accountDetal = accountManager.CurrentAccountDetail;
                     var roleType = accountDetal.ConsultationRoleType;
-                    // True for a terminal user who is not the expert of the record, even though
-                    // the name says otherwise.
-                    var isExpertRoleOfTheSelectedRecord = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
+                    // True for a terminal user who is not the expert of the record.
+                    var isTerminalUserOtherThanExpert = accountDetal.Id != expertInfoId && roleType == ConsultationRoleType.TerminalUser;
                     var isChairmanReviewer = roleType == ConsultationRoleType.ConsultationChairman;
-                    var managerObject = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
-                    var remediacalManager = Managers.AppManager.Instance.GetManager<IRemoteDiagnosisManager>();
-                    if (managerObject.Remedical.IfCurrenntAccountHasQualityControlJurisdiction())
+                    var vCloudClientManager = Managers.AppManager.Instance.GetManager<IvCloudClientManager>();
+                    if (vCloudClientManager.Remedical.IfCurrenntAccountHasQualityControlJurisdiction())
                     {
                         try
                         {
@@ -71,7 +69,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             var reports = new ObservableCollection<ConsultationReportItemViewModel>();
                             // Copies the shared list so that removing items below leaves
                             // ConsultationReports untouched.
-                            foreach (ConsultationReportItemViewModel item in managerObject.Report.ConsultationReports)
+                            foreach (ConsultationReportItemViewModel item in vCloudClientManager.Report.ConsultationReports)
                             {
                                 reports.Add(item);
                             }
@@ -88,11 +86,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                                 }
                             }
 
-                            var reportEditorPage =
+                            var previewReportPageViewModel =
                                 new NewPreviewReportPageViewModel(
                                     this.ReportInfo,
-                                    remediacalManager.SelectedConsultationRecord);
-                            await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                                    remoteDiagnosisManager.SelectedConsultationRecord);
+                            await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                             // Removes the report already shown so the loop does not preview it a
                             // second time.
                             reports.RemoveAt(index - 1);
@@ -100,11 +98,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                             {
                                 // QualifiedState 0 means not yet checked; each such report is
                                 // previewed in turn, one after another.
-                                if (reports[i].ReportInfo.QualifiedState == 0)
+                                if (reports[i].ReportInfo.QualifiedState == (int)QualifiedState.UnSet)
                                 {
                                     var notQCReportPage = new NewPreviewReportPageViewModel(
                                         reports[i].ReportInfo,
-                                        remediacalManager.SelectedConsultationRecord);
+                                        remoteDiagnosisManager.SelectedConsultationRecord);
                                     await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(
                                         notQCReportPage,
                                         false);
@@ -120,24 +118,24 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                              || accountManager.CurrentAccountDetail.ConsultationRoleType
                              == ConsultationRoleType.ConsultationMonitor)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
-                    else if (creatUserId != expertInfoId | isExpertRoleOfTheSelectedRecord)
+                    else if (creatUserId != expertInfoId | isTerminalUserOtherThanExpert)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
-                    else if (this.ReportInfo.QualifiedState == 1 || this.ReportInfo.QualifiedState == 2)
+                    else if (this.ReportInfo.QualifiedState == (int)QualifiedState.Qualified || this.ReportInfo.QualifiedState == (int)QualifiedState.UnQualified)
                     {
-                        var reportEditorPage = new NewPreviewReportPageViewModel(
+                        var previewReportPageViewModel = new NewPreviewReportPageViewModel(
                             this.ReportInfo,
-                            remediacalManager.SelectedConsultationRecord);
-                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(reportEditorPage, false);
+                            remoteDiagnosisManager.SelectedConsultationRecord);
+                        await UiManager.ShowPageAsync<INewPreviewReportPageViewModel>(previewReportPageViewModel, false);
                     }
                     else
                     {

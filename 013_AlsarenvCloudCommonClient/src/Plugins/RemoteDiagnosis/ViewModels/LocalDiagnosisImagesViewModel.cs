@@ -141,10 +141,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                 {
                     if (image.IsVideo)
                     {
-                        var v = o as ConsultationRecordImageViewModel;
                         // The page receives only the videos of this list, in list order, so
                         // previous and next step through videos and skip images.
-                        await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<ILocalDiagnosisVideoPageViewModel>(new LocalDiagnosisVideoPageViewModel(v.Id, Images.Where(c => c.IsVideo).Select(c => c.RecordImage).ToList()));
+                        await AppManager.Instance.GetManager<IUIManager>().ShowPageAsync<ILocalDiagnosisVideoPageViewModel>(new LocalDiagnosisVideoPageViewModel(image.Id, Images.Where(c => c.IsVideo).Select(c => c.RecordImage).ToList()));
                     }
                     else
                     {
@@ -260,9 +259,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.RemoteDiagnosis.ViewModels
                     {
                         // A video is wrapped as a ConsultationRecordImage so its poster bytes show
                         // like a picture; IsVideo marks it apart.
-                        var r=new ConsultationRecordImage(item.Id, item.ImageBytes, item.ConsultationRecordId, item.UserName);
+                        var recordImage=new ConsultationRecordImage(item.Id, item.ImageBytes, item.ConsultationRecordId, item.UserName);
                         
-                        var viewModel = new ConsultationRecordImageViewModel(r) {IsVideo = true, Index = Images.Count+1};
+                        var viewModel = new ConsultationRecordImageViewModel(recordImage) {IsVideo = true, Index = Images.Count+1};
                         _platformManager.MainDispatcher.Invoke(() =>
                         {
                             Images.Add(viewModel);

@@ -76,7 +76,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                             // This rounds up only when the fraction of a minute is strictly above
                             // 0.5. For example, 150 s is 2.5 and stays 2 minutes, while 151 s
                             // becomes 3 minutes.
-                            if ((float)_duration / 60f - (float)(_duration / 60) > 0.5f)
+                            if (_duration / 60f - (_duration / 60) > 0.5f)
                             {
                                 _duration = _duration / 60 + 1;
                             }
@@ -107,18 +107,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             set
             {
                 float? price = _price;
-                float? num = value;
-                if (!(price.GetValueOrDefault() == num.GetValueOrDefault() && price.HasValue == num.HasValue))
+                float? newPrice = value;
+                if (!(price.GetValueOrDefault() == newPrice.GetValueOrDefault() && price.HasValue == newPrice.HasValue))
                 {
                     _price = value;
                     if (value.HasValue)
                     {
-                        num = value;
-                        float num3 = 0f;
+                        newPrice = value;
                         // The button switches to "BuyNow" only for a positive price on an unpaid
                         // video. A null, zero or negative price leaves the label unchanged, and
                         // nothing here switches it back.
-                        if (((num.GetValueOrDefault() > num3) & num.HasValue) && !IsPaid)
+                        if (((newPrice.GetValueOrDefault() > 0f) & newPrice.HasValue) && !IsPaid)
                         {
                             EnterCourseCommand.Description = "BuyNow";
                         }
@@ -219,11 +218,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         public ShowVideoInfo()
         {
             _uiManager = AppManager.Instance.GetManager<IUIManager>();
-            EnterCourseCommand = new ButtonCommand((Action<object>)EnterCourse, "EnterCourse");
+            EnterCourseCommand = new ButtonCommand(EnterCourse, "EnterCourse");
             teachingManager = AppManager.Instance.GetManager<ITeachingManager>();
             _vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-            CoursePDFCommand = new ButtonCommand((Action<object>)OnCoursePDFCommand, string.Empty);
-            ReuploadPDFCommand = new ButtonCommand((Action<object>)OnReuploadCoursePDF, string.Empty)
+            CoursePDFCommand = new ButtonCommand(OnCoursePDFCommand, string.Empty);
+            ReuploadPDFCommand = new ButtonCommand(OnReuploadCoursePDF, string.Empty)
             {
                 IsVisible = false
             };
@@ -233,7 +232,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             // Subscribes to the training manager's payment event, so a successful payment flips
             // this item to "EnterCourse".
             _trainingManager.OrderFormPaySuccessed += OnOrderFormPaySuccessed;
-            DetailCommand = new ButtonCommand((Action<object>)GotoVideoDetailInfoPage, "GotoVideoDetailInfoPage");
+            DetailCommand = new ButtonCommand(GotoVideoDetailInfoPage, "GotoVideoDetailInfoPage");
             ifShowFinishedLogo = true;
         }
 
@@ -351,7 +350,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             else
             {
                 // The player receives the course document only when the PDF button is visible.
-                VideoPlayerPageGuiPeiViewModel vm2 = new VideoPlayerPageGuiPeiViewModel(VideoId, CoursePDFCommand.IsVisible ? TeachingDocument : null)
+                VideoPlayerPageGuiPeiViewModel videoPlayerViewModel = new VideoPlayerPageGuiPeiViewModel(VideoId, CoursePDFCommand.IsVisible ? TeachingDocument : null)
                 {
                     Url = VideoUrl,
                     Description = Descriptions,
@@ -363,8 +362,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
                     UserId = userId
                 };
                 // Keeps this item's watched state in step with what the player reports.
-                vm2.OnIfFinishedWatchingChanged += VideoPlayer_OnIfFinishedWatchingChanged;
-                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(vm2, needDisposeLastPage: false);
+                videoPlayerViewModel.OnIfFinishedWatchingChanged += VideoPlayer_OnIfFinishedWatchingChanged;
+                await _uiManager.ShowPageAsync<IVideoPlayerPageViewModel>(videoPlayerViewModel, needDisposeLastPage: false);
             }
         }
 
