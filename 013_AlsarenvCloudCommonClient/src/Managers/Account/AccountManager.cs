@@ -1577,8 +1577,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
             // Every group member row of this account keeps its own avatar copy, so all are
             // rewritten.
             var members =
-                _localDataManager.GetMany<LocalTableMember>((Expression<Func<LocalTableMember, bool>>)
-                    (m => m.MemberId == accountId)).ToList();
+                _localDataManager.GetMany<LocalTableMember>(
+                    m => m.MemberId == accountId).ToList();
             members.ForEach(m => { m.SmallAvatar = smallAvatar; });
             _localDataManager.StoreMany(members);
         }
@@ -1586,8 +1586,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Account
         {
             // Same for the signature; null clears it in every row.
             var members =
-                _localDataManager.GetMany<LocalTableMember>((Expression<Func<LocalTableMember, bool>>)
-                    (m => m.MemberId == accountId)).ToList();
+                _localDataManager.GetMany<LocalTableMember>(
+                    m => m.MemberId == accountId).ToList();
             members.ForEach(m => { m.SmallSignature = smallSignature; });
             _localDataManager.StoreMany(members);
         }

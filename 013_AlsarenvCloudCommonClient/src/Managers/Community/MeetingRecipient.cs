@@ -236,7 +236,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                         TerminalLiveProtocol = info.LiveProtocol,
                         IntegerRoomId = info.IntegerRoomId,
                         TerminalIntegerRoomId = info.TerminalIntegerRoomId,
-                        State = (LiveStates)info.State,
+                        State = info.State,
                         Id = string.IsNullOrEmpty(terminalMessage.UserId)?info.Id: terminalMessage.UserId,
                         CameraId = cameraMessage?.UserId
                     };
@@ -259,7 +259,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     TerminalLiveProtocol = info.LiveProtocol,
                     IntegerRoomId = info.IntegerRoomId,
                     TerminalIntegerRoomId = info.TerminalIntegerRoomId,
-                    State = (LiveStates)info.State,
+                    State = info.State,
                     Id = info.Id,
                 };
             }

@@ -444,8 +444,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                                                                     if (j % 10 == 0)
                                                                     {
                                                                         var currentPoint = new SKPoint(
-                                                                        (float)item.X * widthPixelScale,
-                                                                        (float)item.Y * heightPixelScale);
+                                                                        item.X * widthPixelScale,
+                                                                        item.Y * heightPixelScale);
                                                                         arrowPoints.Add(currentPoint);
                                                                         if ((point.X < 0 && point.Y < 0) || point.X > currentPoint.X)
                                                                         {

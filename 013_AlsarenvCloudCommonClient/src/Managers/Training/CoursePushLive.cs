@@ -164,7 +164,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             _terminalParameter = systemManager.GetParameter<StringParameter>(Constants.CaptureCard);
 
             var ivCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
-            _terminalLiveStatusWatcher = ivCloudClientManager.LiveWatcher.GetWatcher(FeatureSource.TerminalLive, "") as TerminalLiveStatusWatcher;
+            _terminalLiveStatusWatcher = ivCloudClientManager.LiveWatcher.GetWatcher(FeatureSource.TerminalLive, "");
 
             _cmdExecutor = new SequenceExecutor<string>("CmdExecutor");
             _pushAppExecutor = new SequenceExecutor<Action>("PushAppExecutor");
@@ -832,7 +832,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             // 1920x1080 pipe. A reply without '=' or '|', or with values that are not numbers,
             // throws.
             Size size = GetSize(receiveMessage);
-            var pipeLine = DataPipeServerManager.Instance.StartPipe(pipeName, size.Width, size.Height) as ImageDataPipeLine;
+            var pipeLine = DataPipeServerManager.Instance.StartPipe(pipeName, size.Width, size.Height);
             if (pipeLine != null)
             {
                 pipeLine.ImageDataReceived += handdler;
@@ -867,7 +867,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
             string pipeName = _currentProcessId + "_" + constants;
             // This status pipe carries raw bytes rather than frames. Every packet that arrives
             // counts as a sign of life for the watcher.
-            var pipeLine = DataPipeServerManager.Instance.StartPipe(pipeName, 1) as PipeLine;
+            var pipeLine = DataPipeServerManager.Instance.StartPipe(pipeName, 1);
             if (pipeLine != null)
             {
                 pipeLine.DataReceived += OnTerminalActived;
@@ -885,7 +885,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Training
         private void StopTerminalStatusPipe(string constants)
         {
             string pipeName = _currentProcessId + "_" + constants;
-            var pipeLine = DataPipeServerManager.Instance.StopPipe(pipeName) as PipeLine;
+            var pipeLine = DataPipeServerManager.Instance.StopPipe(pipeName);
             if (pipeLine != null)
             {
                 pipeLine.DataReceived -= OnTerminalActived;

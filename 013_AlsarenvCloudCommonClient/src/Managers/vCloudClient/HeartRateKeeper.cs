@@ -89,7 +89,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                 var result = ResultMessage.Convert(m);
                                 // Any reply other than OK is turned into an exception so it goes
                                 // through the same logging and offline check as a send failure.
-                                if ((ResultMessage)CCR.OK != result)
+                                if (CCR.OK != result)
                                 {
                                     throw new InvalidDataException();
                                 }

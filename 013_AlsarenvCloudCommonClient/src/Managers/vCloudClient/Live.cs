@@ -339,7 +339,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                         var result = ResultMessage.Convert(m);
                         // An expired share returns a result with its first flag set to true,
                         // unlike the plain Offline fallback at the end.
-                        if (result == (ResultMessage)CCR.ShareTerminalVideoExpired)
+                        if (result == CCR.ShareTerminalVideoExpired)
                         {
                             return new PlayShareTerminalVideoResult(true, TerminalOnlineStatus.Offline, false,null);
                         }
@@ -463,7 +463,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 							var result = ResultMessage.Convert(m);
 							// A SessionUnauthenticated reply is reported as the terminal not being
 							// online.
-							if (result == (ResultMessage)CCR.SessionUnauthenticated)
+							if (result == CCR.SessionUnauthenticated)
 							{
 								throw new TerminalNotOnlineException();
 							}

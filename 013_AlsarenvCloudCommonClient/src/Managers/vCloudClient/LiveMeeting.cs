@@ -277,7 +277,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                             TerminalLiveProtocol = liveTerminal.LiveProtocol,
                                             IntegerRoomId = liveTerminal.IntegerRoomId,
                                             TerminalIntegerRoomId = liveTerminal.TerminalIntegerRoomId,
-                                            State = (LiveStates)liveTerminal.State,
+                                            State = liveTerminal.State,
                                             Id = terminalChannel.UserId,
                                             CameraId = cameraChannel?.UserId
                                         };
@@ -302,7 +302,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                         TerminalLiveProtocol = liveTerminal.LiveProtocol,
                                         IntegerRoomId = liveTerminal.IntegerRoomId,
                                         TerminalIntegerRoomId = liveTerminal.TerminalIntegerRoomId,
-                                        State = (LiveStates)liveTerminal.State,
+                                        State = liveTerminal.State,
                                         Id = liveTerminal.Id
                                     };
                                     terminals.Add(terminal);
@@ -406,7 +406,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                             TerminalLiveProtocol = liveTerminal.LiveProtocol,
                                             IntegerRoomId = liveTerminal.IntegerRoomId,
                                             TerminalIntegerRoomId = liveTerminal.TerminalIntegerRoomId,
-                                            State = (LiveStates)liveTerminal.State,
+                                            State = liveTerminal.State,
                                             Id = string.IsNullOrEmpty(terminalChannel.UserId) ? liveTerminal.Id : terminalChannel.UserId,
                                             CameraId = cameraChannel?.UserId
                                         };
@@ -431,7 +431,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                         TerminalLiveProtocol = liveTerminal.LiveProtocol,
                                         IntegerRoomId = liveTerminal.IntegerRoomId,
                                         TerminalIntegerRoomId = liveTerminal.TerminalIntegerRoomId,
-                                        State = (LiveStates)liveTerminal.State,
+                                        State = liveTerminal.State,
                                         Id = liveTerminal.Id
                                     };
                                     terminals.Add(terminal);
@@ -539,7 +539,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                                 CameraUrl = liveTerminal.CameraUrl,
                                 TerminalLiveProtocol = liveTerminal.LiveProtocol,
                                 IntegerRoomId = liveTerminal.IntegerRoomId,
-                                State = (LiveStates)liveTerminal.State,
+                                State = liveTerminal.State,
                                 Id = liveTerminal.Id
                             }).ToList(),
                             MeetingMemberInfos = inviteMemberResult.Recipients.Select(member => new MeetingMemberInfo

@@ -84,7 +84,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
             // The convert result is null-checked below, which lets this handler ignore every other
             // message type arriving on the leaf.
             TerminalRoomClosedNotification terminalRoomClosedNotification =
-                (TerminalRoomClosedNotification)TerminalRoomClosedNotification.Convert(e);
+                TerminalRoomClosedNotification.Convert(e);
 
             if (terminalRoomClosedNotification != null)
             {

@@ -93,7 +93,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
             }
             set
             {
-                if ((object)_currentMeasureItem != value)
+                if (_currentMeasureItem != value)
                 {
                     _currentMeasureItem = value;
                 }
@@ -110,7 +110,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Carotid.CarotidMeasure
             }
             set
             {
-                if ((object)_currentAnnotationItem != value)
+                if (_currentAnnotationItem != value)
                 {
                     _currentAnnotationItem = value;
                 }
