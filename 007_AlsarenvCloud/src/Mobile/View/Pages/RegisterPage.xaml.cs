@@ -19,7 +19,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages
         public RegisterPage()
         {
             InitializeComponent();
-            _platformManager = (IPlatformManager)AppManager.Instance.GetManager<IPlatformManager>();
+            _platformManager = AppManager.Instance.GetManager<IPlatformManager>();
         }
 
         protected override void OnAppearing()

@@ -74,7 +74,7 @@ namespace Alsaren.vCloud.Mobile.View.Controls.LoginAndRegister
             {
                 return;
             }
-            parentTabs.SelectedTabButton = this as ControlTabButton;
+            parentTabs.SelectedTabButton = this;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Alsaren.vCloud.Mobile.View.Pages.Account.AssignTerminal
                 var org = e.ItemData as OrganizationInfo;
                 if (org != null)
                 {
-                    ((Alsaren.IUS.Common.Client.ViewModels.Command)viewModel.SeletedCommand).Execute(org);
+                    viewModel.SeletedCommand.Execute(org);
                 }
             }
         }
