@@ -14,9 +14,9 @@ namespace Alsaren.vCloud.Common.Client.Common.ViewModels
         {
             // A null can-execute function is passed, so OK is never gated by a condition; the
             // caller's action runs as given.
-            OkCommand = new RelayCommand(okAction, (Func<bool>)null);
+            OkCommand = new RelayCommand(okAction, null);
             // Cancel only hides the prompt through IsVisible; it does not run the OK action.
-            CancelCommand = new RelayCommand(() => { IsVisible = false; }, (Func<bool>)null);
+            CancelCommand = new RelayCommand(() => { IsVisible = false; }, null);
         }
 
     }

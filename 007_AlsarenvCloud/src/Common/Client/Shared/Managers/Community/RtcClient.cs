@@ -36,7 +36,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
             var ipAddress = strArray[0];
             var port = Convert.ToInt32(strArray[1]);
             var tcpCreator = new TcpCreator(ipAddress, port);
-            _clientLeaf = new ClientLeaf(new LeafIdContext(), LeafMode.Dual, (ITcpCreator?)tcpCreator);
+            _clientLeaf = new ClientLeaf(new LeafIdContext(), LeafMode.Dual, tcpCreator);
 
             // The leaf must be online right after construction. Otherwise no keeper is started and
             // the constructor fails.

@@ -78,7 +78,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             // Maps the target frame onto a 0..1 scale over the last frame index. For example,
             // target 49 in a 100-frame video gives 49 / 99 ≈ 0.495. A length of 0 or 1 gives 0
             // instead of dividing by zero or by a negative number.
-            Percentage = videoLength <= 1 ? 0 : (double)_targetTime / (double) (videoLength - 1);
+            Percentage = videoLength <= 1 ? 0 : (double)_targetTime / (videoLength - 1);
         }
 	}
 }
