@@ -50,7 +50,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.BasicDataManagement.ViewMo
             TerminalViewModel = terminalViewModel;
             NewTerminalViewModel = new NewTerminalModel
             {
-                //JSJL-2341. The new Id of new model should be assigned with the id of existing one.
+                //The new Id of new model should be assigned with the id of existing one.
                 Id = terminalViewModel.Id,
                 Name = terminalViewModel.Name,
                 Description = terminalViewModel.Description,
