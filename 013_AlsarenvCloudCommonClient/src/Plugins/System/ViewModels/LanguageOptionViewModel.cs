@@ -23,6 +23,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
                     {
                         Parameter.Value = value;
                         OnPropertyChanged(() => Value);
+                        // The language is stored with the common settings, which SaveValue does
+                        // not write for its section.
+                        if (AutoSave)
+                        {
+                            AppManager.Instance.GetManager<ISystemManager>().SaveUserCommonSetting();
+                        }
                     }
                 }
             }

@@ -29,6 +29,12 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.System.ViewModels
                         // A change is raised only after confirming, so a cancelled pick is never
                         // written to the parameter.
                         OnPropertyChanged(() => Value);
+                        // The language is stored with the common settings, which SaveValue does
+                        // not write for its section.
+                        if (AutoSave)
+                        {
+                            AppManager.Instance.GetManager<ISystemManager>().SaveUserCommonSetting();
+                        }
                     }
                 }
             }
