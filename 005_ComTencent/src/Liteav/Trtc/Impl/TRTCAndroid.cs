@@ -419,14 +419,14 @@ namespace Com.Tencent.Liteav.Trtc.Impl {
 		}
 
 		// Metadata.xml XPath metadata-xslt reference: path="/api/package[@name='com.tencent.liteav.trtc.impl']/class[@name='TRTCCloudImpl']/method[@name='onVideoQosChanged' and count(parameter)=7 and parameter[1][@type='com.tencent.liteav.trtc.impl.TRTCCloudImpl'] and parameter[2][@type='int'] and parameter[3][@type='int'] and parameter[4][@type='int'] and parameter[5][@type='int'] and parameter[6][@type='int'] and parameter[7][@type='int']]"
-		[Register ("onVideoQosChanged", "(Lcom/tencent/liteav/trtc/impl/TRTCCloudImpl;IIIIIII)V", "GetOnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIIIHandler")]
-		public virtual unsafe void OnVideoQosChanged (global::Com.Tencent.Liteav.Trtc.Impl.TRTCCloudImpl p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7)
+		[Register ("onVideoQosChanged", "(Lcom/tencent/liteav/trtc/impl/TRTCCloudImpl;IIIIII)V", "GetOnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIIHandler")]
+		public virtual unsafe void OnVideoQosChanged (global::Com.Tencent.Liteav.Trtc.Impl.TRTCCloudImpl p0, int p1, int p2, int p3, int p4, int p5, int p6)
 		{
-			const string __id = "onVideoQosChanged.(Lcom/tencent/liteav/trtc/impl/TRTCCloudImpl;IIIIIII)V";
+			const string __id = "onVideoQosChanged.(Lcom/tencent/liteav/trtc/impl/TRTCCloudImpl;IIIIII)V";
 			try {
-				// Eight slots: p0's handle followed by the seven ints p1 through p7, in the order
+				// Seven slots: p0's handle followed by the six ints p1 through p6, in the order
 				// given by the signature.
-				global::Java.Interop.JniArgumentValue* __args = stackalloc global::Java.Interop.JniArgumentValue [8];
+				global::Java.Interop.JniArgumentValue* __args = stackalloc global::Java.Interop.JniArgumentValue [7];
 				__args [0] = new global::Java.Interop.JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				__args [1] = new global::Java.Interop.JniArgumentValue (p1);
 				__args [2] = new global::Java.Interop.JniArgumentValue (p2);
@@ -434,35 +434,34 @@ namespace Com.Tencent.Liteav.Trtc.Impl {
 				__args [4] = new global::Java.Interop.JniArgumentValue (p4);
 				__args [5] = new global::Java.Interop.JniArgumentValue (p5);
 				__args [6] = new global::Java.Interop.JniArgumentValue (p6);
-				__args [7] = new global::Java.Interop.JniArgumentValue (p7);
 				_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, __args);
 			} finally {
 				GC.KeepAlive (p0);
 			}
 		}
 
-		static Delegate GetOnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIIIHandler ()
+		static Delegate GetOnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIIHandler ()
 		{
-			if (cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII == null)
-				cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII = JNINativeWrapper.CreateDelegate ((_JniMarshal_PPLIIIIIII_V) n_OnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII);
-			return cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII;
+			if (cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII == null)
+				cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII = JNINativeWrapper.CreateDelegate ((_JniMarshal_PPLIIIIII_V) n_OnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII);
+			return cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII;
 		}
 
-		static void n_OnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7)
+		static void n_OnVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1, int p2, int p3, int p4, int p5, int p6)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Com.Tencent.Liteav.Trtc.Impl.TRTCCloudImpl> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			// Resolves the TRTCCloudImpl argument to its managed peer before forwarding the seven
+			// Resolves the TRTCCloudImpl argument to its managed peer before forwarding the six
 			// ints unchanged.
 			var p0 = global::Java.Lang.Object.GetObject<global::Com.Tencent.Liteav.Trtc.Impl.TRTCCloudImpl> (native_p0, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			__this.OnVideoQosChanged (p0, p1, p2, p3, p4, p5, p6, p7);
+			__this.OnVideoQosChanged (p0, p1, p2, p3, p4, p5, p6);
 		}
 
 		// Metadata.xml XPath metadata-xslt reference: path="/api/package[@name='com.tencent.liteav.trtc.impl']/class[@name='TRTCCloudImpl']/method[@name='onVideoQosChanged' and count(parameter)=7 and parameter[1][@type='int'] and parameter[2][@type='int'] and parameter[3][@type='int'] and parameter[4][@type='int'] and parameter[5][@type='int'] and parameter[6][@type='int'] and parameter[7][@type='int']]"
 		[Register ("onVideoQosChanged", "(IIIIIII)V", "GetOnVideoQosChanged_IIIIIIIHandler")]
 		public virtual unsafe void OnVideoQosChanged (int p0, int p1, int p2, int p3, int p4, int p5, int p6)
 		{
-			// Same Java name as the overload above but without the object parameter, so the
-			// argument array has seven slots, not eight.
+			// Same Java name as the overload above but seven ints and no object parameter; the
+			// argument array has seven slots, one for each int.
 			const string __id = "onVideoQosChanged.(IIIIIII)V";
 			try {
 				global::Java.Interop.JniArgumentValue* __args = stackalloc global::Java.Interop.JniArgumentValue [7];

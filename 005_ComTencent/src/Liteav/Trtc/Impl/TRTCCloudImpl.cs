@@ -135,7 +135,7 @@ namespace Com.Tencent.Liteav.Trtc.Impl
         private static Delegate cb_onSendFirstLocalVideoFrame_I;
         private static Delegate cb_onVideoConfigChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IZ;
         private static Delegate cb_onVideoConfigChanged_IZ;
-        private static Delegate cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIIII;
+        private static Delegate cb_onVideoQosChanged_Lcom_tencent_liteav_trtc_impl_TRTCCloudImpl_IIIIII;
         private static Delegate cb_onVideoQosChanged_IIIIIII;
         private static Delegate cb_pauseAudioEffect_I;
         private static Delegate cb_pauseBGM;
