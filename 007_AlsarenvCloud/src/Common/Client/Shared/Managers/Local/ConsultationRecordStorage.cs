@@ -307,9 +307,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Local
 
         private void SaveLocalVideo(ConsultationRecordVideo video, string folder)
         {
-            // Saved under the bare Id with no extension, so GetMany, which looks only for ".bmp",
-            // does not list it.
-            string storagePath = Path.Combine(folder, video.Id);
+            // The bytes are the video's preview bitmap, saved as "<Id>.bmp" beside the stream, which
+            // is the file GetMany lists the video by.
+            string storagePath = Path.Combine(folder, video.Id + ImageExtension);
             byte[] imageData = video.ImageBytes;
             FileHelper.SaveFile(storagePath, imageData);
         }
