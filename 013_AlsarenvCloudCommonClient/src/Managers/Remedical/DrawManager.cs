@@ -226,10 +226,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical
         {
             if (_shapes.Any())
             {
-                // Reset is raised before the list is emptied, and no event is raised when there
+                // Reset is raised after the list is emptied, and no event is raised when there
                 // are no shapes.
-                CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                 _shapes.Clear();
+                CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
 
             if (isRefresh)

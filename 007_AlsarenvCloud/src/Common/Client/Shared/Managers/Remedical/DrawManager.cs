@@ -253,10 +253,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Remedical
         {
             if (_shapes.Any())
             {
-                // Reset is raised before the list is cleared, so handlers still see the old
-                // shapes.
-                CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                // Reset is raised after the list is cleared, so handlers see it empty.
                 _shapes.Clear();
+                CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
 
             if (isRefresh)
