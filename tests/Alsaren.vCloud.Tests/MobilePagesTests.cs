@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Alsaren.IUS.Common.Client.Interfaces;
+using Alsaren.IUS.Common.Utilities;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
@@ -59,6 +62,35 @@ namespace Alsaren.vCloud.Tests
                     }
                 });
             Assert.Empty(failures);
+        }
+
+        [Fact]
+        public async Task AHintFromAWorkerThreadAndOneFromTheUiThreadAtOnceBothShow()
+        {
+            var mobile = MobileApp.Current;
+            var uiManager = AppManager.Instance.GetManager<IUIManager>();
+            var shown = new List<string>();
+            Action<string> record = message => shown.Add(message);
+            HintMessageIndicator.Shown += record;
+            try
+            {
+                var both = Task.Run(() => mobile.Loop.Invoke(() =>
+                {
+                    // A worker asks for a hint while the UI thread is busy, then the UI thread asks for one.
+                    var worker = new Thread(() => uiManager.ShowHintMessage("SaveVideoSuccess"));
+                    worker.Start();
+                    while (worker.ThreadState != ThreadState.WaitSleepJoin)
+                        Thread.Sleep(10);
+                    uiManager.ShowHintMessage("SaveImageSuccess");
+                }));
+                await both.WaitAsync(TimeSpan.FromSeconds(10));
+                mobile.Settle();
+                Assert.Equal(new[] { "SaveImageSuccess", "SaveVideoSuccess" }.Select(m => TranslateHelper.Translate(m)), shown);
+            }
+            finally
+            {
+                HintMessageIndicator.Shown -= record;
+            }
         }
     }
 }

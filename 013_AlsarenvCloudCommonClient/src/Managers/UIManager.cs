@@ -280,12 +280,13 @@ namespace Alsaren.vCloud.Common.Client.Managers
             }
 
             // The lock keeps callers from racing to create the single indicator; creation and Show
-            // run on the main dispatcher because the indicator is a UI element.
-            lock (_showHintMessageLocker)
+            // run on the main dispatcher because the indicator is a UI element. The lock is taken
+            // there, so a caller waiting for the dispatcher holds no lock the main thread needs.
+            try
             {
-                try
+                _platformManager.MainDispatcher.Invoke(() =>
                 {
-                    _platformManager.MainDispatcher.Invoke(() =>
+                    lock (_showHintMessageLocker)
                     {
                         if (_hintMessageIndicator == null)
                         {
@@ -293,12 +294,12 @@ namespace Alsaren.vCloud.Common.Client.Managers
                         }
 
                         _hintMessageIndicator.Show(message);
-                    });
-                }
-                catch (Exception ex)
-                {
-                    Logger.WriteLineError($"Show hint message error：{ex}");
-                }
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Show hint message error：{ex}");
             }
         }
 

@@ -251,25 +251,26 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
             {
                 throw new NullReferenceException("Hint message indicator creator is null");
             }
-            // Serialises callers; the indicator is created lazily once on the main dispatcher and
+            // Serialises callers on the main dispatcher, so a caller waiting for the dispatcher
+            // holds no lock that the main thread needs; the indicator is created lazily once and
             // then reused.
-            lock (_showHintMessageLocker)
+            try
             {
-                try
+                _platformManager.MainDispatcher.Invoke(() =>
                 {
-                    _platformManager.MainDispatcher.Invoke(() =>
+                    lock (_showHintMessageLocker)
                     {
                         if (_hintMessageIndicator == null)
                         {
                             _hintMessageIndicator = _hintMessageIndicatorCreator.Invoke();
                         }
                         _hintMessageIndicator.Show(message);
-                    });
-                }
-                catch (Exception ex)
-                {
-                    Logger.WriteLineError($"Show hint message error：{ex}");
-                }
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteLineError($"Show hint message error：{ex}");
             }
 
         }
