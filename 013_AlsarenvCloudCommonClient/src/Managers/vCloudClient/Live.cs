@@ -99,9 +99,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 					if (m != null)
 					{
 						ResultMessage result = ResultMessage.Convert(m);
-						// Returns true for any result that converts, whatever its code, so true
-						// means only that a reply came back.
-						if (result != null)
+						// Returns true only for an OK result; a failure result code returns false.
+						if (result == CCR.OK)
 						{
 							return true;
 						}

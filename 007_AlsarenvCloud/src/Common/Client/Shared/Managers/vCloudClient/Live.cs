@@ -82,9 +82,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                     if (result != null)
                     {
                         var resultMessage = ResultMessage.Convert(result);
-                        // Success only needs the reply to convert to a ResultMessage; its value is
-                        // not inspected, so a failure result code still returns true.
-                        if (resultMessage != null)
+                        // Only an OK result counts as success; a failure result code returns false.
+                        if (resultMessage == CCR.OK)
                         {
                             return true;
                         }
