@@ -134,7 +134,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 					if (m != null)
 					{
 						ResultMessage result = ResultMessage.Convert(m);
-						if (result != null)
+						if (result == CCR.OK)
 						{
 							return true;
 						}
@@ -168,7 +168,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
 					if (m != null)
 					{
 						ResultMessage result = ResultMessage.Convert(m);
-						if (result != null)
+						if (result == CCR.OK)
 						{
 							return true;
 						}

@@ -112,7 +112,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                     if (result != null)
                     {
                         var resultMessage = ResultMessage.Convert(result);
-                        if (resultMessage != null)
+                        if (resultMessage == CCR.OK)
                         {
                             return true;
                         }
@@ -143,7 +143,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient
                     if (result != null)
                     {
                         var resultMessage = ResultMessage.Convert(result);
-                        if (resultMessage != null)
+                        if (resultMessage == CCR.OK)
                         {
                             return true;
                         }
