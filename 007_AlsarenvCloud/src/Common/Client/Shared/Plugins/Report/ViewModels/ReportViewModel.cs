@@ -305,17 +305,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels
                     ExamDataId = i.Id
                 }));
 
+                // SelectedExamDatas is replaced before ProcessSelectedRemoteImages runs, because
+                // that call downloads the images of the exams listed there.
+                SelectedExamDatas = selectedRemoteExamDatas.ToList();
+
                 // Needs _downloadRemoteImages, which the editor overload sets before
                 // GetImageSectionData runs.
                 if (_downloadRemoteImages)
                 {
                     ProcessSelectedRemoteImages();
                 }
-
-                // SelectedExamDatas is only replaced here, after ProcessSelectedRemoteImages has
-                // run. That call reads SelectedExamDatas, so it sees the list from the previous
-                // assignment, which starts empty from the constructor.
-                SelectedExamDatas = selectedRemoteExamDatas.ToList();
             }
         }
 
