@@ -5,8 +5,10 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Common.Vid2;
+using Alsaren.vCloud.Report.Shared.Models;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -141,6 +143,33 @@ namespace Alsaren.vCloud.Tests
             app.Do("back");
             app.Do("back");
             await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task ConsultationReportEditorTakesANewRecordWhoseTemplateIsNotInItsList() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var templates = app.Manager<IReportTemplateManager>();
+            var diagnosis = app.Manager<IRemoteDiagnosisManager>();
+            var general = templates.DefaultReportTemplate;
+            ConsultationRecord Record(string id) => new ConsultationRecord
+            {
+                Id = id, ExpertInfo = new DoctorInfo(), PrimaryHosptial = new OrganizationInfo(), CentralHospital = new OrganizationInfo()
+            };
+            var editor = new ConsultationReportEditorPageViewModel(Record("cons-1"));
+            var other = new ReportTemplateDocument { Id = "other", Name = "Other" }; // made the default after the editor opened
+            try
+            {
+                templates.DefaultReportTemplate = other;
+                diagnosis.SelectedConsultationRecord = Record("cons-2");
+                Assert.Same(other, editor.SelectedReportTemplate);
+                Assert.Same(other, editor.ReportInfo.Template);
+            }
+            finally
+            {
+                editor.Dispose();
+                diagnosis.SelectedConsultationRecord = null;
+                templates.DefaultReportTemplate = general;
+            }
         });
 
         [Fact]

@@ -149,8 +149,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                 {
                     _selectedReportTemplate = value;
 
-                    // A null value (for example, no name match) would throw here, because the
-                    // setter dereferences the template without a check.
+                    // A null value would throw here, because the setter dereferences the
+                    // template without a check.
                     Width = _selectedReportTemplate.PageSize.Width;
                     Padding = _selectedReportTemplate.PagePadding;
 
@@ -418,8 +418,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
 
             // Assigning through the property rebuilds the blocks when the template changes. The
             // explicit InitializeBlocks below rebuilds them again, so the blocks always reflect
-            // the new _reportInfo even when the template is unchanged.
-            SelectedReportTemplate = _reportTemplates.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name);
+            // the new _reportInfo even when the template is unchanged. A report whose template
+            // name is not in the list keeps its own template as the selection.
+            SelectedReportTemplate = _reportTemplates.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name) ?? _reportInfo?.Template;
 
             InitializeBlocks(_reportInfo.Template);
         }
