@@ -146,6 +146,32 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task ReportEditorClosedWhileItLoadsLeavesNoErrorInTheApp() => AsDoctor(async app =>
+        {
+            var record = app.Manager<IExamRecordManager>().ExamRecords.First();
+            var finished = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var errors = new System.IO.StringWriter();
+            var console = Console.Error;
+            Console.SetError(errors); // the UI loop prints what a method run on it leaves unhandled (a phone's app stops)
+            try
+            {
+                app.Loop.Invoke(() =>
+                {
+                    var editor = new NewReportEditorPageViewModel(record);
+                    editor.ReportInitFinished += (sender, e) => finished.TrySetResult(true);
+                    editor.CloseCommand.Execute(null); // closed before its report data is in
+                });
+                await finished.Task.WaitAsync(TimeSpan.FromSeconds(30));
+                app.Settle();
+            }
+            finally
+            {
+                Console.SetError(console);
+            }
+            Assert.DoesNotContain("error in the app", errors.ToString());
+        });
+
+        [Fact]
         public Task ConsultationReportEditorTakesANewRecordWhoseTemplateIsNotInItsList() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
             var templates = app.Manager<IReportTemplateManager>();

@@ -488,6 +488,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                     UpdateImagesSelectedState(_reportInfo.ElementValues[ElementTag.ReportImages]);
                 }
             }
+            catch (Exception e)
+            {
+                Logger.WriteLineError(string.Format("InitializeReport exception: {0}", e));
+            }
             finally
             {
                 IsBusy = false;
