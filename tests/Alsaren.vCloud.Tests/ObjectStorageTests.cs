@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo;
+using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Solid;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -58,6 +60,16 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(content, storage.GetFile(url));
             Assert.Empty(storage.GetFile($"http://127.0.0.1:{port}/bucket/missing.dat"));
             listener.Stop();
+        }
+
+        [Fact]
+        public void FileListingKeepsEachFilesCreationAndModifyTime()
+        {
+            // Times come in 100 ns units, far beyond an int.
+            var json = "{\"DataSet\":[{\"FileName\":\"a.dat\",\"CreateTime\":17356896000000000,\"ModifyTime\":17356896010000000}]}";
+            var list = HttpClientHelper.GetJsonDataResult<ObjectFileItemList>(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(json) });
+            Assert.Equal(17356896000000000, list.DataSet[0].CreateTime);
+            Assert.Equal(17356896010000000, list.DataSet[0].ModifyTime);
         }
     }
 }

@@ -53,11 +53,11 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Solid
         /// <summary>
         /// 文件创建时间(单位: 100ns)
         /// </summary>
-        public int CreateTime { get; set;}
+        public long CreateTime { get; set;}
         /// <summary>
         /// 文件修改时间(单位: 100ns)
         /// </summary>
-        public int ModifyTime { get; set; }
+        public long ModifyTime { get; set; }
         /// <summary>
         /// 目前支持：NORMAL/IA/ARCHIVE
         /// 普通/低频访问/归档存储(归档存储需先解冻)
