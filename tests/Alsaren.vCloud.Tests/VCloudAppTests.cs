@@ -141,5 +141,23 @@ namespace Alsaren.vCloud.Tests
             Assert.Contains("(the browser opens " + raised["Url"] + ")", output.ToString());
             Assert.Contains("(the app quits)", output.ToString());
         }
+
+        // A version two releases ahead that the portal does not force is offered with Kapat, not forced.
+        [Fact]
+        public void UnforcedUpdateTwoReleasesAheadCanBeClosed()
+        {
+            Screen();
+            var raised = JObject.Parse(File.ReadAllText(portalData));
+            raised["Version"] = "1.0.2";
+            raised["Force"] = false;
+            var file = Path.Combine(data, "portal.json");
+            File.WriteAllText(file, raised.ToString());
+            using var newer = PortalServer.Start(file, 0);
+            VCloudHelper.Instance.RemoteVersion = null;
+            loop.Invoke(() => VCloudStart.Run(loop, data, newer.Url));
+            var alert = Screen();
+            Assert.Contains("Kapat", alert);
+            Assert.DoesNotContain("Önemli Güncelleme", alert);
+        }
     }
 }

@@ -237,12 +237,12 @@ namespace vCloud.Utils
 
 		public async Task HandleVersioning()
 		{
-			// Versions are compared numerically segment by segment: "1.10" is newer than "1.9". The
-			// result is the difference of the first differing segment.
-			Int64 compResult = CompareVersionStrings(RemoteVersion.mobileVersionInfo.version, DependencyService.Get<IAppPackageInfo>().GetAppVersion());
+			// Versions are compared numerically segment by segment: "1.10" is newer than "1.9". Only
+			// the sign of the comparison is kept, so how far apart the versions are does not matter.
+			Int64 compResult = Math.Sign(CompareVersionStrings(RemoteVersion.mobileVersionInfo.version, DependencyService.Get<IAppPackageInfo>().GetAppVersion()));
 
-			// Forces the update when the version difference is greater than one, regardless of the
-			// force flag sent by the server.
+			// The result is at most one, so the force flag sent by the server alone decides whether
+			// the update is forced.
 			if (compResult > 1)
 			{
 				RemoteVersion.mobileVersionInfo.force = true;
