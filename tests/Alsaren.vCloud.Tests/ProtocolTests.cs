@@ -4,6 +4,7 @@ using System.Linq;
 using Alsaren.IUS.Common.IO;
 using Alsaren.IUS.Common.Transfer;
 using Alsaren.vCloud.Protocol.Initializers;
+using Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis;
 using Alsaren.vCloud.Protocol.Messages.Client.Storage;
 using Xunit;
 
@@ -34,6 +35,21 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(new[] { "sig-a", "sig-b" }, read.ResultList.Select(x => x.Authorization));
             Assert.Equal("http://127.0.0.1/b.dat", read.ResultList[1].FileUrl);
             Assert.Equal("20260101", read.ResultList[0].FilePath);
+        }
+
+        [Fact]
+        public void ExpertsFirstNameIsWrittenAndReadBack()
+        {
+            TransferMessageHelper.RegisterTagsByMessageType(RegisteredEnums(), typeof(ClientTagsInitializer).Assembly.GetTypes().Where(t => typeof(Message).IsAssignableFrom(t)));
+            var sent = new ExpertInfoMessage { Id = "e1", FirstName = "Ion", FullName = "Rusu" };
+            var stream = new MemoryStream();
+            new BufferWriter(stream).WriteBuffer(sent.GetBuffer());
+            stream.Position = 0;
+
+            var read = ExpertInfoMessage.Convert(Message.FromBuffer(new BufferReader(stream).ReadBuffer()));
+
+            Assert.Equal("Ion", read.FirstName);
+            Assert.Equal("Rusu", read.FullName);
         }
 
         [Fact]

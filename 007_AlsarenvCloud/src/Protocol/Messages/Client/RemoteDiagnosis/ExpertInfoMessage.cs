@@ -34,7 +34,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         /// FirstName
         /// </summary>
         [MessageMember(RemoteDiagnosisTagsId.FirstName)]
-        private string FirstName { get; set; }
+        public string FirstName { get; set; }
 
         #endregion
 
@@ -49,8 +49,7 @@ namespace Alsaren.vCloud.Protocol.Messages.Client.RemoteDiagnosis
         /// </summary>
         public static ExpertInfoMessage Convert(Message message)
         {
-            // FirstName is private, so callers only see FullName, which is carried under the
-            // LastName tag rather than a tag of its own.
+            // FullName is carried under the LastName tag rather than a tag of its own.
             return ConvertToMessage<ExpertInfoMessage>(message);
         }
 
