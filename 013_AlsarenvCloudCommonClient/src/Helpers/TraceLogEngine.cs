@@ -36,12 +36,18 @@ namespace Alsaren.vCloud.Common.Client.Helpers
         public TraceLogEngine()
         {
             // Background loop flushes the current listener once a second until the stop event is
-            // set by dispose.
+            // set by dispose; it flushes under the write lock, and not once the engine is disposed.
             Task.Run(() =>
             {
                 while (!_stopEvent.WaitOne(1000))   //write file every second
                 {
-                    _listener?.Flush();
+                    lock (_mutex)
+                    {
+                        if (!_disposed)
+                        {
+                            _listener?.Flush();
+                        }
+                    }
                 }
             });
         }
@@ -174,16 +180,19 @@ namespace Alsaren.vCloud.Common.Client.Helpers
 
         private void DoDispose()
         {
-            if (!_disposed)
+            lock (_mutex)
             {
-                _stopEvent.Set();
-                _listener?.Flush();
-                // Clears every Trace listener in the process, including ones this engine did not
-                // add.
-                System.Diagnostics.Trace.Listeners.Clear();
-                _listener?.Dispose();
+                if (!_disposed)
+                {
+                    _stopEvent.Set();
+                    _listener?.Flush();
+                    // Clears every Trace listener in the process, including ones this engine did not
+                    // add.
+                    System.Diagnostics.Trace.Listeners.Clear();
+                    _listener?.Dispose();
 
-                _disposed = true;
+                    _disposed = true;
+                }
             }
         }
 

@@ -27,7 +27,8 @@ namespace Alsaren.IUS.Common.Log
 
         /// <summary>
         /// The background loop flushes the listener once a second so lines reach the file without
-        /// flushing on every write; it ends when the stop event is set on dispose.
+        /// flushing on every write; it ends when the stop event is set on dispose. It flushes under
+        /// the write lock, and not once the engine is disposed.
         /// </summary>
         public TraceLogEngine()
         {
@@ -36,7 +37,13 @@ namespace Alsaren.IUS.Common.Log
             {
                 while (!_stopEvent.WaitOne(1000))
                 {
-                    _listener?.Flush();
+                    lock (_mutex)
+                    {
+                        if (!_disposed)
+                        {
+                            _listener?.Flush();
+                        }
+                    }
                 }
             });
         }
@@ -151,15 +158,18 @@ namespace Alsaren.IUS.Common.Log
 
         private void DoDispose()
         {
-            if (!_disposed)
+            lock (_mutex)
             {
-                _stopEvent.Set();
-                _listener?.Flush();
-                // Clears every Trace listener in the process, including ones added outside this
-                // class.
-                Trace.Listeners.Clear();
-                _listener?.Dispose();
-                _disposed = true;
+                if (!_disposed)
+                {
+                    _stopEvent.Set();
+                    _listener?.Flush();
+                    // Clears every Trace listener in the process, including ones added outside this
+                    // class.
+                    Trace.Listeners.Clear();
+                    _listener?.Dispose();
+                    _disposed = true;
+                }
             }
         }
 
