@@ -12,6 +12,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Page;
 using Alsaren.vCloud.Common.Client.Plugins.Teaching.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
+using Alsaren.vCloud.Protocol.Infrastructures.OrderForms;
 
 namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
 {
@@ -229,8 +230,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
             _platFormManager = AppManager.Instance.GetManager<IPlatformManager>();
             userId = _vCloudClientManager.Account.AccountId;
             _trainingManager = AppManager.Instance.GetManager<ITrainingManager>();
-            // Subscribes to the training manager's payment event, so a successful payment flips
-            // this item to "EnterCourse".
+            // Subscribes to the training manager's payment event, so a successful payment for this
+            // video flips this item to "EnterCourse".
             _trainingManager.OrderFormPaySuccessed += OnOrderFormPaySuccessed;
             DetailCommand = new ButtonCommand(GotoVideoDetailInfoPage, "GotoVideoDetailInfoPage");
             ifShowFinishedLogo = true;
@@ -256,10 +257,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels
         }
 
         /// <summary>
-        /// The event arguments are not inspected. Any reported payment marks this instance as paid.
+        /// Only a reported payment for this video marks this instance as paid.
         /// </summary>
         private void OnOrderFormPaySuccessed(object sender, OrderFormPaySuccessedArgs e)
         {
+            if (e.Commodity != Commodity.Video || e.CommodityId != VideoId)
+            {
+                return;
+            }
             _platFormManager.MainDispatcher.Invoke(delegate
             {
                 EnterCourseCommand.Description = "EnterCourse";
