@@ -230,17 +230,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 {
                     if (Members.Any(m => !m.IsNoSpeaking && m.CourseRole == CourseRole.Student))
                     {
-                        // Goes through the setter on purpose. When the value differs, the setter
-                        // sends a mute or unmute request, although the guards in
-                        // ForbidSpeakingForAll and CancelForbidSpeakingForAll skip the call when
-                        // nothing would change.
-                        IsAllForbidSpeaking = false;
+                        // Writes the field and raises the notification directly instead of using
+                        // the property setter. The setter would send the mute or unmute request
+                        // for all students back to the server for a state that came from it.
+                        _isAllForbidSpeaking = false;
 
                     }
                     else
                     {
-                        IsAllForbidSpeaking = true;
+                        _isAllForbidSpeaking = true;
                     }
+                    OnPropertyChanged(() => IsAllForbidSpeaking);
                 }
             }
             catch
