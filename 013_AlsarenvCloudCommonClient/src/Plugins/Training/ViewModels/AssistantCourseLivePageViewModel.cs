@@ -63,17 +63,14 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                 try
                 {
                     _studentLive.Record();
+                    // Reached only when Record did not throw, so a failed start leaves the page
+                    // not recording and the button reading CourseRecord.
+                    _isRecording = true;
+                    RecordCommand.Description = "StopRecord";
                 }
                 catch (Exception ex)
                 {
                     Logger.WriteLineError($"Recorder live Record comes exception ex:{ex}");
-                }
-                finally
-                {
-                    // Because this runs in finally, the page is marked as recording and the button
-                    // reads StopRecord even if Record threw.
-                    _isRecording = true;
-                    RecordCommand.Description = "StopRecord";
                 }
             }
             else
