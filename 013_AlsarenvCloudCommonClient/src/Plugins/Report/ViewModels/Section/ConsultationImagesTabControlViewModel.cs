@@ -294,6 +294,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
 
         public void SetImageElementValue(Alsaren.vCloud.Report.Shared.Models.IElementValue imageElementValue)
         {
+            if (_elementValue != null)
+            {
+                _elementValue.ValueChanged -= OnElementValueChanged;
+            }
+            if (_elementValue is ImageListElementValue previousListValue)
+            {
+                previousListValue.ListValueChanged -= OnImageListElementValueCollectionChanged;
+            }
+
             _elementValue = imageElementValue;
             if (_elementValue is FileImageValue fileImageValue)
             {
@@ -303,8 +312,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
                 _isSelected = Id == text;
                 OnPropertyChanged(() => IsSelected);
 
-                // Each call subscribes again without removing the handler from the previous
-                // element value, so repeated calls add one more subscription each time.
+                // Subscribes on every call; handlers on the previously bound value are detached
+                // above, so only the current value stays attached.
                 _elementValue.ValueChanged += OnElementValueChanged;
             }
             else if (_elementValue is ImageListElementValue imageListElementValue)
@@ -397,8 +406,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section
         protected override void DoDispose()
         {
             base.DoDispose();
-            // Only the element value from the most recent SetImageElementValue call is
-            // unsubscribed; subscriptions to earlier values stay in place.
+            // Only the element value from the most recent SetImageElementValue call is still
+            // subscribed; earlier values were detached when it was set.
             if (_elementValue != null)
                 _elementValue.ValueChanged -= OnElementValueChanged;
 

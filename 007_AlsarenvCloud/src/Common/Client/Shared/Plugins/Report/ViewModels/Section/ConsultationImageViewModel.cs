@@ -53,6 +53,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
         /// <param name="imageElementValue"></param>
         public void SetImageElementValue(IElementValue imageElementValue)
         {
+            if (_elementValue != null)
+            {
+                _elementValue.ValueChanged -= OnElementValueChanged;
+            }
+            if (_elementValue is ImageListElementValue previousListValue)
+            {
+                previousListValue.ListValueChanged -= OnImageListElementValueCollectionChanged;
+            }
+
             _elementValue = imageElementValue;
             // Single-image field: the image is selected exactly when the field's value resolves to
             // this Id.
@@ -61,8 +70,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
                 var fileImageName = GetImageName(fileImageValue);
                 _isSelected = Id == fileImageName;
                 OnPropertyChanged(() => IsSelected);
-                // Listens to the field so that changes made elsewhere update IsSelected. A field
-                // set again adds another subscription.
+                // Listens to the field so that changes made elsewhere update IsSelected. The
+                // previous field's handlers are detached above.
                 _elementValue.ValueChanged += OnElementValueChanged;
             }
             else if (_elementValue is ImageListElementValue imageListElementValue)

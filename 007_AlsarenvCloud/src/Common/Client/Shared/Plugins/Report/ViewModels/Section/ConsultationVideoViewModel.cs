@@ -55,6 +55,15 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Report.ViewModels.Section
 
         public void SetImageElementValue(IElementValue imageElementValue)
         {
+            if (_elementValue != null)
+            {
+                _elementValue.ValueChanged -= OnElementValueChanged;
+            }
+            if (_elementValue is ImageListElementValue previousListValue)
+            {
+                previousListValue.ListValueChanged -= OnImageListElementValueCollectionChanged;
+            }
+
             _elementValue = imageElementValue;
 
             // Writes _isSelected directly instead of through IsSelected so that loading the
