@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Managers;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
@@ -211,6 +212,27 @@ namespace Alsaren.vCloud.Tests
 
             state.Pay(app.Data, order.Id); // what the payment provider reports once paid: the server tells the phone
             Assert.DoesNotContain("TrainingPayPopupPage", app.WaitFor("(Payment succeeded.)"));
+        });
+
+        [Fact]
+        public Task PayingForOneVideoLeavesTheOtherVideosToBuy() => AsNurse(async app =>
+        {
+            var state = TrainingHandlers.Of(app.Data);
+            var bought = new Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels.ShowVideoInfo { VideoId = "video-02", Price = 19 };
+            var other = new Alsaren.vCloud.Common.Client.Plugins.Teaching.ViewModels.ShowVideoInfo { VideoId = "video-05", Price = 25 };
+            try
+            {
+                await Task.Run(() => app.Manager<ITrainingManager>().CreateOrderForm(Commodity.Video, "video-02", "Fetal echocardiography"));
+                state.Pay(app.Data, state.Orders.Values.Single(o => o.CommodityId == "video-02" && o.State == PaymentState.Unpaid).Id);
+                TerminalsTests.Until(app, () => bought.IsPaid); // the server tells the phone
+                Assert.Equal("EnterCourse", bought.EnterCourseCommand.Description);
+                Assert.False(other.IsPaid);
+                Assert.Equal("BuyNow", other.EnterCourseCommand.Description);
+            }
+            finally
+            {
+                state.Videos.Single(v => v.Id == "video-02").PaidUserIds.Remove("acc-nurse");
+            }
         });
     }
 }
