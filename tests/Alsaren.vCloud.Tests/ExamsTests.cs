@@ -199,6 +199,20 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public void ConsultationImageShowsOnlyTheSelectionOfTheFieldLastChosen()
+        {
+            var image = new Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section.ConsultationImageViewModel(
+                new ConsultationRecordImage("img-1", new byte[0], "cons-1", "doctor"));
+            var first = new FileImageValue(string.Empty);
+            var second = new FileImageValue(string.Empty);
+            image.SetImageElementValue(first);
+            image.SetImageElementValue(second); // another image field chosen in the report
+            first.Value = "img-1"; // the earlier field takes this image
+            Assert.False(image.IsSelected);
+            image.Dispose();
+        }
+
+        [Fact]
         public Task RecordForwardedToNurseIsAChatMessageThatOpensTheRecord() => AsDoctor(async app =>
         {
             // The record's message goes to the server from the message manager's send queue; it opens the record once sent.
