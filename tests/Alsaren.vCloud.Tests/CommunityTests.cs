@@ -314,6 +314,29 @@ namespace Alsaren.vCloud.Tests
             await Task.CompletedTask;
         });
 
+        /// <summary>A broader search after a narrower one lists again the contacts that the narrower one hid.</summary>
+        [Fact]
+        public Task ShorteningASearchShowsContactsItHidBefore()
+        {
+            var app = MobileApp.Current;
+            var ion = app.Data.FindById("acc-radiologist");
+            app.Data.FindById("acc-doctor").Friends.Add("acc-radiologist");
+            ion.Friends.Add("acc-doctor");
+            return AsDoctor(async app =>
+            {
+                app.Do("tap", "button: Contacts");
+                app.WaitFor("Ion Rusu"); // the contacts the log-in loads from the server in the background
+                Assert.DoesNotContain("Ion Rusu", app.Do("type", "search:", "Maria"));
+                Assert.Contains("Ion Rusu", app.Do("type", "search:", "Ion")); // Ion Rusu and Maria Ionescu
+                app.Do("type", "search:", "");
+                await Task.CompletedTask;
+            }, app =>
+            {
+                app.Data.FindById("acc-doctor").Friends.Remove("acc-radiologist");
+                ion.Friends.Remove("acc-doctor");
+            });
+        }
+
         /// <summary>The queues that send and receive chat data run their jobs on a SequenceExecutor: a job that
         /// throws ends the run as a failed job, and the next job added still runs.</summary>
         [Fact]

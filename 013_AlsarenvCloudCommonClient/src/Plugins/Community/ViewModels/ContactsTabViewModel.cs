@@ -143,15 +143,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 return;
             }
 
-            // An empty list is reloaded before filtering, so a search following a search that
-            // matched nothing still finds matches.
-            if (Addresses.Count <= 0)
+            // The full list is reloaded before filtering, so a search after an earlier search
+            // still finds the contacts that the earlier one hid.
+            LoadAddresses();
+            if (IsAppointmentConsultation)
             {
-                LoadAddresses();
-                if (IsAppointmentConsultation)
-                {
-                    LocalCanInviteMember(RemoveMemberIds);
-                }
+                LocalCanInviteMember(RemoveMemberIds);
             }
 
             // Matching is case-insensitive on either the display name or its phonetic form, and
@@ -164,10 +161,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             Addresses = new ObservableCollection<UserAddressViewModel>(addresses);
             this.OnPropertyChanged(() => this.Addresses);
 
-            if (ChatGroups.Count <= 0)
-            {
-                LoadGroups();
-            }
+            LoadGroups();
 
             // Groups match on display name only and keep their current order.
             var chatGroups = ChatGroups.Where(g => g.DisplayName.ToUpperInvariant().Contains(SearchViewModel.SearchBarText.ToUpperInvariant()));
