@@ -241,8 +241,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             }
         }
         /// <summary>
-        /// The creator dismisses the whole group, while any other member only leaves it. With no
-        /// loaded detail, confirming does nothing.
+        /// The creator dismisses the whole group, while any other member only leaves it; a detail
+        /// without a creator counts as not the creator. With no loaded detail, confirming does
+        /// nothing.
         /// </summary>
         protected override async void OnDeleteFriend(object obj)
         {
@@ -255,7 +256,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
                 if (this._groupDetail != null)
                 {
                     this.IsBusy = true;
-                    if (this._groupDetail.Creator.Id == localDataManager.AccountId)
+                    if (this._groupDetail.Creator?.Id == localDataManager.AccountId)
                     {
                         await this._groupManager.DismissGroupAsync(this._groupId);
                     }
