@@ -168,21 +168,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             var existImage = this.Images.FirstOrDefault(a => a.Id == e.DataId);
             if (existImage != null)
             {
-                // A true state only marks the tile as busy. When uploading ends, the image is
-                // deleted locally, whatever the outcome, and the tile then leaves through
-                // OnImagesChanged.
-                if (e.IsUploading)
-                {
-                    existImage.IsUploading = e.IsUploading;
-                }
-                else
-                {
-                    // Only images already shown can match, so an end-of-upload event for an Id not
-                    // in the list changes nothing.
-                    var candidate = this.Images.Where(a => a.Id == e.DataId).Select(a => a.Id);
-                    var deleteImages = this._localRemedicalRecordImages.Where(a => candidate.Contains(a.Id)).ToList();
-                    this._localExamImageManager.DeleteLocalRemedical(deleteImages);
-                }
+                // A true state only marks the tile as busy. When uploading ends, the tile is free
+                // again: an image the server accepted is deleted by the manager and its tile leaves
+                // through OnImagesChanged, while one that failed stays for another try.
+                existImage.IsUploading = e.IsUploading;
             }
         }
 
