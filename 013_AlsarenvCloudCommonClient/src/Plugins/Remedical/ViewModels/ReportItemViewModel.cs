@@ -31,8 +31,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             : base(reportInfo, beginAction, endAction)
         {
             _reportManager = AppManager.Instance.GetManager<INewReportManager>();
-            // Subscribes to a manager obtained from AppManager, and nothing here unsubscribes, so
-            // the manager keeps this item reachable through the handler.
+            // The handler is detached in DoDispose.
             _reportManager.OnShowQCLogoHandler += _reportManager_OnShowQCLogoHandler;
         }
 
@@ -250,6 +249,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels
             }
 
             return TranslateHelper.Translate("NoValue");
+        }
+
+        protected override void DoDispose()
+        {
+            _reportManager.OnShowQCLogoHandler -= _reportManager_OnShowQCLogoHandler;
+            base.DoDispose();
         }
     }
 }
