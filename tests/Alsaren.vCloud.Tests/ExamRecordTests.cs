@@ -7,6 +7,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
 using Alsaren.vCloud.Common.Client.Managers.Report;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 using SkiaSharp;
@@ -62,6 +63,43 @@ namespace Alsaren.vCloud.Tests
             app.Do("back");
             app.Do("back");
             await Task.CompletedTask;
+        });
+
+        /// <summary>A clinical image of a record whose upload the server does not take stays on the phone, its tile
+        /// free for another try.</summary>
+        [Fact]
+        public Task AClinicalImageTheServerDidNotTakeStaysOnThePhone() => ExamsTests.AsDoctor(async app =>
+        {
+            var records = app.Manager<IExamRecordManager>();
+            var images = app.Manager<ILocalExamImageManager>();
+            var record = records.GetExamRecordById("rec-002");
+            var selected = records.SelectedExamRecord;
+            var folder = System.IO.Path.Combine(app.Manager<Alsaren.vCloud.Common.Client.Common.Interfaces.IPlatformManager>().AccountIdFolder,
+                "RealTimeRecords", record.Id, "Images");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, "clip-1.jpg"), new byte[] { 1, 2, 3 });
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, "clip-1.vid"), new byte[] { 1, 2, 3 });
+            records.SelectedExamRecord = record;
+            var page = new LocalRemedicalImagesViewModel { ExamRecord = record };
+            try
+            {
+                images.AddLocalRemedicalImage("clip-1", null);
+                TerminalsTests.Until(app, () => page.Images.Count == 1);
+                page.Images[0].IsSelected = true;
+                var ended = new TaskCompletionSource<bool>();
+                images.LocalRemedicalUploadStateChanged += (sender, e) => { if (!e.IsUploading) ended.TrySetResult(true); };
+                page.SubmitCommand.Execute(null); // the stand-in server does not answer the record's new image
+                Assert.Same(ended.Task, await Task.WhenAny(ended.Task, Task.Delay(60000)));
+                TerminalsTests.Until(app, () => !page.Images.Any(i => i.IsUploading));
+                Assert.Equal("clip-1", Assert.Single(page.Images).Id);
+            }
+            finally
+            {
+                images.DeleteLocalRemedical(page.Images.Select(i => i.RecordImage).ToList());
+                page.Dispose();
+                records.SelectedExamRecord = selected;
+                System.IO.Directory.Delete(folder, true);
+            }
         });
 
         [Fact]
