@@ -202,8 +202,7 @@ internal class ExamRecordManager : ClientManager, IExamRecordManager
     {
         _examRecordFilter.StartIndex = startIndex;
         var examRecords = await LoadExamRecordsAsync(_examRecordFilter);
-        // When the failure path returns _examRecords itself, AddRange appends the list to itself
-        // and duplicates every cached record.
+        // A failed page comes back empty, so the cached records are kept as they are.
         if (examRecords.Count > 0)
             _examRecords.AddRange(examRecords);
     }
@@ -316,10 +315,9 @@ internal class ExamRecordManager : ClientManager, IExamRecordManager
             else
                 uiManager.ShowHintMessage("FailedToGetExamRecordFromServer");
             Logger.WriteLineError($"get exam records exception: {ex}");
-            // On failure the current cached list is returned, not an empty one.
-            // GetLatestExamRecordsAsync clears _examRecords before AddRange, and because this is
-            // the same list instance, a failed refresh ends with an empty cache.
-            return _examRecords;
+            // On failure no records are returned, so a failed refresh ends with an empty cache
+            // and a failed next page adds nothing.
+            return examRecords;
         }
 
         return examRecords;
