@@ -1,6 +1,10 @@
+using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
+using Alsaren.vCloud.Common.Client.Helpers;
 using Alsaren.vCloud.Common.Vid2;
+using SkiaSharp;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -27,6 +31,34 @@ namespace Alsaren.vCloud.Tests
                 Assert.Equal(new byte[] { 7, 8 }, data.ExtendedData);
                 Assert.Equal(new byte[] { 4, 5 }, data.GetImage(1).ImageData);
             }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void VideoWithAFrameThatDoesNotDecodePlaysOnToItsEnd()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
+            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
+            byte[] png;
+            using (var bitmap = new SKBitmap(4, 2))
+                png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+            using (var data = new AlsarenImageData(path, OperationMode.Create))
+            {
+                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 30));
+                data.AddImage(new AlsarenImage(0, 4, 2, new byte[] { 1, 2, 3 }));
+                data.AddImage(new AlsarenImage(1, 4, 2, png));
+            }
+            var frames = 0;
+            using (var ended = new ManualResetEventSlim())
+            using (var player = new VidVideoPlayer(path))
+            {
+                player.VideoFrameDataChanged += (sender, e) => Interlocked.Increment(ref frames);
+                player.PlayEnded += (sender, e) => ended.Set();
+                player.Start();
+                Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
+                player.Stop();
+            }
+            Assert.Equal(1, frames);
             File.Delete(path);
         }
 

@@ -169,6 +169,8 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                 catch (Exception ex)
                 {
                     Logger.WriteLineError($"VidVideoPlayer Play video error:{ex}");
+                    // A frame that cannot be read or decoded is skipped, so playback goes on.
+                    _currentIndex++;
                 }
             }
         }
