@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
@@ -215,6 +216,29 @@ namespace Alsaren.vCloud.Tests
                 editor.Dispose();
                 diagnosis.SelectedConsultationRecord = null;
                 templates.DefaultReportTemplate = general;
+            }
+        });
+
+        [Fact]
+        public Task ADefaultTemplateGoneFromTheStorageGivesWayToOneStillThere() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var templates = app.Manager<IReportTemplateManager>();
+            var general = templates.DefaultReportTemplate; // the account's template, first in the list
+            Assert.Same(general, templates.ReportTemplates.First());
+            templates.SaveReportTemplate(new ReportTemplateDocument { Id = "other", Name = "Other", IsCustom = true });
+            var file = System.IO.Directory.GetFiles(System.IO.Path.Combine(app.Manager<IPlatformManager>().AccountIdFolder, "ReportTemplates", "Cloud")).Single();
+            System.IO.File.Move(file, file + ".away");
+            try
+            {
+                templates.Refresh();
+                Assert.Equal("other", templates.DefaultReportTemplate?.Id);
+            }
+            finally
+            {
+                System.IO.File.Move(file + ".away", file);
+                templates.Refresh();
+                templates.DefaultReportTemplate = templates.ReportTemplates.Single(t => t.Id == general.Id);
+                templates.DeleteReportTemplate(templates.ReportTemplates.Single(t => t.Id == "other"));
             }
         });
 

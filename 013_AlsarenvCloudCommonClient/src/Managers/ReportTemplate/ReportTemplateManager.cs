@@ -240,12 +240,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.ReportTemplate
 
             foreach (var dT in deleteTemplates)
             {
-                // The default moves off a deleted template before it is removed; if it is the
-                // first entry it is picked again and then cleared by the fallback below only when
-                // still null.
+                // The default moves off a deleted template before it is removed, to the first
+                // template still in storage; with none left it is null until the fallback below.
                 if (_defaultReportTemplate == dT)
                 {
-                    DefaultReportTemplate = _reportTemplates.FirstOrDefault();
+                    DefaultReportTemplate = _reportTemplates.FirstOrDefault(r => !deleteTemplates.Contains(r));
                 }
                 _reportTemplates.Remove(dT);
             }
