@@ -6,7 +6,9 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
+using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 using Alsaren.vCloud.Common.Client.Managers.Report;
+using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels.Measure;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Infrastructures.CommonClass;
 using SkiaSharp;
@@ -59,6 +61,32 @@ namespace Alsaren.vCloud.Tests
                 $"type {canvas} {x},{y} {left},{top} {right},{top} {right},{bottom} {left},{bottom} {x},{y}"));
             Assert.Contains("2.Trace area: 36.000 cm²", screen);
             app.Do("tap", "Exit");
+            app.Do("back");
+            app.Do("back");
+            await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task AnnotationTextStandsWhereTheFingerFirstTouches() => ExamsTests.AsDoctor(async app =>
+        {
+            ExamsTests.Filter(app, "Todo.png");
+            app.Do("tap", "Dumi");
+            var images = Regex.Matches(app.WaitFor("Female"), @"\[(\d+)\] image: picture").Select(m => m.Groups[1].Value).ToList();
+            app.Do("tap " + images[images.Count - 2]);
+            app.WaitFor("1/1");
+            var screen = app.Do("tap", "Annotation");
+            var canvas = Regex.Match(screen, @"\[(\d+)\] canvas").Groups[1].Value;
+
+            // The entry's focus (which the text screen does not give) starts a text box; the first touch places it.
+            var comments = TerminalsTests.Shown<MeasureDisplayPageViewModel>(app).FeaturesViewModel.CommentsViewModel;
+            app.Loop.Invoke(comments.StartDrawingShape);
+            app.Do("type", "entry: <Annotation>", "Cyst");
+            app.Do("type " + canvas + " 300,200");
+            var text = Assert.IsType<TextRectangle>(app.Manager<IDrawManager>().CurrentShape);
+            Assert.Equal("Cyst", text.Text);
+            Assert.Equal(300, text.GetAnnotationPoint().X, 1);
+            Assert.Equal(200, text.GetAnnotationPoint().Y, 1);
+            app.Do("tap", "Annotation");
             app.Do("back");
             app.Do("back");
             await Task.CompletedTask;

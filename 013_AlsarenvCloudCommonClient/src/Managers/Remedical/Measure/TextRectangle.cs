@@ -24,9 +24,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Remedical.Measure
 
         public TextRectangle(RegionRect regionRect, bool isInputText)
         {
-            // true starts in Start; false starts in InputText, where the first touch places the
-            // box.
-            State = isInputText ? TextShapeState.Start : TextShapeState.InputText;
+            // true starts in InputText, where the first touch places the box; false starts in
+            // Start.
+            State = isInputText ? TextShapeState.InputText : TextShapeState.Start;
             Width = 60;
             Height = 48;
             RegionRect = regionRect;
