@@ -40,6 +40,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AssignTerminal
             CreateTime = remotePackageTerminal.CreateTime;
             Updator = remotePackageTerminal.Updator;
             UpdateTime = remotePackageTerminal.UpdateTime;
+            GlobalId = remotePackageTerminal.GlobalId;
             #endregion
 
             ModeList = remotePackageTerminal.ModeList.ToArray();
