@@ -2,13 +2,16 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Common.Vid2;
+using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords;
 using Alsaren.vCloud.Report.Shared.Models;
+using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -78,6 +81,24 @@ namespace Alsaren.vCloud.Tests
             Assert.NotEmpty(expected);
             Assert.Equal(expected.Count, Rows(screen));
             await Task.CompletedTask;
+        });
+
+        [Fact]
+        public Task APageTheServerAnswersTooLateAddsNoCopiesOfTheListedRecords() => AsDoctor(async app =>
+        {
+            var manager = app.Manager<IExamRecordManager>();
+            var listed = manager.ExamRecords.Select(r => r.Id).ToList();
+            // The server answers the next page only after the phone has stopped waiting (10 s).
+            app.Server.Handlers.Register<GetClientRecord11Request>((request, leaf) => { System.Threading.Thread.Sleep(11000); return null; });
+            try
+            {
+                await manager.GetMoreExamReocordsAsync(listed.Count);
+            }
+            finally
+            {
+                ExamHandlers.Register(app.Server, app.Data, app.Storage.Url);
+            }
+            Assert.Equal(listed, manager.ExamRecords.Select(r => r.Id));
         });
 
         [Fact]
@@ -211,6 +232,29 @@ namespace Alsaren.vCloud.Tests
             Assert.False(image.IsSelected);
             image.Dispose();
         }
+
+        [Fact]
+        public Task ADefaultTemplateGoneFromTheStorageGivesWayToOneStillThere() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var templates = app.Manager<IReportTemplateManager>();
+            var general = templates.DefaultReportTemplate; // the account's template, first in the list
+            Assert.Same(general, templates.ReportTemplates.First());
+            templates.SaveReportTemplate(new ReportTemplateDocument { Id = "other", Name = "Other", IsCustom = true });
+            var file = System.IO.Directory.GetFiles(System.IO.Path.Combine(app.Manager<IPlatformManager>().AccountIdFolder, "ReportTemplates", "Cloud")).Single();
+            System.IO.File.Move(file, file + ".away");
+            try
+            {
+                templates.Refresh();
+                Assert.Equal("other", templates.DefaultReportTemplate?.Id);
+            }
+            finally
+            {
+                System.IO.File.Move(file + ".away", file);
+                templates.Refresh();
+                templates.DefaultReportTemplate = templates.ReportTemplates.Single(t => t.Id == general.Id);
+                templates.DeleteReportTemplate(templates.ReportTemplates.Single(t => t.Id == "other"));
+            }
+        });
 
         [Fact]
         public Task RecordForwardedToNurseIsAChatMessageThatOpensTheRecord() => AsDoctor(async app =>
