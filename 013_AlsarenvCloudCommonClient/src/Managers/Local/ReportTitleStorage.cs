@@ -19,8 +19,8 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
         #region Constants
         private string _reportProfilesPath;
         /// <summary>
-        /// Each stored line is the organization name, this character and the title, so neither part
-        /// may contain it or the line no longer splits into exactly two fields on reading.
+        /// Each stored line is the organization name, this character and the title. A line splits at
+        /// its first one on reading, so the title may contain it and the organization name may not.
         /// </summary>
         private const char Split = '&';
         private IPlatformManager _platformManager;

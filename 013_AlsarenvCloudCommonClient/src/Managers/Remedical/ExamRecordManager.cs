@@ -398,8 +398,8 @@ internal class ExamRecordManager : ClientManager, IExamRecordManager
 
             Logger.WriteLineError($"get exam records exception: {ex}");
 
-            // Like LoadExamRecordsAsync, a failure returns the live cache, paired with an empty id
-            // list so SearchedAllIds is reset.
+            // A failure returns the live cache, which the refresh then clears, paired with an empty
+            // id list so SearchedAllIds is reset.
             return (_examRecords, new List<string>());
         }
 
