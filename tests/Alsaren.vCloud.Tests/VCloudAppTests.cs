@@ -107,15 +107,17 @@ namespace Alsaren.vCloud.Tests
         }
 
         // Started against a portal that offers a newer version, Update Now opens the version's address and quits the app,
-        // whether the update is offered (Kapat closes it) or forced (the only button).
+        // whether the update is offered (Kapat closes it) or forced (the only button). The portal's Force alone decides,
+        // however far ahead the version is.
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void UpdateNowOpensTheVersionsAddressAndQuits(bool force)
+        [InlineData("1.0.1", false)]
+        [InlineData("1.0.2", false)]
+        [InlineData("1.0.1", true)]
+        public void UpdateNowOpensTheVersionsAddressAndQuits(string version, bool force)
         {
             Screen();
             var raised = JObject.Parse(File.ReadAllText(portalData));
-            raised["Version"] = "1.0.1";
+            raised["Version"] = version;
             raised["Force"] = force;
             var file = Path.Combine(data, "portal.json");
             File.WriteAllText(file, raised.ToString());
@@ -140,24 +142,6 @@ namespace Alsaren.vCloud.Tests
             }
             Assert.Contains("(the browser opens " + raised["Url"] + ")", output.ToString());
             Assert.Contains("(the app quits)", output.ToString());
-        }
-
-        // A version two releases ahead that the portal does not force is offered with Kapat, not forced.
-        [Fact]
-        public void UnforcedUpdateTwoReleasesAheadCanBeClosed()
-        {
-            Screen();
-            var raised = JObject.Parse(File.ReadAllText(portalData));
-            raised["Version"] = "1.0.2";
-            raised["Force"] = false;
-            var file = Path.Combine(data, "portal.json");
-            File.WriteAllText(file, raised.ToString());
-            using var newer = PortalServer.Start(file, 0);
-            VCloudHelper.Instance.RemoteVersion = null;
-            loop.Invoke(() => VCloudStart.Run(loop, data, newer.Url));
-            var alert = Screen();
-            Assert.Contains("Kapat", alert);
-            Assert.DoesNotContain("Önemli Güncelleme", alert);
         }
     }
 }
