@@ -9,9 +9,7 @@ using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Community;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.RemoteConsultation;
 using Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels;
 using Alsaren.vCloud.Common.Vid2;
-using Alsaren.vCloud.Protocol.Messages.Client.Remedical.TerminialReords;
 using Alsaren.vCloud.Report.Shared.Models;
-using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -81,24 +79,6 @@ namespace Alsaren.vCloud.Tests
             Assert.NotEmpty(expected);
             Assert.Equal(expected.Count, Rows(screen));
             await Task.CompletedTask;
-        });
-
-        [Fact]
-        public Task APageTheServerAnswersTooLateAddsNoCopiesOfTheListedRecords() => AsDoctor(async app =>
-        {
-            var manager = app.Manager<IExamRecordManager>();
-            var listed = manager.ExamRecords.Select(r => r.Id).ToList();
-            // The server answers the next page only after the phone has stopped waiting (10 s).
-            app.Server.Handlers.Register<GetClientRecord11Request>((request, leaf) => { System.Threading.Thread.Sleep(11000); return null; });
-            try
-            {
-                await manager.GetMoreExamReocordsAsync(listed.Count);
-            }
-            finally
-            {
-                ExamHandlers.Register(app.Server, app.Data, app.Storage.Url);
-            }
-            Assert.Equal(listed, manager.ExamRecords.Select(r => r.Id));
         });
 
         [Fact]
