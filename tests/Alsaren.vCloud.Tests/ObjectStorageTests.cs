@@ -8,6 +8,7 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo;
 using Alsaren.vCloud.Common.Storage.ObjectStorageInfo.Solid;
+using Alsaren.vCloud.Stubs.Server.Handlers;
 using Xunit;
 
 namespace Alsaren.vCloud.Tests
@@ -60,6 +61,18 @@ namespace Alsaren.vCloud.Tests
             Assert.Equal(content, storage.GetFile(url));
             Assert.Empty(storage.GetFile($"http://127.0.0.1:{port}/bucket/missing.dat"));
             listener.Stop();
+        }
+
+        [Fact]
+        public void RangedGetFileAndDownloadFileGiveThatRangeOfTheObject()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "ranged-" + Guid.NewGuid().ToString("N"));
+            using var server = new StorageServer(new Random().Next(20000, 40000), folder);
+            File.WriteAllBytes(Path.Combine(folder, "a.dat"), Enumerable.Range(0, 100).Select(i => (byte)i).ToArray());
+            var range = Enumerable.Range(10, 20).Select(i => (byte)i).ToArray();
+            Assert.Equal(range, ObjectStorageSingle.Instance.GetFile(server.Url + "a.dat", 10, 30));
+            Assert.True(ObjectStorageSingle.Instance.DownloadFile(Path.Combine(folder, "copy", "a.dat"), server.Url + "a.dat", 10, 30));
+            Assert.Equal(range, File.ReadAllBytes(Path.Combine(folder, "copy", "a.dat")));
         }
 
         [Fact]

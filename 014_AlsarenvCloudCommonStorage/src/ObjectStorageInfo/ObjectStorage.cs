@@ -324,8 +324,8 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
             {
                 httpRequestHead.RequestUri = new Uri(requestUrl);
                 httpRequestHead.Method = HttpMethod.Head;
-                // The HEAD length is the total size that Downloading checks the buffer against. A
-                // range download succeeds only if the buffer reaches that size.
+                // The HEAD length is the total size that Downloading clamps the range's end to. A
+                // range download succeeds only if the buffer holds the whole clamped range.
                 long fileLength = HttpClientHelper.ExecuteRequest(httpRequestHead, HttpClientHelper.GetLengthResult);
 
                 using (MemoryStream fileStream = new MemoryStream())
@@ -801,9 +801,9 @@ namespace Alsaren.vCloud.Common.Storage.ObjectStorageInfo
                     } while (tryCount < 2);
                 }
 
-                // Success is defined only by the stream reaching the full object size, and not by
-                // individual requests succeeding.
-                if (fileStream.Length == fileSize)
+                // Success is defined only by the stream reaching the full object size, or for a range
+                // its size up to the object's end, and not by individual requests succeeding.
+                if (fileStream.Length == (from == -1 && to == -1 ? fileSize : Math.Min(to, fileSize) - from))
                 {
                     result = true;
                     if (progressCallback != null)
