@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Report;
+using Alsaren.vCloud.Common.Client.Managers.Local;
 using Alsaren.vCloud.Common.Client.Managers.Remedical.Measure;
 using Alsaren.vCloud.Common.Client.Managers.Report;
 using Alsaren.vCloud.Common.Client.Plugins.Remedical.ViewModels;
@@ -222,6 +224,44 @@ namespace Alsaren.vCloud.Tests
                 app.Data.Records.Insert(index, record);
             }
             app.Do("back");
+        });
+
+        [Fact]
+        public Task AReportQueuedToKeepItsDraftKeepsItWhenTheNextUploadCleansItsOwn() => ExamsTests.AsDoctor(async app =>
+        {
+            var manager = app.Manager<INewReportManager>();
+            var records = app.Manager<IExamRecordManager>().ExamRecords;
+            manager.InitializeReportData(records.Single(r => r.Id == "rec-005"));
+            var kept = manager.ReportData;
+            manager.SaveReportCache(kept.NewReportInfo);
+            var draft = System.IO.Path.Combine(app.Manager<Alsaren.vCloud.Common.Client.Common.Interfaces.IPlatformManager>().AccountIdFolder,
+                "ExamRecords", "rec-005", ReportStorage.ReportFolder, "ReportCache.json");
+            Assert.True(System.IO.File.Exists(draft));
+            manager.InitializeReportData(records.Single(r => r.Id == "rec-007"));
+            var cleaned = manager.ReportData;
+
+            // The second upload is queued while the first is on its way to the server.
+            var uploader = manager.ReportUploader;
+            var succeeded = 0;
+            EventHandler<UploadStateChangedEventArgs> onChanged = (sender, e) =>
+            {
+                if (e.UploadInfo.UploadState == UploadState.ReportUploading && e.UploadInfo.NewReportInfo == kept.NewReportInfo)
+                    uploader.Upload(cleaned, true);
+                if (e.UploadInfo.UploadState == UploadState.ReportUploadSuccess)
+                    Interlocked.Increment(ref succeeded);
+            };
+            uploader.UploadStateChanged += onChanged;
+            try
+            {
+                await uploader.Upload(kept, false);
+                TerminalsTests.Until(app, () => Volatile.Read(ref succeeded) == 2);
+                Assert.True(System.IO.File.Exists(draft));
+            }
+            finally
+            {
+                uploader.UploadStateChanged -= onChanged;
+                manager.CleanReportCache("rec-005");
+            }
         });
 
         [Fact]

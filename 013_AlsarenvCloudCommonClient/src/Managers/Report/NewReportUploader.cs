@@ -115,13 +115,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         public async Task Upload(ReportData reportData, IList<string> codeList, bool cleanReportCache = true)
         {
             _reportManager.RemoveUnusedElementValues(reportData.NewReportInfo);
-            // This flag is shared by the whole instance, so the value from the most recent Upload
-            // call applies to any upload still waiting in the queue.
-            _cleanReportCache = cleanReportCache;
             var uploadInfo = CreateUploadInfo(reportData.NewReportInfo, codeList);
             uploadInfo.ReportData = reportData;
             OnUploadStateChanged(uploadInfo, UploadState.ReportWaitInUploadSequence);
-            _sequenceExecutor.Add(AddReportToServer, uploadInfo);
+            _sequenceExecutor.Add(x => AddReportToServer(x, cleanReportCache), uploadInfo);
         }
 
         /// <summary>
@@ -134,11 +131,10 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             {
                 _reportManager.RemoveUnusedElementValues(reportData.NewReportInfo);
             }
-            _cleanReportCache = cleanReportCache;
             var uploadInfo = CreateUploadInfo(reportDatas.Select(x => x.NewReportInfo).ToList(), codeList);
             uploadInfo.ReportDatas = reportDatas;
             OnUploadStateChanged(uploadInfo, UploadState.ReportWaitInUploadSequence);
-            _sequenceExecutor.Add(AddReportToServer, uploadInfo);
+            _sequenceExecutor.Add(x => AddReportToServer(x, cleanReportCache), uploadInfo);
         }
 
         /// <summary>
@@ -147,10 +143,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
         /// </summary>
         private void Upload(UploadInfo uploadInfo)
         {
-            _cleanReportCache = true;
             _localDataManager.Store(uploadInfo);
             OnUploadStateChanged(uploadInfo, UploadState.ReportWaitInUploadSequence);
-            _sequenceExecutor.Add(AddReportToServer, uploadInfo);
+            _sequenceExecutor.Add(x => AddReportToServer(x, true), uploadInfo);
         }
 
         /// <summary>
@@ -220,12 +215,11 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
             };
         }
 
-        private bool _cleanReportCache;
         /// <summary>
         /// This always returns true, whether the upload succeeds or fails; the outcome is reported
         /// only through UploadState.
         /// </summary>
-        private bool AddReportToServer(UploadInfo uploadInfo)
+        private bool AddReportToServer(UploadInfo uploadInfo, bool cleanReportCache)
         {
             var terminalRecordId = uploadInfo.GetExamRecordId();
             Logger.WriteLineInfo("AddReportToServer begin: terminalRecordId:" + terminalRecordId + " ");
@@ -267,7 +261,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Report
                         // Deleting before storing replaces any earlier local record for this exam.
                         _localDataManager.Delete<UploadInfo>(examRecordId);
                         _localDataManager.Store(uploadInfo);
-                        if (_cleanReportCache)
+                        if (cleanReportCache)
                         {
                             _reportManager.CleanReportCache(terminalRecordId);
                         }

@@ -32,12 +32,6 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         private readonly IList<UploadInfo> Entities;
         private readonly object _entitiesLock = new object();
         private readonly SequenceExecutor<UploadInfo> _sequenceExecutor = new SequenceExecutor<UploadInfo>("ReportUploadQueue");
-        /// <summary>
-        /// Shared by every queued upload and read when each upload finishes, so a later Upload call
-        /// changes the flag for uploads already waiting in the queue.
-        /// </summary>
-        private bool _cleanReportCache;
-
         public event EventHandler<UploadStateChangedEventArgs> UploadStateChanged;
 
         public event EventHandler<CollectionChangedArgs<UploadInfo>> UploadCollectionChanged;
@@ -103,24 +97,22 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         public void Upload(ReportData reportData, bool cleanReportCache = true)
         {
             _reportManager.RemoveUnusedElementValues(reportData.NewReportInfo);
-            _cleanReportCache = cleanReportCache;
 
             var uploadInfo = CreateUploadInfo(reportData.NewReportInfo);
             uploadInfo.ReportData = reportData;
             OnUploadStateChanged(uploadInfo, UploadState.ReportWaitInUploadSequence);
-            _sequenceExecutor.Add(AddReportToServer, uploadInfo);
+            _sequenceExecutor.Add(x => AddReportToServer(x, cleanReportCache), uploadInfo);
         }
 
         /// <summary>
         /// Retry path: stores the record before queuing it and always cleans the report cache after
-        /// success, overriding any earlier false from the public Upload.
+        /// success.
         /// </summary>
         private void Upload(UploadInfo uploadInfo)
         {
-            _cleanReportCache = true; //retry need clear cache
             _localDataManager.Store(uploadInfo);
             OnUploadStateChanged(uploadInfo, UploadState.ReportWaitInUploadSequence);
-            _sequenceExecutor.Add(AddReportToServer, uploadInfo);
+            _sequenceExecutor.Add(x => AddReportToServer(x, true), uploadInfo); //retry need clear cache
         }
 
         /// <summary>
@@ -162,7 +154,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
         /// Always returns true, including when the upload fails, so the executor never sees a
         /// failure; the outcome is carried only by UploadState.
         /// </summary>
-        private bool AddReportToServer(UploadInfo uploadInfo)
+        private bool AddReportToServer(UploadInfo uploadInfo, bool cleanReportCache)
         {
             var terminalRecordId = uploadInfo.GetExamRecordId();
             Logger.WriteLineInfo($"AddReportToServer begin: terminalRecordId:{terminalRecordId} ");
@@ -203,7 +195,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Report
                     {
                         _localDataManager.Delete<UploadInfo>(examRecordId);
                         _localDataManager.Store(uploadInfo);
-                        if (_cleanReportCache)
+                        if (cleanReportCache)
                         {
                             _reportManager.CleanReportCache(terminalRecordId);
                         }
