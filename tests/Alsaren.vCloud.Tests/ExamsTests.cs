@@ -200,6 +200,30 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task ConsultationReportSavedKeepsItsTemplateThatIsNotInTheList() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var reports = app.Manager<IConsultationReportManager>();
+            var record = new ConsultationRecord
+            {
+                Id = "cons-3", ExpertInfo = new DoctorInfo(), PrimaryHosptial = new OrganizationInfo(), CentralHospital = new OrganizationInfo()
+            };
+            var report = reports.GetConsultationDefaultReport(record);
+            var other = new ReportTemplateDocument { Id = "other", Name = "Other" }; // a template the account's list lacks
+            report.Template = other;
+            var editor = new ConsultationReportEditorPageViewModel(record, report);
+            try
+            {
+                app.Loop.Invoke(() => editor.SaveCommand.Execute(null));
+                Assert.Same(other, editor.ReportInfo.Template);
+            }
+            finally
+            {
+                editor.Dispose();
+                reports.DeleteLocalReport(report);
+            }
+        });
+
+        [Fact]
         public void ConsultationImageShowsOnlyTheSelectionOfTheFieldLastChosen()
         {
             var image = new Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section.ConsultationImageViewModel(

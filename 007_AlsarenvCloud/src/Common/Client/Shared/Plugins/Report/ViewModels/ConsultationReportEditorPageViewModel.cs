@@ -231,10 +231,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             _reportTemplateManager.Refresh();
 
             _reportTemplates = _reportTemplateManager.ReportTemplates.ToList();
-            // The selection is matched by template name against the refreshed list, and is null
-            // when nothing matches. The backing field is set directly, so the setter's side
-            // effects do not run during construction.
-            _selectedReportTemplate = _reportTemplates.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name);
+            // The selection is matched by template name against the refreshed list; a report whose
+            // template name is not in the list keeps its own template as the selection. The backing
+            // field is set directly, so the setter's side effects do not run during construction.
+            _selectedReportTemplate = _reportTemplates.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name) ?? _reportInfo?.Template;
 
             InitializeBlocks(_reportInfo.Template);
         }
@@ -286,8 +286,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                 CheckHardDiskLeftSpace();
             }
 
-            // The report is written with the template picked from the list. If the initial
-            // template name matched nothing, this is null.
+            // The report is written with the template picked from the list, or its own template
+            // when the initial template name matched nothing.
             _reportInfo.Template = _selectedReportTemplate;
             _consultationReportManager.SaveReport(_reportInfo);
             _uiManager.ShowHintMessage(@"SaveSuccess");
