@@ -317,10 +317,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
                 var reportTemplateManager = AppManager.Instance.GetManager<IReportTemplateManager>();
                 reportTemplateManager.Refresh();
                 _reportTemplate = reportTemplateManager.ReportTemplates.ToList();
-                // The template is matched by name against the report's own template. This stays
-                // null if no name matches, and the backing field is used so the setter's gender
+                // The template is matched by name against the report's own template, which stays
+                // the selection if no name matches; the backing field is used so the setter's gender
                 // reset and block rebuild are skipped.
-                _selectedReportTemplate = _reportTemplate.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name);
+                _selectedReportTemplate = _reportTemplate.FirstOrDefault(f => f.Name == _reportInfo?.Template?.Name) ?? _reportInfo?.Template;
 
                 InitializeBlocks(_reportInfo.Template);
             }
