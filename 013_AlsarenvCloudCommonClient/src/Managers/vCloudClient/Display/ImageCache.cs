@@ -249,13 +249,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient.Display
 		}
 
 		/// <summary>
-		/// Writes at the current position, not at the end. It only lands where GetExtendedData
-		/// looks if it is called first after CreateCache.
+		/// Appends at the end of the stream. It only lands where GetExtendedData looks if it is
+		/// called first after CreateCache.
 		/// </summary>
 		public void InsertExtendData(byte[] extendData)
 		{
 			lock (_insertLocker)
 			{
+				_stream.Position = _stream.Length;
 				WriteInt(extendData.Length);
 				_stream.Write(extendData, 0, extendData.Length);
 			}

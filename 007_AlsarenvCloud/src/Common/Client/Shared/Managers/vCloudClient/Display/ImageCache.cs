@@ -285,8 +285,9 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
         {
             lock (_insertLocker)
             {
-                // Written at the current stream position, not the end, with no index entry.
-                // Reading it back depends on this landing directly after the index table.
+                // Appended at the end of the stream, with no index entry. Reading it back depends on
+                // this landing directly after the basic data.
+                _stream.Position = _stream.Length;
                 WriteInt(extendData.Length);
                 _stream.Write(extendData, 0, extendData.Length);
             }
