@@ -255,7 +255,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
 
         /// <summary>
         /// Removes the item with the same address and saves the setting; returns false if none
-        /// matches. The default is kept even when it is the item removed.
+        /// matches. When the default is the item removed, the first remaining item becomes the
+        /// default.
         /// </summary>
         public bool DeleteServerUrlItem(ServerUrlItem item)
         {
@@ -263,6 +264,10 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data
             if (foundItem != null)
             {
                 ServerUrls.Remove(foundItem);
+                if (foundItem == DedaultServerUrl && ServerUrls.Count > 0)
+                {
+                    DedaultServerUrl = ServerUrls[0];
+                }
                 _parameter.ChangeSource(ServerUrls.Select(x => x.ServerName).ToList(), DedaultServerUrl.ServerName);
                 _systemManager.SaveUserCommonSetting();
                 return true;
