@@ -268,8 +268,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.vCloudClient.Display
             lock (_insertLocker)
             {
                 // Basic data is written only once. Later calls are ignored and keep the first
-                // value.
-                if (_basicDataIndex.Size == 0)
+                // value; null, when the channel gave none, writes nothing.
+                if (_basicDataIndex.Size == 0 && basicData != null)
                 {
                     _stream.Position = _stream.Length;
                     long position = _stream.Position;
