@@ -265,5 +265,19 @@ namespace Alsaren.vCloud.Tests
             app.Do("back");
             await Task.CompletedTask;
         });
+
+        [Fact]
+        public Task AClosedSharedRecordPageNoLongerFollowsTheRecordBeingFinished() => AsDoctor(async app =>
+        {
+            Common.Client.Plugins.Community.ViewModels.ShareExamRecordPageViewModel page = null;
+            app.Loop.Invoke(() => page = new Common.Client.Plugins.Community.ViewModels.ShareExamRecordPageViewModel(
+                new ShareExamRecordMessageParameter("", "rec-002", "Dumitru", "Central Hospital", Row)));
+            TerminalsTests.Until(app, () => !page.IsBusy);
+            Assert.True(page.WriteReportCommand.IsVisible);
+            page.Dispose();
+            app.Manager<IExamRecordManager>().FinishRecord("rec-002", true); // raises the finish, no server call
+            Assert.True(page.WriteReportCommand.IsVisible);
+            await Task.CompletedTask;
+        });
     }
 }

@@ -47,7 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             ReviewReportCommand = new ButtonCommand(OnReviewReportExecute, "ReviewReport");
             FinishCommand = new ButtonCommand(OnExecuteFinish, "Finish");
             PatientPageViewModel = new PatientPageViewModel(_examRecordId);
-            // Subscribed for the lifetime of this view model so the buttons flip to review mode
+            // Subscribed until this view model is disposed so the buttons flip to review mode
             // when the record is finished from anywhere, including this page's own Finish command.
             _recordManager.ExamRecordFinished += OnExamRecordFinished;
             Initialize();
@@ -134,6 +134,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
             ShareExamRecordCommand.IsVisible = false;
             FinishCommand.IsVisible = false;
             ReviewReportCommand.IsVisible = true;
+        }
+
+        protected override void DoDispose()
+        {
+            _recordManager.ExamRecordFinished -= OnExamRecordFinished;
+            base.DoDispose();
         }
     }
 }
