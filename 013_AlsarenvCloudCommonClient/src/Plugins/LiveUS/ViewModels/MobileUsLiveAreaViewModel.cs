@@ -71,14 +71,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.LiveUS.ViewModels
                 // every other case uses the dual-channel player.
                 if (_platformManager.OSType == OSType.Android || _platformManager.OSType == OSType.IOS)
                 {
-                    // This player is built and set live even when it is not used in the
-                    // after-sales branch.
-                    var terminalPlayer = new TerminalPlayerViewModel(e)
-                    {
-                        IsLive = true
-                    };
                     if (_isAftersales)
                     {
+                        var terminalPlayer = new TerminalPlayerViewModel(e)
+                        {
+                            IsLive = true
+                        };
                         _platformManager.MainDispatcher.Invoke(() => { SinglePlayer = terminalPlayer; });
                     }
                     else
