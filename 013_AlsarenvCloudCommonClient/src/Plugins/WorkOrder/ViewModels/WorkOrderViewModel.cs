@@ -158,6 +158,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
             // The record must be assigned before the organization is selected, because that setter
             // writes OrganizationId and starts loading.
             _workOrder = workOrder;
+            Age = (DateTime.Today - Birthday).Days/365;
 
             var org = Organizations.FirstOrDefault(x => x.Id == _workOrder.OrganizationId);
             // The record's own site is preferred; otherwise the first site is used. With no sites,

@@ -69,8 +69,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
                     _workOrder.Birthday = value;
                     OnPropertyChanged(() => Birthday);
                     // Age is approximated with 365-day years. For example, 3652 days gives an age
-                    // of 10. Age is only recalculated here, so a loaded order shows 0 until the
-                    // birthday is changed.
+                    // of 10. The constructor computes it the same way for a loaded order.
                     Age = (System.DateTime.Today - Birthday).Days / 365;
                     OnPropertyChanged(() => Age);
                 }
@@ -187,6 +186,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
             }
 
             _workOrder = workOrder;
+            Age = (System.DateTime.Today - Birthday).Days / 365;
 
             var selectedOrganization = Organizations.FirstOrDefault(x => x.Id == _workOrder.OrganizationId);
             // If the order's organization is not in the account's list, the first organization is
