@@ -184,14 +184,14 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                             return;
                         }
                     }
-                    else if (_heartBeatInterval <= 0)
+                    if (_heartBeatInterval <= 0)
                     {
                         _uiManager.ShowHintMessage("ChatLiveHeartbeatDown");
                         OnOfflined();
                         return;
                     }
                     // Each failure costs one retry, for example 2, then 1, then 0, and at 0 the
-                    // next failure on a still-open leaf goes offline.
+                    // next failure goes offline, whether the leaf is still open or not.
                     _heartBeatInterval--;
                 }
             }
