@@ -76,11 +76,18 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels
         {
             string province = string.Empty;
             string city = string.Empty;
+            // The item holds the region as "country|province|city" keys.
+            var region = accountDetailItem.GetValue<string>()?.Split('|');
+            if (region?.Length == 3)
+            {
+                province = RegionHelper.GetChinaProvinceName(region[1]);
+                city = RegionHelper.GetChinaCityName(region[1], region[2]);
+            }
 
             this.Provinces = RegionHelper.GetChinaProvinces();
 
-            // Both start as empty strings; the province must be set before the city, because
-            // setting it replaces the city list.
+            // Both stay empty strings unless the item names a province and city of China; the
+            // province must be set before the city, because setting it replaces the city list.
             this.SelectedProvince = province;
             this.SelectedCity = city;
         }

@@ -59,9 +59,16 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Account.ViewModels
         
         public RegionItemViewModel(AccountDetailItem accountDetailItem) : base(accountDetailItem)
         {
-            // Selection starts empty rather than from the detail's stored value.
+            // Selection starts from the detail's stored "country|province|city" keys, and stays
+            // empty unless they name a province and city of China.
             var tmp = string.Empty;
             var tmp2 = string.Empty;
+            var region = accountDetailItem.GetValue<string>()?.Split('|');
+            if (region?.Length == 3)
+            {
+                tmp = RegionHelper.GetChinaProvinceName(region[1]);
+                tmp2 = RegionHelper.GetChinaCityName(region[1], region[2]);
+            }
             Provinces = RegionHelper.GetChinaProvinces();
             // Setting the province first loads the city list for the empty selection before the
             // city is set.
