@@ -63,6 +63,34 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public void VideoPlayedToItsEndPlaysAgainOnStart()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
+            byte[] png;
+            using (var bitmap = new SKBitmap(4, 2))
+                png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+            using (var data = new AlsarenImageData(path, OperationMode.Create))
+            {
+                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, new AlsarenApplication("abd", "abd0", "Abdomen", "General", false), 30));
+                data.AddImage(new AlsarenImage(0, 4, 2, png));
+            }
+            var frames = 0;
+            using (var ended = new SemaphoreSlim(0))
+            using (var player = new VidVideoPlayer(path))
+            {
+                player.VideoFrameDataChanged += (sender, e) => Interlocked.Increment(ref frames);
+                player.PlayEnded += (sender, e) => ended.Release();
+                player.Start();
+                Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
+                player.Start();
+                Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
+                player.Stop();
+            }
+            Assert.Equal(2, frames);
+            File.Delete(path);
+        }
+
+        [Fact]
         public void VidFileCutShortIsRefusedOnOpen()
         {
             // A download cut off halfway leaves such a file; the display channel deletes a cached file it cannot open

@@ -147,12 +147,11 @@ namespace Alsaren.vCloud.Common.Client.Helpers
             {
                 try
                 {
-                    // At the end, the handler is detached and PlayEnded is raised. IsPlaying is
-                    // left unchanged.
+                    // At the end the timer is stopped and cleared, so a later Start plays again
+                    // from the first frame.
                     if (_currentIndex >= ImageCount)
                     {
-                        _timer.Elapsed -= OnElapsed;
-                        _timer.Stop();
+                        Stop();
                         PlayEnded?.Invoke(this, EventArgs.Empty);
                         return;
                     }
