@@ -225,6 +225,16 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task DeletingAllRemoteImagesRemovesTheStoredOnes() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var data = app.Manager<ILocalDataManager>();
+            data.Store(new RemoteImage { TerminalRecordId = "rec-002", TerminalDataId = "data-x", ImageBytes = new byte[] { 1, 2 } });
+            Assert.NotNull(data.Get<RemoteImage>("rec-002|data-x"));
+            data.DeleteAll<RemoteImage>();
+            Assert.Null(data.Get<RemoteImage>("rec-002|data-x"));
+        });
+
+        [Fact]
         public void AILipomaOfZeroSizeGetsThePlainWording()
         {
             MobileApp.Current.Settle(); // the app's English texts

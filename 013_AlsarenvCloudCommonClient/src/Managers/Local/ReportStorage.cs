@@ -324,8 +324,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
         {
             if (typeof(T) == typeof(RemoteImage))
             {
-                // Clears the Reports folder of every exam; only files at its top level are
-                // removed, so subfolders such as RemoteImages and LocalReports stay in place.
+                // Clears the RemoteImages folder of every exam; LocalReports stays in place.
                 DeleteAllReportData();
             }
         }
@@ -337,7 +336,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Local
                 var folders = Directory.GetDirectories(_storageFolder);
                 foreach (var folder in folders)
                 {
-                    DeleteFolder(folder, ReportFolder);
+                    DeleteFolder(folder, Path.Combine(ReportFolder, "RemoteImages"));
                 }
             }
         }
