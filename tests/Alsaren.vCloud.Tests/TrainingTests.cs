@@ -234,5 +234,14 @@ namespace Alsaren.vCloud.Tests
                 state.Videos.Single(v => v.Id == "video-02").PaidUserIds.Remove("acc-nurse");
             }
         });
+
+        [Fact]
+        public Task TerminalImagesAskedForAsSubmittedAskTheServerForSubmittedOnes() => MobileApp.AsAccount("nurse", "nurse123", async app =>
+        {
+            bool? asked = null;
+            app.Server.Handlers.Register<Protocol.Messages.Client.Teaching.FindTeachingTerminalDatasRequest>((request, leaf) => { asked = request.IsSubmitted; return null; });
+            await app.Manager<IvCloudClientManager>().Teaching.GetTerminalImageDatas(true, 0, 10, null);
+            Assert.True(asked);
+        });
     }
 }

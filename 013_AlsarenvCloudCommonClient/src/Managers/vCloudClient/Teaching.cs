@@ -454,6 +454,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.vCloudClient
                 FindTeachingTerminalDatasRequest request = new FindTeachingTerminalDatasRequest()
                 {
                     StudentId = _accountId,
+                    IsSubmitted = isSubmitted,
                     PageIndex = pageIndex,
                     PageSize = pageSize,
                     Keyword = keyWord
