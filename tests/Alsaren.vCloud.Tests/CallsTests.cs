@@ -100,6 +100,29 @@ namespace Alsaren.vCloud.Tests
             });
         }
 
+        /// <summary>The call's hands-free button moves the phone's sound between the speaker and the earpiece.</summary>
+        [Fact]
+        public Task TheHandsFreeButtonSwitchesTheSpeaker() => AsDoctor(async app =>
+        {
+            app.Do("tap", "button: Contacts");
+            app.WaitFor("Maria Ionescu");
+            app.Do("tap", "Maria Ionescu");
+            app.Do("tap", "button: Send message");
+            app.WaitFor("=== ChatTablePage ===");
+            var audio = app.Manager<Alsaren.vCloud.Common.Client.Common.Interfaces.IPlatformManager>().AudioPlayHelper;
+            var room = ChatTablePageViewModel.ChatRoomViewModel;
+            var speaker = audio.IsSpeakerPlay;
+            app.Loop.Invoke(() => room.HandsFreeCommand.Execute(null));
+            Assert.Equal(!speaker, room.IsSpeakerPlay);
+            app.Loop.Invoke(() => room.HandsFreeCommand.Execute(null));
+            Assert.Equal(speaker, audio.IsSpeakerPlay);
+            await Task.CompletedTask;
+        }, app =>
+        {
+            app.Do("back");
+            app.Do("back");
+        });
+
         [Fact]
         public async Task AFriendRequestToTheLoggedOffDoctorReachesHimAtLogIn()
         {

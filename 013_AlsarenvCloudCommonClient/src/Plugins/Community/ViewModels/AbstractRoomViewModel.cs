@@ -497,8 +497,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
         protected void OnHandsFree(object obj)
         {
-            // Reads the current speaker state from the audio helper rather than toggling the flag
-            // here.
+            // The audio helper switches the speaker; the flag then reads its new state.
+            _platformManager.AudioPlayHelper.SwitchPlayDevice();
             IsSpeakerPlay = _platformManager.AudioPlayHelper.IsSpeakerPlay;
         }
 

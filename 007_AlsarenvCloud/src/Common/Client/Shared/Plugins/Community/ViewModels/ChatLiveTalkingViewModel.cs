@@ -316,6 +316,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Community.ViewModels
 
         private void OnHandsFree(object obj)
         {
+            _platformManager.AudioPlayHelper.SwitchPlayDevice();
             IsSpeakerPlay = _platformManager.AudioPlayHelper.IsSpeakerPlay;
         }
 

@@ -567,8 +567,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Plugins.Community.ViewModels
 
         void OnHandsFree(object obj)
         {
-            // The flag only mirrors the platform's current speaker state; nothing here switches
-            // the speaker.
+            // Switches the speaker, then mirrors the platform's new speaker state.
+            _platformManager.AudioPlayHelper.SwitchPlayDevice();
             IsSpeakerPlay = _platformManager.AudioPlayHelper.IsSpeakerPlay;
         }
 
