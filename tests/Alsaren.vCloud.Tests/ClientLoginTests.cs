@@ -7,6 +7,8 @@ using Alsaren.vCloud.Common.Client.Common.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Plugins.Community.Utilities;
+using Alsaren.IUS.Common.Network.Leaf;
+using Alsaren.IUS.Common.Network.Tcp;
 using Alsaren.vCloud.Mobile;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server;
@@ -40,6 +42,28 @@ namespace Alsaren.vCloud.Tests
 
             Assert.Equal(LogoffStatus.Success, await app.Manager<ILoginManager>().LogOffAsync());
             Assert.Empty(app.Data.Sessions);
+        }
+
+        /// <summary>The server refuses a heartbeat whose session it does not hold: the admin client's keeper says
+        /// access is denied.</summary>
+        [Fact]
+        public async Task ARefusedHeartbeatRaisesAccessDenied()
+        {
+            var app = MobileApp.Current;
+            var leaf = new ClientLeaf(new LeafIdContext(), LeafMode.Normal, new TcpCreator("127.0.0.1", app.Server.Port));
+            var keeper = new Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients.HeartRateKeeper("expired", leaf, 1);
+            var denied = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            keeper.AccessDenieded += (sender, e) => denied.TrySetResult(true);
+            keeper.Start();
+            try
+            {
+                Assert.True(await denied.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+            }
+            finally
+            {
+                keeper.Stop();
+                leaf.Close();
+            }
         }
     }
 }

@@ -234,11 +234,13 @@ namespace Alsaren.vCloud.Common.Client.Managers.BasicDataManager.AdminClients
 
                         var result = ResultMessage.Convert(_clientLeaf.Send(request, 10000));
 
-                        // A failed reply is raised as an exception so it goes through the same
+                        // A missing reply is raised as an exception so it goes through the same
                         // catch as a send failure; only SendException is logged and every other
-                        // error is ignored.
-                        if (result == null || result.ResultCode != ResultCode.Success)
+                        // error is ignored. A nonzero result code means the server refuses the session.
+                        if (result == null)
                             throw new System.IO.InvalidDataException();
+                        if (result.ResultCode != ResultCode.Success)
+                            OnAccessDenieded();
                     }
                     catch (Exception e)
                     {

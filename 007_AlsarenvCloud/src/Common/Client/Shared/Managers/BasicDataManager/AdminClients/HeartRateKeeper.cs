@@ -67,16 +67,20 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminCli
                         var message = new HeartRateRequest { AccountSessionId = _sessionId };
                         var resultMessage = _clientLeaf.Send(message, 10000);
                         var result = ResultMessage.Convert(resultMessage);
-                        // A null reply or a nonzero result code is treated as a failure.
-                        if (result == null || result.ResultCode != 0)
+                        // A null reply is treated as a failure; a nonzero result code means the
+                        // server refuses the session.
+                        if (result == null)
                         {
                             throw new InvalidDataException();
+                        }
+                        if (result.ResultCode != 0)
+                        {
+                            OnAccessDenieded();
                         }
                     }
                     catch (Exception e)
                     {
-                        // Only SendException is logged; other failures, including a rejected beat,
-                        // are ignored and the loop carries on.
+                        // Only SendException is logged; after any failure the loop carries on.
                         if (e is SendException)
                         {
                             Logger.WriteLineError($"DoHeartRate error:{e.InnerException}");
@@ -90,7 +94,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.BasicDataManager.AdminCli
         }
 
         /// <summary>
-        /// Nothing in the shown code raises this event.
+        /// Raised for each heartbeat the server answers with a nonzero result code.
         /// </summary>
         private void OnAccessDenieded()
         {
