@@ -144,6 +144,28 @@ namespace Alsaren.vCloud.Tests
             Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
         }, app => AfterSalesHandlers.Connected.Clear());
 
+        /// <summary>In the inspection build the terminal search filters the list too (a keyword of up to 30
+        /// characters).</summary>
+        [Fact]
+        public Task TheInspectionBuildsTerminalSearchFilters() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var config = app.Manager<IClientConfigurationManager>();
+            var inspection = config.GetType().GetField("_isInspectionVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            inspection.SetValue(config, true);
+            try
+            {
+                app.Do("tap", "Me");
+                app.Do("tap", "Ultrasound machines");
+                Assert.DoesNotContain("T0001", app.Do("type", "search:", "zzz"));
+                Assert.Contains("T0001", app.Do("type", "search:", "room 1"));
+                app.Do("back");
+            }
+            finally
+            {
+                inspection.SetValue(config, false);
+            }
+        });
+
         [Fact]
         public void ATerminalRemarkWithoutAnOtherRemarkShowsAndMatchesItsOtherFields()
         {

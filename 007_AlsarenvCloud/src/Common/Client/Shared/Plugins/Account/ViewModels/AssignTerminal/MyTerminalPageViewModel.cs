@@ -169,11 +169,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal
                 keyword = SearchViewModel.SearchBarText;
             }
 
-            // In the inspection version this always shows the length hint and never filters.
-            // Otherwise keywords over 30 characters, for example 31, are rejected and the current
-            // list stays as it is.
-            if (AppManager.Instance.GetManager<IClientConfigurationManager>().IsInspectionVersion ||
-                keyword.Length > 30)
+            // Keywords over 30 characters, for example 31, are rejected and the current list stays
+            // as it is.
+            if (keyword.Length > 30)
             {
                 _uiManager.ShowHintMessage("SearchTextExceedMaxLength");
                 return;
