@@ -3,6 +3,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Enum;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task;
 using Alsaren.vCloud.Common.Client.Plugins.Account.ViewModels.AssignTerminal;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Stubs.Server.Handlers;
@@ -142,6 +144,29 @@ namespace Alsaren.vCloud.Tests
             app.Do("tap", "switch: on"); // disconnect
             Until(app, () => !AfterSalesHandlers.Connected.ContainsKey("term-01"));
             Assert.False(AfterSalesHandlers.Connected.ContainsKey("term-01"));
+        }, app => AfterSalesHandlers.Connected.Clear());
+
+        /// <summary>A patch push taken up again after a reconnect waits its whole no-response time (6 s here) before it
+        /// gives the terminal up.</summary>
+        [Fact]
+        public Task AReconnectedPatchPushWaitsItsWholeNoResponseTime() => MobileApp.AsAccount("service", "service123", async app =>
+        {
+            var remote = app.Manager<IRemoteManagementManager>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var given = new TaskCompletionSource<System.TimeSpan>(TaskCreationOptions.RunContinuationsAsynchronously);
+            System.EventHandler<DisconnectArgs> handler = (sender, e) => given.TrySetResult(clock.Elapsed);
+            remote.TerminalDisconnect += handler;
+            try
+            {
+                var patch = new PatchInfo("patch-1", "Patch 1", "1.0.0", "2.0.0", string.Empty, System.DateTime.Now, 1, "token-1", false);
+                var push = new PushPatchTask(new TerminalDetail("term-01", "US-Room-1", "Ultrasound room 1", default, string.Empty, "1.9.0", "V5", string.Empty, false, null), patch, 6);
+                Assert.Equal(RmTerminalStatus.Success, await push.TaskReconnect());
+                Assert.True(await given.Task.WaitAsync(System.TimeSpan.FromSeconds(15)) >= System.TimeSpan.FromSeconds(5.5));
+            }
+            finally
+            {
+                remote.TerminalDisconnect -= handler;
+            }
         }, app => AfterSalesHandlers.Connected.Clear());
 
         /// <summary>In the inspection build the terminal search filters the list too (a keyword of up to 30

@@ -125,7 +125,6 @@ namespace Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.AfterSales.Task
                     if (TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished && TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Cancelled)
                     {
                         StopCheckResponseTime();
-                        CheckResponse();
                         result = await Excute();
                     }
                 }

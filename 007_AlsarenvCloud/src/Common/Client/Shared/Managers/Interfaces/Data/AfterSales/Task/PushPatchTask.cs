@@ -125,9 +125,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers.Interfaces.Data.AfterSale
                     if (TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Finished &&
                         TaskStatus?.TaskStatus != Protocol.Infrastructures.TaskStatus.Canceled)
                     {
-                        // Restarts the no-response watch from zero before sending the push again.
+                        // Stops the old no-response watch; Excute starts it again from zero before it sends the push.
                         StopCheckResponseTime();
-                        CheckResponse();
                         status = await Excute();
                     }
                 }
