@@ -28,14 +28,20 @@ namespace Alsaren.vCloud.Tests
     [Collection("Forms")]
     public class ExamRecordTests
     {
-        [Fact]
-        public Task MeasuresOnAnImageShowTheirUnitsAndSaveKeepsTheFrameWithThem() => ExamsTests.AsDoctor(async app =>
+        /// <summary>Opens the first image of Dumitru's exam from the To do list.</summary>
+        static void OpenDumitrusFirstImage(MobileApp app)
         {
             ExamsTests.Filter(app, "Todo.png");
             app.Do("tap", "Dumi");
             var images = Regex.Matches(app.WaitFor("Female"), @"\[(\d+)\] image: picture").Select(m => m.Groups[1].Value).ToList();
             app.Do("tap " + images[images.Count - 2]);
             app.WaitFor("1/1");
+        }
+
+        [Fact]
+        public Task MeasuresOnAnImageShowTheirUnitsAndSaveKeepsTheFrameWithThem() => ExamsTests.AsDoctor(async app =>
+        {
+            OpenDumitrusFirstImage(app);
             var screen = app.Do("tap", "Measure");
             Assert.Contains("1.Line:  0.000 cm", screen);
 
@@ -109,11 +115,7 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public Task AnnotationTextStandsWhereTheFingerFirstTouches() => ExamsTests.AsDoctor(async app =>
         {
-            ExamsTests.Filter(app, "Todo.png");
-            app.Do("tap", "Dumi");
-            var images = Regex.Matches(app.WaitFor("Female"), @"\[(\d+)\] image: picture").Select(m => m.Groups[1].Value).ToList();
-            app.Do("tap " + images[images.Count - 2]);
-            app.WaitFor("1/1");
+            OpenDumitrusFirstImage(app);
             var screen = app.Do("tap", "Annotation");
             var canvas = Regex.Match(screen, @"\[(\d+)\] canvas").Groups[1].Value;
 

@@ -35,7 +35,7 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
-        public void VideoWithAFrameThatDoesNotDecodePlaysOnToItsEnd()
+        public void VideoWithAFrameThatDoesNotDecodePlaysOnToItsEndAndAgainOnStart()
         {
             var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
             var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
@@ -49,32 +49,6 @@ namespace Alsaren.vCloud.Tests
                 data.AddImage(new AlsarenImage(1, 4, 2, png));
             }
             var frames = 0;
-            using (var ended = new ManualResetEventSlim())
-            using (var player = new VidVideoPlayer(path))
-            {
-                player.VideoFrameDataChanged += (sender, e) => Interlocked.Increment(ref frames);
-                player.PlayEnded += (sender, e) => ended.Set();
-                player.Start();
-                Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
-                player.Stop();
-            }
-            Assert.Equal(1, frames);
-            File.Delete(path);
-        }
-
-        [Fact]
-        public void VideoPlayedToItsEndPlaysAgainOnStart()
-        {
-            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
-            byte[] png;
-            using (var bitmap = new SKBitmap(4, 2))
-                png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
-            using (var data = new AlsarenImageData(path, OperationMode.Create))
-            {
-                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, new AlsarenApplication("abd", "abd0", "Abdomen", "General", false), 30));
-                data.AddImage(new AlsarenImage(0, 4, 2, png));
-            }
-            var frames = 0;
             using (var ended = new SemaphoreSlim(0))
             using (var player = new VidVideoPlayer(path))
             {
@@ -82,6 +56,8 @@ namespace Alsaren.vCloud.Tests
                 player.PlayEnded += (sender, e) => ended.Release();
                 player.Start();
                 Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
+                Assert.Equal(1, frames);
+                // A video played to its end plays again from its first frame.
                 player.Start();
                 Assert.True(ended.Wait(TimeSpan.FromSeconds(5)));
                 player.Stop();
