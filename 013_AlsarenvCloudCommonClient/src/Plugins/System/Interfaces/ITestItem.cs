@@ -36,7 +36,6 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.Interfaces
         /// <summary>
         /// 欠佳
         /// </summary>
-        Low,
-        Hight,
+        Low
     }
 }

@@ -54,7 +54,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.System.ViewModels
 				{
 					// An average of 100 ms or less counts as high quality. For example, 40, 60 and
 					// 80 ms average to 60 ms, which is high.
-					return new Tuple<Quality, string>(latency <= 100 ? Quality.Hight : Quality.Low,
+					return new Tuple<Quality, string>(latency <= 100 ? Quality.High : Quality.Low,
 						string.Format("{0}:{1}ms", TranslateHelper.Translate("NetworkLatency"), latency));
 				}
 			}
