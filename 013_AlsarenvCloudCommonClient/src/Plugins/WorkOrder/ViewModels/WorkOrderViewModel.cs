@@ -175,7 +175,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         /// <summary>
         /// This is async void and runs again on every organization change; it loads doctors, then
         /// packages, then devices, and only then picks the selections, so they come from the new
-        /// lists.
+        /// lists. A load whose site is no longer selected when a request returns stops there, so
+        /// it does not overwrite the lists of the site selected since.
         /// </summary>
         private async void LoadAvailableDataByOrganizationId(string orgId)
         {
@@ -187,6 +188,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
                 var vCloudClientManager = AppManager.Instance.GetManager<IvCloudClientManager>();
                 var doctorsTask = vCloudClientManager.WorkOrderSystem.GetAvailableDoctors(orgId);
                 var doctors = await doctorsTask;
+                if (orgId != SelectedOrganization?.Id)
+                    return;
                 Doctors = doctors.ToList();
 
                 OnPropertyChanged(() => Doctors);
@@ -194,6 +197,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
                 // packages
                 var examPackagesTask = vCloudClientManager.WorkOrderSystem.GetAvailableExamPackagesAsync(orgId);
                 var examPackages = await examPackagesTask;
+                if (orgId != SelectedOrganization?.Id)
+                    return;
 
                 var newPackages = new List<ExamPackageOptionViewModel>();
                 // Handlers are detached from the old options so that replaced options can no
