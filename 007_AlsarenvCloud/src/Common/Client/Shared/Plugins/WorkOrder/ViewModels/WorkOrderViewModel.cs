@@ -203,7 +203,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
         /// <summary>
         /// This is async void, called from the SelectedOrganization setter, so callers do not wait
         /// for it. Every failure is logged and swallowed, and IsBusy is cleared in all cases.
-        /// Switching organization quickly can start overlapping loads.
+        /// Switching organization quickly can start overlapping loads; one whose organization is no
+        /// longer selected when a request returns stops there, so it does not overwrite the newer lists.
         /// </summary>
         private async void LoadAvailableDataByOrganizationId(string orgId)
         {
@@ -213,11 +214,15 @@ namespace Alsaren.vCloud.Common.Client.Plugins.WorkOrder.ViewModels
 
                 var clientMgr = AppManager.Instance.GetManager<IvCloudClientManager>();
                 var doctorsResult = await clientMgr.WorkOrderSystem.GetAvailableDoctors(orgId);
+                if (orgId != SelectedOrganization?.Id)
+                    return;
                 Doctors = doctorsResult.ToList();
                 OnPropertyChanged(() => Doctors);
 
 
                 var packageResult = await clientMgr.WorkOrderSystem.GetAvailableExamPackagesAsync(orgId);
+                if (orgId != SelectedOrganization?.Id)
+                    return;
                 var pageckages = new List<ExamPackageOptionViewModel>();
                 foreach(var packageOption in Packages)
                 {
