@@ -247,6 +247,7 @@ namespace Alsaren.vCloud.Common.Client.Helpers
          }
         public void Dispose()
         {
+            Stop();
             _stream?.Dispose();
         }
 
