@@ -67,6 +67,43 @@ namespace Alsaren.vCloud.Tests
         }
 
         [Fact]
+        public void GrayscaleVideoFrameComesAsFourBytesAPixelAndClosingThePlayerStopsIt()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
+            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
+            byte[] png;
+            using (var bitmap = new SKBitmap(4, 2, SKColorType.Gray8, SKAlphaType.Opaque))
+            {
+                bitmap.Erase(new SKColor(0x80, 0x80, 0x80));
+                png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+            }
+            using (var data = new AlsarenImageData(path, OperationMode.Create))
+            {
+                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 10));
+                data.AddImage(new AlsarenImage(0, 4, 2, png));
+                data.AddImage(new AlsarenImage(1, 4, 2, png));
+            }
+            byte[] frame = null;
+            using (var shown = new SemaphoreSlim(0))
+            using (var ended = new SemaphoreSlim(0))
+            {
+                var player = new VidVideoPlayer(path);
+                player.VideoFrameDataChanged += (sender, e) => { frame = frame ?? e.Data; shown.Release(); };
+                player.PlayEnded += (sender, e) => ended.Release();
+                player.Start();
+                Assert.True(shown.Wait(TimeSpan.FromSeconds(5)));
+                player.Dispose();
+                // A player closed while playing plays no further frame from its closed file.
+                Assert.False(ended.Wait(TimeSpan.FromSeconds(1)));
+            }
+            var expected = new byte[4 * 2 * 4];
+            for (var i = 0; i < expected.Length; i++)
+                expected[i] = (byte)(i % 4 == 3 ? 0xFF : 0x80);
+            Assert.Equal(expected, frame);
+            File.Delete(path);
+        }
+
+        [Fact]
         public void VidFileCutShortIsRefusedOnOpen()
         {
             // A download cut off halfway leaves such a file; the display channel deletes a cached file it cannot open

@@ -157,10 +157,11 @@ namespace Alsaren.vCloud.Common.Client.Helpers
                     }
                     AlsarenImage image = AlsarenImage.FromBytes(GetImageData(_currentIndex));
                     using (var cover = SKBitmap.Decode(image.ImageData))
+                    // A grayscale or row-padded frame is copied to 4 bytes per pixel without row padding.
+                    using (var pixels = cover.Copy(SKImageInfo.PlatformColorType))
                     {
-						// Assumes 4 bytes per pixel in the decoded bitmap.
 						var bytes = new byte[cover.Width * cover.Height * 4];
-                        Marshal.Copy(cover.GetPixels(), bytes, 0, bytes.Length);
+                        Marshal.Copy(pixels.GetPixels(), bytes, 0, bytes.Length);
                         VideoFrameDataChanged?.Invoke(this, new VideoFrameData(cover.Width, cover.Height, bytes, null));
                     }
                     _currentIndex++;
