@@ -342,10 +342,9 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     RtcClient = new RtcClient(url, roomId);
                 }
 
-                // The local video is started before the server answers. If the join fails, it is
-                // never added to the list.
+                // Both videos are started only once the server answers OK. If the join fails, they
+                // are never started nor added to the list.
                 var localvideo = new LocalVideo(roomId, accountId, onlyAudio);
-                localvideo.Start(true);
                 var remotevideo = new RemoteVideo(roomId, account.Id, initiatorId, onlyAudio);
                 ChatRequestResult result = RtcClient.RequestJoinRtcChatLive(roomId, accountId, onlyAudio);
 
@@ -355,6 +354,7 @@ namespace Alsaren.vCloud.Common.Client.Managers.Community
                     {
                         // Both videos are added only after an OK, so a failed join leaves the list
                         // as it was after the cleanup above.
+                        localvideo.Start(true);
                         remotevideo.Start(true);
                         _chatVideos.Add(localvideo);
                         _chatVideos.Add(remotevideo);
