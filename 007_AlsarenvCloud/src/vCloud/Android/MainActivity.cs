@@ -194,13 +194,15 @@ namespace vCloud.Android
                 }
 
                 // This releases RequestPermissionsSuccess, which may be waiting for Forms to be
-                // ready. It is skipped if an exception is thrown earlier in the try block.
+                // ready. If an exception is thrown earlier in the try block, the catch below
+                // releases it instead, so the waits do not block forever.
                 _appCreateResetEvent.Set();
                 Logger.WriteLineInfo("MainActivity OnCreate end");
             }
             catch (Exception ex)
             {
                 Logger.WriteLineInfo($"MainActivity OnCreate ex: {ex}");
+                _appCreateResetEvent.Set();
             }
         }
 
