@@ -16,8 +16,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.CartSystem
         public event EventHandler<VideoFrameData> TerminalFrameDataReceived;
 
         /// <summary>
-        /// These events hide the base ones, so handlers attached through a ChatVideo reference
-        /// never see events raised on this class.
+        /// The frame and status events are declared for IUsLivePlayer; ChatVideo has no events of
+        /// these names, so none is hidden. Nothing raises them: the cart's own terminal is shown
+        /// from the vBox's streams, which the cart player view model plays itself.
         /// </summary>
         public new event EventHandler<VideoFrameData> CameraFrameDataReceived;
 
