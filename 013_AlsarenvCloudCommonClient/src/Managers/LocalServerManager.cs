@@ -81,8 +81,8 @@ namespace Alsaren.vCloud.Common.Client.Managers
             {
                 if (_isUnixEnvironment)
                 {
-                    // On Unix, any running server and the local server's mongod processes are
-                    // killed before the new server starts.
+                    // On Unix, any running server and mongod processes are killed before the new
+                    // server starts.
                     this.Dispose();
                     Process serverProcess = null;
                     using (serverProcess = Process.Start(_startInfo))
@@ -115,41 +115,20 @@ namespace Alsaren.vCloud.Common.Client.Managers
         {
             try
             {
-                // This kills every vCloud.Server.Core process on the machine, and the mongod
-                // processes run from the local server's folder; other software's mongod processes
-                // are left running. Any failure stops the loop, gets logged, and is swallowed.
+                // This kills every process with these names on the machine, not only ones started
+                // by this manager. Any failure stops the loop, gets logged, and is swallowed.
                 foreach (Process p in Process.GetProcessesByName("vCloud.Server.Core"))
                 {
                     p.Kill();
                 }
                 foreach (Process p in Process.GetProcessesByName("mongod"))
                 {
-                    if (IsLocalServerProcess(p))
-                    {
-                        p.Kill();
-                    }
+                    p.Kill();
                 }
             }
             catch (Exception e)
             {
                 Logger.WriteLineError($"Can not kill server process correctly {e}");
-            }
-        }
-
-        /// <summary>
-        /// True when the process runs a file from the local server's folder. A process whose file
-        /// cannot be read runs under another user, so it is not the local server's.
-        /// </summary>
-        private bool IsLocalServerProcess(Process process)
-        {
-            try
-            {
-                var serverFolder = Path.GetDirectoryName(_isUnixEnvironment ? _unixRunablePath : _winRunablePath) + Path.DirectorySeparatorChar;
-                return process.MainModule.FileName.StartsWith(serverFolder, StringComparison.OrdinalIgnoreCase);
-            }
-            catch (Exception)
-            {
-                return false;
             }
         }
         private bool HasLocalServerInMemory()

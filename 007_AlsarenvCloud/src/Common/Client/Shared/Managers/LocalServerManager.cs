@@ -127,8 +127,8 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
 
 
         /// <summary>
-        /// Kills every process named vCloud.Server.Core on the machine, and the mongod processes run
-        /// from the local server's folder; other software's mongod processes are left running.
+        /// Kills every process named vCloud.Server.Core or mongod on the machine, not only the ones
+        /// this manager started.
         /// </summary>
         public void Dispose()
         {
@@ -142,27 +142,7 @@ namespace Alsaren.vCloud.Common.Client.Shared.Managers
             var mongodProcess = Process.GetProcessesByName("mongod");
             foreach (var mongodP in mongodProcess)
             {
-                if (IsLocalServerProcess(mongodP))
-                {
-                    mongodP.Kill();
-                }
-            }
-        }
-
-        /// <summary>
-        /// True when the process runs a file from the local server's folder. A process whose file
-        /// cannot be read runs under another user, so it is not the local server's.
-        /// </summary>
-        private bool IsLocalServerProcess(Process process)
-        {
-            try
-            {
-                var serverFolder = Path.GetDirectoryName(_isUnixEnvironment ? _unixRunablePath : _winRunablePath) + Path.DirectorySeparatorChar;
-                return process.MainModule.FileName.StartsWith(serverFolder, StringComparison.OrdinalIgnoreCase);
-            }
-            catch (Exception)
-            {
-                return false;
+                mongodP.Kill();
             }
         }
 
