@@ -403,62 +403,67 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
             var memberInfos = await TrainingManager.GetCourseMembersAsync(CourseId, 0 , PageSize);
             if (memberInfos == null) { return; }
             // Serializes the reconcile with RefreshMembers, which rebuilds the same collection
-            // under the same lock. Members is changed only through the main dispatcher, because it
-            // is bound to the UI.
-            lock (_locker)
+            // under the same lock. The lock is taken on the main thread, where RefreshMembers takes
+            // it, so it is never held while waiting for that thread. Members is changed only
+            // through the main dispatcher, because it is bound to the UI.
+            PlatformManager.MainDispatcher.Invoke(() =>
             {
-                //移除
-                var memberIds = memberInfos.Members.Select(m => m.UserId);
-                // ToList takes a snapshot, because Members is changed inside the loop and
-                // enumerating it directly would throw.
-                foreach (var member in Members.Where(m => !memberIds.Contains(m.Id)).ToList())
+                lock (_locker)
                 {
+                    //移除
+                    var memberIds = memberInfos.Members.Select(m => m.UserId);
+                    // ToList takes a snapshot, because Members is changed inside the loop and
+                    // enumerating it directly would throw.
+                    foreach (var member in Members.Where(m => !memberIds.Contains(m.Id)).ToList())
+                    {
+                        PlatformManager.MainDispatcher.Invoke(() =>
+                        {
+                            Members.Remove(member);
+                        });
+                    }
+
+                    // Lazy query over Members: it is evaluated again for each member below, so it
+                    // also sees members added earlier in this loop.
+                    var ids = Members.Select(m => m.Id);
+                    //添加
+                    foreach (var member in memberInfos.Members)
+                    {
+                        if (ids.Contains(member.UserId))
+                        {
+                            var existMember = Members.FirstOrDefault(c => c.Id == member.UserId);
+
+                            PlatformManager.MainDispatcher.Invoke(() =>
+                            {
+                                existMember?.UpdateMemberInfo(member);
+                            });
+                        }
+                        else
+                        {
+                            var memberInfo = new CourseMemberViewModel(ChatTableId);
+                            memberInfo.UpdateMemberInfo(member);
+
+                            PlatformManager.MainDispatcher.Invoke(() =>
+                            {
+                                Members.Add(memberInfo);
+                            });
+                        }
+                    }
                     PlatformManager.MainDispatcher.Invoke(() =>
                     {
-                        Members.Remove(member);
+                        MemberCount = memberInfos.TotalCount;
                     });
-                }
-
-                // Lazy query over Members: it is evaluated again for each member below, so it also
-                // sees members added earlier in this loop.
-                var ids = Members.Select(m => m.Id);
-                //添加
-                foreach (var member in memberInfos.Members)
-                {
-                    if (ids.Contains(member.UserId))
+                    // More online members exist than were received, so the next ShowMoreMembers
+                    // call asks for page 1. For example, TotalCount 35 with 20 loaded gives page
+                    // index 1.
+                    if (Members.Count < memberInfos.TotalCount)//Add 分页 前20 条都是同一老师的后就无法获取更多 
                     {
-                        var existMember = Members.FirstOrDefault(c => c.Id == member.UserId);
-
-                        PlatformManager.MainDispatcher.Invoke(() =>
-                        {
-                            existMember?.UpdateMemberInfo(member);
-                        });
+                        _pageIndex = 1;
                     }
-                    else
-                    {
-                        var memberInfo = new CourseMemberViewModel(ChatTableId);
-                        memberInfo.UpdateMemberInfo(member);
-
-                        PlatformManager.MainDispatcher.Invoke(() =>
-                        {
-                            Members.Add(memberInfo);
-                        });
-                    }
+                    // Runs after the list has been reconciled, so the switch state is derived from
+                    // the current student flags.
+                    OnIsAllForbidSpeaking();
                 }
-                PlatformManager.MainDispatcher.Invoke(() =>
-                {
-                    MemberCount = memberInfos.TotalCount;
-                });
-                // More online members exist than were received, so the next ShowMoreMembers call
-                // asks for page 1. For example, TotalCount 35 with 20 loaded gives page index 1.
-                if (Members.Count < memberInfos.TotalCount)//Add 分页 前20 条都是同一老师的后就无法获取更多 
-                {
-                    _pageIndex = 1;
-                }
-                // Runs after the list has been reconciled, so the switch state is derived from the
-                // current student flags.
-                OnIsAllForbidSpeaking();
-            }
+            });
         }
 
         private async void EditNotice(object obj)
