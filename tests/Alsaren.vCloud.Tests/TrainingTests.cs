@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using Alsaren.vCloud.Push.Configuration;
 using Alsaren.vCloud.Common.Client.Managers;
 using Alsaren.vCloud.Common.Client.Managers.Interfaces;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data;
+using Alsaren.vCloud.Common.Client.Managers.Interfaces.Data.Training;
 using Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels;
 using Alsaren.vCloud.Protocol.Infrastructures;
 using Alsaren.vCloud.Protocol.Messages.Client.Training;
@@ -232,6 +234,54 @@ namespace Alsaren.vCloud.Tests
             finally
             {
                 state.Videos.Single(v => v.Id == "video-02").PaidUserIds.Remove("acc-nurse");
+            }
+        });
+
+        [Fact]
+        public Task TeachersMemberPollEndsBusyAndARefreshDuringItDoesNotHang() => MobileApp.AsAccount("doctor", "doctor123", async app =>
+        {
+            var course = app.Data.Courses.Single(c => c.Id == "course-02");
+            var ids = new[] { course.TeacherId }.Concat(course.StudentIds).ToList();
+            var asked = 0;
+            app.Server.Handlers.Register<FindCourseMembersRequest>((request, leaf) =>
+            {
+                System.Threading.Interlocked.Increment(ref asked);
+                return new FindCourseMembersResult
+                {
+                    CourseMembers = ids.Select(id => new CourseMemberMessage
+                    {
+                        UserId = id, Name = app.Data.FindById(id).Name, SmallAvatar = new byte[] { 1 },
+                        CourseRole = id == course.TeacherId ? CourseRole.Teacher : CourseRole.Student,
+                    }).ToList(),
+                    TotalCount = ids.Count,
+                };
+            });
+            CourseManagerChatViewModel Chat() => new CourseManagerChatViewModel(
+                new LocalChatTable { Id = "chat-course-02" },
+                new LocalCourse { Id = course.Id, ChatTableId = "chat-course-02" }, null);
+
+            using (var chat = Chat())
+            {
+                chat.StartToGetMembersFromServer(); // its first pass at once
+                TerminalsTests.Until(app, () => chat.MemberCount == ids.Count);
+                Assert.Equal(ids.Count, chat.Members.Count);
+                Assert.False(chat.IsBusy); // the pass has ended
+            }
+
+            using (var chat = Chat())
+            {
+                asked = 0;
+                app.Loop.Post(() => // a refresh and a poll pass, both answered while the main thread is still busy
+                {
+                    chat.RefreshMembers();
+                    chat.StartToGetMembersFromServer();
+                    for (var i = 0; i < 50 && asked < 2; i++)
+                        System.Threading.Thread.Sleep(100);
+                    System.Threading.Thread.Sleep(500);
+                });
+                await Task.Run(() => app.Loop.Invoke(() => { })).WaitAsync(TimeSpan.FromSeconds(8)); // the main thread is free again
+                TerminalsTests.Until(app, () => chat.MemberCount == ids.Count && !chat.IsBusy);
+                Assert.Equal(ids.Count, chat.Members.Count);
             }
         });
 

@@ -373,10 +373,9 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                            // with ShowMoreMembers is not cut back to the first page.
                            if (_memberCount < PageSize)
                            {
-                               // GetMemebers is async void, so this call returns at its first
-                               // await. Its exceptions are not caught by the try here, and IsBusy
-                               // is not cleared on this path.
-                               GetMemebers();
+                               // Waits for the reconcile, so its exceptions are caught by the try
+                               // here and IsBusy is cleared only once the list is updated.
+                               GetMemebers().Wait();
                            }
                            else
                            {
@@ -392,13 +391,17 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Training.ViewModels
                        {
                            Logger.WriteLineError($"Get Members from server error:{ex}");
                        }
+                       finally
+                       {
+                           IsBusy = false;
+                       }
                    }
                }
                while (_waitEvent.WaitOne(30000) == false);
            });
         }
 
-        private async void GetMemebers()
+        private async Task GetMemebers()
         {
             var memberInfos = await TrainingManager.GetCourseMembersAsync(CourseId, 0 , PageSize);
             if (memberInfos == null) { return; }
