@@ -183,8 +183,8 @@ namespace Alsaren.vCloud.Common.Storage
         {
             // Reports a small nonzero value at once, before hashing the whole stream.
             progress?.Invoke(0.01);
-            // The cast limits this path to files under 2 GiB.
-            var fileSize = (int)stream.Length;
+            // The protocol's sizes are ints: a file of 2 GiB or more throws OverflowException here.
+            var fileSize = checked((int)stream.Length);
             // The hash reads the stream; CreateUploadRequest sets Position before every read, so
             // the final stream position does not matter here.
             var md5 = MD5.GetHashString(stream);
@@ -277,7 +277,7 @@ namespace Alsaren.vCloud.Common.Storage
         private string UploadFileFromStream(Stream stream, string accountId, Action<double> progress, ClientLeaf storageLeaf, CancellationTokenSource cancelTokenSource = null)
         {
             progress?.Invoke(0.01);
-            var fileSize = (int)stream.Length;
+            var fileSize = checked((int)stream.Length);
             var md5 = MD5.GetHashString(stream);
             IUploadStorageFileInfo currentUploadFileInfo = new UploadStorageFileInfo { CacheFileName = string.Empty, FilePosition = 0, FileSize = fileSize, Id = string.Empty, MD5 = md5 };
             // Assigns again the same value already set in the initializer.
@@ -402,7 +402,7 @@ namespace Alsaren.vCloud.Common.Storage
         private async Task<string> UploadFileFromStreamAsync(Stream stream, string accountId, Action<double> progress, ClientLeaf storageLeaf, CancellationTokenSource cancelTokenSource = null)
         {
             progress?.Invoke(0.01);
-            var fileSize = (int)stream.Length;
+            var fileSize = checked((int)stream.Length);
             var md5 = MD5.GetHashString(stream);
             IUploadStorageFileInfo currentUploadFileInfo = UploadStorageFileInfoList.FirstOrDefault(v => v.MD5 == md5);
             if (currentUploadFileInfo == null)
