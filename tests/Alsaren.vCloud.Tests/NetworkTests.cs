@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Alsaren.IUS.Common.Network.Leaf;
 using Alsaren.IUS.Common.Network.Tcp;
+using Alsaren.IUS.Common.Setting.ConfigHelper;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.Interface;
+using Alsaren.IUS.Common.Setting.ConfigModel.Serializable.ParameterModels;
 using Alsaren.IUS.Common.Transfer;
+using Alsaren.vCloud.Common.Client.Common.Utilities;
 using Alsaren.vCloud.Stubs.Server;
 using Xunit;
 
@@ -94,6 +99,23 @@ namespace Alsaren.vCloud.Tests
             var client = new ClientLeaf(new LeafIdContext(), LeafMode.Dual, new TcpCreator("127.0.0.1:1"));
             Assert.False(client.Online);
             Assert.Throws<Alsaren.IUS.Common.Network.NotConnectedException>(() => client.Send(client.ApplyToken(), Make("hi")));
+        }
+
+        /// <summary>The user common settings (the server list among them) as the phone writes its file and reads it
+        /// back: a string holding double quotes and a backslash, as a value and in a server list, comes back as it was.</summary>
+        [Fact]
+        public void UserCommonSettingsWithQuotesAndABackslashReadBackAsWritten()
+        {
+            const string text = "Desk \"B\" C:\\mics";
+            var section = new SerializableParameterSection { Name = "UserCommonSetting" };
+            section.Parameters.Add(new SerializableParameter { Name = "IgnoreMics", Value = text });
+            section.Parameters.Add(new SerializableParameter { Name = "Server", Value = new SourceValue { Source = new List<object> { text }, DefaultValue = text } });
+            var written = new FormatSerializableParameter().WriteSectionsFormat(new List<ISerializableParameterSection> { section });
+            var read = SerializableParameterStruct.AnalysisUserCommonSettingInfo(written).Single().Parameters;
+            Assert.Equal(text, read[0].Value);
+            var server = (SourceValue)read[1].Value;
+            Assert.Equal(text, server.DefaultValue);
+            Assert.Equal(text, server.Source.Single().ToString());
         }
     }
 }

@@ -44,9 +44,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             // brace, so the outer object closes cleanly.
             format.Remove(format.ToString().LastIndexOf(','), 1);
             format.AppendLine("}");
-            // Doubles every backslash in the finished text, including ones already inside values,
-            // so a Windows path like C:\a comes out as C:\\a.
-            return format.ToString().Replace("\\", "\\\\");
+            return format.ToString();
         }
 
         /// <summary>
@@ -61,9 +59,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             }
 
             StringBuilder sectionFormat = new StringBuilder();
-            // Section names are written as they are, with no quote escaping, so a name holding a
-            // quote breaks the output.
-            sectionFormat.AppendLine(this._emptyStr + "\"" + section.Name +"\": {");
+            sectionFormat.AppendLine(this._emptyStr + "\"" + Escape(section.Name) +"\": {");
             var headerLength = sectionFormat.Length;
            
             foreach (ISerializableParameter parameter in section.Parameters)
@@ -99,7 +95,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                 parameter.Value.GetType() == typeof(IntRangeValue))
             {
                 string rangeStr = this.RangeValueFormatString(parameter.Value, fillStr + this._emptyStr);
-                sb.AppendLine(fillStr + "\"" + parameter.Name + "\": {");
+                sb.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": {");
                 sb.Append(rangeStr);
                 sb.Append(fillStr + "},");
                 str = sb.ToString();
@@ -107,7 +103,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             else if (parameter.Value.GetType() == typeof(SourceValue))
             {
                 string sourceStr = this.SourceValueFormatString(parameter.Value, fillStr + this._emptyStr);
-                sb.AppendLine(fillStr + "\"" + parameter.Name + "\": {");
+                sb.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": {");
                 sb.Append(sourceStr);
                 sb.Append(fillStr + "},");
                 str = sb.ToString();
@@ -116,7 +112,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             else if (parameter.Value.GetType() == typeof(List<ISerializableParameter>))
             {
                 string objectParameterStr = this.ParameterFormatString((List<ISerializableParameter>) parameter.Value, fillStr + this._emptyStr);
-                sb.AppendLine(fillStr + "\"" + parameter.Name + "\": [");
+                sb.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": [");
                 sb.Append(objectParameterStr);
                 sb.Append(fillStr + "],");
                 str = sb.ToString();
@@ -125,7 +121,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             else if (parameter.Value as List<SerializableParameter> != null)
             {
                 string arrayParameterStr = this.ParameterArratFormatString((List<SerializableParameter>) parameter.Value, fillStr + this._emptyStr);
-                sb.AppendLine(fillStr + "\"" + parameter.Name + "\": [");
+                sb.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": [");
                 sb.Append(arrayParameterStr);
                 sb.Append(fillStr + "],");
                 str = sb.ToString();
@@ -133,18 +129,17 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             
             else if (parameter.Value is int || parameter.Value is long)
             {
-                str = fillStr + "\"" + parameter.Name + "\": " + parameter.Value.ToString() + ",";
+                str = fillStr + "\"" + Escape(parameter.Name) + "\": " + parameter.Value.ToString() + ",";
             }
             
             else if (parameter.Value is bool)
             {
-                str = fillStr + "\"" + parameter.Name + "\": " + parameter.Value.ToString().ToLower() + ",";
+                str = fillStr + "\"" + Escape(parameter.Name) + "\": " + parameter.Value.ToString().ToLower() + ",";
             }
             else
             {
-                // Everything else, including doubles, is quoted with no escaping of quotes inside
-                // the value.
-                str = fillStr + "\"" + parameter.Name + "\": \"" + parameter.Value.ToString() + "\",";
+                // Everything else, including doubles, is written as an escaped quoted string.
+                str = fillStr + "\"" + Escape(parameter.Name) + "\": \"" + Escape(parameter.Value) + "\",";
             }
 
             return str;
@@ -219,7 +214,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
 
                 // Every nested value is quoted, so numbers and bools inside array objects come
                 // back as strings.
-                string itemStr = fillStr + "\"" + parameter.Name + "\": \"" + parameter.Value + "\",";
+                string itemStr = fillStr + "\"" + Escape(parameter.Name) + "\": \"" + Escape(parameter.Value) + "\",";
                 itemsStr.AppendLine(itemStr);
             }
 
@@ -264,7 +259,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                     rangeStr.AppendLine(fillStr + "\"" + propertyInfo.Name + "\": [");
                     foreach (object listitem in (List<object>) value)
                     {
-                        rangeStr.AppendLine(fillStr + this._emptyStr + "\"" + listitem + "\",");
+                        rangeStr.AppendLine(fillStr + this._emptyStr + "\"" + Escape(listitem) + "\",");
                     }
 
                     // Only a written item leaves a comma to strip.
@@ -278,7 +273,7 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
                 
                 else
                 {
-                    rangeStr.AppendLine($"{fillStr}\"{propertyInfo.Name}\": \"{value}\",");
+                    rangeStr.AppendLine($"{fillStr}\"{propertyInfo.Name}\": \"{Escape(value)}\",");
                 }
             }
 
@@ -288,6 +283,15 @@ namespace Alsaren.IUS.Common.Setting.ConfigHelper
             }
             
             return rangeStr.ToString();
+        }
+
+        /// <summary>
+        /// Doubles each backslash and puts one before each double quote, so a name or string
+        /// written between quotes reads back as it was: C:\a "b" is written as C:\\a \"b\".
+        /// </summary>
+        private static string Escape(object text)
+        {
+            return Convert.ToString(text).Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
