@@ -8,8 +8,8 @@ using Alsaren.IUS.Common.Setting.Shared.ConfigModel.Serializable.ParameterModels
 namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
 {
     /// <summary>
-    /// Writes sections as indented JSON-like text by string concatenation; values are not escaped
-    /// except backslashes at the end.
+    /// Writes sections as indented JSON-like text by string concatenation; names and string values
+    /// have their backslashes and double quotes escaped.
     /// </summary>
     public class FormatSerializableParameter
     {
@@ -40,9 +40,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             formatBuilder.AppendLine("}");
 
             var result = formatBuilder.ToString();
-            // Doubles every backslash once over the finished text, including any that came from
-            // names.
-            return result.Replace("\\","\\\\");
+            return result;
         }
 
         private string WriteSectionFormat(SerializableParameterSection section, string fillStr)
@@ -51,7 +49,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             var formatBuilder = new StringBuilder();
             // Uses _emptyStr rather than fillStr for the opening line; both are one indent at the
             // only call site.
-            formatBuilder.AppendLine(_emptyStr + "\"" + section.Name + "\": {");
+            formatBuilder.AppendLine(_emptyStr + "\"" + Escape(section.Name) + "\": {");
             var headerLength = formatBuilder.Length;
 
             foreach (var parameter in section.Parameters)
@@ -83,7 +81,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             if (parameter.Value.GetType() == typeof(LongRangeValue) || parameter.Value.GetType() == typeof(IntRangeValue))
             {
                 var rangeStr = RangeValueFormatString(parameter.Value, fillStr + _emptyStr);
-                formatBuilder.AppendLine(fillStr + "\"" + parameter.Name + "\": {");
+                formatBuilder.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": {");
                 formatBuilder.Append(rangeStr);
                 formatBuilder.Append(fillStr + "},");
                 paraStr = formatBuilder.ToString();
@@ -91,7 +89,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             else if (parameter.Value.GetType() == typeof(SourceValue))
             {
                 var rangeStr = SourceValueFormatString(parameter.Value, fillStr + _emptyStr);
-                formatBuilder.AppendLine(fillStr + "\"" + parameter.Name + "\": {");
+                formatBuilder.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": {");
                 formatBuilder.Append(rangeStr);
                 formatBuilder.Append(fillStr + "},");
                 paraStr = formatBuilder.ToString();
@@ -99,7 +97,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             else if (parameter.Value.GetType() == typeof(List<ISerializableParameter>))
             {
                 var rangeStr = ParameterFormatString((List<ISerializableParameter>)parameter.Value, fillStr + _emptyStr);
-                formatBuilder.AppendLine(fillStr + "\"" + parameter.Name + "\": [");
+                formatBuilder.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": [");
                 formatBuilder.Append(rangeStr);
                 formatBuilder.Append(fillStr + "],");
                 paraStr = formatBuilder.ToString();
@@ -107,7 +105,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             else if (parameter.Value is List<SerializableParameter> SerializableParameteritems)
             {
                 var rangeStr = ParameterArratFormatString(SerializableParameteritems, fillStr + _emptyStr);
-                formatBuilder.AppendLine(fillStr + "\"" + parameter.Name + "\": [");
+                formatBuilder.AppendLine(fillStr + "\"" + Escape(parameter.Name) + "\": [");
                 formatBuilder.Append(rangeStr);
                 formatBuilder.Append(fillStr + "],");
                 paraStr = formatBuilder.ToString();
@@ -118,17 +116,16 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 {
                     case int _:
                     case long _:
-                        paraStr = fillStr + "\"" + parameter.Name + "\": " + parameter.Value.ToString() + ",";
+                        paraStr = fillStr + "\"" + Escape(parameter.Name) + "\": " + parameter.Value.ToString() + ",";
                         break;
                     case bool _:
                         // bool.ToString gives "True"/"False"; lowering makes JSON literals
                         // true/false.
-                        paraStr = fillStr + "\"" + parameter.Name + "\": " + parameter.Value.ToString().ToLower() + ",";
+                        paraStr = fillStr + "\"" + Escape(parameter.Name) + "\": " + parameter.Value.ToString().ToLower() + ",";
                         break;
                     default:
-                        // All other values are quoted via ToString without escaping quotes, so a
-                        // value containing '"' yields invalid JSON.
-                        paraStr = fillStr + "\"" + parameter.Name + "\": \"" + parameter.Value.ToString() + "\",";
+                        // All other values are written as escaped quoted strings via ToString.
+                        paraStr = fillStr + "\"" + Escape(parameter.Name) + "\": \"" + Escape(parameter.Value.ToString()) + "\",";
                         break;
                 }
             return paraStr;
@@ -201,7 +198,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 // as quoted strings.
                 if (item.Name != null && item.Value != null)
                 {
-                    var itemStr = fillStr + "\"" + item.Name + "\": \"" + item.Value.ToString() + "\",";
+                    var itemStr = fillStr + "\"" + Escape(item.Name) + "\": \"" + Escape(item.Value.ToString()) + "\",";
                     formatBuilder.AppendLine(itemStr);
                 }
             }
@@ -243,7 +240,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                     formatBuilder.AppendLine($"{fillStr}\"{properInfo.Name}\": [");
                     foreach (var listValue in (List<object>)value)
                     {
-                        formatBuilder.AppendLine($"{fillStr + _emptyStr}\"{listValue.ToString()}\",");
+                        formatBuilder.AppendLine($"{fillStr + _emptyStr}\"{Escape(listValue.ToString())}\",");
                     }
                     // Only a written item leaves a comma to strip.
                     if (((List<object>)value).Count > 0)
@@ -254,7 +251,7 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
                 }
                 else
                 {
-                    formatBuilder.AppendLine($"{fillStr}\"{properInfo.Name}\": \"{value}\",");
+                    formatBuilder.AppendLine($"{fillStr}\"{properInfo.Name}\": \"{Escape(value)}\",");
 
                 }
             }
@@ -266,6 +263,15 @@ namespace Alsaren.IUS.Common.Setting.Shared.ConfigHelper
             }
 
             return formatBuilder.ToString();
+        }
+
+        /// <summary>
+        /// Doubles each backslash and puts one before each double quote, so a name or string
+        /// written between quotes reads back as it was: C:\a "b" is written as C:\\a \"b\".
+        /// </summary>
+        private static string Escape(object text)
+        {
+            return Convert.ToString(text).Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
