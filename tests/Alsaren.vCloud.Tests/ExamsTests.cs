@@ -224,6 +224,34 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task ConsultationReportSwitchedToAfterASaveIsCachedOnClose() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var reports = app.Manager<IConsultationReportManager>();
+            var diagnosis = app.Manager<IRemoteDiagnosisManager>();
+            ConsultationRecord Record(string id) => new ConsultationRecord
+            {
+                Id = id, ExpertInfo = new DoctorInfo(), PrimaryHosptial = new OrganizationInfo(), CentralHospital = new OrganizationInfo()
+            };
+            var editor = new ConsultationReportEditorPageViewModel(Record("cons-4"));
+            var saved = editor.ReportInfo;
+            try
+            {
+                app.Loop.Invoke(() => editor.SaveCommand.Execute(null));
+                diagnosis.SelectedConsultationRecord = Record("cons-5"); // the next consultation's report, not saved
+                var report = editor.ReportInfo.Id;
+                app.Loop.Invoke(() => editor.CloseCommand.Execute(null));
+                Assert.Equal(report, reports.GetConsultationDefaultReport(Record("cons-5")).Id);
+            }
+            finally
+            {
+                editor.Dispose();
+                diagnosis.SelectedConsultationRecord = null;
+                reports.DeleteLocalReport(saved);
+                reports.CleanReportCache("cons-5");
+            }
+        });
+
+        [Fact]
         public void ConsultationImageShowsOnlyTheSelectionOfTheFieldLastChosen()
         {
             var image = new Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels.Section.ConsultationImageViewModel(

@@ -413,8 +413,10 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             _consultationRecord = _remoteDiagnosisManager.SelectedConsultationRecord;
 
             // Switching the selected consultation replaces the report with that record's default
-            // report. Unsaved edits to the previous report are not written here.
+            // report. Unsaved edits to the previous report are not written here. The new report is
+            // not saved yet, so it is cached on close again.
             _reportInfo = _consultationReportManager.GetConsultationDefaultReport(_remoteDiagnosisManager.SelectedConsultationRecord);
+            IsSaveReportCache = true;
 
             // Assigning through the property rebuilds the blocks when the template changes. The
             // explicit InitializeBlocks below rebuilds them again, so the blocks always reflect
