@@ -310,8 +310,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             // On PC the template list and the block layout are built. On other sources the report's
             // own template is the selected one (Save writes the selection back to the report), and
             // only the description and summary text models are created, which assumes both tags
-            // exist in ElementValues. Because of this, OnSelectTermCompleted, which dereferences
-            // ReportDescription and ReportSummary, relies on the non-PC path.
+            // exist in ElementValues. On PC both stay null, and OnSelectTermCompleted, which fills
+            // them, then leaves the report as it is.
             if (pm.LoginSource == Protocol.Infrastructures.LoginSource.PersonalComputer)
             {
                 var reportTemplateManager = AppManager.Instance.GetManager<IReportTemplateManager>();
@@ -436,6 +436,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         // 描述与结论合并
         private void OnSelectTermCompleted(object sender, TermSelectedArgs e)
         {
+            if (ReportDescription == null)
+            {
+                return;
+            }
+
             StringBuilder sb = new StringBuilder();
             StringBuilder sb1 = new StringBuilder();
 
