@@ -173,6 +173,26 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task ReportEditorStaysBusyWhileItLoadsThoughItsRemoteImagesAreIn() => AsDoctor(async app =>
+        {
+            var record = app.Manager<IExamRecordManager>().ExamRecords.First();
+            Assert.Null(app.Manager<IExamRecordManager>().SelectedExamRecord); // so the images' refresh ends at once
+            var finished = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NewReportEditorPageViewModel editor = null;
+            var busy = false;
+            app.Loop.Invoke(() =>
+            {
+                editor = new NewReportEditorPageViewModel(record);
+                editor.ReportInitFinished += (sender, e) => finished.TrySetResult(true);
+                editor.ImagesSection.RemoteImages.RefreshCommand.Execute(null);
+                busy = editor.IsBusy; // the report data is still on its way
+            });
+            await finished.Task.WaitAsync(TimeSpan.FromSeconds(30));
+            app.Loop.Invoke(() => editor.CloseCommand.Execute(null));
+            Assert.True(busy);
+        });
+
+        [Fact]
         public Task ConsultationReportEditorTakesANewRecordWhoseTemplateIsNotInItsList() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
             var templates = app.Manager<IReportTemplateManager>();

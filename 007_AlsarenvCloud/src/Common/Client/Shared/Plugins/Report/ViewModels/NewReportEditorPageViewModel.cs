@@ -47,6 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         private double _imageListWidth;
         private double _width;
         private bool _isImageListIndexVisible;
+        private bool _isReportInitializing;
         private IEnumerable<IReportTemplateDocument> _reportTemplate;
 
         #endregion
@@ -477,11 +478,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         {
             try
             {
+                _isReportInitializing = true;
                 IsBusy = true;
                 if (_examRecord != null)
                 {
                     // The server fetch runs on a worker thread so the UI is not blocked. IsBusy is
-                    // cleared in finally even when it throws.
+                    // cleared in finally even when it throws, unless the remote images still load.
                     await Task.Run(() => { _reportManager.InitializeReportDataFromServer(_examRecord); });
                 }
 
@@ -499,18 +501,20 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             }
             finally
             {
-                IsBusy = false;
+                _isReportInitializing = false;
+                IsBusy = ImagesSection?.RemoteImages.IsBusy == true;
                 ReportInitFinished?.Invoke(this, EventArgs.Empty);
             }
         }
 
         private void RemoteImages_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only the remote tab's busy state is forwarded. This is what makes Commit, Save and
-            // image selection refuse while remote images load.
+            // Only the remote tab's busy state is forwarded, and the page stays busy while the
+            // report data still loads. This is what makes Commit, Save and image selection refuse
+            // while remote images load.
             if (e.PropertyName == nameof(IsBusy))
             {
-                this.IsBusy = ImagesSection.RemoteImages.IsBusy;
+                this.IsBusy = _isReportInitializing || ImagesSection.RemoteImages.IsBusy;
             }
         }
 
