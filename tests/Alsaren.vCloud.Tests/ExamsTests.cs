@@ -173,6 +173,26 @@ namespace Alsaren.vCloud.Tests
         });
 
         [Fact]
+        public Task ReportEditorStaysBusyWhileItLoadsThoughItsRemoteImagesAreIn() => AsDoctor(async app =>
+        {
+            var record = app.Manager<IExamRecordManager>().ExamRecords.First();
+            Assert.Null(app.Manager<IExamRecordManager>().SelectedExamRecord); // so the images' refresh ends at once
+            var finished = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NewReportEditorPageViewModel editor = null;
+            var busy = false;
+            app.Loop.Invoke(() =>
+            {
+                editor = new NewReportEditorPageViewModel(record);
+                editor.ReportInitFinished += (sender, e) => finished.TrySetResult(true);
+                editor.ImagesSection.RemoteImages.RefreshCommand.Execute(null);
+                busy = editor.IsBusy; // the report data is still on its way
+            });
+            await finished.Task.WaitAsync(TimeSpan.FromSeconds(30));
+            app.Loop.Invoke(() => editor.CloseCommand.Execute(null));
+            Assert.True(busy);
+        });
+
+        [Fact]
         public Task ConsultationReportEditorTakesANewRecordWhoseTemplateIsNotInItsList() => MobileApp.AsAccount("doctor", "doctor123", app =>
         {
             var templates = app.Manager<IReportTemplateManager>();
@@ -220,6 +240,34 @@ namespace Alsaren.vCloud.Tests
             {
                 editor.Dispose();
                 reports.DeleteLocalReport(report);
+            }
+        });
+
+        [Fact]
+        public Task ConsultationReportSwitchedToAfterASaveIsCachedOnClose() => MobileApp.AsAccount("doctor", "doctor123", app =>
+        {
+            var reports = app.Manager<IConsultationReportManager>();
+            var diagnosis = app.Manager<IRemoteDiagnosisManager>();
+            ConsultationRecord Record(string id) => new ConsultationRecord
+            {
+                Id = id, ExpertInfo = new DoctorInfo(), PrimaryHosptial = new OrganizationInfo(), CentralHospital = new OrganizationInfo()
+            };
+            var editor = new ConsultationReportEditorPageViewModel(Record("cons-4"));
+            var saved = editor.ReportInfo;
+            try
+            {
+                app.Loop.Invoke(() => editor.SaveCommand.Execute(null));
+                diagnosis.SelectedConsultationRecord = Record("cons-5"); // the next consultation's report, not saved
+                var report = editor.ReportInfo.Id;
+                app.Loop.Invoke(() => editor.CloseCommand.Execute(null));
+                Assert.Equal(report, reports.GetConsultationDefaultReport(Record("cons-5")).Id);
+            }
+            finally
+            {
+                editor.Dispose();
+                diagnosis.SelectedConsultationRecord = null;
+                reports.DeleteLocalReport(saved);
+                reports.CleanReportCache("cons-5");
             }
         });
 

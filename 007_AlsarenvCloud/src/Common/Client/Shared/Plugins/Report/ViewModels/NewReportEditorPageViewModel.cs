@@ -47,6 +47,7 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         private double _imageListWidth;
         private double _width;
         private bool _isImageListIndexVisible;
+        private bool _isReportInitializing;
         private IEnumerable<IReportTemplateDocument> _reportTemplate;
 
         #endregion
@@ -310,8 +311,8 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             // On PC the template list and the block layout are built. On other sources the report's
             // own template is the selected one (Save writes the selection back to the report), and
             // only the description and summary text models are created, which assumes both tags
-            // exist in ElementValues. Because of this, OnSelectTermCompleted, which dereferences
-            // ReportDescription and ReportSummary, relies on the non-PC path.
+            // exist in ElementValues. On PC both stay null, and OnSelectTermCompleted, which fills
+            // them, then leaves the report as it is.
             if (pm.LoginSource == Protocol.Infrastructures.LoginSource.PersonalComputer)
             {
                 var reportTemplateManager = AppManager.Instance.GetManager<IReportTemplateManager>();
@@ -436,6 +437,11 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         // 描述与结论合并
         private void OnSelectTermCompleted(object sender, TermSelectedArgs e)
         {
+            if (ReportDescription == null)
+            {
+                return;
+            }
+
             StringBuilder sb = new StringBuilder();
             StringBuilder sb1 = new StringBuilder();
 
@@ -472,11 +478,12 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
         {
             try
             {
+                _isReportInitializing = true;
                 IsBusy = true;
                 if (_examRecord != null)
                 {
                     // The server fetch runs on a worker thread so the UI is not blocked. IsBusy is
-                    // cleared in finally even when it throws.
+                    // cleared in finally even when it throws, unless the remote images still load.
                     await Task.Run(() => { _reportManager.InitializeReportDataFromServer(_examRecord); });
                 }
 
@@ -494,18 +501,20 @@ namespace Alsaren.vCloud.Common.Client.Plugins.Report.ViewModels
             }
             finally
             {
-                IsBusy = false;
+                _isReportInitializing = false;
+                IsBusy = ImagesSection?.RemoteImages.IsBusy == true;
                 ReportInitFinished?.Invoke(this, EventArgs.Empty);
             }
         }
 
         private void RemoteImages_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only the remote tab's busy state is forwarded. This is what makes Commit, Save and
-            // image selection refuse while remote images load.
+            // Only the remote tab's busy state is forwarded, and the page stays busy while the
+            // report data still loads. This is what makes Commit, Save and image selection refuse
+            // while remote images load.
             if (e.PropertyName == nameof(IsBusy))
             {
-                this.IsBusy = ImagesSection.RemoteImages.IsBusy;
+                this.IsBusy = _isReportInitializing || ImagesSection.RemoteImages.IsBusy;
             }
         }
 
