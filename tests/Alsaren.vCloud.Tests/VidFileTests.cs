@@ -37,17 +37,10 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public void VideoWithAFrameThatDoesNotDecodePlaysOnToItsEndAndAgainOnStart()
         {
-            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
-            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
             byte[] png;
             using (var bitmap = new SKBitmap(4, 2))
                 png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
-            using (var data = new AlsarenImageData(path, OperationMode.Create))
-            {
-                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 30));
-                data.AddImage(new AlsarenImage(0, 4, 2, new byte[] { 1, 2, 3 }));
-                data.AddImage(new AlsarenImage(1, 4, 2, png));
-            }
+            var path = WriteVideo(30, new byte[] { 1, 2, 3 }, png);
             var frames = 0;
             using (var ended = new SemaphoreSlim(0))
             using (var player = new VidVideoPlayer(path))
@@ -69,20 +62,13 @@ namespace Alsaren.vCloud.Tests
         [Fact]
         public void GrayscaleVideoFrameComesAsFourBytesAPixelAndClosingThePlayerStopsIt()
         {
-            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
-            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
             byte[] png;
             using (var bitmap = new SKBitmap(4, 2, SKColorType.Gray8, SKAlphaType.Opaque))
             {
                 bitmap.Erase(new SKColor(0x80, 0x80, 0x80));
                 png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
             }
-            using (var data = new AlsarenImageData(path, OperationMode.Create))
-            {
-                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 10));
-                data.AddImage(new AlsarenImage(0, 4, 2, png));
-                data.AddImage(new AlsarenImage(1, 4, 2, png));
-            }
+            var path = WriteVideo(10, png, png);
             byte[] frame = null;
             using (var shown = new SemaphoreSlim(0))
             using (var ended = new SemaphoreSlim(0))
@@ -103,18 +89,26 @@ namespace Alsaren.vCloud.Tests
             File.Delete(path);
         }
 
+        /// <summary>A 4x2 video file of the given frames, played at fps frames a second.</summary>
+        static string WriteVideo(int fps, params byte[][] frames)
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
+            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
+            using (var data = new AlsarenImageData(path, OperationMode.Create))
+            {
+                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, fps));
+                for (var i = 0; i < frames.Length; i++)
+                    data.AddImage(new AlsarenImage(i, 4, 2, frames[i]));
+            }
+            return path;
+        }
+
         [Fact]
         public void VidFileCutShortIsRefusedOnOpen()
         {
             // A download cut off halfway leaves such a file; the display channel deletes a cached file it cannot open
             // and downloads it again.
-            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vid");
-            var app = new AlsarenApplication("abd", "abd0", "Abdomen", "General", false);
-            using (var data = new AlsarenImageData(path, OperationMode.Create))
-            {
-                data.AddProbe(new AlsarenProbe("C5-2", AlsarenProbeType.Convex, app, 30));
-                data.AddImage(new AlsarenImage(0, 4, 2, new byte[] { 1, 2, 3 }));
-            }
+            var path = WriteVideo(30, new byte[] { 1, 2, 3 });
             using (var file = File.OpenWrite(path))
                 file.SetLength(file.Length / 2);
             Assert.ThrowsAny<System.Exception>(() => new AlsarenImageData(path, OperationMode.Open));
